@@ -1,0 +1,727 @@
+using System;
+using System.Xml;
+using System.Data;
+using System.Text;
+
+using SurveyToGo.Logic;
+using SurveyToGo.WebServices.Services;
+
+using SurveyToGo.ClientInterface;
+using SurveyToGo.ClientInterface.Tasks;
+using SurveyToGo.ClientInterface.Misc;
+using SurveyToGo.ClientInterface.Results;
+using SurveyToGo.ClientInterface.Instances;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.ClientInterface.Security;
+
+using SurveyToGo.WebServices.Services.TaskMng;
+
+using eTaskStatus = SurveyToGo.ClientInterface.eTaskStatus;
+
+namespace SurveyToGo.ClientAPI
+{
+    /// <summary>
+    /// Wraps a task record and keeps pending edits apart from it. The record holds what was loaded
+    /// or saved; edits sit in a TaskUpdateInfo whose Mask names the fields that differ. Getters of
+    /// editable fields return the pending value while its mask bit is set, otherwise the record
+    /// value.
+    /// </summary>
+    internal class TaskImpl : BaseObject, ITask
+    {
+        #region Variables
+
+        private Task mTaskLog;
+        /// <summary>
+        /// Created lazily by GetTaskUpdateInfo and reset to null only after SaveUpdateInfo
+        /// succeeds.
+        /// </summary>
+        private TaskUpdateInfo mTaskUpdateInfo;
+
+        /// <summary>
+        /// Cached lookups. The Instance and Survey setters update mInstance and mSurvey together,
+        /// and AssignedTo sets mUser, so a cached object can run ahead of the saved record until
+        /// the save.
+        /// </summary>
+        private IInstance mInstance;
+        private ISurvey mSurvey;
+        private IUser mUser;
+
+        #endregion Variables
+
+        #region Constructor
+
+        public TaskImpl(BaseObject inObj, Task inTask)
+            : base(inObj)
+        {
+            mTaskLog = inTask;
+        }
+
+        /// <summary>
+        /// Builds a new record from inParams and sends it at once when inUpdate is true. A null
+        /// inParams gives an empty record that is never sent, even when inUpdate is true.
+        /// </summary>
+        public TaskImpl(BaseObject inObj, TaskCreateParams inParams, bool inUpdate)
+            : base(inObj)
+        {
+            mTaskLog = new Task();
+
+            if (inParams != null)
+            {
+                mTaskLog.LocationStoreID = inParams.LocationStoreID;
+                mTaskLog.LocationID = inParams.LocationID;
+                mTaskLog.LocationText = inParams.LocationText;
+                mTaskLog.ExtRefNum = inParams.ExtRefNum;
+                mTaskLog.LocationUnique = inParams.LocationUnique;
+                mTaskLog.DueDate = inParams.DueDate;
+                // A missing batch is stored as -1, the same "none" value the Instance and Survey
+                // setters use for ids.
+                mTaskLog.BatchID = inParams.Batch != null ? inParams.Batch.ID : -1;
+                mTaskLog.SurveyID = inParams.SurveyID;
+                mTaskLog.InstanceID = inParams.InstnaceID;
+                mTaskLog.UserID = inParams.UserID;
+                mTaskLog.StartDate = inParams.StartDate;
+                mTaskLog.ExtRefID = inParams.ExtRefID;
+
+                // An empty name leaves the default from new Task() in place instead of an empty
+                // string.
+                if (!string.IsNullOrEmpty(inParams.Name))
+                    mTaskLog.Name = inParams.Name;
+
+                if (!string.IsNullOrEmpty(inParams.Comment))
+                {
+                    TaskCommentElemt newElement = new TaskCommentElemt();
+                    newElement.DateUTC = inParams.DateTimeUtc;
+                    newElement.Origin = eTaskCommentOriginType.TaskCommentOriginTypeWithin;
+                    newElement.UserName = Provider.LocalUser.Name;
+                    newElement.CommentText = inParams.Comment;
+
+                    // The comment is written as the inner XML of a throwaway "Root" element, so
+                    // CommentText keeps only the element's content without a wrapper.
+                    XmlDocument tDoc = new XmlDocument();
+                    XmlElement tElement = tDoc.CreateElement("Root");
+                    newElement.ToXmlElement(tDoc, tElement);
+
+                    mTaskLog.CommentText = tElement.InnerXml;
+                }
+
+                // The record gets its server state here. When inUpdate is false, ID keeps whatever
+                // new Task() gives it until something saves it.
+                if (inUpdate)
+                    Update();
+            }
+        }
+        #endregion Constructor
+
+        #region Helpers
+
+        private TaskUpdateInfo GetTaskUpdateInfo()
+        {
+            if (mTaskUpdateInfo == null)
+                mTaskUpdateInfo = new TaskUpdateInfo();
+            return mTaskUpdateInfo;
+        }
+
+        /// <summary>
+        /// True only when an update object exists and at least one of the bits in inValue is set.
+        /// </summary>
+        private bool TaskUpdateInfoHasValue(eTaskInfoUpdateMask inValue)
+        {
+            return mTaskUpdateInfo != null && eTaskInfoUpdateMask.NONE != (mTaskUpdateInfo.Mask & inValue);
+        }
+
+        /// <summary>
+        /// Drops a pending edit, for example when a setter is given the value the record already
+        /// holds. Other pending fields are left alone.
+        /// </summary>
+        private void ClearTaskUpdateInfoValue(eTaskInfoUpdateMask inValue)
+        {
+            if (mTaskUpdateInfo != null)
+                mTaskUpdateInfo.Mask &= ~inValue;
+        }
+
+        #endregion Helpers
+
+        #region ITask
+        public int ID
+        {
+            get { return mTaskLog.TaskID; }
+        }
+
+        public int BatchID
+        {
+            get { return mTaskLog.BatchID; }
+        }
+
+        public int LocationID
+        {
+            get { return mTaskLog.LocationID; }
+            // Setting the stored value again cancels a pending change instead of recording a
+            // no-op. This setter sets no cached object, and the getter still returns the record
+            // value while a change is pending.
+            set
+            {
+                if (mTaskLog.LocationID != value)
+                {
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.LOCATION_ID;
+                    tTaskUpdateInfo.LocationID = value;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.LOCATION_ID);
+                }
+            }
+        }
+
+        public int LocationStoreID
+        {
+            get { return mTaskLog.LocationStoreID; }
+        }
+
+        public string ExtRefNum
+        {
+            get { return mTaskLog.ExtRefNum; }
+        }
+
+        public int ExtRefID
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.EXT_REF_ID))
+                    return mTaskUpdateInfo.ExtRefID;
+                return mTaskLog.ExtRefID;
+            }
+            set
+            {
+                if (mTaskLog.ExtRefID != value)
+                {
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.EXT_REF_ID;
+                    tTaskUpdateInfo.ExtRefID = value;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.EXT_REF_ID);
+                }
+            }
+        }
+
+        public string FreeScenarioName
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.FREE_SCENARIO_NAME))
+                    return mTaskUpdateInfo.FreeScenarioName;
+                return mTaskLog.FreeScenarioName;
+            }
+            set
+            {
+                // String.Compare is ordinal-insensitive here only in culture terms. Case
+                // differences still count as a change, and null against empty also counts as
+                // different.
+                if (String.Compare(mTaskLog.FreeScenarioName, value) != 0)
+                {
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.FREE_SCENARIO_NAME;
+                    tTaskUpdateInfo.FreeScenarioName = value;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.FREE_SCENARIO_NAME);
+                }
+            }
+        }
+
+        public int RoundID
+        {
+            get { return mTaskLog.RoundID; }
+        }
+
+        /// <summary>
+        /// The pending value wins once Instance or Survey has been set. Callers cast it to int for
+        /// lookups.
+        /// </summary>
+        public Decimal InstanceID
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID))
+                    return mTaskUpdateInfo.InstanceID;
+                return (Decimal)mTaskLog.InstanceID;
+            }
+        }
+
+        public string AssignedToUserID
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.USER_ID))
+                    return mTaskUpdateInfo.UserID;
+                return mTaskLog.UserID;
+            }
+        }
+
+        public DateTime CompleteDate
+        {
+            get { return mTaskLog.CompleteDate; }
+        }
+
+        public eTaskCancelReason CancelReason
+        {
+            get { return (eTaskCancelReason)mTaskLog.CancelCode; }
+        }
+
+        public IInstance Instance
+        {
+            get
+            {
+                if (mInstance == null)
+                    mInstance = Provider.GetInstanceByID((int)InstanceID);
+
+                return mInstance;
+            }
+            set
+            {
+                // A null instance maps to -1, so clearing the instance on a record whose
+                // InstanceID is already -1 is treated as no change.
+                int tInstanceId = value != null ? value.ID : -1;
+                if (mTaskLog.InstanceID == tInstanceId)
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID);
+                }
+                else
+                {
+                    // Survey and instance travel as one update bit, so the survey id is taken from
+                    // the new instance and both cached objects are replaced together.
+                    mSurvey = value != null ? value.Survey : null;
+                    Guid tSurveyId = mSurvey != null ? mSurvey.ID : Guid.Empty;
+                    mInstance = value;
+
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID;
+                    tTaskUpdateInfo.InstanceID = tInstanceId;
+                    tTaskUpdateInfo.SuveyID = tSurveyId;
+                }
+            }
+        }
+
+        public ITask LinkedTask
+        {
+            get { throw new STGAPINotImplException(); }
+        }
+
+        public IResult Result
+        {
+            get
+            {
+                IResult tResult = null;
+                // A SubjectID of 0 or below means no result, and Instance is not loaded in that
+                // case.
+                if (SubjectID > 0)
+                    tResult = Instance.GetResult(SubjectID);
+
+                return tResult;
+            }
+        }
+
+        public int SubjectID
+        {
+            get { return mTaskLog.SubjectID; }
+        }
+
+        public string CancelText
+        {
+            get { return mTaskLog.CancelText; }
+        }
+
+        public ITaskBatch Batch
+        {
+            get { throw new STGAPINotImplException(); }
+        }
+
+        public DateTime DueDate
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.DUE_DATE))
+                    return mTaskUpdateInfo.DueDate;
+                return mTaskLog.DueDate;
+            }
+            set
+            {
+                // Only the calendar date is compared. Moving 10:00 to 15:00 on the same day
+                // cancels any pending due date change instead of recording one.
+                if (value.Date != mTaskLog.DueDate.Date)
+                {
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.DUE_DATE;
+                    tTaskUpdateInfo.DueDate = value;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.DUE_DATE);
+                }
+            }
+        }
+
+        public DateTime StartDate
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.START_DATE))
+                    return mTaskUpdateInfo.StartDate;
+                return mTaskLog.StartDate;
+            }
+            set
+            {
+                // Compared by date alone, as for DueDate. A time-only change is dropped.
+                if (value.Date != mTaskLog.StartDate.Date)
+                {
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.START_DATE;
+                    tTaskUpdateInfo.StartDate = value;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.START_DATE);
+                }
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.NAME))
+                    return mTaskUpdateInfo.Name;
+                return mTaskLog.Name;
+            }
+            set
+            {
+                if (String.Compare(mTaskLog.Name, value) != 0)
+                {
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.NAME;
+                    tTaskUpdateInfo.Name = value;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.NAME);
+                }
+            }
+        }
+
+        public eTaskType Type
+        {
+            get { return mTaskLog.Type; }
+        }
+
+        public string LocationText
+        {
+            get { return mTaskLog.LocationText; }
+        }
+
+        public string LocationUnique
+        {
+            get { return mTaskLog.LocationUnique; }
+        }
+
+        public IUser AssignedTo
+        {
+            get
+            {
+                if (mUser == null)
+                    mUser = Provider.UserManager.GetUserByID(AssignedToUserID);
+
+                return mUser;
+            }
+            set
+            {
+                // A null user maps to the empty string. The comparison ignores case, so "ABC"
+                // against a stored "abc" counts as unchanged.
+                string tUserId = value != null ? value.ID : string.Empty;
+                // The cached mUser is replaced only when the id really changes. On the no-change
+                // path the cache keeps whatever it held.
+                if (String.Compare(mTaskLog.UserID, tUserId, true) != 0)
+                {
+                    mUser = value;
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.USER_ID;
+                    tTaskUpdateInfo.UserID = tUserId;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.USER_ID);
+                }
+            }
+        }
+
+        public eTaskStatus Status
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.STATUS))
+                    return (eTaskStatus)mTaskUpdateInfo.Status;
+                return (eTaskStatus)mTaskLog.Status;
+            }
+            set
+            {
+                // Compared as integers because the interface and Logic status enums are different
+                // types with matching values.
+                if ((Int32)value != (Int32)mTaskLog.Status)
+                {
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.STATUS;
+                    tTaskUpdateInfo.Status = (Int32)value;
+                }
+                else
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.STATUS);
+                }
+            }
+        }
+
+        public ISurvey Survey
+        {
+            get
+            {
+                if (mSurvey == null)
+                    mSurvey = Provider.GetSurveyByInstanceID((int)InstanceID);
+
+                return mSurvey;
+            }
+            set
+            {
+                // The survey stands for its default instance, and that instance's id decides
+                // whether anything changed.
+                int tInstanceId = value != null ? value.GetDefaultInstance().ID : -1;
+                if (mTaskLog.InstanceID == tInstanceId)
+                {
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID);
+                }
+                else
+                {
+                    mSurvey = value;
+                    mInstance = (value != null) ? value.GetDefaultInstance() : null;
+                    Guid tSurveyId = mSurvey != null ? mSurvey.ID : Guid.Empty;
+
+                    TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID;
+                    tTaskUpdateInfo.InstanceID = tInstanceId;
+                    tTaskUpdateInfo.SuveyID = tSurveyId;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sends the whole record through UpdateTasks and replaces mTaskLog with the first row
+        /// returned. On a null reply the old record stays and false comes back. Pending
+        /// TaskUpdateInfo edits are not part of this call.
+        /// </summary>
+        private bool Update()
+        {
+            bool retVal = false;
+
+            Tasks tTasks = new Tasks();
+            tTasks.Add(mTaskLog);
+            DataSet tDataSet = new DataSet();
+            tTasks.SaveToDataSet(ref tDataSet);
+            tDataSet = Provider.TaskMngService.UpdateTasks(tDataSet);
+
+            if (tDataSet != null)
+            {
+                tTasks.LoadFromDataSet(tDataSet, true);
+                mTaskLog = tTasks[0];
+                retVal = true;
+            }
+
+            return retVal;
+        }
+
+        public bool IsDirty
+        {
+            // GetTaskUpdateInfo creates the update object when it is missing, so the null test
+            // always passes and only the mask decides the result.
+            get { return GetTaskUpdateInfo() != null && GetTaskUpdateInfo().Mask != eTaskInfoUpdateMask.NONE; }
+        }
+
+        /// <summary>
+        /// Applies the pending edits to this task alone by filtering on its ID, with inReason
+        /// passed to the service. On success the edits are dropped, but mTaskLog is not reloaded,
+        /// so getters fall back to the old record values. On failure the edits stay for a retry.
+        /// </summary>
+        public bool SaveUpdateInfo(string inReason)
+        {
+            bool retVal = true;
+
+            // This is never null, so a call with nothing pending still goes to the service with a
+            // NONE mask.
+            TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+            if (tTaskUpdateInfo != null)
+            {
+                TaskFilterWire tTaskFilter = new TaskFilterWire();
+                tTaskFilter.Mask = eTaskFilterMask.IDS;
+                tTaskFilter.IDs = new Int32[] { ID };
+
+                if (Provider.TaskMngService.UpdateTasksByFilter(tTaskUpdateInfo, tTaskFilter, inReason))
+                    mTaskUpdateInfo = null;
+                else
+                    retVal = false;
+            }
+
+            return retVal;
+        }
+
+        public Guid SurveyID
+        {
+            get
+            {
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID))
+                    return mTaskUpdateInfo.SuveyID;
+                return mTaskLog.SurveyID;
+
+            }
+        }
+
+        public string Comments
+        {
+            get { return TaskLog.CommentText; }
+        }
+
+        public DateTime RecordUpdateDate
+        {
+            get { return TaskLog.RecordUpdateDate; }
+        }
+
+        /// <summary>
+        /// Lists append-items first and then stored items, one per line as "[local time][user]:
+        /// text". Times are converted from UTC to local time with the default format, so the output
+        /// changes with machine locale and time zone.
+        /// </summary>
+        public string GetFullTaskCommentAsString()
+        {
+            TaskCommentElemt[] tAppendItems = TaskLog.GetCommentItems();
+            TaskCommentElemt[] tClientItems = TaskLog.GetAppendCommentItems();
+
+            StringBuilder tFullCommentSb = new StringBuilder();
+            if (tClientItems != null)
+            {
+                foreach (var tItem in tClientItems)
+                {
+                    tFullCommentSb.AppendFormat("[{0}][{1}]: {2}\r\n", tItem.DateUTC.ToLocalTime().ToString(), tItem.UserName, tItem.CommentText);
+                }
+            }
+            if (tAppendItems != null)
+            {
+                foreach (var tItem in tAppendItems)
+                {
+                    tFullCommentSb.AppendFormat("[{0}][{1}]: {2}\r\n", tItem.DateUTC.ToLocalTime().ToString(), tItem.UserName, tItem.CommentText);
+                }
+            }
+
+            return tFullCommentSb.ToString();
+        }
+
+        /// <summary>
+        /// Changes the local record only, with no service call and no pending mask. Negative ids,
+        /// an empty Guid and empty strings mean "keep the current value". The two dates are always
+        /// overwritten, even with default values.
+        /// </summary>
+        public void SetRealTaskParamsWithOutUpdate(int inLocId, DateTime inStartDate, DateTime inDueDate, string inCommentToAdd, int inStatus, string inUserID, string inLocName, string inTaskName, Guid inSurveyID, int inInstanceID)
+        {
+            if (mTaskLog != null)
+            {
+                if (!string.IsNullOrEmpty(inTaskName))
+                    mTaskLog.Name = inTaskName;
+                if (inLocId > -1)
+                    mTaskLog.LocationID = inLocId;
+                // Only instance ids above zero are applied, while a LocationID of 0 is accepted.
+                if (inInstanceID > 0)
+                    mTaskLog.InstanceID = inInstanceID;
+                mTaskLog.StartDate = inStartDate;
+                mTaskLog.DueDate = inDueDate;
+                if (inStatus > -1)
+                    mTaskLog.Status = (SurveyToGo.Logic.eTaskStatus)inStatus;
+                if (inSurveyID != Guid.Empty)
+                    mTaskLog.SurveyID = inSurveyID;
+                if (!string.IsNullOrEmpty(inUserID))
+                    mTaskLog.UserID = inUserID;
+                if (!string.IsNullOrEmpty(inLocName))
+                    mTaskLog.LocationText = inLocName;
+
+                if (!string.IsNullOrEmpty(inCommentToAdd))
+                {
+                    TaskCommentElemt newElement = new TaskCommentElemt();
+                    newElement.DateUTC = DateTime.UtcNow;
+                    newElement.UserName = Provider.LocalUser.Name;
+                    newElement.Origin = eTaskCommentOriginType.TaskCommentOriginTypeWithin;
+                    newElement.CommentText = inCommentToAdd;
+
+                    // CommentText is then rebuilt from both comment lists, in the same
+                    // append-first order that GetFullTaskCommentAsString uses.
+                    mTaskLog.AddNewUserComment(newElement);
+
+                    TaskCommentElemt[] tClientItems = mTaskLog.GetAppendCommentItems();
+                    TaskCommentElemt[] tAppendItems = mTaskLog.GetCommentItems();
+                    string tStr = string.Empty;
+
+                    foreach (var ntElement in tClientItems)
+                    {
+                        XmlDocument tDoc = new XmlDocument();
+                        XmlElement tElement = tDoc.CreateElement("Root");
+                        ntElement.ToXmlElement(tDoc, tElement);
+                        tStr += tElement.InnerXml;
+                    }
+
+                    foreach (var ntElement in tAppendItems)
+                    {
+                        XmlDocument tDoc = new XmlDocument();
+                        XmlElement tElement = tDoc.CreateElement("Root");
+                        ntElement.ToXmlElement(tDoc, tElement);
+                        tStr += tElement.InnerXml;
+                    }
+
+                    mTaskLog.CommentText = tStr;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds a comment locally and queues the record's AppendCommentText as the pending COMMENT
+        /// value, so every comment added before the next save goes with it. Returns false, with
+        /// nothing queued, when the record refuses the comment.
+        /// </summary>
+        public bool AddTaskComment(string inComment)
+        {
+            bool retVal = false;
+
+            TaskCommentElemt tTaskElemt = new TaskCommentElemt();
+            tTaskElemt.DateUTC = DateTime.UtcNow;
+            tTaskElemt.UserName = Provider.LocalUser.Name;
+            tTaskElemt.Origin = eTaskCommentOriginType.TaskCommentOriginTypeWithin;
+            tTaskElemt.CommentText = inComment;
+
+            if (TaskLog.AddNewUserComment(tTaskElemt))
+            {
+                TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
+                tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.COMMENT;
+                tTaskUpdateInfo.Comment = TaskLog.AppendCommentText;
+
+                retVal = true;
+            }
+
+            return retVal;
+        }
+        #endregion ITask
+
+        #region Internal functionality
+
+        internal Task TaskLog
+        {
+            get { return mTaskLog; }
+            set { mTaskLog = value; }
+        }
+
+        #endregion Internal functionality
+    }
+}

@@ -1,0 +1,50 @@
+using System.Windows.Forms;
+using SurveyToGo.ClientInterface;
+using SurveyToGo.DataProvider;
+using SurveyToGo.SubjectStore.SubjStoreInterface;
+
+namespace EVVAVEL.OperatorConsole
+{
+    #region LocPropsListViewItem Class
+
+    /// <summary>
+    /// List row showing one location property: the name, then the code name, type, active flag and
+    /// known type as subitems.
+    /// </summary>
+    internal class LocPropsListViewItem : ListViewItem
+    {
+        private ILocationPropInfo mLocProps = null;
+
+        public LocPropsListViewItem(ILocationPropInfo inLocationProps)
+            : base()
+        {
+            mLocProps = inLocationProps;
+            RefreshItem();
+        }
+        
+        /// <summary>
+        /// Appends subitems on every call, so each call after the constructor adds another full set
+        /// of columns.
+        /// </summary>
+        public void RefreshItem()
+        {
+            this.Text = mLocProps.PropName;
+            this.SubItems.Add(mLocProps.CodeName);
+            this.SubItems.Add(FieldType.GetText(mLocProps.PropType));
+            this.SubItems.Add(mLocProps.Active.ToString());
+            this.SubItems.Add(mLocProps.KnownType.ToString());
+        }
+
+        #region Accessor
+
+        public ILocationPropInfo LocProps
+        {
+            get { return mLocProps; }
+        }
+
+        #endregion
+
+    }
+
+    #endregion
+}

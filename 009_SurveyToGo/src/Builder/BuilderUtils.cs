@@ -1,0 +1,117 @@
+using System;
+using System.Windows.Forms;
+using System.Web.Services.Protocols;
+using SurveyToGo.Print;
+using SurveyToGo.WebServices;
+using SurveyToGo.Storing;
+using SurveyToGo.RegistryServices;
+using SurveyToGo.ExecuteEngines;
+
+namespace SurveyToGo.Builder
+{
+	/// <summary>
+	/// ShouldInit always returns true.
+	/// </summary>
+	public class StaticKeeper: IWSKeeper
+	{
+		private object mUserInfo;
+		private SoapHttpClientProtocol mService;
+		
+		public SoapHttpClientProtocol Service
+		{
+			get{return mService;}
+			set{mService = value;}
+		}
+		
+		public object UserInfo
+		{
+			get{return mUserInfo;}
+			set{mUserInfo = value;}
+		}
+		
+		public bool ShouldInit()
+		{
+			return true;
+		}
+	}
+	
+	public class RegistrySettings:IWSSettings
+	{
+		public string Proxy
+		{
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.Proxy, string.Empty);}
+		}
+		
+		public string URLBase
+		{
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.URLBase, "http://surveys.example/ws/");}
+		}
+		
+		public bool UseIE
+		{
+			get{return Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.UseIE, true));}
+		}
+
+		public bool UseUserDefinedCredentials
+		{
+			// Inverted: a stored CurrentUser of true means the signed-in Windows account is used,
+			// so this returns false. When the value is absent the default of false makes this
+			// true.
+			get{return !Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.CurrentUser, false));}
+		}
+		
+		public bool UseDefaultTimeouts
+		{
+			get{return Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.UseDefaultTimeouts, true));}
+		}
+
+		/// <summary>
+		/// Read as an integer with a default of 100 when no value is stored.
+		/// </summary>
+		public int Timeout
+		{
+			get{return Convert.ToInt32(RegServices.GetCommonValue(eCommonRegValNames.Timeout, 100));}
+		}
+		
+		public string ProxyCredUser
+		{
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyCredUser, "");}
+		}
+
+		public string ProxyCredPassword
+		{
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyCredPassword, "");}			
+		}
+
+		public string ProxyCredDomain
+		{
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyCredDomain, "");}
+		}
+		
+		public bool UseUserDefinedProxyCredentials
+		{
+			// Proxy credentials follow the same CurrentUser switch as the service credentials;
+			// there is no separate registry value for them.
+			get{return UseUserDefinedCredentials;}
+		}
+		
+		/// <summary>
+		/// The service credentials are always empty here, even when UseUserDefinedCredentials is
+		/// true.
+		/// </summary>
+		public string CredUser
+		{
+			get{return string.Empty;}
+		}
+		
+		public string CredPassword
+		{
+			get{return string.Empty;}
+		}
+
+		public string CredDomain
+		{
+			get{return string.Empty;}
+		}
+	}
+}

@@ -1,0 +1,488 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using SurveyToGo.SurveyModel;
+using SurveyToGo.Logic;
+
+namespace SurveyToGo.Builder.Options
+{
+	/// <summary>
+	/// Options page for the designer's defaults; LoadOptions fills the controls from OptionsMgr and
+	/// SaveOptions writes them back, so every setting must be handled in both.
+	/// </summary>
+	public class TALTALOROptionPanel : SurveyToGo.Builder.Options.OptionPanelBase
+	{
+        private SurveyToGo.ControlLib.NumEdit textBoxVarNamrOffset;
+        private System.Windows.Forms.Label label13;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.GroupBox groupBoxAlignment;
+        private System.Windows.Forms.RadioButton radioAlignLeft;
+        private System.Windows.Forms.RadioButton radioAlignRight;
+        private System.Windows.Forms.CheckBox checkAutoPreview;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.CheckBox checkQuesExclustion;
+        private System.Windows.Forms.GroupBox groupBox4;
+        private SurveyToGo.ControlLib.NumEdit numDefYes;
+        private System.Windows.Forms.Label label1;
+        private SurveyToGo.ControlLib.NumEdit numDefNo;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.RadioButton rdoMSBoth;
+        private System.Windows.Forms.RadioButton rdoMSChecked;
+        private System.Windows.Forms.RadioButton rdoMSVariable;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.TextBox txtDefMissing;
+        private System.Windows.Forms.CheckBox chkShowShortID;
+        private System.Windows.Forms.CheckBox chkShowReportIdx;
+        private System.Windows.Forms.CheckBox chkDetailedListView;
+        private System.Windows.Forms.CheckBox chkShowRtf;
+
+		private System.ComponentModel.IContainer components;
+
+		#region Constructors & Ditors
+        public TALTALOROptionPanel()
+		{
+			InitializeComponent();
+            // The RTF switch stays hidden, but LoadOptions and SaveOptions still carry its value
+            // through unchanged.
+            chkShowRtf.Visible = false;
+        }
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+					components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+		#endregion
+
+		#region Designer generated code
+		private void InitializeComponent() {
+            this.textBoxVarNamrOffset = new SurveyToGo.ControlLib.NumEdit();
+            this.label13 = new System.Windows.Forms.Label();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.groupBoxAlignment = new System.Windows.Forms.GroupBox();
+            this.radioAlignLeft = new System.Windows.Forms.RadioButton();
+            this.radioAlignRight = new System.Windows.Forms.RadioButton();
+            this.checkAutoPreview = new System.Windows.Forms.CheckBox();
+            this.label7 = new System.Windows.Forms.Label();
+            this.checkQuesExclustion = new System.Windows.Forms.CheckBox();
+            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.numDefYes = new SurveyToGo.ControlLib.NumEdit();
+            this.label1 = new System.Windows.Forms.Label();
+            this.numDefNo = new SurveyToGo.ControlLib.NumEdit();
+            this.label2 = new System.Windows.Forms.Label();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.rdoMSBoth = new System.Windows.Forms.RadioButton();
+            this.rdoMSChecked = new System.Windows.Forms.RadioButton();
+            this.rdoMSVariable = new System.Windows.Forms.RadioButton();
+            this.label3 = new System.Windows.Forms.Label();
+            this.txtDefMissing = new System.Windows.Forms.TextBox();
+            this.chkShowShortID = new System.Windows.Forms.CheckBox();
+            this.chkShowReportIdx = new System.Windows.Forms.CheckBox();
+            this.chkDetailedListView = new System.Windows.Forms.CheckBox();
+            this.chkShowRtf = new System.Windows.Forms.CheckBox();
+            this.groupBoxAlignment.SuspendLayout();
+            this.groupBox1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // textBoxVarNamrOffset
+            // 
+            this.textBoxVarNamrOffset.EmptyValue = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.textBoxVarNamrOffset.InputType = SurveyToGo.ControlLib.eSPNumEditType.PositiveInteger;
+            this.textBoxVarNamrOffset.Location = new System.Drawing.Point(430, 72);
+            this.textBoxVarNamrOffset.Max = new decimal(new int[] {
+            -1,
+            -1,
+            -1,
+            0});
+            this.textBoxVarNamrOffset.Min = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.textBoxVarNamrOffset.Name = "textBoxVarNamrOffset";
+            this.textBoxVarNamrOffset.Size = new System.Drawing.Size(40, 20);
+            this.textBoxVarNamrOffset.TabIndex = 6;
+            this.textBoxVarNamrOffset.Text = "1";
+            this.textBoxVarNamrOffset.ValidateOnKeyPressed = false;
+            // 
+            // label13
+            // 
+            this.label13.AutoSize = true;
+            this.label13.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.label13.Location = new System.Drawing.Point(220, 75);
+            this.label13.Name = "label13";
+            this.label13.Size = new System.Drawing.Size(204, 13);
+            this.label13.TabIndex = 139;
+            this.label13.Text = "Offset for auto codes and variable names:";
+            // 
+            // groupBox2
+            // 
+            this.groupBox2.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.groupBox2.Location = new System.Drawing.Point(64, 8);
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Size = new System.Drawing.Size(355, 8);
+            this.groupBox2.TabIndex = 133;
+            this.groupBox2.TabStop = false;
+            // 
+            // groupBoxAlignment
+            // 
+            this.groupBoxAlignment.Controls.Add(this.radioAlignLeft);
+            this.groupBoxAlignment.Controls.Add(this.radioAlignRight);
+            this.groupBoxAlignment.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.groupBoxAlignment.Location = new System.Drawing.Point(241, 203);
+            this.groupBoxAlignment.Name = "groupBoxAlignment";
+            this.groupBoxAlignment.Size = new System.Drawing.Size(211, 42);
+            this.groupBoxAlignment.TabIndex = 10;
+            this.groupBoxAlignment.TabStop = false;
+            this.groupBoxAlignment.Text = "Default question alignment";
+            // 
+            // radioAlignLeft
+            // 
+            this.radioAlignLeft.Checked = true;
+            this.radioAlignLeft.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.radioAlignLeft.Location = new System.Drawing.Point(16, 18);
+            this.radioAlignLeft.Name = "radioAlignLeft";
+            this.radioAlignLeft.Size = new System.Drawing.Size(48, 16);
+            this.radioAlignLeft.TabIndex = 0;
+            this.radioAlignLeft.TabStop = true;
+            this.radioAlignLeft.Text = "&Left";
+            // 
+            // radioAlignRight
+            // 
+            this.radioAlignRight.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.radioAlignRight.Location = new System.Drawing.Point(82, 18);
+            this.radioAlignRight.Name = "radioAlignRight";
+            this.radioAlignRight.Size = new System.Drawing.Size(102, 16);
+            this.radioAlignRight.TabIndex = 1;
+            this.radioAlignRight.Tag = "DefAlignQuesRight";
+            this.radioAlignRight.Text = "&Right (RTL)";
+            // 
+            // checkAutoPreview
+            // 
+            this.checkAutoPreview.AutoSize = true;
+            this.checkAutoPreview.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.checkAutoPreview.Location = new System.Drawing.Point(24, 73);
+            this.checkAutoPreview.Name = "checkAutoPreview";
+            this.checkAutoPreview.Size = new System.Drawing.Size(109, 18);
+            this.checkAutoPreview.TabIndex = 1;
+            this.checkAutoPreview.Tag = "AutoPreview";
+            this.checkAutoPreview.Text = "Auto &Previewing";
+            // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.label7.Location = new System.Drawing.Point(8, 49);
+            this.label7.Name = "label7";
+            this.label7.Size = new System.Drawing.Size(54, 13);
+            this.label7.TabIndex = 134;
+            this.label7.Text = "Questions";
+            // 
+            // checkQuesExclustion
+            // 
+            this.checkQuesExclustion.AutoSize = true;
+            this.checkQuesExclustion.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.checkQuesExclustion.Location = new System.Drawing.Point(24, 98);
+            this.checkQuesExclustion.Name = "checkQuesExclustion";
+            this.checkQuesExclustion.Size = new System.Drawing.Size(155, 18);
+            this.checkQuesExclustion.TabIndex = 2;
+            this.checkQuesExclustion.Tag = "QuestionsExclution";
+            this.checkQuesExclustion.Text = "Allow Questions &Exclusion";
+            // 
+            // groupBox4
+            // 
+            this.groupBox4.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.groupBox4.Location = new System.Drawing.Point(8, 309);
+            this.groupBox4.Name = "groupBox4";
+            this.groupBox4.Size = new System.Drawing.Size(411, 8);
+            this.groupBox4.TabIndex = 1002;
+            this.groupBox4.TabStop = false;
+            // 
+            // numDefYes
+            // 
+            this.numDefYes.EmptyValue = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.numDefYes.InputType = SurveyToGo.ControlLib.eSPNumEditType.PositiveInteger;
+            this.numDefYes.Location = new System.Drawing.Point(430, 103);
+            this.numDefYes.Max = new decimal(new int[] {
+            -1,
+            -1,
+            -1,
+            0});
+            this.numDefYes.Min = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.numDefYes.Name = "numDefYes";
+            this.numDefYes.Size = new System.Drawing.Size(40, 20);
+            this.numDefYes.TabIndex = 7;
+            this.numDefYes.Text = "1";
+            this.numDefYes.ValidateOnKeyPressed = false;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.label1.Location = new System.Drawing.Point(220, 106);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(107, 13);
+            this.label1.TabIndex = 1004;
+            this.label1.Text = "Default \"Yes\" coding";
+            // 
+            // numDefNo
+            // 
+            this.numDefNo.EmptyValue = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.numDefNo.InputType = SurveyToGo.ControlLib.eSPNumEditType.PositiveInteger;
+            this.numDefNo.Location = new System.Drawing.Point(430, 134);
+            this.numDefNo.Max = new decimal(new int[] {
+            -1,
+            -1,
+            -1,
+            0});
+            this.numDefNo.Min = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.numDefNo.Name = "numDefNo";
+            this.numDefNo.Size = new System.Drawing.Size(40, 20);
+            this.numDefNo.TabIndex = 8;
+            this.numDefNo.Text = "1";
+            this.numDefNo.ValidateOnKeyPressed = false;
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.label2.Location = new System.Drawing.Point(220, 137);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(103, 13);
+            this.label2.TabIndex = 1006;
+            this.label2.Text = "Default \"No\" coding";
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Controls.Add(this.rdoMSBoth);
+            this.groupBox1.Controls.Add(this.rdoMSChecked);
+            this.groupBox1.Controls.Add(this.rdoMSVariable);
+            this.groupBox1.Location = new System.Drawing.Point(24, 203);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(211, 100);
+            this.groupBox1.TabIndex = 11;
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "Default MultiSelect Export";
+            // 
+            // rdoMSBoth
+            // 
+            this.rdoMSBoth.AutoSize = true;
+            this.rdoMSBoth.Location = new System.Drawing.Point(16, 65);
+            this.rdoMSBoth.Name = "rdoMSBoth";
+            this.rdoMSBoth.Size = new System.Drawing.Size(106, 17);
+            this.rdoMSBoth.TabIndex = 2;
+            this.rdoMSBoth.TabStop = true;
+            this.rdoMSBoth.Text = "Export both ways";
+            this.rdoMSBoth.UseVisualStyleBackColor = true;
+            // 
+            // rdoMSChecked
+            // 
+            this.rdoMSChecked.AutoSize = true;
+            this.rdoMSChecked.Location = new System.Drawing.Point(16, 42);
+            this.rdoMSChecked.Name = "rdoMSChecked";
+            this.rdoMSChecked.Size = new System.Drawing.Size(159, 17);
+            this.rdoMSChecked.TabIndex = 1;
+            this.rdoMSChecked.TabStop = true;
+            this.rdoMSChecked.Text = "Export checked/unchecked";
+            this.rdoMSChecked.UseVisualStyleBackColor = true;
+            // 
+            // rdoMSVariable
+            // 
+            this.rdoMSVariable.AutoSize = true;
+            this.rdoMSVariable.Location = new System.Drawing.Point(16, 19);
+            this.rdoMSVariable.Name = "rdoMSVariable";
+            this.rdoMSVariable.Size = new System.Drawing.Size(182, 17);
+            this.rdoMSVariable.TabIndex = 0;
+            this.rdoMSVariable.TabStop = true;
+            this.rdoMSVariable.Text = "Export each answer as a variable";
+            this.rdoMSVariable.UseVisualStyleBackColor = true;
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.label3.Location = new System.Drawing.Point(220, 168);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(107, 13);
+            this.label3.TabIndex = 1009;
+            this.label3.Text = "Default missing value";
+            // 
+            // txtDefMissing
+            // 
+            this.txtDefMissing.Location = new System.Drawing.Point(430, 165);
+            this.txtDefMissing.Name = "txtDefMissing";
+            this.txtDefMissing.Size = new System.Drawing.Size(40, 20);
+            this.txtDefMissing.TabIndex = 9;
+            // 
+            // chkShowShortID
+            // 
+            this.chkShowShortID.AutoSize = true;
+            this.chkShowShortID.Location = new System.Drawing.Point(24, 123);
+            this.chkShowShortID.Name = "chkShowShortID";
+            this.chkShowShortID.Size = new System.Drawing.Size(95, 17);
+            this.chkShowShortID.TabIndex = 3;
+            this.chkShowShortID.Text = "Show Short ID";
+            this.chkShowShortID.UseVisualStyleBackColor = true;
+            // 
+            // chkShowReportIdx
+            // 
+            this.chkShowReportIdx.AutoSize = true;
+            this.chkShowReportIdx.Location = new System.Drawing.Point(24, 147);
+            this.chkShowReportIdx.Name = "chkShowReportIdx";
+            this.chkShowReportIdx.Size = new System.Drawing.Size(117, 17);
+            this.chkShowReportIdx.TabIndex = 4;
+            this.chkShowReportIdx.Text = "Show Report Index";
+            this.chkShowReportIdx.UseVisualStyleBackColor = true;
+            // 
+            // chkDetailedListView
+            // 
+            this.chkDetailedListView.AutoSize = true;
+            this.chkDetailedListView.Location = new System.Drawing.Point(24, 170);
+            this.chkDetailedListView.Name = "chkDetailedListView";
+            this.chkDetailedListView.Size = new System.Drawing.Size(131, 17);
+            this.chkDetailedListView.TabIndex = 5;
+            this.chkDetailedListView.Text = "Show Answers Details";
+            this.chkDetailedListView.UseVisualStyleBackColor = true;
+            // 
+            // chkShowRtf
+            // 
+            this.chkShowRtf.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.chkShowRtf.Location = new System.Drawing.Point(8, 22);
+            this.chkShowRtf.Name = "chkShowRtf";
+            this.chkShowRtf.Size = new System.Drawing.Size(218, 24);
+            this.chkShowRtf.TabIndex = 0;
+            this.chkShowRtf.Tag = "ComboAutoComplete";
+            this.chkShowRtf.Text = "Use RTF Editor (and not HTML)";
+            // 
+            // TALTALOROptionPanel
+            // 
+            this.Controls.Add(this.chkShowRtf);
+            this.Controls.Add(this.chkDetailedListView);
+            this.Controls.Add(this.chkShowReportIdx);
+            this.Controls.Add(this.chkShowShortID);
+            this.Controls.Add(this.txtDefMissing);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.numDefNo);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.numDefYes);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.groupBox4);
+            this.Controls.Add(this.textBoxVarNamrOffset);
+            this.Controls.Add(this.label13);
+            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.groupBoxAlignment);
+            this.Controls.Add(this.checkAutoPreview);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.checkQuesExclustion);
+            this.Name = "TALTALOROptionPanel";
+            this.Size = new System.Drawing.Size(489, 369);
+            this.groupBoxAlignment.ResumeLayout(false);
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+		}
+		#endregion
+
+		#region Methods Implementation
+        public override void LoadOptions()
+        {
+            checkAutoPreview.Checked = OptionsMgr.AutoPreview;
+            checkQuesExclustion.Checked = OptionsMgr.AllowQuesExclution;
+
+            // Only the right button is set from the option; when it is false, the designer default
+            // leaves Left checked.
+            radioAlignRight.Checked = OptionsMgr.DefAlignQuesRight;
+            // The offset box has a minimum of 1 and an empty value of 0.
+            textBoxVarNamrOffset.Text = OptionsMgr.AutoVarNameOffset.ToString();
+
+            numDefYes.Text = OptionsMgr.DefYesCoding.ToString();
+            numDefNo.Text = OptionsMgr.DefNoCoding.ToString();
+            txtDefMissing.Text = OptionsMgr.DefMissingValue;
+
+            chkShowShortID.Checked = OptionsMgr.ShowShortID;
+            chkShowReportIdx.Checked = OptionsMgr.ShowReportIndex;
+            chkDetailedListView.Checked = OptionsMgr.ShowDetailAnswerListView;
+            chkShowRtf.Checked = OptionsMgr.ShowRTFEditor;
+
+            // A value outside these three cases leaves the radios as they were, and SaveOptions
+            // would then store whichever one is checked.
+            switch (OptionsMgr.DefMSExport)
+            {
+                case eMSExport.Variable:
+                    rdoMSVariable.Checked = true;
+                    break;
+                case eMSExport.ChekedUnChecked:
+                    rdoMSChecked.Checked = true;
+                    break;
+                case eMSExport.Both:
+                    rdoMSBoth.Checked = true;
+                    break;
+            }
+        }
+
+        public override void SaveOptions()
+        {
+            OptionsMgr.AutoPreview = checkAutoPreview.Checked;
+            OptionsMgr.AllowQuesExclution = checkQuesExclustion.Checked;
+            OptionsMgr.DefAlignQuesRight = radioAlignRight.Checked;
+            // The value is cast to int while the box's Max is far above int range, so a very large
+            // entry will not survive the cast.
+            OptionsMgr.AutoVarNameOffset = (int)textBoxVarNamrOffset.Value;
+
+            OptionsMgr.DefYesCoding = (int)numDefYes.Value;
+            OptionsMgr.DefNoCoding = (int)numDefNo.Value;
+            OptionsMgr.DefMissingValue = txtDefMissing.Text;
+
+            OptionsMgr.ShowShortID = chkShowShortID.Checked;
+            OptionsMgr.ShowReportIndex = chkShowReportIdx.Checked;
+            OptionsMgr.ShowDetailAnswerListView = chkDetailedListView.Checked;
+            OptionsMgr.ShowRTFEditor = chkShowRtf.Checked;
+
+            // Both takes priority, then Checked; anything else, including no selection, saves as
+            // Variable.
+            if (rdoMSBoth.Checked)
+                OptionsMgr.DefMSExport = eMSExport.Both;
+            else if (rdoMSChecked.Checked)
+                OptionsMgr.DefMSExport = eMSExport.ChekedUnChecked;
+            else
+                OptionsMgr.DefMSExport = eMSExport.Variable;
+
+        }
+
+		public override string PageName
+		{
+			get { return "Desginer Options"; }
+        }
+		#endregion
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+using ViewAnything;
+using ViewAnything.General;
+using ViewAnything.Uris;
+using ViewAnything.ViewInfos;
+using ViewAnything.Viewers.Interface;
+using ViewAnything.Viewers.Implementation;
+
+using SurveyToGo.QuestionsGUI;
+
+namespace SurveyToGo.Pocket.ExtraTools
+{
+    /// <summary>
+    /// Raised with the ID of an attachment that changed.
+    /// </summary>
+    public delegate void AttachmentChangedHandler(Guid inAttachmentID);
+    
+}

@@ -1,0 +1,6 @@
+using SurveyToGo.Pocket.ClientCommon;
+using SurveyToGo.Pocket.ExtraTools.General.Serialization;
+
+namespace SurveyToGo.Pocket.ExtraTools.ResultsPackager
+{
+}

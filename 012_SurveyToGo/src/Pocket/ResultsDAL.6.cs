@@ -1,0 +1,763 @@
+using System;
+using System.Text;
+using System.Xml.Serialization;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlServerCe;
+using System.Collections.Generic;
+using SurveyToGo;
+using SurveyToGo.Logic;
+using SurveyToGo.Pocket;
+using SurveyToGo.Pocket.ClientCommon;
+using SurveyToGo.QuestionsGUI;
+using SurveyToGo.WebServices.Services.Clients;
+using SurveyToGo.Pocket.ExtraTools;
+
+namespace SurveyToGo.Pocket
+{
+    #region classes
+    public sealed partial class ResultsDAL
+    {
+        #region fields
+
+        private static object createLock = new object();
+        #endregion
+
+        #region private (implementation of public interface)
+
+        /// <summary>
+        /// Builds the score update command. SqlCe ? placeholders bind by position, not by name, so
+        /// parameters must be added in SET then WHERE order: ScoreName, Score, IsValid, Deleted,
+        /// then the four key columns.
+        /// </summary>
+        private void CreateSubjScoresUpdateCmd(SqlCeDataAdapter ioAdapter, string inTableName)
+        {
+            ioAdapter.UpdateCommand.CommandText = string.Format
+                                               ("UPDATE {0} SET ScoreName = ?, Score = ?, IsValid = ?, Deleted = ?, WHERE (SubjectID = ? and QuestionID = ? and ChapterID = ? and ScoreID = ?)"
+                                               , inTableName
+                                               );
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ScoreName",           SqlDbType.NVarChar, 0, "ScoreName"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Score",               SqlDbType.Decimal,  9, "Score"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@IsValid",             SqlDbType.Bit,      1, "IsValid"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Deleted",             SqlDbType.Int,      4, "Deleted"));
+            // The four key parameters read the row's SubjectID, QuestionID, ChapterID and ScoreID
+            // columns, which together pick out one score row.
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Original_SubjectID",  SqlDbType.Int, 4, "SubjectID"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Original_QuestionID", SqlDbType.Int, 4, "QuestionID"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Original_ChapterID",  SqlDbType.Int, 4, "ChapterID"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Original_ScoreID",    SqlDbType.Int, 4, "ScoreID"));
+        }
+
+        /// <summary>
+        /// Builds the insert command for subject location rows. The eight parameters below are
+        /// added in the same order as the column list, because ? placeholders bind by position.
+        /// </summary>
+        private void CreateSubjLocationsInsertCmd(SqlCeDataAdapter ioAdapter, string inTableName)
+        {
+            ioAdapter.InsertCommand.CommandText = string.Format
+                                               ("insert into {0}\t(SubjectID,\t[Name],\tDeleted, Flags, ValueStr, ValueInt,\tValueDec, ValueText) Values (       ?,\t\t    ?,\t\t?,\t\t ?,\t\t?,\t\t  ?,\t\t?,\t\t  ?)"
+                                               , inTableName
+                                               );
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@SubjectID", SqlDbType.Int,     4, "SubjectID"));
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@Name",      SqlDbType.NVarChar, 0, "Name"));
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@Deleted",   SqlDbType.Bit,      1, "Deleted"));
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@Flags",     SqlDbType.TinyInt,  1, "Flags"));
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@ValueStr",  SqlDbType.NVarChar, 0, "ValueStr"));
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@ValueInt",  SqlDbType.Int,      4, "ValueInt"));
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@ValueDec",  SqlDbType.Decimal,  9, "ValueDec"));
+            ioAdapter.InsertCommand.Parameters.Add(new SqlCeParameter("@ValueText", SqlDbType.NText,    0, "ValueText"));
+        }
+
+        /// <summary>
+        /// Builds the update command that matches a location row by SubjectID and Name.
+        /// </summary>
+        private void CreateSubjLocationsUpdateCmd(SqlCeDataAdapter ioAdapter, string inTableName)
+        {
+            ioAdapter.UpdateCommand.CommandText = string.Format
+                                               ("UPDATE {0} SET Deleted = ?, Flags = ?, ValueStr = ?, ValueInt = ?, ValueDec = ?, ValueText = ?, WHERE (SubjectID = ? and [Name] = ?)"
+                                               , inTableName
+                                               );
+
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ScoreName",           SqlDbType.NVarChar, 0, "ScoreName"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Deleted",             SqlDbType.Bit,      1, "Deleted"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Flags",               SqlDbType.TinyInt,  1, "Flags"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ValueStr",            SqlDbType.NVarChar, 0, "ValueStr"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ValueInt",            SqlDbType.Int,      4, "ValueInt"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ValueDec",            SqlDbType.Decimal,  9, "ValueDec"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ValueText",           SqlDbType.NText,    0, "ValueText"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@SubjectID",           SqlDbType.Int, 4, "SubjectID"));
+            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Name",                SqlDbType.NVarChar, 0, "Name"));
+        }
+
+        #endregion
+        #region public (interface)
+
+        /// <summary>
+        /// Always reports success without changing any subject.
+        /// </summary>
+        public bool SetSubjectExcluded(int inSubjectID, bool inExclude)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Overload without a surveyor; passes Guid.Empty as the surveyor ID.
+        /// </summary>
+        private DataSet GetSubjectsDS(Guid inSurveyID, bool? inWaitForParent, bool inFromArchive)
+        {  
+            return GetSubjectsDS(inSurveyID, Guid.Empty, inWaitForParent, inFromArchive);
+        }
+        
+        /// <summary>
+        /// Both boolean flags are passed as false and the argument after inWaitForParent as null;
+        /// only the archive flag and the IDs vary.
+        /// </summary>
+        private DataSet GetSubjectsDS(Guid inSurveyID, Guid inSurveyorID, bool? inWaitForParent, bool inFromArchive)
+        {
+            return GetResults(inSurveyID,
+                inSurveyorID,
+                false,
+                false, inWaitForParent, null, inFromArchive);
+        }
+
+        /// <summary>
+        /// Always returns null, so callers must handle a missing subject.
+        /// </summary>
+        public Subject GetSubject(Guid inSurveyID, Guid inSurveyorID, int inSubjectID, bool inFromArchive)
+        {
+            Subject retSubject = null; 
+          
+            return retSubject;
+        }
+
+        /// <summary>
+        /// Returns an empty collection, never null.
+        /// </summary>
+        public Subjects GetChildSubjectsHeaders(int inParentID, bool inFromArchive)
+        {
+            Subjects lSubjects = new Subjects();
+            return lSubjects;
+        }
+
+        /// <summary>
+        /// Returns an empty collection carrying only the survey and surveyor IDs; the other filters
+        /// are ignored.
+        /// </summary>
+        public Subjects GetSubjects(Guid inSurveyID, Guid inSurveyorID, bool? inWaitForParent, int? inParentID, bool inFromArchive)
+        {
+            Subjects lSubjects = new Subjects(inSurveyID, inSurveyorID);
+            return lSubjects;
+        }    
+      
+        /// <summary>
+        /// Always 0, whatever the filters.
+        /// </summary>
+        public int GetSubjectsCount(bool inIncludeMarked, Guid inSurveyID, Guid inSurveyorID, bool? inWaitForParent, int? inParentID, bool? inCompleted)
+        {
+            return 0;
+        }
+       
+        /// <summary>
+        /// Copies server IDs from inData onto returned subjects. Failures are logged, not rethrown.
+        /// </summary>
+        private void SetServerIds(Subjects ioSubjects, DataTable inData)
+        {
+            int lIndex = -1;
+            object[] lKeyVal = new object[2];
+            DataRow lRow = null;
+            bool lKeysSetHere = false;
+            try
+            {
+                // Rows.Find needs a primary key. If the table has none, a temporary key on
+                // (SubjectID, Deleted) is set here and removed in finally. Setting it throws if
+                // two rows share both values; the catch then logs, and no subject is changed.
+                if (inData.PrimaryKey == null || inData.PrimaryKey.Length == 0)
+                {
+                    lKeysSetHere = true;
+                    inData.PrimaryKey = new DataColumn[]{inData.Columns["SubjectID"], inData.Columns["Deleted"]};
+                }
+                if (inData.Columns.Contains(kServerIDColName))
+                {
+                    lIndex = inData.Columns.IndexOf(kServerIDColName);
+                    // Deleted is fixed at 0, so only rows whose Deleted value is 0 match. For
+                    // example, subject 12 is looked up with the key {12, 0}.
+                    lKeyVal[1] = 0;
+                    foreach (Subject lSubj in ioSubjects)
+                    {
+                        // Only returned subjects take a server ID; all others keep theirs.
+                        if (lSubj.IsReturned)
+                        {
+                            lKeyVal[0] = lSubj.ID;
+                            lRow = inData.Rows.Find(lKeyVal);
+                            // A missing row or a null server ID leaves the subject's ServerID as
+                            // it was.
+                            if (lRow != null && !lRow.IsNull(lIndex))
+                            {
+                                lSubj.ServerID = (int) lRow[lIndex];
+                            }
+                        }
+                    }
+                }
+            }
+            catch(Exception lE) 
+            {
+                // Subjects updated before a failure keep their new values.
+                Logger.AddExceptionTraceHard(lE);
+            }
+            finally
+            {
+                // Only a key set by this method is removed, so a key the caller set survives. The
+                // empty catch keeps a failure here from escaping the finally block.
+                if (lKeysSetHere)
+                {
+                    try
+                    {
+                        inData.PrimaryKey = null;
+                    }
+                    catch{}
+                }
+            }
+        }
+        /// <summary>
+        /// Shares AddSubject with UpdateSubject. The second argument, true here and false there,
+        /// tells the two apart.
+        /// </summary>
+        public void AddSubject(Subject inSubject, bool inWaitForParent)
+        {
+            AddSubject(inSubject, true, inWaitForParent);
+        }
+        public void UpdateSubject(Subject inSubject, bool inWaitForParent)
+        {
+            AddSubject(inSubject, false, inWaitForParent);
+        }
+
+        /// <summary>
+        /// Does nothing; the transaction and the flag are ignored.
+        /// </summary>
+        public void SetWaitForParent(Subject inSubject, SqlCeTransaction inTrans, bool inWaitForParent)
+        {            
+            
+        }
+
+        public void DeleteChildSubjects(int inSubjectID)
+        {
+            
+        }
+
+        /// <summary>
+        /// Passes true as the wait-for-parent flag, while the AndMark variant passes false.
+        /// </summary>
+        public void UpdateChildSubjectsParentID(int[] inOldSubjectIDs, int[] inSubjectIDs)
+        {
+            InnerUpdateChildSubjectsParentIDAndMark(inOldSubjectIDs, inSubjectIDs, true);
+        }
+
+        public void UpdateChildSubjectsParentIDAndMark(int[] inOldSubjectIDs, int[] inSubjectIDs)
+        {
+            InnerUpdateChildSubjectsParentIDAndMark(inOldSubjectIDs, inSubjectIDs, false);
+        }
+
+        private void InnerUpdateChildSubjectsParentIDAndMark(int[] inOldSubjectIDs, int[] inSubjectIDs, bool inWaitForParent)
+        {
+               
+        }
+
+        /// <summary>
+        /// Returns null when no surveyor matches, when the stored value is DBNull, or after a
+        /// logged exception. A null org ID becomes an empty string. Both IDs go through
+        /// DBUtils.SimpleSecureString because they are formatted straight into the SQL text.
+        /// </summary>
+        public Nullable<Guid> GetSurveyorID(string inOrgID, string inUserID)
+        {
+            Nullable<Guid> retID = null;
+            SqlCeConnection lCon = null;
+            SqlCeCommand lCmd = null;
+            try
+            {
+                lCon = DBConnection.OpenAndLockConnection();
+                lCmd = DBConnection.GetSqlCommand(lCon);
+                lCmd.CommandText = String.Format(kSqlCmdFrmtGetSurveyorByID, DBUtils.SimpleSecureString(inOrgID ?? string.Empty), DBUtils.SimpleSecureString(inUserID));
+                object lResult = DBConnection.ExecuteScaler(lCmd);
+                // Both null and DBNull.Value leave retID null.
+                if (lResult != null && lResult != DBNull.Value)
+                {
+                    retID = (Guid)lResult;
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                // Runs on every path, including after a logged exception, so the connection taken
+                // by OpenAndLockConnection is always handed back to CloseAndUnlockConnection.
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+                if (lCmd != null) lCmd.Dispose();
+            }
+            return retID;
+        }
+
+        public void FillSurveyorID(Surveyor ioSurveyor)
+        {
+        }
+
+        /// <summary>
+        /// The format string gets inSurveyorID as {0} and Guid.Empty as {1}, both in the default
+        /// hyphenated Guid form. Failures are only logged, so callers cannot tell whether the
+        /// update ran.
+        /// </summary>
+        private void UpdateServerSubjectSurveyorID(Guid inSurveyorID)
+        {
+            SqlCeConnection lCon = null;
+            SqlCeCommand lCmd = null;
+            try
+            {
+                lCon = DBConnection.OpenAndLockConnection();
+                lCmd = DBConnection.GetSqlCommand(lCon);
+                lCmd.CommandText = String.Format(kSqlCmdFrmtUpdateServerSubjectSurveyorID, inSurveyorID, Guid.Empty);
+                DBConnection.ExecuteNonQuery(lCmd);
+            }
+            catch (Exception e)
+            {
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+                if (lCmd != null) lCmd.Dispose();
+            }
+        }
+
+
+        /// <summary>
+        /// Passes Guid.Empty for the survey and false for only-marked.
+        /// </summary>
+        public bool DeleteSurveyorResults(Guid inSurveyorID)
+        {
+            return DeleteSurveyResults(Guid.Empty, inSurveyorID, false);
+        }
+
+        /// <summary>
+        /// Passes Guid.Empty for both the survey and the surveyor, and false for only-marked.
+        /// </summary>
+        public bool DeleteAllResults()
+        {
+            return DeleteSurveyResults(Guid.Empty, Guid.Empty, false);
+        }
+
+        public bool DeleteSurveyResults(Guid inSurveyID, bool inOnlyMarked)
+        {
+            return DeleteSurveyResults(inSurveyID, Guid.Empty, inOnlyMarked);
+        }
+
+        /// <summary>
+        /// The three nulls and the two -1 values fill DeleteResults' remaining arguments.
+        /// </summary>
+        public bool DeleteSurveyResults(Guid inSurveyID, Guid inSurveyorID, bool inOnlyMarked)
+        {
+            return DeleteResults(inSurveyID, inSurveyorID, inOnlyMarked, null, null, null, -1, -1);
+        }
+
+        /// <summary>
+        /// Always true; no subject is changed.
+        /// </summary>
+        public bool SetSubjectDeleted(int inSubjectID)
+        {
+            return true;
+        }
+
+        public bool DeleteDeletedSubject()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Holds optional task filters. A null or empty array, or an InstanceID of zero or less,
+        /// adds no condition.
+        /// </summary>
+        public class TaskFilter
+        {
+            public int[] SubjectIDs;
+            public int[] Status;
+            public int[] Type;
+            public int[] TaskIDs;
+            public int[] NotStatus;
+            public decimal InstanceID;
+
+            public TaskFilter()
+            { }
+            public TaskFilter(int[] inSubjectIDs)
+            {
+                SubjectIDs = inSubjectIDs;
+            }
+            /// <summary>
+            /// Builds a WHERE body without the WHERE keyword. Each clause gets " and " in front
+            /// only when text already precedes it, so there is never a leading "and". For example,
+            /// with only Status set the result starts " status in (". With no filter set and
+            /// inUserSpec false, the result is an empty string.
+            /// </summary>
+            public string CreateWhere(bool inUserSpec)
+            {
+                StringBuilder lBuilder = new StringBuilder();
+                if (inUserSpec)
+                {
+                    // The user ID is a string formatted into the SQL, so it goes through
+                    // DBUtils.SimpleSecureString and is wrapped in quotes.
+                    lBuilder.Append(String.Format(" UserID = '{0}'", DBUtils.SimpleSecureString(LoginMgr.UserID)));
+                }
+                if (SubjectIDs != null && SubjectIDs.Length > 0)
+                {
+                    if (lBuilder.Length > 0) lBuilder.Append(" and ");
+                    lBuilder.Append(String.Format(" subjectid in ({0})", DBUtils.GetIntArrAsString(SubjectIDs)));
+                }
+                if (Status != null && Status.Length > 0)
+                {
+                    if (lBuilder.Length > 0) lBuilder.Append(" and ");
+                    lBuilder.Append(String.Format(" status in ({0})", DBUtils.GetIntArrAsString(Status)));
+                }
+                if (Type != null && Type.Length > 0)
+                {
+                    if (lBuilder.Length > 0) lBuilder.Append(" and ");
+                    lBuilder.Append(String.Format(" type in ({0})", DBUtils.GetIntArrAsString(Type)));
+                }
+
+                // A zero or negative InstanceID skips this clause.
+                if (InstanceID > 0)
+                {
+                    if (lBuilder.Length > 0) lBuilder.Append(" and ");
+                    lBuilder.Append(String.Format(" InstanceID = {0}", InstanceID));
+                }
+
+                if (TaskIDs != null && TaskIDs.Length > 0)
+                {
+                    if (lBuilder.Length > 0) lBuilder.Append(" and ");
+                    lBuilder.Append(String.Format(" TaskID in ({0})", DBUtils.GetIntArrAsString(TaskIDs)));
+                }
+
+                if (NotStatus != null && NotStatus.Length > 0)
+                {
+                    if (lBuilder.Length > 0) lBuilder.Append(" and ");
+                    lBuilder.Append(String.Format(" status not in ({0})", DBUtils.GetIntArrAsString(NotStatus)));
+                }
+
+                return lBuilder.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Always returns an empty string.
+        /// </summary>
+        public string GetDBPath()
+        {
+            return string.Empty;            
+        }
+
+        public bool ReadServerResultsVersions(Guid inSurveyorID, List<ItemVerInfo> ioList)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Passes the IDs as the sixth DeleteResults argument with no survey or surveyor filter.
+        /// The result is discarded.
+        /// </summary>
+        internal void DeleteServerResults(int[] inSubjectToDelete)
+        {
+            DeleteResults(Guid.Empty, Guid.Empty, false, null, null, inSubjectToDelete, -1, -1);
+        }
+
+        internal void AddServerResults(DataSet inPackageDS)
+        {
+        }
+
+        #endregion
+
+        #region Attachments
+
+        /// <summary>
+        /// Replaces all attachments of one subject inside one transaction. The old ones are deleted
+        /// first, then picTable is added. The commit happens only if both calls return without
+        /// throwing.
+        /// </summary>
+        public void DeleteAndAddAttachements(int inSubjectID, DataTable picTable)
+        {
+            //delete all the attachments
+            SqlCeConnection lCon = null;
+            SqlCeTransaction lTrans = null;
+            bool lCommit = false;
+            try
+            {                
+                lCon = DBConnection.OpenAndLockConnection();
+                lTrans = DBConnection.BeginTransaction(lCon);
+                DeleteAttachmentsBySubjectIDs(new int[]{inSubjectID}, lTrans);
+                AddAttachments(picTable, lTrans);
+                // Set last, so an exception from either call leaves it false and the transaction
+                // is closed without commit.
+                lCommit = true;
+            }
+            catch (Exception e)
+            {
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                // The transaction is closed before its connection is unlocked.
+                if (lTrans != null) DBConnection.CloseTransaction(lTrans, lCommit);
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+            }           
+        }
+
+        /// <summary>
+        /// Always true; nothing is deleted.
+        /// </summary>
+        public bool DeleteAttachmentsBySubjectIDs(int[] inSubjectID, SqlCeTransaction trans)
+        {
+            return true;
+        }
+
+        public bool ChangeSubjectIDAndMark(int[] inOldSubjectIDs, int[] inNewSubjectIDs)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Returns null, not an empty table.
+        /// </summary>
+        public DataTable GetSubjectAttachments(int inSubjectID)
+        {
+            return null;
+        }
+
+        public int GetReadyToSendAttachmentsCount(Guid inSurveyorID)
+        {
+            return 0;
+        }
+
+        public DataTable GetServerAttachments(Guid inSurveyorID)
+        {
+            return null;
+        }
+
+        public DataTable GetAttachmentsBySurveyorID(Guid inSurveyorID, bool inWithEmpty)
+        {
+            return null;
+        }
+
+        public DataTable GetMarkedAttachments(Guid inSurveyorID)
+        {
+            return null;
+        }
+               
+        public DataTable GetAttachments()
+        {
+            return null;
+        }
+
+        public DataTable GetEmptyAttachTable()
+        {
+            return null;
+        }
+
+        public bool DeleteAttachments(int[] inAttachmentIDs)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Always true; nothing from inTable is written.
+        /// </summary>
+        public bool AddAttachments(DataTable inTable, SqlCeTransaction trans)
+        {
+            return true;
+        }
+
+        public bool UpdateAttachmentServerID(List<MultimediaItem> inPics)
+        {
+            return true;
+        }
+
+        public void UpdateAttachmentBytesTransfered(MultimediaItem[] itemsToSave)
+        {
+        }
+
+        #endregion
+
+        #region MiscData
+
+        /// <summary>
+        /// Returns -1 for every type and surveyor.
+        /// </summary>
+        internal int GetMiscDataCount(MiscDataMgr.eMiscDataType? inType, Guid inSurvyeorID)
+        {
+            int lCount = -1;
+            return lCount;
+        }
+
+        internal List<int> GetMiscDataRange(MiscDataMgr.eMiscDataType? inType, Guid inSurvyeorID)
+        {
+            List<int> lRange = new List<int>();
+            return lRange;
+        }
+
+        internal bool UnMarkMiscData(int[] inIDs, Guid inSurvyeorID)
+        {
+            bool lRes = false;
+            return lRes;
+        }
+
+        internal bool DeleteMiscData(int[] inIDs, Guid inSurvyeorID)
+        {
+            bool lRes = false;
+            return lRes;
+        }
+
+        internal MiscDataMgr.BaseMiscData[] GetMiscDataAndMark(int[] inIDs, Guid inSurvyeorID)
+        {
+            List<MiscDataMgr.BaseMiscData> lItemDataList = new List<MiscDataMgr.BaseMiscData>();
+            return lItemDataList.ToArray();
+        }
+
+        internal bool WriteMiscData(MiscDataMgr.BaseMiscData inData, Guid inSurvyeorID)
+        {
+            bool lRes = false;
+            return lRes;
+        }
+
+        #endregion
+        #region Assistant
+      
+        #endregion
+        #region buckets
+
+        public DataTable GetBucketsDataTableForSubjects(int[] inSubjectIDs)
+        {
+            return null;
+        }
+
+        public bool DeleteSubjectsBuckets(int[] inSubjectIds, SqlCeTransaction inTrans)
+        {
+            return true;
+        }
+
+        public int GetBucketCount(int inBucketId, Guid inSurveyId, string inUserID, int inIgnoreMeSubjectID)
+        {
+            return 0;
+        }
+
+        public bool SetBucketsForSubject(BucketSubject[] inSubjectBuckets, int inSubjectId)
+        {
+            return true;
+        }
+
+        public bool WriteAllSubjectBuckets(BucketSubject[] inSubjectBuckets)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Reuses the shared mCmdInsBucketSubject command. The transaction is set on every call so
+        /// the insert joins the caller's transaction. Success means exactly one row was affected;
+        /// any other count gives false.
+        /// </summary>
+        private bool WriteBucketSubject(BucketSubject inBucketSubject, SqlCeTransaction inTransaction)
+        {
+            bool res = false; 
+            mCmdInsBucketSubject.Transaction = inTransaction;
+            mCmdInsBucketSubject.Parameters["@BucketID"].Value = inBucketSubject.BucketID;
+            mCmdInsBucketSubject.Parameters["@InstanceID"].Value = inBucketSubject.InstanceID;
+            mCmdInsBucketSubject.Parameters["@SubjectID"].Value = inBucketSubject.SubjectID;
+            mCmdInsBucketSubject.Parameters["@SurveyID"].Value = inBucketSubject.SurveyID;
+            mCmdInsBucketSubject.Parameters["@UserID"].Value = inBucketSubject.UserID;
+            res = (DBConnection.ExecuteNonQuery(mCmdInsBucketSubject) == 1);
+            return res;
+        }
+
+        /// <summary>
+        /// Always returns false, with outInfos null and outError empty.
+        /// </summary>
+        public bool GetBucketInfo(int[] inSubjectIDs, out BucketInfo[] outInfos, out string outError)
+        {
+            outError = string.Empty;
+            bool res = false;
+            outInfos = null;
+            List<BucketInfo> lItems = new List<BucketInfo>();            
+            return res;
+        }
+
+        /// <summary>
+        /// Class used to pass around buckets counts of subjects
+        /// </summary>
+        public class BucketInfo
+        {
+            public Guid SurveyID;
+            public int BucketID;
+            public int Count;
+
+            public BucketInfo()
+            { }
+        }
+
+
+        #endregion
+        #region device settings
+
+        public bool GetDeviceSetting(int inSettingID, string inUserID, out string outValue)
+        {
+            outValue = string.Empty;
+            bool lRes = false;
+            return lRes;
+        }
+
+        public bool InsDeviceSetting(int inSettingID, string inUserID, string inValue)
+        {
+            bool lRes = false;
+            return lRes;
+        }
+
+        #endregion
+
+        #region Next device ID
+
+        /// <summary>
+        /// Always returns -999.
+        /// </summary>
+        public int GetNextDeviceID(Guid inSurveyID, string inUserID)
+        {
+            int lIndex = -999;
+            
+            return lIndex;
+        }
+
+        #endregion
+
+        #region device subjects info
+
+        /// <summary>
+        /// Always returns false, with outInfos null and outError empty.
+        /// </summary>
+        public bool GetDeviceSubjectsInfo(out DeviceSubjectInfo[] outInfos, out string outError)
+        {
+            outError = string.Empty;
+            bool lRes = false;
+            outInfos = null;
+            List<DeviceSubjectInfo> lItems = new List<DeviceSubjectInfo>();
+            return lRes;
+        }
+
+        public class DeviceSubjectInfo
+        {
+            public Guid SurveyID;
+            public Guid SurveyorID;
+            public string SurveyorName;
+            public string UserID;
+            public int SubjectCount;
+
+            public DeviceSubjectInfo() { }
+        }
+
+        #endregion
+
+    }
+    #endregion   
+}

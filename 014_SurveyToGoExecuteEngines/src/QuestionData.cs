@@ -1,0 +1,13 @@
+using SG = SurveyToGo.Logic;
+
+namespace SurveyToGo.ExecuteEngines
+{
+    /// <summary>
+    /// Has no members yet.
+    /// </summary>
+    public class QuestionData
+    {
+        public QuestionData()
+        { }
+    }
+}
