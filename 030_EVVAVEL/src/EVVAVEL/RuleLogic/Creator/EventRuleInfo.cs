@@ -1,7 +1,4 @@
 using System;
-using EVVAVEL.Base;
-using EVVAVEL.Helper;
-using EVVAVEL.RuleLogic.Maker;
 using System.Runtime.Serialization;
 
 namespace EVVAVEL.RuleLogic.Creator {

@@ -1,5 +1,4 @@
 using System;
-using EVVAVEL.Base;
 namespace EVVAVEL.RuleLogic.Creator {
 	/// <summary>
 	/// Guid 기반이 정보.

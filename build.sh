@@ -1,0 +1,43 @@
+#!/usr/bin/env bash
+# Builds, tests and starts the suite.
+#   ./build.sh test                build the whole solution and run the tests under Mono and Xvfb
+#   ./build.sh build               build only
+#   ./build.sh run NAME [ARGS...]  start a program: designer | console | emulator | cmdline | server
+set -e
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+
+build() {
+	dotnet build SurveyToGo.sln -nologo -v q -clp:ErrorsOnly
+}
+
+case "$1" in
+	build)
+		build
+		;;
+	test)
+		build
+		# Each run gets its own registry, so tests share no state with the user's settings.
+		export MONO_REGISTRY_PATH="$(mktemp -d)"
+		export TMPDIR="${TMPDIR:-/tmp}"
+		xvfb-run -a mono "$RUNNER" out/SurveyToGo.Tests.dll -noshadow -parallel none
+		;;
+	run)
+		name="$2"; shift 2 || true
+		case "$name" in
+			designer|console|emulator|cmdline|server)
+				echo "The $name program is not in the build yet." >&2
+				exit 1
+				;;
+			*)
+				echo "usage: ./build.sh run designer|console|emulator|cmdline|server [ARGS...]" >&2
+				exit 2
+				;;
+		esac
+		;;
+	*)
+		echo "usage: ./build.sh test | build | run NAME [ARGS...]" >&2
+		exit 2
+		;;
+esac
