@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Collections;
 using System.Text;
-using SPSGWrap.WorkbookWrap;
+using static SPSGWrap.WorkbookWrap;
 
 namespace SurveyXMLCreator
 {
