@@ -3,3 +3,4 @@ using System.Runtime.CompilerServices;
 
 [assembly: AssemblyVersion("1.0.4.0")]
 [assembly: AssemblyFileVersion("1.0.4.0")]
+[assembly: InternalsVisibleTo("RuleLogicInterfaces")]

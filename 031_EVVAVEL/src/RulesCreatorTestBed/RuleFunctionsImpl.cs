@@ -1,4 +1,5 @@
 using EVVAVEL.RuleLogic.Interfaces;
+using SurveyToGo.UserLogic.Interfaces;
 
 namespace RulesCreatorTestBed
 {

@@ -42,8 +42,8 @@ namespace SurveyToGo.UserLogic.Impl
                 mChapterTable[i] = new Hashtable();
 
             // create storage for snippets tables
-            mCodeSnippetsTable = new Hashtable[(int)eSnippetType.ecstLast];
-            for (int i = 0; i < (int)eSnippetType.ecstLast; i++)
+            mCodeSnippetsTable = new Hashtable[(int)eSnippetType.estLast];
+            for (int i = 0; i < (int)eSnippetType.estLast; i++)
                 mCodeSnippetsTable[i] = new Hashtable();
         }
 
@@ -515,7 +515,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the bucket calculator
-                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstBucketCalc][inBucketID];
+                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estBucket][inBucketID];
                 if (null != pInfo)
                 {
                     BucketCalcHandler calcDelegate = (BucketCalcHandler)pInfo.mDelegate;
@@ -538,8 +538,8 @@ namespace SurveyToGo.UserLogic.Impl
         {
             // The bucket IDs are the keys of the bucket-calculator table, in the table's unordered
             // enumeration order.
-            int[] ret = new int[mCodeSnippetsTable[(int)eSnippetType.ecstBucketCalc].Keys.Count];
-            mCodeSnippetsTable[(int)eSnippetType.ecstBucketCalc].Keys.CopyTo(ret, 0);
+            int[] ret = new int[mCodeSnippetsTable[(int)eSnippetType.estBucket].Keys.Count];
+            mCodeSnippetsTable[(int)eSnippetType.estBucket].Keys.CopyTo(ret, 0);
             return ret;
         }
 
@@ -555,7 +555,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the bucket calculator
-                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstBucketCalc][inBucketID];
+                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estBucket][inBucketID];
                 if (null != pInfo)
                 {
                     return pInfo.GetDependencies();
@@ -573,7 +573,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the text replacement handler
-                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstTextReplacement][inTextReplacemnetID];
+                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estTextReplacement][inTextReplacemnetID];
                 if (null != pInfo)
                 {
                     return pInfo.GetDependencies();
@@ -591,7 +591,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the text replacement handler
-                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstTextReplacement][inTextReplacemnetID];
+                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estTextReplacement][inTextReplacemnetID];
                 if (null != pInfo)
                 {
                     TextReplacementHandler calcDelegate = (TextReplacementHandler)pInfo.mDelegate;
@@ -617,7 +617,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the list source
-                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstListSource][inListSourceID.ToString()];
+                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estListSource][inListSourceID.ToString()];
                 if (null != pInfo)
                 {
                     return pInfo.GetDependencies();
@@ -635,7 +635,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the custom action
-                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstCustomAction][inListSourceID.ToString()];
+                HandlerInfo pInfo = (HandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estCustomAction][inListSourceID.ToString()];
                 if (null != pInfo)
                 {
                     return pInfo.GetDependencies();
@@ -656,7 +656,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the list source
-                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstListSource][inListSourceID.ToString()];
+                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estListSource][inListSourceID.ToString()];
                 if (null != pInfo)
                 {
                     ListSourceHandler calcDelegate = (ListSourceHandler)pInfo.mDelegate;
@@ -685,7 +685,7 @@ namespace SurveyToGo.UserLogic.Impl
         {
             try
             {
-                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstCustomAction][inActionID.ToString()];
+                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estCustomAction][inActionID.ToString()];
                 if (null != pInfo)
                 {
                     CustomActionHandler calcDelegate = (CustomActionHandler)pInfo.mDelegate;
@@ -710,7 +710,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the custom action
-                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.ecstCustomAction][inActionID.ToString()];
+                SnippetHandlerInfo pInfo = (SnippetHandlerInfo)mCodeSnippetsTable[(int)eSnippetType.estCustomAction][inActionID.ToString()];
                 if (null != pInfo)
                 {
                     CustomActionHandler calcDelegate = (CustomActionHandler)pInfo.mDelegate;
@@ -737,7 +737,7 @@ namespace SurveyToGo.UserLogic.Impl
         {
             ArrayList list = new ArrayList();
 
-            foreach (HandlerInfo pInfo in mCodeSnippetsTable[(int)eSnippetType.ecstListSource].Values)
+            foreach (HandlerInfo pInfo in mCodeSnippetsTable[(int)eSnippetType.estListSource].Values)
             {
                 list.Add(
                     CreateListSourceHeader(int.Parse(pInfo.mKey.ToString()),pInfo.mName)
@@ -762,7 +762,7 @@ namespace SurveyToGo.UserLogic.Impl
         {
             ArrayList list = new ArrayList();
 
-            foreach (HandlerInfo pInfo in mCodeSnippetsTable[(int)eSnippetType.ecstCustomAction].Values)
+            foreach (HandlerInfo pInfo in mCodeSnippetsTable[(int)eSnippetType.estCustomAction].Values)
             {
                 list.Add(
                     CreateCustomActionHeader(int.Parse(pInfo.mKey.ToString()), pInfo.mName)
@@ -1005,7 +1005,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the chapter handler
-                ChapterHandlerInfo pInfo = (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtIterStart][inChapterID];
+                ChapterHandlerInfo pInfo = (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtStartIteration][inChapterID];
                 if (null != pInfo)
                 {
                     ActionHandler actionDelegate = (ActionHandler)pInfo.mDelegate;
@@ -1036,7 +1036,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the chapter handler
-                ChapterHandlerInfo pInfo = (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtIterEnd][inChapterID];
+                ChapterHandlerInfo pInfo = (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtEndIteration][inChapterID];
                 if (null != pInfo)
                 {
                     ActionHandler actionDelegate = (ActionHandler)pInfo.mDelegate;
@@ -1070,7 +1070,7 @@ namespace SurveyToGo.UserLogic.Impl
             {
                 // get the chapter handler
                 ChapterHandlerInfo pInfo = 
-                    (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtIterBreak][inChapterID];
+                    (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtBreakIteration][inChapterID];
                 if (null != pInfo)
                 {
                     IterationBreakHandler iterationBreakDelegate = (IterationBreakHandler)pInfo.mDelegate;
@@ -1105,7 +1105,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the chapter handler
-                ChapterHandlerInfo pInfo = (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtIterEnter][inChapterID];
+                ChapterHandlerInfo pInfo = (ChapterHandlerInfo)mChapterTable[(int)eChapterHandlerType.echtEnterIteration][inChapterID];
                 if (null != pInfo)
                 {
                     IterationEnterHandler iterationEnterDelegate = (IterationEnterHandler)pInfo.mDelegate;

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 
 using SurveyToGo.UserLogic.Interfaces;
-using SurveyToGo.Utils;
 
 namespace SurveyToGo.UserLogic.Impl
 {

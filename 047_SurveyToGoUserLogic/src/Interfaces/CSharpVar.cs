@@ -463,8 +463,8 @@ namespace SurveyToGo.UserLogic.Interfaces
         /// </summary>
         private static bool IsGoodArith(DVar left, DVar right, out DVar.eVT outArithType, out bool outBothAreNull)
         {
-            bool leftOK = left != null;
-            bool rightOK = right != null;
+            bool leftOK = (object)left != null;
+            bool rightOK = (object)right != null;
 
             outBothAreNull = ((!leftOK && !rightOK) || ((!leftOK && (right.IsEmpty)) || ((!rightOK && (left.IsEmpty)))));
 
@@ -478,8 +478,8 @@ namespace SurveyToGo.UserLogic.Interfaces
 
         private static bool IsGoodCompare(DVar left, DVar right, out DVar.eVT outCompareType, out bool outBothAreNull)
         {
-            bool leftOK = left != null;
-            bool rightOK = right != null;
+            bool leftOK = (object)left != null;
+            bool rightOK = (object)right != null;
 
             outBothAreNull = ((!leftOK && !rightOK) || ((!leftOK && (right.IsEmpty)) || ((!rightOK && (left.IsEmpty)))));
             
@@ -556,7 +556,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         /// </summary>
         private static void TryToFixString(ref DVar left, ref DVar right)
         {
-            if (left != null && right != null)
+            if ((object)left != null && (object)right != null)
             {
                 if (left.Type == DVar.eVT.Str && right.Type != DVar.eVT.Str)
                 {
@@ -741,7 +741,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         public static explicit operator int(DVar inVar)
         {
             int ret = -1;
-            DVarInt varI = inVar != null ? inVar.AsType(eVT.Int) as DVarInt : null;
+            DVarInt varI = (object)inVar != null ? inVar.AsType(eVT.Int) as DVarInt : null;
 
             if (varI != null)
             {
@@ -759,7 +759,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         public static explicit operator decimal(DVar inVar)
         {
             decimal ret = 0;
-            DVarDec varD = inVar != null ? inVar.AsType(eVT.Deci) as DVarDec : null;
+            DVarDec varD = (object)inVar != null ? inVar.AsType(eVT.Deci) as DVarDec : null;
 
             if (varD != null)
             {
@@ -777,7 +777,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         public static explicit operator bool(DVar inVar)
         {
             bool ret = false;
-            DVarBool varB = inVar != null ? inVar.AsType(eVT.Bool) as DVarBool : null;
+            DVarBool varB = (object)inVar != null ? inVar.AsType(eVT.Bool) as DVarBool : null;
 
             if (varB != null)
             {
@@ -795,7 +795,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         public static explicit operator DateTime(DVar inVar)
         {
             DateTime ret = DateTime.Now;
-            DVarDateTime varDT = inVar != null ? inVar.AsType(eVT.DaTi) as DVarDateTime : null;
+            DVarDateTime varDT = (object)inVar != null ? inVar.AsType(eVT.DaTi) as DVarDateTime : null;
 
             if (varDT != null)
             {
@@ -817,7 +817,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         public static implicit operator string(DVar inVar)
         {
             string ret = string.Empty;
-            DVarStr varDT = inVar != null ? inVar.AsType(eVT.Str) as DVarStr : null;
+            DVarStr varDT = (object)inVar != null ? inVar.AsType(eVT.Str) as DVarStr : null;
 
             if (varDT != null)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using SurveyToGo.UserLogic.Impl.List;
 
 namespace SurveyToGo.UserLogic.Interfaces
 {

@@ -1,5 +1,7 @@
 namespace EVVAVEL.RuleLogic.Interfaces
 {
+    using SurveyToGo.UserLogic.Interfaces;
+
     /// <summary>
     /// Null value: it reports no supported types, yet converts to the zero value of any type
     /// requested.

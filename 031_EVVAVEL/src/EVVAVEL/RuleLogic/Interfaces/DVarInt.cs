@@ -1,6 +1,7 @@
 namespace EVVAVEL.RuleLogic.Interfaces
 {
     using System;
+    using SurveyToGo.UserLogic.Interfaces;
 
     /// <summary>
     /// Integer value that can be converted to every scalar type except DateTime.

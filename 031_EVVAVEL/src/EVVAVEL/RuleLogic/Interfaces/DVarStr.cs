@@ -1,6 +1,7 @@
 namespace EVVAVEL.RuleLogic.Interfaces
 {
     using System;
+    using SurveyToGo.UserLogic.Interfaces;
 
     /// <summary>
     /// String-backed value: conversions parse the trimmed text and fall back to an empty value when

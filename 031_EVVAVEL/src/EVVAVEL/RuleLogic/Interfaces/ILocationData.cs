@@ -1,3 +1,5 @@
+using SurveyToGo.UserLogic.Interfaces;
+
 namespace EVVAVEL.RuleLogic.Interfaces
 {
     /// <summary>

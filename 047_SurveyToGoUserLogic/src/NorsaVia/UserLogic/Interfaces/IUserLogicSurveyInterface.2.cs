@@ -1,7 +1,7 @@
 using System;
-using NorsaVia.UserLogic.Impl;
+using SurveyToGo.UserLogic.Impl;
 
-namespace NorsaVia.UserLogic.Interfaces {
+namespace SurveyToGo.UserLogic.Interfaces {
 	#region Delegates & Enums
 
 	#region Enums

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Specialized;
 using System.Data;
-using NorsaVia.UserLogic.Impl;
+using SurveyToGo.UserLogic.Impl;
 
-namespace NorsaVia.UserLogic.Interfaces
+namespace SurveyToGo.UserLogic.Interfaces
 {
     /// <summary>
     /// Interface surface that user logic uses to read and change the running interview. Indices

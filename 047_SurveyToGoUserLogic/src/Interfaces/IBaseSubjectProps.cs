@@ -1,0 +1,6 @@
+namespace SurveyToGo.UserLogic.Interfaces
+{
+	public interface IBaseSubjectProps : IPropsCollection
+	{
+	}
+}
