@@ -9,6 +9,9 @@ export MONO_IOMAP=all
 RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 
 build() {
+	# Native stand-ins for the Windows calls that stop a job under Mono (PLAN rule 8).
+	mkdir -p out
+	gcc -shared -fPIC -O2 -o out/libstgkernel32.so stubs/native/kernel32.c
 	dotnet build SurveyToGo.sln -nologo -v q -clp:ErrorsOnly
 }
 

@@ -112,12 +112,12 @@ namespace SurveyToGo.UserLogic.Creator
 		
 		#region Properties
 
-		public Hashtable EntranceRules      { get { return mTable[(int)eQuestionHandlerType.EntranceRule];} }
-		public Hashtable JumpRules          { get { return mTable[(int)eQuestionHandlerType.JumpRule];} }
-		public Hashtable ValidationRules    { get { return mTable[(int)eQuestionHandlerType.ValidationRule];} }
-		public Hashtable Expressions        { get { return mTable[(int)eQuestionHandlerType.Expression];} }
-		public Hashtable QuestionStarts     { get { return mTable[(int)eQuestionHandlerType.Start];} }
-		public Hashtable QuestionEnds       { get { return mTable[(int)eQuestionHandlerType.End];} }
+		public Hashtable EntranceRules      { get { return mTable[(int)eQuestionHandlerType.eqhtEntranceRule];} }
+		public Hashtable JumpRules          { get { return mTable[(int)eQuestionHandlerType.eqhtJumpingRule];} }
+		public Hashtable ValidationRules    { get { return mTable[(int)eQuestionHandlerType.eqhtValidationRule];} }
+		public Hashtable Expressions        { get { return mTable[(int)eQuestionHandlerType.eqhtExpression];} }
+		public Hashtable QuestionStarts     { get { return mTable[(int)eQuestionHandlerType.eqhtStart];} }
+		public Hashtable QuestionEnds       { get { return mTable[(int)eQuestionHandlerType.eqhtEnd];} }
 
 		public Hashtable GetQuestionHandlers(eQuestionHandlerType inHandlerType) { return mTable[(int)inHandlerType]; }
 		public void SetQuestionHandlers(eQuestionHandlerType inHandlerType, Hashtable inTable) { mTable[(int)inHandlerType] = inTable; }
@@ -130,19 +130,19 @@ namespace SurveyToGo.UserLogic.Creator
 
         public Hashtable SurveyConsts { get { return mSurveyConsts; } }
 
-		public Hashtable Buckets 			{ get { return mSurveySnippets[(int)eSnippetType.Bucket];} }
-		public Hashtable TextReplacements	{ get { return mSurveySnippets[(int)eSnippetType.TextReplacement];} }
-		public Hashtable CustomActions 		{ get { return mSurveySnippets[(int)eSnippetType.CustomAction];} }
-		public Hashtable ListSources 		{ get { return mSurveySnippets[(int)eSnippetType.ListSource];} }
+		public Hashtable Buckets 			{ get { return mSurveySnippets[(int)eSnippetType.estBucket];} }
+		public Hashtable TextReplacements	{ get { return mSurveySnippets[(int)eSnippetType.estTextReplacement];} }
+		public Hashtable CustomActions 		{ get { return mSurveySnippets[(int)eSnippetType.estCustomAction];} }
+		public Hashtable ListSources 		{ get { return mSurveySnippets[(int)eSnippetType.estListSource];} }
 
-		public Hashtable ChapterEntranceRules { get { return mChapterTable[(int)eChapterHandlerType.ChapterEntrance];} }
-		public Hashtable ChapterLoopRules     { get { return mChapterTable[(int)eChapterHandlerType.ChapterLoop];} }
-		public Hashtable ChapterStarts        { get { return mChapterTable[(int)eChapterHandlerType.ChapterStart];} }
-		public Hashtable ChapterEnds          { get { return mChapterTable[(int)eChapterHandlerType.ChapterEnd];} }
-		public Hashtable IterationStart       { get { return mChapterTable[(int)eChapterHandlerType.IterationStart];} }
-		public Hashtable IterationEnd         { get { return mChapterTable[(int)eChapterHandlerType.IterationEnd];} }
-		public Hashtable IterationBreak       { get { return mChapterTable[(int)eChapterHandlerType.IterationBreak];} }
-		public Hashtable IterationEnter       { get { return mChapterTable[(int)eChapterHandlerType.IterationEnter];} }
+		public Hashtable ChapterEntranceRules { get { return mChapterTable[(int)eChapterHandlerType.echtEntranceRule];} }
+		public Hashtable ChapterLoopRules     { get { return mChapterTable[(int)eChapterHandlerType.echtLoopCondition];} }
+		public Hashtable ChapterStarts        { get { return mChapterTable[(int)eChapterHandlerType.echtStart];} }
+		public Hashtable ChapterEnds          { get { return mChapterTable[(int)eChapterHandlerType.echtEnd];} }
+		public Hashtable IterationStart       { get { return mChapterTable[(int)eChapterHandlerType.echtStartIteration];} }
+		public Hashtable IterationEnd         { get { return mChapterTable[(int)eChapterHandlerType.echtEndIteration];} }
+		public Hashtable IterationBreak       { get { return mChapterTable[(int)eChapterHandlerType.echtBreakIteration];} }
+		public Hashtable IterationEnter       { get { return mChapterTable[(int)eChapterHandlerType.echtEnterIteration];} }
 
 		public string SurveyInitCode
 		{
@@ -163,15 +163,15 @@ namespace SurveyToGo.UserLogic.Creator
 
 			// eQuestionHandlerType Rules.
 			ad.mTable = new Hashtable[6];
-			ad.mTable = FillHashtableArray(ad.mTable, (int)eQuestionHandlerType.Count);
+			ad.mTable = FillHashtableArray(ad.mTable, (int)eQuestionHandlerType.eqhtLast);
 			// Constant values.
             ad.mSurveyConsts = new Hashtable();
 			// Snippets eSnippetType.
 			ad.mSurveySnippets = new Hashtable[4];
-			ad.mSurveySnippets = FillHashtableArray(ad.mSurveySnippets, (int)eSnippetType.Count);
+			ad.mSurveySnippets = FillHashtableArray(ad.mSurveySnippets, (int)eSnippetType.estLast);
 			// eChapterHandlerType Rules.
 			ad.mChapterTable = new Hashtable[8];
-			ad.mChapterTable = FillHashtableArray(ad.mChapterTable, (int)eChapterHandlerType.Count);
+			ad.mChapterTable = FillHashtableArray(ad.mChapterTable, (int)eChapterHandlerType.echtLast);
 
 			ad.mSurveyInitCode = string.Empty;
 			ad.mSurveyBlockCode = string.Empty;
@@ -187,9 +187,9 @@ namespace SurveyToGo.UserLogic.Creator
 			AssemblyData ad = (AssemblyData)formatter.Deserialize(ms);
 			ms.Close();
 
-			ad.mTable = FillHashtableArray(ad.mTable, (int)eQuestionHandlerType.Count);
-			ad.mSurveySnippets = FillHashtableArray(ad.mSurveySnippets, (int)eSnippetType.Count);
-			ad.mChapterTable = FillHashtableArray(ad.mChapterTable, (int)eChapterHandlerType.Count);
+			ad.mTable = FillHashtableArray(ad.mTable, (int)eQuestionHandlerType.eqhtLast);
+			ad.mSurveySnippets = FillHashtableArray(ad.mSurveySnippets, (int)eSnippetType.estLast);
+			ad.mChapterTable = FillHashtableArray(ad.mChapterTable, (int)eChapterHandlerType.echtLast);
 			
 			return ad;
 		}

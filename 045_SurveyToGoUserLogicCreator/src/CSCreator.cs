@@ -389,7 +389,7 @@ public class CompileHarness : UserLogicImpl
 
 				string.Format("eJumpQuestionResult.{0}", inJumpInfo.defJump),
 				string.Format(kJumpInfoIdxStartTokenFormat, "*") +
-				(inJumpInfo.defJump == eJumpQuestionResult.ejqrJumpToEndOfSurvey ? inJumpInfo.defIdx : inJumpInfo.defIdx - 1) +
+				(inJumpInfo.defJump == eJumpQuestionResult.ejqrChapter ? inJumpInfo.defIdx : inJumpInfo.defIdx - 1) +
 				string.Format(kJumpInfoIdxEndTokenFormat, "*")));
 
 
@@ -410,7 +410,7 @@ public class CompileHarness : UserLogicImpl
 					string.Format("eJumpQuestionResult.{0}", inJumpInfo.conditions[iCond].jump),
 
 					string.Format(kJumpInfoIdxStartTokenFormat, iCond) +
-					(inJumpInfo.conditions[iCond].jump == eJumpQuestionResult.ejqrJumpToEndOfSurvey ? inJumpInfo.conditions[iCond].idx : inJumpInfo.conditions[iCond].idx - 1) +
+					(inJumpInfo.conditions[iCond].jump == eJumpQuestionResult.ejqrChapter ? inJumpInfo.conditions[iCond].idx : inJumpInfo.conditions[iCond].idx - 1) +
 					string.Format(kJumpInfoIdxEndTokenFormat, iCond)));
 
 			}

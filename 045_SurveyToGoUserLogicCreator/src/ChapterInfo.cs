@@ -2,11 +2,9 @@ using System;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Collections;
-using Common;
 
 using SurveyToGo.UserLogic.Impl;
 using SurveyToGo.UserLogic.Interfaces;
-using SurveyToGo.UserLogic.Expression;
 
 namespace SurveyToGo.UserLogic.Creator
 {
@@ -117,18 +115,18 @@ namespace SurveyToGo.UserLogic.Creator
             eChapterHandlerType itsHandlerType = (eChapterHandlerType)inHandlerType;
 
             outItemData = new HData();
-            outItemData.Behv = eULSkipBehavior.None;
+            outItemData.Behv = eULSkipBehavior.ecsbDefault;
             outItemData.CDep = (int[])mChapterDependencies.ToArray(typeof(int));
             outItemData.CJmp = null;
             outItemData.CTp = itsHandlerType;
-            outItemData.HTp = eHandlerType.Chapter;
+            outItemData.HTp = eHandlerType.ehtChapter;
             outItemData.Key = mChapterID.ToString();
             outItemData.Name = inHandlerName;
             outItemData.OJmp = null;
             outItemData.QDep = (int[])mQuestionDependencies.ToArray(typeof(int));
             outItemData.QJmp = null;
-            outItemData.QTp = eQuestionHandlerType.None;
-            outItemData.STp = eSnippetType.None;
+            outItemData.QTp = eQuestionHandlerType.eqhtLast;
+            outItemData.STp = eSnippetType.estLast;
 
             return string.Format(	kChapterHandlerAddFormat,
                                     "eChapterHandlerType." + itsHandlerType.ToString(),

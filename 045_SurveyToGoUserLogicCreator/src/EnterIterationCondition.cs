@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
-using SurveyToGo.UserLogic.Expression;
 
 namespace SurveyToGo.UserLogic.Creator
 {

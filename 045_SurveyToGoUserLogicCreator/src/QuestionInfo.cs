@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Common;
 
 using SurveyToGo.UserLogic.Impl;
 using SurveyToGo.UserLogic.Interfaces;
-using SurveyToGo.UserLogic.Expression;
 
 namespace SurveyToGo.UserLogic.Creator
 {
@@ -119,19 +117,19 @@ namespace SurveyToGo.UserLogic.Creator
             eQuestionHandlerType itsHandlerType = (eQuestionHandlerType)inHandlerType;
 
             outItemData = new HData();
-            outItemData.Behv = eULSkipBehavior.None;
+            outItemData.Behv = eULSkipBehavior.ecsbDefault;
             // Throws if any dependency element is not an int.
             outItemData.CDep = (int[])mChapterDependencies.ToArray(typeof(int));
             outItemData.CJmp = null;
-            outItemData.CTp = eChapterHandlerType.None;
-            outItemData.HTp = eHandlerType.Question;
+            outItemData.CTp = eChapterHandlerType.echtLast;
+            outItemData.HTp = eHandlerType.ehtQuestion;
             outItemData.Key = mQuestionIdx.ToString();
             outItemData.Name = inHandlerName;
             outItemData.OJmp = null;
             outItemData.QDep = (int[])mQuestionDependencies.ToArray(typeof(int));
             outItemData.QJmp = null;
             outItemData.QTp = itsHandlerType;
-            outItemData.STp = eSnippetType.None;
+            outItemData.STp = eSnippetType.estLast;
 
             return string.Format(kQuestionHandlerAddFormat, "eQuestionHandlerType." + itsHandlerType.ToString(),
                                                             mQuestionIdx,

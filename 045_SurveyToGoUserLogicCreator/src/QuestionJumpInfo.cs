@@ -42,7 +42,7 @@ namespace SurveyToGo.UserLogic.Creator
 		/// same.
 		/// </summary>
 		public QuestionJumpInfo(int inQuesIdx, JumpInfo inInfo, bool inIsGeneral, string inGenJump)
-			:this(inQuesIdx, inInfo, eULSkipBehavior.CheckDefault, inIsGeneral, inGenJump)
+			:this(inQuesIdx, inInfo, eULSkipBehavior.ecsbDefault, inIsGeneral, inGenJump)
 		{
 			InitDependencies();
 			InitJumpArrays();
@@ -129,10 +129,10 @@ namespace SurveyToGo.UserLogic.Creator
 
 			// The item data always records CheckDefault, even when behavior differs; the emitted
 			// line carries the real behavior.
-			outItemData.Behv = eULSkipBehavior.CheckDefault;
+			outItemData.Behv = eULSkipBehavior.ecsbDefault;
 			outItemData.CDep = mChapterDependencies.ToArray(typeof(int)) as int[];
 			outItemData.CJmp = null;
-			outItemData.CTp = eChapterHandlerType.None;
+			outItemData.CTp = eChapterHandlerType.echtLast;
 			outItemData.HTp = 0;
 			// QuestionIdx is used as the key, so there is one jump item per question.
 			outItemData.Key = QuestionIdx.ToString();
@@ -141,7 +141,7 @@ namespace SurveyToGo.UserLogic.Creator
 			outItemData.QDep = mQuestionDependencies.ToArray(typeof(int)) as int[];
 			outItemData.QJmp = mQuestionJumpOptions.ToArray(typeof(int)) as int[];
 			outItemData.QTp = lType;
-			outItemData.STp = eSnippetType.Jump;
+			outItemData.STp = eSnippetType.estLast;
 
 			string lLine = string.Format(kJumpQuestionHandlerAddFormat, QuestionIdx, kQuestionDelegateName[(int)lType], inHandlerName, 
 				UserLogicCreator.CreateArrayInitString(mQuestionDependencies), UserLogicCreator.CreateArrayInitString(mChapterDependencies),
@@ -178,24 +178,24 @@ namespace SurveyToGo.UserLogic.Creator
 
 		void AddToRightArray(eJumpQuestionResult inResult, int inIdx)
 		{
-			// ToAbsolute targets are stored as chapter indexes as given.
-			if (inResult == eJumpQuestionResult.ToAbsolute)
+			// ejqrChapter targets are stored as chapter indexes as given.
+			if (inResult == eJumpQuestionResult.ejqrChapter)
 			{
 				if (!mChapterJumpOptions.Contains(inIdx))
 				{
 					mChapterJumpOptions.Add(inIdx);
 				}
 			}
-			else if (inResult == eJumpQuestionResult.ToRelative)
+			else if (inResult == eJumpQuestionResult.ejqrIndex)
 			{
-				// ToRelative targets are one-based question indexes stored zero-based, so 5 is
+				// ejqrIndex targets are one-based question indexes stored zero-based, so 5 is
 				// stored as 4.
 				if (!mQuestionJumpOptions.Contains(inIdx - 1))
 				{
 					mQuestionJumpOptions.Add(inIdx - 1);
 				}
 			}
-			else if (inResult != eJumpQuestionResult.Disabled && inResult != eJumpQuestionResult.NotApplicable)
+			else if (inResult != eJumpQuestionResult.ejqrNone)
 			{
 				if (!mOtherJumpOptions.Contains(inResult))
 				{
@@ -225,7 +225,7 @@ namespace SurveyToGo.UserLogic.Creator
 		}
 
 		/// <summary>
-		/// Returns true when an error is found, and stops at the first one. A ToRelative jump with
+		/// Returns true when an error is found, and stops at the first one. An ejqrIndex jump with
 		/// index -1 has no target set and counts as an error.
 		/// </summary>
 		protected override bool CheckErrors(UserLogicCreator inCreator)
@@ -238,7 +238,7 @@ namespace SurveyToGo.UserLogic.Creator
 			}
 			else
 			{
-				if (jumpInfo.defJump == eJumpQuestionResult.ToRelative)
+				if (jumpInfo.defJump == eJumpQuestionResult.ejqrIndex)
 				{
 					lReturn = (jumpInfo.defIdx == -1);
 				}
@@ -249,7 +249,7 @@ namespace SurveyToGo.UserLogic.Creator
 				{
 					JumpInfo.JumpCondition lCondition = jumpInfo.conditions[i];
 					lReturn = inCreator.ValidateCondition(lCondition.condition);
-					if (!lReturn && lCondition.jump == eJumpQuestionResult.ToRelative)
+					if (!lReturn && lCondition.jump == eJumpQuestionResult.ejqrIndex)
 					{
 						lReturn = (lCondition.idx == -1);
 					}
@@ -273,7 +273,7 @@ namespace SurveyToGo.UserLogic.Creator
 			}
 			else
 			{
-				if (jumpInfo.defJump == eJumpQuestionResult.ToRelative)
+				if (jumpInfo.defJump == eJumpQuestionResult.ejqrIndex)
 				{
 					// Only question targets are renumbered; chapter indexes do not change when
 					// questions move.
@@ -283,7 +283,7 @@ namespace SurveyToGo.UserLogic.Creator
 				foreach (JumpInfo.JumpCondition lCondition in jumpInfo.conditions)
 				{
 					lCondition.condition = inCreator.ChangeConditionQuestionReference(lCondition.condition, out lError);
-					if (lCondition.jump == eJumpQuestionResult.ToRelative)
+					if (lCondition.jump == eJumpQuestionResult.ejqrIndex)
 					{
 						lCondition.idx = inCreator.GetReplacedQuestionIndexOneBased(lCondition.idx);
 					}
@@ -327,7 +327,7 @@ namespace SurveyToGo.UserLogic.Creator
 			public Condition condition;
 			public eJumpQuestionResult jump;
 			/// <summary>
-			/// -1 means no target question set; CheckErrors treats it as an error for ToRelative
+			/// -1 means no target question set; CheckErrors treats it as an error for ejqrIndex
 			/// jumps.
 			/// </summary>
 			public int idx = -1;
@@ -356,7 +356,7 @@ namespace SurveyToGo.UserLogic.Creator
 		}
 
 		public JumpCondition[] conditions;
-		public eJumpQuestionResult defJump = eJumpQuestionResult.Disabled;
+		public eJumpQuestionResult defJump = eJumpQuestionResult.ejqrNone;
 		public int defIdx = -1;
 
 		public JumpInfo()

@@ -2,11 +2,9 @@ using System;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Collections;
-using Common;
 
 using SurveyToGo.UserLogic.Impl;
 using SurveyToGo.UserLogic.Interfaces;
-using SurveyToGo.UserLogic.Expression;
 
 namespace SurveyToGo.UserLogic.Creator
 {
@@ -119,18 +117,18 @@ namespace SurveyToGo.UserLogic.Creator
 			eSnippetType itsSnippetType = (eSnippetType)inHandlerType;
 
 			outItemData = new HData();
-			outItemData.Behv = eULSkipBehavior.None;
+			outItemData.Behv = eULSkipBehavior.ecsbDefault;
 			// ToArray(typeof(int)) throws if any element is not a boxed int.
 			outItemData.CDep = (int[])mChapterDependencies.ToArray(typeof(int));
 			outItemData.CJmp = null;
-			outItemData.CTp = eChapterHandlerType.None;
-			outItemData.HTp = eHandlerType.Snippet;
+			outItemData.CTp = eChapterHandlerType.echtLast;
+			outItemData.HTp = eHandlerType.ehtSnippet;
 			outItemData.Key = mKey.ToString();
 			outItemData.Name = inHandlerName;
 			outItemData.OJmp = null;
 			outItemData.QDep = (int[])mQuestionDependencies.ToArray(typeof(int));
 			outItemData.QJmp = null;
-			outItemData.QTp = eQuestionHandlerType.None;
+			outItemData.QTp = eQuestionHandlerType.eqhtLast;
 			outItemData.STp = itsSnippetType;
 			outItemData.DispName = Name;                           // This allows us to remember the name of the snippet when we load from file.
 						

@@ -388,7 +388,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             SetIndexReplaceMode(eReplaceMode.ermDeleted, inRemovedQuestion);
 
-            for (int i = 0; i < (int)eQuestionHandlerType.Last; i++)
+            for (int i = 0; i < (int)eQuestionHandlerType.eqhtLast; i++)
             {
                 if ((inFlags & eChangeRefFlags.Handlers) != 0)
                     RemoveQuestionRule(inRemovedQuestion, (eQuestionHandlerType)i);
@@ -480,7 +480,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void ChapterRemoved(int inRemovedChapterID, eChangeRefFlags inFlags)
         {
-            for (int i = 0; i < (int)eChapterHandlerType.Last; i++)
+            for (int i = 0; i < (int)eChapterHandlerType.echtLast; i++)
             {
                 if ((inFlags & eChangeRefFlags.Handlers) != 0)
                     RemoveChapterRule(inRemovedChapterID, (eChapterHandlerType)i);
@@ -522,7 +522,7 @@ namespace SurveyToGo.UserLogic.Creator
                 if (mErrorsAreDirty)
                 {
                     ArrayList indeces = new ArrayList();
-                    for (int i = 0; i < (int)eQuestionHandlerType.Last; i++)
+                    for (int i = 0; i < (int)eQuestionHandlerType.eqhtLast; i++)
                     {
                         foreach (QuestionInfo info in mAssemblyData.GetQuestionHandlers((eQuestionHandlerType)i).Values)
                         {
@@ -579,7 +579,7 @@ namespace SurveyToGo.UserLogic.Creator
             string source = string.Empty;
             if (inInfo != null)
             {
-                source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.ValidationHandlers, "kuku", mFlavor.CreateQuestionValidationHandlerBody(inInfo)));
+                source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.eqhtValidationRule, "kuku", mFlavor.CreateQuestionValidationHandlerBody(inInfo)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -593,7 +593,7 @@ namespace SurveyToGo.UserLogic.Creator
 
             if (inInfo != null)
             {
-                source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.JumpHandlers, "kuku", mFlavor.CreateQuestionJumpHandlerBody(inInfo)));
+                source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.eqhtJumpingRule, "kuku", mFlavor.CreateQuestionJumpHandlerBody(inInfo)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -607,7 +607,7 @@ namespace SurveyToGo.UserLogic.Creator
 
             if (!String.IsNullOrEmpty(inCondition))
             {
-                source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.JumpHandlers, "kuku", mFlavor.CreateGeneralJumpHandlerBody(inCondition)));
+                source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.eqhtJumpingRule, "kuku", mFlavor.CreateGeneralJumpHandlerBody(inCondition)));
 
                 // The general jump body adds lines ahead of the user text, hence the +4.
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness + 4);
@@ -620,7 +620,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inConditionText))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.EntranceHandlers, "kuku", mFlavor.CreateQuestionEntranceHandlerBody(inConditionText)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.eqhtEntranceRule, "kuku", mFlavor.CreateQuestionEntranceHandlerBody(inConditionText)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -632,7 +632,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inExpression))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.ExpressionHandlers, "kuku", mFlavor.CreateQuestionExpressionHandlerBody(inExpression, inIsShort)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.eqhtExpression, "kuku", mFlavor.CreateQuestionExpressionHandlerBody(inExpression, inIsShort)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -644,7 +644,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.QuestionStart, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.eqhtStart, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -656,7 +656,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.QuestionEnd, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateQuestionHandler(eQuestionHandlerType.eqhtEnd, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -682,7 +682,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inConditionText))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.EntranceHandlers, "kuku", mFlavor.CreateChapterEntranceHandlerBody(inConditionText)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtEntranceRule, "kuku", mFlavor.CreateChapterEntranceHandlerBody(inConditionText)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -694,7 +694,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inConditionText))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.LoopHandlers, "kuku", mFlavor.CreateChapterLoopHandlerBody(inConditionText)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtLoopCondition, "kuku", mFlavor.CreateChapterLoopHandlerBody(inConditionText)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -706,7 +706,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.ChapterStart, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtStart, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -718,7 +718,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.ChapterEnd, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtEnd, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -730,7 +730,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.IterationStart, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtStartIteration, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -742,7 +742,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.IterationEnd, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtEndIteration, "kuku", mFlavor.CreateActionHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -754,7 +754,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.IterationBreak, "kuku", mFlavor.CreateBreakIterationHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtBreakIteration, "kuku", mFlavor.CreateBreakIterationHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -766,7 +766,7 @@ namespace SurveyToGo.UserLogic.Creator
             string[] ret = null;
             if (!String.IsNullOrEmpty(inAction))
             {
-                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.IterationEnter, "kuku", mFlavor.CreateEnterIterationHandlerBody(inAction)));
+                string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateChapterHandler(eChapterHandlerType.echtEnterIteration, "kuku", mFlavor.CreateEnterIterationHandlerBody(inAction)));
 
                 ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
             }
@@ -785,7 +785,7 @@ namespace SurveyToGo.UserLogic.Creator
             int i;
             for (i = 0; inConditionText != null && ret == null && i < inConditionText.Length; i++)
             {
-                buff.Append(mFlavor.CreateSnippet(eSnippetType.ssBucket, "kuku_" + i.ToString(), mFlavor.CreateBucketSnippetBody("kuku_" + i.ToString(), inConditionText[i])));
+                buff.Append(mFlavor.CreateSnippet(eSnippetType.estBucket, "kuku_" + i.ToString(), mFlavor.CreateBucketSnippetBody("kuku_" + i.ToString(), inConditionText[i])));
                 buff.Append("\r\n");
             }
 
@@ -800,7 +800,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             string[] ret = null;
 
-            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.ssBucket, "kuku", mFlavor.CreateBucketSnippetBody("kuku", inConditionText)));
+            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.estBucket, "kuku", mFlavor.CreateBucketSnippetBody("kuku", inConditionText)));
 
             ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
 
@@ -811,7 +811,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             string[] ret = null;
 
-            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.ssTextReplacement, "kuku", mFlavor.CreateTextReplacementSnippetBody(inConditionText, inIsShort)));
+            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.estTextReplacement, "kuku", mFlavor.CreateTextReplacementSnippetBody(inConditionText, inIsShort)));
 
             ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
 
@@ -836,7 +836,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             string[] ret = null;
 
-            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.ssListSource, "kuku", mFlavor.CreateListSourceSnippetBody(inConditionText)));
+            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.estListSource, "kuku", mFlavor.CreateListSourceSnippetBody(inConditionText)));
 
             ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness);
 
@@ -864,7 +864,7 @@ namespace SurveyToGo.UserLogic.Creator
 
             // Only the check part is tested. ";" stands in as an empty action body, and the offset
             // +3 skips to the check's lines.
-            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.ssCustomAction, "kuku", mFlavor.CreateCustomActionSnippetBody(";", inCheckText)));
+            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.estCustomAction, "kuku", mFlavor.CreateCustomActionSnippetBody(";", inCheckText)));
 
             ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness + 3);
 
@@ -875,7 +875,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             string[] ret = null;
 
-            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.ssCustomAction, "kuku", mFlavor.CreateCustomActionSnippetBody(inConditionText, null)));
+            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.estCustomAction, "kuku", mFlavor.CreateCustomActionSnippetBody(inConditionText, null)));
 
             ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness + 1);
 
@@ -886,7 +886,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             string[] ret = null;
 
-            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.ssCustomAction, "kuku", mFlavor.CreateCustomActionSnippetBody(inConditionText, inCheckText)));
+            string source = String.Format(mFlavor.CompileHarness, mConstantBlock, mCodeBlock, mFlavor.CreateSnippet(eSnippetType.estCustomAction, "kuku", mFlavor.CreateCustomActionSnippetBody(inConditionText, inCheckText)));
 
             ret = Compile(source, mFlavor.StartOfUserCodeInCompileHarness + 1);
 
@@ -1013,7 +1013,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveValidation(int inQuestionIdx)
         {
-            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.ValidationHandlers);
+            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.eqhtValidationRule);
         }
 
         public JumpInfo GetJump(int inQuestionIdx)
@@ -1050,7 +1050,7 @@ namespace SurveyToGo.UserLogic.Creator
                 bRet = inNoCheck || (null == CheckGeneralJumpCondition(inJumpCode));
                 if (bRet)
                 {
-                    QuestionJumpInfo info = new QuestionJumpInfo(-1977, null, eULSkipBehavior.SkipStandard, true, inJumpCode);
+                    QuestionJumpInfo info = new QuestionJumpInfo(-1977, null, eULSkipBehavior.ecsbDefault, true, inJumpCode);
                     mAssemblyData.JumpRules[-1977] = info;
                     info.Validate(this);
                     mErrorsAreDirty = true;
@@ -1079,12 +1079,12 @@ namespace SurveyToGo.UserLogic.Creator
 
         public bool SetJump(int inQuestionIdx, JumpInfo inJumpInfo)
         {
-            return SetJump(inQuestionIdx, inJumpInfo, eULSkipBehavior.SkipStandard, false);
+            return SetJump(inQuestionIdx, inJumpInfo, eULSkipBehavior.ecsbDefault, false);
         }
 
         public bool SetJump(int inQuestionIdx, JumpInfo inJumpInfo, bool inNoCheck)
         {
-            return SetJump(inQuestionIdx, inJumpInfo, eULSkipBehavior.SkipStandard, inNoCheck);
+            return SetJump(inQuestionIdx, inJumpInfo, eULSkipBehavior.ecsbDefault, inNoCheck);
         }
 
         public bool SetJump(int inQuestionIdx, JumpInfo inJumpInfo, eULSkipBehavior inSkipBehavior)
@@ -1117,7 +1117,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveJump(int inQuestionIdx)
         {
-            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.JumpHandlers);
+            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.eqhtJumpingRule);
         }
 
         public bool IsExpressionShort(int inQuestionIdx)
@@ -1172,7 +1172,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveExpression(int inQuestionIdx)
         {
-            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.ExpressionHandlers);
+            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.eqhtExpression);
         }
 
         public string GetCondition(int inQuestionIdx)
@@ -1188,12 +1188,12 @@ namespace SurveyToGo.UserLogic.Creator
 
         public bool SetCondition(int inQuestionIdx, string inConditionText)
         {
-            return SetCondition(inQuestionIdx, inConditionText, eULSkipBehavior.SkipStandard, false);
+            return SetCondition(inQuestionIdx, inConditionText, eULSkipBehavior.ecsbDefault, false);
         }
 
         public bool SetCondition(int inQuestionIdx, string inConditionText, bool inNoCheck)
         {
-            return SetCondition(inQuestionIdx, inConditionText, eULSkipBehavior.SkipStandard, inNoCheck);
+            return SetCondition(inQuestionIdx, inConditionText, eULSkipBehavior.ecsbDefault, inNoCheck);
         }
 
         public bool SetCondition(int inQuestionIdx, string inConditionText, eULSkipBehavior inSkipBehavior)
@@ -1226,7 +1226,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveCondition(int inQuestionIdx)
         {
-            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.EntranceHandlers);
+            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.eqhtEntranceRule);
         }
 
         public string GetQuestionActionStart(int inQuestionIdx)
@@ -1270,7 +1270,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveQuestionActionStart(int inQuestionIdx)
         {
-            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.QuestionStart);
+            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.eqhtStart);
         }
 
         public string GetQuestionActionEnd(int inQuestionIdx)
@@ -1314,7 +1314,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveQuestionActionEnd(int inQuestionIdx)
         {
-            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.QuestionEnd);
+            this.RemoveQuestionRule(inQuestionIdx, eQuestionHandlerType.eqhtEnd);
         }
 
         public string GetChapterCondition(int inChapterID)
@@ -1358,7 +1358,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveChapterCondition(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.EntranceHandlers);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtEntranceRule);
         }
 
         public string GetIterationBreak(int inChapterID)
@@ -1402,7 +1402,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveIterationBreak(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.IterationBreak);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtBreakIteration);
         }
 
         public string GetIterationEnter(int inChapterID)
@@ -1446,7 +1446,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveIterationEnter(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.IterationEnter);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtEnterIteration);
         }
 
         public string GetChapterLoop(int inChapterID)
@@ -1490,7 +1490,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveChapterLoop(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.LoopHandlers);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtLoopCondition);
         }
 
         public string GetChapterActionStart(int inChapterID)
@@ -1534,7 +1534,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveChapterActionStart(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.ChapterStart);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtStart);
         }
 
         public string GetChapterActionEnd(int inChapterID)
@@ -1578,7 +1578,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveChapterActionEnd(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.ChapterEnd);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtEnd);
         }
 
         public string GetIterationActionEnd(int inChapterID)
@@ -1622,7 +1622,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveIterationActionEnd(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.IterationEnd);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtEndIteration);
         }
 
         public string GetIterationActionStart(int inChapterID)
@@ -1666,7 +1666,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveIterationActionStart(int inChapterID)
         {
-            this.RemoveChapterRule(inChapterID, eChapterHandlerType.IterationStart);
+            this.RemoveChapterRule(inChapterID, eChapterHandlerType.echtStartIteration);
         }
 
         /// <summary>
@@ -1779,7 +1779,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveBucket(int inBucketID)
         {
-            RemoveSnippet(inBucketID, eSnippetType.ssBucket);
+            RemoveSnippet(inBucketID, eSnippetType.estBucket);
         }
 
         public BucketData[] GetBuckets()
@@ -1882,7 +1882,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveTextReplacment(string inTextName)
         {
-            RemoveSnippet(inTextName, eSnippetType.ssTextReplacement);
+            RemoveSnippet(inTextName, eSnippetType.estTextReplacement);
         }
 
         #endregion
@@ -1966,7 +1966,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveListSource(int inListSourceID)
         {
-            RemoveSnippet(inListSourceID, eSnippetType.ssListSource);
+            RemoveSnippet(inListSourceID, eSnippetType.estListSource);
         }
 
         public ListSourceData[] GetListSources()
@@ -2094,7 +2094,7 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveCustomAction(int inID)
         {
-            RemoveSnippet(inID, eSnippetType.ssCustomAction);
+            RemoveSnippet(inID, eSnippetType.estCustomAction);
         }
 
         public CustomActionData[] GetCustomActions()
@@ -2204,7 +2204,7 @@ namespace SurveyToGo.UserLogic.Creator
             mDirty = true;
             mErrorsAreDirty = true;
 
-            for (int i = 0; i < (int)eQuestionHandlerType.Last; i++)
+            for (int i = 0; i < (int)eQuestionHandlerType.eqhtLast; i++)
             {
                 mAssemblyData.GetQuestionHandlers((eQuestionHandlerType)i).Clear();
             }
@@ -2501,7 +2501,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             ArrayList infos = new ArrayList();
 
-            for (int i = 0; i < (int)eQuestionHandlerType.Last; i++)
+            for (int i = 0; i < (int)eQuestionHandlerType.eqhtLast; i++)
             {
                 Hashtable table = mAssemblyData.GetQuestionHandlers((eQuestionHandlerType)i);
                 if (table != null)
@@ -2562,7 +2562,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             try
             {
-                for (int i = 0; i < (int)eQuestionHandlerType.Last; i++)
+                for (int i = 0; i < (int)eQuestionHandlerType.eqhtLast; i++)
                 {
                     // References are rewritten before the table is rekeyed. Each info is visited
                     // once per handler type, either way round.
@@ -2571,12 +2571,12 @@ namespace SurveyToGo.UserLogic.Creator
                     if ((inFlags & eChangeRefFlags.Handlers) != 0)
                         mAssemblyData.SetQuestionHandlers((eQuestionHandlerType)i, ChangeQuestion(mAssemblyData.GetQuestionHandlers((eQuestionHandlerType)i)));
                 }
-                for (int i = 0; i < (int)eChapterHandlerType.Last; i++)
+                for (int i = 0; i < (int)eChapterHandlerType.echtLast; i++)
                 {
                     if ((inFlags & eChangeRefFlags.References) != 0)
                         ChangeInnerRefences(mAssemblyData.GetChapterHandlers((eChapterHandlerType)i));
                 }
-                for (int i = 0; i < (int)eSnippetType.Last; i++)
+                for (int i = 0; i < (int)eSnippetType.estLast; i++)
                 {
                     if ((inFlags & eChangeRefFlags.References) != 0)
                         ChangeInnerRefences(mAssemblyData.GetSnippets((eSnippetType)i));
@@ -2739,31 +2739,31 @@ namespace SurveyToGo.UserLogic.Creator
         private void BuildQuestionHandlers(List<HData> ioHandlerList)
         {
             string handlerBody = "";
-            for (int e = 0; e < (int)eQuestionHandlerType.Last; e++)
+            for (int e = 0; e < (int)eQuestionHandlerType.eqhtLast; e++)
             {
                 foreach (QuestionInfo info in mAssemblyData.GetQuestionHandlers((eQuestionHandlerType)e).Values)
                 {
                     switch ((eQuestionHandlerType)e)
                     {
-                        case eQuestionHandlerType.EntranceHandlers:
+                        case eQuestionHandlerType.eqhtEntranceRule:
                             handlerBody = mFlavor.CreateQuestionEntranceHandlerBody((string)((QuestionCondition)info).condition);
                             break;
-                        case eQuestionHandlerType.JumpHandlers:
+                        case eQuestionHandlerType.eqhtJumpingRule:
                             if (((QuestionJumpInfo)info).isGeneral)
                                 handlerBody = mFlavor.CreateGeneralJumpHandlerBody(((QuestionJumpInfo)info).genJump);
                             else
                                 handlerBody = mFlavor.CreateQuestionJumpHandlerBody(((QuestionJumpInfo)info).jumpInfo);
                             break;
-                        case eQuestionHandlerType.ValidationHandlers:
+                        case eQuestionHandlerType.eqhtValidationRule:
                             handlerBody = mFlavor.CreateQuestionValidationHandlerBody(((QuestionValidateInfo)info).validateInfo);
                             break;
-                        case eQuestionHandlerType.ExpressionHandlers:
+                        case eQuestionHandlerType.eqhtExpression:
                             handlerBody = mFlavor.CreateQuestionExpressionHandlerBody(((QuestionExpression)info).exp, ((QuestionExpression)info).shortExp);
                             break;
-                        case eQuestionHandlerType.QuestionStart:
+                        case eQuestionHandlerType.eqhtStart:
                             handlerBody = mFlavor.CreateActionHandlerBody(((QuestionAction)info).mAction);
                             break;
-                        case eQuestionHandlerType.QuestionEnd:
+                        case eQuestionHandlerType.eqhtEnd:
                             handlerBody = mFlavor.CreateActionHandlerBody(((QuestionAction)info).mAction);
                             break;
                     }
@@ -2821,34 +2821,34 @@ namespace SurveyToGo.UserLogic.Creator
         private void BuildChapterHandlers(List<HData> ioHandlerList)
         {
             string handlerBody = "";
-            for (int e = 0; e < (int)eChapterHandlerType.Last; e++)
+            for (int e = 0; e < (int)eChapterHandlerType.echtLast; e++)
             {
                 foreach (ChapterInfo info in mAssemblyData.GetChapterHandlers((eChapterHandlerType)e).Values)
                 {
                     switch ((eChapterHandlerType)e)
                     {
-                        case eChapterHandlerType.LoopHandlers:
+                        case eChapterHandlerType.echtLoopCondition:
                             handlerBody = mFlavor.CreateChapterLoopHandlerBody((string)((ChapterLoopCondition)info).condition);
                             break;
-                        case eChapterHandlerType.EntranceHandlers:
+                        case eChapterHandlerType.echtEntranceRule:
                             handlerBody = mFlavor.CreateChapterEntranceHandlerBody((string)((ChapterCondition)info).condition);
                             break;
-                        case eChapterHandlerType.ChapterStart:
+                        case eChapterHandlerType.echtStart:
                             handlerBody = mFlavor.CreateActionHandlerBody(((ChapterAction)info).mAction);
                             break;
-                        case eChapterHandlerType.ChapterEnd:
+                        case eChapterHandlerType.echtEnd:
                             handlerBody = mFlavor.CreateActionHandlerBody(((ChapterAction)info).mAction);
                             break;
-                        case eChapterHandlerType.IterationStart:
+                        case eChapterHandlerType.echtStartIteration:
                             handlerBody = mFlavor.CreateActionHandlerBody(((ChapterAction)info).mAction);
                             break;
-                        case eChapterHandlerType.IterationEnd:
+                        case eChapterHandlerType.echtEndIteration:
                             handlerBody = mFlavor.CreateActionHandlerBody(((ChapterAction)info).mAction);
                             break;
-                        case eChapterHandlerType.IterationBreak:
+                        case eChapterHandlerType.echtBreakIteration:
                             handlerBody = mFlavor.CreateBreakIterationHandlerBody((string)((BreakIterationCondition)info).condition);
                             break;
-                        case eChapterHandlerType.IterationEnter:
+                        case eChapterHandlerType.echtEnterIteration:
                             handlerBody = mFlavor.CreateEnterIterationHandlerBody((string)((EnterIterationCondition)info).condition);
                             break;
                     }
@@ -2876,22 +2876,22 @@ namespace SurveyToGo.UserLogic.Creator
         private void BuildSnippets(List<HData> ioHandlerList)
         {
             string handlerBody = "";
-            for (int e = 0; e < (int)eSnippetType.Last; e++)
+            for (int e = 0; e < (int)eSnippetType.estLast; e++)
             {
                 foreach (SnippetInfo info in mAssemblyData.GetSnippets((eSnippetType)e).Values)
                 {
                     switch ((eSnippetType)e)
                     {
-                        case eSnippetType.ssBucket:
+                        case eSnippetType.estBucket:
                             handlerBody = mFlavor.CreateBucketSnippetBody(((BucketInfo)info).Name, (string)((BucketInfo)info).condition);
                             break;
-                        case eSnippetType.ssTextReplacement:
+                        case eSnippetType.estTextReplacement:
                             handlerBody = mFlavor.CreateTextReplacementSnippetBody(((TextReplacementInfo)info).exp, ((TextReplacementInfo)info).shortExp);
                             break;
-                        case eSnippetType.ssListSource:
+                        case eSnippetType.estListSource:
                             handlerBody = mFlavor.CreateListSourceSnippetBody(((ListSourceInfo)info).exp);
                             break;
-                        case eSnippetType.ssCustomAction:
+                        case eSnippetType.estCustomAction:
                             handlerBody = mFlavor.CreateCustomActionSnippetBody(((CustomActionInfo)info).exp, ((CustomActionInfo)info).check);
                             break;
                     }
