@@ -294,8 +294,8 @@ namespace SurveyToGo.Logic
         [CodeGen]
         public bool IsGood
         {
-            get { return Utils.IsFlagSet(mAnswerFlags, (uint)AnswerFlagBits.AnswerIsGood); }
-            set { Utils.UpdateFlags(ref mAnswerFlags, (uint)AnswerFlagBits.AnswerIsGood, value); }
+            get { return Utils.IsFlagSet(mAnswerFlags, (uint)AnswerFlagBits.IsGood); }
+            set { Utils.UpdateFlags(ref mAnswerFlags, (uint)AnswerFlagBits.IsGood, value); }
         }
 
         [CodeGen]
@@ -329,22 +329,22 @@ namespace SurveyToGo.Logic
         [CodeGen]
         public bool DoNotReportAnswer
         {
-            get { return Utils.IsFlagSet(mReportFlags, (uint)ReportFlagBits.DoNotReportAnswer); }
-            set { Utils.UpdateFlags(ref mReportFlags, (uint)ReportFlagBits.DoNotReportAnswer, value); }
+            get { return Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DoNotReportAnswer); }
+            set { Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DoNotReportAnswer, value); }
         }
 
         [CodeGen]
         public bool CommentIsMandatory
         {
-            get { return Utils.IsFlagSet(mAnswerFlags, (uint)AnswerFlagBits.MandatoryComment); }
-            set { Utils.UpdateFlags(ref mAnswerFlags, (uint)AnswerFlagBits.MandatoryComment, value); }
+            get { return Utils.IsFlagSet(mAnswerFlags, (uint)AnswerFlagBits.CommentIsMandatory); }
+            set { Utils.UpdateFlags(ref mAnswerFlags, (uint)AnswerFlagBits.CommentIsMandatory, value); }
         }
 
         [CodeGen]
         public bool NotSelectable
         {
-            get { return Utils.IsFlagSet(mAnswerFlags, (uint)AnswerFlagBits.NotSelectible); }
-            set { Utils.UpdateFlags(ref mAnswerFlags, (uint)AnswerFlagBits.NotSelectible, value); }
+            get { return Utils.IsFlagSet(mAnswerFlags, (uint)AnswerFlagBits.NotSelectable); }
+            set { Utils.UpdateFlags(ref mAnswerFlags, (uint)AnswerFlagBits.NotSelectable, value); }
         }
 
         [CodeGen]
@@ -364,8 +364,8 @@ namespace SurveyToGo.Logic
         [CodeGen]
         public bool DoNotReportOtherSpec
         {
-            get { return Utils.IsFlagSet(mReportFlags, (uint)ReportFlagBits.DoNotReportOtherSpec); }
-            set { Utils.UpdateFlags(ref mReportFlags, (uint)ReportFlagBits.DoNotReportOtherSpec, value); }
+            get { return Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DoNotReportOtherSpec); }
+            set { Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DoNotReportOtherSpec, value); }
         }
 
         [CodeGenDefaultValue(0)]

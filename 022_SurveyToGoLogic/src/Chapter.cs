@@ -841,29 +841,29 @@ namespace SurveyToGo.Logic
     [CodeGen]
     public bool CyclicRandomizeSubChapters
     {
-      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizationOnSubChapters); }
-      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizationOnSubChapters, value); }
+      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizeSubChapters); }
+      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizeSubChapters, value); }
     }
 
     [CodeGen]
     public bool CyclicRandomizeQuestions
     {
-      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizationOnQuestions); }
-      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizationOnQuestions, value); }
+      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizeQuestions); }
+      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.CyclicRandomizeQuestions, value); }
     }
 
     [CodeGen]
     public bool DoNotRandom
     {
-      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.DoNotRandomize); }
-      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.DoNotRandomize, value); }
+      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.DoNotRandom); }
+      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.DoNotRandom, value); }
     }
 
     [CodeGen]
     public bool DoNotShowToSurveyor
     {
-      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.NotShowToSurveyor); }
-      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.NotShowToSurveyor, value); }
+      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.DoNotShowToSurveyor); }
+      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.DoNotShowToSurveyor, value); }
     }
 
     [CodeGen]
@@ -898,8 +898,8 @@ namespace SurveyToGo.Logic
     [CodeGen]
     public bool RecalcOnReview
     {
-      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.BackupOnReview); }
-      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.BackupOnReview, value); }
+      get { return Utils.IsFlagSet(mLogicFlags, (uint)eMaskChapterLogic.RecalcOnReview); }
+      set { Utils.UpdateFlags(ref mLogicFlags, (uint)eMaskChapterLogic.RecalcOnReview, value); }
     }
     [CodeGen]
     public bool IsScoringCatagory
@@ -981,8 +981,8 @@ namespace SurveyToGo.Logic
     [CodeGen]
     public bool HideTextInPrint
     {
-      get { return Utils.IsFlagSet(mRenderFlags, (uint)eMaskChapterRender.HideText); }
-      set { Utils.UpdateFlags(ref mRenderFlags, (uint)eMaskChapterRender.HideText, value); }
+      get { return Utils.IsFlagSet(mRenderFlags, (uint)eMaskChapterRender.HideTextInPrint); }
+      set { Utils.UpdateFlags(ref mRenderFlags, (uint)eMaskChapterRender.HideTextInPrint, value); }
     }
     [CodeGen]
     public bool QAOnly

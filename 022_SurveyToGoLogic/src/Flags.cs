@@ -7,7 +7,7 @@ namespace SurveyToGo.Logic
     /// Bit flags for an answer. Values are stored, so existing bits must not be renumbered.
     /// </summary>
     [Flags]
-    public enum eAnswerFlags
+    public enum AnswerFlagBits
     {
         None = 0
         , IsOtherSpecify = 0x0001
@@ -88,7 +88,7 @@ namespace SurveyToGo.Logic
 
     // Flags that are used inside chapter only
     [Flags]
-    public enum eChapterLogicFlags
+    public enum eMaskChapterLogic
     {
         ScoreForUnanswered = 1, 
         RandomizeQuestions = 2, 
@@ -118,7 +118,7 @@ namespace SurveyToGo.Logic
     }
 
     [Flags]
-    public enum eChapterRenderFlags
+    public enum eMaskChapterRender
     {
         StartsANewPage = 1
         , RightAlign = 2
@@ -208,7 +208,7 @@ namespace SurveyToGo.Logic
     /// <summary>
     /// Bit values that can combine, though the type carries no [Flags] attribute.
     /// </summary>
-    public enum eExecuteFlags
+    public enum eFileExecuteFlags
     {
         None = 0x00
         , OneRun = 0x01
@@ -253,7 +253,7 @@ namespace SurveyToGo.Logic
     }
 
     [Flags]
-    public enum eHelpLinkOptions
+    public enum eHelpOptionFlags
     {
         Show = 0x01
     }

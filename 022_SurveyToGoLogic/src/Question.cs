@@ -1185,11 +1185,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.RenderCombo));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.RenderAsCombo));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.RenderCombo, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.RenderAsCombo, value);
 			}
 		}
 		[CodeGen]
@@ -1269,11 +1269,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.DontRenderQuestion));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.DontRender));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.DontRenderQuestion, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.DontRender, value);
 			}
 		}
 		[CodeGen]
@@ -1281,11 +1281,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.SingleLineText));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.SingleLineTextBox));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.SingleLineText, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.SingleLineTextBox, value);
 			}
 		}
 		[CodeGen]
@@ -1305,11 +1305,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.IsBreakPoint));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.StartsANewPage));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.IsBreakPoint, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.StartsANewPage, value);
 			}
 		}
 		[CodeGen]
@@ -1368,11 +1368,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.AutoCompleteAnswers));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.AutoComplete));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.AutoCompleteAnswers, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.AutoComplete, value);
 			}
 		}
 		[CodeGen]
@@ -1404,11 +1404,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.DontUseAutoComplete));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.AutoCompleteNotFullList));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.DontUseAutoComplete, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.AutoCompleteNotFullList, value);
 			}
 		}
 		[CodeGen]
@@ -1536,11 +1536,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.ForceImage));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.EnforceImage));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.ForceImage, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.EnforceImage, value);
 			}
 		}
 		[CodeGen]
@@ -1548,11 +1548,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.ULSource));
+				return (Utils.IsFlagSet(mRenderingFlags, (uint)eRenderingFlags.ListSourceUL));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.ULSource, value);
+				Utils.UpdateFlags(ref mRenderingFlags, (uint)eRenderingFlags.ListSourceUL, value);
 			}
 		}
 		[CodeGen]
@@ -1560,11 +1560,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.ScaleFlipping));
+				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.FlipScale));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.ScaleFlipping, value);
+				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.FlipScale, value);
 			}
 		}
 		[CodeGen]
@@ -1596,11 +1596,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.DateRenderAsEmpty));
+				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.StartEmpty));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.DateRenderAsEmpty, value);
+				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.StartEmpty, value);
 			}
 		}
 		[CodeGen]
@@ -1620,11 +1620,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.DatePickerNoButton));
+				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.NoButton));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.DatePickerNoButton, value);
+				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.NoButton, value);
 			}
 		}
 		[CodeGen]
@@ -1728,11 +1728,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.INTERNALDontUseRTF));
+				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.DontUseRTF));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.INTERNALDontUseRTF, value);
+				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.DontUseRTF, value);
 			}
 		}
 		[CodeGen]
@@ -1740,11 +1740,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.INTERNALHasRTF));
+				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.HasRTF));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.INTERNALHasRTF, value);
+				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.HasRTF, value);
 			}
 		}
 		[CodeGen]
@@ -1752,11 +1752,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.INTERNALUseCustomAPanelHeight));
+				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.UseCustomAPanelHeight));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.INTERNALUseCustomAPanelHeight, value);
+				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.UseCustomAPanelHeight, value);
 			}
 		}
 		[CodeGen]
@@ -2108,11 +2108,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags3, (uint)eRenderingFlags3.InstructionUseBold));
+				return (Utils.IsFlagSet(mRenderingFlags3, (uint)eRenderingFlags3.InsUseBold));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags3, (uint)eRenderingFlags3.InstructionUseBold, value);
+				Utils.UpdateFlags(ref mRenderingFlags3, (uint)eRenderingFlags3.InsUseBold, value);
 			}
 		}
 		[CodeGen]
@@ -2121,11 +2121,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags3, (uint)eRenderingFlags3.InstructionUseUnderline));
+				return (Utils.IsFlagSet(mRenderingFlags3, (uint)eRenderingFlags3.InsUseUnderline));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags3, (uint)eRenderingFlags3.InstructionUseUnderline, value);
+				Utils.UpdateFlags(ref mRenderingFlags3, (uint)eRenderingFlags3.InsUseUnderline, value);
 			}
 		}
 		[CodeGen]
@@ -2134,11 +2134,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags3, (uint)eRenderingFlags3.InstructionUseItalic));
+				return (Utils.IsFlagSet(mRenderingFlags3, (uint)eRenderingFlags3.InsUseItalic));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags3, (uint)eRenderingFlags3.InstructionUseItalic, value);
+				Utils.UpdateFlags(ref mRenderingFlags3, (uint)eRenderingFlags3.InsUseItalic, value);
 			}
 		}
 		[CodeGen]
@@ -2159,11 +2159,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.INTERNALUseCustomQPanelHeight));
+				return (Utils.IsFlagSet(mRenderingFlags2, (uint)eRenderingFlags2.UseCustomQPanelHeight));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.INTERNALUseCustomQPanelHeight, value);
+				Utils.UpdateFlags(ref mRenderingFlags2, (uint)eRenderingFlags2.UseCustomQPanelHeight, value);
 			}
 		}
 
@@ -2938,11 +2938,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.ShowAsVisitInfo));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.ShowAsVisitInfo));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.ShowAsVisitInfo, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.ShowAsVisitInfo, value);
 			}
 		}
 		[CodeGen]
@@ -2950,11 +2950,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DoNotIncludeInQuestionScores));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DoNotIncludeInQuestionScores));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DoNotIncludeInQuestionScores, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DoNotIncludeInQuestionScores, value);
 			}
 		} 
 		[CodeGen]
@@ -2962,11 +2962,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DoNotIncludeInAllQuestions));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DoNotIncludeInAllQuestions));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DoNotIncludeInAllQuestions, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DoNotIncludeInAllQuestions, value);
 			}
 		}
 		[CodeGen]
@@ -2974,11 +2974,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DoNotIncludeInAllQuestionsComments));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DoNotIncludeInAllQuestionsComments));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DoNotIncludeInAllQuestionsComments, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DoNotIncludeInAllQuestionsComments, value);
 			}
 		}
 		[CodeGen]
@@ -2986,11 +2986,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DoNotReportComments));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DoNoReportComments));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DoNotReportComments, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DoNoReportComments, value);
 			}
 		}
 		[CodeGen]
@@ -3010,11 +3010,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.HideNumber));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.HideNumber));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.HideNumber, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.HideNumber, value);
 			}
 		}
 		[CodeGen]
@@ -3022,11 +3022,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.HideText));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.HideText));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.HideText, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.HideText, value);
 			}
 		}
 		[CodeGen]
@@ -3034,11 +3034,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHideNumAnswersCol));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHideAmountAnsweredCol));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHideNumAnswersCol, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHideAmountAnsweredCol, value);
 			}
 		}
 		[CodeGen]
@@ -3046,11 +3046,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHideAverageInNumeric));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHideAverageInNumeric));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHideAverageInNumeric, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHideAverageInNumeric, value);
 			}
 		}
 		[CodeGen]
@@ -3058,11 +3058,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHideStdInNumeric));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHideStdInNumeric));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHideStdInNumeric, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHideStdInNumeric, value);
 			}
 		}
 		[CodeGen]
@@ -3070,11 +3070,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHideMedianInNumeric));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHideMedianInNumeric));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHideMedianInNumeric, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHideMedianInNumeric, value);
 			}
 		}
 		[CodeGen]
@@ -3082,11 +3082,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribIngoreFlippTable));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribIngoreFlippTable));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribIngoreFlippTable, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribIngoreFlippTable, value);
 			}
 		}
 		[CodeGen]
@@ -3094,11 +3094,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribNumericAsAmerican));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribNumericAsAmerican));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribNumericAsAmerican, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribNumericAsAmerican, value);
 			}
 		}
 		[CodeGen]
@@ -3106,11 +3106,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribShowDoNotReportAnswersAsOthers));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribShowDoNotReportAnswersAsOthers));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribShowDoNotReportAnswersAsOthers, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribShowDoNotReportAnswersAsOthers, value);
 			}
 		}
 		
@@ -3119,11 +3119,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHidePctAnswersCol));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHidePctAnswersCol));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHidePctAnswersCol, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHidePctAnswersCol, value);
 			}
 		}
 		[CodeGen]
@@ -3131,11 +3131,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHidePctAnsweredCol));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHidePctAnsweredCol));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHidePctAnsweredCol, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHidePctAnsweredCol, value);
 			}
 		}
 		[CodeGen]
@@ -3143,11 +3143,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHideTotalCol));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHideTotalCol));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHideTotalCol, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHideTotalCol, value);
 			}
 		}
 		[CodeGen]
@@ -3155,11 +3155,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHideTotalRow));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHideTotalRow));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHideTotalRow, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHideTotalRow, value);
 			}
 		}
 		[CodeGen]
@@ -3167,11 +3167,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribHideAvgCol));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribHideAvgCol));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribHideAvgCol, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribHideAvgCol, value);
 			}
 		}
 		[CodeGen]
@@ -3191,11 +3191,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribSortByDefault));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribSortByDefault));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribSortByDefault, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribSortByDefault, value);
 			}
 		}
 		[CodeGen]
@@ -3203,11 +3203,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribAlwaysIncludeAnswersWithLowPercent));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribAlwaysIncludeAnswersWithLowPercent));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribAlwaysIncludeAnswersWithLowPercent, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribAlwaysIncludeAnswersWithLowPercent, value);
 			}
 		}
 		[CodeGen]
@@ -3215,11 +3215,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return (Utils.IsFlagSet(mReportFlags, (uint)eReportFlags.DistribIncludeAnswersNotFromTopSelected));
+				return (Utils.IsFlagSet(mReportFlags, (uint)eExtReportFlags.DistribIncludeAnswersNotFromTopSelected));
 			}
 			set
 			{
-				Utils.UpdateFlags(ref mReportFlags, (uint)eReportFlags.DistribIncludeAnswersNotFromTopSelected, value);
+				Utils.UpdateFlags(ref mReportFlags, (uint)eExtReportFlags.DistribIncludeAnswersNotFromTopSelected, value);
 			}
 		}
 		
@@ -3423,7 +3423,7 @@ namespace SurveyToGo.Logic
 
 		public string GetTextShort(int inMaxLen)
 		{
-			return SurveyToGo.Utils.GetShortString(mText,inMaxLen);
+			return SurveyToGo.Logic.Utils.GetShortString(mText,inMaxLen);
 		}
 		///<summary>
 		/// Extra text for question designer usage only.
@@ -4563,7 +4563,7 @@ namespace SurveyToGo.Logic
 			mMissingValue = DefaultMissingValue;
 			CodeAnsSepartly = (mQuestionType == eQuestionType.eqtMultiSelect ||	mQuestionType == eQuestionType.eqtMultiTopics || mQuestionType == eQuestionType.eqtMassiveMultiSelect);
 			mLogicFlags = 0;
-			mRenderingFlags = (uint)(eRenderingFlags.AutoAdvanceAfterAnswer | (QuesStartsANewPage ? eRenderingFlags.IsBreakPoint : 0));
+			mRenderingFlags = (uint)(eRenderingFlags.AutoAdvanceAfterAnswer | (QuesStartsANewPage ? eRenderingFlags.StartsANewPage : 0));
 			mRenderingFlags2 = 0;
 			switch (this.mQuestionType)
 			{

@@ -272,36 +272,36 @@ namespace SurveyToGo.Logic
         [CodeGen]
         public bool IsReturned
         {
-            get { return Utils.IsFlagSet(mFlags, (int)QFlags.RETURNED); }
-            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.RETURNED, value); }
+            get { return Utils.IsFlagSet(mFlags, (int)QFlags.IsReturned); }
+            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.IsReturned, value); }
         }
 
         [CodeGen]
         public bool FirstTimeOpenedAfterReturned
         {
-            get { return Utils.IsFlagSet(mFlags, (int)QFlags.FIRST_TIME_OPENED_AFTER_RETURNED); }
-            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.FIRST_TIME_OPENED_AFTER_RETURNED, value); }
+            get { return Utils.IsFlagSet(mFlags, (int)QFlags.FirstTimeOpenedAfterReturned); }
+            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.FirstTimeOpenedAfterReturned, value); }
         }
 
         [CodeGen]
         public bool KeepTest
         {
-            get { return Utils.IsFlagSet(mFlags, (int)QFlags.KEEPTEST); }
-            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.KEEPTEST, value); }
+            get { return Utils.IsFlagSet(mFlags, (int)QFlags.KeepTest); }
+            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.KeepTest, value); }
         }
 
         [CodeGen]
         public bool SavedForSurveyor
         {
-            get { return Utils.IsFlagSet(mFlags, (int)QFlags.SFLAG_SAVED_FOR_SRV); }
-            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.SFLAG_SAVED_FOR_SRV, value); }
+            get { return Utils.IsFlagSet(mFlags, (int)QFlags.SavedForSurveyor); }
+            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.SavedForSurveyor, value); }
         }
 
         [CodeGen]
         public bool QAManualCalc
         {
-            get { return Utils.IsFlagSet(mFlags, (int)QFlags.QA_MAN_CALC); }
-            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.QA_MAN_CALC, value); }
+            get { return Utils.IsFlagSet(mFlags, (int)QFlags.QAManualCalc); }
+            set { Utils.UpdateFlags(ref mFlags, (int)QFlags.QAManualCalc, value); }
         }
 
         /// <summary>

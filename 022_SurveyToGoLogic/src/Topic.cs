@@ -360,11 +360,11 @@ namespace SurveyToGo.Logic
 		{
 			get
 			{
-				return Utils.IsFlagSet(this.mReportFlags, (uint) eReportFlags.DoNotReport);
+				return Utils.IsFlagSet(this.mReportFlags, (uint) eReportFlags.DoNotReportAnswer);
 			}
 			set
 			{
-				Utils.UpdateFlags(ref this.mReportFlags, (uint) eReportFlags.DoNotReport, value);
+				Utils.UpdateFlags(ref this.mReportFlags, (uint) eReportFlags.DoNotReportAnswer, value);
 			}
 		}
 

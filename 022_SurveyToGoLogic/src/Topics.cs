@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Data;
 
-using SurveyToGo.Infrastructure;
 
 
 namespace SurveyToGo.Logic

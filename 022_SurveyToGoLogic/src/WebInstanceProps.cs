@@ -18,7 +18,7 @@ namespace SurveyToGo.Logic
 		/// <summary>
 		/// New surveys default to a single run with automatic conduct, and the progress bar shown.
 		/// </summary>
-		protected ushort	mExecuteFlags = (ushort)(eFileExecuteFlags.SingleRun |eFileExecuteFlags.AutoConduct);
+		protected ushort	mExecuteFlags = (ushort)(eFileExecuteFlags.OneRun |eFileExecuteFlags.AutoConduct);
 		protected ushort mNavFlags = (ushort)eNavigationFlags.ShowProgressBar;
 		protected ePositionFormat mPositionFormat = ePositionFormat.Small;
 		protected int mBrandID = 1;
@@ -555,23 +555,23 @@ namespace SurveyToGo.Logic
 		/// </summary>
 		public bool ShowCancel 
 		{
-			get { return ((mNavFlags & (ushort)eNavigationFlags.ShowCancelButton)!= 0); }
+			get { return ((mNavFlags & (ushort)eNavigationFlags.ShowCancel)!= 0); }
 			set 
 			{ 
-				if(value) mNavFlags |= (ushort)eNavigationFlags.ShowCancelButton;
+				if(value) mNavFlags |= (ushort)eNavigationFlags.ShowCancel;
 				else if(ShowCancel)
-					mNavFlags ^= (ushort)eNavigationFlags.ShowCancelButton;
+					mNavFlags ^= (ushort)eNavigationFlags.ShowCancel;
 			}
 		}
 
 		public bool ShowHomeEnd 
 		{
-			get { return ((mNavFlags & (ushort)eNavigationFlags.ShowHomeEndButtons)!= 0); }
+			get { return ((mNavFlags & (ushort)eNavigationFlags.ShowHomeEnd)!= 0); }
 			set 
 			{ 
-				if(value)	mNavFlags |= (ushort)eNavigationFlags.ShowHomeEndButtons;
+				if(value)	mNavFlags |= (ushort)eNavigationFlags.ShowHomeEnd;
 				else if(ShowHomeEnd)
-					mNavFlags ^= (ushort)eNavigationFlags.ShowHomeEndButtons;
+					mNavFlags ^= (ushort)eNavigationFlags.ShowHomeEnd;
 			}
 		}
 
@@ -610,12 +610,12 @@ namespace SurveyToGo.Logic
 
 		public bool OneRun 
 		{ 
-			get	{ return ((mExecuteFlags &(ushort)eFileExecuteFlags.SingleRun) != 0); }
+			get	{ return ((mExecuteFlags &(ushort)eFileExecuteFlags.OneRun) != 0); }
 			set 
 			{ 
-				if(value)	mExecuteFlags |= (ushort)eFileExecuteFlags.SingleRun;
+				if(value)	mExecuteFlags |= (ushort)eFileExecuteFlags.OneRun;
 				else if(OneRun)
-					mExecuteFlags ^= (ushort)eFileExecuteFlags.SingleRun;
+					mExecuteFlags ^= (ushort)eFileExecuteFlags.OneRun;
 			}
 		}
 
@@ -665,12 +665,12 @@ namespace SurveyToGo.Logic
 	
 		public bool AllowModify
 		{
-			get { return ((mExecuteFlags & (ushort)eFileExecuteFlags.AllowUserModify) != 0); }
+			get { return ((mExecuteFlags & (ushort)eFileExecuteFlags.AllowModify) != 0); }
 			set
 			{ 
-				if(value)	mExecuteFlags |= (ushort)eFileExecuteFlags.AllowUserModify;
+				if(value)	mExecuteFlags |= (ushort)eFileExecuteFlags.AllowModify;
 				else if(AllowModify)
-					mExecuteFlags ^= (ushort)eFileExecuteFlags.AllowUserModify;
+					mExecuteFlags ^= (ushort)eFileExecuteFlags.AllowModify;
 			}
 		}						
 	
@@ -746,8 +746,8 @@ namespace SurveyToGo.Logic
 		[CodeGen]
 		public bool ShowHelpLink
 		{
-			get{return Utils.IsFlagSet(mHelpOptions, (int)eHelpOptionFlags.ShowHelpLink);}
-			set{Utils.UpdateFlags(ref mHelpOptions, (int)eHelpOptionFlags.ShowHelpLink, value);}
+			get{return Utils.IsFlagSet(mHelpOptions, (int)eHelpOptionFlags.Show);}
+			set{Utils.UpdateFlags(ref mHelpOptions, (int)eHelpOptionFlags.Show, value);}
 		}
 		#endregion
 		/// <summary>

@@ -4,7 +4,7 @@ namespace SurveyToGo.Logic
     /// Not marked Flags, yet the members are powers of two and are combined like bits; None means
     /// no extra navigation items.
     /// </summary>
-    public enum eNavFlags : int
+    public enum eNavigationFlags : int
     {
         None=0,
         ShowHomeEnd = 0x1,

@@ -6,7 +6,7 @@ namespace SurveyToGo.Logic
     /// Bits combine; None clears every subject marker.
     /// </summary>
     [Flags]
-    public enum eSubjectFlags : int
+    public enum QFlags : int
     {
         None = 0,
         IsReturned = 0x1,

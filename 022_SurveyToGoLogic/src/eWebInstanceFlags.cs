@@ -6,7 +6,7 @@ namespace SurveyToGo.Logic
     /// Bits combine; each UseMy bit selects a custom page in place of the default for that outcome.
     /// </summary>
     [Flags]
-    public enum eWebInstanceFlags : int
+    public enum eWebInstancePropFlags : int
     {
         UseDefaultPages=1,
         UseMyFinishHtml=2,

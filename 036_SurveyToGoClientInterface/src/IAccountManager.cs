@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using SurveyToGo.ClientInterface.Base;
+using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.ClientInterface
 {

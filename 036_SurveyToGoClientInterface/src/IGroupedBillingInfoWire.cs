@@ -1,4 +1,5 @@
 using System;
+using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.ClientInterface
 {

@@ -1,5 +1,4 @@
 using System;
-using SurveyToGo.ClientInterface.Account;
 using SurveyToGo.ClientInterface.Base;
 
 namespace SurveyToGo.ClientInterface

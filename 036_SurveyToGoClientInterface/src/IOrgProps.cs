@@ -1,6 +1,5 @@
 using System;
 using SurveyToGo.ClientInterface.Security;
-using SurveyToGo.ClientInterface.Account;
 
 namespace SurveyToGo.ClientInterface
 {

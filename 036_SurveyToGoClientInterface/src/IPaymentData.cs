@@ -1,5 +1,4 @@
 using System;
-using SurveyToGo.ClientInterface.Account;
 
 namespace SurveyToGo.ClientInterface
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Data;
+using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.ClientInterface
 {
@@ -829,11 +830,11 @@ namespace SurveyToGo.ClientInterface.Security
         /// Entries can be added for groups or users. GetEffectiveUserAccess resolves a user's
         /// actual access, while GetGroupAccess reads one group's entry.
         /// </summary>
-        void AddEntry(Security.IGroup inGroup, Security.eSTGAccessType inType);
-        void AddEntry(Security.IUser inUser, Security.eSTGAccessType inType);
+        void AddEntry(Security.IGroup inGroup, eSTGAccessType inType);
+        void AddEntry(Security.IUser inUser, eSTGAccessType inType);
         bool CopyAccessFrom(Security.IACObject inObject);
-        Security.eSTGAccessType GetEffectiveUserAccess(Security.IUser inUser);
-        Security.eSTGAccessType GetGroupAccess(Security.IGroup inGroup);
+        eSTGAccessType GetEffectiveUserAccess(Security.IUser inUser);
+        eSTGAccessType GetGroupAccess(Security.IGroup inGroup);
         Security.IAccessList GetAccessList();
         Security.IAccessEntryList CreateEntryList();
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections;
 using SurveyToGo.ClientInterface.Base;
 using SurveyToGo.ClientInterface.Instances;
+using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.ClientInterface.Security
 {

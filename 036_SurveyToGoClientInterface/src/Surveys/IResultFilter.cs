@@ -12,9 +12,9 @@ namespace SurveyToGo.ClientInterface.Surveys
 		/// <summary>
 		/// The Period values are alternatives to the explicit start and end dates below.
 		/// </summary>
-		Period		UploadPeriod			{ get; set; }
-		Period		SubmitPeriod			{ get; set; }
-		Period		ReviewPeriod			{ get; set; }
+		eTimePeriod	UploadPeriod			{ get; set; }
+		eTimePeriod	SubmitPeriod			{ get; set; }
+		eTimePeriod	ReviewPeriod			{ get; set; }
 		DateTime	UploadDateStart			{ get; set; }
 		DateTime	UploadDateEnd			{ get; set; }
 		DateTime	SubmitDateStart			{ get; set; }

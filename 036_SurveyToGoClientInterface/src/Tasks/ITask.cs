@@ -1,7 +1,6 @@
 using System;
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ClientInterface.Instances;
-using SurveyToGo.ClientInterface.Locations;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Results;
 

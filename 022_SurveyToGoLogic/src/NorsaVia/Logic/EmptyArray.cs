@@ -1,4 +1,4 @@
-namespace NorsaVia.Logic
+namespace SurveyToGo.Logic
 {
 	public class EmptyArray<T>
 	{

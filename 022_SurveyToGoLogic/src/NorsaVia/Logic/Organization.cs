@@ -1,6 +1,6 @@
 using System;
 
-namespace NorsaVia.Logic
+namespace SurveyToGo.Logic
 {
     /// <summary>
     /// Organization record with two columns: 0 is the Guid id and 1 is the name.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace NorsaVia.Logic
+namespace SurveyToGo.Logic
 {
     /// <summary>
     /// Collection of Organization records stored in the Organizations table.

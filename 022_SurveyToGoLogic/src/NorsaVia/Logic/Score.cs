@@ -2,9 +2,8 @@ using System;
 using System.Data;
 using System.Collections;
 using Microsoft.Win32;
-using NorsaVia.Diagnostics;
 
-namespace NorsaVia.Logic
+namespace SurveyToGo.Logic
 {
 	/// <summary>
 	/// Score built from weighted question and sub-score parts. Parts load lazily from mDataSet on

@@ -6,7 +6,7 @@ using System.Xml;
 using System.IO;
 using System.Data;
 
-namespace NorsaVia.Logic
+namespace SurveyToGo.Logic
 {
     /// <summary>
     /// Task record backed by a numbered column layout: index N in GetColumnData, SetColumnData,

@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 
-namespace NorsaVia.Logic
+namespace SurveyToGo.Logic
 {
     /// <summary>
     /// One history comment, stored as a C element with D for the UTC date, U for the user name and

@@ -1,9 +1,8 @@
 using System;
 using System.Collections;
 using System.Reflection;
-using NorsaVia.Diagnostics;
 
-namespace NorsaVia.Logic
+namespace SurveyToGo.Logic
 {
 	public class Utils
 	{

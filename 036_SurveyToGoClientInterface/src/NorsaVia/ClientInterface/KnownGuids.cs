@@ -1,6 +1,6 @@
 using System;
 
-namespace NorsaVia.ClientInterface
+namespace SurveyToGo.ClientInterface
 {
 	/// <summary>
 	/// This class provides access to known GUIDs.  The usage of these GUIDS is contingent upon whatever is documented

@@ -1,4 +1,4 @@
-namespace NorsaVia.ClientInterface
+namespace SurveyToGo.ClientInterface
 {
     using System;
 

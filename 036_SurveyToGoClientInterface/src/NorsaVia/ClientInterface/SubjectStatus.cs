@@ -1,4 +1,4 @@
-namespace NorsaVia.ClientInterface
+namespace SurveyToGo.ClientInterface
 {
 	/// <summary>
 	/// This class is used to return <i>per subject</i> status updated

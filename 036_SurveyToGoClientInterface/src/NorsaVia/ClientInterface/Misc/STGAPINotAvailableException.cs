@@ -1,6 +1,6 @@
 using System;
 
-namespace NorsaVia.ClientInterface.Misc
+namespace SurveyToGo.ClientInterface.Misc
 {
 	/// <summary>
 	/// Not available exceptions are used to indicate that the STG API does not have the query API available

@@ -1,6 +1,6 @@
 using System;
 
-namespace NorsaVia.ClientInterface.Misc
+namespace SurveyToGo.ClientInterface.Misc
 {
 	/// <summary>
 	/// This global exception is used to indicate that a feature has not been

@@ -1,6 +1,6 @@
 using System;
 
-namespace NorsaVia.ClientInterface.Misc
+namespace SurveyToGo.ClientInterface.Misc
 {
 	/// <summary>
 	/// An exception with a survey ID

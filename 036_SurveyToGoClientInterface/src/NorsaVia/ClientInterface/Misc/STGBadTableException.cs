@@ -1,4 +1,4 @@
-namespace NorsaVia.ClientInterface.Misc
+namespace SurveyToGo.ClientInterface.Misc
 {
 	/// <summary>
 	/// This exception is used to indicate a table-related exception

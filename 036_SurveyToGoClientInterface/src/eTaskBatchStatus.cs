@@ -1,0 +1,13 @@
+namespace SurveyToGo.ClientInterface
+{
+	/// <summary>
+	/// The status of a task batch. The values are the stored numbers, the same as the logic's
+	/// task batch status.
+	/// </summary>
+	public enum eTaskBatchStatus : int
+	{
+		Active = 0,
+		NonActive = 1,
+		Completed = 2
+	}
+}

@@ -1,0 +1,259 @@
+using System;
+using System.Data;
+using SurveyToGo.Logic;
+using Xunit;
+
+namespace SurveyToGo.Tests
+{
+	public class SurveyModelTests
+	{
+		/// <summary>
+		/// Two chapters, a single-choice question with three answers, a multi-topic question
+		/// answered on a scale, a root score over the first question and a second language.
+		/// </summary>
+		private static Survey BuildSurvey(out int outLangID)
+		{
+			Survey survey = new Survey();
+			survey.ID = Guid.NewGuid();
+			survey.mName = "Store visit";
+			survey.PromptOnSubmit = true;
+			survey.SurveyMode = eSurveyMode.Production;
+
+			Chapter intro = survey.RootChapter.Chapters.AddNew();
+			intro.ID = survey.GetNextChapterID();
+			intro.Name = "Intro";
+			Chapter shelf = survey.RootChapter.Chapters.AddNew();
+			shelf.ID = survey.GetNextChapterID();
+			shelf.Name = "Shelf";
+			survey.UpdateChapterIndices();
+
+			SurveyScale scale = survey.SurveyScales.AddNew();
+			scale.ScaleID = survey.GetNextScaleID();
+			scale.Name = "Agree";
+			scale.InitAnswers();
+			foreach (string text in new string[] { "Agree", "Neutral", "Disagree" })
+			{
+				Answer ans = scale.Answers.AddNew();
+				ans.ID = scale.Answers.Count;
+				ans.Index = scale.Answers.Count - 1;
+				ans.Text = text;
+			}
+
+			Question brand = survey.Questions.AddNew(eQuestionType.eqtAmerican);
+			brand.ID = survey.GetNextQuesID();
+			brand.ChapterID = intro.ID;
+			brand.mText = "Which brand?";
+			brand.VariableName = "BRAND";
+			foreach (string text in new string[] { "Alpha", "Beta", "Gamma" })
+			{
+				Answer ans = brand.Answers.AddNew();
+				ans.ID = brand.Answers.Count;
+				ans.Index = brand.Answers.Count - 1;
+				ans.Text = text;
+				ans.Coding = brand.Answers.Count;
+			}
+
+			Question rating = survey.Questions.AddNew(eQuestionType.eqtMultiTopics);
+			rating.ID = survey.GetNextQuesID();
+			rating.ChapterID = shelf.ID;
+			rating.mText = "Rate the shelf";
+			rating.VariableName = "SHELF";
+			rating.SetQuestionAnswerScale(scale.ScaleID, false);
+			foreach (string text in new string[] { "Clean", "Full" })
+			{
+				Topic topic = rating.Topics.AddNew();
+				topic.ID = rating.Topics.Count;
+				topic.Index = rating.Topics.Count - 1;
+				topic.Text = text;
+			}
+
+			Score total = new Score(survey);
+			total.ScoreID = survey.GetNextScoreID();
+			total.Name = "Total";
+			total.IsRoot = true;
+			total.InitScoreParts();
+			ScorePart part = new ScorePart(total);
+			part.ChildID = brand.ID;
+			part.ScorePartType = eScorePartType.Question;
+			part.Weight = 2;
+			total.ScoreParts.Add(part);
+			survey.Scores.Add(total);
+
+			survey.SurveyLanguages.AddNew().Name = "English";
+			SurveyLanguage french = survey.SurveyLanguages.AddNew();
+			french.LangID = survey.GetNexLangID();
+			french.Name = "Francais";
+			french.LangNetCode = "fr";
+			outLangID = french.LangID;
+
+			survey.PromptOnSubmitTextT = "Submit now?";
+			survey.CurrentLanguageID = french.LangID;
+			brand.TranslatedText = "Quelle marque ?";
+			survey.PromptOnSubmitTextT = "Envoyer ?";
+			survey.CurrentLanguageID = -1;
+			return survey;
+		}
+
+		private static Survey ThroughDataSet(Survey inSurvey)
+		{
+			Surveys list = new Surveys();
+			list.Add(inSurvey);
+			DataSet set = new DataSet();
+			list.SaveToDataSet(ref set);
+			Surveys back = new Surveys();
+			back.LoadFromDataSet(set);
+			return back[0];
+		}
+
+		[Fact]
+		public void SurveyRoundTripsThroughXml()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+
+			Survey back = new Survey();
+			back.LoadFromXml(survey.ToXmlString(), false);
+
+			Assert.True(back.IsSameStructure(survey));
+			Assert.True(survey.IsSameStructure(back));
+			Assert.Equal(survey.ID, back.ID);
+			Assert.Equal("Store visit", back.mName);
+			Assert.True(back.PromptOnSubmit);
+			Assert.False(back.PromptOnCancel);
+			Assert.Equal(eSurveyMode.Production, back.SurveyMode);
+
+			Assert.Equal(new string[] { "Intro", "Shelf" }, new string[] { back.RootChapter.Chapters[0].Name, back.RootChapter.Chapters[1].Name });
+			Question brand = back.Questions.GetQuestionByID(survey.Questions[0].ID);
+			Assert.Equal("Which brand?", brand.mText);
+			Assert.Equal("Intro", brand.Chapter.Name);
+			Assert.Equal(3, brand.Answers.Count);
+			Assert.Equal("Gamma", brand.Answers[2].Text);
+			Assert.Equal(2, back.Questions[1].Topics.Count);
+			Assert.Equal("Disagree", back.SurveyScales[0].Answers[2].Text);
+			Assert.Equal(brand.ID, back.RootScore.ScoreParts[0].ChildID);
+			Assert.Equal(2, back.RootScore.ScoreParts[0].Weight);
+
+			Assert.Equal(2, back.SurveyLanguages.Count);
+			Assert.Equal("Which brand?", brand.TranslatedText);
+			Assert.Equal("Submit now?", back.PromptOnSubmitTextT);
+			back.SetCurrentLanguageByID(french);
+			Assert.Equal("Quelle marque ?", brand.TranslatedText);
+			Assert.Equal("Envoyer ?", back.PromptOnSubmitTextT);
+			Assert.Equal("Submit now?", back.PromptOnSubmitText);
+			// No French answer texts: the native texts show.
+			Assert.Equal("Alpha", brand.Answers[0].TranslatedText);
+		}
+
+		[Fact]
+		public void ChangedStructureIsNotTheSame()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			Survey copy = survey.Clone();
+			Assert.True(copy.IsSameStructure(survey));
+
+			Answer added = copy.Questions[0].Answers.AddNew();
+			added.ID = 4;
+			added.Index = 3;
+			Assert.False(copy.IsSameStructure(survey));
+		}
+
+		[Fact]
+		public void QuestionIDsAreNotReusedAfterDelete()
+		{
+			Survey survey = new Survey();
+			Question first = survey.Questions.AddNew(eQuestionType.eqtYesNo);
+			first.ID = survey.GetNextQuesID();
+			Question second = survey.Questions.AddNew(eQuestionType.eqtYesNo);
+			second.ID = survey.GetNextQuesID();
+			Assert.Equal(new int[] { 1, 2 }, new int[] { first.ID, second.ID });
+
+			survey.Questions.Remove(1);
+			Survey back = ThroughDataSet(survey);
+			Assert.Equal(3, back.GetNextQuesID());
+		}
+
+		[Fact]
+		public void VariableNamesMustBeUniqueInTheSurvey()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			Question brand = survey.Questions[0];
+			Question rating = survey.Questions[1];
+
+			Assert.False(survey.IsUniqueVarName("BRAND", -1));
+			Assert.True(survey.IsUniqueVarName("BRAND", brand.ID));
+			Assert.True(survey.IsUniqueVarName("STORE", -1));
+			Assert.True(survey.ValidateQuestion(rating));
+
+			rating.VariableName = "BRAND";
+			Assert.False(survey.ValidateQuestion(rating));
+			Assert.Contains("not unique", rating.InvalidError);
+		}
+
+		[Fact]
+		public void ChapterIteratingOverAMissingScaleIsInvalid()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			Chapter shelf = survey.RootChapter.Chapters[1];
+			Assert.True(survey.ValidateChapter(shelf));
+
+			shelf.IterationSourceIsScale = true;
+			shelf.ListSourceId = 99;
+			Assert.False(survey.ValidateChapter(shelf));
+			Assert.Contains("Iteration scale does not exist", shelf.InvalidError);
+		}
+
+		[Fact]
+		public void NewIdAndDeletedStateReachTheNestedRows()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			survey.ID = Guid.NewGuid();
+			survey.Deleted = true;
+
+			Survey back = ThroughDataSet(survey);
+			Assert.True(back.Deleted);
+			Assert.Equal(2, back.Questions.Count);
+			Assert.Equal(3, back.Questions[0].Answers.Count);
+			Assert.Equal(2, back.RootChapter.Chapters.Count);
+			Assert.Equal(3, back.SurveyScales[0].Answers.Count);
+			back.SetCurrentLanguageByID(french);
+			Assert.Equal("Quelle marque ?", back.Questions[0].TranslatedText);
+		}
+
+		[Fact]
+		public void QuotaMessageFallsBackToTheDefaultLanguage()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			survey.SetTranslatedBucketMessage(7, null, "Quota full");
+			survey.SetCurrentLanguageByID(french);
+			Assert.Equal("Quota full", survey.GetTranslatedBucketMessage(7, null));
+
+			survey.SetTranslatedBucketMessage(7, "Quota full", "Quota atteint");
+			Assert.Equal("Quota atteint", survey.GetTranslatedBucketMessage(7, null));
+			survey.SetTranslatedBucketMessage(7, string.Empty, string.Empty);
+			Assert.Equal("Quota full", survey.GetTranslatedBucketMessage(7, null));
+		}
+
+		[Fact]
+		public void IndexRowCarriesTheSummary()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			survey.GlobalQuotas = true;
+			SurveyInfoRow row = survey.NewSurveyInfoRow();
+			Assert.Equal(survey.ID, row.ID);
+			Assert.Equal("Store visit", row.mName);
+			Assert.Equal(eSurveyMode.Production, row.SurveyMode);
+			Assert.True(row.GlobalQuotas);
+
+			Survey fromRow = Survey.NewFromInfoRow(row);
+			Assert.Equal(survey.ID, fromRow.ID);
+			Assert.True(fromRow.GlobalQuotas);
+			Assert.Equal(0, fromRow.Questions.Count);
+		}
+	}
+}
