@@ -255,11 +255,11 @@ namespace SurveyToGo.Logic
         public eClientTypes ClientTypes { get { return mClientTypes; } set { mClientTypes = value; } }
 
         /// <summary>
-        /// Deployed means running in production.
+        /// Deployed means running in test or in production (the designer labels both "[Deployed]").
         /// </summary>
         public bool Deployed
         {
-            get { return mSurveyMode == eSurveyMode.Production; }
+            get { return mSurveyMode == eSurveyMode.Test || mSurveyMode == eSurveyMode.Production; }
         }
 
         /// <summary>

@@ -430,6 +430,13 @@ namespace SurveyToGo.Storing.FileSystem
 			}
 		}
 
+		public string GetXMLData(int inRequestBlockSize, out string outError)
+		{
+			// A local store has no service XML; null sends callers to Data.
+			outError	=	string.Empty;
+			return null;
+		}
+
 		public bool UpdateResultsStatus(string inReason, int inNewStatus, out string outErrors)
 		{
 			throw new Exception("The method or operation is not implemented.");

@@ -321,7 +321,7 @@ namespace SurveyToGo.Storing.FileSystem
 		{
 			get
 			{ 
-				return SurveyMode == eSurveyMode.RemoteData || SurveyMode == eSurveyMode.DirectData;
+				return SurveyMode == eSurveyMode.Test || SurveyMode == eSurveyMode.Production;
 			}
 		}
 
@@ -664,6 +664,7 @@ namespace SurveyToGo.Storing.FileSystem
 				{
 					t.Formatting = System.Xml.Formatting.Indented;
 					mData.WriteXml(t, XmlWriteMode.WriteSchema);
+					t.Close();
 				}
 				catch(Exception exc)
 				{
@@ -679,8 +680,6 @@ namespace SurveyToGo.Storing.FileSystem
 					if(baseStream != null)
 						((IDisposable) baseStream).Dispose();
 				}
-
-				t.Close();
 			}
 		}
 
@@ -739,7 +738,7 @@ namespace SurveyToGo.Storing.FileSystem
 			}
 		}
 
-		public Survey Survey
+		public Survey SurveyData
 		{
 			get
 			{
@@ -761,6 +760,23 @@ namespace SurveyToGo.Storing.FileSystem
 					}
 				}
 				return mSurvey;
+			}
+			set
+			{
+				DataSet ds = new DataSet("Survey");
+				Surveys surs = new Surveys();
+				surs.Add(value);
+				surs.SaveToDataSet(ref ds);
+				this.Data = ds;
+				mSurvey = value;
+			}
+		}
+
+		public ISurveyStore Store
+		{
+			get
+			{
+				return new FSStore(Path.GetDirectoryName(mPath));
 			}
 		}
 
