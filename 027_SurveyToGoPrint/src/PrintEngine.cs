@@ -144,7 +144,7 @@ namespace SurveyToGo.Print
 			{
 				// Local iterations, or chapters set to print one iteration, are laid out once with
 				// iteration ID -1. Other chapters repeat once per iteration.
-				if (inChapter.IterationType == eChapterIterationType.LocalIterations || inChapter.PrintOnlyOneOfIteration)
+				if (inChapter.IterationType == eChapterIterationType.None || inChapter.PrintOnlyOneOfIteration)
 				{
 					AddChapterToPrintArray(inChapter, null, -1);
 				}
@@ -175,52 +175,52 @@ namespace SurveyToGo.Print
 				{
 					switch (oQuestion.QuestionType)			
 					{
-						case eQuestionType.YesNo:						
+						case eQuestionType.eqtYesNo:						
 							mQuestions.Add(new PrintableYesNo(oQuestion, inIterationID) );
 							break;
-						case eQuestionType.Amercian:
+						case eQuestionType.eqtAmerican:
 							mQuestions.Add(new PrintableAmercian (oQuestion, inIterationID) );
 							break;
-						case eQuestionType.Numeric:
+						case eQuestionType.eqtNumeric:
 							mQuestions.Add(new PrintableNumeric (oQuestion, inIterationID) );
 							break;	
-						case eQuestionType.FreeText:
+						case eQuestionType.eqtFreeText:
 							mQuestions.Add(new PrintableFreeText(oQuestion, inIterationID) );
 							break;
-						case eQuestionType.MSelect: 
+						case eQuestionType.eqtMultiSelect: 
 							mQuestions.Add(new PrintableMSelect(oQuestion, inIterationID) );
 							break;
-						case eQuestionType.Scale: 
+						case eQuestionType.eqtScale: 
 							mQuestions.Add(new PrintableScale(oQuestion, inIterationID) );
 							break;
-						case eQuestionType.Rating:
+						case eQuestionType.eqtRating:
 							mQuestions.Add(new PrintableRating(oQuestion, inIterationID));
 							break;
-						case eQuestionType.Matrix:
+						case eQuestionType.eqtMatrix:
 							mQuestions.Add(new PrintableMatrix(oQuestion, inIterationID));
 							break;
-						case eQuestionType.MultipleTopics:
+						case eQuestionType.eqtMultiTopics:
                             mQuestions.Add(new PrintableMultiTopics(oQuestion, inIterationID));
 							break;
-						case eQuestionType.None:
+						case eQuestionType.eqtNoQuestion:
 							mQuestions.Add(new PrintableNoQuestion(oQuestion, inIterationID));
 							break;
-						case eQuestionType.DateTime:
+						case eQuestionType.eqtDateTime:
 							mQuestions.Add(new PrintableDateTime(oQuestion, inIterationID));
 							break;
-						case eQuestionType.Counters:
+						case eQuestionType.eqtCounters:
 							mQuestions.Add(new PrintableCounters (oQuestion, inIterationID));
 							break;
-						case eQuestionType.Stoppers:
+						case eQuestionType.eqtStopper:
 							mQuestions.Add(new PrintableStoppers (oQuestion, inIterationID));
 							break;
-						case eQuestionType.MultiNumeric:
+						case eQuestionType.eqtMultiNumeric:
 							mQuestions.Add(new PrintableMuliNumeric (oQuestion, inIterationID));
 							break;
-						case eQuestionType.MultiText:
+						case eQuestionType.eqtMultiText:
 							mQuestions.Add(new PrintableMultiText (oQuestion, inIterationID));
 							break;
-						case eQuestionType.Media:
+						case eQuestionType.eqtMultimedia:
 							mQuestions.Add(new PrintableNoQuestion(oQuestion, inIterationID));
 							break;							
 					}
