@@ -369,7 +369,7 @@ namespace SurveyToGo.ExecuteEngines
                     {
                         this.mEngine.DoEmulatorMessage(this, "Error in Chapter Entrance Rule: " + tError);
                     }
-                    mShouldEnter = (tRetVal != eEnterChapterResult.Skip);
+                    mShouldEnter = (tRetVal != eEnterChapterResult.eecrSkip);
 
                     // An iterating chapter is entered only if at least one iteration passes its
                     // enter rule before a break rule stops the scan.

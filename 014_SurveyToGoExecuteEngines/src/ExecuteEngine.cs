@@ -140,7 +140,7 @@ namespace SurveyToGo.ExecuteEngines
         protected ExecuteEngine mParentEngine = null;
 
         // subject variables
-        eSurveyStatus mCurrSubjectStatus = eSurveyStatus.NoSubject;
+        eSurveyStatus mCurrSubjectStatus = eSurveyStatus.New;
         protected int mNextSubjectID = -1;
         protected string mClientVersion = String.Empty;
         protected Subject mCurrSubject = null;
@@ -798,8 +798,8 @@ namespace SurveyToGo.ExecuteEngines
                         {
                             // The script receives a 1-based question number, or -1 for a
                             // whole-survey check.
-                            eQuotaFilledResult result = mUserLogic.OnQuotaFilled(GetBucketName(bucket), bucket.BucketID, bucket.ExceedAction, bucket.Exceed, inQuestion == null ? -1 : (inQuestion.mIdx + 1));
-                            if (result != eQuotaFilledResult.ShowDefaultMessageAndDoDefaultAction)
+                            eQuotaFilledResult result = mUserLogic.OnQuotaFilled(GetBucketName(bucket), bucket.BucketID, (eQuotaExceedActionType)bucket.ExceedAction, (eQuotaExceedType)bucket.Exceed, inQuestion == null ? -1 : (inQuestion.mIdx + 1));
+                            if (result != eQuotaFilledResult.Default)
                             {
                                 // there is an OnQuotaFilled event; so we don't want to use the label as
                                 // the custom message anymore. the custom message is the return from the event.
@@ -807,7 +807,7 @@ namespace SurveyToGo.ExecuteEngines
 
                                 switch (result)
                                 {
-                                    case eQuotaFilledResult.Cancel:
+                                    case eQuotaFilledResult.Filter:
                                         if (ioEventArgs != null)
                                         {
                                             ioEventArgs.DoNotShowAnyMessage = true;
@@ -815,7 +815,7 @@ namespace SurveyToGo.ExecuteEngines
                                         ioJumpInfo = -4;
                                         outStopNavigation = true;
                                         break;
-                                    case eQuotaFilledResult.ShowMessageAndCancel:
+                                    case eQuotaFilledResult.Cancel:
                                         if (ioEventArgs != null)
                                         {
                                             ioEventArgs.DoNotShowAnyMessage = true;
@@ -834,7 +834,7 @@ namespace SurveyToGo.ExecuteEngines
                         {
                             switch (bucket.Exceed)
                             {
-                                case Bucket.ExceedType.Exceeding:
+                                case Bucket.ExceedType.ExceedExceed:
                                     {
                                         if (inQuestion != null)
                                         {
@@ -952,14 +952,14 @@ namespace SurveyToGo.ExecuteEngines
                             int totalCount = currBucket.CountCurr + GetBucketCount(currBucket.BucketID, mCurrSubject.ID);
                             if ((totalCount + mBucketResults[i]) > currBucket.CountTarget)
                             {
-                                currBucket.Exceed = Bucket.ExceedType.Target;
+                                currBucket.Exceed = Bucket.ExceedType.ExceedTarget;
                                 anyExceeding = true;
                             }
 
                             // check to see if quota is full
                             if ((totalCount + mBucketResults[i]) > (currBucket.CountTarget + currBucket.CountExceed))
                             {
-                                currBucket.Exceed = Bucket.ExceedType.Exceeding;
+                                currBucket.Exceed = Bucket.ExceedType.ExceedExceed;
                                 anyFull = anyExceeding = true;
                             }
 
@@ -1065,24 +1065,24 @@ namespace SurveyToGo.ExecuteEngines
                 switch (q.LogicQuestion.QuestionType)
                 {
                     // plain text
-                    case eQuestionType.YesNo:
-                    case eQuestionType.Numeric:
-                    case eQuestionType.Text:
-                    case eQuestionType.Scale:
-                    case eQuestionType.List:
+                    case eQuestionType.eqtYesNo:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtFreeText:
+                    case eQuestionType.eqtScale:
+                    case eQuestionType.eqtExpression:
                         {
                             text = q.CurrSubjectAnswer.TextAnswer;
                             break;
                         }
 
-                    case eQuestionType.DateTime:
+                    case eQuestionType.eqtDateTime:
                         {
                             DateTime val = q.CurrSubjectAnswer.DateTimeAnswer;
                             text = val.ToString();
                             break;
                         }
 
-                    case eQuestionType.Dropdown:
+                    case eQuestionType.eqtAmerican:
                         {
                             // if there is a non empty num
                             if (q.CurrSubjectAnswer.IsNullAnswer == false)
@@ -1236,7 +1236,7 @@ namespace SurveyToGo.ExecuteEngines
                 eJumpQuestionResult res = mUserLogic.JumpQuestion(inQues.mIdx, out jumpDest);
                 switch (res)
                 {
-                    case eJumpQuestionResult.Question:
+                    case eJumpQuestionResult.ejqrIndex:
                         if (jumpDest != -1)
                         {
                             ExecuteQuestion jumpQues = GetQuestionByIdx(jumpDest);
@@ -1249,7 +1249,7 @@ namespace SurveyToGo.ExecuteEngines
                             }
                         }
                         break;
-                    case eJumpQuestionResult.Chapter:
+                    case eJumpQuestionResult.ejqrChapter:
                         if (mChapterIntros.ContainsKey(jumpDest))
                         {
                             outArrIdx = mChapterIntros[jumpDest];
@@ -1425,26 +1425,26 @@ namespace SurveyToGo.ExecuteEngines
             // zero the survey status
             if (!inResetSubject && mCurrSubject != null)
             {
-                if (mCurrSubject.Status == eSubjectStatus.Saved)
+                if (mCurrSubject.Status == eSubjectStatus.ObservationInProgress)
                 {
-                    mCurrSubjectStatus = eSurveyStatus.SavedSubject;
+                    mCurrSubjectStatus = eSurveyStatus.EditNotCompleted;
                 }
-                else if (mCurrSubject.Status == eSubjectStatus.Quit)
+                else if (mCurrSubject.Status == eSubjectStatus.Canceled)
                 {
-                    mCurrSubjectStatus = eSurveyStatus.QuitSubject;
+                    mCurrSubjectStatus = eSurveyStatus.EditNotCompleted;
                 }
                 else if (mCurrSubject.Completed == true)
                 {
-                    mCurrSubjectStatus = eSurveyStatus.CompleteSubject;
+                    mCurrSubjectStatus = eSurveyStatus.EditCompleted;
                 }
                 else
                 {
-                    mCurrSubjectStatus = eSurveyStatus.CommittedSubject;
+                    mCurrSubjectStatus = eSurveyStatus.EditNotCompleted;
                 }
             }
             else
             {
-                mCurrSubjectStatus = eSurveyStatus.NoSubject;
+                mCurrSubjectStatus = eSurveyStatus.New;
             }
             #region Modify, reset element
             // reset!
@@ -1820,12 +1820,12 @@ namespace SurveyToGo.ExecuteEngines
             mDisplayQuesCount = 0;
             foreach (ExecuteQuestion exQ in mQuestions)
             {
-                if (exQ.QuestionType != eQuestionType.Trivial && exQ.QuestionWillNeverBeShown == false)
+                if (exQ.QuestionType != eQuestionType.eqtNoQuestion && exQ.QuestionWillNeverBeShown == false)
                 {
                     mDisplayQuesCount++;
                     exQ.DisplayIdx = mDisplayQuesCount;
                 }
-                if (exQ.LogicQuestion.QuestionType == eQuestionType.ComboScale)
+                if (exQ.LogicQuestion.QuestionType == eQuestionType.eqtMatrix)
                 {
                     this.mDisplayQuesCount += (exQ.LogicQuestion.Topics.Count / exQ.LogicQuestion.NumTopicsInPage);
                 }
@@ -2136,7 +2136,7 @@ namespace SurveyToGo.ExecuteEngines
                         {
                             currSubAns = new SubjectAnswer(currQ.LogicQuestion);
                             currSubAns.mSubjectID = mCurrSubject.ID;
-                            if (currQ.QuestionType == eQuestionType.Trivial)
+                            if (currQ.QuestionType == eQuestionType.eqtNoQuestion)
                             {
                                 currSubAns.Visited = true;
                             }
@@ -2614,7 +2614,7 @@ namespace SurveyToGo.ExecuteEngines
             if (mUserLogic != null)
             {
                 int[] depIndices = new int[0];
-                IDependencies deps = mUserLogic.GetQuestionDependencies(inQues.mIdx, eQuestionDependencyType.All);
+                IDependencies deps = mUserLogic.GetQuestionDependencies(inQues.mIdx, eQuestionDependencyType.eqdtEntrance);
                 if (deps != null)
                 {
                     depIndices = deps.QuestionIndices;
@@ -3086,7 +3086,7 @@ namespace SurveyToGo.ExecuteEngines
             // answers.
             if (gotoQuestIdx == -1 && !inRewind)
             {
-                if (this.GetPlatform() == ePlatform.PPC || this.GetPlatform() == ePlatform.Web)
+                if (this.GetPlatform() == ePlatform.PDA || this.GetPlatform() == ePlatform.Web)
                 {
                     InitByCurrSubject();
                 }
@@ -3554,7 +3554,7 @@ namespace SurveyToGo.ExecuteEngines
                     }
                 }
                 else if (inQuestion.ShowInTree && inQuestion.TreeRulesVisible &&
-                    !inQuestion.IsQuestionWithNoAnswersTopics && inQuestion.QuestionType != eQuestionType.List)
+                    !inQuestion.IsQuestionWithNoAnswersTopics && inQuestion.QuestionType != eQuestionType.eqtExpression)
                 {
                     if (inQuestion.IsChapterInto)
                     {
@@ -3564,7 +3564,7 @@ namespace SurveyToGo.ExecuteEngines
                     else
                     {
                         sbData.AppendFormat("\tQ[{0}]SID[{1}]: {2}", qDispIdx, inQuestion.ID, GetTrimmedTextForLog(inQuestion.LogicQuestion.mText));
-                        if (inQuestion.QuestionType == eQuestionType.Trivial)
+                        if (inQuestion.QuestionType == eQuestionType.eqtNoQuestion)
                         {
                             sbData.AppendLine("\tEmpty Question");
                         }
@@ -3735,7 +3735,7 @@ namespace SurveyToGo.ExecuteEngines
                 {
                     // question rule visible state
                     string exception;
-                    q.RulesVisible = !(mUserLogic.EnterQuestion(q.mIdx, out exception) == eEnterQuestionResult.SkipQuestion ||
+                    q.RulesVisible = !(mUserLogic.EnterQuestion(q.mIdx, out exception) == eEnterQuestionResult.eeqrSkip ||
                         (!q.Chapter.CanEnterChapter(mLastCheckedChapter) /*ignore question if it's chapter's rule fails*/));
                     if (String.IsNullOrEmpty(exception) == false)
                     {
@@ -4178,12 +4178,12 @@ namespace SurveyToGo.ExecuteEngines
                 bool answersWithAdditionalText = false;
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Dropdown:
+                    case eQuestionType.eqtAmerican:
                         int idx = int.Parse(inData);
                         sa.IDAnswer = q.LogicQuestion.TranslateAnswerIndexToAnswerID(idx);
                         answersWithAdditionalText = true;
                         break;
-                    case eQuestionType.OptionalMultiple:
+                    case eQuestionType.eqtMultiSelect:
                         {
                             answersWithAdditionalText = true;
                             int dummy;
@@ -4192,8 +4192,8 @@ namespace SurveyToGo.ExecuteEngines
                             sa.ChoicesIDs = preChoices1;
                             break;
                         }
-                    case eQuestionType.Multiple:
-                    case eQuestionType.Distribute:
+                    case eQuestionType.eqtMassiveMultiSelect:
+                    case eQuestionType.eqtMultiTopics:
                         {
                             int dummy;
                             int[] preChoices1 = SubjectAnswer.SplitChoices(inData, out dummy);
@@ -4201,23 +4201,23 @@ namespace SurveyToGo.ExecuteEngines
                             sa.ChoicesIDs = preChoices1;
                             break;
                         }
-                    case eQuestionType.Rank:
-                    case eQuestionType.Percentage:
-                    case eQuestionType.Slider:
+                    case eQuestionType.eqtRating:
+                    case eQuestionType.eqtCounters:
+                    case eQuestionType.eqtStopper:
                         {
                             int dummy;
                             int[] preChoices = SubjectAnswer.SplitChoices(inData, out dummy);
                             sa.ChoicesIDs = preChoices;
                         }
                         break;
-                    case eQuestionType.PickList:
+                    case eQuestionType.eqtMultiText:
                         {
                             int dummy;
                             string[] preChoices = SubjectAnswer.SplitStrChoices(inData, out dummy);
                             sa.StringChoices = preChoices;
                         }
                         break;
-                    case eQuestionType.Decimal:
+                    case eQuestionType.eqtMultiNumeric:
                         {
                             int dummy;
                             decimal[] preChoices = SubjectAnswer.SplitDecChoices(inData, out dummy);
@@ -4249,19 +4249,19 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Numeric:
-                    case eQuestionType.Text:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtFreeText:
                         break;
-                    case eQuestionType.Dropdown:
+                    case eQuestionType.eqtAmerican:
                         inChoice = q.LogicQuestion.TranslateAnswerIndexToAnswerID(inChoice);
                         if (!sa.IsEmpty())
                         {
                             retVal = sa.IDAnswer == inChoice;
                         }
                         break;
-                    case eQuestionType.OptionalMultiple:
-                    case eQuestionType.Multiple:
-                    case eQuestionType.Distribute:
+                    case eQuestionType.eqtMultiSelect:
+                    case eQuestionType.eqtMassiveMultiSelect:
+                    case eQuestionType.eqtMultiTopics:
                         inChoice = q.LogicQuestion.TranslateAnswerIndexToAnswerID(inChoice);
                         retVal = sa.ExistChoiceID(inChoice);
                         break;
@@ -4279,9 +4279,9 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Scale:
-                    case eQuestionType.Rank:
-                    case eQuestionType.Percentage:
+                    case eQuestionType.eqtScale:
+                    case eQuestionType.eqtRating:
+                    case eQuestionType.eqtCounters:
                         retVal = sa.ExistChoiceNum(inChoice);
                         break;
                 }
@@ -4298,10 +4298,10 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Numeric:
+                    case eQuestionType.eqtNumeric:
                         retVal = sa.DecAnswer == inChoice;
                         break;
-                    case eQuestionType.Decimal:
+                    case eQuestionType.eqtMultiNumeric:
                         retVal = sa.ExistChoiceDec(inChoice);
                         break;
                 }
@@ -4318,10 +4318,10 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Text:
+                    case eQuestionType.eqtFreeText:
                         retVal = sa.TextAnswer == inChoice;
                         break;
-                    case eQuestionType.PickList:
+                    case eQuestionType.eqtMultiText:
                         retVal = sa.ExistChoiceString(inChoice);
                         break;
                 }
@@ -4413,13 +4413,13 @@ namespace SurveyToGo.ExecuteEngines
             {
                 switch (q.LogicQuestion.QuestionType)
                 {
-                    case eQuestionType.Dropdown:
+                    case eQuestionType.eqtAmerican:
                         retVal = typeof(int);
                         break;
-                    case eQuestionType.Numeric:
+                    case eQuestionType.eqtNumeric:
                         retVal = q.LogicQuestion.mAllowFloat ? typeof(decimal) : typeof(int);
                         break;
-                    case eQuestionType.Scale:
+                    case eQuestionType.eqtScale:
                         retVal = typeof(int);
                         break;
                     default:
@@ -4493,7 +4493,7 @@ namespace SurveyToGo.ExecuteEngines
 
         public eULQuestionType GetQuestionType(int inQuesIdx)
         {
-            eULQuestionType retVal = eULQuestionType.Trivial;
+            eULQuestionType retVal = eULQuestionType.eqtNoQuestion;
             ExecuteQuestion q = GetQuestionByIdx(inQuesIdx);
             if (q != null)
             {
@@ -4505,36 +4505,36 @@ namespace SurveyToGo.ExecuteEngines
 
         public eQResponseType GetResponseType(int inQuesIdx)
         {
-            eQResponseType retVal = eQResponseType.Integer;
+            eQResponseType retVal = eQResponseType.Single;
             switch (GetQuestionType(inQuesIdx))
             {
-                case eULQuestionType.YesNo:
-                case eULQuestionType.Dropdown:
-                case eULQuestionType.Numeric:
-                case eULQuestionType.Text:
-                case eULQuestionType.Scale:
-                case eULQuestionType.Trivial:
-                case eULQuestionType.DateTime:
-                case eULQuestionType.List:
-                case eULQuestionType.Attachment:
-                    retVal = eQResponseType.Integer;
+                case eULQuestionType.eqtYesNo:
+                case eULQuestionType.eqtAmerican:
+                case eULQuestionType.eqtNumeric:
+                case eULQuestionType.eqtFreeText:
+                case eULQuestionType.eqtScale:
+                case eULQuestionType.eqtNoQuestion:
+                case eULQuestionType.eqtDateTime:
+                case eULQuestionType.eqtExpression:
+                case eULQuestionType.eqtMultimedia:
+                    retVal = eQResponseType.Single;
                     break;
-                case eULQuestionType.OptionMultiple:
-                case eULQuestionType.Multiple:
-                case eULQuestionType.Distribute:
-                    retVal = eQResponseType.ListOfIntegers;
+                case eULQuestionType.eqtMultiSelect:
+                case eULQuestionType.eqtMassiveMultiSelect:
+                case eULQuestionType.eqtMultiTopics:
+                    retVal = eQResponseType.MultiIDs;
                     break;
-                case eULQuestionType.Rank:
-                case eULQuestionType.Percentage:
-                case eULQuestionType.Slider:
-                case eULQuestionType.ComboScale:
-                    retVal = eQResponseType.Float;
+                case eULQuestionType.eqtRating:
+                case eULQuestionType.eqtCounters:
+                case eULQuestionType.eqtStopper:
+                case eULQuestionType.eqtMatrix:
+                    retVal = eQResponseType.MultiNums;
                     break;
-                case eULQuestionType.PickList:
-                    retVal = eQResponseType.String;
+                case eULQuestionType.eqtMultiText:
+                    retVal = eQResponseType.MultiTexts;
                     break;
-                case eULQuestionType.Decimal:
-                    retVal = eQResponseType.Double;
+                case eULQuestionType.eqtMultiNumeric:
+                    retVal = eQResponseType.MultiDecimals;
                     break;
             }
             return retVal;
@@ -4548,7 +4548,7 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Dropdown:
+                    case eQuestionType.eqtAmerican:
                         if (!(sa.IsEmpty()))
                         {
                             retVal = new int[] { q.LogicQuestion.TranslateAnswerIDToAnswerIndex(sa.IDAnswer) };
@@ -4558,9 +4558,9 @@ namespace SurveyToGo.ExecuteEngines
                             retVal = new int[] {};
                         }
                         break;
-                    case eQuestionType.OptionalMultiple:
-                    case eQuestionType.Multiple:
-                    case eQuestionType.Distribute:
+                    case eQuestionType.eqtMultiSelect:
+                    case eQuestionType.eqtMassiveMultiSelect:
+                    case eQuestionType.eqtMultiTopics:
                         retVal = q.LogicQuestion.TranslateAnswerIDsToAnswerIndices(sa.ChoicesIDs);
                         break;
                     default:
@@ -4593,17 +4593,17 @@ namespace SurveyToGo.ExecuteEngines
                 bool doSingle = false;
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Dropdown:
+                    case eQuestionType.eqtAmerican:
                         dothis = true;
                         doSingle = true;
                         inChoices = q.LogicQuestion.TranslateAnswerIndicesToAnswerIDs(inChoices);
                         break;
-                    case eQuestionType.OptionalMultiple:
+                    case eQuestionType.eqtMultiSelect:
                         dothis = true;
                         inChoices = q.LogicQuestion.TranslateAnswerIndicesToAnswerIDs(inChoices);
                         break;
-                    case eQuestionType.Multiple:
-                    case eQuestionType.Distribute:
+                    case eQuestionType.eqtMassiveMultiSelect:
+                    case eQuestionType.eqtMultiTopics:
                         inChoices = q.LogicQuestion.TranslateAnswerIndicesToAnswerIDs(inChoices);
                         break;
                     default:
@@ -4637,11 +4637,11 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Numeric:
-                    case eQuestionType.Scale:
-                    case eQuestionType.Rank:
-                    case eQuestionType.Percentage:
-                    case eQuestionType.Slider:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtScale:
+                    case eQuestionType.eqtRating:
+                    case eQuestionType.eqtCounters:
+                    case eQuestionType.eqtStopper:
                         retVal = sa.ChoicesNums;
                         break;
                     default:
@@ -4674,10 +4674,10 @@ namespace SurveyToGo.ExecuteEngines
                 bool doSet = false;
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Scale:
-                    case eQuestionType.Rank:
-                    case eQuestionType.Percentage:
-                    case eQuestionType.Slider:
+                    case eQuestionType.eqtScale:
+                    case eQuestionType.eqtRating:
+                    case eQuestionType.eqtCounters:
+                    case eQuestionType.eqtStopper:
                         doSet = true;
                         break;
                 }
@@ -4701,8 +4701,8 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Text:
-                    case eQuestionType.PickList:
+                    case eQuestionType.eqtFreeText:
+                    case eQuestionType.eqtMultiText:
                         retVal = sa.StringChoices;
                         break;
                     default:
@@ -4731,8 +4731,8 @@ namespace SurveyToGo.ExecuteEngines
                 bool doSet = false;
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Text:
-                    case eQuestionType.PickList:
+                    case eQuestionType.eqtFreeText:
+                    case eQuestionType.eqtMultiText:
                         doSet = true;
                         break;
                 }
@@ -4756,8 +4756,8 @@ namespace SurveyToGo.ExecuteEngines
                 SubjectAnswer sa = q.GetSubjectAnswer(inIteration);
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Numeric:
-                    case eQuestionType.Decimal:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtMultiNumeric:
                         retVal = sa.ChoicesDec;
                         break;
                     default:
@@ -4786,8 +4786,8 @@ namespace SurveyToGo.ExecuteEngines
                 bool doSet = false;
                 switch (q.QuestionType)
                 {
-                    case eQuestionType.Numeric:
-                    case eQuestionType.Decimal:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtMultiNumeric:
                         doSet = true;
                         break;
                 }
@@ -5031,7 +5031,7 @@ namespace SurveyToGo.ExecuteEngines
             ExecuteQuestion q = GetQuestionByIdx(inQuesIdx);
             if (q != null)
             {
-                if (q.QuestionType == eQuestionType.YesNo)
+                if (q.QuestionType == eQuestionType.eqtYesNo)
                 {
                     if (inAnsIdx == 0)
                     {
@@ -5187,7 +5187,7 @@ namespace SurveyToGo.ExecuteEngines
         /// <summary>
         /// The base engine claims every platform. Subclasses narrow it.
         /// </summary>
-        virtual public ePlatform GetPlatform() { return ePlatform.Web | ePlatform.Windows | ePlatform.WindowsCE | ePlatform.PPC | ePlatform.Emulator | ePlatform.XmlPreview; }
+        virtual public ePlatform GetPlatform() { return ePlatform.Web | ePlatform.PC | ePlatform.PDA | ePlatform.PDA | ePlatform.PC | ePlatform.Web; }
 
         #region UL Variables
         public IVariables Vars
@@ -5200,7 +5200,7 @@ namespace SurveyToGo.ExecuteEngines
         #endregion
 
         #region UL funcs
-        virtual public int GetServerAnswerCount(int inQuestionIdx, Object inValue, eComparisonOps inComparision)
+        virtual public int GetServerAnswerCount(int inQuestionIdx, Object inValue, SurveyToGo.UserLogic.Impl.eComparisonOps inComparision)
         {
             return -1;
         }
@@ -5228,25 +5228,25 @@ namespace SurveyToGo.ExecuteEngines
                 case eInfoType.SurveyName:
                     retVal = DVar.Create(mSurvey.mName);
                     break;
-                case eInfoType.InsName:
+                case eInfoType.SurveyorName:
                     retVal = DVar.Create(mSurveyor.mName);
                     break;
-                case eInfoType.SUID:
+                case eInfoType.SID:
                     retVal = DVar.Create(mCurrSubject.SID);
                     break;
-                case eInfoType.SurveyUTCMins:
+                case eInfoType.SurveyIndex:
                     retVal = DVar.Create(mCurrSubject.SurveyDeviceIndex);
                     break;
-                case eInfoType.DeviceUTCMins:
+                case eInfoType.DeviceIndex:
                     retVal = DVar.Create(mCurrSubject.DeviceIndex);
                     break;
-                case eInfoType.SurveyUTCIdx:
+                case eInfoType.DisplaySurveyIndex:
                     retVal = DVar.Create(mCurrSubject.GetSurveyDisplayDeviceIndex());
                     break;
-                case eInfoType.DeviceUTCIdx:
+                case eInfoType.DisplayDeviceIndex:
                     retVal = DVar.Create(mCurrSubject.GetDisplayDeviceIndex());
                     break;
-                case eInfoType.SurveyGuid:
+                case eInfoType.SurveyID:
                     retVal = DVar.Create(mSurvey.ID.ToString());
                     break;
                 case eInfoType.SurveyDescription:
@@ -5311,22 +5311,22 @@ namespace SurveyToGo.ExecuteEngines
             DateTime retVal = DateTime.MinValue;
             switch (inDateType)
             {
-                case eDateType.VisitEnd:
+                case eDateType.End:
                     retVal = CurrentSubject.VisitEnd;
                     break;
-                case eDateType.VisitStart:
+                case eDateType.Start:
                     retVal = CurrentSubject.VisitStart;
                     break;
-                case eDateType.VisitDate:
+                case eDateType.Visit:
                     retVal = CurrentSubject.VisitStart.Date;
                     break;
-                case eDateType.VisitCreate:
+                case eDateType.Timestamp:
                     retVal = CurrentSubject.mTimeStamp;
                     break;
-                case eDateType.SubmitTime:
+                case eDateType.Submit:
                     retVal = CurrentSubject.SubmitTime;
                     break;
-                case eDateType.UploadTime:
+                case eDateType.Upload:
                     retVal = CurrentSubject.UploadTime;
                     break;
             }
@@ -5342,7 +5342,7 @@ namespace SurveyToGo.ExecuteEngines
         {
             switch (inDateType)
             {
-                case eDateType.VisitEnd:
+                case eDateType.End:
                     if (CurrentSubject.VisitEnd == DateTime.MinValue || inValue == DateTime.MinValue)
                     {
                         CurrentSubject.VisitEnd = inValue;
@@ -5352,7 +5352,7 @@ namespace SurveyToGo.ExecuteEngines
                         CurrentSubject.VisitEnd = CurrentSubject.VisitEnd.Date + (inValue - inValue.Date);
                     }
                     break;
-                case eDateType.VisitStart:
+                case eDateType.Start:
                     if (CurrentSubject.VisitStart == DateTime.MinValue || inValue == DateTime.MinValue)
                     {
                         CurrentSubject.VisitStart = inValue;
@@ -5362,14 +5362,14 @@ namespace SurveyToGo.ExecuteEngines
                         CurrentSubject.VisitStart = CurrentSubject.VisitStart.Date + (inValue - inValue.Date);
                     }
                     break;
-                case eDateType.VisitDate:
+                case eDateType.Visit:
                     CurrentSubject.VisitStart = inValue.Date + (CurrentSubject.VisitStart - CurrentSubject.VisitStart.Date);
                     CurrentSubject.VisitEnd = inValue.Date + (CurrentSubject.VisitEnd - CurrentSubject.VisitEnd.Date);
                     break;
-                case eDateType.VisitStartDate:
+                case eDateType.VisitStart:
                     CurrentSubject.VisitStart = inValue.Date + (CurrentSubject.VisitStart - CurrentSubject.VisitStart.Date);
                     break;
-                case eDateType.VisitEndDate:
+                case eDateType.VisitEnd:
                     CurrentSubject.VisitEnd = inValue.Date + (CurrentSubject.VisitEnd - CurrentSubject.VisitEnd.Date);
                     break;
             }
@@ -6639,12 +6639,12 @@ namespace SurveyToGo.ExecuteEngines
                     {
                         switch (eq.QuestionType)
                         {
-                            case eQuestionType.Dropdown:
+                            case eQuestionType.eqtAmerican:
                                 retVal = eq.LogicQuestion.TranslateAnswerIDToAnswerIndex(sa.IDAnswer).ToString();
                                 break;
-                            case eQuestionType.OptionalMultiple:
-                            case eQuestionType.Multiple:
-                            case eQuestionType.Distribute:
+                            case eQuestionType.eqtMultiSelect:
+                            case eQuestionType.eqtMassiveMultiSelect:
+                            case eQuestionType.eqtMultiTopics:
                                 int[] preChoices1 = eq.LogicQuestion.TranslateAnswerIDsToAnswerIndices(sa.ChoicesIDs);
                                 retVal = GetArrAsString<int>(preChoices1);
                                 break;
@@ -7068,7 +7068,7 @@ namespace SurveyToGo.ExecuteEngines
             eResultAttachmentFlags retVal = eResultAttachmentFlags.None;
             if (mSurvey != null && mSurvey.ResultAttachmentStartAsDoNotReport)
             {
-                retVal |= eResultAttachmentFlags.UserDontReport;
+                retVal |= eResultAttachmentFlags.HideFromReports;
             }
             return (int)retVal;
         }

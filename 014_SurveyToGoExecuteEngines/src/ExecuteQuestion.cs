@@ -110,11 +110,11 @@ namespace SurveyToGo.ExecuteEngines
         public static eAttachmentType GetAttachmentType(eCollectType inType)
         {
             // Every collect type except Video maps to Image.
-            eAttachmentType att = eAttachmentType.Image;
+            eAttachmentType att = eAttachmentType.Picture;
             switch (inType)
             {
-                case eCollectType.Image:
-                    att = eAttachmentType.Image;
+                case eCollectType.Picture:
+                    att = eAttachmentType.Picture;
                     break;
                 case eCollectType.Video:
                     att = eAttachmentType.Video;
@@ -143,8 +143,8 @@ namespace SurveyToGo.ExecuteEngines
             get
             {
                 return (mLogicQuestion == null
-                    || mLogicQuestion.QuestionType == eQuestionType.Instructions
-                    || mLogicQuestion.QuestionType == eQuestionType.ChapterIntro);
+                    || mLogicQuestion.QuestionType == eQuestionType.eqtNoQuestion
+                    || mLogicQuestion.QuestionType == eQuestionType.eqtNoQuestion);
             }
         }
 
@@ -352,7 +352,7 @@ namespace SurveyToGo.ExecuteEngines
             get
             {
                 bool result = false;
-                if (QuestionType == eQuestionType.eQRegularText)
+                if (QuestionType == eQuestionType.eqtFreeText)
                 {
                     if (mLogicQuestion.ShowAsSignature ||
                         mLogicQuestion.ShowAsPaintOnImage)
@@ -799,14 +799,14 @@ namespace SurveyToGo.ExecuteEngines
 
         public bool EffectiveShowQuestionTextScroll
         {
-            get { return ((UseRTF || LogicQuestion.EffectiveQuestionPanelHeightMode != ePanelHeight.eAuto)&&!this.NeverScroll); }
+            get { return ((UseRTF || LogicQuestion.EffectiveQuestionPanelHeightMode != ePanelHeight.Auto)&&!this.NeverScroll); }
         } // EffectiveShowQuestionTextScroll
 
         public bool EffectiveShowQuestionAnswerScroll
         {
             get
             {
-                return (LogicQuestion.EffectiveAnswerPanelHeightMode != ePanelHeight.eAuto && !this.NeverScroll);
+                return (LogicQuestion.EffectiveAnswerPanelHeightMode != ePanelHeight.Auto && !this.NeverScroll);
             }
         } // EffectiveShowQuestionAnswerScroll
 
@@ -820,7 +820,7 @@ namespace SurveyToGo.ExecuteEngines
             get
             {
                 int aPanelSize;
-                return ((this.mLogicQuestion.GetFinalAPanelModeAndHeight(out aPanelSize) == ePanelHeight.eAuto));
+                return ((this.mLogicQuestion.GetFinalAPanelModeAndHeight(out aPanelSize) == ePanelHeight.Auto));
             }
         }
         public bool IsAPanelMaxPage
@@ -828,7 +828,7 @@ namespace SurveyToGo.ExecuteEngines
             get
             {
                 int aPanelSize;
-                return ((this.mLogicQuestion.GetFinalAPanelModeAndHeight(out aPanelSize) == ePanelHeight.eMaxPage));
+                return ((this.mLogicQuestion.GetFinalAPanelModeAndHeight(out aPanelSize) == ePanelHeight.MaxPage));
             }
         }
 
@@ -848,16 +848,16 @@ namespace SurveyToGo.ExecuteEngines
 
                 switch (heightMode)
                 {
-                    case ePanelHeight.eLargest: result = 240; break;
-                    case ePanelHeight.eLarge:   result = 210; break;
-                    case ePanelHeight.eMedium:  result = 170; break;
-                    case ePanelHeight.eSmall:   result = 80; break;
-                    case ePanelHeight.eExactHeight:
+                    case ePanelHeight.Huge: result = 240; break;
+                    case ePanelHeight.Big:   result = 210; break;
+                    case ePanelHeight.Regular:  result = 170; break;
+                    case ePanelHeight.Small:   result = 80; break;
+                    case ePanelHeight.Custom:
                         result = height;
                         if(result < 30)
                             result = 80;
                         break;
-                    case ePanelHeight.eAuto: 
+                    case ePanelHeight.Auto: 
                         // In auto mode the engine supplies the size. Without an engine, the
                         // default of 170 is kept.
                         if (mEngine != null)
@@ -884,11 +884,11 @@ namespace SurveyToGo.ExecuteEngines
 
                 switch (heightMode)
                 {
-                    case ePanelHeight.eLargest: result = 150; break;
-                    case ePanelHeight.eLarge:   result = 95; break;
-                    case ePanelHeight.eMedium:  result = 70; break;
-                    case ePanelHeight.eSmall:   result = 28; break;
-                    case ePanelHeight.eExactHeight:
+                    case ePanelHeight.Huge: result = 150; break;
+                    case ePanelHeight.Big:   result = 95; break;
+                    case ePanelHeight.Regular:  result = 70; break;
+                    case ePanelHeight.Small:   result = 28; break;
+                    case ePanelHeight.Custom:
                         result = height;
                         if(result < 15)
                             result = 28;
@@ -938,7 +938,7 @@ namespace SurveyToGo.ExecuteEngines
             get
             {
                 string result = null;
-                if (mLogicQuestion.Survey.ShowQuestionIndices && !mLogicQuestion.HideQuestionIndex && QuestionType != eQuestionType.Instructions)
+                if (mLogicQuestion.Survey.ShowQuestionIndices && !mLogicQuestion.HideQuestionIndex && QuestionType != eQuestionType.eqtNoQuestion)
                 {
                     string idx = string.Empty;
                     if (mLogicQuestion.Survey.UseShortIDAsIdx)
@@ -1138,7 +1138,7 @@ namespace SurveyToGo.ExecuteEngines
                 {
                     if (LogicQuestion.AnswerTextIsNotTrivial)
                     {
-                        Logic.ShortSubjectAnswer[] shorts = LogicQuestion.GetShortSubjectAnswers(true, eTextType.Final, inAnswer, true, true, true);
+                        Logic.ShortSubjectAnswer[] shorts = LogicQuestion.GetShortSubjectAnswers(true, eTextType.Default, inAnswer, true, true, true);
                         if (shorts != null)
                         {
                             // -9999 cannot be a topic index, so the first topic line is always
@@ -1171,7 +1171,7 @@ namespace SurveyToGo.ExecuteEngines
                     }
                     else if (HasToptics)
                     {
-                        Logic.ShortSubjectAnswer[] shorts = LogicQuestion.GetShortSubjectAnswers(true, eTextType.Final, inAnswer, true, true, true);
+                        Logic.ShortSubjectAnswer[] shorts = LogicQuestion.GetShortSubjectAnswers(true, eTextType.Default, inAnswer, true, true, true);
                         if (shorts != null)
                         {
                             int currTop = -9999;
@@ -1484,7 +1484,7 @@ namespace SurveyToGo.ExecuteEngines
             {
                 // Chapter intros still appear in the tree when not rendered, unless they are
                 // excluded from the survey.
-                return !QuestionWillNeverBeShown || (this.mLogicQuestion.QuestionType == eQuestionType.ChapterIntro && !QuestionNoPartOfSurvey);
+                return !QuestionWillNeverBeShown || (this.mLogicQuestion.QuestionType == eQuestionType.eqtNoQuestion && !QuestionNoPartOfSurvey);
             }
         }
 
@@ -1711,22 +1711,22 @@ namespace SurveyToGo.ExecuteEngines
                         {
                             switch (QuestionType)
                             {
-                                case eQuestionType.eQMatrixNumber:
+                                case eQuestionType.eqtMatrix:
                                     CurrSubjectAnswer.SetChoiceNum(idx, (int)LogicQuestion.RangeMax + 1);
                                     break;
-                                case eQuestionType.eQMatrixMultipleChoice:
+                                case eQuestionType.eqtMultiTopics:
                                     CurrSubjectAnswer.SetChoiceID(idx, -1);
                                     break;
-                                case eQuestionType.eQMatrixBinary:
+                                case eQuestionType.eqtStopper:
                                     CurrSubjectAnswer.SetChoiceNum(idx, -1);
                                     break;
-                                case eQuestionType.eMatrixCheckbox:
+                                case eQuestionType.eqtCounters:
                                     CurrSubjectAnswer.SetChoiceNum(idx, 0);
                                     break;
-                                case eQuestionType.eQMatrixNumeric:
+                                case eQuestionType.eqtMultiNumeric:
                                     CurrSubjectAnswer.SetChoiceDec(idx, -99999M);
                                     break;
-                                case eQuestionType.eQMatrixText:
+                                case eQuestionType.eqtMultiText:
                                     CurrSubjectAnswer.SetStringChoice(idx, string.Empty);
                                     break;
                             }
@@ -1737,7 +1737,7 @@ namespace SurveyToGo.ExecuteEngines
                     {
                         switch (QuestionType)
                         {
-                            case eQuestionType.eQMultiChoiceSingle:
+                            case eQuestionType.eqtAmerican:
                                 if (Answers.FindByID(CurrSubjectAnswer.IDAnswer, out ans) != -1 &&
                                     InvisibleAnswerIndices.IndexOf(ans.Index) != -1)
                                 {
@@ -1750,8 +1750,8 @@ namespace SurveyToGo.ExecuteEngines
                                     CurrSubjectAnswer.TextAnswer = string.Empty;
                                 }
                                 break;
-                            case eQuestionType.eQMultiChoiceMulti:
-                            case eQuestionType.eQMultiChoiceSelect:
+                            case eQuestionType.eqtMultiSelect:
+                            case eQuestionType.eqtMassiveMultiSelect:
                                 // A copy is filtered while the original array is enumerated, which
                                 // avoids modifying the collection being iterated.
                                 List<int> ints = new List<int>(CurrSubjectAnswer.ChoicesIDs);
@@ -1769,7 +1769,7 @@ namespace SurveyToGo.ExecuteEngines
                                 }
                                 CurrSubjectAnswer.ChoicesIDs = ints.ToArray();
                                 break;
-                            case eQuestionType.eQMatrixMultipleChoice:
+                            case eQuestionType.eqtMultiTopics:
                                 // The position in ChoicesIDs is used as the row index here, which
                                 // assumes that array is laid out by topic index.
                                 int i = 0;
@@ -1825,7 +1825,7 @@ namespace SurveyToGo.ExecuteEngines
                     bool getUnanweredScore = LogicQuestion.ScoreForUnanswered;
                     switch (this.QuestionType)
                     {
-                        case eQuestionType.eQMultiChoiceSingle:
+                        case eQuestionType.eqtAmerican:
                             try
                             {
                                 Answer ans;
@@ -1849,8 +1849,8 @@ namespace SurveyToGo.ExecuteEngines
                             }
                             catch { }
                             break;
-                        case eQuestionType.eQNumericText:
-                        case eQuestionType.ChapterIntro:
+                        case eQuestionType.eqtNumeric:
+                        case eQuestionType.eqtNoQuestion:
                             try
                             {
                                 // A text that does not parse in the current culture leaves the
@@ -1862,7 +1862,7 @@ namespace SurveyToGo.ExecuteEngines
                             {
                             }
                             break;
-                        case eQuestionType.eQScale:
+                        case eQuestionType.eqtScale:
                             try
                             {
                                 mScore = ((decimal)CurrSubjectAnswer.NumAnswer);
@@ -1870,7 +1870,7 @@ namespace SurveyToGo.ExecuteEngines
                             }
                             catch { }
                             break;
-                        case eQuestionType.eQMatrixNumber:
+                        case eQuestionType.eqtMatrix:
                             try
                             {
                                 int[] ids = CurrSubjectAnswer.ChoicesNums;
@@ -1907,7 +1907,7 @@ namespace SurveyToGo.ExecuteEngines
                             }
                             catch { }
                             break;
-                        case eQuestionType.eQMatrixMultipleChoice:
+                        case eQuestionType.eqtMultiTopics:
                             try
                             {
                                 int[] ids = CurrSubjectAnswer.ChoicesIDs;
@@ -2186,7 +2186,7 @@ namespace SurveyToGo.ExecuteEngines
                             int i = 0;
                             foreach (DVar dvar in inParams)
                             {
-                                if (dvar.Type == DVar.eVT.string_T)
+                                if (dvar.Type == DVar.eVT.Str)
                                 {
                                     // String arguments have their backslashes doubled so that they
                                     // appear literally in RTF. For example "a\b" is inserted as

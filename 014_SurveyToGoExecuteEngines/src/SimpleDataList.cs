@@ -1,14 +1,7 @@
-using SI = SurveyToGo.Interface;
 using SurveyToGo.UserLogic.Interfaces;
 
 namespace SurveyToGo.ExecuteEngines
 {
-	public struct SimpleDataListItem
-	{
-		public string Display;
-		public string Value;
-	}
-	
 	/// <summary>
 	/// Copies the list items into plain display and value pairs.
 	/// </summary>

@@ -1,4 +1,3 @@
-using UserLogicInt;
 using SurveyToGo.Logic;
 using SurveyToGo.UserLogic.Interfaces;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using SI = SurveyToGo.Interface;
 using SG = SurveyToGo.Logic;
 using SurveyToGo.UserLogic.Interfaces;
 
@@ -492,7 +491,7 @@ namespace SurveyToGo.ExecuteEngines
 				foreach(DVar i in inStringFilter)
 				{
 					DVar val;
-					val = i.GetAsType(DVar.eVT.String);
+					val = i.GetAsType(DVar.eVT.Str);
 					if(val != null)
 					{
 						mStringValues.Add(val.ToString());
@@ -512,7 +511,7 @@ namespace SurveyToGo.ExecuteEngines
 				foreach(DVar i in inDecFilter)
 				{
 					DVar val;
-					val = i.GetAsType(DVar.eVT.Dec);
+					val = i.GetAsType(DVar.eVT.Deci);
 					if(val != null)
 					{
 						mDecValues.Add((decimal)val);

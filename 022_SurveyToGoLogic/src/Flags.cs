@@ -184,6 +184,7 @@ namespace SurveyToGo.Logic
         Unknown = 0
         , Picture = 1
         , Sound = 2
+        , Video = 3
     }
 
     /// <summary>
