@@ -2,6 +2,7 @@ using System;
 using SurveyToGo.ExecuteEngines;
 using SurveyToGo.Logic;
 using SurveyToGo.UserLogic.Creator;
+using SurveyToGo.UserLogic.Interfaces;
 using Xunit;
 
 namespace SurveyToGo.Tests
@@ -186,15 +187,19 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
-		public void ValidationRuleCompiledBySurveyLogicRefusesTheAnswer()
+		public void RulesCompiledBySurveyLogicAreObeyed()
 		{
 			Chapter shelf;
 			Survey survey = BuildSurvey(out shelf);
 			Question facings = survey.Questions[0];
 
-			// The designer's rule: more than 10 facings is refused with a message.
+			// The designer's rules: more than 10 facings is refused with a message; no facings
+			// jumps over "Remarks" to the shelf question (rules name questions one-based).
 			UserLogicCreator creator = new UserLogicCreator();
 			creator.Create();
+			Question clean = survey.Questions[2];
+			JumpInfo jump = new JumpInfo(new JumpInfo.JumpCondition[] { new JumpInfo.JumpCondition("Answer(1) == 0", eJumpQuestionResult.ejqrIndex, clean.mIdx + 1) }, eJumpQuestionResult.ejqrNext, -1);
+			Assert.True(creator.SetJump(facings.mIdx, jump));
 			ValidateInfo valid = new ValidateInfo(new ValidateInfo.ValidateCondition[] { new ValidateInfo.ValidateCondition("Answer(1) > 10", "At most 10 facings") });
 			valid.conditions[0].ID = 1;
 			Assert.True(creator.SetValidation(facings.mIdx, valid));
@@ -214,9 +219,9 @@ namespace SurveyToGo.Tests
 			Assert.Equal("At most 10 facings", e.Reason);
 			Assert.Equal(page, engine.CurrentPageIndex);
 
-			Assert.Equal(0, Next(engine, "7", out e));
+			Assert.Equal(0, Next(engine, "0", out e));
 			Assert.False(e.CantExitPage);
-			Assert.Equal("Remarks", ShownText(engine));
+			Assert.Equal("Shelf clean?", ShownText(engine));
 		}
 
 		[Fact]
