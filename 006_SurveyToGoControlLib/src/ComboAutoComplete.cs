@@ -9,7 +9,7 @@ namespace SurveyToGo.ControlLib
 	{
 		
 		public event CancelEventHandler NotInList;
-		private SurveyToGo.RegistryServices.eCacheType mCacheType = SurveyToGo.RegistryServices.eCacheType.NoCache ;
+		private SurveyToGo.RegistryServices.eCacheType mCacheType = SurveyToGo.RegistryServices.eCacheType.ectNone ;
 		private bool mSaveOnDispose = true;
 		private bool mAutoComplete = true;
 		private int mMaxCacheSize = 100;
@@ -67,7 +67,7 @@ namespace SurveyToGo.ControlLib
 			// Items at mFirstNewIndex and beyond were added after the cache load. If the cache was
 			// never loaded, the index is 0 and every item counts as new.
 			int numNewItems = this.Items.Count - this.mFirstNewIndex;
-			if (this.SaveOnDispose && numNewItems>0 && this.CacheType != SurveyToGo.RegistryServices.eCacheType.NoCache)
+			if (this.SaveOnDispose && numNewItems>0 && this.CacheType != SurveyToGo.RegistryServices.eCacheType.ectNone)
 			{
 				string[] newCache = new string[numNewItems];
 				for (int i=0; i<newCache.Length; i++)
@@ -181,7 +181,7 @@ namespace SurveyToGo.ControlLib
 		{
 			// Loads once per CacheType setting; changing CacheType clears the flag. Empty and
 			// duplicate entries are skipped, and the existing items are replaced.
-			if (this.CacheType != SurveyToGo.RegistryServices.eCacheType.NoCache && mCacheLoaded == false)
+			if (this.CacheType != SurveyToGo.RegistryServices.eCacheType.ectNone && mCacheLoaded == false)
 			{
 				string[] cache = SurveyToGo.RegistryServices.RegServices.GetCache(this.CacheType);
 				this.Items.Clear();

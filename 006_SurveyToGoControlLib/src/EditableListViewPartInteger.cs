@@ -11,6 +11,11 @@ namespace SurveyToGo.ControlLib
 	{
 		NumEdit mBox;
 
+		public EditableListViewPartInteger(string inName, string inDefaultText, object inDefaultValue)
+			: base(inName, inDefaultText, inDefaultValue)
+		{
+		}
+
 		public override eEditableListViewPartType Type
 		{
 			get { return eEditableListViewPartType.List;}

@@ -11,6 +11,20 @@ namespace SurveyToGo.ControlLib
 	{
 		MiniEdit mBox;
 
+		public EditableListViewPartText()
+		{
+		}
+
+		public EditableListViewPartText(string inName, string inDefaultText, object inDefaultValue)
+			: base(inName, inDefaultText, inDefaultValue)
+		{
+		}
+
+		public EditableListViewPartText(string inName, string inDefaultText, object inDefaultValue, bool inMaskedEditable)
+			: base(inName, inDefaultText, inDefaultValue, inMaskedEditable)
+		{
+		}
+
 		public override eEditableListViewPartType Type
 		{
 			get { return eEditableListViewPartType.List;}

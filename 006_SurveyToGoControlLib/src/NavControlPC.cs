@@ -405,19 +405,19 @@ namespace SurveyToGo.ControlLib
             {
                 args.Fwd = false;
                 args.NewIndex = args.NewIndex - 1;
-                args.NavDir = eNavDir.Backward;
+                args.NavDir = eNavDir.Back;
                 mAfterBack = true;
             } 
             if (sender == this.buttonForward)
             {
                 args.NewIndex = args.NewIndex + 1;
-                args.NavDir = eNavDir.Forward;
+                args.NavDir = eNavDir.Next;
             } 
             if (sender == this.buttonFinish)
             {
                 // One past the last question.
                 args.NewIndex = this.Count+1;
-                args.NavDir = eNavDir.Forward;
+                args.NavDir = eNavDir.Next;
                 mAfterBack = false;
             } 
             if (sender == this.buttonEnd)

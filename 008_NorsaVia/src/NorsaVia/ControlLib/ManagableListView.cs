@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-namespace NorsaVia.ControlLib
+namespace SurveyToGo.ControlLib
 {
 	/// <summary>
 	/// Header strip with a caption and Add, Delete, Up and Down buttons over a details-view list.

@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
 	
-namespace NorsaVia.ControlLib.Pocket
+namespace SurveyToGo.ControlLib.Pocket
 {	
 	public class BodyPanel:Panel
 	{

@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Logic.Pocket;
-using NorsaVia.Logic.Pocket;
 using System.Globalization;
 using System.Drawing;
-using ZP.Utils;
 
-namespace NorsaVia.ControlLib.Pocket
+namespace SurveyToGo.ControlLib.Pocket
 {
 	public static class ControlUtil
 	{

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 
-namespace NorsaVia.ControlLib.Pocket
+namespace SurveyToGo.ControlLib.Pocket
 {
 	public class MsgBox
 	{

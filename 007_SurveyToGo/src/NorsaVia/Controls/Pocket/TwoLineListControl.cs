@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using NorsaVia.ControlLib.Pocket;
+using SurveyToGo.ControlLib.Pocket;
 
 namespace NorsaVia.Controls.Pocket {
     public class TwoLineListControl : Control {

@@ -860,7 +860,7 @@ namespace SurveyToGo.ControlLib.Pocket
                     //start
                     loArgs.Fwd = false;
                     loArgs.NewIndex = 1;
-                    loArgs.NavDir = eNavDir.Start;
+                    loArgs.NavDir = eNavDir.Home;
                     this.mStartButton.Enabled = false;
                     mAfterBack = true;
                     loArgs.LogDescription = inLogClick ? "Start Button Click" : String.Empty;
@@ -876,14 +876,14 @@ namespace SurveyToGo.ControlLib.Pocket
             {
                 loArgs.Fwd = false;
                 loArgs.NewIndex--;
-                loArgs.NavDir = eNavDir.Rwd;
+                loArgs.NavDir = eNavDir.Back;
                 loArgs.LogDescription = inLogClick ? "Back Button Click" : String.Empty;
                 mAfterBack = true;
             }
             else if (sender == this.mForwardButton)
             {
                 loArgs.NewIndex++;
-                loArgs.NavDir = eNavDir.Fwd;
+                loArgs.NavDir = eNavDir.Next;
                 loArgs.LogDescription = inLogClick ? "Next Button Click" : String.Empty;
             }
             else if (sender == this.mFinishButton)
@@ -891,7 +891,7 @@ namespace SurveyToGo.ControlLib.Pocket
                 // Finish asks for one past the last question, which UpdateState then shows as the
                 // end text.
                 loArgs.NewIndex = this.Count + 1;
-                loArgs.NavDir = eNavDir.Fwd;
+                loArgs.NavDir = eNavDir.Next;
                 loArgs.LogDescription = inLogClick ? "Finish Button Click" : String.Empty;
             }
             else if (sender == this.mEndButton)

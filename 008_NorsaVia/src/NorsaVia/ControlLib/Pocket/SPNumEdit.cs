@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Globalization;
 
-namespace NorsaVia.ControlLib.Pocket
+namespace SurveyToGo.ControlLib.Pocket
 {
     /// <summary>
     /// Text box that holds only text which parses as InputType and lies within Min..Max.
