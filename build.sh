@@ -29,7 +29,12 @@ case "$1" in
 	run)
 		name="$2"; shift 2 || true
 		case "$name" in
-			designer|console|emulator|cmdline|server)
+			server)
+				# The stand-in for the remote server, on 127.0.0.1 only (stubs/Server).
+				mkdir -p out/server/tmp out/server/data
+				TMPDIR="$PWD/out/server/tmp" exec mono out/server/STGServerHost.exe --port "${STG_SERVER_PORT:-8090}" --site out/server/site --data out/server/data "$@"
+				;;
+			designer|console|emulator|cmdline)
 				echo "The $name program is not in the build yet." >&2
 				exit 1
 				;;

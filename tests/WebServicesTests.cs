@@ -32,11 +32,6 @@ namespace SurveyToGo.Tests
 			}
 		}
 
-		[Fact(Skip = "Needs the server stand-in: the CompressExtension round trip is checked in a real call there.")]
-		public void CompressExtensionRoundTripsInARealCall()
-		{
-		}
-
 		[Fact]
 		public void HelperPointsTheProxyAtURLBasePlusServiceName()
 		{

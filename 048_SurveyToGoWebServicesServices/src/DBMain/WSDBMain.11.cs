@@ -5,9 +5,7 @@ using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using System.Data;
 using Lorbenix.GenLib.WebServices.Extensions;
-using Lorbenix.GenLib.WebServices.Protocols;
 using System.Security.Permissions;
-using Lorbenix.GenLib.WebServices.Resources;
 
 namespace SurveyToGo.WebServices.Services.DBMain
 {

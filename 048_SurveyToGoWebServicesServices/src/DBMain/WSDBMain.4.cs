@@ -7,10 +7,6 @@ using System.Data;
 
 namespace SurveyToGo.WebServices.Services.DBMain {
 
-    [DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WSDBMainSoap", Namespace="http://lorbenix.net/STG_WebServices")]
-    [GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
-    [DebuggerStepThroughAttribute()]
     public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         [System.Web.Services.Protocols.SoapHeaderAttribute("UserLoginInfoHeaderValue")]

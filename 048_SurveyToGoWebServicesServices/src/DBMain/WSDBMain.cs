@@ -1,8 +1,4 @@
 namespace SurveyToGo.WebServices.Services.DBMain {
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WSDBMainSoap", Namespace="http://lorbenix.example/STG_WebServices")]
     public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private System.Threading.SendOrPostCallback GetRoundsByExtRefNumOperationCompleted;

@@ -6,10 +6,6 @@ namespace SurveyToGo.WebServices.Services.DBMain {
     using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WSDBMainSoap", Namespace="http://lorbenix.net/STG_WebServices")]
     public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProtocol {
         [System.Web.Services.Protocols.SoapHeaderAttribute("UserLoginInfoHeaderValue")]
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]

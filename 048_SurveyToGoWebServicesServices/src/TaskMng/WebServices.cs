@@ -815,6 +815,12 @@ namespace SurveyToGo.WebServices.Services.Assigner {
         
         /// <remarks/>
         Users_OrgPropsRights,
+        
+        /// <remarks/>
+        STG_Sent,
+        
+        /// <remarks/>
+        STG_LINK,
     }
 }
 namespace SurveyToGo.WebServices.Services.Billing {

@@ -1,0 +1,27 @@
+using System;
+using System.Xml.Serialization;
+
+namespace SurveyToGo.WebServices.Services.DBMain {
+    [Serializable()]
+    [System.CodeDom.Compiler.GeneratedCode("System.Xml", "2.0.50727.3082")]
+    [XmlType(Namespace = "http://lorbenix.net/STG_WebServices")]
+    public enum eColumnNames {
+        OrgID,
+        FolderID,
+        FolderId,
+        FolderName,
+        FolderDescription,
+        ItemID,
+        ItemGuid,
+        ItemType,
+        ExternalSystem,
+        ExternalSys,
+        ExternalType,
+        SurveyID,
+        SurveyGuid,
+        SurveyVers,
+        SurveyInst,
+        DeletedSurvey,
+        ResultsCount
+    }
+}

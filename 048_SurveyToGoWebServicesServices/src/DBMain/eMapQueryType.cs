@@ -1,0 +1,13 @@
+using System;
+using System.Xml.Serialization;
+
+namespace SurveyToGo.WebServices.Services.DBMain {
+    [Serializable()]
+    [System.CodeDom.Compiler.GeneratedCode("System.Xml", "2.0.50727.3082")]
+    [XmlType(Namespace = "http://lorbenix.net/STG_WebServices")]
+    public enum eMapQueryType {
+        Results,
+        LatestLocations,
+        Route
+    }
+}

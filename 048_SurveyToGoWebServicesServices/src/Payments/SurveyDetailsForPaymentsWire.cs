@@ -1,0 +1,24 @@
+namespace SurveyToGo.WebServices.Services.Payments {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://STG_WebServices/")]
+    public partial class SurveyDetailsForPaymentsWire {
+        
+        private string surveyNameField;
+        
+        /// <remarks/>
+        public string SurveyName {
+            get {
+                return this.surveyNameField;
+            }
+            set {
+                this.surveyNameField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,72 @@
+namespace SurveyToGo.WebServices.Services.STGUsersStore {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://STG_WebServices/")]
+    public partial class User {
+        
+        private string userNameField;
+        
+        private string userIDField;
+        
+        private string orgIDField;
+        
+        private string orgEnglishNameField;
+        
+        private string extRefNumField;
+        
+        /// <remarks/>
+        public string UserName {
+            get {
+                return this.userNameField;
+            }
+            set {
+                this.userNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string UserID {
+            get {
+                return this.userIDField;
+            }
+            set {
+                this.userIDField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string OrgID {
+            get {
+                return this.orgIDField;
+            }
+            set {
+                this.orgIDField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string OrgEnglishName {
+            get {
+                return this.orgEnglishNameField;
+            }
+            set {
+                this.orgEnglishNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string ExtRefNum {
+            get {
+                return this.extRefNumField;
+            }
+            set {
+                this.extRefNumField = value;
+            }
+        }
+    }
+}

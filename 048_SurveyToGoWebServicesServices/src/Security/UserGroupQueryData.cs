@@ -1,0 +1,24 @@
+namespace SurveyToGo.WebServices.Services.Security {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://STG_WebServices/")]
+    public partial class UserGroupQueryData {
+        
+        private eUserGroupTypes userGroupTypeField;
+        
+        /// <remarks/>
+        public eUserGroupTypes UserGroupType {
+            get {
+                return this.userGroupTypeField;
+            }
+            set {
+                this.userGroupTypeField = value;
+            }
+        }
+    }
+}

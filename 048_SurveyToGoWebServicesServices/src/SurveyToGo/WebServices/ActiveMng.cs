@@ -1,0 +1,60 @@
+using System;
+using System.Web.Services.Protocols;
+
+using SurveyToGo.WebServices.Services.ActiveMng;
+
+namespace SurveyToGo.WebServices
+{
+  public class ActiveMng
+  {
+    private static IWSKeeper sKeeper;
+    private static IWSSettings sSettings;
+
+    public static UserInfo UserInfo
+    {
+      get { return (UserInfo)sKeeper.UserInfo; }
+    }
+
+    public static WSActiveMng Service
+    {
+      get { return (WSActiveMng)sKeeper.Service; }
+    }
+
+    /// <summary>
+    /// Must run before Init or any static member, since they all dereference sKeeper and sSettings.
+    /// </summary>
+    public static void BaseInit(IWSKeeper inKeeper, IWSSettings inSettings)
+    {
+      sKeeper = inKeeper;
+      sSettings = inSettings;
+    }
+
+    public static void Init(UserInfo inUserInfo, eAuthClientType inType, string inUnique, string inAppName)
+    {
+      if (sKeeper.ShouldInit())
+      {
+        sKeeper.Service = new WSActiveMng();
+        // URLBase is joined without a separator, so it needs a trailing slash.
+        sKeeper.Service.Url = sSettings.URLBase + "WSActiveMng.asmx";
+        SetProxyDefaults(sKeeper.Service);
+      }
+
+      // As in STGSubjStore.Init: the header is replaced only on first setup or for a different
+      // UserInfo, the key, client type and app name are rewritten on every call.
+      if (sKeeper.ShouldInit() || UserInfo != inUserInfo)
+      {
+        sKeeper.UserInfo = inUserInfo;
+        ((WSActiveMng)sKeeper.Service).UserLoginInfoHeaderValue = UserInfo.UserInfoHeader;
+      }
+
+      ((WSActiveMng)sKeeper.Service).UserLoginInfoHeaderValue.Key = inUnique;
+      ((WSActiveMng)sKeeper.Service).UserLoginInfoHeaderValue.ClientType = inType;
+      ((WSActiveMng)sKeeper.Service).UserLoginInfoHeaderValue.AppName = inAppName;
+    }
+
+    public static void SetProxyDefaults(SoapHttpClientProtocol ioService)
+    {
+      SettingsHelper.SetProxyDefaults(sSettings, ioService);
+    }
+  }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Web.Services.Protocols;
+
+using SurveyToGo.WebServices.Services.STGUsersStore;
+
+namespace SurveyToGo.WebServices
+{
+  public class STGUsersStore
+  {
+    private static IWSKeeper sKeeper;
+    private static IWSSettings sSettings;
+
+    public static AuthInfoHeader AuthInfoHeader
+    {
+      get { return STGUsersStore.Service.AuthInfoHeaderValue; }
+    }
+
+    /// <summary>
+    /// Instance access to the shared static state.
+    /// </summary>
+    public AuthInfoHeader NoStatAuthInfoHeader
+    {
+      get { return STGUsersStore.AuthInfoHeader; }
+    }
+
+    public static UserInfo UserInfo
+    {
+      get { return (UserInfo)sKeeper.UserInfo; }
+    }
+
+    public static WSSTGUsersStore Service
+    {
+      get { return (WSSTGUsersStore)sKeeper.Service; }
+    }
+
+    /// <summary>
+    /// Must run before Init or any static member, since they all dereference sKeeper and sSettings.
+    /// </summary>
+    public static void BaseInit(IWSKeeper inKeeper, IWSSettings inSettings)
+    {
+      sKeeper = inKeeper;
+      sSettings = inSettings;
+    }
+
+    public static void Init(UserInfo inUserInfo, eAuthClientType inType, string inUnique, string inAppName)
+    {
+      if (sKeeper.ShouldInit())
+      {
+        sKeeper.Service = new WSSTGUsersStore();
+        // URLBase is joined without a separator, so it needs a trailing slash.
+        sKeeper.Service.Url = sSettings.URLBase + "WSSTGUsersStore.asmx";
+        SetProxyDefaults(sKeeper.Service);
+      }
+
+      // As in STGSubjStore.Init: the header is replaced only on first setup or for a different
+      // UserInfo, the key, client type and app name are rewritten on every call.
+      if (sKeeper.ShouldInit() || UserInfo != inUserInfo)
+      {
+        sKeeper.UserInfo = inUserInfo;
+        ((WSSTGUsersStore)sKeeper.Service).UserLoginInfoHeaderValue = UserInfo.UserInfoHeader;
+      }
+
+      ((WSSTGUsersStore)sKeeper.Service).UserLoginInfoHeaderValue.Key = inUnique;
+      ((WSSTGUsersStore)sKeeper.Service).UserLoginInfoHeaderValue.ClientType = inType;
+      ((WSSTGUsersStore)sKeeper.Service).UserLoginInfoHeaderValue.AppName = inAppName;
+    }
+
+    public static void SetProxyDefaults(SoapHttpClientProtocol ioService)
+    {
+      SettingsHelper.SetProxyDefaults(sSettings, ioService);
+    }
+  }
+}

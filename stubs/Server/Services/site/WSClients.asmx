@@ -1,0 +1,2 @@
+<%-- Stand-in for the remote server: the Clients service (stubs/Server/Services/WSClients.cs). --%>
+<%@ WebService Class="STGServer.Services.WSClients, STGServer.Services" %>
