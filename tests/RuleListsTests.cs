@@ -63,7 +63,7 @@ namespace SurveyToGo.Tests
 		/// <summary>
 		/// Types into the open text editor and leaves it.
 		/// </summary>
-		private static void Type(EditableListView inList, TextBox inOther, string inText)
+		private static void TypeText(EditableListView inList, TextBox inOther, string inText)
 		{
 			inList.ListView.Controls.OfType<MiniEdit>().Single(m => m.Visible).Text = inText;
 			inOther.Focus();
@@ -126,9 +126,9 @@ namespace SurveyToGo.Tests
 				list.OnNew();
 				Pump();
 				EditableListViewItem added = (EditableListViewItem)list.ListView.Items[1];
-				Type(list, other, "North");
+				TypeText(list, other, "North");
 				DoubleClickCell(list, added, 1);
-				Type(list, other, "Q2 > 3");
+				TypeText(list, other, "Q2 > 3");
 				DoubleClickCell(list, added, 2);
 				TypeNumber(list, other, "45");
 				Assert.Equal(new[] { "North_0", "Q2 > 3", "45", "<Set message>" }, Texts(added));
@@ -137,7 +137,7 @@ namespace SurveyToGo.Tests
 				DoubleClickCell(list, first, 2);
 				TypeNumber(list, other, "35");
 				DoubleClickCell(list, first, 3);
-				Type(list, other, "Quota reached");
+				TypeText(list, other, "Quota reached");
 				BucketData[] buckets = list.GetBuckets();
 				Assert.Equal(2, buckets.Length);
 				Assert.Same(north, buckets[0]);
@@ -171,17 +171,17 @@ namespace SurveyToGo.Tests
 				list.OnNew();
 				Pump();
 				EditableListViewItem added = (EditableListViewItem)list.ListView.Items[1];
-				Type(list, other, "MaxAge");
+				TypeText(list, other, "MaxAge");
 				Assert.Equal("MaxAge_0", added.SubItems[0].Text);
 				DoubleClickCell(list, added, 1);
 				Assert.Equal(new[] { "String", "DateTime", "Integer", "Decimal", "Boolean" }, Choose(list, "Boolean"));
 				// A value that is no Boolean is emptied again; a Boolean stays.
 				DoubleClickCell(list, added, 2);
-				Type(list, other, "maybe");
+				TypeText(list, other, "maybe");
 				Assert.Equal(new[] { "MaxAge_0", "Boolean", "<Const Value>" }, Texts(added));
 				Assert.Null(added.Values[2]);
 				DoubleClickCell(list, added, 2);
-				Type(list, other, "true");
+				TypeText(list, other, "true");
 
 				// Edit: a type that the value does not fit falls back to String.
 				DoubleClickCell(list, first, 1);
@@ -229,7 +229,7 @@ namespace SurveyToGo.Tests
 				list.OnNew();
 				Pump();
 				EditableListViewItem added = (EditableListViewItem)list.ListView.Items[2];
-				Type(list, other, "Q2 > 1");
+				TypeText(list, other, "Q2 > 1");
 				DoubleClickCell(list, added, 1);
 				Assert.Equal(new[] { "Cancel", "Filter", "Goto index", "Next", "None", "Submit", "Goto Chapter" }, Choose(list, "Goto Chapter"));
 				Assert.Equal("<Choose Target>", added.SubItems[2].Text);
@@ -278,13 +278,13 @@ namespace SurveyToGo.Tests
 				list.OnNew();
 				Pump();
 				EditableListViewItem added = (EditableListViewItem)list.ListView.Items[1];
-				Type(list, other, "Q1 > 100");
+				TypeText(list, other, "Q1 > 100");
 				DoubleClickCell(list, added, 1);
-				Type(list, other, "Too big");
+				TypeText(list, other, "Too big");
 
 				// Edit.
 				DoubleClickCell(list, first, 1);
-				Type(list, other, "Must not be negative");
+				TypeText(list, other, "Must not be negative");
 
 				ValidateInfo info = list.GetValidationInfo();
 				Assert.Equal(6, info.nextID);

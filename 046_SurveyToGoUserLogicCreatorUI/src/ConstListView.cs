@@ -48,11 +48,11 @@ namespace SurveyToGo.UserLogic.Creator.UI
             parts[1].Tag				= true;
 			( (EditableListViewPartList)parts[1] ).StringValue = new StringIntegerCombo[]
 			{ 
-					new StringIntegerCombo("String", (int)eSurveyConstantType.STRING),
-					new StringIntegerCombo("DateTime", (int)eSurveyConstantType.DATETIME),
-					new StringIntegerCombo("Integer", (int)eSurveyConstantType.INTEGER),
-					new StringIntegerCombo("Decimal", (int)eSurveyConstantType.DECIMAL),
-					new StringIntegerCombo("Boolean", (int)eSurveyConstantType.BOOLEAN)
+					new StringIntegerCombo("String", (int)eSurveyConstantType.String),
+					new StringIntegerCombo("DateTime", (int)eSurveyConstantType.DateTime),
+					new StringIntegerCombo("Integer", (int)eSurveyConstantType.Integer),
+					new StringIntegerCombo("Decimal", (int)eSurveyConstantType.Decimal),
+					new StringIntegerCombo("Boolean", (int)eSurveyConstantType.Boolean)
 			};
 						
 			parts[2].DefaultText		= "<Const Value>";
@@ -273,21 +273,21 @@ namespace SurveyToGo.UserLogic.Creator.UI
 			{
 				switch ((eSurveyConstantType)((object[])inItem.Values)[1])
 				{
-					case eSurveyConstantType.STRING :
+					case eSurveyConstantType.String :
 						res		= (string)((object[])inItem.Values)[2];
 						break;
-					case eSurveyConstantType.DATETIME :
+					case eSurveyConstantType.DateTime :
 						// Parsing uses the current culture, so the same text can be valid on one
 						// machine and invalid on another.
 						res		= DateTime.Parse((string)((object[])inItem.Values)[2]);
 						break;
-					case eSurveyConstantType.INTEGER :
+					case eSurveyConstantType.Integer :
 						res		= int.Parse((string)((object[])inItem.Values)[2]);
 						break;
-					case eSurveyConstantType.DECIMAL :
+					case eSurveyConstantType.Decimal :
 						res		= decimal.Parse((string)((object[])inItem.Values)[2]);
 						break;
-					case eSurveyConstantType.BOOLEAN :
+					case eSurveyConstantType.Boolean :
 						res		= bool.Parse((string)((object[])inItem.Values)[2]);
 						break;
 					default :

@@ -58,13 +58,13 @@ namespace SurveyToGo.UserLogic.Creator.UI
 			parts[1].Width				= 70;
 			( (EditableListViewPartList)parts[1] ).StringValue = new StringIntegerCombo[]
 			{ 
-					new StringIntegerCombo("Cancel", (int)eJumpQuestionResult.CANCEL),
-					new StringIntegerCombo("Filter", (int)eJumpQuestionResult.FILTER),
-					new StringIntegerCombo("Goto index", (int)eJumpQuestionResult.INDEX),
-					new StringIntegerCombo("Next", (int)eJumpQuestionResult.NEXT),
-					new StringIntegerCombo("None", (int)eJumpQuestionResult.NONE),
-					new StringIntegerCombo("Submit", (int)eJumpQuestionResult.SUBMIT),
-					new StringIntegerCombo("Goto Chapter", (int)eJumpQuestionResult.CHAPTER),
+					new StringIntegerCombo("Cancel", (int)eJumpQuestionResult.ejqrCancel),
+					new StringIntegerCombo("Filter", (int)eJumpQuestionResult.ejqrFilter),
+					new StringIntegerCombo("Goto index", (int)eJumpQuestionResult.ejqrIndex),
+					new StringIntegerCombo("Next", (int)eJumpQuestionResult.ejqrNext),
+					new StringIntegerCombo("None", (int)eJumpQuestionResult.ejqrNone),
+					new StringIntegerCombo("Submit", (int)eJumpQuestionResult.ejqrSubmit),
+					new StringIntegerCombo("Goto Chapter", (int)eJumpQuestionResult.ejqrChapter),
 			};
 			
 			parts[2].DefaultText		= kNotRelevant;
@@ -136,7 +136,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
 			// -1 means no target chosen. GetTargetName shows a prompt for it, and GetTargetValue
 			// returns it when no target is set.
 			inf.defIdx								= -1;
-			inf.defJump								= eJumpQuestionResult.NONE;
+			inf.defJump								= eJumpQuestionResult.ejqrNone;
 			SetRules(inf);
 		}
 		
@@ -166,7 +166,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
 			res.conditions							= (JumpInfo.JumpCondition[])list.ToArray(typeof(JumpInfo.JumpCondition));
 
 			// return value
-			if (res.conditions.Length == 0 && res.defJump == eJumpQuestionResult.NONE) 
+			if (res.conditions.Length == 0 && res.defJump == eJumpQuestionResult.ejqrNone) 
 			{
 				return null;
 			}
@@ -192,7 +192,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
 				((int)((object[])inItem.Values)[1]) == -1
 				)
 			{
-				res.jump						= eJumpQuestionResult.NONE;
+				res.jump						= eJumpQuestionResult.ejqrNone;
 			}
 			else
 			{
@@ -231,7 +231,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
 			string res						= string.Empty;
 			// Only Goto index and Goto Chapter use a target. All other actions display the
 			// not-relevant text.
-			if (inJumpInfo == eJumpQuestionResult.INDEX || inJumpInfo == eJumpQuestionResult.CHAPTER)
+			if (inJumpInfo == eJumpQuestionResult.ejqrIndex || inJumpInfo == eJumpQuestionResult.ejqrChapter)
 			{
 				if (inIdx == -1)
 				{
@@ -260,7 +260,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
 				eJumpQuestionResult jumpToFill	= (eJumpQuestionResult)((object[])inItem.Values)[1];
 				if (mGetValues != null)
 				{
-					if (jumpToFill != eJumpQuestionResult.CHAPTER || jumpToFill != eJumpQuestionResult.INDEX)
+					if (jumpToFill != eJumpQuestionResult.ejqrChapter || jumpToFill != eJumpQuestionResult.ejqrIndex)
 					{
 						res				= mGetValues(jumpToFill);
 					}
@@ -286,7 +286,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
 				if (((object[])inItem.Values)[1] != null)	// not blank
 				{
 					eJumpQuestionResult jump				= (eJumpQuestionResult)((object[])inItem.Values)[1];
-					if (jump == eJumpQuestionResult.CHAPTER || jump == eJumpQuestionResult.INDEX)
+					if (jump == eJumpQuestionResult.ejqrChapter || jump == eJumpQuestionResult.ejqrIndex)
 					{
 						// When the action changes, the target text is refreshed but the stored
 						// target index is kept. Switching between index and chapter reuses the old

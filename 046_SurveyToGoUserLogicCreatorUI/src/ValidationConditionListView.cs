@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Dialogs;
 using SurveyToGo.ControlLib;
 
 /////////////////////////////////////////////////////

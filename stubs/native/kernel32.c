@@ -18,3 +18,9 @@ int GetShortPathName(const char *path, char *shortPath, int shortPathLength)
 	memcpy(shortPath, path, len + 1);
 	return len;
 }
+
+/* No speaker to sound: the beep is silent and reports success, as the Windows call does. */
+int Beep(unsigned int freq, unsigned int duration)
+{
+	return 1;
+}
