@@ -5,6 +5,7 @@ using System.Diagnostics;
 using SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.WebServices;
 using SurveyToGo.About.UI;
+using SurveyToGo.ControlLib;
 
 namespace SurveyToGo.About
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using SurveyToGo.WebServices;
 using SurveyToGo.WebServices.Services;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.UserDefinedFields
@@ -33,7 +34,7 @@ namespace SurveyToGo.UserDefinedFields
 		public UDFDescriptor[] GetDescriptors(bool inGetServer,bool inGetOrg,Guid inSurveyID,int inFolderID)
 		{
 			UDFDescriptor[] rDescriptors = null;
-			DBMain.UDFWireDescriptor[] descriptors = DBMain.Service.GetUDFDescriptors(inGetServer,inGetOrg,inSurveyID,inFolderID);
+			DBMainWire.UDFWireDescriptor[] descriptors = DBMain.Service.GetUDFDescriptors(inGetServer,inGetOrg,inSurveyID,inFolderID);
 			if(descriptors != null)
 			{
 				rDescriptors = new UDFDescriptor[descriptors.Length];
@@ -60,7 +61,7 @@ namespace SurveyToGo.UserDefinedFields
 		{
 			foreach(UDFDescriptor desc in inList)
 			{
-				DBMain.UDFWireDescriptor[] lTheWire = new DBMain.UDFWireDescriptor[1];
+				DBMainWire.UDFWireDescriptor[] lTheWire = new DBMainWire.UDFWireDescriptor[1];
 				lTheWire[0] = desc.WireFormat;
 				// Passed by ref because the service returns the descriptor array with its IDs
 				// filled in.

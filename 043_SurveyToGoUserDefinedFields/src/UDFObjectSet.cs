@@ -1,6 +1,7 @@
 using System;
 using SurveyToGo.WebServices;
 using SurveyToGo.WebServices.Services;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.UserDefinedFields
@@ -139,7 +140,7 @@ namespace SurveyToGo.UserDefinedFields
 		{
 			bool res = false;
 			UDFValue[] dirtyValues;
-			DBMain.UDFWireValue[] dirtyList = CreateDirtyList(out dirtyValues);
+			DBMainWire.UDFWireValue[] dirtyList = CreateDirtyList(out dirtyValues);
 			int svcTimeout = DBMain.Service.Timeout;
 			try
 			{
@@ -177,8 +178,8 @@ namespace SurveyToGo.UserDefinedFields
 		/// </summary>
 		public void Refresh()
 		{
-			DBMain.UDFWireDescriptor[] wireDescriptors = DBMain.Service.GetUDFDescriptors(true,true,mSurveyID,mSurveyFolderID);
-			DBMain.UDFWireValue[] wireValues = DBMain.Service.GetUDFValuesForSurvey(mSurveyID);
+			DBMainWire.UDFWireDescriptor[] wireDescriptors = DBMain.Service.GetUDFDescriptors(true,true,mSurveyID,mSurveyFolderID);
+			DBMainWire.UDFWireValue[] wireValues = DBMain.Service.GetUDFValuesForSurvey(mSurveyID);
 			if(wireValues != null && wireDescriptors != null)
 			{
 				mDirty = false;
@@ -222,11 +223,11 @@ namespace SurveyToGo.UserDefinedFields
 		/// Returns the wire values and their owning UDFValue objects in the same order. Both are
 		/// empty arrays when nothing is dirty.
 		/// </summary>
-		protected DBMain.UDFWireValue[] CreateDirtyList(out UDFValue[] outValues)
+		protected DBMainWire.UDFWireValue[] CreateDirtyList(out UDFValue[] outValues)
 		{
 			System.Collections.ArrayList wireValues = new System.Collections.ArrayList();
 			System.Collections.ArrayList dirtyValues = new System.Collections.ArrayList();
-			DBMain.UDFWireValue[] lReturn = new DBMain.UDFWireValue[0];
+			DBMainWire.UDFWireValue[] lReturn = new DBMainWire.UDFWireValue[0];
 			for(int i = 0; i < 2; i++)
 			{
 				for(int x = 0; x < mValues[i].Count;x++)
@@ -243,7 +244,7 @@ namespace SurveyToGo.UserDefinedFields
 			if(outValues == null)
 				outValues = new UDFValue[0];
 			if(wireValues.Count > 0)	
-				lReturn = wireValues.ToArray(typeof(DBMain.UDFWireValue)) as DBMain.UDFWireValue[];
+				lReturn = wireValues.ToArray(typeof(DBMainWire.UDFWireValue)) as DBMainWire.UDFWireValue[];
 			return lReturn;
 		}
 
@@ -251,7 +252,7 @@ namespace SurveyToGo.UserDefinedFields
 		/// The wire FieldType is used directly as an index. A type outside 0-1 throws
 		/// IndexOutOfRangeException.
 		/// </summary>
-		protected UDFDescriptor[][] SplitToTypesAndConvert(DBMain.UDFWireDescriptor[] inFullList)
+		protected UDFDescriptor[][] SplitToTypesAndConvert(DBMainWire.UDFWireDescriptor[] inFullList)
 		{
 			UDFDescriptor[][] rReturn = null;
 			System.Collections.ArrayList[] lListsByType = new System.Collections.ArrayList[2];
@@ -267,7 +268,7 @@ namespace SurveyToGo.UserDefinedFields
 			return rReturn;
 		}
 
-		protected System.Collections.ArrayList[] SplitToTypesAndConvert(DBMain.UDFWireValue[] inValues)
+		protected System.Collections.ArrayList[] SplitToTypesAndConvert(DBMainWire.UDFWireValue[] inValues)
 		{
 			System.Collections.ArrayList[] rValue = new System.Collections.ArrayList[2];
 			for(int i = 0; i < 2; i++)

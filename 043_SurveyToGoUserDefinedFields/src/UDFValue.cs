@@ -1,6 +1,7 @@
 using System;
 using SurveyToGo.WebServices;
 using SurveyToGo.WebServices.Services;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.UserDefinedFields
@@ -11,7 +12,7 @@ namespace SurveyToGo.UserDefinedFields
 	/// </summary>
 	public abstract class UDFValue
 	{
-		protected DBMain.UDFWireValue mWireValue;
+		protected DBMainWire.UDFWireValue mWireValue;
 		private UDFDescriptor mDescriptor;
 		private UDFObjectSet mSet;
 		private bool mDirty = false;
@@ -22,7 +23,7 @@ namespace SurveyToGo.UserDefinedFields
 		/// <summary>
 		/// Leaves the descriptor unset. It is looked up by ID when Descriptor is first read.
 		/// </summary>
-		internal static UDFValue FromWireFormat(UDFObjectSet inSet,DBMain.UDFWireValue inValue)
+		internal static UDFValue FromWireFormat(UDFObjectSet inSet,DBMainWire.UDFWireValue inValue)
 		{
 			// Value types with no case in InstanciateByType give null here, and the next line
 			// throws NullReferenceException.
@@ -41,7 +42,7 @@ namespace SurveyToGo.UserDefinedFields
 			UDFValue value = InstanciateByType(inDesc.ValueType);
 			value.mSet = inSet;
 			value.mDescriptor = inDesc;
-			value.mWireValue = new DBMain.UDFWireValue();
+			value.mWireValue = new DBMainWire.UDFWireValue();
 			value.mWireValue.UDFID = inDesc.ID;
 			value.mWireValue.type = (byte)inDesc.FieldType;
 			value.mWireValue.isNew = true;
@@ -58,7 +59,7 @@ namespace SurveyToGo.UserDefinedFields
 			{
 				// TextList values are stored as plain strings.
 				case eUDFValueType.String:
-				case eUDFValueType.TextList:
+				case eUDFValueType.List:
 					value = new UDFStringValue();
 					break;
 				case eUDFValueType.Boolean:
@@ -67,17 +68,17 @@ namespace SurveyToGo.UserDefinedFields
 				case eUDFValueType.DateTime:
 					value = new UDFDateValue();
 					break;
-				case eUDFValueType.Number:
+				case eUDFValueType.Decimal:
 					value = new UDFDecimalValue();
 					break;
-				case eUDFValueType.Units:
+				case eUDFValueType.Integer:
 					value = new UDFIntValue();
 					break;
 			}
 			return value;
 		}
 
-		internal DBMain.UDFWireValue WireValue
+		internal DBMainWire.UDFWireValue WireValue
 		{
 			get
 			{

@@ -3,4 +3,3 @@ using System.Runtime.CompilerServices;
 
 [assembly: AssemblyVersion("1.0.4.0")]
 [assembly: AssemblyFileVersion("1.0.4.0")]
-[assembly: InternalsVisibleTo("RuleLogicInterfaces")]

@@ -13,7 +13,7 @@ namespace STGServer.Services
 {
 	[WebService(Namespace = WSDBMain.Namespace)]
 	[WebServiceBinding(Name = "WSDBMainSoap", Namespace = WSDBMain.Namespace)]
-	public class WSDBMain : WebService
+	public partial class WSDBMain : WebService
 	{
 		public const string Namespace = "http://lorbenix.net/STG_WebServices";
 		private const string kAction = Namespace + "/";

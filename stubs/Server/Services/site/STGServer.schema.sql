@@ -53,3 +53,72 @@ CREATE TABLE Results (
 	Deleted INTEGER NOT NULL DEFAULT 0,
 	TimeAdded INTEGER NOT NULL
 );
+-- User defined fields; ObjectID names the object of the field's Scope (eUDFScope): the
+-- organisation's, a folder's or a survey's ID.
+CREATE TABLE UDFDescriptors (
+	UDFID INTEGER PRIMARY KEY AUTOINCREMENT,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	Name TEXT NOT NULL COLLATE NOCASE,
+	ObjectID TEXT NOT NULL,
+	Scope INTEGER NOT NULL,
+	FieldType INTEGER NOT NULL,
+	ValueType INTEGER NOT NULL,
+	Nullable INTEGER NOT NULL,
+	ExtraInfo BLOB
+);
+-- The value of a field for one question or interview of a survey (TypeID: the client's key of it);
+-- DecimalVal is text, as dates come as ticks, beyond the precision of a REAL.
+CREATE TABLE UDFValues (
+	UDFID INTEGER NOT NULL REFERENCES UDFDescriptors(UDFID),
+	SurveyID TEXT NOT NULL,
+	FieldType INTEGER NOT NULL,
+	TypeID BLOB NOT NULL,
+	ValueType INTEGER NOT NULL,
+	NullValue INTEGER NOT NULL,
+	StringVal TEXT,
+	DecimalVal TEXT NOT NULL,
+	BinVal BLOB,
+	PRIMARY KEY (UDFID, SurveyID, TypeID)
+);
+-- Users and groups of the Security and UsersStore services: the surveyor flag and external ID of a
+-- user, groups, their members, and the access list of an item (GroupID holds a user's ID when
+-- IsUser is 1, else a group's).
+ALTER TABLE Users ADD COLUMN IsSurveyor INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE Users ADD COLUMN ExtRefID TEXT NOT NULL DEFAULT '';
+CREATE TABLE Groups (
+	GroupID INTEGER PRIMARY KEY AUTOINCREMENT,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	GroupName TEXT NOT NULL,
+	ExtRefNum TEXT NOT NULL DEFAULT '',
+	ExtRefID TEXT NOT NULL DEFAULT '',
+	IsSurveyor INTEGER NOT NULL DEFAULT 0
+);
+CREATE TABLE GroupUsers (
+	GroupID INTEGER NOT NULL REFERENCES Groups(GroupID),
+	UserID TEXT NOT NULL REFERENCES Users(UserID),
+	PRIMARY KEY (GroupID, UserID)
+);
+CREATE TABLE Access (
+	ItemID TEXT NOT NULL,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	GroupID TEXT NOT NULL,
+	IsUser INTEGER NOT NULL,
+	AccessType INTEGER NOT NULL,
+	PRIMARY KEY (ItemID, GroupID, IsUser)
+);
+-- The items of a folder other than its surveys and sub-folders (external items, attachments).
+CREATE TABLE Items (
+	ItemID TEXT PRIMARY KEY,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	FolderID INTEGER NOT NULL,
+	ItemType INTEGER NOT NULL,
+	ExternalType INTEGER NOT NULL,
+	ExternalSystem INTEGER NOT NULL
+);
+-- An instance (a run) of a survey: Data is its "Instances" DataSet as last sent (XML with schema).
+CREATE TABLE Instances (
+	InstanceID INTEGER PRIMARY KEY AUTOINCREMENT,
+	SurveyID TEXT NOT NULL,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	Data TEXT NOT NULL
+);
