@@ -134,7 +134,17 @@ namespace SurveyToGo.Providers
 		RoundsFilter,
 		XMLSbjFieldNames,
 		XMLSbjFieldsAsExtra,
-		QuantumExportMultiChoiceAsSeperate
+		QuantumExportMultiChoiceAsSeperate,
+		SubjectFilter,
+		SwapColsGrids,
+		UseLanguageTexts,
+		TestOnly,
+		HasParentID,
+		ColumnWidth,
+
+		//quantum map
+		singleOtherSpecify,
+		valForMissing
 	}
 
 	public enum eSpecialExportOptions
