@@ -122,3 +122,37 @@ CREATE TABLE Instances (
 	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
 	Data TEXT NOT NULL
 );
+-- Tasks of the TaskMng service: the columns of the suite's task record (SurveyToGo.Logic.Task),
+-- dates as ticks; and the history of each task's changes.
+CREATE TABLE Tasks (
+	TaskID INTEGER PRIMARY KEY AUTOINCREMENT,
+	BatchID INTEGER, UserID TEXT, OrgID TEXT NOT NULL REFERENCES Orgs(OrgID), CompleteDate INTEGER, Status INTEGER,
+	Name TEXT, LocationText TEXT, LocationStoreID INTEGER, LocationUnique TEXT, InstanceID INTEGER, CancelInstanceID INTEGER,
+	CancelCode INTEGER, CancelText TEXT, DueDate INTEGER, DayOrder INTEGER, LinkedTaskID INTEGER, Type INTEGER,
+	SearchPatternCollectionID INTEGER, Flags INTEGER, SubjectID INTEGER, RecordUpdateDate INTEGER, LocationID INTEGER,
+	ScenarioID INTEGER, ExtRefNum TEXT, FreeScenarioName TEXT, StartDate INTEGER, RoundID INTEGER, SurveyID TEXT,
+	CommentText TEXT, AppendCommentText TEXT, ExtRefID INTEGER
+);
+CREATE TABLE TaskHistory (
+	HistoryID INTEGER PRIMARY KEY AUTOINCREMENT,
+	TaskID INTEGER NOT NULL REFERENCES Tasks(TaskID),
+	Date INTEGER NOT NULL,
+	UserName TEXT NOT NULL,
+	Status INTEGER NOT NULL,
+	UserID TEXT NOT NULL,
+	Comment TEXT NOT NULL
+);
+-- Subject stores of the SubjStore service: Header is the store's fields (the suite's HeaderItem
+-- XML), Data its rows (DataSet XML with schema).
+CREATE TABLE SubjStores (
+	StoreID INTEGER PRIMARY KEY AUTOINCREMENT,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	Name TEXT NOT NULL,
+	Description TEXT NOT NULL,
+	StoreType INTEGER NOT NULL,
+	Flags INTEGER NOT NULL,
+	Deleted INTEGER NOT NULL DEFAULT 0,
+	LastModifyDate INTEGER NOT NULL,
+	Header TEXT NOT NULL,
+	Data TEXT NOT NULL
+);
