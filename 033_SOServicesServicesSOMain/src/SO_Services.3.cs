@@ -9,12 +9,6 @@ using System.Xml.Serialization;
 
 namespace SOServices.Services.SOMain {
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="SO_ServicesSoap", Namespace="http://tempuri.org/")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(BasicExpDef))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(BasicQueryDescriptor))]
     public partial class SO_Services : System.Web.Services.Protocols.SoapHttpClientProtocol {
         public event SendMessageCompletedEventHandler SendMessageCompleted;
         
@@ -132,9 +126,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnDeleteClientOperationCompleted(object arg) {
-            if ((this.DeleteClientCompleted != null)) {
+            if ((this.DeleteClientCompletedEvent != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteClientCompleted(this, new DeleteClientCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteClientCompletedEvent(this, new DeleteClientCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -174,9 +168,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetClientLocationIDsOperationCompleted(object arg) {
-            if ((this.GetClientLocationIDsCompleted != null)) {
+            if ((this.GetClientLocationIDsCompletedEvent != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetClientLocationIDsCompleted(this, new GetClientLocationIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetClientLocationIDsCompletedEvent(this, new GetClientLocationIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -217,9 +211,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnAddClientLocationOperationCompleted(object arg) {
-            if ((this.AddClientLocationCompleted != null)) {
+            if ((this.AddClientLocationCompletedEvent != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddClientLocationCompleted(this, new AddClientLocationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddClientLocationCompletedEvent(this, new AddClientLocationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -260,9 +254,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnRemoveClientLocationsOperationCompleted(object arg) {
-            if ((this.RemoveClientLocationsCompleted != null)) {
+            if ((this.RemoveClientLocationsCompletedEvent != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.RemoveClientLocationsCompleted(this, new RemoveClientLocationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveClientLocationsCompletedEvent(this, new RemoveClientLocationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

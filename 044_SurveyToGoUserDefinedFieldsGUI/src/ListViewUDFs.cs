@@ -4,8 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using ControlLib;
-
 using SurveyToGo.ServerClientEnums;
 using SurveyToGo.Storing;
 using SurveyToGo.WebServices;
@@ -52,7 +50,7 @@ namespace SurveyToGo.UserDefinedFields.GUI
 		protected ISurveyStoreSurvey mSurveyStore;
 
 		protected bool mIncludeValues = false;
-		protected eUDFFieldType mUDFFieldType = eUDFFieldType.none;
+		protected eUDFFieldType mUDFFieldType = eUDFFieldType.euftNone;
 		protected int mQuestionID = -1;
 		protected decimal mInstanceID = new decimal(-1);
 		protected UDFValueCollection mValues = null;
@@ -343,17 +341,17 @@ namespace SurveyToGo.UserDefinedFields.GUI
 			if ( mQuestionID != -1 )
 			{
 				mIncludeValues = true;
-				mUDFFieldType = eUDFFieldType.question;
+				mUDFFieldType = eUDFFieldType.Question;
 			}
 			else if ( mInstanceID != new decimal(-1) )
 			{
 				mIncludeValues = true;
-				mUDFFieldType = eUDFFieldType.instance;
+				mUDFFieldType = eUDFFieldType.Instance;
 			}
 			else
 			{
 				mIncludeValues = false;
-				mUDFFieldType = eUDFFieldType.none;
+				mUDFFieldType = eUDFFieldType.euftNone;
 			}
 
 			labelLoading.Text = "[ Please wait while loading  list... ]";
@@ -397,7 +395,7 @@ namespace SurveyToGo.UserDefinedFields.GUI
 				UDFManager lManager = new UDFManager( null );
 
 				//instance and question descriptors and values
-				if ( mUDFFieldType == eUDFFieldType.none )
+				if ( mUDFFieldType == eUDFFieldType.euftNone )
 				{
 					mValues = null;
 					UDFDescriptor[] lDescriptors = lManager.GetDescriptors( true, true, lSurveyID, lFolderID );
@@ -477,7 +475,7 @@ namespace SurveyToGo.UserDefinedFields.GUI
 			// collection are discarded.
 			mValues = null;
 
-			if ( mUDFFieldType == eUDFFieldType.question )
+			if ( mUDFFieldType == eUDFFieldType.Question )
 			{
 				lDescriptors = mObjectSet.QuestionDescriptors;
 
@@ -486,7 +484,7 @@ namespace SurveyToGo.UserDefinedFields.GUI
 					mValues = mObjectSet.GetQuestionValues( mQuestionID );
 				}
 			}
-			else if ( mUDFFieldType == eUDFFieldType.instance )
+			else if ( mUDFFieldType == eUDFFieldType.Instance )
 			{
 				lDescriptors = mObjectSet.InstanceDescriptors;
 

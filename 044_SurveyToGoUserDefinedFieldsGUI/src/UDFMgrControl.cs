@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using SurveyToGo.UserDefinedFields.GUI;
 using SurveyToGo.ControlLib;
-using SurveyToGo.Base;
-using SurveyToGo.Data;
 using SurveyToGo.Storing;
 using SurveyToGo.WebServices;
 using SurveyToGo.ServerClientEnums;
@@ -262,7 +260,7 @@ namespace SurveyToGo.UserDefinedFields.GUI
 																		   0,
 																		   0,
 																		   0});
-			this.mValNumEdit.InputType = SurveyToGo.ControlLib.eSPNumEditType.intNumbersOnly;
+			this.mValNumEdit.InputType = SurveyToGo.ControlLib.eSPNumEditType.Integer;
 			this.mValNumEdit.Location = new System.Drawing.Point(56, 6);
 			this.mValNumEdit.Max = new System.Decimal(new int[] {
 																	-1,
@@ -457,22 +455,22 @@ namespace SurveyToGo.UserDefinedFields.GUI
 							if(cur_value != null && !cur_value.Null)
 								mValDatePicker.Value = (DateTime)cur_value.GetValue(); 
 							break;
-						case eUDFValueType.Double:
-							// Double and Integer share one NumEdit, so its input type must be set
+						case eUDFValueType.Decimal:
+							// Decimal and Integer share one NumEdit, so its input type must be set
 							// again on every switch.
-							mValNumEdit.InputType = SurveyToGo.ControlLib.eSPNumEditType.doubleNumbersOnly;
+							mValNumEdit.InputType = SurveyToGo.ControlLib.eSPNumEditType.Double;
 							mValNumEdit.Visible = true;
 							if(cur_value != null && !cur_value.Null)
 								mValNumEdit.Text = cur_value.ToString();
 							break;
 						case eUDFValueType.Integer:
-							mValNumEdit.InputType = SurveyToGo.ControlLib.eSPNumEditType.intNumbersOnly;
+							mValNumEdit.InputType = SurveyToGo.ControlLib.eSPNumEditType.Integer;
 							mValNumEdit.Visible = true;
 							if(cur_value != null && !cur_value.Null)
 								mValNumEdit.Text = cur_value.ToString();
 							break;
-						case eUDFValueType.AlphaNumeric:
-						case eUDFValueType.NotSet:
+						case eUDFValueType.String:
+						case eUDFValueType.euvtNone:
 							mValTextBox.Visible = true;
 							if(cur_value != null && !cur_value.Null)
 								mValTextBox.Text = cur_value.ToString();
@@ -525,7 +523,7 @@ namespace SurveyToGo.UserDefinedFields.GUI
 					case eUDFValueType.DateTime:
 						val = mValDatePicker.Value;
 						break;
-					case eUDFValueType.Double:
+					case eUDFValueType.Decimal:
 						val = mValNumEdit.Value;
 						break;
 					case eUDFValueType.Integer:
@@ -533,8 +531,8 @@ namespace SurveyToGo.UserDefinedFields.GUI
 						// 3 and -3.7 becomes -3.
 						val = (int) mValNumEdit.Value;
 						break;
-					case eUDFValueType.AlphaNumeric:
-					case eUDFValueType.NotSet:
+					case eUDFValueType.String:
+					case eUDFValueType.euvtNone:
 						val = mValTextBox.Text;
 						break;
 				}

@@ -1,0 +1,25 @@
+namespace SOServices.Services.SOMain {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public enum eAnswersKnownCube {
+        
+        /// <remarks/>
+        Text,
+        
+        /// <remarks/>
+        SubjectID,
+        
+        /// <remarks/>
+        IsOpenAnswer,
+        
+        /// <remarks/>
+        SurveyType,
+        
+        /// <remarks/>
+        ReportGroupID,
+    }
+}

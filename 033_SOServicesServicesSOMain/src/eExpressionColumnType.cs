@@ -1,0 +1,22 @@
+namespace SOServices.Services.SOMain {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public enum eExpressionColumnType {
+        
+        /// <remarks/>
+        eUnknown,
+        
+        /// <remarks/>
+        eKnown,
+        
+        /// <remarks/>
+        eMeasurement,
+        
+        /// <remarks/>
+        ePreviousExpResult,
+    }
+}

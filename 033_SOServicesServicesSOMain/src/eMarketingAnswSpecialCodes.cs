@@ -1,0 +1,37 @@
+namespace SOServices.Services.SOMain {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public enum eMarketingAnswSpecialCodes {
+        
+        /// <remarks/>
+        eNotFound,
+        
+        /// <remarks/>
+        eNoAnswer,
+        
+        /// <remarks/>
+        eSkip,
+        
+        /// <remarks/>
+        eNotApplicable,
+        
+        /// <remarks/>
+        eError,
+        
+        /// <remarks/>
+        eMissing,
+        
+        /// <remarks/>
+        eOther,
+        
+        /// <remarks/>
+        eMultipleAnswer,
+        
+        /// <remarks/>
+        eFutureAnswer,
+    }
+}
