@@ -36,5 +36,6 @@ namespace SurveyToGo.Logic
     /// </summary>
     DoNotPromptAnyMsgOnCancel=0x40000,
     DoNotPromptAnyMsgOnFilter=0x80000,
+    PhonePortalSync=0x100000,
     }
 }

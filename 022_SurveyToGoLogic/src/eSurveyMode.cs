@@ -9,5 +9,6 @@ namespace SurveyToGo.Logic
         Test=1,
         Production=2,
         Closed=3,
+        Phone=4,
     }
 }

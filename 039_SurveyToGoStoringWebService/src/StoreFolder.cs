@@ -7,6 +7,7 @@ using SurveyToGo.Storing;
 using SurveyToGo.ServerClientEnums;
 using SurveyToGo.WebServices;
 using SurveyToGo.WebServices.Services.DBMain;
+using DBMain = SurveyToGo.WebServices.Services.DBMain;
 
 namespace SurveyToGo.Storing.WebService
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using SurveyToGo.WebServices.Services;
+using DBMain = SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.ServerClientEnums;
 using SurveyToGo.Logic;
 
@@ -520,7 +521,7 @@ namespace SurveyToGo.Storing.WebService
 			{
                 mWire.ExternalSystem = (int) value;
 
-				if (eExternalSystems.Undefined != value)
+				if (eExternalSystems.None != value)
 					mWire.Mask |= DBMain.eSurveyFilterMask.ExternalSystem;
 				else
 					mWire.Mask &= ~ DBMain.eSurveyFilterMask.ExternalSystem;
@@ -531,7 +532,7 @@ namespace SurveyToGo.Storing.WebService
 		{
 			get
 			{
-				if ((mWire.Mask & DBMain.eSurveyFilterMask.SurveyID) == 0)
+				if ((mWire.Mask & DBMain.eSurveyFilterMask.SurveyIDs) == 0)
 					return null;
 
 				return mWire.SurveyIDs;
@@ -541,9 +542,9 @@ namespace SurveyToGo.Storing.WebService
 				mWire.SurveyIDs = value;
 
 				if (null != mWire.SurveyIDs)
-					mWire.Mask |= DBMain.eSurveyFilterMask.SurveyID;
+					mWire.Mask |= DBMain.eSurveyFilterMask.SurveyIDs;
 				else
-					mWire.Mask &= ~ DBMain.eSurveyFilterMask.SurveyID;
+					mWire.Mask &= ~ DBMain.eSurveyFilterMask.SurveyIDs;
 			}
 		}
 
@@ -551,7 +552,7 @@ namespace SurveyToGo.Storing.WebService
 		{
 			get
 			{
-				if ((mWire.Mask & DBMain.eSurveyFilterMask.FolderID) == 0)
+				if ((mWire.Mask & DBMain.eSurveyFilterMask.FolderIDs) == 0)
 					return null;
 
 				return mWire.FolderIDs;
@@ -561,9 +562,9 @@ namespace SurveyToGo.Storing.WebService
 				mWire.FolderIDs = value;
 
 				if (null != mWire.FolderIDs)
-					mWire.Mask |= DBMain.eSurveyFilterMask.FolderID;
+					mWire.Mask |= DBMain.eSurveyFilterMask.FolderIDs;
 				else
-					mWire.Mask &= ~ DBMain.eSurveyFilterMask.FolderID;
+					mWire.Mask &= ~ DBMain.eSurveyFilterMask.FolderIDs;
 			}
 		}
 
@@ -575,7 +576,7 @@ namespace SurveyToGo.Storing.WebService
 				// written.
 				int val = int.MinValue;
 
-				if ((mWire.Mask & DBMain.eSurveyFilterMask.LocationStore) != 0)
+				if ((mWire.Mask & DBMain.eSurveyFilterMask.LocationStoreID) != 0)
 					val = mWire.LocationStoreID;
 
 				return val;
@@ -585,9 +586,9 @@ namespace SurveyToGo.Storing.WebService
                 mWire.LocationStoreID = value;
 
 				if (int.MinValue != value)
-					mWire.Mask |= DBMain.eSurveyFilterMask.LocationStore;
+					mWire.Mask |= DBMain.eSurveyFilterMask.LocationStoreID;
 				else
-					mWire.Mask &= ~ DBMain.eSurveyFilterMask.LocationStore;
+					mWire.Mask &= ~ DBMain.eSurveyFilterMask.LocationStoreID;
 			}
 		}
 

@@ -108,7 +108,7 @@ namespace SurveyToGo.Storing.WebService
 			}
 		}
 
-		public bool IsActiveOn(eClientTypes inClientType)
+		public bool IsActiveOn(SurveyToGo.Logic.eClientTypes inClientType)
 		{
 			// Deployement is a bit mask with one bit per client type. For example, a mask of 5
 			// with a client type of 4 gives 5 & 4 = 4, so the version is active on that type.
@@ -295,7 +295,7 @@ namespace SurveyToGo.Storing.WebService
 			}
 		}
 
-		public void SetActiveOn(eClientTypes inClientType, bool inActive)
+		public void SetActiveOn(SurveyToGo.Logic.eClientTypes inClientType, bool inActive)
 		{
 			// The server is called only when the bit actually changes.
 			if (IsActiveOn(inClientType) != inActive)

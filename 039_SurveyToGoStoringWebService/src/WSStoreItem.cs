@@ -231,16 +231,16 @@ namespace SurveyToGo.Storing.WebService
         {
             get 
             {
-                // mNONE means the system criterion is off, both when reading it and when assigning
+                // None means the system criterion is off, both when reading it and when assigning
                 // it.
                 return
                     ((mWire.Mask & eFolderItemFilterMask.mExternalSystem) == eFolderItemFilterMask.mExternalSystem) ?
-                    (eExternalSystems)mWire.ExternalSystem : eExternalSystems.mNONE;
+                    (eExternalSystems)mWire.ExternalSystem : eExternalSystems.None;
             }
             set
             {
                 mWire.ExternalSystem = (int)value;
-                if (value != eExternalSystems.mNONE)
+                if (value != eExternalSystems.None)
                     mWire.Mask = mWire.Mask | eFolderItemFilterMask.mExternalSystem;
                 else
                     mWire.Mask = mWire.Mask & ~eFolderItemFilterMask.mExternalSystem;

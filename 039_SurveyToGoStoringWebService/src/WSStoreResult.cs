@@ -478,7 +478,7 @@ namespace SurveyToGo.Storing.WebService
 					resBatch.Init(WebService, Survey.ID, filter, inRequestBlockSize, out outError);
 					ResultFilterWire blockFilter = new ResultFilterWire();
 					blockFilter.SurveyID = Survey.ID;
-					blockFilter.Mask = eResultFilterMask.mSubjectIDs;
+					blockFilter.Mask = eResultFilterMask.SubjectIDs;
 					while (resBatch.HasMoreBlocks)
 					{
 						bool isFirst, isLast;
@@ -630,14 +630,14 @@ namespace SurveyToGo.Storing.WebService
 
         internal int[] AddResults(DataSet inNewResults)
         {
-            ExecuteInfo exInfo = new ExecuteInfo();
+            WebServices.Services.DBMain.ExecuteInfo exInfo = new WebServices.Services.DBMain.ExecuteInfo();
             exInfo.Exists = false;
             exInfo.AddResults = true;
             exInfo.Completed = 1;
             return AddResults(inNewResults, exInfo);
         }
 
-        public int[] AddResults(DataSet inNewResults, ExecuteInfo inExecuteInfo)
+        public int[] AddResults(DataSet inNewResults, WebServices.Services.DBMain.ExecuteInfo inExecuteInfo)
         {
             decimal mInstanceID = Survey.GetInstance().ID;
 

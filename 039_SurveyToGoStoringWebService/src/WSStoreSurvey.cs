@@ -54,7 +54,7 @@ namespace SurveyToGo.Storing.WebService
             outError = String.Empty;
             SurveyFilterWire surveyFilter = new SurveyFilterWire();
             surveyFilter.SurveyIDs = new Guid[] { inSurveyID };
-            surveyFilter.Mask = eSurveyFilterMask.eFM_ID;
+            surveyFilter.Mask = eSurveyFilterMask.SurveyIDs;
             mSubjectIDs = inService.GetSubjectDataIDs( surveyFilter, inFilter );
             if( mSubjectIDs != null )
                 res = true;
@@ -109,12 +109,12 @@ namespace SurveyToGo.Storing.WebService
         {
         }
 
-        public static AuthInfoHeader AuthInfoHeader
+        public static WebServices.Services.DBMain.AuthInfoHeader AuthInfoHeader
         {
             get { return WebService.AuthInfoHeaderValue; }
         }
 
-        public static UserInfo UserInfo
+        public static WebServices.Services.DBMain.UserInfo UserInfo
         {
             get { return SurveyToGo.WebServices.DBMain.UserInfo; }
         }
@@ -208,7 +208,7 @@ namespace SurveyToGo.Storing.WebService
 
         public bool Deployed
         {
-            get { return ( this.SurveyMode == eSurveyMode.eSM_Deployed || this.SurveyMode == eSurveyMode.eSM_Phone ); }
+            get { return ( this.SurveyMode == eSurveyMode.Production || this.SurveyMode == eSurveyMode.Phone ); }
         }
 
         public eSurveyMode SurveyMode
@@ -338,7 +338,7 @@ namespace SurveyToGo.Storing.WebService
 
         public ServerClientEnums.eFolderItemType FolderItemType
         {
-            get { return ServerClientEnums.eFolderItemType.eSurvey; }
+            get { return ServerClientEnums.eFolderItemType.Survey; }
         }
 
         public void RemoveInstance( WSStoreInstance inInstance )
@@ -789,12 +789,12 @@ namespace SurveyToGo.Storing.WebService
                 surveyDT.Rows[0]["TimeSealed"] = inSurveyServerData.TimeSealed;
                 if( surveyDT.Columns.Contains( "Mode" ) )
                     surveyDT.Rows[0]["Mode"] = inSurveyServerData.Mode;
-                if( inSurveyServerData.Mode == (byte)eSurveyMode.eSM_Phone )
+                if( inSurveyServerData.Mode == (byte)eSurveyMode.Phone )
                 {
                     // The unboxing cast requires the column to hold a uint; any other type, or
                     // DBNull, throws InvalidCastException.
                     uint sf2 = (uint)surveyDT.Rows[0]["SurveyFlags2"];
-                    surveyDT.Rows[0]["SurveyFlags2"] = sf2 | (uint)eSurveyFlags2.eSF2_PhonePortalSync; //0x200
+                    surveyDT.Rows[0]["SurveyFlags2"] = sf2 | (uint)eSurveyFlags2.PhonePortalSync;
                 }
             }
             if( this.mFullSurvey != null )
@@ -806,9 +806,9 @@ namespace SurveyToGo.Storing.WebService
                 this.mFullSurvey.Sealed = inSurveyServerData.Sealed;
                 this.mFullSurvey.TimeSealed = inSurveyServerData.TimeSealed;
                 this.mFullSurvey.SurveyMode = (eSurveyMode)inSurveyServerData.Mode;
-                if( inSurveyServerData.Mode == (byte)eSurveyMode.eSM_Phone )
+                if( inSurveyServerData.Mode == (byte)eSurveyMode.Phone )
                 {
-                    this.mFullSurvey.SurveyFlags2 |= (uint)eSurveyFlags2.eSF2_PhonePortalSync; //0x200
+                    this.mFullSurvey.SurveyFlags2 |= (uint)eSurveyFlags2.PhonePortalSync;
                 }
             }
             if( this.mInfoRow != null )
