@@ -1,5 +1,4 @@
 using System;
-using SurveyToGo.Base;
 
 namespace SurveyToGo.BuiltInProviders
 {

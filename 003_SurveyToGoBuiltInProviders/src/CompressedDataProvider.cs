@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SurveyToGo.Logic;
 using System.Data;
-using SurveyToGo.Base;
 
 namespace SurveyToGo.BuiltInProviders
 {

@@ -86,7 +86,7 @@ namespace SurveyToGo.BuiltInProviders {
                 inDataSet.Locale = this.mCultureInfo;
                 // Results exports also carry the survey definition. The survey is added to the
                 // DataSet before anything is written, so the results file holds both.
-                if (type != ExportTypes.Survey) {
+                if (type != ExportTypes.eetSurvey) {
                     // Save the survey into the results:
                     Surveys surveys = new Surveys();
                     surveys.Add(survey);
@@ -97,7 +97,7 @@ namespace SurveyToGo.BuiltInProviders {
 
                 // Survey files are written as UTF-8, and results files as UTF-16
                 // (Encoding.Unicode).
-                using (XmlTextWriter xml = new XmlTextWriter(inFileName, type == ExportTypes.Survey ? Encoding.UTF8 : Encoding.Unicode)) {
+                using (XmlTextWriter xml = new XmlTextWriter(inFileName, type == ExportTypes.eetSurvey ? Encoding.UTF8 : Encoding.Unicode)) {
                     xml.Formatting = System.Xml.Formatting.Indented;
 
                     // Holding Shift and Ctrl during export writes a clone of the survey with an
@@ -110,7 +110,7 @@ namespace SurveyToGo.BuiltInProviders {
                         }
                         catch { }
                     }
-                    if (type == ExportTypes.Survey) {
+                    if (type == ExportTypes.eetSurvey) {
                         // WriteRaw copies the string without escaping, so ToXmlString must already
                         // produce well-formed XML.
                         xml.WriteRaw(survey.ToXmlString());
@@ -186,9 +186,9 @@ namespace SurveyToGo.BuiltInProviders {
             // Unlike Export, this cast is not inside a try. A missing export type entry throws to
             // the caller.
             switch ((ExportTypes)inExportProps[typeof(ExportTypes)]) {
-                case ExportTypes.Results:
+                case ExportTypes.eetResult:
                     return ".sbj";
-                case ExportTypes.Survey:
+                case ExportTypes.eetSurvey:
                     return ".srv";
                 default:
                     // Types other than Results and Survey get an empty extension.
@@ -198,9 +198,9 @@ namespace SurveyToGo.BuiltInProviders {
 
         public string GetFileExtentionDesc(HybridDictionary inExportProps) {
             switch ((ExportTypes)inExportProps[typeof(ExportTypes)]) {
-                case ExportTypes.Results:
+                case ExportTypes.eetResult:
                     return "SurveyToGo results files (*.sbj)";
-                case ExportTypes.Survey:
+                case ExportTypes.eetSurvey:
                     return "SurveyToGo survey files (*.srv)";
                 default:
                     return "";

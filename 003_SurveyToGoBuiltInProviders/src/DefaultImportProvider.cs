@@ -133,7 +133,7 @@ namespace SurveyToGo.BuiltInProviders
 			// The bag must hold an eImportType under its Type key; a missing entry makes this
 			// unboxing cast throw.
 			eImportType impotType = (eImportType)inImportProps[typeof(eImportType)];
-			if (impotType == eImportType.Survey)
+			if (impotType == eImportType.eitSurvey)
 			{
 				retValue = ".srv";
 			}
@@ -149,7 +149,7 @@ namespace SurveyToGo.BuiltInProviders
 		{
 			string retValue;
 			eImportType impotType = (eImportType)inImportProps[typeof(eImportType)];
-			if (impotType == eImportType.Survey)
+			if (impotType == eImportType.eitSurvey)
 			{
 				retValue = "SurveyToGo survey files (*.srv)";
 			}

@@ -2,16 +2,14 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using System.Data.OleDb;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.Drawing.Design;
 using SurveyToGo.Logic;
-using SPSGWrap.WorkbookWrap; 
+using static SPSGWrap.WorkbookWrap; 
 using SurveyToGo.Providers;
 using Lorbenix.UILib.Wizard;
 using System.Reflection;
-using ADOX;
 
 
 namespace SurveyToGo.BuiltInProviders
@@ -343,7 +341,7 @@ namespace SurveyToGo.BuiltInProviders
 			string columnTitle = (string)mExportProps[inExtraColTitle.ToString()];
             // Only the subject ID title is kept, because CreateSheets writes it as the first
             // column of every table after the first so those files can be joined back on the ID.
-            if (inExtraColTitle == eExtraColumnTitles.SubjIdTitle)
+            if (inExtraColTitle == eExtraColumnTitles.ColTitleSubjectNum)
             {
                 // store this ID field to be the ID field of sub-tables (in case the Subject ID was used as the ID for this table).
                 mSubjectIDColumnTitle = columnTitle;
@@ -370,11 +368,11 @@ namespace SurveyToGo.BuiltInProviders
 			{
 				switch (inFormat)
 				{
-					case eDateTimeFormat.DateOnly:
+					case eDateTimeFormat.OnlyDate:
 						dateTimeVal = inDateTime.ToString("yyyy/MM/dd");
 						break;
 
-					case eDateTimeFormat.TimeOnly:
+					case eDateTimeFormat.OnlyTime:
 						// A span is formatted with fixed 24-hour patterns, so 1 hour 5 minutes
 						// gives "01:05" instead of a culture clock time such as "1:05 AM".
 						if (inIsSpan)
@@ -486,7 +484,7 @@ namespace SurveyToGo.BuiltInProviders
 		{
 			// Read once per document; this assumes the export properties always hold a bool under
 			// this key, otherwise the cast throws.
-			mRowsAsColumns = (bool)mExportProps[eExportOptions.RowsAsColumns.ToString()];
+			mRowsAsColumns = (bool)mExportProps[eExportOptions.SwapRowsCols.ToString()];
 		}
 
 		/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using SurveyToGo.Logic;
 using System.Data;
-using SurveyToGo.Base;
 
 namespace SurveyToGo.BuiltInProviders
 {
@@ -86,7 +85,7 @@ namespace SurveyToGo.BuiltInProviders
             {
                 // When no answer is found, a placeholder is built from the question's missing
                 // value and marked as a null answer, so callers always get an object back.
-                answer = new SubjectAnswer((Single)inQuestion.MissingValue, inQuestion.ID);
+                answer = new SubjectAnswer(inQuestion.MissingValue, inQuestion.ID);
                 answer.IsNullAnswer = true;
             }
 

@@ -217,11 +217,11 @@ namespace SurveyToGo.BuiltInProviders
         protected override void RenderExtraColTitle(eExtraColumns inCol, eExtraColumnTitles inExtraColTitle)
         {
             string titleText = (string)this.mExportProps[((eExtraColumnTitles)inExtraColTitle).ToString()];
-            if (inExtraColTitle == eExtraColumnTitles.SubjectID)
+            if (inExtraColTitle == eExtraColumnTitles.ColTitleSubjectNum)
             {
                 this.mSubjectIDColumnTitle = titleText;  // Store away the Subject ID column title
             }
-            AddColumnName(titleText);
+            AddColumnName(titleText, null);
             this.mCurrCol++;
         }
 
@@ -235,10 +235,10 @@ namespace SurveyToGo.BuiltInProviders
             {
                 switch (inFormat)
                 {
-                    case eDateTimeFormat.eDate:
+                    case eDateTimeFormat.OnlyDate:
                         retVal = inDateTime.ToString("yyyy/MM/dd");
                         break;
-                    case eDateTimeFormat.eTime:
+                    case eDateTimeFormat.OnlyTime:
                         // Spans use fixed 24-hour patterns, while times of day follow the current
                         // culture's short or long time format.
                         if (inIsSpan)
@@ -256,7 +256,7 @@ namespace SurveyToGo.BuiltInProviders
                                 retVal = inDateTime.ToShortTimeString();
                         }
                         break;
-                    case eDateTimeFormat.eDateTime:
+                    case eDateTimeFormat.DateAndTime:
                         retVal = inDateTime.ToString();
                         break;
                 }
@@ -266,13 +266,13 @@ namespace SurveyToGo.BuiltInProviders
 
         protected override void RenderSubjStoreFieldTitle(SubjStoreFieldPair inFieldPair)
         {
-            AddColumnName(inFieldPair.StoreFieldName);
+            AddColumnName(inFieldPair.StoreFieldName, null);
             mCurrCol++;
         }
 
         protected override void RenderLocationFieldTitle(LocationFieldPair inFieldPair)
         {
-            AddColumnName(inFieldPair.StoreFieldName);
+            AddColumnName(inFieldPair.StoreFieldName, null);
             mCurrCol++;
         }
 

@@ -25,18 +25,18 @@ namespace SurveyToGo.BuiltInProviders
 
         private void ReadProps()
         {
-            mProps[eExportOptions.QMapFile.ToString()] = txtImportMapFile.Text;
-            mProps[eExportOptions.BreakMultiChoiceVariables.ToString()] = chkBreakMultiChoice.Checked;
+            mProps[eExportOptions.ExcelMapFileNameForQuantum.ToString()] = txtImportMapFile.Text;
+            mProps[eExportOptions.QuantumExportMultiChoiceAsSeperate.ToString()] = chkBreakMultiChoice.Checked;
         }
 
         private void WritePage()
         {
             // Unboxes directly, so the bag must already hold a bool under this key before the page
             // is shown, or this throws.
-            chkBreakMultiChoice.Checked = (bool)mProps[eExportOptions.BreakMultiChoiceVariables.ToString()];
-            if(mProps[eExportOptions.QMapFile.ToString()] != null)
+            chkBreakMultiChoice.Checked = (bool)mProps[eExportOptions.QuantumExportMultiChoiceAsSeperate.ToString()];
+            if(mProps[eExportOptions.ExcelMapFileNameForQuantum.ToString()] != null)
             {
-                string temp = mProps[eExportOptions.QMapFile.ToString()].ToString();
+                string temp = mProps[eExportOptions.ExcelMapFileNameForQuantum.ToString()].ToString();
                 if(!String.IsNullOrEmpty(temp))
                 {
                     txtImportMapFile.Text = temp;

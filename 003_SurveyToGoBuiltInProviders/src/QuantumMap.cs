@@ -472,7 +472,7 @@ namespace SurveyToGo.BuiltInProviders
                 {
                     // Comment-type topic questions and text questions are left out when text
                     // export is off.
-                    if (!((lQuestInf.Question.QuestionType == eQuestionType.eqtComment) && mDoNotExportText))
+                    if (!((lQuestInf.Question.QuestionType == eQuestionType.eqtMultiText) && mDoNotExportText))
                     {
                         foreach (Topic lTop in lQuestInf.Question.Topics)
                         {
@@ -480,7 +480,7 @@ namespace SurveyToGo.BuiltInProviders
                         }
                     }
                 }
-                else if (!((lQuestInf.Question.QuestionType == eQuestionType.eqtText) && (mDoNotExportText)))
+                else if (!((lQuestInf.Question.QuestionType == eQuestionType.eqtFreeText) && (mDoNotExportText)))
                 {
                     AddQuestionOrTopicOrOtherSpecToCharList(lRet, FixVarNameWithIter(lQuestInf, lQuestInf.Question.VariableName), false, false, lQuestInf, null);
                 }
@@ -574,7 +574,7 @@ namespace SurveyToGo.BuiltInProviders
                 AddQuestionHeaderToCharList(ioLst, inKey, inIsTopic, inIsOtherSpec, inQuestionInf, inTopic);
 
                 if (!inIsOtherSpec &&
-                    ((inQuestionInf.Question.QuestionType == eQuestionType.eqtSingleSelect) ||
+                    ((inQuestionInf.Question.QuestionType == eQuestionType.eqtYesNo) ||
                       (inQuestionInf.Question.QuestionType == eQuestionType.eqtMultiSelect) ||
                       (inQuestionInf.Question.QuestionType == eQuestionType.eqtAmerican)))
                 {

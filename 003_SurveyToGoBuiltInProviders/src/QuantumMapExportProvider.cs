@@ -163,11 +163,11 @@ namespace SurveyToGo.BuiltInProviders
                 bool lRetVal = false;
                 try
                 {
-                    lRetVal = (bool)mExportProps[SurveyToGo.Providers.eExportOptions.codeAmericanSeparately.ToString()];
+                    lRetVal = (bool)mExportProps[SurveyToGo.Providers.eExportOptions.QuantumExportMultiChoiceAsSeperate.ToString()];
                 }
                 catch
                 {
-                    mExportProps[SurveyToGo.Providers.eExportOptions.codeAmericanSeparately.ToString()] = lRetVal;
+                    mExportProps[SurveyToGo.Providers.eExportOptions.QuantumExportMultiChoiceAsSeperate.ToString()] = lRetVal;
                 }
                 return lRetVal;
             }
@@ -208,7 +208,7 @@ namespace SurveyToGo.BuiltInProviders
         protected override void RenderExtraColTitle(Providers.eExtraColumns inCol, Providers.eExtraColumnTitles inExtraColTitle)
         {
             string ColTitle = (string)mExportProps[inExtraColTitle.ToString()];
-            if (inExtraColTitle == Providers.eExtraColumnTitles.sID)
+            if (inExtraColTitle == Providers.eExtraColumnTitles.ColTitleSubjectNum)
             {
                 mSubjectIDColumnTitle = ColTitle;
             }
@@ -300,7 +300,7 @@ namespace SurveyToGo.BuiltInProviders
                 bool lMissVal = false;
                 if (inQType.HasValue && inQType.HasValue)
                 {
-                    lMissVal = (inQType.Value == Logic.eQuestionType.DropDown) || (inQType.Value == Logic.eQuestionType.MultiGridDropDown);
+                    lMissVal = (inQType.Value == Logic.eQuestionType.eqtAmerican) || (inQType.Value == Logic.eQuestionType.eqtMultiTopics);
                 }
                 // With valForMissing on, DropDown and MultiGridDropDown variables get no row.
                 if (!lMissVal || !lValsForMissing)

@@ -8,7 +8,6 @@ using Lorbenix.UILib.Wizard;
 using SurveyToGo.Logic;
 using SurveyToGo.BuiltInProviders;
 using SurveyToGo.Providers;
-using SurveyToGo.Localization;
 
 namespace SurveyToGo.BuiltInProviders
 {
@@ -180,20 +179,15 @@ namespace SurveyToGo.BuiltInProviders
 			eVarTypes type = eVarTypes.evtString;
 			switch (inExtraColTitle)
 			{
-				case eExtraColumnTitles.eDuration:
-				case eExtraColumnTitles.eLongitude:
-				case eExtraColumnTitles.eLatitude:
-				case eExtraColumnTitles.eAltitude:
-				case eExtraColumnTitles.eLocationAccuracy:
-				case eExtraColumnTitles.eLocationTimestamp:
-				case eExtraColumnTitles.eLocationTimestampUtc:
-				case eExtraColumnTitles.eCompleted:
-				case eExtraColumnTitles.eQuotaTarget:
+				case eExtraColumnTitles.ColTitleDuration:
+				case eExtraColumnTitles.ColTitleLongitude:
+				case eExtraColumnTitles.ColTitleLatitude:
+				case eExtraColumnTitles.ColTitleCompleted:
 					type = eVarTypes.evtNumeric;
 					break;
-				case eExtraColumnTitles.eDate:
+				case eExtraColumnTitles.ColTitleDate:
 					break;
-				case eExtraColumnTitles.eTime:
+				case eExtraColumnTitles.ColTitleUpload:
 					break;
 			}
 			AddSimpleParam(type, s);
@@ -237,13 +231,13 @@ namespace SurveyToGo.BuiltInProviders
 			{
 				switch (inQues.QuestionType)
 				{
-					case eQuestionType.Text:
-					case eQuestionType.NumericInput:
+					case eQuestionType.eqtScale:
+					case eQuestionType.eqtNumeric:
 						AddParamAndMissingVal(eVarTypes.evtNumeric,paramName,QText,inQues.MissingValue, inQues.mIdx, varPrefix);
 						AddCommentTitle(inQues, paramName,true, String.Empty, varPrefix);
 						break;
 						
-					case eQuestionType.MultiText:	
+					case eQuestionType.eqtFreeText:	
 						if ((inQues.Topics.Count == 0) || (inQues.ExportTopicsUnSplited))
 						{
 							AddParamAndMissingVal(eVarTypes.evtHugeString,paramName,QText,null, inQues.mIdx, varPrefix);
@@ -266,7 +260,7 @@ namespace SurveyToGo.BuiltInProviders
 						}
 						break;
                         
-					case eQuestionType.Category:
+					case eQuestionType.eqtMultiText:
 						foreach(Topic t in inQues.Topics)
 						{
 							if (t.IsActive)
@@ -279,16 +273,16 @@ namespace SurveyToGo.BuiltInProviders
 						}
 						break;
                         
-					case eQuestionType.OpenText:
-					case eQuestionType.DateTime:
+					case eQuestionType.eqtExpression:
+					case eQuestionType.eqtDateTime:
 						AddParamAndMissingVal(eVarTypes.evtLongString, paramName,QText,null, inQues.mIdx, varPrefix);
 						AddCommentTitle(inQues, paramName,true, String.Empty, varPrefix);
 						break;
                         
-					case eQuestionType.SingleSelect:
-					case eQuestionType.Dropdown:
-					case eQuestionType.RankingDD:
-					case eQuestionType.NominalScale:
+					case eQuestionType.eqtMatrix:
+					case eQuestionType.eqtMultiNumeric:
+					case eQuestionType.eqtStopper:
+					case eQuestionType.eqtCounters:
 						foreach(Topic t in inQues.Topics)
 						{
 							if (t.IsActive)
@@ -302,7 +296,7 @@ namespace SurveyToGo.BuiltInProviders
 						}
 						break;
                         
-					case eQuestionType.MultiSelect:
+					case eQuestionType.eqtMultiTopics:
                     {
 						//each topic has aparameter for each coded answer
 						foreach(Topic t in inQues.Topics)
@@ -330,8 +324,8 @@ namespace SurveyToGo.BuiltInProviders
 						}
 						break;
                     }
-					case eQuestionType.YesNo:
-					case eQuestionType.Scale:
+					case eQuestionType.eqtMultiSelect:
+					case eQuestionType.eqtRating:
                     {
                         Boolean specialOtherSpecAdded = false;
                         if (inQues.ExportBothWays || inQues.CodeAnsSepartly)
@@ -372,7 +366,7 @@ namespace SurveyToGo.BuiltInProviders
                             }
                         }
                         // Regular line:
-						if ((inQues.QuestionType == eQuestionType.Scale || inQues.QuestionType == eQuestionType.YesNo)
+						if ((inQues.QuestionType == eQuestionType.eqtRating || inQues.QuestionType == eQuestionType.eqtMultiSelect)
 							&& (inQues.ExportBothWays || !inQues.CodeAnsSepartly))
 						{
 							paramName = GetTitle(inQues, mColTitleFormat, inIterationIndex);
@@ -418,7 +412,7 @@ namespace SurveyToGo.BuiltInProviders
 						AddCommentTitle(inQues, paramName, true, String.Empty, varPrefix);
 						break;
                     }
-					case eQuestionType.YesNoParallel:
+					case eQuestionType.eqtYesNo:
 						//single parameter, the coding defines yes and on
 						AddParamAndMissingVal(eVarTypes.evtNumericValues, paramName,QText,inQues.MissingValue, inQues.mIdx, varPrefix);
 						AddCommentTitle(inQues, paramName, true, String.Empty, varPrefix);
@@ -435,10 +429,10 @@ namespace SurveyToGo.BuiltInProviders
 						
 						break;
 						
-					case eQuestionType.MultipleSelect:
+					case eQuestionType.eqtAmerican:
                         if (inQues.CodeAnsSepartly)
                         {
-                            goto case (eQuestionType.Scale);
+                            goto case (eQuestionType.eqtRating);
                         }
                         else if (inQues.IsSpecialCodedAnswers())
                         {
@@ -637,15 +631,10 @@ namespace SurveyToGo.BuiltInProviders
 		  {
 			switch (inExtraColType)
 			{
-				case eExtraColumns.eDuration:
-                case eExtraColumns.eLongitude:
-				case eExtraColumns.eLatitude:
-				case eExtraColumns.eAltitude:
-					case eExtraColumns.eLocationAccuracy:
-				case eExtraColumns.eLocationTimestamp:
-				case eExtraColumns.eLocationTimestampUtc:
-				case eExtraColumns.eCompleted:
-				case eExtraColumns.eQuotaTarget:
+				case eExtraColumns.Duration:
+                case eExtraColumns.Longitude:
+				case eExtraColumns.Latitude:
+				case eExtraColumns.Completed:
 					// These cases must match the numeric titles in RenderExtraColTitle, otherwise
 					// a numeric value is written into a string variable or the reverse.
 					mSpssDoc.SetSubjectVarN(mCurrRow, mCurrCol,System.Convert.ToDouble(inVal));

@@ -10,9 +10,8 @@ using System.IO;
 using System.Text;
 
 using SurveyToGo.Logic;
-using SurveyToGo.Files;
 using SurveyToGo.Providers;
-using SurveyToGo.WebServices.DBMain;
+using static SurveyToGo.WebServices.DBMain;
 using Lorbenix.UILib.Wizard;
 
 
@@ -163,7 +162,7 @@ namespace SurveyToGo.BuiltInProviders
                 ShortSubjectAnswer[] sa = null;
                 // Empty answers are skipped when nulls are hidden, unless this call forces output.
                 // Goto questions are always written.
-                if ((inQues.QuestionType != eQuestionType.Goto) && (mHideNulls) && (inSubjectAnser.IsNullAnswer) && (!inIgnoreIsNull))
+                if ((inQues.QuestionType != eQuestionType.eqtNoQuestion) && (mHideNulls) && (inSubjectAnser.IsNullAnswer) && (!inIgnoreIsNull))
                 {
                     return;
                 }
@@ -172,7 +171,7 @@ namespace SurveyToGo.BuiltInProviders
                 mXmlWriter.WriteElementString("QuestionID", inQues.ShortID.ToString());
                 mXmlWriter.WriteElementString("Index", (inQues.mIdx + 1).ToString());
 
-                if (inQues.QuestionType == eQuestionType.Goto)
+                if (inQues.QuestionType == eQuestionType.eqtNoQuestion)
                 {
                     // Goto questions carry no answer, so a blank answer element is written to give
                     // the stylesheet something to show.
@@ -181,20 +180,20 @@ namespace SurveyToGo.BuiltInProviders
 
                 switch (inQues.QuestionType)
                 {
-                    case eQuestionType.OpenNumeric:
-                    case eQuestionType.OpenString:
-                    case eQuestionType.Dummy:
-                    case eQuestionType.OpenDate:
-                    case eQuestionType.Formula:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtFreeText:
+                    case eQuestionType.eqtYesNo:
+                    case eQuestionType.eqtDateTime:
+                    case eQuestionType.eqtExpression:
                         sa = inQues.GetShortSubjectAnswers(true,mTextType,inSubjectAnser,mHideNulls,true,inIgnoreIsNull);
                         if (sa != null && sa.Length > 0 && !String.IsNullOrEmpty(sa[0].AnswerText) )
                         {
                             mXmlWriter.WriteElementString(kQuestionAnswer, sa[0].AnswerText);
                         }
                         break;
-                    case eQuestionType.SingleChoice:
-                    case eQuestionType.MultipleChoice:
-                    case eQuestionType.Ranking:
+                    case eQuestionType.eqtAmerican:
+                    case eQuestionType.eqtMultiSelect:
+                    case eQuestionType.eqtRating:
                         try
                         {
                             List<int> rankPosition = null;
@@ -208,7 +207,7 @@ namespace SurveyToGo.BuiltInProviders
                                 mXmlWriter.WriteStartElement(kQuestionAnswer);
                                 mark = (inSubjectAnser.ExistChoiceID(ans.ID)) ? "true" : "false";
                                 mXmlWriter.WriteAttributeString(kMarkedAnswer, mark);
-                                if (inQues.QuestionType == eQuestionType.Ranking)
+                                if (inQues.QuestionType == eQuestionType.eqtRating)
                                 {
                                     // The rank comes from the position in the choice list. The
                                     // first choice is shown as "1-" before the answer text.
@@ -242,7 +241,7 @@ namespace SurveyToGo.BuiltInProviders
                         {
                         }
                         break;
-                    case eQuestionType.SingleChoiceMatrix:
+                    case eQuestionType.eqtMultiTopics:
                         // Each topic is matched by position to the same index in ChoicesIDs.
                         // Missing entries give -1, so no option is marked.
                         int ctr = 0;
@@ -283,11 +282,11 @@ namespace SurveyToGo.BuiltInProviders
                         }
                         mXmlWriter.WriteEndElement();
                         break;
-                    case eQuestionType.MultipleChoiceMatrix:
-                    case eQuestionType.RankingMatrix:
-                    case eQuestionType.OpenNumericMatrix:
-                    case eQuestionType.OpenStringMatrix:
-                    case eQuestionType.FormulaMatrix:
+                    case eQuestionType.eqtMatrix:
+                    case eQuestionType.eqtCounters:
+                    case eQuestionType.eqtMultiNumeric:
+                    case eQuestionType.eqtMultiText:
+                    case eQuestionType.eqtStopper:
 
                         sa = inQues.GetShortSubjectAnswers(true, mTextType, inSubjectAnser, mHideNulls, true, inIgnoreIsNull);
                         if (sa != null)
@@ -305,7 +304,7 @@ namespace SurveyToGo.BuiltInProviders
                             mXmlWriter.WriteEndElement();
                         }
                         break;
-                    case eQuestionType.Image:
+                    case eQuestionType.eqtMultimedia:
                         if (!inQues.ShowAsSignature && !inQues.ShowAsPaintOnImage)
                         {
                             sa = inQues.GetShortSubjectAnswers(true, mTextType, inSubjectAnser, mHideNulls, true, inIgnoreIsNull);
@@ -731,13 +730,13 @@ namespace SurveyToGo.BuiltInProviders
             {
                 // Every option is read in one try block. A missing key or a wrong type stops the
                 // reading there, and the fields not yet read keep their earlier values.
-                mXsltFileName = mExportProps[eExportOptions.XslFileName.ToString()].ToString();
-                mRTL = (bool)mExportProps[eExportOptions.RTL.ToString()];
+                mXsltFileName = mExportProps[eExportOptions.XsltFileName.ToString()].ToString();
+                mRTL = (bool)mExportProps[eExportOptions.WordRTL.ToString()];
                 mHebrew = (bool)mExportProps[eExportOptions.IsHebrew.ToString()];
                 mIncludeTitlePage = (bool)mExportProps[eExportOptions.IncludeTitlePage.ToString()];
-                mSeparateFiles = (bool)mExportProps[eExportOptions.SeparateFilesPerSubject.ToString()];
-                mExportFullAnswers = (bool)mExportProps[eExportOptions.WordExportFullAnswers.ToString()];
-                mSubjectsPerFile = (int)mExportProps[eExportOptions.WordSubjectsPerFile.ToString()];
+                mSeparateFiles = (bool)mExportProps[eExportOptions.SeparateWordFiles.ToString()];
+                mExportFullAnswers = (bool)mExportProps[eExportOptions.ExportFullAnswers.ToString()];
+                mSubjectsPerFile = (int)mExportProps[eExportOptions.ResultsInFile.ToString()];
             }
             catch
             {

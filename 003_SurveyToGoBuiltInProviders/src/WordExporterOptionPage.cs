@@ -419,28 +419,28 @@ namespace SurveyToGo.BuiltInProviders
 		{
 			// The default template is recorded as an empty path, not as a file name.
 			if (chkUseDefaultXslt.Checked)
-				mProps[SurveyToGo.Providers.eExportOptions.XSLTFile.ToString()] = string.Empty;
+				mProps[SurveyToGo.Providers.eExportOptions.XsltFileName.ToString()] = string.Empty;
 			else
-				mProps[SurveyToGo.Providers.eExportOptions.XSLTFile.ToString()] = txtExternalXsltFile.Text;
+				mProps[SurveyToGo.Providers.eExportOptions.XsltFileName.ToString()] = txtExternalXsltFile.Text;
 
-			mProps[SurveyToGo.Providers.eExportOptions.RTL.ToString()] = chkRTL.Checked;
-			mProps[SurveyToGo.Providers.eExportOptions.GenerateHeader.ToString()] = chkHeader.Checked;
-			mProps[SurveyToGo.Providers.eExportOptions.EachResultInSeparateFile.ToString()] = chkSeparateFiles.Checked;
+			mProps[SurveyToGo.Providers.eExportOptions.WordRTL.ToString()] = chkRTL.Checked;
+			mProps[SurveyToGo.Providers.eExportOptions.IncludeTitlePage.ToString()] = chkHeader.Checked;
+			mProps[SurveyToGo.Providers.eExportOptions.SeparateWordFiles.ToString()] = chkSeparateFiles.Checked;
 			mProps[SurveyToGo.Providers.eExportOptions.HideNullAnswers.ToString()] = chkHideNullResults.Checked;
-			mProps[SurveyToGo.Providers.eExportOptions.ExportFloaFullAnswers.ToString()] = chkExportFullAnswers.Checked;
+			mProps[SurveyToGo.Providers.eExportOptions.ExportFullAnswers.ToString()] = chkExportFullAnswers.Checked;
 			mProps[SurveyToGo.Providers.eExportOptions.ExportComments.ToString()] = chkExportComments.Checked;
-			mProps[SurveyToGo.Providers.eExportOptions.PutAttachmentsWithAnswers.ToString()] = chkAttachmentWithAnswers.Checked;
+			mProps[SurveyToGo.Providers.eExportOptions.QuestionAttachmentsInAnswers.ToString()] = chkAttachmentWithAnswers.Checked;
 			mProps[SurveyToGo.Providers.eExportOptions.UseAttachmentNameAsLink.ToString()] = chkUseAttahcmnetName.Checked;
 			mProps[SurveyToGo.Providers.eExportOptions.EmbbedImages.ToString()] = chkEmbbedImages.Checked;
-			mProps[SurveyToGo.Providers.eExportOptions.PictureWidth.ToString()] = (int)nudWidth.Value;
-			mProps[SurveyToGo.Providers.eExportOptions.PictureHeight.ToString()] = (int)nudHeight.Value;
+			mProps[SurveyToGo.Providers.eExportOptions.EmbbedImageWidth.ToString()] = (int)nudWidth.Value;
+			mProps[SurveyToGo.Providers.eExportOptions.EmbbedImageHeight.ToString()] = (int)nudHeight.Value;
 			
 			// A page count is stored only when both boxes are checked; otherwise -1 is stored, the
 			// same value WritePage reads back as "no count".
 			if (chkSeparateFiles.Checked && chkResultsPerFile.Checked)
-				mProps[SurveyToGo.Providers.eExportOptions.ResultsPerFile.ToString()] = (int)numResultsPerFile.Value;
+				mProps[SurveyToGo.Providers.eExportOptions.ResultsInFile.ToString()] = (int)numResultsPerFile.Value;
 			else
-				mProps[SurveyToGo.Providers.eExportOptions.ResultsPerFile.ToString()] = -1;
+				mProps[SurveyToGo.Providers.eExportOptions.ResultsInFile.ToString()] = -1;
 		}
 
 		private void WritePage()
@@ -448,7 +448,7 @@ namespace SurveyToGo.BuiltInProviders
 			// An empty path means the built-in template. Each key read on this page must already
 			// exist in mProps, because ToString and the casts below are applied to its value
 			// directly.
-			if (string.IsNullOrEmpty(mProps[SurveyToGo.Providers.eExportOptions.XSLTFile.ToString()].ToString()))
+			if (string.IsNullOrEmpty(mProps[SurveyToGo.Providers.eExportOptions.XsltFileName.ToString()].ToString()))
 			{
 				chkUseDefaultXslt.Checked = true;
 				txtExternalXsltFile.Text = string.Empty;
@@ -456,27 +456,27 @@ namespace SurveyToGo.BuiltInProviders
 			else
 			{
 				chkUseDefaultXslt.Checked = false;
-				txtExternalXsltFile.Text = mProps[SurveyToGo.Providers.eExportOptions.XSLTFile.ToString()].ToString();
+				txtExternalXsltFile.Text = mProps[SurveyToGo.Providers.eExportOptions.XsltFileName.ToString()].ToString();
 			}
 			
 			// The casts need a boxed bool under each flag key and a boxed int under each size key.
 			// Any other stored type throws InvalidCastException.
-			chkRTL.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.RTL.ToString()];
-			chkHeader.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.GenerateHeader.ToString()];
-			chkSeparateFiles.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.EachResultInSeparateFile.ToString()];
+			chkRTL.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.WordRTL.ToString()];
+			chkHeader.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.IncludeTitlePage.ToString()];
+			chkSeparateFiles.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.SeparateWordFiles.ToString()];
 			chkHideNullResults.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.HideNullAnswers.ToString()];
-			chkExportFullAnswers.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.ExportFloaFullAnswers.ToString()];
+			chkExportFullAnswers.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.ExportFullAnswers.ToString()];
 			chkExportComments.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.ExportComments.ToString()];
-			chkAttachmentWithAnswers.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.PutAttachmentsWithAnswers.ToString()];
+			chkAttachmentWithAnswers.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.QuestionAttachmentsInAnswers.ToString()];
 			chkUseAttahcmnetName.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.UseAttachmentNameAsLink.ToString()];
 			chkEmbbedImages.Checked = (bool)mProps[SurveyToGo.Providers.eExportOptions.EmbbedImages.ToString()];
 
 			// Width and height must lie between 1 and 99999, the spinners' range. NumericUpDown
 			// throws ArgumentOutOfRangeException for values outside it.
-			nudWidth.Value = (int)mProps[SurveyToGo.Providers.eExportOptions.PictureWidth.ToString()];
-			nudHeight.Value = (int)mProps[SurveyToGo.Providers.eExportOptions.PictureHeight.ToString()];
+			nudWidth.Value = (int)mProps[SurveyToGo.Providers.eExportOptions.EmbbedImageWidth.ToString()];
+			nudHeight.Value = (int)mProps[SurveyToGo.Providers.eExportOptions.EmbbedImageHeight.ToString()];
 
-			int resPerFiles = (int)mProps[SurveyToGo.Providers.eExportOptions.ResultsPerFile.ToString()];
+			int resPerFiles = (int)mProps[SurveyToGo.Providers.eExportOptions.ResultsInFile.ToString()];
 			// -1 unchecks the count box and resets the spinner to 0, its lowest allowed value.
 			if (resPerFiles == -1)
 			{

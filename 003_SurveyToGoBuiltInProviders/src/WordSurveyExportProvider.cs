@@ -153,7 +153,7 @@ namespace SurveyToGo.BuiltInProviders
                 mRTL = mSurvey.IsSurveyRTL;
                 // The text-type option is stored boxed as an int, so it is unboxed to int before
                 // the cast to the enum. If the option is missing, this line throws.
-                mTextType = (eTextType)(int)mExportProps[eExportOptions.ReportTextType.ToString()];
+                mTextType = (eTextType)(int)mExportProps[eExportOptions.TextType.ToString()];
 
                 // This must run before StartHeader, because it creates mXmlWriter over mStream and
                 // loads the language flag.
@@ -166,7 +166,7 @@ namespace SurveyToGo.BuiltInProviders
                 EndHeader();
 
                 // IgnoreNulls must be present as a bool, or the unboxing throws.
-                bool fHideNulls = (bool)mExportProps[eExportOptions.IgnoreNulls.ToString()];
+                bool fHideNulls = (bool)mExportProps[eExportOptions.HideNullAnswers.ToString()];
                 Dictionary<Chapter, List<Question>> final = ColsArrayToChapterDictionary(mSurvey);
 
                 // A questionnaire export has no real respondent. The dummy provider hands back an
@@ -244,7 +244,7 @@ namespace SurveyToGo.BuiltInProviders
         {
             try
             {
-                mHebrew = (bool)mExportProps[eExportOptions.WordLanguageINOpen.ToString()];
+                mHebrew = (bool)mExportProps[eExportOptions.IsHebrew.ToString()];
             }
             catch { }
         }
@@ -452,8 +452,8 @@ namespace SurveyToGo.BuiltInProviders
             string sResult = Question.GetQuestionText(mTextType, inQues, inIterationIdx);
             if (ExportAllQuestionVariableData && inQues.Exportable)
             {
-                if (inQues.IsTopicsQuestion || inQues.QuestionType == eQuestionType.IndepthTime
-                    || inQues.QuestionType == eQuestionType.Barcode || inQues.QuestionType == eQuestionType.Instructions)
+                if (inQues.IsTopicsQuestion || inQues.QuestionType == eQuestionType.eqtStopper
+                    || inQues.QuestionType == eQuestionType.eqtMultimedia || inQues.QuestionType == eQuestionType.eqtNoQuestion)
                 {
                     //Do nothing
                 }
@@ -462,7 +462,7 @@ namespace SurveyToGo.BuiltInProviders
                     // && binds tighter than ||, so this reads as (Multichoice and coded
                     // separately) or (MultichoiceWithFilter, not exported both ways, and coded
                     // separately).
-                    if (inQues.QuestionType == eQuestionType.Multichoice && inQues.CodeAnsSepartly || (inQues.QuestionType == eQuestionType.MultichoiceWithFilter && inQues.ExportBothWays == false && inQues.CodeAnsSepartly))
+                    if (inQues.QuestionType == eQuestionType.eqtMultiSelect && inQues.CodeAnsSepartly || (inQues.QuestionType == eQuestionType.eqtMassiveMultiSelect && inQues.ExportBothWays == false && inQues.CodeAnsSepartly))
                     {
                         //Do nothing
                     }
@@ -528,10 +528,10 @@ namespace SurveyToGo.BuiltInProviders
 
             if (ExportAllQuestionVariableData && inQues.Exportable)
             {
-                if (inQues.QuestionType != eQuestionType.IndepthTime && inQues.QuestionType != eQuestionType.Barcode &&
-                    inQues.QuestionType != eQuestionType.Instructions &&
-                    !(inQues.QuestionType == eQuestionType.Multichoice && inQues.CodeAnsSepartly) &&
-                    (inQues.QuestionType != eQuestionType.MultichoiceWithFilter || !inQues.ExportBothWays && !inQues.CodeAnsSepartly))
+                if (inQues.QuestionType != eQuestionType.eqtStopper && inQues.QuestionType != eQuestionType.eqtMultimedia &&
+                    inQues.QuestionType != eQuestionType.eqtNoQuestion &&
+                    !(inQues.QuestionType == eQuestionType.eqtMultiSelect && inQues.CodeAnsSepartly) &&
+                    (inQues.QuestionType != eQuestionType.eqtMassiveMultiSelect || !inQues.ExportBothWays && !inQues.CodeAnsSepartly))
                 {
                     // Example: an answer with coding 2 and text "Yes" becomes "<2> Yes".
                     sResult = "<" + inAnswer.Coding + "> " + sResult;

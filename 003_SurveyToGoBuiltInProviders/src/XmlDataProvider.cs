@@ -4,7 +4,6 @@ using System.Text;
 using SurveyToGo.Logic;
 using System.IO;
 using System.Xml;
-using SurveyToGo.Base;
 
 namespace SurveyToGo.BuiltInProviders
 {
@@ -172,7 +171,7 @@ namespace SurveyToGo.BuiltInProviders
             // An answer with no A_1 question ID is returned uninitialised.
             if (qid != -1)
             {
-                ans.Init(qid, subjectId, atext, ctext, otext, atext == null ? true : false, q_ex_id, instance, topicScaleID);
+                ans.Init(qid, subjectId, atext, ctext, otext, atext == null ? true : false, q_ex_id, topicScaleID, instance);
             }
 
             return ans;

@@ -322,11 +322,11 @@ namespace SurveyToGo.BuiltInProviders
         {
             try
             {
-                mHideNulls = (bool)mExportProps[eExportOptions.HideNulls.ToString()];
+                mHideNulls = (bool)mExportProps[eExportOptions.HideNullAnswers.ToString()];
                 mExportComments = (bool)mExportProps[eExportOptions.ExportComments.ToString()];
                 mQuestionAttachmentsInAnswers = (bool)mExportProps[eExportOptions.QuestionAttachmentsInAnswers.ToString()];
                 mUseAttachmentNameAsLink = (bool)mExportProps[eExportOptions.UseAttachmentNameAsLink.ToString()];
-                mEmbbedImages = (bool)mExportProps[eExportOptions.EmbbedExportedImages.ToString()];
+                mEmbbedImages = (bool)mExportProps[eExportOptions.EmbbedImages.ToString()];
                 // Embedded image size defaults to 350 by 300 when these options cannot be read.
                 mEmbbedImageWidth = (int)mExportProps[eExportOptions.EmbbedImageWidth.ToString()];
                 mEmbbedImageHeight = (int)mExportProps[eExportOptions.EmbbedImageHeight.ToString()];
@@ -523,9 +523,9 @@ namespace SurveyToGo.BuiltInProviders
 
             // The option may be missing from the property bag, so it is looked up before casting;
             // the default is the regular layout.
-            if (mExportProps.Contains(eExportOptions.RenderExtraFieldTitles.ToString()))
+            if (mExportProps.Contains(eExportOptions.XMLSbjFieldsAsExtra.ToString()))
             {
-                renderAttrb = (bool)mExportProps[eExportOptions.RenderExtraFieldTitles.ToString()];
+                renderAttrb = (bool)mExportProps[eExportOptions.XMLSbjFieldsAsExtra.ToString()];
             }
 
             if (!renderAttrb)
@@ -544,9 +544,9 @@ namespace SurveyToGo.BuiltInProviders
 
             // Defaults to true when the option is missing, so each element then gets a Field
             // attribute with the column title.
-            if (mExportProps.Contains(eExportOptions.UseExtraFieldNames.ToString()))
+            if (mExportProps.Contains(eExportOptions.XMLSbjFieldNames.ToString()))
             {
-                addColTitleAttrb = (bool)mExportProps[eExportOptions.UseExtraFieldNames.ToString()];
+                addColTitleAttrb = (bool)mExportProps[eExportOptions.XMLSbjFieldNames.ToString()];
             }
 
             foreach (var prop in inProps)
@@ -742,7 +742,7 @@ namespace SurveyToGo.BuiltInProviders
             ShortSubjectAnswer[] shortAnswer;
 
             // Complex questions are never hidden as null answers
-            if (inQues.QuestionType != eQuestionType.Complex)
+            if (inQues.QuestionType != eQuestionType.eqtNoQuestion)
             {
                 // inIgnoreIsNull forces the question to be written even if it is null and nulls
                 // are hidden.
@@ -788,7 +788,7 @@ namespace SurveyToGo.BuiltInProviders
             mXmlWriter.WriteElementString(kQuestionVariable, inQues.VariableName);
             mXmlWriter.WriteElementString(kQuestionType, inQues.QuestionType.ToString());
 
-            if (inQues.QuestionType == eQuestionType.Complex)
+            if (inQues.QuestionType == eQuestionType.eqtNoQuestion)
             {
                 //Render empty value for complex questions
                 mXmlWriter.WriteElementString(kQuestionAnswer, " ");
@@ -797,7 +797,7 @@ namespace SurveyToGo.BuiltInProviders
             switch (inQues.QuestionType)
             {
                 // Case for closed questions
-                case eQuestionType.MultiHorizontal: 
+                case eQuestionType.eqtAmerican: 
                     {
                         shortAnswer = inQues.GetShortSubjectAnswers(true, mTextType, inSubjectAnser, mHideNulls, true, inIgnoreIsNull); 
                         if (shortAnswer != null && shortAnswer.Length > 0)
@@ -822,8 +822,8 @@ namespace SurveyToGo.BuiltInProviders
                     }
 
                 // Case for multiple response questions, the checked values are comma separated
-                case eQuestionType.MultiVertical:
-                case eQuestionType.GeneralMultipleResponse:
+                case eQuestionType.eqtMultiSelect:
+                case eQuestionType.eqtMassiveMultiSelect:
                     {
                         // Any failure while building the list is swallowed; elements already
                         // started inside this block are left as written.
@@ -858,10 +858,10 @@ namespace SurveyToGo.BuiltInProviders
                         break;
                     }
 
-                case eQuestionType.DropDown:
-                case eQuestionType.SingleHorizontal:
-                case eQuestionType.SingleVertical:
-                case eQuestionType.Opinion:
+                case eQuestionType.eqtNumeric:
+                case eQuestionType.eqtYesNo:
+                case eQuestionType.eqtExpression:
+                case eQuestionType.eqtScale:
                     {                        
                         shortAnswer = inQues.GetShortSubjectAnswers(true, mTextType, inSubjectAnser, mHideNulls, true, inIgnoreIsNull);
 
@@ -874,7 +874,7 @@ namespace SurveyToGo.BuiltInProviders
                     }
 
                 // Case for DateTime question
-                case eQuestionType.DateTime:
+                case eQuestionType.eqtDateTime:
                     {
                         // put the date time precision as an element
                         mXmlWriter.WriteElementString(kQuestionDateTimeType, inQues.DateTimeFormat.ToString());
@@ -890,7 +890,7 @@ namespace SurveyToGo.BuiltInProviders
                     }
 
                 // Case for open questions
-                case eQuestionType.OpenEnd:
+                case eQuestionType.eqtFreeText:
                     {
                         // In case it is not a signature question we need to render the asnwers
                         // because for signature there are usually no topics or for paint on image
@@ -937,11 +937,11 @@ namespace SurveyToGo.BuiltInProviders
                 // Case for topic only question
                 // Also Case Mix question
                 // Also case for ranking question
-                case eQuestionType.Specify:
-                case eQuestionType.MixedOpenEnd:
-                case eQuestionType.NumericGrid:
-                case eQuestionType.Mix:
-                case eQuestionType.Ranking:
+                case eQuestionType.eqtCounters:
+                case eQuestionType.eqtMultiText:
+                case eQuestionType.eqtMultiNumeric:
+                case eQuestionType.eqtMatrix:
+                case eQuestionType.eqtRating:
                     {
                         shortAnswer = inQues.GetShortSubjectAnswers(true, mTextType, inSubjectAnser, mHideNulls, true, inIgnoreIsNull);
                         if (shortAnswer != null)
@@ -966,7 +966,7 @@ namespace SurveyToGo.BuiltInProviders
                     }
 
                 // Case for topics with comments
-                case eQuestionType.SingleVerticalWithComment:
+                case eQuestionType.eqtMultiTopics:
                     {
                         shortAnswer = inQues.GetShortSubjectAnswers(true, mTextType, inSubjectAnser, mHideNulls, true, inIgnoreIsNull);
                         if (shortAnswer != null)
@@ -1269,7 +1269,7 @@ namespace SurveyToGo.BuiltInProviders
                             // Only images that are neither links nor archived get embedded;
                             // everything else falls through to the plain list, so turning on
                             // embedding never drops an attachment.
-                            if (mEmbbedImages && attRow.Type == ServerClientEnums.eAttachmentType.Image && !attRow.IsLink && !attRow.IsArchived)
+                            if (mEmbbedImages && attRow.Type == ServerClientEnums.eAttachmentType.Picture && !attRow.IsLink && !attRow.IsArchived)
                             {
                                 atEmbeded.Add(attRow);
                             }
@@ -1281,7 +1281,7 @@ namespace SurveyToGo.BuiltInProviders
                         }
                         else if (inIterationIdx.Value == attRow.IterationIdx)
                         {
-                            if (mEmbbedImages && attRow.Type == ServerClientEnums.eAttachmentType.Image && !attRow.IsLink && !attRow.IsArchived)
+                            if (mEmbbedImages && attRow.Type == ServerClientEnums.eAttachmentType.Picture && !attRow.IsLink && !attRow.IsArchived)
                             {
                                 atEmbeded.Add(attRow);
                             }
@@ -1540,8 +1540,8 @@ namespace SurveyToGo.BuiltInProviders
                 // empty instead of null, so the field is still rendered.
                 mVal = string.Empty;
 
-                if (mCol == eExtraColumns.BeginDate || mCol == eExtraColumns.ENDDATE || mCol == eExtraColumns.ExportedDate ||
-                    mCol == eExtraColumns.UploadTime || mCol == eExtraColumns.DownloadDateTime)
+                if (mCol == eExtraColumns.VisitStart || mCol == eExtraColumns.VisitEnd || mCol == eExtraColumns.Date ||
+                    mCol == eExtraColumns.Upload || mCol == eExtraColumns.ReviewTime)
                 {
                     try
                     {

@@ -56,6 +56,8 @@ namespace SurveyToGo.Logic
         protected double mQAScore = -1;
         protected double mLatitude = double.NaN;
         protected double mLongitude = double.NaN;
+        /// <summary>OrigUTCMins when no time zone was recorded.</summary>
+        public enum eFreeSubjOrigUtcVal { kLongTimeZone = Int16.MaxValue }
         protected Int16 mOrigUTCMins = Int16.MaxValue;
         protected string mFreeScenarioName = string.Empty;
         protected int mServerID = -1;

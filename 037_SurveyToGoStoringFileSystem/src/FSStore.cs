@@ -388,7 +388,7 @@ namespace SurveyToGo.Storing.FileSystem
 		{
 			get
 			{
-				return null;
+				return new ISurveyStoreSurvey[0];
 			}
 		}
 

@@ -571,7 +571,7 @@ namespace SurveyToGo.Storing.FileSystem
 
         public ISurveyStoreFolder[] Folders
         {
-            get { return null; }
+            get { return new ISurveyStoreFolder[0]; }
         }
 
         public ISurveyStoreFolder LocateFolder(Guid inSurveyId, bool inIncludeDeleted)

@@ -2,14 +2,13 @@ using System;
 using System.Text;
 using System.IO;
 using System.Data;
-using System.Data.OleDb;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using NorsaVia.Logic;
-using NorsaVia.Storing;
-using NorsaVia.Providers;
+using SurveyToGo.Logic;
+using SurveyToGo.Storing;
+using SurveyToGo.Providers;
 
-namespace NorsaVia.BuiltInProviders
+namespace SurveyToGo.BuiltInProviders
 {
     public abstract class ResultsExporter
     {
@@ -91,8 +90,8 @@ namespace NorsaVia.BuiltInProviders
 
         protected bool GetIsToExport(Question inQuestion)
         {
-            bool textQues = inQuestion != null && ((inQuestion.QuestionType == eQuestionType.OpenText) ||
-                (inQuestion.QuestionType == eQuestionType.GridText));
+            bool textQues = inQuestion != null && ((inQuestion.QuestionType == eQuestionType.eqtFreeText) ||
+                (inQuestion.QuestionType == eQuestionType.eqtMultiText));
 
             bool doNotExportText = GetIsDoNotExportText();
             return inQuestion != null && inQuestion.Exportable && !(textQues && doNotExportText);
@@ -100,14 +99,14 @@ namespace NorsaVia.BuiltInProviders
 
         protected bool GetIsDoNotExportText()
         {
-            return mExportProps.Contains(eExportOptions.DoNotExportText.ToString()) &&
-                (bool)mExportProps[eExportOptions.DoNotExportText.ToString()];
+            return mExportProps.Contains(eExportOptions.DoNotExportTextQuestions.ToString()) &&
+                (bool)mExportProps[eExportOptions.DoNotExportTextQuestions.ToString()];
         }
 
         protected bool GetIsDoNotExpOtherSpec()
         {
-            return mExportProps.Contains(eExportOptions.DoNotExportOtherSpec.ToString()) &&
-                (bool)mExportProps[eExportOptions.DoNotExportOtherSpec.ToString()];
+            return mExportProps.Contains(eExportOptions.DoNotExportOtherSpecify.ToString()) &&
+                (bool)mExportProps[eExportOptions.DoNotExportOtherSpecify.ToString()];
         }
 
         private enum eColTitleParts
@@ -164,7 +163,7 @@ namespace NorsaVia.BuiltInProviders
                     if (lColID <= (int)SurveyXmlConstants.SpecialColValue.kExtra)
                     {
                         int lExtraCol = lColID / (int)SurveyXmlConstants.SpecialColValue.kExtra - 1;
-                        if (lExtraCol < (int)eExtraColumns.NotExport)  // there is "nonames" we do not want to render
+                        if (lExtraCol < (int)eExtraColumns.Last)  // there is "nonames" we do not want to render
                         {
                             eExtraColumns lecolid = (eExtraColumns)lExtraCol;
                             eExtraColumnTitles ltitcolid = (eExtraColumnTitles)lExtraCol;
@@ -175,7 +174,7 @@ namespace NorsaVia.BuiltInProviders
                             // The score index is the decoded index minus NotExport, and it indexes
                             // the non-QA scores array. The same array must be passed to the row
                             // renderers.
-                            int lScoreCol = lExtraCol - (int)eExtraColumns.NotExport;
+                            int lScoreCol = lExtraCol - (int)eExtraColumns.Last;
                             RenderScoreTitle(inScores[lScoreCol]);
                         }
                     }
@@ -283,7 +282,7 @@ namespace NorsaVia.BuiltInProviders
                     if (lColID <= (int)SurveyXmlConstants.SpecialColValue.kExtra)
                     {
                         int lExtraCol = lColID / (int)SurveyXmlConstants.SpecialColValue.kExtra - 1;
-                        if (lExtraCol < (int)eExtraColumns.NotExport)  // there is "nonames" we do not want to render
+                        if (lExtraCol < (int)eExtraColumns.Last)  // there is "nonames" we do not want to render
                         {
                             eExtraColumns lecolid = (eExtraColumns)lExtraCol;
                             eExtraColumnTitles ltitcolid = (eExtraColumnTitles)lExtraCol;
@@ -291,7 +290,7 @@ namespace NorsaVia.BuiltInProviders
                         }
                         else
                         {
-                            int lScoreCol = lExtraCol - (int)eExtraColumns.NotExport;
+                            int lScoreCol = lExtraCol - (int)eExtraColumns.Last;
                             RenderScoreTitle(inScores[lScoreCol]);
                         }
                     }
@@ -474,7 +473,7 @@ namespace NorsaVia.BuiltInProviders
 
         private void DoRenderQuestionTitle(Question inQues, string inColTitleFormat, int inIterationIndex)
         {
-            if (inQues.QuestionType != eQuestionType.MultiMedia || ExportMultimedia)
+            if (inQues.QuestionType != eQuestionType.eqtMultimedia || ExportMultimedia)
             {
                 RenderQuestionTitle(inQues, inColTitleFormat, inIterationIndex);
             }
@@ -488,12 +487,12 @@ namespace NorsaVia.BuiltInProviders
         {
             switch (inQues.QuestionType)
             {
-                case eQuestionType.MultiMedia:
+                case eQuestionType.eqtMultimedia:
                     DoAddColumnName(GetTitle(inQues, inColTitleFormat, inIterationIndex), inQues.QuestionType, inQues, null, null, false, inIterationIndex);
                     mCurrCol++;
                     break;
 
-                case eQuestionType.OpenText:
+                case eQuestionType.eqtFreeText:
                     if (inQues.Topics.Count == 0 || inQues.ExportTopicsUnSplited)
                     {
                         string lColTitleFormat = GetTitle(inQues, inColTitleFormat, inIterationIndex);
@@ -531,7 +530,7 @@ namespace NorsaVia.BuiltInProviders
                     }
                     break;
 
-                case eQuestionType.SingleChoice:
+                case eQuestionType.eqtAmerican:
                     if (!inQues.CodeAnsSepartly && !AlwaysCodeAmericanSeperatly)
                     {
                         string lColTitleFormat = GetTitle(inQues, inColTitleFormat, inIterationIndex);
@@ -552,13 +551,13 @@ namespace NorsaVia.BuiltInProviders
                     {
                         // Separately coded single choice falls through to the per-answer layout of
                         // multi choice.
-                        goto case eQuestionType.MultiChoice;
+                        goto case eQuestionType.eqtMultiSelect;
                     }
-                case eQuestionType.OpenNumeric:
-                case eQuestionType.NumericInput:
-                case eQuestionType.Times:
-                case eQuestionType.DateTimeInput:
-                case eQuestionType.TextInput:
+                case eQuestionType.eqtScale:
+                case eQuestionType.eqtNumeric:
+                case eQuestionType.eqtYesNo:
+                case eQuestionType.eqtDateTime:
+                case eQuestionType.eqtExpression:
                     {
                         string lColTitleFormat = GetTitle(inQues, inColTitleFormat, inIterationIndex);
                         DoAddColumnName(lColTitleFormat, inQues.QuestionType, inQues, null, null, false, inIterationIndex);
@@ -568,12 +567,11 @@ namespace NorsaVia.BuiltInProviders
                     }
                     break;
 
-                case eQuestionType.GridSingleChoice:
-                case eQuestionType.GridMultiChoice:
-                case eQuestionType.GridNumeric:
-                case eQuestionType.GridOpenNumeric:
-                case eQuestionType.GridDateTimeInput:
-                case eQuestionType.GridText:
+                case eQuestionType.eqtMultiTopics:
+                case eQuestionType.eqtMultiNumeric:
+                case eQuestionType.eqtMatrix:
+                case eQuestionType.eqtStopper:
+                case eQuestionType.eqtMultiText:
                     foreach (Topic lTop in inQues.Topics)
                     {
                         if (lTop.IsActive)
@@ -586,7 +584,7 @@ namespace NorsaVia.BuiltInProviders
                         }
                     }
                     break;
-                case eQuestionType.MultiStopper:
+                case eQuestionType.eqtCounters:
                     foreach (Topic lTopic in inQues.Topics)
                     {
                         if (lTopic.IsActive)
@@ -608,8 +606,8 @@ namespace NorsaVia.BuiltInProviders
                         AddCommentTitle(inQues, lColTitleFormat);
                     }
                     break;
-                case eQuestionType.MultiChoice:
-                case eQuestionType.MultiText:
+                case eQuestionType.eqtMultiSelect:
+                case eQuestionType.eqtRating:
                     bool lOtherAlreadyAdded = false;
                     // Coded mode gives one 0/1 column per active answer. The other-specify text
                     // goes right after its answer, or after all answers when OtherSpecAtEnd is
@@ -656,7 +654,7 @@ namespace NorsaVia.BuiltInProviders
                         }
                     }
 
-                    if (inQues.QuestionType == eQuestionType.MultiChoice || inQues.QuestionType == eQuestionType.MultiText)
+                    if (inQues.QuestionType == eQuestionType.eqtMultiSelect || inQues.QuestionType == eQuestionType.eqtRating)
                     {
                         // Ordered mode gives columns "_O1".."_On". Here n is RangeMax, or the
                         // active answer count when RangeMax is 1 or less. Example: RangeMax 3
@@ -695,7 +693,7 @@ namespace NorsaVia.BuiltInProviders
                     }
                     break;
 
-                case eQuestionType.SkipNote:
+                case eQuestionType.eqtNoQuestion:
                     break;
                 default:
                     break;
@@ -776,10 +774,10 @@ namespace NorsaVia.BuiltInProviders
             object lCellVal = null;
             switch (inExtraCol)
             {
-                case eExtraColumns.SubjectID:
+                case eExtraColumns.SubjectNum:
                     lCellVal = inSubject.ID;
                     break;
-                case eExtraColumns.FilteredOut:
+                case eExtraColumns.Filtered:
                     lCellVal = inSubject.FilteredOut;
                     // A positive FilteredOut holds a question id. It is exported as the question's
                     // 1-based position when that question exists; otherwise the raw value is kept.
@@ -790,23 +788,23 @@ namespace NorsaVia.BuiltInProviders
                             lCellVal = lQues.mIdx + 1;
                     }
                     break;
-                case eExtraColumns.SubmitTime:
+                case eExtraColumns.Date:
                     lCellVal = inSubject.mTimeStamp.ToString("yyyy-MM-dd HH:mm:ss");
                     break;
                 case eExtraColumns.SurveyorName:
                     lCellVal = ((inSubject.SurveyorName != null) ? inSubject.SurveyorName : GetSurveyorNameByID(inSubject.mSurveyorID));
                     break;
-                case eExtraColumns.Name:
+                case eExtraColumns.SubjectName:
                     lCellVal = inSubject.mName.Trim();
                     break;
-                case eExtraColumns.UniqueID:
+                case eExtraColumns.UserUnique:
                     lCellVal = inSubject.UserUnique.Trim();
                     break;
-                case eExtraColumns.SessionTime:
+                case eExtraColumns.Duration:
                     // The session time is SubmitTime minus the timestamp, as a TimeSpan.
                     lCellVal = inSubject.SubmitTime - inSubject.mTimeStamp;
                     break;
-                case eExtraColumns.DownloadTime:
+                case eExtraColumns.Upload:
                     {
                         DateTime lTime = inSubject.UploadTime;
                         lCellVal = lTime.ToString("yyyy-MM-dd HH:mm:ss");
@@ -827,10 +825,10 @@ namespace NorsaVia.BuiltInProviders
                         lCellVal = lTime.ToString("yyyy-MM-dd HH:mm:ss");
                     }
                     break;
-                case eExtraColumns.IsComplete:
+                case eExtraColumns.Completed:
                     lCellVal = inSubject.Completed;
                     break;
-                case eExtraColumns.LastQuestionIndex:
+                case eExtraColumns.StopQuestion:
                     // The last question is exported only for incomplete subjects, as a 1-based
                     // index.
                     if (!inSubject.Completed)
@@ -838,14 +836,14 @@ namespace NorsaVia.BuiltInProviders
                         lCellVal = inSubject.LastVisitedQuesIdx + 1;
                     }
                     break;
-                case eExtraColumns.IsTest:
+                case eExtraColumns.SubjectMode:
                     lCellVal = inSubject.Test;
                     break;
-                case eExtraColumns.gpsLong:
+                case eExtraColumns.Longitude:
                     if (!Double.IsNaN(inSubject.Longitude))
                         lCellVal = inSubject.Longitude;
                     break;
-                case eExtraColumns.gpsLat:
+                case eExtraColumns.Latitude:
                     if (!Double.IsNaN(inSubject.Latitude))
                         lCellVal = inSubject.Latitude;
                     break;
@@ -859,7 +857,7 @@ namespace NorsaVia.BuiltInProviders
                     }
 
                     break;
-                case eExtraColumns.SubjectTimeZone:
+                case eExtraColumns.OrigUTCMins:
                     // The offset in minutes is shown in hours, with a "+" for positive values.
                     // Example: 150 gives "+2.5", -300 gives "-5", and 0 gives "0". The
                     // kLongTimeZone value leaves the cell null.
@@ -870,7 +868,7 @@ namespace NorsaVia.BuiltInProviders
                         lCellVal = lTimeZoneStr;
                     }
                     break;
-                case eExtraColumns.QAPoints:
+                case eExtraColumns.QAScore:
                     // NaN or -1 means there is no QA score, so the cell stays null.
                     if (!double.IsNaN(inSubject.QAScore) &&
                         inSubject.QAScore != -1)
@@ -904,10 +902,10 @@ namespace NorsaVia.BuiltInProviders
                 case eExtraColumns.RunningIndex:
                     lCellVal = inSubject.RunningIndex;
                     break;
-                case eExtraColumns.DeviceType:
+                case eExtraColumns.SurveyDeviceIndex:
                     lCellVal = inSubject.GetSurveyDisplayDeviceIndex();
                     break;
-                case eExtraColumns.CountryCode:
+                case eExtraColumns.DeviceIndex:
                     lCellVal = inSubject.GetDisplayDeviceIndex();
                     break;
                 case eExtraColumns.LocationName:
@@ -940,7 +938,7 @@ namespace NorsaVia.BuiltInProviders
 
         private void DoRenderSubjectAnswer(Question inQues, SubjectAnswer inSubjectAnswer, bool inIgnoreIsNull, int inIterationIdx)
         {
-            if (inQues.QuestionType != eQuestionType.MultiMedia || ExportMultimedia)
+            if (inQues.QuestionType != eQuestionType.eqtMultimedia || ExportMultimedia)
             {
                 RenderSubjectAnswer(inQues, inSubjectAnswer, inIgnoreIsNull, inIterationIdx);
             }
@@ -959,13 +957,13 @@ namespace NorsaVia.BuiltInProviders
             int lCurTopic = 0;
             switch (inQues.QuestionType)
             {
-                case eQuestionType.MultiMedia:
+                case eQuestionType.eqtMultimedia:
                     SetCell(string.Empty, typeof(string));
                     mCurrCol++;
                     break;
-                case eQuestionType.OpenNumeric:
-                case eQuestionType.NumericInput:
-                case eQuestionType.Times:
+                case eQuestionType.eqtScale:
+                case eQuestionType.eqtNumeric:
+                case eQuestionType.eqtYesNo:
                     try
                     {
                         SetCell(GetSubjectAnswer(inSubjectAnswer, inIgnoreIsNull, inQues.MissingValue), typeof(double));
@@ -981,7 +979,7 @@ namespace NorsaVia.BuiltInProviders
                     if (lSetCell)
                     { mCurrCol++; }
                     break;
-                case eQuestionType.OpenText:
+                case eQuestionType.eqtFreeText:
                     try
                     {
                         if (inQues.Topics.Count == 0 || inQues.ExportTopicsUnSplited)
@@ -1045,7 +1043,7 @@ namespace NorsaVia.BuiltInProviders
                         }
                     }
                     break;
-                case eQuestionType.GridNumeric:
+                case eQuestionType.eqtMultiNumeric:
                     // render a cell number for each topic
                     lCurTopic = 0;
                     for (i = 0; i < inQues.Topics.Count; i++)
@@ -1076,7 +1074,7 @@ namespace NorsaVia.BuiltInProviders
                         }
                     }
                     break;
-                case eQuestionType.MultiStopper:
+                case eQuestionType.eqtCounters:
                     string lUnsplittedIntervals = null;
                     Dictionary<int, StringBuilder> lSplittedIntervals = null;
                     if (inQues.KeepCounterTimes && !string.IsNullOrEmpty(inSubjectAnswer.AdditionalText))
@@ -1137,7 +1135,7 @@ namespace NorsaVia.BuiltInProviders
                         mCurrCol++;
                     }
                     break;
-                case eQuestionType.TextInput:
+                case eQuestionType.eqtExpression:
                     try
                     {
                         SetCell(GetSubjectAnswer(inSubjectAnswer, inIgnoreIsNull, inQues.MissingValue), typeof(string));
@@ -1153,8 +1151,8 @@ namespace NorsaVia.BuiltInProviders
                     { mCurrCol++; }
                     break;
 
-                case eQuestionType.MultiChoice:
-                case eQuestionType.MultiText:
+                case eQuestionType.eqtMultiSelect:
+                case eQuestionType.eqtRating:
                     bool lOtherAlredyRendered = false;
                     if (inQues.ExportBothWays || inQues.CodeAnsSepartly)
                     {
@@ -1311,7 +1309,7 @@ namespace NorsaVia.BuiltInProviders
                     { mCurrCol++; }
                     break;
 
-                case eQuestionType.GridOpenNumeric:
+                case eQuestionType.eqtMatrix:
                     // render a cell number for each topic
                     lCurTopic = 0;
                     for (i = 0; i < inQues.Topics.Count; i++)
@@ -1343,7 +1341,7 @@ namespace NorsaVia.BuiltInProviders
                     }
                     break;
 
-                case eQuestionType.GridMultiChoice:
+                case eQuestionType.eqtMultiTopics:
                     // render a cell for each topic
                     lCurTopic = 0;
                     for (i = 0; i < inQues.Topics.Count; i++)
@@ -1390,7 +1388,7 @@ namespace NorsaVia.BuiltInProviders
                     }
                     break;
 
-                case eQuestionType.GridText:
+                case eQuestionType.eqtMultiText:
                     lCurTopic = 0;
                     for (i = 0; i < inQues.Topics.Count; i++)
                     {
@@ -1419,7 +1417,7 @@ namespace NorsaVia.BuiltInProviders
                     }
                     break;
                     
-                case eQuestionType.DateTimeInput:
+                case eQuestionType.eqtDateTime:
                     try
                     {
                         lCellVal = inSubjectAnswer.IsNullAnswer && !inIgnoreIsNull ?
@@ -1437,7 +1435,7 @@ namespace NorsaVia.BuiltInProviders
                     { mCurrCol++; }
                     break;
 
-                case eQuestionType.GridDateTimeInput:
+                case eQuestionType.eqtStopper:
                     lCurTopic = 0;
                     for (i = 0; i < inQues.Topics.Count; i++)
                     {
@@ -1469,7 +1467,7 @@ namespace NorsaVia.BuiltInProviders
                     }
                     break;
 
-                case eQuestionType.SingleChoice:
+                case eQuestionType.eqtAmerican:
                     if (inQues.CodeAnsSepartly || AlwaysCodeAmericanSeperatly)
                     {
                         Answer lAnsterAtEnd = null;
@@ -1652,7 +1650,6 @@ namespace NorsaVia.BuiltInProviders
                     if (lSetCell)
                     { mCurrCol++; }
                     break;
-                case eQuestionType.GridSingleChoice:
                     // render a cell number for each topic
                     for (i = 0; i < inQues.Topics.Count; i++)
                     {
@@ -1710,10 +1707,10 @@ namespace NorsaVia.BuiltInProviders
             {
                 switch (inFormat)
                 {
-                    case eDateTimeFormat.Date:
+                    case eDateTimeFormat.OnlyDate:
                         lRes = inDateTime.ToShortDateString();
                         break;
-                    case eDateTimeFormat.Time:
+                    case eDateTimeFormat.OnlyTime:
                         if (inIsSpan)
                         {
                             lRes = inHasSeconds ? inDateTime.ToString("HH:mm:ss") : inDateTime.ToString("HH:mm");
@@ -1723,7 +1720,7 @@ namespace NorsaVia.BuiltInProviders
                             lRes = inHasSeconds ? inDateTime.ToLongTimeString() : inDateTime.ToShortTimeString();
                         }
                         break;
-                    case eDateTimeFormat.DateTime:
+                    case eDateTimeFormat.DateAndTime:
                         lRes = inDateTime.ToString();
                         break;
                 }
@@ -1959,7 +1956,7 @@ namespace NorsaVia.BuiltInProviders
         {
             get
             {
-                return (bool)mExportProps[eExportOptions.FlatChapters.ToString()];
+                return (bool)mExportProps[eExportOptions.FlatChapterHierarchy.ToString()];
             }
         }
 
@@ -1983,7 +1980,7 @@ namespace NorsaVia.BuiltInProviders
 
             // These option keys are unboxed directly, so they must be present with the right type
             // or an exception is thrown.
-            mTextType = (eTextType)(int)mExportProps[eExportOptions.TextTypeExport.ToString()];
+            mTextType = (eTextType)(int)mExportProps[eExportOptions.TextType.ToString()];
             
 			int[] lColsArray = (int[])mExportProps[eExportPropsKeys.ColsArray.ToString()];
             try
@@ -2007,13 +2004,13 @@ namespace NorsaVia.BuiltInProviders
                     GetAttachTable(mSurvey.ID, lSubjIDs);
                 }
 
-                bool lRenderOpenTexts = (bool)mExportProps[eExportOptions.RenderRawData.ToString()];
+                bool lRenderOpenTexts = (bool)mExportProps[eExportOptions.IgnoreIsNull.ToString()];
                 bool lRenderByChapters = !FlatChapters;
                 int lSubjectCount = inDataProvider.GetSubjectIDs().Length;
                 // Rows take 30 points of progress, or 20 when attachments are also exported.
                 // Example: 5 of 10 subjects with 30 gives 70 + 15 = 85.
                 int lResultsPercent = 30;
-                if ((bool)mExportProps[eResultsOptions.ExpTotalAtt.ToString()] || (bool)mExportProps[eResultsOptions.ExpIndividualAtts.ToString()])
+                if ((bool)mExportProps[eResultsOptions.ExportResultAttachments.ToString()] || (bool)mExportProps[eResultsOptions.ExportResultAttachmentList.ToString()])
                 {
                     lResultsPercent = 20;
                 }
@@ -2062,7 +2059,7 @@ namespace NorsaVia.BuiltInProviders
                     }
                 }
 
-                if ((bool)mExportProps[eResultsOptions.ExpTotalAtt.ToString()])
+                if ((bool)mExportProps[eResultsOptions.ExportResultAttachments.ToString()])
                 {
                     if (lContinue)
                     {
@@ -2070,11 +2067,11 @@ namespace NorsaVia.BuiltInProviders
                         {
                             inProgressViewer.StatusChanged("Exporting survey result attachments...");
                         }
-                        lContinue = ExportAttachments(mSurvey.ID, lSubjIDs, (bool)mExportProps[eExportOptions.OverwriteFiles.ToString()]);
+                        lContinue = ExportAttachments(mSurvey.ID, lSubjIDs, (bool)mExportProps[eExportOptions.OverrideAttachmentFiles.ToString()]);
                     }
                 }
 
-                if ((bool)mExportProps[eResultsOptions.ExpIndividualAtts.ToString()])
+                if ((bool)mExportProps[eResultsOptions.ExportResultAttachmentList.ToString()])
                 {
                     if (lContinue)
                     {
@@ -2185,14 +2182,14 @@ namespace NorsaVia.BuiltInProviders
                     if (lColID <= (int)SurveyXmlConstants.SpecialColValue.kExtra)
                     {
                         int lExtraCol = lColID / (int)SurveyXmlConstants.SpecialColValue.kExtra - 1;
-                        if (lExtraCol < (int)eExtraColumns.NotExport)  // there is "nonames" we do not want to render
+                        if (lExtraCol < (int)eExtraColumns.Last)  // there is "nonames" we do not want to render
                         {
                             eExtraColumns lecolid = (eExtraColumns)lExtraCol;
                             RenderSubjectExtraCol(inSurvey, lecolid, lSubj);
                         }
                         else
                         {
-                            int lScoreCol = lExtraCol - (int)eExtraColumns.NotExport;
+                            int lScoreCol = lExtraCol - (int)eExtraColumns.Last;
                             decimal lScoreVal = 0;
                             // A score with no value still writes an empty cell, so the columns
                             // stay aligned.
@@ -2321,14 +2318,14 @@ namespace NorsaVia.BuiltInProviders
                     if (lColID <= (int)SurveyXmlConstants.SpecialColValue.kExtra)
                     {
                         int lExtraCol = lColID / (int)SurveyXmlConstants.SpecialColValue.kExtra - 1;
-                        if (lExtraCol < (int)eExtraColumns.NotExport)  // there is "nonames" we do not want to render
+                        if (lExtraCol < (int)eExtraColumns.Last)  // there is "nonames" we do not want to render
                         {
                             eExtraColumns lecolid = (eExtraColumns)lExtraCol;
                             RenderSubjectExtraCol(inSurvey, lecolid, lSubj);
                         }
                         else
                         {
-                            int lScoreCol = lExtraCol - (int)eExtraColumns.NotExport;
+                            int lScoreCol = lExtraCol - (int)eExtraColumns.Last;
                             decimal lScoreVal = 0;
                             if (inDataProvider.GetScoreValue(scores[lScoreCol], lSubj, out lScoreVal))
                             {
@@ -2418,15 +2415,15 @@ namespace NorsaVia.BuiltInProviders
                 string lFullPathName = string.Empty;
                 int lFilesCount = 1;
                 
-                NorsaVia.WebServices.Services.DBMain.ResultFilterWire lFilter = new NorsaVia.WebServices.Services.DBMain.ResultFilterWire();
-                lFilter.Mask = NorsaVia.WebServices.Services.DBMain.eResultFilterMask.bySubjectIDs;
+                SurveyToGo.WebServices.Services.DBMain.ResultFilterWire lFilter = new SurveyToGo.WebServices.Services.DBMain.ResultFilterWire();
+                lFilter.Mask = SurveyToGo.WebServices.Services.DBMain.eResultFilterMask.SubjectIDs;
                 lFilter.SubjectIDs = subjectIDs;
                 lFilter.SurveyID = inSurveyId;
-                NorsaVia.WebServices.Services.DBMain.ResultAttachmentWireEx[] lSubjectAttachments = NorsaVia.WebServices.DBMain.Service.GetResultAttachments(lFilter, true, null);
+                SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWireEx[] lSubjectAttachments = SurveyToGo.WebServices.DBMain.Service.GetResultAttachments(lFilter, true, null);
 
                 if (lSubjectAttachments != null)
                 {
-					string lDestFolder = (string)mExportProps[eResultsOptions.OutputFolder.ToString()];
+					string lDestFolder = (string)mExportProps[eResultsOptions.ResultAttachmentsDirectory.ToString()];
 					try
 					{
 						if (!Directory.Exists(lDestFolder))
@@ -2437,7 +2434,7 @@ namespace NorsaVia.BuiltInProviders
 					}
 					catch { }
                     List<string> lCreatedFilesPaths = new List<string>();
-                    foreach (NorsaVia.WebServices.Services.DBMain.ResultAttachmentWireEx lCurrAttachment in lSubjectAttachments)
+                    foreach (SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWireEx lCurrAttachment in lSubjectAttachments)
                     {
                         if ((lCurrAttachment.Flags & (int)ServerClientEnums.eAttachmentFlags.isResultAttachment) == 0 &&
                             (lCurrAttachment.Flags & (int)ServerClientEnums.eAttachmentFlags.isNotAnswerAttachment) == 0)
@@ -2495,7 +2492,7 @@ namespace NorsaVia.BuiltInProviders
                 }
                 else
                 {
-                    throw new Exception(NorsaVia.WebServices.Assigner.AuthInfoHeader.ErrorMessage);
+                    throw new Exception(SurveyToGo.WebServices.Assigner.AuthInfoHeader.ErrorMessage);
                 }
             }
             catch (Exception lEx)
@@ -2522,7 +2519,7 @@ namespace NorsaVia.BuiltInProviders
                 {
                     byte[] lBytes;
                     int lChunkSize;
-                    lBytes = NorsaVia.WebServices.DBMain.Service.GetResultAttachmentPart(inAttachID, lOffset, 512000, out lChunkSize, out lLast);
+                    lBytes = SurveyToGo.WebServices.DBMain.Service.GetResultAttachmentPart(inAttachID, lOffset, 512000, out lChunkSize, out lLast);
                     if (lBytes != null && lBytes.Length > 0)
                     {
                         ioStream.Write(lBytes, 0, lBytes.Length);
@@ -2613,11 +2610,11 @@ namespace NorsaVia.BuiltInProviders
         {
             if (mAttachTable == null)
             {
-                NorsaVia.WebServices.Services.DBMain.ResultFilterWire lResFilterWire = new NorsaVia.WebServices.Services.DBMain.ResultFilterWire();
-                lResFilterWire.Mask = NorsaVia.WebServices.Services.DBMain.eResultFilterMask.bySubjectIDs;
+                SurveyToGo.WebServices.Services.DBMain.ResultFilterWire lResFilterWire = new SurveyToGo.WebServices.Services.DBMain.ResultFilterWire();
+                lResFilterWire.Mask = SurveyToGo.WebServices.Services.DBMain.eResultFilterMask.SubjectIDs;
                 lResFilterWire.SubjectIDs = subjectIDs;
                 lResFilterWire.SurveyID = surveyId;
-                DataSet lDataSet = NorsaVia.WebServices.DBMain.Service.GetBulkResultsParams(lResFilterWire, false,
+                DataSet lDataSet = SurveyToGo.WebServices.DBMain.Service.GetBulkResultsParams(lResFilterWire, false,
                                                                                               true, false, false, false);
                 if (lDataSet != null && lDataSet.Tables["SubjectAttachments"] != null)
                 {
@@ -2673,7 +2670,7 @@ namespace NorsaVia.BuiltInProviders
                 DataTable lXLSDataTable = null;
                 if (lDt != null)
                 {
-                    lFileInfo = new FileInfo((string)mExportProps[eResultsOptions.AttachListFileName.ToString()]);
+                    lFileInfo = new FileInfo((string)mExportProps[eResultsOptions.ResultAttachmentListPath.ToString()]);
                     outputStream = File.Create(lFileInfo.FullName);
 
                     List<int> lColsToRender = new List<int>();
@@ -2703,7 +2700,7 @@ namespace NorsaVia.BuiltInProviders
                 }
                 else
                 {
-                    throw new Exception(NorsaVia.WebServices.Assigner.AuthInfoHeader.ErrorMessage);
+                    throw new Exception(SurveyToGo.WebServices.Assigner.AuthInfoHeader.ErrorMessage);
                 }
             }
 			catch (Exception lEx)
@@ -2746,19 +2743,19 @@ namespace NorsaVia.BuiltInProviders
             {
                 switch ((ServerClientEnums.eAttachmentType)inAttachmentType)
                 {
-                    case ServerClientEnums.eAttachmentType.kAudioClip:
+                    case ServerClientEnums.eAttachmentType.Video:
                         lExt = ".avi";
                         break;
-                    case ServerClientEnums.eAttachmentType.kOther:
+                    case ServerClientEnums.eAttachmentType.None:
                         lExt = ".";
                         break;
-                    case ServerClientEnums.eAttachmentType.kPicture:
+                    case ServerClientEnums.eAttachmentType.Picture:
                         lExt = ".jpg";
                         break;
-                    case ServerClientEnums.eAttachmentType.kSound:
+                    case ServerClientEnums.eAttachmentType.Sound:
                         lExt = ".wav";
                         break;
-                    case ServerClientEnums.eAttachmentType.kTextFile:
+                    case ServerClientEnums.eAttachmentType.Text:
                         lExt = ".txt";
                         break;
                     default:

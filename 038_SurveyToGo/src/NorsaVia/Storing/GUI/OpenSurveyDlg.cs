@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using NorsaVia.Storing.WebService;
+using SurveyToGo.Storing.WebService;
 
-namespace NorsaVia.Storing.GUI
+namespace SurveyToGo.Storing.GUI
 {
 	/// <summary>
 	/// Dialog for selecting a stored survey to open.
@@ -16,7 +16,7 @@ namespace NorsaVia.Storing.GUI
 		private System.Windows.Forms.Panel panelPreviewer;
 		private System.Windows.Forms.PictureBox pictureBox2;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private NorsaVia.Storing.GUI.SurveySummaryPanelSmall surveySummaryPanelSmall1;
+		private SurveyToGo.Storing.GUI.SurveySummaryPanelSmall surveySummaryPanelSmall1;
 		 
 		/// <summary>
 		/// Required designer variable.
@@ -131,11 +131,11 @@ namespace NorsaVia.Storing.GUI
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpenSurveyDlg));
-			this.storingControl1 = new NorsaVia.Storing.GUI.StoringControl();
+			this.storingControl1 = new SurveyToGo.Storing.GUI.StoringControl();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.panelPreviewer = new System.Windows.Forms.Panel();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.surveySummaryPanelSmall1 = new NorsaVia.Storing.GUI.SurveySummaryPanelSmall();
+			this.surveySummaryPanelSmall1 = new SurveyToGo.Storing.GUI.SurveySummaryPanelSmall();
 			this.pictureBox2 = new System.Windows.Forms.PictureBox();
 			this.panelPreviewer.SuspendLayout();
 			this.groupBox2.SuspendLayout();
@@ -146,7 +146,7 @@ namespace NorsaVia.Storing.GUI
 			// 
 			this.storingControl1.BackColor = System.Drawing.SystemColors.Control;
 			this.storingControl1.buttonOkText = "Open";
-			this.storingControl1.DlgMode = NorsaVia.Storing.GUI.eDlgMode.OpenSurvey;
+			this.storingControl1.DlgMode = SurveyToGo.Storing.GUI.eDlgMode.OpenSurvey;
 			this.storingControl1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.storingControl1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(177)));
 			this.storingControl1.Location = new System.Drawing.Point(0, 0);
@@ -161,7 +161,7 @@ namespace NorsaVia.Storing.GUI
 			this.storingControl1.Size = new System.Drawing.Size(416, 310);
 			this.storingControl1.StoringPath = null;
 			this.storingControl1.TabIndex = 0;
-			this.storingControl1.ToolBarType = NorsaVia.Storing.GUI.eToolBarType.etbtAll;
+			this.storingControl1.ToolBarType = SurveyToGo.Storing.GUI.eToolBarType.etbtAll;
 			this.storingControl1.UseWebService = true;
 			this.storingControl1.SelectedSurveyChanged += new System.EventHandler(this.storingControl1_SelectedSurveyChanged);
 			this.storingControl1.Cancel += new System.EventHandler(this.storingControl1_Cancel);

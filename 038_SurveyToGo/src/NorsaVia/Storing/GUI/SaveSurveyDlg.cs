@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using NorsaVia.Storing.WebService;
+using SurveyToGo.Storing.WebService;
 
-namespace NorsaVia.Storing.GUI
+namespace SurveyToGo.Storing.GUI
 {
 	/// <summary>
 	/// Dialog for choosing a folder and name under which to save a survey.
@@ -98,7 +98,7 @@ namespace NorsaVia.Storing.GUI
 		{
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SaveSurveyDlg));
-			this.storingControl1 = new NorsaVia.Storing.GUI.StoringControl();
+			this.storingControl1 = new SurveyToGo.Storing.GUI.StoringControl();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
@@ -106,7 +106,7 @@ namespace NorsaVia.Storing.GUI
 			// 
 			this.storingControl1.BackColor = System.Drawing.SystemColors.Control;
 			this.storingControl1.buttonOkText = "Open";
-			this.storingControl1.DlgMode = NorsaVia.Storing.GUI.eDlgMode.SaveSurvey;
+			this.storingControl1.DlgMode = SurveyToGo.Storing.GUI.eDlgMode.SaveSurvey;
 			this.storingControl1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.storingControl1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(177)));
 			this.storingControl1.Location = new System.Drawing.Point(0, 0);
@@ -121,7 +121,7 @@ namespace NorsaVia.Storing.GUI
 			this.storingControl1.Size = new System.Drawing.Size(552, 374);
 			this.storingControl1.StoringPath = null;
 			this.storingControl1.TabIndex = 0;
-			this.storingControl1.ToolBarType = NorsaVia.Storing.GUI.eToolBarType.etbtAll;
+			this.storingControl1.ToolBarType = SurveyToGo.Storing.GUI.eToolBarType.etbtAll;
 			this.storingControl1.UseWebService = true;
 			this.storingControl1.OK += new System.EventHandler(this.storingControl1_OK);
 			this.storingControl1.Cancel += new System.EventHandler(this.storingControl1_Cancel);

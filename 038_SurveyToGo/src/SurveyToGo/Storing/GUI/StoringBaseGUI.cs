@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
-using SurveyToGo.Logic.Pocket;
 using SurveyToGo.WebServices;
 using SurveyToGo.Storing.WebService;
 

@@ -7,26 +7,6 @@ using SurveyToGo.Storing.WebService;
 
 namespace SurveyToGo.Storing.GUI {
 	/// <summary>
-	/// Decides the OK button's label and whether a typed name alone is enough to accept.
-	/// </summary>
-	public enum eDlgMode {
-		OpenSurvey,
-		SaveSurvey,
-		SelectFolder
-	}
-	/// <summary>
-	/// Selects which toolbar buttons are shown; the context menu follows the same choice.
-	/// </summary>
-	public enum eToolBarType {
-		etbtNoToolbar,
-		etbtNoNewCategory,
-		etbtNoDelete,
-		etbtNoDeleteOrMove,
-		etbtOnlyLvlUp,
-		etbtOnlyDelete,
-		etvtNone
-	}
-	/// <summary>
 	/// Browses a survey store of folders and surveys and raises OK or Cancel. Loading is deferred
 	/// to a timer tick, and Ready fires once it is done.
 	/// </summary>
@@ -52,7 +32,7 @@ namespace SurveyToGo.Storing.GUI {
         private System.Windows.Forms.Button buttonOk;
         protected string mStoringPath = null;
 		private bool mNoContextMenu = false;
-		protected eToolBarType mToolBarType = eToolBarType.etbtNoToolbar;
+		protected eToolBarType mToolBarType = eToolBarType.etbtAll;
 		protected bool mNoDelete = false;
 		protected bool mOnlyResults = false;
 		protected bool mShowDeleted = false;
@@ -351,7 +331,7 @@ namespace SurveyToGo.Storing.GUI {
 		protected void RebuildCurrentList() {
 			// With no folder chosen, the list shows the store's root.
 			if (mSelectedFolder == null) {
-				mSelectedFolder = SurveyStoreObj;
+				mSelectedFolder = (ISurveyStoreFolder)SurveyStoreObj;
 			}
 			FillItems(this.listViewLocal, mSelectedFolder, mFilter, mSurveyStoreObj);
 		}
@@ -425,7 +405,7 @@ namespace SurveyToGo.Storing.GUI {
 					if (mUseWebService) {
 						 mSurveyStoreObj = new WSStore(null, null);
 					}
-					mSelectedFolder = mSurveyStoreObj;
+					mSelectedFolder = (ISurveyStoreFolder)mSurveyStoreObj;
 				}
 				return mSurveyStoreObj;
 			}
@@ -477,7 +457,7 @@ namespace SurveyToGo.Storing.GUI {
 						SelectSurveyByID(SelectedSurveyID);
 					}
 					else {
-						mSelectedFolder = SurveyStoreObj;
+						mSelectedFolder = (ISurveyStoreFolder)SurveyStoreObj;
 						RebuildCurrentList();
 					}
 				}

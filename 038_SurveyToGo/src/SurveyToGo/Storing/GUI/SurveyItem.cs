@@ -19,16 +19,16 @@ namespace SurveyToGo.Storing.GUI
 			// Testing is shown as "Deployed" too; a mode not listed adds no status column.
 			switch (inSurvey.SurveyMode)
 			{
-				case eSurveyMode.Analyzing:
+				case eSurveyMode.Closed:
 					SubItems.Add("Closed");
 					break;
-				case eSurveyMode.Edit:
+				case eSurveyMode.Draft:
 					SubItems.Add("Draft");
 					break;
-				case eSurveyMode.Deployed:
+				case eSurveyMode.Production:
 					SubItems.Add("Deployed");
 					break;
-				case eSurveyMode.Testing:
+				case eSurveyMode.Test:
 					SubItems.Add("Deployed");
 					break;
 			}

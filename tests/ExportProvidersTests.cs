@@ -1,0 +1,399 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Xml;
+using SPSGWrap;
+using SurveyToGo.BuiltInProviders;
+using SurveyToGo.Logic;
+using SurveyToGo.Providers;
+using SurveyToGo.WebServices;
+using Xunit;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>
+	/// 003's export providers driven as 015's ExportInfo drives them: the provider is created by its
+	/// class name from BuiltInProviders.dll in the providers folder (LoadProvider), and ExportFromXml
+	/// gets the survey, the results XML the server hands out, the subject IDs, the file and the
+	/// export properties (ClearExportProps and GetDefaultValue).
+	/// </summary>
+	public class ExportProvidersTests : IDisposable
+	{
+		private readonly string mFolder;
+		private readonly Survey mSurvey;
+		private readonly Question mBrand;
+		private readonly Question mFacings;
+		private readonly Question mRemarks;
+		private static readonly int[] sSubjectIDs = { 101, 102 };
+
+		public ExportProvidersTests()
+		{
+			mFolder = Path.Combine(Path.GetTempPath(), "stg-export-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(mFolder);
+
+			mSurvey = new Survey();
+			mSurvey.ID = Guid.NewGuid();
+			mSurvey.mName = "Shelf check";
+			Chapter intro = mSurvey.RootChapter.Chapters.AddNew();
+			intro.ID = mSurvey.GetNextChapterID();
+			intro.Name = "Intro";
+			mSurvey.UpdateChapterIndices();
+
+			mBrand = AddQuestion(intro, eQuestionType.eqtAmerican, "Which brand?", "BRAND");
+			foreach (string text in new string[] { "Alpha", "Beta", "Gamma" })
+			{
+				Answer ans = mBrand.Answers.AddNew();
+				ans.ID = mBrand.Answers.Count;
+				ans.Index = mBrand.Answers.Count - 1;
+				ans.Text = text;
+				ans.Coding = mBrand.Answers.Count * 10;
+			}
+			mFacings = AddQuestion(intro, eQuestionType.eqtNumeric, "How many facings?", "FACINGS");
+			mRemarks = AddQuestion(intro, eQuestionType.eqtFreeText, "Remarks", "REMARKS");
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				Directory.Delete(mFolder, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+
+		private Question AddQuestion(Chapter inChapter, eQuestionType inType, string inText, string inVariable)
+		{
+			Question q = mSurvey.Questions.AddNew(inType);
+			q.ID = mSurvey.GetNextQuesID();
+			q.ChapterID = inChapter.ID;
+			q.mText = inText;
+			q.VariableName = inVariable;
+			return q;
+		}
+
+		/// <summary>
+		/// The results as the server hands them to 015 (GetExportAsXml): per subject its fields, then
+		/// its answers (A_0 the data, A_1 the question ID).
+		/// </summary>
+		private string WriteResultsXml()
+		{
+			string[,] answers = { { "2", "12", "Clean shelf" }, { "3", "4", "Empty & dusty" } };
+			StringBuilder xml = new StringBuilder("<Results>");
+			for (int i = 0; i < sSubjectIDs.Length; i++)
+			{
+				xml.AppendFormat("<Subject><SubjectID>{0}</SubjectID><Name>Store {0}</Name><Answers>", sSubjectIDs[i]);
+				xml.AppendFormat("<Answer><A_0>{0}</A_0><A_1>{1}</A_1></Answer>", answers[i, 0], mBrand.ID);
+				xml.AppendFormat("<Answer><A_0>{0}</A_0><A_1>{1}</A_1></Answer>", answers[i, 1], mFacings.ID);
+				xml.AppendFormat("<Answer><A_0>{0}</A_0><A_1>{1}</A_1></Answer>", System.Security.SecurityElement.Escape(answers[i, 2]), mRemarks.ID);
+				xml.Append("</Answers><Scores /></Subject>");
+			}
+			xml.Append("</Results>");
+			string path = Path.Combine(mFolder, "results.xml");
+			File.WriteAllText(path, xml.ToString(), Encoding.UTF8);
+			return path;
+		}
+
+		/// <summary>The export properties as 015's ExportInfo sets them up, with the subject number and the three questions as columns.</summary>
+		private HybridDictionary ExportProps()
+		{
+			HybridDictionary props = new HybridDictionary();
+			props.Add(typeof(ExportTypes), ExportTypes.eetResult);
+			props.Add(typeof(SubjStoreFieldPair[]), null);
+			props.Add(typeof(LocationFieldPair[]), null);
+			props.Add(eExportPropsKeys.ColsArray.ToString(), new int[] { (int)SurveyXmlConstants.SpecialColValue.kExtra * ((int)eExtraColumns.SubjectNum + 1), mBrand.ID, mFacings.ID, mRemarks.ID });
+			foreach (eExportOptions option in Enum.GetValues(typeof(eExportOptions)))
+			{
+				object value = false;
+				switch (option)
+				{
+					case eExportOptions.ColTitleFormat:
+					case eExportOptions.FromStatus:
+					case eExportOptions.XsltFileName:
+					case eExportOptions.ExcelMapFileNameForQuantum:
+						value = string.Empty;
+						break;
+					case eExportOptions.TextType:
+						value = (int)eTextType.Default;
+						break;
+					case eExportOptions.ExportLandID:
+					case eExportOptions.ResultsInFile:
+						value = -1;
+						break;
+					case eExportOptions.EmbbedImageWidth:
+						value = 350;
+						break;
+					case eExportOptions.EmbbedImageHeight:
+						value = 300;
+						break;
+					case eExportOptions.ExportComments:
+					case eExportOptions.IncludeTitlePage:
+					case eExportOptions.XMLSbjFieldNames:
+						value = true;
+						break;
+				}
+				props.Add(option.ToString(), value);
+			}
+			props.Add(eResultsOptions.ExportResultAttachments.ToString(), false);
+			props.Add(eResultsOptions.ResultAttachmentsDirectory.ToString(), ".");
+			props.Add(eResultsOptions.ExportResultAttachmentList.ToString(), false);
+			props.Add(eResultsOptions.ResultAttachmentListPath.ToString(), ".");
+			props.Add(eExtraColumnTitles.ColTitleSubjectNum.ToString(), "SubjectID");
+			return props;
+		}
+
+		/// <summary>As 015's ExportInfo.LoadProvider: the class created from BuiltInProviders.dll in the providers folder.</summary>
+		private static IExportProvider LoadProvider(string inClass)
+		{
+			string dll = Path.Combine(Path.GetDirectoryName(typeof(ExportProvidersTests).Assembly.Location), "providers", "BuiltInProviders.dll");
+			Assert.True(File.Exists(dll), "Could not find: " + dll);
+			IExportProvider provider = Assembly.LoadFrom(dll).CreateInstance("SurveyToGo.BuiltInProviders." + inClass) as IExportProvider;
+			Assert.NotNull(provider);
+			return provider;
+		}
+
+		/// <summary>As 015's ExportInfo.Export: the provider's XML export with its own file extension.</summary>
+		private string Export(IExportProvider inProvider, HybridDictionary inProps)
+		{
+			Assert.True(inProvider.SupportsResults && inProvider.SupportsXmlExport);
+			string file = Path.Combine(mFolder, "export" + inProvider.GetFileExtention(inProps));
+			Assert.True(inProvider.ExportFromXml(null, mSurvey, WriteResultsXml(), sSubjectIDs, file, inProps));
+			Assert.True(File.Exists(file));
+			return file;
+		}
+
+		/// <summary>The XML exporters put the signed-in user's organisation in the file, as after 015's login.</summary>
+		private static void SignedIn()
+		{
+			STDLocalWSKeeper keeper = new STDLocalWSKeeper();
+			keeper.UserInfo = new DBMainWire.UserInfo("Acme", "ann", "secret", "");
+			DBMain.BaseInit(keeper, null);
+		}
+
+		[Fact]
+		public void ExcelExportReadsBackThroughTheWorkbookWrapper()
+		{
+			using (IExportProvider provider = LoadProvider("ExcelExportProvider"))
+			{
+				Assert.Equal(".xls", provider.GetFileExtention(null));
+				DataTable sheet = WorkbookWrap.ReadAsDataSet(Export(provider, ExportProps()), true).Tables[0];
+				Assert.Equal(new string[] { "SubjectID", "BRAND", "FACINGS", "REMARKS" },
+					new string[] { sheet.Columns[0].ColumnName, sheet.Columns[1].ColumnName, sheet.Columns[2].ColumnName, sheet.Columns[3].ColumnName });
+				Assert.Equal(2, sheet.Rows.Count);
+				Assert.Equal(new object[] { "101", "20", "12", "Clean shelf" }, sheet.Rows[0].ItemArray);
+				Assert.Equal(new object[] { "102", "30", "4", "Empty & dusty" }, sheet.Rows[1].ItemArray);
+			}
+		}
+
+		[Fact]
+		public void ExcelRowsAsColumnsPutsEachSubjectInAColumn()
+		{
+			HybridDictionary props = ExportProps();
+			props[eExportOptions.SwapRowsCols.ToString()] = true;
+			using (IExportProvider provider = LoadProvider("ExcelExport2007Provider"))
+			{
+				string file = Export(provider, props);
+				Assert.EndsWith(".xlsx", file);
+				DataTable sheet = WorkbookWrap.ReadAsDataSet(file, true, true, false).Tables[0];
+				Assert.Equal(4, sheet.Rows.Count);
+				Assert.Equal(new object[] { "SubjectID", "101", "102" }, sheet.Rows[0].ItemArray);
+				Assert.Equal(new object[] { "FACINGS", "12", "4" }, sheet.Rows[2].ItemArray);
+			}
+		}
+
+		[Fact]
+		public void ExcelExportIntoAMissingFolderFailsAndLeavesNoFile()
+		{
+			using (IExportProvider provider = LoadProvider("ExcelExportProvider"))
+			{
+				string file = Path.Combine(mFolder, "missing", "export.xls");
+				Exception ex = Assert.ThrowsAny<Exception>(() => provider.ExportFromXml(null, mSurvey, WriteResultsXml(), sSubjectIDs, file, ExportProps()));
+				Assert.Contains("insert values to excel document", ex.Message);
+				Assert.False(File.Exists(file));
+			}
+		}
+
+		[Fact]
+		public void XmlExportReadsBack()
+		{
+			SignedIn();
+			using (OfflineXmlExportProvider provider = new OfflineXmlExportProvider())
+			{
+				Assert.Equal(".xml", provider.GetFileExtention(null));
+				XmlDocument doc = new XmlDocument();
+				doc.Load(Export(provider, ExportProps()));
+				XmlElement root = doc.DocumentElement;
+				Assert.Equal("Survey", root.Name);
+				Assert.Equal("Shelf check", root.GetAttribute("Name"));
+				Assert.Equal("Acme", root.GetAttribute("Organization"));
+				XmlNodeList subjects = doc.SelectNodes("/Survey/SurveyResults/Subject");
+				Assert.Equal(2, subjects.Count);
+				Assert.Equal("102", ((XmlElement)subjects[1]).GetAttribute("InnerID"));
+				XmlNode brand = subjects[0].SelectSingleNode(".//Question[Variable='BRAND']");
+				Assert.Equal("Beta", brand.SelectSingleNode("QuestionAnswer").InnerText);
+				Assert.Equal("20", brand.SelectSingleNode("Answers/Answer/Code").InnerText);
+				Assert.Equal("4", subjects[1].SelectSingleNode(".//Question[Variable='FACINGS']/QuestionAnswer").InnerText);
+				Assert.Equal("Empty & dusty", subjects[1].SelectSingleNode(".//Question[Variable='REMARKS']/QuestionAnswer").InnerText);
+			}
+		}
+
+		[Fact]
+		public void WordExportWritesAWordDocumentWithTheAnswers()
+		{
+			SignedIn();
+			using (OfflineWordExportProvider provider = new OfflineWordExportProvider())
+			{
+				XmlDocument doc = new XmlDocument();
+				doc.Load(Export(provider, ExportProps()));
+				XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+				ns.AddNamespace("w", "http://schemas.microsoft.com/office/word/2003/wordml");
+				Assert.Equal("wordDocument", doc.DocumentElement.LocalName);
+				List<string> texts = new List<string>();
+				foreach (XmlNode t in doc.SelectNodes("//w:p//w:t", ns))
+				{
+					texts.Add(t.InnerText);
+				}
+				Assert.Contains("Report Shelf check", texts);
+				Assert.Contains("Report For Subject: 101", texts);
+				Assert.Contains("1. Which brand?", texts);
+				Assert.Contains("Beta", texts);
+				Assert.Contains("Empty & dusty", texts);
+			}
+		}
+
+		[Fact]
+		public void SpssExportWritesASystemFile()
+		{
+			using (IExportProvider provider = LoadProvider("SpssExportProvider"))
+			{
+				Assert.Equal(".sav", provider.GetFileExtention(null));
+				List<Dictionary<string, object>> cases = ReadSav(Export(provider, ExportProps()));
+				Assert.Equal(2, cases.Count);
+				Assert.Equal("101", cases[0]["SubjectID"]);
+				Assert.Equal(20.0, cases[0]["BRAND"]);
+				Assert.Equal(12.0, cases[0]["FACINGS"]);
+				Assert.Equal("Clean shelf", cases[0]["REMARKS"]);
+				Assert.Equal(30.0, cases[1]["BRAND"]);
+				Assert.Equal("Empty & dusty", cases[1]["REMARKS"]);
+			}
+		}
+
+		[Fact]
+		public void SpssExportToAnUnwritablePathFails()
+		{
+			using (IExportProvider provider = LoadProvider("SpssExportProvider"))
+			{
+				string file = Path.Combine(mFolder, "missing", "export.sav");
+				Exception ex = Assert.ThrowsAny<Exception>(() => provider.ExportFromXml(null, mSurvey, WriteResultsXml(), sSubjectIDs, file, ExportProps()));
+				Assert.Contains("Could not create spssfile", ex.Message);
+			}
+		}
+
+		/// <summary>
+		/// Reads a .sav system file back: the dictionary (variable records, long names) and then the
+		/// uncompressed cases, each as variable name to number or text.
+		/// </summary>
+		private static List<Dictionary<string, object>> ReadSav(string inFile)
+		{
+			List<Dictionary<string, object>> cases = new List<Dictionary<string, object>>();
+			using (BinaryReader r = new BinaryReader(File.OpenRead(inFile)))
+			{
+				Assert.Equal("$FL2", Encoding.ASCII.GetString(r.ReadBytes(4)));
+				r.ReadBytes(60 + 4 + 4);
+				Assert.Equal(0, r.ReadInt32());                 // not compressed
+				r.ReadInt32();
+				int count = r.ReadInt32();
+				r.ReadBytes(8 + 9 + 8 + 64 + 3);
+				List<string> names = new List<string>();
+				List<int> widths = new List<int>();
+				Dictionary<string, string> longNames = new Dictionary<string, string>();
+				for (int rec = r.ReadInt32(); rec != 999; rec = r.ReadInt32())
+				{
+					if (rec == 2)
+					{
+						int width = r.ReadInt32();
+						bool hasLabel = r.ReadInt32() == 1;
+						int missing = Math.Abs(r.ReadInt32());
+						r.ReadBytes(8);
+						string name = Encoding.ASCII.GetString(r.ReadBytes(8)).TrimEnd();
+						if (hasLabel)
+						{
+							r.ReadBytes((r.ReadInt32() + 3) / 4 * 4);
+						}
+						r.ReadBytes(missing * 8);
+						if (width != -1)
+						{
+							names.Add(name);
+							widths.Add(width);
+						}
+					}
+					else if (rec == 3)
+					{
+						for (int labels = r.ReadInt32(); labels > 0; labels--)
+						{
+							r.ReadBytes(8);
+							r.ReadBytes((r.ReadByte() + 8) / 8 * 8 - 1);
+						}
+						Assert.Equal(4, r.ReadInt32());
+						r.ReadBytes(r.ReadInt32() * 4);
+					}
+					else
+					{
+						Assert.Equal(7, rec);
+						int subtype = r.ReadInt32();
+						byte[] data = r.ReadBytes(r.ReadInt32() * r.ReadInt32());
+						if (subtype == 13)
+						{
+							foreach (string pair in Encoding.UTF8.GetString(data).Split('\t'))
+							{
+								longNames[pair.Split('=')[0]] = pair.Split('=')[1];
+							}
+						}
+					}
+				}
+				r.ReadInt32();
+				for (int c = 0; c < count; c++)
+				{
+					Dictionary<string, object> values = new Dictionary<string, object>();
+					for (int v = 0; v < names.Count; v++)
+					{
+						string name = longNames.ContainsKey(names[v]) ? longNames[names[v]] : names[v];
+						if (widths[v] == 0)
+							values[name] = r.ReadDouble();
+						else
+							values[name] = Encoding.UTF8.GetString(r.ReadBytes((widths[v] + 7) / 8 * 8)).TrimEnd();
+					}
+					cases.Add(values);
+				}
+				Assert.Equal(r.BaseStream.Length, r.BaseStream.Position);
+			}
+			return cases;
+		}
+
+		/// <summary>
+		/// The XML exporters fetch the results' attachment table from the server before writing;
+		/// these hold it already, empty: the results have no attachments.
+		/// </summary>
+		private class OfflineXmlExportProvider : XmlExportProvider
+		{
+			public OfflineXmlExportProvider()
+			{
+				mAttachTable = new DataTable("SubjectAttachments");
+			}
+		}
+
+		private class OfflineWordExportProvider : WordExportProvider
+		{
+			public OfflineWordExportProvider()
+			{
+				mAttachTable = new DataTable("SubjectAttachments");
+			}
+		}
+	}
+}
