@@ -4,7 +4,7 @@ using SurveyToGo.Logic;
 using System.Data;
 using Microsoft.Win32;
 using SurveyToGo.WebServices.Services.DBMain;
-using CompactFramework.Win32Utils;
+using eClientTypes = SurveyToGo.WebServices.Services.DBMain.eClientTypes;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using SurveyToGo.RegistryServices;
@@ -52,7 +52,7 @@ namespace SurveyToGo.SurveyModel
         #region Serialize/DeSerialize to registry
         public static ePositionFormat PositionFormat
         {
-            get { return (ePositionFormat)Convert.ToInt32(RegServices.GetMailNotifValue(eWebPropsRegNames.PositionFormat.ToString(), (int)ePositionFormat.Lat_Long)); }
+            get { return (ePositionFormat)Convert.ToInt32(RegServices.GetMailNotifValue(eWebPropsRegNames.PositionFormat.ToString(), (int)ePositionFormat.Full)); }
             set { }
         }
         public static int BrandID
@@ -97,7 +97,7 @@ namespace SurveyToGo.SurveyModel
         }
         private void SetDefaultUrl(string inURL)
         {
-            RegServices.SetMailNotifValue(eWebPropsRegNames.DefaultWebUrl.ToString(), inURL);
+            RegServices.SetMailNotifValue(eWebPropsRegNames.Url.ToString(), inURL);
         }
         public string GetUrl()
         {
@@ -126,7 +126,7 @@ namespace SurveyToGo.SurveyModel
             // get the default web url from registry if we still didn't get it
             if (string.IsNullOrEmpty(strURL))
             {
-                strURL = RegServices.GetMailNotifValue(eWebPropsRegNames.DefaultWebUrl.ToString(), "") as string;
+                strURL = RegServices.GetMailNotifValue(eWebPropsRegNames.Url.ToString(), "") as string;
             }
 
             return strURL;
@@ -484,7 +484,7 @@ namespace SurveyToGo.SurveyModel
         protected bool InitFromWS()
         {
             bool bRetVal = false;
-            DataSet ds = DBMain.Service.GetInstanceAndClientProps(mInstanceID, eClientTypes.PocketPC, false);
+            DataSet ds = DBMain.Service.GetInstanceAndClientProps(mInstanceID, eClientTypes.PC, false);
             if ( ds != null )
             {
                 PCInstanceProps props = new PCInstanceProps(mInstanceID);
@@ -534,7 +534,7 @@ namespace SurveyToGo.SurveyModel
             props.Add(mPCInstanceProps);
             DataSet ds = new DataSet();
             props.SaveToDataSet(ref ds);
-            decimal retCode = DBMain.Service.SetClientInstanceProps(mInstanceID, ds, eClientTypes.PocketPC);
+            decimal retCode = DBMain.Service.SetClientInstanceProps(mInstanceID, ds, eClientTypes.PC);
             if (retCode == -1)
             {
                 if (DBMain.AuthInfoHeader.NotAuthorized)
@@ -901,9 +901,9 @@ namespace SurveyToGo.SurveyModel
 
         internal void AddAttach(Attachment atc)
         {
-            if (atc.Type == eSurveyAttachmentType.Image)
+            if (atc.Type == eSurveyAttachmentType.Picture)
             {
-                Byte[] resImage = DBMain.Service.GetSurveyAttachment(atc.AttachID, (int)eSurveyAttachmentSize.Full);
+                Byte[] resImage = DBMain.Service.GetSurveyAttachment(atc.AttachID, (int)SurveyToGo.ServerClientEnums.eClientPlatform.All);
                 if (resImage != null)
                 {
                     AttachmentImageInfo info = new AttachmentImageInfo();

@@ -1,6 +1,5 @@
 using System;
 
-using GlobalStringsEnum;
 
 namespace SurveyToGo.SurveyModel
 {

@@ -1,6 +1,5 @@
 using System;
 using Lorbenix.GenericLib;
-using SurveyToGo.Base;
 using SurveyToGo.RegistryServices;
 
 namespace SurveyToGo.SurveyModel
@@ -29,11 +28,11 @@ namespace SurveyToGo.SurveyModel
       {
         // Each read goes to the registry; the second argument is the value used when nothing is
         // stored.
-        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.ShowRTFEditor, true));
+        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.ShowRTFControl, true));
       }
       set
       {
-        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.ShowRTFEditor, value);
+        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.ShowRTFControl, value);
       }
     }
 
@@ -41,11 +40,11 @@ namespace SurveyToGo.SurveyModel
     {
       get
       {
-        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.UseIE_Proxy, true));
+        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.UseProxyIE, true));
       }
       set
       {
-        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.UseIE_Proxy, value);
+        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.UseProxyIE, value);
       }
     }
     
@@ -54,11 +53,11 @@ namespace SurveyToGo.SurveyModel
     {
       get
       {
-        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.UseDefaultTimeouts, true));
+        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.UseDefaultTimeout, true));
       }
       set
       {
-        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.UseDefaultTimeouts, value);
+        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.UseDefaultTimeout, value);
       }
     }
 
@@ -79,11 +78,11 @@ namespace SurveyToGo.SurveyModel
     {
       get
       {
-        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.UseNTLM_Proxy, true));
+        return Convert.ToBoolean(RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.UseProxyNTLM, true));
       }
       set
       {
-        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.UseNTLM_Proxy, value);
+        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.UseProxyNTLM, value);
       }
     }
     #endregion
@@ -166,13 +165,13 @@ namespace SurveyToGo.SurveyModel
     public static Logic.eMSExport DefMSExport
     {
       // Stored as int; an int that is not a defined eMSExport member still casts without error.
-      get { return (Logic.eMSExport)(int)RegistryServices.RegServices.GetOptionsValue(eOptionsValNames.DefMSExport.ToString(), (int)Logic.eMSExport.Active); }
+      get { return (Logic.eMSExport)(int)RegistryServices.RegServices.GetOptionsValue(eOptionsValNames.DefMSExport.ToString(), (int)Logic.eMSExport.Variable); }
       set { RegistryServices.RegServices.SetOptionsValue(eOptionsValNames.DefMSExport.ToString(), (int)value); }
     }
 
     public static string AutoBackUpPath
     {
-      get { return (RegistryServices.RegServices.GetCommonStoringPath(eCommonPaths.StgAutoBackUp)); }
+      get { return (RegistryServices.RegServices.GetCommonStoringPath(eCommonPaths.AutoBackup)); }
     }
 
     #endregion
@@ -181,11 +180,11 @@ namespace SurveyToGo.SurveyModel
       get
       {
         // Used when no server address has been stored.
-        return (string)RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.WSServer, "http://ws.survey-service.example/WS/");
+        return (string)RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.ServerUrl, "http://ws.survey-service.example/WS/");
       }
       set
       {
-        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.WSServer, value);
+        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.ServerUrl, value);
       }
     }
 
@@ -194,11 +193,11 @@ namespace SurveyToGo.SurveyModel
     {
       get
       {
-        return (string)RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.ProxyAddr, "");
+        return (string)RegistryServices.RegServices.GetCommonValue(eCommonRegValNames.ProxyServer, "");
       }
       set
       {
-        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.ProxyAddr, value);
+        RegistryServices.RegServices.SetCommonValue(eCommonRegValNames.ProxyServer, value);
       }
     }
 

@@ -15,7 +15,6 @@ using SurveyToGo.WebServices;
 using SurveyToGo.WebServices.Services.Assigner;
 using SurveyToGo.ServerClientEnums;
 using SurveyToGo.UserLogic.Creator;
-using SurveyToGo.Base;
 
 namespace SurveyToGo.SurveyModel
 {
@@ -182,7 +181,7 @@ namespace SurveyToGo.SurveyModel
 			if(inAssignOnFirst)
 			{
 				//assign it to us
-				AssignToSurveyor(eAssignMode.All);
+				AssignToSurveyor(eAssignMode.Both);
 				
 				//activate
 				SetActiveOn(eClientTypes.All, true);
@@ -331,8 +330,8 @@ namespace SurveyToGo.SurveyModel
 				record.GroupID = DBMain.UserID;
 				record.IsUser = true;
 				record.UserUnique = string.Empty;
-				record.SubSubjStoreID = eSpeicalSubjStoreID.AnySubjStoreID.ToString();
-				record.SubjStoreID = eSpeicalSubjStoreID.AnySubjStoreID.ToString();
+				record.SubSubjStoreID = eSpeicalSubjStoreID.STGAnonymous.ToString();
+				record.SubjStoreID = eSpeicalSubjStoreID.STGAnonymous.ToString();
 				record.Quata = -1;
 				record.Executings = 0;
 				record.ExtraBool1 = false;
@@ -439,7 +438,7 @@ namespace SurveyToGo.SurveyModel
 					// A copy starts at version 0 in Open mode; SaveSurvey is passed a null mode so
 					// the store's mode is left as the copy created it.
 					mSurvey.Version = 0;
-					mSurvey.SurveyMode = eSurveyMode.Open;
+					mSurvey.SurveyMode = eSurveyMode.Draft;
 					
 					mSurvey.ID = mSurveyStore.ID;
 					mSurvey.mName = mSurveyStore.Name;
@@ -513,7 +512,7 @@ namespace SurveyToGo.SurveyModel
 			int iQues = 0;
 			string[] errors;
 			eSurveyErrorSource error = CheckSurvey(out errors);
-			if(error == eSurveyErrorSource.NoError)
+			if(error == eSurveyErrorSource.None)
 			{
 				foreach(Question ques in mSurvey.Questions)
 				{
@@ -848,7 +847,7 @@ namespace SurveyToGo.SurveyModel
 			// A survey counts as risky to change once it has been stored (non-empty ID) and is
 			// Live or already has results.
 			dengerous = (mSurvey.ID != Guid.Empty) && 
-				((mSurvey.SurveyMode == eSurveyMode.Live) || (mSurveyStore.Result.Count > 0)); 
+				((mSurvey.SurveyMode == eSurveyMode.Production) || (mSurveyStore.Result.Count > 0)); 
 			
 			return dengerous;
 		}
@@ -912,7 +911,7 @@ namespace SurveyToGo.SurveyModel
 			outIdxInSurvey = -1;
 			outParentChapter = null;
 			
-			if(inInsertMode == eInsertMode.Nothing)
+			if(inInsertMode == eInsertMode.Error)
 			{
 				throw new Exception("error in paste");
 			}
@@ -1024,7 +1023,7 @@ namespace SurveyToGo.SurveyModel
 			eInsertMode insertMode = GetInsertFromAction(eItemType.Question, eActionMode.New, true, false);
 			Question retVal = null;
 			
-			if(insertMode != eInsertMode.Nothing)
+			if(insertMode != eInsertMode.Error)
 			{
 				int parentID = mSurvey.RootChapter.ID;
 				
@@ -1044,7 +1043,7 @@ namespace SurveyToGo.SurveyModel
 				
 				// The logic creator must shift its question references before the question enters
 				// the survey list, so that rules keep pointing at the same questions.
-				mLogicCreator.QuestionInserted(idxInSurvey, UserLogicCreator.eChangeRefFlags.Both);
+				mLogicCreator.QuestionInserted(idxInSurvey, UserLogicCreator.eChangeRefFlags.Default);
 				mSurvey.Questions.Insert(retVal, idxInSurvey);
 				// Renumbers mIdx for every question, since every question after the insert point
 				// has moved.

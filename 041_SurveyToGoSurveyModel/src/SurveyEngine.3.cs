@@ -9,7 +9,6 @@ using SurveyToGo.Logic;
 using SurveyToGo.Storing;
 using SurveyToGo.UserLogic.Creator;
 using SurveyToGo.WebServices;
-using SurveyToGo.General.Localization;
 using SurveyToGo.Storing.WebService;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -44,7 +43,7 @@ namespace SurveyToGo.SurveyModel
 
 			// NONE means the caller found no valid place to insert, so no position can be worked
 			// out.
-			if (inInsertMode == eInsertMode.NONE)
+			if (inInsertMode == eInsertMode.Error)
 			{
 				throw new Exception("error in paste");
 			}
@@ -176,10 +175,10 @@ namespace SurveyToGo.SurveyModel
 		{
 			// A child insert asks as a menu action and a sibling insert as a keypad action; NONE
 			// means nothing is inserted and null is returned.
-			eInsertMode insertMode = GetInsertFromAction(eItemType.Chapter,inAsChild ? eActionMode.Menu : eActionMode.KeyPad, false, true);
+			eInsertMode insertMode = GetInsertFromAction(eItemType.Chapter,inAsChild ? eActionMode.NewAsChild : eActionMode.New, false, true);
 			Chapter newChapter = null;
 
-			if (insertMode != eInsertMode.NONE)
+			if (insertMode != eInsertMode.Error)
 			{
 				int idxInSurvey, idxInChapter;
 				Chapter parent;
@@ -254,9 +253,9 @@ namespace SurveyToGo.SurveyModel
 
 				mSurvey.Questions.UpdateIndices();
 
-				UserLogicCreator.eChangeRefFlags refFlags = UserLogicCreator.eChangeRefFlags.NONE;
-				if(inRemoveRules) refFlags |= UserLogicCreator.eChangeRefFlags.RemoveRules;
-				if(inRemoveRulesRefrences) refFlags |= UserLogicCreator.eChangeRefFlags.RemoveRulesRefrences;
+				UserLogicCreator.eChangeRefFlags refFlags = UserLogicCreator.eChangeRefFlags.None;
+				if(inRemoveRules) refFlags |= UserLogicCreator.eChangeRefFlags.Handlers;
+				if(inRemoveRulesRefrences) refFlags |= UserLogicCreator.eChangeRefFlags.References;
 
 				// The rule engine is given the question's old index, which is read after
 				// UpdateIndices; the flags decide whether its rules and references to it are
@@ -295,9 +294,9 @@ namespace SurveyToGo.SurveyModel
 
                 inChapter.RemoveTranslations();
 
-				UserLogicCreator.eChangeRefFlags refFlags = UserLogicCreator.eChangeRefFlags.NONE;
-				if(inCRemoveRules) refFlags |= UserLogicCreator.eChangeRefFlags.RemoveRules;
-				if(inCRemoveRulesRefrences) refFlags |= UserLogicCreator.eChangeRefFlags.RemoveRulesRefrences;
+				UserLogicCreator.eChangeRefFlags refFlags = UserLogicCreator.eChangeRefFlags.None;
+				if(inCRemoveRules) refFlags |= UserLogicCreator.eChangeRefFlags.Handlers;
+				if(inCRemoveRulesRefrences) refFlags |= UserLogicCreator.eChangeRefFlags.References;
 				mLogicCreator.ChapterRemoved(inChapter.ID, refFlags);
 
 				if(inRemoveFromParent)
@@ -414,7 +413,7 @@ namespace SurveyToGo.SurveyModel
 			}
 			// The rule engine has to open the slot before the question is inserted, so existing
 			// rules move along with the questions after it.
-			mLogicCreator.QuestionInserted(inNewIdx, UserLogicCreator.eChangeRefFlags.AddRules | UserLogicCreator.eChangeRefFlags.AddRulesRefrences);
+			mLogicCreator.QuestionInserted(inNewIdx, UserLogicCreator.eChangeRefFlags.Handlers | UserLogicCreator.eChangeRefFlags.References);
 			mSurvey.Questions.Insert(clone, inNewIdx);
 			mSurvey.Questions.UpdateIndices();
 
@@ -801,7 +800,7 @@ namespace SurveyToGo.SurveyModel
 
 		public void DoSurveySave()
 		{
-			SurveySave.Invoke(this, EventArgs.Empty);
+			ai.Invoke(this, EventArgs.Empty);
 		}
 
 		public void DoBeforeSurveyLangChange()

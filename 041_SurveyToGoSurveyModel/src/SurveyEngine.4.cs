@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Text;
 using SPSGWrap;
-using SPSGWrap.WorkbookWrap;
+using static SPSGWrap.WorkbookWrap;
 using SurveyToGo.Logic;
-using SurveyToGo.MultiComp;
-using SurveyToGo.Evaluation;
-using SurveyToGo.Const;
 using SurveyToGo.Resources;
 using SurveyToGo.UserLogic.Creator;
 
@@ -106,7 +103,7 @@ namespace SurveyToGo.SurveyModel
                 book.SetColumnWidth(0, 0, cColIdx, mCurrRowsIdx, fColIdx, 35);
                 book.SetColumnWidth(0, 0, cColIdx, mCurrRowsIdx, hColIdx, 10);
                 book.SetColumnWidth(0, 0, cColIdx, mCurrRowsIdx, gColIdx, 30);
-                book.SetVerticalAlign(0, 0, 0, mCurrRowsIdx, eColIdx, eVAlign.eVAlignTop);
+                book.SetVerticalAlign(0, 0, 0, mCurrRowsIdx, eColIdx, eVAlign.Top);
                 book.SetWarpText(0, 0, 0, mCurrRowsIdx, eColIdx, true);
 
                 // The sheet is unlocked first, and then only the key, index, label and original
@@ -154,62 +151,62 @@ namespace SurveyToGo.SurveyModel
 
                 switch (textsubtype)
                 {
-                    case eUIPartsSubType.eQCounterResetPrompt:
+                    case eUIPartsSubType.QuestionCounterResetText:
                         aTxtInSurveyDB = inSurvey.QuestionCounterResetText;
                         aTxtTranslated = inSurvey.QuestionCounterResetTextT;
                         aTxtInResource = Resources.ResMgr.GetString("QuestionCounterResetText");
                         break;
-                    case eUIPartsSubType.eQNumericResetPrompt:
+                    case eUIPartsSubType.QuestionNumericResetText:
                         aTxtInSurveyDB = inSurvey.QuestionNumericResetText;
                         aTxtTranslated = inSurvey.QuestionNumericResetTextT;
                         aTxtInResource = Resources.ResMgr.GetString("QuestionNumericResetText");
                         break;
-                    case eUIPartsSubType.eQStopperResetPrompt:
+                    case eUIPartsSubType.QuestionStopperResetText:
                         aTxtInSurveyDB = inSurvey.QuestionStopperResetText;
                         aTxtTranslated = inSurvey.QuestionStopperResetTextT;
                         aTxtInResource = Resources.ResMgr.GetString("QuestionStopperResetText");
                         break;
-                    case eUIPartsSubType.eQFormSurveyCanceld:
+                    case eUIPartsSubType.QuestionFormSurveyCanceled:
                         aTxtInSurveyDB = inSurvey.QuestionFormSurveyCanceled;
                         aTxtTranslated = inSurvey.QuestionFormSurveyCanceledT;
                         aTxtInResource = Resources.ResMgr.GetString("msg_QuestionForm_SurveyCanceled");
                         break;
-                    case eUIPartsSubType.eQFormSurveyFiltered:
+                    case eUIPartsSubType.QuestionFormSurveyFiltered:
                         aTxtInSurveyDB = inSurvey.QuestionFormSurveyFiltered;
                         aTxtTranslated = inSurvey.QuestionFormSurveyFilteredT;
                         aTxtInResource = Resources.ResMgr.GetString("msg_QuestionForm_SurveyFiltered");
                         break;
-                    case eUIPartsSubType.eQFormCanOnExit:
+                    case eUIPartsSubType.QuestionFormCanotExit:
                         aTxtInSurveyDB = inSurvey.QuestionFormCanotExit;
                         aTxtTranslated = inSurvey.QuestionFormCanotExitT;
                         aTxtInResource = Resources.ResMgr.GetString("QuestionCanotExit");
                         break;
-                    case eUIPartsSubType.eQFormSureToCancelNoSave:
+                    case eUIPartsSubType.QuestionFormSureToCancelNoSave:
                         aTxtInSurveyDB = inSurvey.QuestionFormSureToCancelNoSave;
                         aTxtTranslated = inSurvey.QuestionFormSureToCancelNoSaveT;
                         aTxtInResource = Resources.ResMgr.GetString("ques_QuestionForm_SureToCancelNoSave");
                         break;
-                    case eUIPartsSubType.eQFormSureToCancel:
+                    case eUIPartsSubType.QuestionFormSureToCancel:
                         aTxtInSurveyDB = inSurvey.QuestionFormSureToCancel;
                         aTxtTranslated = inSurvey.QuestionFormSureToCancelT;
                         aTxtInResource = Resources.ResMgr.GetString("ques_QuestionForm_SureToCancel");
                         break;
-                    case eUIPartsSubType.eQFormSaved:
+                    case eUIPartsSubType.QuestionFormSaved:
                         aTxtInSurveyDB = inSurvey.QuestionFormSaved;
                         aTxtTranslated = inSurvey.QuestionFormSavedT;
                         aTxtInResource = Resources.ResMgr.GetString("msg_QuestionForm_Saved");
                         break;
-                    case eUIPartsSubType.ePromptOnSubmit:
+                    case eUIPartsSubType.PromptOnSubmitText:
                         aTxtInSurveyDB = inSurvey.PromptOnSubmitText;
                         aTxtTranslated = inSurvey.PromptOnSubmitTextT;
                         aTxtInResource = Resources.ResMgr.GetString("PromptOnSubmitText");
                         break;
-                    case eUIPartsSubType.ePromptOnCancel:
+                    case eUIPartsSubType.PromptOnCancelText:
                         aTxtInSurveyDB = inSurvey.PromptOnCancelText;
                         aTxtTranslated = inSurvey.PromptOnCancelTextT;
                         aTxtInResource = Resources.ResMgr.GetString("PromptOnCancelText");
                         break;
-                    case eUIPartsSubType.ePromptOnFilter:
+                    case eUIPartsSubType.PromptOnFilterText:
                         aTxtInSurveyDB = inSurvey.PromptOnFilterText;
                         aTxtTranslated = inSurvey.PromptOnFilterTextT;
                         aTxtInResource = Resources.ResMgr.GetString("PromptOnFilterText");
@@ -385,8 +382,8 @@ namespace SurveyToGo.SurveyModel
                 mCurrRowsIdx++;
             }
             else
-                if (inQuestion.QuestionType == eQuestionType.eSlider ||
-                    inQuestion.QuestionType == eQuestionType.eFullGraphical)
+                if (inQuestion.QuestionType == eQuestionType.eqtScale ||
+                    inQuestion.QuestionType == eQuestionType.eqtScale)
             {
                 ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
                 ioBook[0, mCurrRowsIdx, 2] = "Texts";
@@ -408,7 +405,7 @@ namespace SurveyToGo.SurveyModel
                 mCurrRowsIdx++;
             }
             else
-                if (inQuestion.QuestionType == eQuestionType.eConstantSum)
+                if (inQuestion.QuestionType == eQuestionType.eqtMultiNumeric)
                 {
                     ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
                     ioBook[0, mCurrRowsIdx, 2] = "Texts";

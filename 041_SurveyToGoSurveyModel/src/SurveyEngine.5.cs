@@ -6,12 +6,11 @@ using System.IO;
 using System.Text;
 using System.Xml;
 
-using SurveyToGo.Base;
 using SurveyToGo.Logic;
 using SurveyToGo.Resources;
 using SurveyToGo.UserLogic.Creator;
 
-using SPSGWrap.WorkbookWrap;
+using static SPSGWrap.WorkbookWrap;
 
 namespace SurveyToGo.SurveyModel
 {
@@ -41,31 +40,31 @@ namespace SurveyToGo.SurveyModel
                         case eUIPartsSubType.QuestionStopperResetText:
                             ioSurvey.QuestionStopperResetTextT = val.ToString();
                             break;
-                        case eUIPartsSubType.SurveyCanceledText:
+                        case eUIPartsSubType.QuestionFormSurveyCanceled:
                             ioSurvey.QuestionFormSurveyCanceledT = val.ToString();
                             break;
-                        case eUIPartsSubType.SurveyFilteredText:
+                        case eUIPartsSubType.QuestionFormSurveyFiltered:
                             ioSurvey.QuestionFormSurveyFilteredT = val.ToString();
                             break;
-                        case eUIPartsSubType.CantExitSurveyText:
+                        case eUIPartsSubType.QuestionFormCanotExit:
                             ioSurvey.QuestionFormCanotExitT = val.ToString();
                             break;
-                        case eUIPartsSubType.PromptOnSurveyCancelExText:
+                        case eUIPartsSubType.QuestionFormSureToCancelNoSave:
                             ioSurvey.QuestionFormSureToCancelNoSaveT = val.ToString();
                             break;
-                        case eUIPartsSubType.PromptOnSurveyCancelText:
+                        case eUIPartsSubType.QuestionFormSureToCancel:
                             ioSurvey.QuestionFormSureToCancelT = val.ToString();
                             break;
-                        case eUIPartsSubType.QuestionSavedText:
+                        case eUIPartsSubType.QuestionFormSaved:
                             ioSurvey.QuestionFormSavedT = val.ToString();
                             break;
-                        case eUIPartsSubType.PromptOnSurveySub:
+                        case eUIPartsSubType.PromptOnSubmitText:
                             ioSurvey.PromptOnSubmitTextT = val.ToString();
                             break;
-                        case eUIPartsSubType.PromptOnSurveyCancelEx:
+                        case eUIPartsSubType.PromptOnCancelText:
                             ioSurvey.PromptOnCancelTextT = val.ToString();
                             break;
-                        case eUIPartsSubType.PromptOnSurveyFltText:
+                        case eUIPartsSubType.PromptOnFilterText:
                             ioSurvey.PromptOnFilterTextT = val.ToString();
                             break;
                         default:
@@ -218,7 +217,7 @@ namespace SurveyToGo.SurveyModel
                     {
                         case 1:
                             {
-                                if (ioQuestion.QuestionType == eQuestionType.Totaler)
+                                if (ioQuestion.QuestionType == eQuestionType.eqtMultiNumeric)
                                 {
                                     ioQuestion.TranslatedTotalText = val.ToString();
                                 }
@@ -230,7 +229,7 @@ namespace SurveyToGo.SurveyModel
                             break;
                         case 2:
                             {
-                                if (ioQuestion.QuestionType == eQuestionType.Totaler)
+                                if (ioQuestion.QuestionType == eQuestionType.eqtMultiNumeric)
                                 {
                                     ioQuestion.TranslatedRemainText = val.ToString();
                                 }
@@ -376,8 +375,8 @@ namespace SurveyToGo.SurveyModel
             }
 
             // High/Low questions keep their texts in upper/lower fields instead of answers.
-            if ((inQuestion.QuestionType == eQuestionType.HighLowNumeric)
-                || (inQuestion.QuestionType == eQuestionType.HighLow))
+            if ((inQuestion.QuestionType == eQuestionType.eqtScale)
+                || (inQuestion.QuestionType == eQuestionType.eqtScale))
             {
                 GetMissingTranslationQuestionHighLow(txtQuestion, writeParentText, ioMissingTexts, inQuestion);
             }
@@ -553,63 +552,63 @@ namespace SurveyToGo.SurveyModel
                             textRes = ResMgr.GetString("QuestionStopperResetText");
                         }
                         break;
-                    case eUIPartsSubType.SurveyCanceledText:
+                    case eUIPartsSubType.QuestionFormSurveyCanceled:
                         {
                             text = inSurvey.QuestionFormSurveyCanceled;
                             textT = inSurvey.QuestionFormSurveyCanceledT;
                             textRes = ResMgr.GetString("msg_QuestionForm_SurveyCanceled");
                         }
                         break;
-                    case eUIPartsSubType.SurveyFilteredText:
+                    case eUIPartsSubType.QuestionFormSurveyFiltered:
                         {
                             text = inSurvey.QuestionFormSurveyFiltered;
                             textT = inSurvey.QuestionFormSurveyFilteredT;
                             textRes = ResMgr.GetString("msg_QuestionForm_SurveyFiltered");
                         }
                         break;
-                    case eUIPartsSubType.CantExitSurveyText:
+                    case eUIPartsSubType.QuestionFormCanotExit:
                         {
                             text = inSurvey.QuestionFormCanotExit;
                             textT = inSurvey.QuestionFormCanotExitT;
                             textRes = ResMgr.GetString("QuestionCanotExit");
                         }
                         break;
-                    case eUIPartsSubType.PromptOnSurveyCancelExText:
+                    case eUIPartsSubType.QuestionFormSureToCancelNoSave:
                         {
                             text = inSurvey.QuestionFormSureToCancelNoSave;
                             textT = inSurvey.QuestionFormSureToCancelNoSaveT;
                             textRes = ResMgr.GetString("ques_QuestionForm_SureToCancelNoSave");
                         }
                         break;
-                    case eUIPartsSubType.PromptOnSurveyCancelText:
+                    case eUIPartsSubType.QuestionFormSureToCancel:
                         {
                             text = inSurvey.QuestionFormSureToCancel;
                             textT = inSurvey.QuestionFormSureToCancelT;
                             textRes = ResMgr.GetString("ques_QuestionForm_SureToCancel");
                         }
                         break;
-                    case eUIPartsSubType.QuestionSavedText:
+                    case eUIPartsSubType.QuestionFormSaved:
                         {
                             text = inSurvey.QuestionFormSaved;
                             textT = inSurvey.QuestionFormSavedT;
                             textRes = ResMgr.GetString("msg_QuestionForm_Saved");
                         }
                         break;
-                    case eUIPartsSubType.PromptOnSurveySub:
+                    case eUIPartsSubType.PromptOnSubmitText:
                         {
                             text = inSurvey.PromptOnSubmitText;
                             textT = inSurvey.PromptOnSubmitTextT;
                             textRes = ResMgr.GetString("PromptOnSubmitText");
                         }
                         break;
-                    case eUIPartsSubType.PromptOnSurveyCancelEx:
+                    case eUIPartsSubType.PromptOnCancelText:
                         {
                             text = inSurvey.PromptOnCancelText;
                             textT = inSurvey.PromptOnCancelTextT;
                             textRes = ResMgr.GetString("PromptOnCancelText");
                         }
                         break;
-                    case eUIPartsSubType.PromptOnSurveyFltText:
+                    case eUIPartsSubType.PromptOnFilterText:
                         {
                             text = inSurvey.PromptOnFilterText;
                             textT = inSurvey.PromptOnFilterTextT;
@@ -763,7 +762,7 @@ namespace SurveyToGo.SurveyModel
             eInsertMode insertMode = GetInsertFromAction(eItemType.Chapter, inActionMode, inQuestionsWerePastedToo, true);
             bool retValue = (insertMode != eInsertMode.Error);
 
-            if (insertMode != eInsertMode.None)
+            if (insertMode != eInsertMode.Error)
             {
                 if (SurveyClipBoard != null && !SurveyClipBoard.IsEmpty)
                 {
@@ -845,7 +844,7 @@ namespace SurveyToGo.SurveyModel
             if (useSameID == true)
             {
                 Dictionary<int, int> indexMap = CreateIndexToIDArray();
-                mLogicCreator.ShiftQuestions(indexMap, UserLogicCreator.eChangeRefFlags.IDsOnly);
+                mLogicCreator.ShiftQuestions(indexMap, UserLogicCreator.eChangeRefFlags.References);
             }      
       
             foreach (Question question in inChapter.Questions)
@@ -866,7 +865,7 @@ namespace SurveyToGo.SurveyModel
             if (useSameID == true)
             {
                 Dictionary<int, int> idToIndexMap = CreateIDToIdxArray();
-                mLogicCreator.ShiftQuestions(idToIndexMap, UserLogicCreator.eChangeRefFlags.IDsOnly);
+                mLogicCreator.ShiftQuestions(idToIndexMap, UserLogicCreator.eChangeRefFlags.References);
             }         
 
             int subchapterIdxInChapter = 0;
@@ -929,7 +928,7 @@ namespace SurveyToGo.SurveyModel
             eInsertMode insertMode = GetInsertFromAction(eItemType.Question, inActionMode, true, inChaptersWerePastedToo);
             bool retValue = (insertMode != eInsertMode.Error);
 
-            if (insertMode != eInsertMode.None)
+            if (insertMode != eInsertMode.Error)
             {
                 if (SurveyClipBoard != null && !SurveyClipBoard.IsEmpty)
                 {
@@ -950,7 +949,7 @@ namespace SurveyToGo.SurveyModel
                         if (useSameID == true)
                         {
                             Dictionary<int, int> indexMap = CreateIndexToIDArray();
-                            mLogicCreator.ShiftQuestions(indexMap, UserLogicCreator.eChangeRefFlags.IDsOnly);
+                            mLogicCreator.ShiftQuestions(indexMap, UserLogicCreator.eChangeRefFlags.References);
                         }
 
                         foreach (Question question in questions)
@@ -966,7 +965,7 @@ namespace SurveyToGo.SurveyModel
                         if (useSameID == true)
                         {
                             Dictionary<int, int> idToIndexMap = CreateIDToIdxArray();
-                            mLogicCreator.ShiftQuestions(idToIndexMap, UserLogicCreator.eChangeRefFlags.IDsOnly);
+                            mLogicCreator.ShiftQuestions(idToIndexMap, UserLogicCreator.eChangeRefFlags.References);
                         }                
                     }
                 }

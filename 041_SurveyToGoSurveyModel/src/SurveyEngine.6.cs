@@ -1,10 +1,8 @@
-using Logic.Pocket;
 using System;
 using System.Collections;
 using SurveyToGo.UserLogic.Creator;
 using SurveyToGo.Logic;
 using System.Collections.Generic;
-using SurveyToGo.Base;
 
 namespace SurveyToGo.SurveyModel
 {
@@ -632,7 +630,7 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         public void SplitMultitopics(Question inQuestion)
         {
-            if (inQuestion.QuestionType == Logic.eQuestionType.Multitopic)
+            if (inQuestion.QuestionType == Logic.eQuestionType.eqtMultiTopics)
             {
                 try
                 {
@@ -648,7 +646,7 @@ namespace SurveyToGo.SurveyModel
                     string cond = mLogicCreator.GetCondition(inQuestion.mIdx);
                     foreach (Topic tpc in inQuestion.Topics)
                     {
-                        q = this.AddNewQuestion(Logic.eQuestionType.SingleSelect);
+                        q = this.AddNewQuestion(Logic.eQuestionType.eqtAmerican);
                         q.mText = tpc.Text;
                         mSurvey.CloneTextTranslationsFromTopicToQuestion(tpc, q);
                         if (!String.IsNullOrEmpty(cond))
@@ -657,7 +655,7 @@ namespace SurveyToGo.SurveyModel
                         }
                         this.SetQuestionAnswerScale(q, inQuestion.ScaleID, false, false);
                     }
-                    inQuestion.QuestionType = Logic.eQuestionType.Chapter;
+                    inQuestion.QuestionType = Logic.eQuestionType.eqtNoQuestion;
                 }
                 catch
                 {
@@ -703,7 +701,7 @@ namespace SurveyToGo.SurveyModel
                     ans.ID = tpc.ID;
                     Question.CopyFromTopicToAnswer(ans, tpc);
                     ans.Index = itemIdx++;
-                    tpc.CloneAllTranslations(ans.ID, ss.ScaleID, eSurveyTextItemType.SingleAnswer);
+                    tpc.CloneAllTranslations(ans.ID, ss.ScaleID, eSurveyTextItemType.Answers);
                 }
             }
 
@@ -732,7 +730,7 @@ namespace SurveyToGo.SurveyModel
                 {
                     toAns = ans.Clone(null, true);
                     ss.Answers.Add(toAns);
-                    ans.CloneAllTranslations(toAns.ID, ss.ScaleID, eSurveyTextItemType.SingleAnswer);
+                    ans.CloneAllTranslations(toAns.ID, ss.ScaleID, eSurveyTextItemType.Answers);
                 }
             }
 
@@ -901,7 +899,7 @@ namespace SurveyToGo.SurveyModel
                 ScorePart sp;
                 foreach (Question q in inChapter.Questions)
                 {
-                    if (q.QuestionType != Logic.eQuestionType.Chapter && !q.RenderAsLinks)
+                    if (q.QuestionType != Logic.eQuestionType.eqtNoQuestion && !q.RenderAsLinks)
                     {
                         sp = new ScorePart(s);
                         sp.ChildID = q.ID;
@@ -988,8 +986,8 @@ namespace SurveyToGo.SurveyModel
             mSurvey.ClientTypes = inClientTypes;
             // The logic creator's flavor follows the client type flag. Without that flag it falls
             // back to Regular.
-            mLogicCreator.SetFlavor((inClientTypes & Logic.eClientTypes.Flavor_Talsalio) != 0
-                ? SurveyToGo.UserLogic.Creator.eFlavor.VisitIS : SurveyToGo.UserLogic.Creator.eFlavor.Regular);
+            mLogicCreator.SetFlavor((inClientTypes & Logic.eClientTypes.Android) != 0
+                ? SurveyToGo.UserLogic.Creator.eFlavor.JavaScript : SurveyToGo.UserLogic.Creator.eFlavor.CSharp);
             this.OnULFalvorChanged();
             OnSurveyChanged();
         }

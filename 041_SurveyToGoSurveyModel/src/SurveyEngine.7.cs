@@ -268,7 +268,7 @@ namespace SurveyToGo.SurveyModel
           }
           foreach (int id in unSavedIDs)
           {
-            mEngine.Survey.SurveyTexts.RemoveByLangByTypeParentID(eSurveyTextItemType.ValidationTextItem, mQuesID, id);
+            mEngine.Survey.SurveyTexts.RemoveByLangByTypeParentID(eSurveyTextItemType.ValidationText, mQuesID, id);
             mValidateNeutralLang.Remove(id);
           }
         }

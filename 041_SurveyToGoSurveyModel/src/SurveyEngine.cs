@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using Lorbenix.GenericLib;
-using SurveyToGo.Base;
 using SurveyToGo.Logic;
 using SurveyToGo.SurveyModel;
-using SurveyToGo.SurveyModel.Rules;
 using SurveyToGo.Storing;
-using SurveyToGo.SurveyUIBase;
 using SurveyToGo.UserLogic.Creator;
 
 namespace SurveyToGo.SurveyModel {
@@ -127,53 +124,9 @@ namespace SurveyToGo.SurveyModel {
         private const int kTranslatedHTML = 9;
         private const int kMaxChars = 20;
         #region InsertActions
-        /// <summary>
-        /// Each insert table maps an action to the kind of item it inserts. All three tables have 8
-        /// rows of 4 entries, so a row or column added to one must be added to the others too. This
-        /// table is for when a question is the reference point. Only the last column of rows 2 to 4
-        /// gives Row, where the other columns give Question or Header.
-        /// </summary>
-        private static readonly eInsertMode[,] mQuestionActionToInsertTable = new eInsertMode[,] {
-            {eInsertMode.Chapter, eInsertMode.Chapter, eInsertMode.Chapter, eInsertMode.Chapter},
-            {eInsertMode.Question, eInsertMode.Question, eInsertMode.Question, eInsertMode.Question},
-            {eInsertMode.Question, eInsertMode.Question, eInsertMode.Question, eInsertMode.Row},
-            {eInsertMode.Question, eInsertMode.Question, eInsertMode.Question, eInsertMode.Row},
-            {eInsertMode.Header, eInsertMode.Header, eInsertMode.Header, eInsertMode.Row},
-            {eInsertMode.Row, eInsertMode.Row, eInsertMode.Row, eInsertMode.Row},
-            {eInsertMode.Row, eInsertMode.Row, eInsertMode.Row, eInsertMode.Row},
-            {eInsertMode.Chapter, eInsertMode.Chapter, eInsertMode.Chapter, eInsertMode.Chapter}
-        };
-
-        /// <summary>
-        /// This table is for a chapter with no questions as the reference point. Only the first row
-        /// inserts a Chapter; every other action becomes ChapterBefore, whatever the column.
-        /// </summary>
-        private static readonly eInsertMode[,] mChapterActionToInsertTable = new eInsertMode[,] {
-            {eInsertMode.Chapter, eInsertMode.Chapter, eInsertMode.Chapter, eInsertMode.Chapter},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore}
-        };
-
-        /// <summary>
-        /// This table is for a chapter that holds questions. Here the first and last rows give
-        /// ChapterBefore, and the rows between are filled with Question, Row or Header whatever the
-        /// column.
-        /// </summary>
-        private static readonly eInsertMode[,] mChapterWithQuestionsActionToInsertTable = new eInsertMode[,] {
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore},
-            {eInsertMode.Question, eInsertMode.Question, eInsertMode.Question, eInsertMode.Question},
-            {eInsertMode.Row, eInsertMode.Row, eInsertMode.Row, eInsertMode.Row},
-            {eInsertMode.Row, eInsertMode.Row, eInsertMode.Row, eInsertMode.Row},
-            {eInsertMode.Header, eInsertMode.Header, eInsertMode.Header, eInsertMode.Header},
-            {eInsertMode.Row, eInsertMode.Row, eInsertMode.Row, eInsertMode.Row},
-            {eInsertMode.Row, eInsertMode.Row, eInsertMode.Row, eInsertMode.Row},
-            {eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore, eInsertMode.ChapterBefore}
-        };
+        private static readonly eInsertMode[,] mQuestionActionToInsertTable;
+        private static readonly eInsertMode[,] mChapterActionToInsertTable;
+        private static readonly eInsertMode[,] mChapterWithQuestionsActionToInsertTable;
         #endregion
         #region Props
         /// <summary>

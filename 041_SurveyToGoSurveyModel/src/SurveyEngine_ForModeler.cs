@@ -28,7 +28,7 @@ namespace SurveyToGo.SurveyModel
             List<string> aVariableName = new List<string>();
             foreach (Question aQuestion in Survey.Questions)
             {
-                if (aQuestion.QuestionType != eQuestionType.Timer)
+                if (aQuestion.QuestionType != eQuestionType.eqtStopper)
                 {
                     aIDs.Add(aQuestion.ID);
                     aIndices.Add(aQuestion.mIdx);
@@ -185,7 +185,7 @@ namespace SurveyToGo.SurveyModel
                 // AttachID only serves to exclude nothing, so every left PC logo is then removed.
                 aAttach = new Attachment(mSurvey);
                 aAttach.IsLeftLogo = true;
-                aAttach.Type = eSurveyAttachmentType.PC_Logo;
+                aAttach.Type = eSurveyAttachmentType.PCLogo;
             }
 
             if (inAttachment != null)
@@ -221,7 +221,7 @@ namespace SurveyToGo.SurveyModel
             List<Attachment> anAttachmentsToRemove = new List<Attachment>();
             foreach (Attachment aAttachment in mSurvey.Attachments)
             {
-                if (aAttachment.Type == eSurveyAttachmentType.PC_Logo && aAttachment.IsLeftLogo && aAttachment.AttachID != aAttach.AttachID)
+                if (aAttachment.Type == eSurveyAttachmentType.PCLogo && aAttachment.IsLeftLogo && aAttachment.AttachID != aAttach.AttachID)
                 {
                     anAttachmentsToRemove.Add(aAttachment);
                 }
@@ -252,7 +252,7 @@ namespace SurveyToGo.SurveyModel
                 // With null, every right PC logo is removed, just as for the left logo.
                 aAttach = new Attachment(mSurvey);
                 aAttach.IsRightLogo = true;
-                aAttach.Type = eSurveyAttachmentType.PC_Logo;
+                aAttach.Type = eSurveyAttachmentType.PCLogo;
             }
 
             if (inAttachment != null)
@@ -384,7 +384,7 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         public void SetSurveyBG(Attachment inAttachment)
         {
-            SetSurveyUniqueAttachment(inAttachment, eSurveyAttachmentType.Background);
+            SetSurveyUniqueAttachment(inAttachment, eSurveyAttachmentType.LogoBG);
         }
 
         // Don't Send events while looping changes (the handlers can add/remove attach to the loop)
@@ -497,7 +497,7 @@ namespace SurveyToGo.SurveyModel
                 {
                     // Text is returned when nothing is selected, so callers always get a type
                     // value.
-                    return eQuestionType.Text;
+                    return eQuestionType.eqtFreeText;
                 }
                 return CurrQuestion.QuestionType; 
             }
@@ -717,7 +717,7 @@ namespace SurveyToGo.SurveyModel
                 // leaves the old texts in place.
                 foreach (int aID in aIDsToDelete)
                 {
-                    mSurvey.SurveyTexts.RemoveByLangByTypeParentID(eSurveyTextItemType.Bucket, aID, -1);
+                    mSurvey.SurveyTexts.RemoveByLangByTypeParentID(eSurveyTextItemType.BucketMessage, aID, -1);
                 }
             }
             

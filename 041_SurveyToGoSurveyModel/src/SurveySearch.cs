@@ -91,7 +91,7 @@ namespace SurveyToGo.SurveyModel
                 {
                     // Only texts of item type Other in the survey's current language are searched,
                     // so translations in other languages never produce a hit.
-                    if ((tmpSurvayText.ItemType == eSurveyTextItemType.Other) &&
+                    if ((tmpSurvayText.ItemType == eSurveyTextItemType.Survey) &&
                         (inEngine.Survey.CurrentLanguageID == tmpSurvayText.LangID) &&
                         TextContains(tmpSurvayText.Text, inValue))
                     {
@@ -278,7 +278,7 @@ namespace SurveyToGo.SurveyModel
             {
                 // The expression is searched only for Multimedia questions. Other question types
                 // never get an Expression hit.
-                if (inQuestion.QuestionType == eQuestionType.Multimedia)
+                if (inQuestion.QuestionType == eQuestionType.eqtMultimedia)
                 {
                     string tmpExpression = inEngine.UserLogic.GetExpression(inQuestion.mIdx);
                     if (TextContains(tmpExpression, inValue))
@@ -316,8 +316,8 @@ namespace SurveyToGo.SurveyModel
 
                 // For Numeric and Text questions, the lower and upper texts count as answer text.
                 // They are checked whenever any of the three answer flags is set.
-                if ((inQuestion.QuestionType == eQuestionType.Numeric) ||
-                     (inQuestion.QuestionType == eQuestionType.Text))
+                if ((inQuestion.QuestionType == eQuestionType.eqtNumeric) ||
+                     (inQuestion.QuestionType == eQuestionType.eqtFreeText))
                 {
                     if (TextContains(inQuestion.TranslatedLowerText, inValue) || TextContains(inQuestion.TranslatedUpperText, inValue))
                     {

@@ -1,7 +1,6 @@
 using System;
 using SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.WebServices;
-using SurveyToGo.WebServices.WSMethods;
 
 namespace SurveyToGo.SurveyModel
 {

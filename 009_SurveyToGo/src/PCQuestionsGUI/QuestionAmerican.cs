@@ -488,7 +488,7 @@ namespace SurveyToGo.PCQuestionsGUI
         mNumBoxOtherAnswer = Collector.Create(new SurveyToGo.ControlLib.Pocket.SPNumEdit());
         mNumBoxOtherAnswer.Left = 5;
         mNumBoxOtherAnswer.Font = AnswerFont;
-        mNumBoxOtherAnswer.InputType = LogicQuestion.OnlyNumericInput ? eSPNumEditType.AllDecimal : eSPNumEditType.AllNumbers;
+        mNumBoxOtherAnswer.InputType = LogicQuestion.OnlyNumericInput ? eSPNumEditType.Decimal : eSPNumEditType.Integer;
         mNumBoxOtherAnswer.TextChanged += new EventHandler(mOtherAnswer_TextChanged);
         mNumBoxOtherAnswer.Visible = false;
         // The single-line height is 110% of the font's line height. For example, a font of 14

@@ -9,7 +9,6 @@ using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
 using SurveyToGo.Resources;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.ControlLib.Pocket.FontLib;
 using System.Drawing.Text;
 
 namespace SurveyToGo.PCQuestionsGUI

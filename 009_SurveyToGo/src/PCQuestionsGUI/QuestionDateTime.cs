@@ -72,13 +72,13 @@ namespace SurveyToGo.PCQuestionsGUI
 
 			if (!mLogicQuestion.NoButton)
 			{
-				if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.Date_time ||
-					mLogicQuestion.DateTimeFormat == eDateTimeFormat.Date)
+				if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateAndTime ||
+					mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyDate)
 				{
 					mButton = SurveyToGo.ControlLib.Pocket.Collector.Create(new Button());
 					mButton.Font = AnswerFont;
 
-					if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.Date_time)
+					if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateAndTime)
 					{
 						mButton.Text = ResMgr.GetString(PocketQuestion.eQuestionStrings.QuestionDateTimeNow);
 					}
@@ -96,7 +96,7 @@ namespace SurveyToGo.PCQuestionsGUI
 
 		private void mButton_Click(object sender, System.EventArgs e)
 		{
-			if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.Date_time)
+			if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateAndTime)
 			{
 				mCalender.Value = DateTime.Now;
 			}
@@ -142,7 +142,7 @@ namespace SurveyToGo.PCQuestionsGUI
 				{
 					// Only the date-and-time format can start blank; other formats start on the
 					// current date, still unchecked.
-					if (mLogicQuestion.StartEmpty && mLogicQuestion.DateTimeFormat == eDateTimeFormat.Date_time)
+					if (mLogicQuestion.StartEmpty && mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateAndTime)
 					{
 						mCalender.Value = mCalender.MinDate;
 					}
@@ -168,8 +168,8 @@ namespace SurveyToGo.PCQuestionsGUI
 
 			if (!mLogicQuestion.NoButton)
 			{
-				if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.Date_time ||
-					mLogicQuestion.DateTimeFormat == eDateTimeFormat.Date)
+				if (mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateAndTime ||
+					mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyDate)
 				{
 					// Must match the condition in InitRender, since mButton exists only in that
 					// case.

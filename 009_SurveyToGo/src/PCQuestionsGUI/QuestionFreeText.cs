@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using SurveyToGo.PCQuestionsGUI;
 using SurveyToGo.ExecuteEngines;
 
-using SurveyToGo.ControlLib.Pocket.FontLib;	
+using static SurveyToGo.ControlLib.Pocket.FontLib;	
 
 namespace SurveyToGo.PCQuestionsGUI
 {

@@ -277,8 +277,8 @@ namespace SurveyToGo.PCQuestionsGUI
                 mNumBoxOtherAnswer.TextChanged += new EventHandler(mOtherAnswer_TextChanged);
 
                 mNumBoxOtherAnswer.InputType = LogicQuestion.OnlyNumericInput
-                                                   ? eSPNumEditType.REAL
-                                                   : eSPNumEditType.INTEGER;
+                                                   ? eSPNumEditType.Decimal
+                                                   : eSPNumEditType.Integer;
             }
             else
             {

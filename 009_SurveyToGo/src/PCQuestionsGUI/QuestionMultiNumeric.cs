@@ -166,7 +166,7 @@ namespace SurveyToGo.PCQuestionsGUI
                         // later.
                         if (RTL) aNumBox.Left = AnswerPanel.Width - 5 - 50;
 
-                        aNumBox.InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.DecimalDot : eSPNumEditType.Integer;
+                        aNumBox.InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.Decimal : eSPNumEditType.Integer;
 
                         // The handler rebuilds the whole answer from every box, not only from the
                         // sender.
@@ -528,7 +528,7 @@ namespace SurveyToGo.PCQuestionsGUI
                     // or float settings changed after creation.
                     mNumBoxes[i].Min = Minimum;
                     mNumBoxes[i].Max = Maximum;
-                    mNumBoxes[i].InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.DecimalDot : eSPNumEditType.Integer;
+                    mNumBoxes[i].InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.Decimal : eSPNumEditType.Integer;
                 }
             }
         }

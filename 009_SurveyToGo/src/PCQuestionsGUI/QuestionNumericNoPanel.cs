@@ -76,7 +76,7 @@ namespace SurveyToGo.PCQuestionsGUI
 			}
 			else
 			{
-				mNumBox.InputType =  eSPNumEditType.Int;
+				mNumBox.InputType =  eSPNumEditType.Integer;
 			}
 
 			mNumBox.TextChanged +=new EventHandler(answerChanged);
@@ -125,7 +125,7 @@ namespace SurveyToGo.PCQuestionsGUI
 			}
 			else
 			{
-				mNumBox.InputType =  eSPNumEditType.Int;
+				mNumBox.InputType =  eSPNumEditType.Integer;
 			}
 		}
 

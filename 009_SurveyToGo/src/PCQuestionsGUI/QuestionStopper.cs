@@ -7,9 +7,7 @@ namespace SurveyToGo.PCQuestionsGUI
 	using SurveyToGo.Logic;
 	using SurveyToGo.Pocket;
 	using SurveyToGo.QuestionsGUI;
-	using SurveyToGo.Export;
 	using SurveyToGo.ControlLib.Pocket;
-	using SurveyToGo.Language.Pocket;
 	using SurveyToGo.Resources;
 	using SurveyToGo.ExecuteEngines;
 

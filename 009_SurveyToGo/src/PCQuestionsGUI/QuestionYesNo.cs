@@ -4,7 +4,6 @@ using System.Drawing;
 
 using SurveyToGo.Resources;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.ControlLib.Pocket.Interfaces;
 
 namespace SurveyToGo.PCQuestionsGUI
 {

@@ -8,7 +8,6 @@ namespace SurveyToGo.PCQuestionsGUI
 	using SurveyToGo.Logic;
 	using SurveyToGo.ControlLib.Pocket;
 	using SurveyToGo.Pocket;
-	using SurveyToGo.Resource.EMU.PC;
 
 	public class PocketQuestion : SurveyToGo.ExecuteEngines.ExecuteQuestion
 	{
@@ -298,7 +297,7 @@ namespace SurveyToGo.PCQuestionsGUI
 			mQuesTextPanel = inQuesTextPanel;
 			mCheckEndOfList.Font = AnswerFont;
 			mCheckEndOfList.Text = UILogic.GetSurveyText(ObneVan,
-				Logic.eUIPartsSubType.eTypeEndOfList);
+				Logic.eUIPartsSubType.QuestionFormEndOfListText);
 
 			mAnswerPanel = inAnswersPanel;
 			mAnswerPanel.RightToLeft = 

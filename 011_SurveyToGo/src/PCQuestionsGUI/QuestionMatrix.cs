@@ -3,7 +3,6 @@ using System.IO;
 
 using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
-using SurveyToGo.Pocket.DAL;
 using SurveyToGo.QuestionsGUI;
 
 namespace SurveyToGo.PCQuestionsGUI
@@ -422,7 +421,7 @@ namespace SurveyToGo.PCQuestionsGUI
         #region Sense answer/correctness
         protected override void UpdateErrorMsgNew()
         {
-            if (!WasAnsweredCorrectly) { ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.qMatrix_ErrorMessage); }
+            if (!WasAnsweredCorrectly) { ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsErrMsgAnswerTopics); }
         }
 
         protected override bool SpecificWasAnsweredCorrectly

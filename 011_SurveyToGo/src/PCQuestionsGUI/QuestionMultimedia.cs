@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.ControlLib.Pocket.ActionHandler;
-using SurveyToGo.ControlLib.Pocket.ActionHandler.ServiceProvider;
 using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
-using SurveyToGo.Pocket.ActionHandler;
 using SurveyToGo.ServerClientEnums;
 using System.Drawing;
-using SurveyToGo.Pocket.MuMeHolder;
+using static SurveyToGo.Pocket.MuMeHolder;
 using SurveyToGo.Pocket.ControlsV2;
 
 namespace SurveyToGo.PCQuestionsGUI
@@ -103,7 +100,7 @@ namespace SurveyToGo.PCQuestionsGUI
             mBtnNext.Name = "mBtnNext";
             mBtnNext.Size = new Size(92, 28);
             mBtnNext.TabIndex = 0;
-            mBtnNext.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.Common_Next);
+            mBtnNext.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionMultimediaNext);
             mBtnNext.Click += new EventHandler(this.mBtnNext_Click);
             // back 
             mBtnBack = SurveyToGo.ControlLib.Pocket.Collector.Create(new Button());
@@ -112,7 +109,7 @@ namespace SurveyToGo.PCQuestionsGUI
             mBtnBack.Name = "mBtnNext";
             mBtnBack.Size = new Size(92, 28);
             mBtnBack.TabIndex = 0;
-            mBtnBack.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.Common_Back);
+            mBtnBack.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionMultimediaPrev);
             mBtnBack.Click += new EventHandler(this.mBtnBack_Click);
             // label count 
             mLabel = SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
@@ -153,13 +150,13 @@ namespace SurveyToGo.PCQuestionsGUI
                 switch (LogicQuestion.CollectType)
                 {
                     case eCollectType.Picture:
-                        MultimediaCollecotr.ActionText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.MM_TAKE_PIC);
+                        MultimediaCollecotr.ActionText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionMultimediiaTakePic);
                         break;
                     case eCollectType.Sound:
-                        MultimediaCollecotr.ActionText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.MM_SOUND_CLEAR);
+                        MultimediaCollecotr.ActionText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionMultimediaRecSound);
                         break;
                 }
-                MultimediaCollecotr.ClearText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.MM_CLEAR);
+                MultimediaCollecotr.ClearText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionMultimediaClear);
                 // Set after the texts. Choosing Sound creates the player that PutSoundInPanel
                 // needs. Only Picture and Sound set an action text.
                 MultimediaCollecotr.CollectType = LogicQuestion.CollectType;

@@ -4,7 +4,7 @@ namespace SurveyToGo.PCQuestionsGUI
 	/// Rating question shown as a slider between a low and a high label, with a label under it
 	/// showing the current value.
 	/// </summary>
-	public sealed class QuestionScale : SurveyToGo.ControlLib.Pocket.PocketQuestion
+	public sealed class QuestionScale : PocketQuestion
 	{
 		#region variables
 
@@ -132,7 +132,7 @@ namespace SurveyToGo.PCQuestionsGUI
 
 		private void UpdateCurrRateLabel()
 		{
-            mLabelCurrRate.Text = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan,  SurveyToGo.Logic.eUIPartsSubType.LabelCurrentValue) + mTrackBar.Value.ToString();
+            mLabelCurrRate.Text = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan,  SurveyToGo.Logic.eUIPartsSubType.QuestionScaleCurrRate) + mTrackBar.Value.ToString();
 		}
 
 		///<summary>occurs when answer changed</summary>
@@ -199,7 +199,7 @@ namespace SurveyToGo.PCQuestionsGUI
 			// An error is set only when the question was not answered and an empty answer is not
 			// allowed.
 			if(!WasAnswered && !mLogicQuestion.AllowNull){
-				ErrorMsg = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.ScaleNoValue);
+				ErrorMsg = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionsErrMsgSelectRate);
 			}
 		}
 		#endregion

@@ -8,7 +8,7 @@ using SurveyToGo.Pocket;
 using L = SurveyToGo.Logic;
 using SurveyToGo.ControlLib;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.ControlLib.Pocket.FontLib;
+using static SurveyToGo.ControlLib.Pocket.FontLib;
 
 namespace SurveyToGo.PCQuestionsGUI
 {
@@ -477,7 +477,7 @@ namespace SurveyToGo.PCQuestionsGUI
                 if (base.LogicQuestion.ShowAddComment && !EffectiveFlip)
                 {
                     tempCommentlink = new LinkLabel();
-                    tempCommentlink.Text = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.BTN_COMMENT);
+                    tempCommentlink.Text = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.QuestionsAddComment);
                     tempCommentlink.TextAlign = base.RTL ? System.Drawing.ContentAlignment.MiddleRight : System.Drawing.ContentAlignment.MiddleLeft;
                     tempCommentlink.Click += clickLabel_Click;
                     tempCommentlink.Font = PCTopicFonts.Tahoma7BoldUnderLine;
@@ -856,7 +856,7 @@ namespace SurveyToGo.PCQuestionsGUI
         {
             if (!this.WasAnsweredCorrectly)
             {
-                this.ErrorMsg = SurveyToGo.Pocket.UILogic.GetSurveyText(this.ObneVan, Logic.eUIPartsSubType.QUESTION_NOT_COMPLETED_COLUMNS);
+                this.ErrorMsg = SurveyToGo.Pocket.UILogic.GetSurveyText(this.ObneVan, Logic.eUIPartsSubType.QuestionsErrMsgAnswerTopics);
             }
         }
 

@@ -95,16 +95,16 @@ namespace SurveyToGo.Pocket
 
                 switch (h.HTp)
                 {
-                    case SurveyToGo.UserLogic.Impl.eHandlerType.Question:
+                    case SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion:
                         // Dictionary.Add throws ArgumentException when two handlers share a
                         // sub-type and key. That exception stops the constructor, so each key must
                         // be unique within its table. Handlers of any other HTp are ignored.
                         mQuestionTable[(int)h.QTp].Add(h.Key, h);
                         break;
-                    case SurveyToGo.UserLogic.Impl.eHandlerType.Chapter:
+                    case SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter:
                         mChapterTable[(int)h.CTp].Add(h.Key, h);
                         break;
-                    case SurveyToGo.UserLogic.Impl.eHandlerType.Snippets:
+                    case SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet:
                         mCodeSnippetsTable[(int)h.STp].Add(h.Key, h);
                         break;
                 }
@@ -246,9 +246,9 @@ namespace SurveyToGo.Pocket
             outError = string.Empty;            
             // SkipItem is returned when no enter handler exists for the question or when the
             // handler fails.
-            SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult retVal = SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult.SkipItem;
+            SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult retVal = SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult.eeqrNotImpl;
 
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Enter, inQuestionIdx.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtEntranceRule, inQuestionIdx.ToString());
             if (handler != null)
             {
                 try
@@ -258,7 +258,7 @@ namespace SurveyToGo.Pocket
                     // The cast throws when the script returns null, a non-boolean value, or fails.
                     // outError then receives the exception text, and the result stays SkipItem.
                     bool out_param = (bool)CallFunction(handler.Name, false);
-                    retVal = (out_param == true) ? SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult.Enabled : SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult.Disabled;
+                    retVal = (out_param == true) ? SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult.eeqrEnter : SurveyToGo.UserLogic.Interfaces.eEnterQuestionResult.eeqrSkip;
                 }
                 catch (Exception ex)
                 {
@@ -286,34 +286,34 @@ namespace SurveyToGo.Pocket
             SurveyToGo.UserLogic.Interfaces.IDependencies retVal = null;
 
             // Any dependency type not listed below falls back to the Enabled handler table.
-            SurveyToGo.UserLogic.Impl.eQuestionHandlerType qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Enabled;
+            SurveyToGo.UserLogic.Impl.eQuestionHandlerType qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtEntranceRule;
             switch (inType)
             {
-                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.Enable:
+                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.eqdtEntrance:
                     // The Enable dependency is read from the Enter handler, because that handler
                     // decides whether the question is shown.
-                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Enter;
+                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtEntranceRule;
                     break;
-                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.Jump:
-                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Jump;
+                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.eqdtJump:
+                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtJumpingRule;
                     break;
-                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.Start:
-                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.StartQ;
+                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.eqdtStart:
+                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtStart;
                     break;
-                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.Validation:
-                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Validate;
+                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.eqdtValidation:
+                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtValidationRule;
                     break;
-                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.End:
-                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.EndQ;
+                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.eqdtEnd:
+                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtEnd;
                     break;
-                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.Expression:
-                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Expression;
+                case SurveyToGo.UserLogic.Interfaces.eQuestionDependencyType.eqdtExpression:
+                    qhTp = SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtExpression;
                     break;
             }
 
             // Question handlers are keyed by the question index as a decimal string, for example
             // question 12 uses the key "12".
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, qhTp, inQuestionIdx.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, qhTp, inQuestionIdx.ToString());
             if (handler != null)
             {
                 // Only the dependency lists stored with the handler are returned. The script is
@@ -331,11 +331,11 @@ namespace SurveyToGo.Pocket
         public SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult JumpQuestion(int inQuestionIdx, out int outIdx)
         {
             outIdx = 0;
-            SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult retVal = SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult.Default;
+            SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult retVal = SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult.ejqrNone;
             bool specialMacroUsed = false;
 
             // First Check for special handler.
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Jump, (-1977).ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtJumpingRule, (-1977).ToString());
             if (handler != null)
             {
                 try
@@ -350,7 +350,7 @@ namespace SurveyToGo.Pocket
                     // stays 0. The outcome then depends on which enum member has the value 0.
                     retVal = (SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult)jumpRetVal.retVal;
 
-                    if( retVal != SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult.Default )
+                    if( retVal != SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult.ejqrNone )
                     {
                         outIdx = jumpRetVal.outIdx;
                         // The special handler reports a 1-based target, so it is shifted to
@@ -374,7 +374,7 @@ namespace SurveyToGo.Pocket
             // failed, or left the result at Default.
             if (!specialMacroUsed)
             {
-                handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Jump, inQuestionIdx.ToString());
+                handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtJumpingRule, inQuestionIdx.ToString());
                 if (handler != null)
                 {
                     try
@@ -386,7 +386,7 @@ namespace SurveyToGo.Pocket
                         CallFunction(handler.Name, false, jumpRetVal /* params */);
                         retVal = (SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult)jumpRetVal.retVal;
 
-                        if (retVal != SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult.Default)
+                        if (retVal != SurveyToGo.UserLogic.Interfaces.eJumpQuestionResult.ejqrNone)
                         {
                             outIdx = jumpRetVal.outIdx;
                         }
@@ -414,7 +414,7 @@ namespace SurveyToGo.Pocket
         public SurveyToGo.UserLogic.Interfaces.IDestinationOptions GetJumpOptions(int inQuestionIdx)
         {
             SurveyToGo.UserLogic.Interfaces.IDestinationOptions retVal = null;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Jump, inQuestionIdx.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtJumpingRule, inQuestionIdx.ToString());
 
             if (handler != null)
             {
@@ -443,7 +443,7 @@ namespace SurveyToGo.Pocket
             // Be default - the function return true (OK)
             bool retVal = true;
 
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Validate, inQuestionIdx.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtValidationRule, inQuestionIdx.ToString());
             if (handler != null)
             {
                 try
@@ -492,7 +492,7 @@ namespace SurveyToGo.Pocket
             mImpl.SetQuesIdx(inQuestionIdx);
             try
             {
-                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.Expression, inQuestionIdx.ToString());
+                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtExpression, inQuestionIdx.ToString());
                 if (handler != null)
                 {
                     object val = CallFunction(handler.Name, false);
@@ -546,7 +546,7 @@ namespace SurveyToGo.Pocket
             mImpl.SetQuesIdx(inQuestionIdx);
             try
             {
-                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.StartQ, inQuestionIdx.ToString());
+                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtStart, inQuestionIdx.ToString());
                 if (handler != null)
                 {
                     CallFunction(handler.Name, false);
@@ -571,7 +571,7 @@ namespace SurveyToGo.Pocket
             mImpl.SetQuesIdx(inQuestionIdx);
             try
             {
-                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Question, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.EndQ, inQuestionIdx.ToString());
+                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtEnd, inQuestionIdx.ToString());
                 if (handler != null)
                 {
                     CallFunction(handler.Name, false);
@@ -598,7 +598,7 @@ namespace SurveyToGo.Pocket
             {
                 // Quota buckets are stored as snippets keyed by the bucket ID as a string, and the
                 // ID is also passed to the script as its argument.
-                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.Quota, inBucketID.ToString());
+                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estBucket, inBucketID.ToString());
                 if (handler != null)
                 {
                     SurveyToGo.UserLogic.Interfaces.DVar res = SurveyToGo.UserLogic.Interfaces.DVar.Create(CallFunction(handler.Name, false, inBucketID));
@@ -625,7 +625,7 @@ namespace SurveyToGo.Pocket
         public int[] GetBuckets()
         {
             List<int> retVal = new List<int>();
-            foreach(string stringKey in mCodeSnippetsTable[(int)SurveyToGo.UserLogic.Impl.eSnippetType.Quota].Keys )
+            foreach(string stringKey in mCodeSnippetsTable[(int)SurveyToGo.UserLogic.Impl.eSnippetType.estBucket].Keys )
             {
                 // Int32.Parse assumes every quota key is a decimal integer. A non-numeric key
                 // throws FormatException out of GetBuckets. The order follows the dictionary's
@@ -644,7 +644,7 @@ namespace SurveyToGo.Pocket
         public SurveyToGo.UserLogic.Interfaces.IDependencies GetBucketDependencies(int inBucketID)
         {
             SurveyToGo.UserLogic.Interfaces.IDependencies retVal = null;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.Quota, inBucketID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estBucket, inBucketID.ToString());
             if (handler != null)
             {
                 retVal = new SurveyToGo.UserLogic.Impl.DependenciesImpl(handler.QDep, handler.CDep);
@@ -663,7 +663,7 @@ namespace SurveyToGo.Pocket
             SurveyToGo.UserLogic.Interfaces.IDependencies retVal = null;
             // Text replacements are keyed by their string ID as given, with no conversion to a
             // number.
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.TextReplacement, inTextReplacemnetID);
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estTextReplacement, inTextReplacemnetID);
             if (handler != null)
             {
                 retVal = new SurveyToGo.UserLogic.Impl.DependenciesImpl(handler.QDep, handler.CDep);
@@ -684,7 +684,7 @@ namespace SurveyToGo.Pocket
 
             try
             {
-                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.TextReplacement, inTextReplacemnetID);
+                SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estTextReplacement, inTextReplacemnetID);
                 if (handler != null)
                 {
                     // When the script returns null, calling ToString throws. The catch then leaves
@@ -712,7 +712,7 @@ namespace SurveyToGo.Pocket
 
             // Chapter dependencies are always read from the BeginCrit handler, whatever inType
             // asks for.
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.BeginCrit, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtEntranceRule, inChapterID.ToString());
             if (handler != null)
             {
                 retVal = new SurveyToGo.UserLogic.Impl.DependenciesImpl(handler.QDep, handler.CDep);
@@ -732,9 +732,9 @@ namespace SurveyToGo.Pocket
             outError = string.Empty;
             // Error is returned when no BeginCrit handler exists or the handler fails. That
             // differs from questions, which fall back to SkipItem.
-            SurveyToGo.UserLogic.Interfaces.eEnterChapterResult retVal = SurveyToGo.UserLogic.Interfaces.eEnterChapterResult.Error;
+            SurveyToGo.UserLogic.Interfaces.eEnterChapterResult retVal = SurveyToGo.UserLogic.Interfaces.eEnterChapterResult.eecrNotImpl;
 
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.BeginCrit, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtEntranceRule, inChapterID.ToString());
             if (handler != null)
             {
                 try
@@ -746,7 +746,7 @@ namespace SurveyToGo.Pocket
 
                     //
                     bool out_param = (bool)CallFunction(handler.Name, false);
-                    retVal = (out_param == true) ? SurveyToGo.UserLogic.Interfaces.eEnterChapterResult.Enabled : SurveyToGo.UserLogic.Interfaces.eEnterChapterResult.Disabled;
+                    retVal = (out_param == true) ? SurveyToGo.UserLogic.Interfaces.eEnterChapterResult.eecrEnter : SurveyToGo.UserLogic.Interfaces.eEnterChapterResult.eecrSkip;
                 }
                 catch (Exception ex)
                 {
@@ -766,7 +766,7 @@ namespace SurveyToGo.Pocket
         public void StartChapter(int inChapterID, out string outError)
         {
             outError = string.Empty;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.StartChapter, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtStart, inChapterID.ToString());
             if (handler != null)
             {
                 try
@@ -795,7 +795,7 @@ namespace SurveyToGo.Pocket
         public void EndChapter(int inChapterID, out string outError)
         {
             outError = string.Empty;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.EndChapter, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtEnd, inChapterID.ToString());
             if (handler != null)
             {
                 try
@@ -826,7 +826,7 @@ namespace SurveyToGo.Pocket
         public void IterationStartScript(int inChapterID, out string outError)
         {
             outError = string.Empty;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.BeginIter, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtStartIteration, inChapterID.ToString());
             if (handler != null)
             {
                 try
@@ -857,7 +857,7 @@ namespace SurveyToGo.Pocket
         public void IterationEndScript(int inChapterID, out string outError)
         {
             outError = string.Empty;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.EndIter, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtEndIteration, inChapterID.ToString());
             if (handler != null)
             {
                 try
@@ -890,7 +890,7 @@ namespace SurveyToGo.Pocket
             // Without a handler the iteration is not broken. When the handler fails, false is kept
             // and outError is set.
             bool retVal = false;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.BreakIter, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtBreakIteration, inChapterID.ToString());
             if (handler != null)
             {
                 try
@@ -925,7 +925,7 @@ namespace SurveyToGo.Pocket
             // Without a handler the iteration is entered. When the handler fails, true is kept and
             // outError is set.
             bool retVal = true;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Chapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.EnterIter, inChapterID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter, SurveyToGo.UserLogic.Impl.eChapterHandlerType.echtEnterIteration, inChapterID.ToString());
             if (handler != null)
             {
                 try
@@ -963,7 +963,7 @@ namespace SurveyToGo.Pocket
         {
             SurveyToGo.UserLogic.Interfaces.IDependencies retVal = null;
 
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.ListSource, inListSourceID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estListSource, inListSourceID.ToString());
             if (handler != null)
             {
                 retVal = new SurveyToGo.UserLogic.Impl.DependenciesImpl(handler.QDep, handler.CDep);
@@ -982,7 +982,7 @@ namespace SurveyToGo.Pocket
         {
             SurveyToGo.UserLogic.Interfaces.STGListItem[] retVal = null;
 
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.ListSource, inListSourceID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estListSource, inListSourceID.ToString());
             if (handler != null)
             {
                 try
@@ -1051,7 +1051,7 @@ namespace SurveyToGo.Pocket
         public SurveyToGo.UserLogic.Interfaces.ListSourceHeader[] GetListSources()
         {
             List<SurveyToGo.UserLogic.Interfaces.ListSourceHeader> retVal = new List<SurveyToGo.UserLogic.Interfaces.ListSourceHeader>();
-            Dictionary<string, SurveyToGo.UserLogic.Impl.HData>.Enumerator en = mCodeSnippetsTable[(int)SurveyToGo.UserLogic.Impl.eSnippetType.ListSource].GetEnumerator();
+            Dictionary<string, SurveyToGo.UserLogic.Impl.HData>.Enumerator en = mCodeSnippetsTable[(int)SurveyToGo.UserLogic.Impl.eSnippetType.estListSource].GetEnumerator();
             while (en.MoveNext())
             {
                 // List source keys must parse as integers. A null display name is sent as an empty
@@ -1071,7 +1071,7 @@ namespace SurveyToGo.Pocket
         public SurveyToGo.UserLogic.Interfaces.IDependencies GetCustomActionDependencies(int inCustomActionID)
         {
             SurveyToGo.UserLogic.Interfaces.IDependencies retVal = null;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.CustomAction, inCustomActionID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estCustomAction, inCustomActionID.ToString());
             if (handler != null)
             {
                 retVal = new SurveyToGo.UserLogic.Impl.DependenciesImpl(handler.QDep, handler.CDep);
@@ -1087,7 +1087,7 @@ namespace SurveyToGo.Pocket
         public SurveyToGo.UserLogic.Interfaces.CustomActionHeader[] GetCustomActions()
         {
             List<SurveyToGo.UserLogic.Interfaces.CustomActionHeader> retVal = new List<SurveyToGo.UserLogic.Interfaces.CustomActionHeader>();
-            Dictionary<string, SurveyToGo.UserLogic.Impl.HData>.Enumerator en = mCodeSnippetsTable[(int)SurveyToGo.UserLogic.Impl.eSnippetType.CustomAction].GetEnumerator();
+            Dictionary<string, SurveyToGo.UserLogic.Impl.HData>.Enumerator en = mCodeSnippetsTable[(int)SurveyToGo.UserLogic.Impl.eSnippetType.estCustomAction].GetEnumerator();
             while (en.MoveNext())
             {
                 // Custom action keys must parse as integers. A null display name is sent as an
@@ -1106,7 +1106,7 @@ namespace SurveyToGo.Pocket
         public bool CheckCustomAction(Int32 inID)
         {
             bool retVal = false;
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.CustomAction, inID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estCustomAction, inID.ToString());
             if (handler != null)
             {
                 try
@@ -1137,7 +1137,7 @@ namespace SurveyToGo.Pocket
         /// <returns></returns>
         public void DoCustomAction(Int32 inID)
         {
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.Snippets, SurveyToGo.UserLogic.Impl.eSnippetType.CustomAction, inID.ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet, SurveyToGo.UserLogic.Impl.eSnippetType.estCustomAction, inID.ToString());
             if (handler != null)
             {
                 try
@@ -1217,7 +1217,7 @@ namespace SurveyToGo.Pocket
         public SurveyToGo.UserLogic.Interfaces.eQuotaFilledResult OnQuotaFilled(string inQuotaName, int inBucketID, SurveyToGo.UserLogic.Interfaces.eQuotaExceedActionType inActionType, 
             SurveyToGo.UserLogic.Interfaces.eQuotaExceedType inExceedType, int inQuestionUserIndex)
         {
-            SurveyToGo.UserLogic.Interfaces.eQuotaFilledResult retVal = SurveyToGo.UserLogic.Interfaces.eQuotaFilledResult.Discard;
+            SurveyToGo.UserLogic.Interfaces.eQuotaFilledResult retVal = SurveyToGo.UserLogic.Interfaces.eQuotaFilledResult.Default;
             try
             {
                 // The enum arguments are handed to the script as they are. The optional flag means
@@ -1313,16 +1313,16 @@ namespace SurveyToGo.Pocket
             // Handler types other than the three mapped ones always return null.
             switch (inType)
             {
-                case SurveyToGo.UserLogic.Impl.eHandlerType.Question:
+                case SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion:
                     // The sub-handler enum is converted to its integer value to pick the table, so
                     // it must belong to the enum family that matches inType. A missing key leaves
                     // retVal null.
                     mQuestionTable[Convert.ToInt32(inSubHandler)].TryGetValue(inKey, out retVal);
                     break;
-                case SurveyToGo.UserLogic.Impl.eHandlerType.Chapter:
+                case SurveyToGo.UserLogic.Impl.eHandlerType.ehtChapter:
                     mChapterTable[Convert.ToInt32(inSubHandler)].TryGetValue(inKey, out retVal);
                     break;
-                case SurveyToGo.UserLogic.Impl.eHandlerType.Snippets:
+                case SurveyToGo.UserLogic.Impl.eHandlerType.ehtSnippet:
                     mCodeSnippetsTable[Convert.ToInt32(inSubHandler)].TryGetValue(inKey, out retVal);
                     break;
             }

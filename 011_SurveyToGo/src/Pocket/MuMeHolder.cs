@@ -180,7 +180,7 @@ namespace SurveyToGo.Pocket
             {
                 get
                 {
-                    return (0 != (this.mFlags & ((int)ServerClientEnums.eAttachmentFlags.IsLink)));
+                    return (0 != (this.mFlags & ((int)ServerClientEnums.eResultAttachmentFlags.IsLink)));
                 }
             }
 

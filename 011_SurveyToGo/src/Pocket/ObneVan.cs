@@ -12,7 +12,8 @@ using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
 using SurveyToGo.Pocket.ExtraTools;
 using SurveyToGo.PCQuestionsGUI;
-using SurveyToGo.QuestionsGUI;
+using QuestionFormV2 = SurveyToGo.QuestionsGUI.QuestionFormV2;
+using QuestionCustom = SurveyToGo.QuestionsGUI.QuestionCustom;
 using SurveyToGo.Storing.FileSystem;
 using SurveyToGo.UserLogic.Interfaces;
 using SurveyToGo.WebServices;
@@ -81,7 +82,7 @@ namespace SurveyToGo.Pocket
         {
             // JavaScript logic is used only when the survey lists the HTML/JavaScript client type
             // and also carries script source.
-            get { return ((mSurvey.ClientTypes & eClientType.HTMLJavaScript) != 0) && !string.IsNullOrEmpty(mSurvey.ULSource); }
+            get { return ((mSurvey.ClientTypes & eClientTypes.AllJSEnabled) != 0) && !string.IsNullOrEmpty(mSurvey.ULSource); }
         }
 
         protected override UserLogic.Interfaces.IUserLogic CreateUserLogicFromJavaScript(string inXml)
@@ -126,13 +127,11 @@ namespace SurveyToGo.Pocket
 
         protected override string GetEEString(eExecuteEngineStrings inString)
         {
-            // Strings other than noanswer, yes and no fall through with subtype 0.
+            // Strings other than MissingAnswer fall through with subtype 0.
             eUIPartsSubType tSubType = 0;
             switch (inString)
             {
-                case eExecuteEngineStrings.noanswer: tSubType = eUIPartsSubType.NoAnswerText; break;
-                case eExecuteEngineStrings.yes: tSubType = eUIPartsSubType.YesText; break;
-                case eExecuteEngineStrings.no: tSubType = eUIPartsSubType.NoText; break;
+                case eExecuteEngineStrings.MissingAnswer: tSubType = eUIPartsSubType.QuestionErrMissingAnswer; break;
             }
             return UILogic.GetSurveyText(this, tSubType);
         }
@@ -382,7 +381,7 @@ namespace SurveyToGo.Pocket
             // exactly one matching row all give null.
             if (inID != -1)
             {
-                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Location, mSurvey.LocationStoreID, mSurvey);
+                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.LocationStore, mSurvey.LocationStoreID, mSurvey);
                 try
                 {
                     string tErrorMessage;
@@ -602,9 +601,9 @@ namespace SurveyToGo.Pocket
                         catch { }
                     }
                 }
-                // Links are always flagged UserAdded on top of the default flags.
+                // Links are always flagged IsLink on top of the default flags.
                 tSuccess = MuMeHolder.MultiMedia.AddToCollection(inLink, string.IsNullOrEmpty(inName) ? string.Empty : inName,
-                    inDesc, tQuestionID, tType, GetDefaultAttachmentFlags() | eSubjectAttachmentFlags.UserAdded, GetCurrentSurveyIterationID(), out outError);
+                    inDesc, tQuestionID, tType, GetDefaultAttachmentFlags() | (int)eResultAttachmentFlags.IsLink, GetCurrentSurveyIterationID(), out outError);
             }
             catch (Exception ex)
             {
@@ -654,7 +653,7 @@ namespace SurveyToGo.Pocket
         public override eAskResult Ask(string inPrompt, eAskButtons inButtons)
         {
             MessageBoxButtons tButtonType;
-            eAskResult tResult = eAskResult.Nothing;
+            eAskResult tResult = eAskResult.None;
             // Button sets that have no mapping show a plain OK box.
             switch (inButtons)
             {
@@ -680,12 +679,12 @@ namespace SurveyToGo.Pocket
             // other value.
             switch (tDialogResult)
             {
-                case DialogResult.OK: tResult = eAskResult.Ok; break;
+                case DialogResult.OK: tResult = eAskResult.OK; break;
                 case DialogResult.Cancel: tResult = eAskResult.Cancel; break;
                 case DialogResult.None:
                 case DialogResult.Abort:
                 case DialogResult.Retry:
-                case DialogResult.Ignore: tResult = eAskResult.Nothing; break;
+                case DialogResult.Ignore: tResult = eAskResult.None; break;
                 case DialogResult.Yes: tResult = eAskResult.Yes; break;
                 case DialogResult.No: tResult = eAskResult.No; break;
             }
@@ -901,8 +900,8 @@ namespace SurveyToGo.Pocket
             {
                 mCurrSubject.mName = "Emu_PC_Subject";
                 mCurrSubject.mSurveyID = mSurvey.ID;
-                mCurrSubject.SubjStoreID = eSpeicalSubjStoreID.MissingStore.ToString();
-                mCurrSubject.SubSubjStoreID = eSpeicalSubjStoreID.MissingStore.ToString();
+                mCurrSubject.SubjStoreID = "MissingStore";
+                mCurrSubject.SubSubjStoreID = "MissingStore";
             }
         }
 
@@ -921,13 +920,13 @@ namespace SurveyToGo.Pocket
 
                 switch (inQuestion.QuestionType)
                 {
-                    case eQuestionType.FreeText:
+                    case eQuestionType.eqtFreeText:
                         tEQ = new QuestionFreeText(inQuestion);
                         break;
-                    case eQuestionType.American:
+                    case eQuestionType.eqtAmerican:
                         tEQ = new QuestionAmerican(inQuestion);
                         break;
-                    case eQuestionType.Numeric:
+                    case eQuestionType.eqtNumeric:
                         // Numeric questions use the panel or no-panel variant depending on the
                         // question's ShowNumericPanel flag.
                         if (inQuestion.ShowNumericPanel)
@@ -940,59 +939,55 @@ namespace SurveyToGo.Pocket
                         }
                         break;
 
-                    case eQuestionType.YesNo:
+                    case eQuestionType.eqtYesNo:
                         tEQ = new QuestionYesNo(inQuestion);
                         break;
 
-                    case eQuestionType.MSelect:
+                    case eQuestionType.eqtMultiSelect:
                         tEQ = new QuestionMSelect(inQuestion);
                         break;
 
-                    case eQuestionType.Scale:
+                    case eQuestionType.eqtScale:
                         tEQ = new QuestionScale(inQuestion);
                         break;
 
-                    case eQuestionType.Rating:
+                    case eQuestionType.eqtRating:
                         tEQ = new QuestionRating(inQuestion);
                         break;
 
-                    case eQuestionType.Matrix:
+                    case eQuestionType.eqtMatrix:
                         tEQ = new QuestionMatrix(inQuestion);
                         break;
 
-                    case eQuestionType.MultiTopics:
+                    case eQuestionType.eqtMultiTopics:
                         tEQ = new QuestionMultiTopcis(inQuestion);
                         break;
 
-                    case eQuestionType.NoQuestion:
+                    case eQuestionType.eqtNoQuestion:
                         tEQ = new QuestionNoQuestion(inQuestion);
                         break;
 
-                    case eQuestionType.DateTime:
+                    case eQuestionType.eqtDateTime:
                         tEQ = new QuestionDateTime(inQuestion);
                         break;
 
-                    case eQuestionType.Counters:
+                    case eQuestionType.eqtCounters:
                         tEQ = new QuestionCounters(inQuestion);
                         break;
 
-                    case eQuestionType.Stopper:
+                    case eQuestionType.eqtStopper:
                         tEQ = new QuestionStopper(inQuestion);
                         break;
 
-                    case eQuestionType.UserPlugin:
-                        tEQ = new QuestionNoQuestion(inQuestion);
-                        break;
-
-                    case eQuestionType.MultiText:
+                    case eQuestionType.eqtMultiText:
                         tEQ = new QuestionMultiText(inQuestion);
                         break;
 
-                    case eQuestionType.MultiNumeric:
+                    case eQuestionType.eqtMultiNumeric:
                         tEQ = new QuestionMultiNumeric(inQuestion);
                         break;
 
-                    case eQuestionType.Multimedia:
+                    case eQuestionType.eqtMultimedia:
                         tEQ = new QuestionMultimedia(inQuestion);
                         break;
 
@@ -1010,7 +1005,7 @@ namespace SurveyToGo.Pocket
         }
 
         public bool InitSurvey(Survey inSurvey, Surveyor inSurveyor,
-            Subject inPersistentSubject, int inPageIdx, int? inParentSubject)
+            Subject inPersistentSubject, int inPageIdx, int? inParentSubject = null)
         {
             // Buckets are loaded before base initialisation. Subjects are reloaded only when
             // initialisation succeeds.
@@ -1051,7 +1046,7 @@ namespace SurveyToGo.Pocket
             }
         }
 
-        public void ReloadSubjects(int? inParentID)
+        public void ReloadSubjects(int? inParentID = null)
         {
             // With no parent the query is limited (false). With a parent ID the limit filter is
             // left null.
@@ -1189,7 +1184,7 @@ namespace SurveyToGo.Pocket
 
         public override ePlatform GetPlatform()
         {
-            return ePlatform.PocketPC;
+            return ePlatform.PDA;
         }
 
         protected override IUIMgr CreateUIMgr()
@@ -1295,11 +1290,10 @@ namespace SurveyToGo.Pocket
 
         public override eULSupportFlags GetSupportFlags()
         {
-            // The emulator adds serial, multimedia and external quota support to the base flags.
+            // The emulator adds serial and multimedia support to the base flags.
             eULSupportFlags tFlags = base.GetSupportFlags();
-            tFlags |= eULSupportFlags.HasSimpleSerial;
-            tFlags |= eULSupportFlags.HasMultiMeida;
-            tFlags |= eULSupportFlags.HasExternalQuotaMgr;
+            tFlags |= eULSupportFlags.Serial;
+            tFlags |= eULSupportFlags.Pictures | eULSupportFlags.Video | eULSupportFlags.Sound;
 
             return tFlags;
         }
@@ -1549,7 +1543,7 @@ namespace SurveyToGo.Pocket
             }
             if (tDBID != -1)
             {
-                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Store, tDBID, mSurvey);
+                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.SubjectStore, tDBID, mSurvey);
                 try
                 {
                     if (tLocationFilename != null)
@@ -1675,7 +1669,7 @@ namespace SurveyToGo.Pocket
 
         public override DataTable GetDBLocation(string inColumns, string inWhere, string inOrder, string inGroup)
         {
-            string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Location, mSurvey.LocationStoreID, mSurvey);
+            string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.LocationStore, mSurvey.LocationStoreID, mSurvey);
             DataTable tRes = null;
             try
             {
@@ -1713,7 +1707,7 @@ namespace SurveyToGo.Pocket
 
         public override int FillListFromLocation(IListSource ioList,string inTextExp, string inValueExp, string inWhere, string inOrder, string inGroup, bool inDefaultGroupBy)
         {
-            string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Location, mSurvey.LocationStoreID, mSurvey);
+            string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.LocationStore, mSurvey.LocationStoreID, mSurvey);
             int tNumOfItems = -1;
             try
             {
@@ -1752,7 +1746,7 @@ namespace SurveyToGo.Pocket
             Attachment tAtt = mSurvey.Attachments.GetAttachment(inStoreName);
             if (tAtt != null)
             {
-                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Store, tAtt.ExtRefKey, mSurvey);
+                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.SubjectStore, tAtt.ExtRefKey, mSurvey);
                 try
                 {
                     if (tLocationFilename != null)
@@ -1808,7 +1802,7 @@ namespace SurveyToGo.Pocket
             catch { }
             if (tDBID != -1)
             {
-                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Store, tDBID, mSurvey);
+                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.SubjectStore, tDBID, mSurvey);
                 try
                 {
                     if (tLocationFilename != null)
@@ -1863,7 +1857,7 @@ namespace SurveyToGo.Pocket
             catch { }
             if (tDBID != -1)
             {
-                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Store, tDBID, mSurvey);
+                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.SubjectStore, tDBID, mSurvey);
 
                 try
                 {
@@ -1918,7 +1912,7 @@ namespace SurveyToGo.Pocket
             catch { }
             if (tStoreID != -1)
             {
-                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.Store, tStoreID, mSurvey);
+                string tLocationFilename = AttachmentMgr.Manager.GetAttachment(eSurveyAttachmentType.SubjectStore, tStoreID, mSurvey);
 
                 try
                 {
@@ -2348,7 +2342,7 @@ namespace SurveyToGo.Pocket
                         {
                             // A rename passes both the new and the old path and name. Other
                             // changes pass null for the old ones.
-                            mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, e.OldFullPath, e.OldName, e.ChangeType);
+                            mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, e.OldFullPath, e.OldName, (FileChangeTypes)e.ChangeType);
                         }
                         catch
                         {
@@ -2367,7 +2361,7 @@ namespace SurveyToGo.Pocket
                     {
                         try
                         {
-                            mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, null, null, e.ChangeType);
+                            mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, null, null, (FileChangeTypes)e.ChangeType);
                         }
                         catch
                         {

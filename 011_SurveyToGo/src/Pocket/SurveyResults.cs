@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using SurveyToGo.Forms;
 using SurveyToGo.Pocket;
 using SurveyToGo.Pocket.FormsV2;
 

@@ -6,7 +6,6 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using SurveyToGo;
-using SurveyToGo.Net;
 using SurveyToGo.Pocket;
 using SurveyToGo.ControlLib.Pocket;
 
@@ -65,12 +64,12 @@ namespace SurveyToGo.Pocket
         {
             switch (inQuestion.DateTimeFormat)
             {
-                case Logic.eDateTimeFormat.ShortDate:
+                case Logic.eDateTimeFormat.OnlyDate:
 
                     ioPicker.Format = DateTimePickerFormat.Short;
                     break;
 
-                case Logic.eDateTimeFormat.Time:
+                case Logic.eDateTimeFormat.OnlyTime:
 
                     ioPicker.Format = DateTimePickerFormat.Custom;
 
@@ -96,7 +95,7 @@ namespace SurveyToGo.Pocket
                     ioPicker.ShowUpDown = true;
                     break;
 
-                case Logic.eDateTimeFormat.LongDate:
+                case Logic.eDateTimeFormat.DateAndTime:
 
                     ioPicker.Format = DateTimePickerFormat.Long;
                     break;
@@ -124,7 +123,7 @@ namespace SurveyToGo.Pocket
 					{
 						AttachViewData lData = new AttachViewData(null, lAttach, lAttach.Description, lAttach.Name, true);
 
-						if (lData.GetViewerType() == AttachViewData.eViewerType.Picture)
+						if (lData.GetViewerType() == eViewerType.Picture)
 						{
 							string lFileName = lData.GetFileName();
 							if (!string.IsNullOrEmpty(lFileName) && File.Exists(lFileName))
@@ -262,7 +261,7 @@ namespace SurveyToGo.Pocket
                             case Logic.eQuestionFontStyle.BoldItalic: inControl.Font = lLibrary.Tahoma975BoldItalic; break;
                             case Logic.eQuestionFontStyle.BoldItalicUnderline: inControl.Font = lLibrary.Tahoma975BoldItalicUnderline; break;
                             case Logic.eQuestionFontStyle.BoldUnderline: inControl.Font = lLibrary.Tahoma975BoldUnderline; break;
-                            case Logic.eQuestionFontStyle.Bold: inControl.Font = lLibrary.Tahoma975Bold; break;
+                            case Logic.eQuestionFontStyle.Default: inControl.Font = lLibrary.Tahoma975Bold; break;
                             case Logic.eQuestionFontStyle.Italic: inControl.Font = lLibrary.Tahoma975Italic; break;
                             case Logic.eQuestionFontStyle.ItalicUnderline: inControl.Font = lLibrary.Tahoma975ItalicUnderline; break;
                             case Logic.eQuestionFontStyle.Regular: inControl.Font = lLibrary.Tahoma975Regular; break;
@@ -415,7 +414,7 @@ namespace SurveyToGo.Pocket
                             case Logic.eQuestionFontStyle.BoldItalic: inControl.Font = lLibrary.Tahoma975BoldItalic; break;
                             case Logic.eQuestionFontStyle.BoldItalicUnderline: inControl.Font = lLibrary.Tahoma975BoldItalicUnderline; break;
                             case Logic.eQuestionFontStyle.BoldUnderline: inControl.Font = lLibrary.Tahoma975BoldUnderline; break;
-                            case Logic.eQuestionFontStyle.Bold: inControl.Font = lLibrary.Tahoma975Bold; break;
+                            case Logic.eQuestionFontStyle.Default: inControl.Font = lLibrary.Tahoma975Bold; break;
                             case Logic.eQuestionFontStyle.Italic: inControl.Font = lLibrary.Tahoma975Italic; break;
                             case Logic.eQuestionFontStyle.ItalicUnderline: inControl.Font = lLibrary.Tahoma975ItalicUnderline; break;
                             case Logic.eQuestionFontStyle.Regular: inControl.Font = lLibrary.Tahoma975Regular; break;

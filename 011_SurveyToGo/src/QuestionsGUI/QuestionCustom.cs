@@ -8,7 +8,7 @@ using SurveyToGo.Pocket.ExtraTools;
 
 namespace SurveyToGo.QuestionsGUI
 {
-	public class QuestionCustom : PocketQuestion
+	public class QuestionCustom : SurveyToGo.PCQuestionsGUI.PocketQuestion
 	{
 		protected bool mCalledAnsChanged;
 		private PPCCustomQuestionBase mCustomCode;

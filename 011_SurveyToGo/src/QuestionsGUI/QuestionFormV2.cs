@@ -16,7 +16,6 @@ using SurveyToGo.PCQuestionsGUI;
 using SurveyToGo.UserLogic.Interfaces;
 using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.Pocket.Controls;
-using SurveyToGo.Pocket.Panels;
 using SurveyToGo.Resources;
 
 namespace SurveyToGo.QuestionsGUI
@@ -201,34 +200,34 @@ namespace SurveyToGo.QuestionsGUI
 			//Done add all texts gotten from translations
 			String _cap = null;
 			// 1) buttons
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonCancelCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormStop);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnStop.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonSaveCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormSave);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnSave.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonNoteCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormNote);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnNote.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonCollectMultimediaCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormAttach);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnAttach.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonAttachmentsCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormView);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnViewAttachments.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonLanguagesCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormLanguages);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnLanguages.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonActionsCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormAction);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnActions.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonChildSurveysCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormChildSurvey);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnChildSurveys.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.tlbSaveCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormSaveForMe);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.menuSaveForMe.Text = _cap;
-			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.tlbToolsCaption);
+			_cap = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormTools);
 			if (_cap != null && _cap.Trim() != String.Empty)
 				this.btnTools.Text = _cap;
 		}
@@ -471,7 +470,7 @@ namespace SurveyToGo.QuestionsGUI
 			Boolean showBanner = true;
 			try	
 			{
-				Int32 i = mObneVan.Survey.Attachments.FindAttachment(eSurveyAttachmentType.sat_PC_QuestionFormPageHeaderPic);
+				Int32 i = mObneVan.Survey.Attachments.FindAttachment(eSurveyAttachmentType.PCLogo);
 				if ((i == -1))
 				{
 					i = mObneVan.Survey.Attachments.FindAttachment("stgLogo"); 
@@ -488,7 +487,7 @@ namespace SurveyToGo.QuestionsGUI
 							Image bgImage = null;
 
 							//Look for background image
-							i = mObneVan.Survey.Attachments.FindAttachment(eSurveyAttachmentType.sat_PC_QuestionFormPageHeaderBgPic);
+							i = mObneVan.Survey.Attachments.FindAttachment(eSurveyAttachmentType.LogoBG);
 							if ((i == -1))
 							{
 								i = mObneVan.Survey.Attachments.FindAttachment("stgLogoBG");
@@ -544,7 +543,7 @@ namespace SurveyToGo.QuestionsGUI
 			
 			mRecordQuestionSize = true;
 
-			NavigatorControl.SetTexts(ResMgr.GetString("NavigatorPosFormatFull"), ResMgr.GetString("NavigatorPosEnd"), ResMgr.IsResourceRTL, ResMgr.AppTitle, UILogic.GetSurveyText(mObneVan, SurveyToGo.Logic.eUIPartsSubType.pocketNavigatorIsNotAvailable));
+			NavigatorControl.SetTexts(ResMgr.GetString("NavigatorPosFormatFull"), ResMgr.GetString("NavigatorPosEnd"), ResMgr.IsResourceRTL, ResMgr.AppTitle, UILogic.GetSurveyText(mObneVan, SurveyToGo.Logic.eUIPartsSubType.QuesNavSureGoToStart));
 
 			try
 			{
@@ -828,12 +827,12 @@ namespace SurveyToGo.QuestionsGUI
 			{
 				btnChildSurveys.Enabled = true;
 				//Set the Button Caption to that in the Survey;
-				string lNewCaption = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.toolBarChildSurveysButton);
+				string lNewCaption = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormAddChild);
 				if (lNewCaption != null && lNewCaption.Trim() != string.Empty)
 				{
                     this.menuAddChildSurvey.Text = lNewCaption;
 				}
-                lNewCaption = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.toolBarChildSurveysEdit);
+                lNewCaption = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormEditChild);
 				if (lNewCaption != null && lNewCaption.Trim() != string.Empty)
 				{
 					this.menuEditChildSurvey.Text = lNewCaption;
@@ -891,7 +890,7 @@ namespace SurveyToGo.QuestionsGUI
 			if (mObneVan.Survey.AllowFastSwitch)
 			{
 				ToolStripMenuItem lMenu = new ToolStripMenuItem();
-				string lNewCaption = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonFastSwitchNewCaption);
+				string lNewCaption = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormFastSwitchAddNew);
 				if (lNewCaption != null && lNewCaption.Trim() != string.Empty)
 				{
 					lMenu.Text = lNewCaption;
@@ -922,7 +921,7 @@ namespace SurveyToGo.QuestionsGUI
 				if (menuFastSwitch.Items.Count > 0)
 				{
 					btnFastSwitch.Enabled = true;
-					string lSText = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.buttonFastSwitchCaption);
+					string lSText = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormFastSwitch);
 					if (lSText != null && lSText.Trim() != string.Empty)
 					{
 						this.btnFastSwitch.Text = lSText;
@@ -1229,7 +1228,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnStop.ImageIndex = 0;
             this.btnStop.ImageList = this.imgListButtons;
             this.btnStop.Name = "btnStop";
-            this.btnStop.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnStop.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnStop.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnStop.Click += new System.EventHandler(this.menuStrip_OnStop);
             // 
@@ -1259,7 +1258,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnSave.ImageIndex = 1;
             this.btnSave.ImageList = this.imgListButtons;
             this.btnSave.Name = "btnSave";
-            this.btnSave.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnSave.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnSave.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnSave.Click += new System.EventHandler(this.menuStrip_OnSave);
             // 
@@ -1277,7 +1276,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnNote.ImageIndex = 2;
             this.btnNote.ImageList = this.imgListButtons;
             this.btnNote.Name = "btnNote";
-            this.btnNote.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnNote.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnNote.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnNote.Click += new System.EventHandler(this.menuStrip_OnNote);
             // 
@@ -1295,7 +1294,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnAttach.ImageIndex = 3;
             this.btnAttach.ImageList = this.imgListButtons;
             this.btnAttach.Name = "btnAttach";
-            this.btnAttach.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnAttach.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnAttach.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnAttach.Click += new System.EventHandler(this.menuStrip_OnCollectMultimedia);
             // 
@@ -1313,7 +1312,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnViewAttachments.ImageIndex = 6;
             this.btnViewAttachments.ImageList = this.imgListButtons;
             this.btnViewAttachments.Name = "btnViewAttachments";
-            this.btnViewAttachments.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnViewAttachments.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnViewAttachments.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnViewAttachments.Click += new System.EventHandler(this.menuStrip_OnAttach);
             // 
@@ -1332,7 +1331,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnTools.ImageIndex = 0;
             this.btnTools.ImageList = this.imgListButtonsSmall;
             this.btnTools.Name = "btnTools";
-            this.btnTools.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnTools.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnTools.Click += new System.EventHandler(this.btnTools_Click);
             // 
             // menuTools
@@ -1403,7 +1402,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnChildSurveys.ImageIndex = 0;
             this.btnChildSurveys.ImageList = this.imgListButtonsSmall;
             this.btnChildSurveys.Name = "btnChildSurveys";
-            this.btnChildSurveys.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnChildSurveys.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnChildSurveys.Click += new System.EventHandler(this.btnChildSurveys_Click);
             // 
             // menuChildSurveys
@@ -1454,7 +1453,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnFastSwitch.ImageIndex = 0;
             this.btnFastSwitch.ImageList = this.imgListButtonsSmall;
             this.btnFastSwitch.Name = "btnFastSwitch";
-            this.btnFastSwitch.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnFastSwitch.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnFastSwitch.Click += new System.EventHandler(this.btnFastSwitch_Click);
             // 
             // menuFastSwitch
@@ -1483,7 +1482,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnLanguages.ImageIndex = 0;
             this.btnLanguages.ImageList = this.imgListButtonsSmall;
             this.btnLanguages.Name = "btnLanguages";
-            this.btnLanguages.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnLanguages.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnLanguages.Click += new System.EventHandler(this.btnLanguages_Click);
             // 
             // menuLanguages
@@ -1513,7 +1512,7 @@ namespace SurveyToGo.QuestionsGUI
             this.btnActions.ImageIndex = 0;
             this.btnActions.ImageList = this.imgListButtonsSmall;
             this.btnActions.Name = "btnActions";
-            this.btnActions.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.Left_Right_Top_Bottom;
+            this.btnActions.RoundCorners = SurveyToGo.ControlLib.Pocket.Corners.All;
             this.btnActions.Click += new System.EventHandler(this.btnActions_Click);
             // 
             // menuActions
@@ -1587,7 +1586,7 @@ namespace SurveyToGo.QuestionsGUI
         private LorbenixButton btnLanguages;
         private LorbenixButton btnNote;
         private LorbenixButton btnAttach;
-        ChapterMenuItem			menuChapters;
+        Pocket.ExtraTools.ChapterMenuItem			menuChapters;
         private LorbenixButton btnTools;
         private ImageList				imgListButtons;
         private ImageList				imgListButtonsSmall;
@@ -1640,7 +1639,7 @@ namespace SurveyToGo.QuestionsGUI
 
 					mLastSize = panelQuestions.ClientSize;
 
-					QuestionSizes.SetQuestionSize(panelQuestions.ClientSize);
+					PCQuestionsGUI.QuestionSizes.SetQuestionSize(panelQuestions.ClientSize);
 					HandleSizeChange();
 					// Only a width change re-renders the question controls. A height-only change
 					// just repositions and relays out.
@@ -1693,7 +1692,7 @@ namespace SurveyToGo.QuestionsGUI
 			lRes = mObneVan.BeforeUpdatePageIndex(e);
 			int lOldPageIdx = mObneVan.CurrentPageIndex;
 			//If NavigateToFiltered not cancelled
-			if((lRes != kNavToFilteredPage || (e.NavDir == eNavDir.ndForceStop && !e.Cancel)))
+			if(lRes != kNavToFilteredPage)
 			{
 				int nRes = mObneVan.UpdatePageIndex(e);
 				// On a page whose questions are all filtered, the page is redrawn right away,
@@ -1720,7 +1719,7 @@ namespace SurveyToGo.QuestionsGUI
 								DBLMessageBox.Show(this, e.Message, ResMgr.AppTitle);
 						}
 						else if (!mObneVan.Survey.DoNotPromptAnyMsgOnCancel)
-							DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan,eUIPartsSubType.surveyMustBeAbortedMsg), ResMgr.AppTitle);
+							DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan,eUIPartsSubType.QuestionFormSurveyCanceled), ResMgr.AppTitle);
 					}
 					// The true argument marks this cancel as coming from code, so listeners
 					// receive DialogResult.Abort rather than Cancel.
@@ -1739,7 +1738,7 @@ namespace SurveyToGo.QuestionsGUI
                                 DBLMessageBox.Show(this, e.Message, ResMgr.AppTitle);
                         }
                         else if (!mObneVan.Survey.DoNotPromptAnyMsgOnFilter)
-                            DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.surveyMustBeFilteredOutMsg), ResMgr.AppTitle);
+                            DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormSurveyFiltered), ResMgr.AppTitle);
                     }
                     lRaiseFinish = true;
 					break;
@@ -1756,7 +1755,7 @@ namespace SurveyToGo.QuestionsGUI
                             {
                                 // An empty Reason falls back to the survey's generic "can't leave
                                 // page" text.
-                                DBLMessageBox.Show(this, (e.Reason!=string.Empty) ? e.Reason : UILogic.GetSurveyText(mObneVan, eUIPartsSubType.cantLeavePageNoPageErrorMessage), ResMgr.AppTitle);
+                                DBLMessageBox.Show(this, (e.Reason!=string.Empty) ? e.Reason : UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormCanotExit), ResMgr.AppTitle);
 								e.Cancel = true;
 							}
 							if (!e.Refresh)
@@ -1864,7 +1863,7 @@ namespace SurveyToGo.QuestionsGUI
 				{
 					lSQControl.QuestionAnswered -= new NavigatorControl.IdxChangeEventHandler(question_Answered);
 					lSQControl.HeightChanged -= new EventHandler(quesControl_HeightChanged);
-					lSQControl.ShowKeyboard -= new PocketQuestion.ShowKeyboardDelegate(quesControl_ShowKeyboard);
+					lSQControl.ShowKeyboard -= new PCQuestionsGUI.PocketQuestion.ShowKeyboardDelegate(quesControl_ShowKeyboard);
 					lSQControl.Detach();
 				}
 			}
@@ -1886,7 +1885,7 @@ namespace SurveyToGo.QuestionsGUI
 		/// </summary>
 		public int GetQuestionWidth()
 		{
-			int lRetVal = mQuestionWidth - QuestionSizes.kPCQuestionControlDelta;
+			int lRetVal = mQuestionWidth - PCQuestionsGUI.QuestionSizes.kPCQuestionControlDelta;
             if (mObneVan != null && mObneVan.PCProps != null)
             {
                 if (mObneVan.PCProps.IsTableLayout && mObneVan.PCProps.QPanelWidth != -1)
@@ -1894,7 +1893,7 @@ namespace SurveyToGo.QuestionsGUI
                     lRetVal = mObneVan.PCProps.QPanelWidth;
                 }
                 else {
-                    lRetVal = panelQuestions.Width - QuestionSizes.kPCQuestionControlDelta;
+                    lRetVal = panelQuestions.Width - PCQuestionsGUI.QuestionSizes.kPCQuestionControlDelta;
                 }
             }
 			return lRetVal;
@@ -1943,7 +1942,7 @@ namespace SurveyToGo.QuestionsGUI
 			// questions first.
 			mObneVan.SendRenderCurrPage();
 
-			foreach(PocketQuestion lQuest in mObneVan.CurrPage.Questions)
+			foreach(PCQuestionsGUI.PocketQuestion lQuest in mObneVan.CurrPage.Questions)
 			{
 				if (lQuest.EffectiveVisible)
 				{
@@ -1963,11 +1962,11 @@ namespace SurveyToGo.QuestionsGUI
 					lQuest.SetFonts(null, mAnswerFont, mTopicFont);
 					lQControl.QuestionAnswered +=new NavigatorControl.IdxChangeEventHandler(question_Answered);
 					lQControl.HeightChanged +=new EventHandler(quesControl_HeightChanged);
-					lQControl.ShowKeyboard += new PocketQuestion.ShowKeyboardDelegate(quesControl_ShowKeyboard);
+					lQControl.ShowKeyboard += new PCQuestionsGUI.PocketQuestion.ShowKeyboardDelegate(quesControl_ShowKeyboard);
 					lQControl.TabStop = false;
 					// Prompts get no tab index, so keyboard order covers only questions that take
 					// an answer.
-					if (lQuest.QuestionType != eQuestionType.Prompt)
+					if (lQuest.QuestionType != eQuestionType.eqtNoQuestion)
 					{
 						lQControl.TabIndex = lTabIndex++;
 					}
@@ -2007,7 +2006,7 @@ namespace SurveyToGo.QuestionsGUI
 
 					// The first non-prompt question gets focus when the page opens. If the page
 					// has only prompts, the first control gets it.
-					if (lRetVal == null && lQuest.QuestionType != eQuestionType.Prompt)
+					if (lRetVal == null && lQuest.QuestionType != eQuestionType.eqtNoQuestion)
 					{
 						lRetVal = lQControl;
 					}
@@ -2114,7 +2113,7 @@ namespace SurveyToGo.QuestionsGUI
 			panelQuestionsTableLayout.ColumnCount = mObneVan.PCProps.NumOfColumns;
 
             int _visibleQCount = 0;
-            foreach(PocketQuestion lQuest in mObneVan.CurrPage.Questions)
+            foreach(PCQuestionsGUI.PocketQuestion lQuest in mObneVan.CurrPage.Questions)
             {
                 if (lQuest.EffectiveVisible)
                 {
@@ -2166,7 +2165,7 @@ namespace SurveyToGo.QuestionsGUI
             // default button is Cancel, so pressing Enter keeps the interview open.
             if (mObneVan.Survey.HideSaveButton)
             {
-                lQuery = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.stopButtonNoSaveClickedMsg);
+                lQuery = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormSureToCancelNoSave);
 				lMessageResult  = DBLMessageBox.Show(this, lQuery, 
 								lTitle, 
 								MessageBoxButtons.OKCancel,
@@ -2176,7 +2175,7 @@ namespace SurveyToGo.QuestionsGUI
 			}
 			else
 			{
-                lQuery = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.stopButtonClickedMsg);
+                lQuery = UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormSureToCancel);
 				lMessageResult  = DBLMessageBox.Show(this, lQuery, 
 								lTitle, 
 								MessageBoxButtons.YesNoCancel,
@@ -2256,7 +2255,7 @@ namespace SurveyToGo.QuestionsGUI
 		{
             if (timerAutoSave != null)
                 timerAutoSave.Enabled = false;
-            mObneVan.SubjectEnded(eEndReason.erCancelled);
+            mObneVan.SubjectEnded(eEndReason.Canceled);
             LeaveForm();
             mClosing=true;
             if (ControlDialogResult != null)
@@ -2275,7 +2274,7 @@ namespace SurveyToGo.QuestionsGUI
 		{
             if (timerAutoSave != null)
                 timerAutoSave.Enabled = false;
-            mObneVan.SubjectEnded(eEndReason.erCancelled);
+            mObneVan.SubjectEnded(eEndReason.Canceled);
             LeaveForm();
             mClosing=true;
             if(ControlDialogResult != null)
@@ -2321,7 +2320,7 @@ namespace SurveyToGo.QuestionsGUI
 			{
 				// The end reason is recorded first, and the question controls are released before
 				// the answers are written.
-				mObneVan.SubjectEnded(inCompleted ? eEndReason.erCompleted : eEndReason.erStopped);
+				mObneVan.SubjectEnded(inCompleted ? eEndReason.Submit : eEndReason.Saved);
 				Cursor.Current = Cursors.WaitCursor;
 				LeaveForm();
                 // The filtered-out flag is read before RecordCurrentSubjectAnswers, which returns
@@ -2376,7 +2375,7 @@ namespace SurveyToGo.QuestionsGUI
 		}
 		private void OnSave()
 		{
-		    string res =  UILogic.GetSurveyText(mObneVan, eUIPartsSubType.saveButtonClickedMsg);
+		    string res =  UILogic.GetSurveyText(mObneVan, eUIPartsSubType.QuestionFormSaved);
 			DBLMessageBox.Show(this, res , ResMgr.AppTitle);
 		}
 
@@ -2479,7 +2478,7 @@ namespace SurveyToGo.QuestionsGUI
 				menuChapters.Enabled = mObneVan.RootChapter.LogicChapter.GetAllSubChapters().Count > 1;
                 if (menuChapters.Enabled)
                 {
-                    ChapterMenuItem lItem = new ChapterMenuItem(mObneVan.RootChapter, "GO", true);
+                    Pocket.ExtraTools.ChapterMenuItem lItem = new Pocket.ExtraTools.ChapterMenuItem(mObneVan.RootChapter, "GO", true);
                     lItem.Click += new EventHandler(chapterMenuItem_Click);
                     menuChapters.DropDownItems.Add(lItem);
 
@@ -2497,18 +2496,18 @@ namespace SurveyToGo.QuestionsGUI
         /// Adds chapters recursively, skipping hidden ones and those that will never be shown. A
         /// chapter with children also gets a "GO" item that opens the chapter itself.
         /// </summary>
-        protected void AddSubChapterMenuItems(ChapterMenuItem inChapterItem)
+        protected void AddSubChapterMenuItems(Pocket.ExtraTools.ChapterMenuItem inChapterItem)
         {
             foreach(ExecuteChapter lChpt in inChapterItem.ExecuteChapter.Children)
             {
                 if (lChpt.LogicChapter.ShowInTOC && lChpt.Visible && !lChpt.WillNeverBeShown)
                 {
-                    ChapterMenuItem lChild1 = new ChapterMenuItem(lChpt, false);
+                    Pocket.ExtraTools.ChapterMenuItem lChild1 = new Pocket.ExtraTools.ChapterMenuItem(lChpt, false);
                     lChild1.Click += new EventHandler(chapterMenuItem_Click);
                     inChapterItem.DropDownItems.Add(lChild1);
                     if (lChpt.Children.Length > 0)
                     {
-                        ChapterMenuItem lGoItem = new ChapterMenuItem(lChpt, "GO", true);
+                        Pocket.ExtraTools.ChapterMenuItem lGoItem = new Pocket.ExtraTools.ChapterMenuItem(lChpt, "GO", true);
                         lGoItem.Click += new EventHandler(chapterMenuItem_Click);
                         lChild1.DropDownItems.Add(lGoItem);
 
@@ -2520,7 +2519,7 @@ namespace SurveyToGo.QuestionsGUI
 
         private void chapterMenuItem_Click(object sender, EventArgs e)
         {
-            IdxChangeEventArgs lArgs = IdxChangeEventArgs.CreateChapterEventArgs(((ChapterMenuItem)sender).Chapter);
+            IdxChangeEventArgs lArgs = IdxChangeEventArgs.CreateChapterEventArgs(((Pocket.ExtraTools.ChapterMenuItem)sender).Chapter);
             navigator.DoExternalNavigate(lArgs);
         }
 		protected void UnCheckSubChapters(MenuItem item)
@@ -2536,7 +2535,7 @@ namespace SurveyToGo.QuestionsGUI
 		/// children are. "GO" items are skipped and count as complete. A leaf whose chapter reports
 		/// all-visited stays unchecked.
 		/// </summary>
-		protected bool UpdateChaptersChecks(ChapterMenuItem inChapterItem)
+		protected bool UpdateChaptersChecks(Pocket.ExtraTools.ChapterMenuItem inChapterItem)
 		{
 			bool lRes = true;
 			bool lAllVisited;
@@ -2544,7 +2543,7 @@ namespace SurveyToGo.QuestionsGUI
 			{
 				if(inChapterItem.Equals(menuChapters) || inChapterItem.DropDownItems.Count != 0)
 				{
-					foreach(ChapterMenuItem lItem in inChapterItem.DropDownItems)
+					foreach(Pocket.ExtraTools.ChapterMenuItem lItem in inChapterItem.DropDownItems)
 					{
 						bool lTmp = UpdateChaptersChecks(lItem);
 						lRes = lRes ? lTmp : false;
@@ -2715,7 +2714,7 @@ namespace SurveyToGo.QuestionsGUI
 		internal bool ShouldSubmit()
 		{
             bool lRet = false;
-            if (DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.submitSurveyEditorValuesPromptMsgAPK), ResMgr.AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) ==  DialogResult.Yes)
+            if (DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.PromptOnSubmitText), ResMgr.AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) ==  DialogResult.Yes)
             {
                 lRet = true;
 			}
@@ -2725,7 +2724,7 @@ namespace SurveyToGo.QuestionsGUI
 		internal bool ShouldFilter()
 		{
             bool lRet = false;
-            if (DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.interviewSurveyFilterOutPromptMsgAPK), ResMgr.AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) ==  DialogResult.Yes)
+            if (DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.PromptOnFilterText), ResMgr.AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) ==  DialogResult.Yes)
             {
                 lRet = true;
 			}
@@ -2735,7 +2734,7 @@ namespace SurveyToGo.QuestionsGUI
 		internal bool ShouldCancel()
 		{
 			bool lRet = false;
-            if (DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.interviewSurveyCancelPromptMsg), ResMgr.AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) ==  DialogResult.Yes)
+            if (DBLMessageBox.Show(this, UILogic.GetSurveyText(mObneVan, eUIPartsSubType.PromptOnCancelText), ResMgr.AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) ==  DialogResult.Yes)
             {
                 lRet = true;
 			}

@@ -4,7 +4,6 @@ using SurveyToGo.Logic;
 using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.QuestionsGUI;
 using SurveyToGo.Pocket.ExtraTools;
-using Base.TabletLogic;
 
 namespace SurveyToGo.Pocket
 {
@@ -22,7 +21,7 @@ namespace SurveyToGo.Pocket
 
         #region static methods
 
-        public static AttachViewData[] CreateFromQuestions(Survey inSurvey, PocketQuestion inQuestion)
+        public static AttachViewData[] CreateFromQuestions(Survey inSurvey, SurveyToGo.ExecuteEngines.ExecuteQuestion inQuestion)
         {
             List<AttachViewData> aResList = new List<AttachViewData>();
             try
@@ -95,22 +94,20 @@ namespace SurveyToGo.Pocket
             switch (mAttachment.Type)
             {
                 case eSurveyAttachmentType.Picture:
-                case eSurveyAttachmentType.ImageCameraCE:
-                case eSurveyAttachmentType.ImageSignatureCE:
                     aType = eViewerType.Picture;
                     break;
                 case eSurveyAttachmentType.HTML:
                     aType = eViewerType.HTML;
                     break;
-                case eSurveyAttachmentType.VideoWMV:
-                case eSurveyAttachmentType.AudioWMA:
+                case eSurveyAttachmentType.Video:
+                case eSurveyAttachmentType.Sound:
                     aType = eViewerType.Video;
                     break;
-                case eSurveyAttachmentType.RunProccess:
-                case eSurveyAttachmentType.Document:
+                case eSurveyAttachmentType.WordDoc:
+                case eSurveyAttachmentType.ExcelFile:
                     aType = eViewerType.RunProccess;
                     break;
-                case eSurveyAttachmentType.None:
+                case eSurveyAttachmentType.Unknown:
                 default:
                     aType = eViewerType.Unknown;
                     break;
@@ -123,7 +120,7 @@ namespace SurveyToGo.Pocket
             string aRes = string.Empty;
             switch (mAttachment.Type)
             {
-                case eSurveyAttachmentType.Document:
+                case eSurveyAttachmentType.ExcelFile:
                     // Documents map to ".xls" and RunProccess to ".doc"; picture and unknown types
                     // get an empty string.
                     aRes = ".xls";
@@ -131,13 +128,13 @@ namespace SurveyToGo.Pocket
                 case eSurveyAttachmentType.HTML:
                     aRes = ".html";
                     break;
-                case eSurveyAttachmentType.AudioWMA:
+                case eSurveyAttachmentType.Sound:
                     aRes = ".wma";
                     break;
-                case eSurveyAttachmentType.VideoWMV:
+                case eSurveyAttachmentType.Video:
                     aRes = ".wmv";
                     break;
-                case eSurveyAttachmentType.RunProccess:
+                case eSurveyAttachmentType.WordDoc:
                     aRes = ".doc";
                     break;
                 default:

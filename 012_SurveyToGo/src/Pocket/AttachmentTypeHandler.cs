@@ -26,12 +26,12 @@ namespace SurveyToGo.Pocket
             eViewerType type = eViewerType.Unknown;
             switch (inType)
             {
-                case ServerClientEnums.eAttachmentType.Audio:
+                case ServerClientEnums.eAttachmentType.Sound:
                 case ServerClientEnums.eAttachmentType.Video:
                     type = eViewerType.Video;
                     break;
-                case ServerClientEnums.eAttachmentType.Image:
-                case ServerClientEnums.eAttachmentType.Signature:
+                case ServerClientEnums.eAttachmentType.Picture:
+                case ServerClientEnums.eAttachmentType.Signiture:
                     type = eViewerType.Picture;
                     break;
                 case ServerClientEnums.eAttachmentType.None:
@@ -63,12 +63,12 @@ namespace SurveyToGo.Pocket
                 case ".BMP":
                 case ".PNG":
                 case ".GIF":
-                    type = ServerClientEnums.eAttachmentType.Image;
+                    type = ServerClientEnums.eAttachmentType.Picture;
                     break;
                 case ".WAV":
                 case ".WMA":
                 case ".MP3":
-                    type = ServerClientEnums.eAttachmentType.Audio;
+                    type = ServerClientEnums.eAttachmentType.Sound;
                     break;
                 case ".AVI":
                 case ".MPG":

@@ -177,13 +177,13 @@ namespace SurveyToGo.Pocket
 						// Add to correct Table
 						switch (lDllInterface.LoadMode)
 						{
-							case eLoadMode.wholeSession:
+							case eLoadMode.OnceForSession:
 								mSessionTable.Add(inID, lInstance);
 								break;
-							case eLoadMode.eachSurvey:
+							case eLoadMode.OnceForSurvey:
 								mSurveyTable.Add(inID, lInstance);
 								break;
-							case eLoadMode.eachSubject:
+							case eLoadMode.OnceForSubject:
 								mSubjectTable.Add(inID, lInstance);
 								break;
 						}

@@ -6,7 +6,6 @@ using System.IO;
 using System.Collections;
 using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.Logic;
-using SurveyToGo.Logic.Pocket;
 using SurveyToGo.QuestionsGUI;
 using System.Diagnostics.CodeAnalysis;
 

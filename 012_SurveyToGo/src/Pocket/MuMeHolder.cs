@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
 
-using Surveyor.User.Controls.Images;
 
 using System.Web.Services;
 using System.Net;
@@ -19,13 +18,8 @@ using SurveyToGo.Resources;
 
 using SurveyToGo.ServerClientEnums;
 
-using SurveyorPocket;
 using System.ComponentModel;
-using Surveyor.User.Controls;
-using UtilityLibrary;
 using SurveyToGo.WebServices.Services.Clients;
-using SurveyToGo.CF.Tools;
-using GenericParsing;
 
 
 namespace SurveyToGo.Pocket
@@ -314,7 +308,7 @@ namespace SurveyToGo.Pocket
                     do
                     {
                         dataToWrite = inItem.GetDataPart(out last);
-                        retVal = SurveyToGo.WebServices.Clients.Service.AppendResultAttachment(inItem.ServerID, inItem.SurveyID, inItem.BytesTransfered, last, dataToWrite, ref writedBytes);
+                        retVal = SurveyToGo.WebServices.Clients.Service.AppendResultAttachment(inItem.ServerID, inItem.SurveyID, inItem.BytesTransfered, last, dataToWrite, out writedBytes);
                         // && binds tighter than ||, so a -999 reply removes the item whatever
                         // retVal or last are; otherwise it is removed only when the server
                         // accepted the final chunk.

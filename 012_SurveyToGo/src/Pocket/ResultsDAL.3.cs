@@ -383,12 +383,12 @@ namespace SurveyToGo.Pocket
             return aRetVal;
         }
 
-        private bool AddColumnFail(SqlCeConnection inConnection, string inTable, string inColumn, string inType, string inDefault, bool inAllowNull)
+        private bool AddColumnFail(SqlCeConnection inConnection, string inTable, string inColumn, string inType, string inDefault, bool inAllowNull = false)
         {
             return InnerAddColumn(inConnection, inTable, inColumn, inType, inDefault, inAllowNull, true);
         }
 
-        private bool AddColumn(SqlCeConnection inConnection, string inTable, string inColumn, string inType, string inDefault, bool inAllowNull)
+        private bool AddColumn(SqlCeConnection inConnection, string inTable, string inColumn, string inType, string inDefault, bool inAllowNull = false)
         {
             return InnerAddColumn(inConnection, inTable, inColumn, inType, inDefault, inAllowNull, false);
         }

@@ -1,39 +1,14 @@
 using System;
 using System.Data;
 using System.Data.SqlServerCe;
- using SurveyToGo.Pocket.TasksLogic;
-using ExecuteEngines;
 
 namespace SurveyToGo.Pocket
 {
 	/// <summary>
 	///	Provides methods for accessing data in the results file.
 	/// </summary>
-	public sealed class ResultsDAL
+	public sealed partial class ResultsDAL
 	{
-        /// <summary>
-        /// "select *" on both sides of UNION ALL needs Tasks and userTasks to have the same number
-        /// of columns in compatible order. UserTasks carries AppendCommentText, which the Tasks
-        /// insert does not list, so the two tables' column sets must still line up for this to run.
-        /// UNION ALL keeps every row from both tables, with no duplicate removal. The comparison is
-        /// strict, so a task due exactly at the given moment is not returned.
-        /// </summary>
-        private const string kSqlCmdSelTasksToDate =     "select * from Tasks where DueDate < ? union all " +
-                                                        "select * from userTasks where DueDate < ?";
-        /// <summary>
-        /// This deletes only from the Tasks table. Rows in userTasks with the same number are left
-        /// in place.
-        /// </summary>
-        private const string kSqlCmdDelTaskByID =        "delete Tasks where taskid = ?";
-        private SqlCeDataAdapter mDbaTasks;
-        private SqlCeDataAdapter mDbaTaskBatches;
-        private SqlCeDataAdapter mDbaUserTasks;
-        /// <summary>
-        /// Both commands are built once here and reused. Callers set only the parameter values
-        /// before each execution.
-        /// </summary>
-        private SqlCeCommand mCmdSelTaskToDue, mCmdDelTaskByID;
-
         /// <summary>
         /// Builds every command that stores tasks, user tasks and task batches, plus the due-date
         /// select and the delete by task number. All three adapters must already exist before this

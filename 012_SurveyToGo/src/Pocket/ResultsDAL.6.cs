@@ -20,7 +20,6 @@ namespace SurveyToGo.Pocket
     {
         #region fields
 
-        private static object createLock = new object();
         #endregion
 
         #region private (implementation of public interface)

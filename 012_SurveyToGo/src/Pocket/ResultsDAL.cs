@@ -657,7 +657,7 @@ namespace SurveyToGo.Pocket
 
         public void Start()
         {
-        
+            Init();
         }
 
         /// <summary>

@@ -422,13 +422,13 @@ namespace SurveyToGo.Pocket
 					{
 						// The Append flag keeps earlier recordings; otherwise an existing file is
 						// overwritten.
-						mFile = new FileStream(inFileName, (inFlags & eSerialStartFlags.Append) != 0 ? FileMode.Append : FileMode.Create);
+						mFile = new FileStream(inFileName, (inFlags & eSerialStartFlags.AppendFile) != 0 ? FileMode.Append : FileMode.Create);
 					}
 					mFileMutex = new Mutex();
 					mReadEvent = new ManualResetEvent(false);
 					mThread = new ReaderThread();
 					mThread.Create(mPort, mListener, mFile, mFileMutex, mReadEvent);
-					if ((inFlags & eSerialStartFlags.BlockRecording) != 0)
+					if ((inFlags & eSerialStartFlags.PauseFile) != 0)
 					{
 						// BlockRecording starts the reader with file writes paused, so data is
 						// read but not saved until ResumeFile.

@@ -1,8 +1,6 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;
-using KnowledgeDesign.WindowsCE.InTheHand__Net.Bluetooth;
-using KnowledgeDesign.WindowsCE.InTheHand__Net.Sockets;
 using System.Net.Sockets;
 using SurveyToGo.ControlLib.Pocket;
 

@@ -22,14 +22,12 @@ using MuMeHolder = SurveyToGo.Pocket.MuMeHolder;
 using SurveyToGo.Pocket.ExtraTools;
 using SurveyToGo.UserLogic.Interfaces;
 using SurveyToGo.WebServices;
-using SurveyToGo.ControlLib.Pocket.ExternalConnections;
-using SurveyToGo.ControlLib.Pocket.Controls;
 
 namespace SurveyToGo.Pocket
 {
     public class UILogic
     {
-        public delegate void StartChildSurveyDelegate(QuestionForm QuestionForm);
+        public delegate void StartChildSurveyDelegate(QuestionFormV2 QuestionForm);
 
         public class SyncStateChangedArgs : System.EventArgs
         {
@@ -678,7 +676,7 @@ namespace SurveyToGo.Pocket
         private FSStoreSurvey mSelectedSurvey;
         protected Subject mPersistentSubject;
         private Surveyor mSurveyor;
-        protected QuestionForm mQuestionForm;
+        protected QuestionFormV2 mQuestionForm;
         protected bool mNeedRefreshSubjectListDuringSurvey;
         private Dictionary<Guid, int> mResultCount;
 
@@ -842,15 +840,15 @@ namespace SurveyToGo.Pocket
             string retVal = string.Empty;
             if (inRow != null)
             {
-                int idxAddress = GetKnownLocation(inDict, ePropKnownType.pkt_Location);
-                int idxGPSLatitude = GetKnownLocation(inDict, ePropKnownType.pkt_GPSLatitude);
-                int idxGPSLongitude = GetKnownLocation(inDict, ePropKnownType.pkt_GPSLongitude);
-                int idxAddress1 = GetKnownLocation(inDict, ePropKnownType.LocAddress1);
-                int idxAddress2 = GetKnownLocation(inDict, ePropKnownType.LocAddress2);
-                int idxCity = GetKnownLocation(inDict, ePropKnownType.LocCity);
-                int idxState = GetKnownLocation(inDict, ePropKnownType.LocState);
-                int idxPostalCode = GetKnownLocation(inDict, ePropKnownType.LocPostalCode);
-                GetKnownLocation(inDict, ePropKnownType.LocCountry);
+                int idxAddress = GetKnownLocation(inDict, ePropKnownType.FullAddress);
+                int idxGPSLatitude = GetKnownLocation(inDict, ePropKnownType.Latitude);
+                int idxGPSLongitude = GetKnownLocation(inDict, ePropKnownType.Longitude);
+                int idxAddress1 = GetKnownLocation(inDict, ePropKnownType.Street);
+                int idxAddress2 = GetKnownLocation(inDict, ePropKnownType.HouseNo);
+                int idxCity = GetKnownLocation(inDict, ePropKnownType.City);
+                int idxState = GetKnownLocation(inDict, ePropKnownType.State);
+                int idxPostalCode = GetKnownLocation(inDict, ePropKnownType.ZipCode);
+                GetKnownLocation(inDict, ePropKnownType.Country);
 
                 decimal lat, lng;
                 // GPS wins when both columns are mapped and both parse. Note that DecTryParse also
@@ -1142,7 +1140,7 @@ namespace SurveyToGo.Pocket
             // The child uses the selected survey's definition, not inSurvey's, so SelectedSurvey
             // must be set before this runs. The parent subject ID is passed in so the child is
             // linked to it.
-            obneVan.InitSurvey(store.Survey, mSurveyor, null, 0, inSurvey.CurrentSubject.ID);
+            obneVan.InitSurvey(store.SurveyData, mSurveyor, null, 0, inSurvey.CurrentSubject.ID);
             bool setLanguage = false;
             if (inSurvey != null)
             {
@@ -1159,7 +1157,7 @@ namespace SurveyToGo.Pocket
             if (inEdit && inEditSubject != null)
                 obneVan.CurrentSubject = inEditSubject;
 
-            QuestionForm QuestionForm = new QuestionForm();
+            QuestionFormV2 QuestionForm = new QuestionFormV2();
             QuestionForm.InitQForm(obneVan);
             // With !inEdit the form is reset for new answers; when editing it keeps the subject
             // set on the line above.
@@ -1716,7 +1714,7 @@ namespace SurveyToGo.Pocket
             string retVal = string.Empty;
             switch(inText)
             {
-                case eUIPartsSubType.CounterWarning:
+                case eUIPartsSubType.QuestionCounterResetText:
                     if (string.IsNullOrEmpty(inObneVan.Survey.QuestionCounterResetTextT))
                     {
                         retVal = ResMgr.GetString(PocketQuestion.eQuestionStrings.QuestionCounterResetText);
@@ -1726,7 +1724,7 @@ namespace SurveyToGo.Pocket
                         retVal = inObneVan.Survey.QuestionCounterResetTextT;
                     }
                     break;
-                case eUIPartsSubType.NumericWarning:
+                case eUIPartsSubType.QuestionNumericResetText:
                     if (string.IsNullOrEmpty(inObneVan.Survey.QuestionNumericResetTextT))
                     {
                         retVal = ResMgr.GetString(PocketQuestion.eQuestionStrings.QuestionNumericResetText);
@@ -1736,7 +1734,7 @@ namespace SurveyToGo.Pocket
                         retVal = inObneVan.Survey.QuestionNumericResetTextT;
                     }
                     break;
-                case eUIPartsSubType.StopperWarning:
+                case eUIPartsSubType.QuestionStopperResetText:
                     if (string.IsNullOrEmpty(inObneVan.Survey.QuestionStopperResetTextT))
                     {
                         retVal = ResMgr.GetString(PocketQuestion.eQuestionStrings.QuestionStopperResetText);
@@ -1806,7 +1804,7 @@ namespace SurveyToGo.Pocket
                         retVal = inObneVan.Survey.QuestionFormSavedT;
                     }
                     break;
-                case eUIPartsSubType.PromptOnSubmit:
+                case eUIPartsSubType.PromptOnSubmitText:
                     if (string.IsNullOrEmpty(inObneVan.Survey.PromptOnSubmitTextT))
                     {
                         retVal = ResMgr.GetString(eUILogicString.PromptOnSubmitText);
@@ -1816,7 +1814,7 @@ namespace SurveyToGo.Pocket
                         retVal = inObneVan.Survey.PromptOnSubmitTextT;
                     }
                     break;
-                case eUIPartsSubType.PromptOnCancel:
+                case eUIPartsSubType.PromptOnCancelText:
                     if (string.IsNullOrEmpty(inObneVan.Survey.PromptOnCancelTextT))
                     {
                         retVal = ResMgr.GetString(eUILogicString.PromptOnCancelText);
@@ -1826,7 +1824,7 @@ namespace SurveyToGo.Pocket
                         retVal = inObneVan.Survey.PromptOnCancelTextT;
                     }
                     break;
-                case eUIPartsSubType.PromptOnFilter:
+                case eUIPartsSubType.PromptOnFilterText:
                     if (string.IsNullOrEmpty(inObneVan.Survey.PromptOnFilterTextT))
                     {
                         retVal = ResMgr.GetString(eUILogicString.PromptOnFilterText);
@@ -1856,7 +1854,7 @@ namespace SurveyToGo.Pocket
                         retVal = inObneVan.Survey.QuestionFormEditChildSurveyT;
                     }
                     break;
-                case eUIPartsSubType.QuestionFormDoFastSwitch:
+                case eUIPartsSubType.QuestionFormFastSwitch:
                     if (string.IsNullOrEmpty(inObneVan.Survey.QuestionFormDoFastSwitchT))
                     {
                         retVal = ResMgr.GetString(eResStringsQuestionForm.QuestionFormFastSwitch);

@@ -2,10 +2,6 @@ using System.Data.SqlServerCe;
 using System.Windows.Forms;
 using System.Resources;
 
-using UserLogicInt;
-using UserLogicInt.QuestionLogic;
-using SurveyToGo.QuestionsGUI.Navigation;
-using SurveyToGo.QuestionsGUI.Internal;
 using SurveyToGo.Logic;
 
 #if PPC
@@ -16,9 +12,6 @@ using SurveyToGo.Pocket.ExtraTools;
 using SurveyToGo.Pocket.ExtraTools.General.Tracing;
 #else
 using System.Windows.Forms;
-using OpenNETCF.Windows.Forms;
-using ControlLib;
-using ClientCommon;
 #endif
 
 

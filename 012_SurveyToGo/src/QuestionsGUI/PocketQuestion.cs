@@ -436,7 +436,7 @@ namespace SurveyToGo.QuestionsGUI
 
             mCheckEndOfList = inCheckEndOfList;
             mCheckEndOfList.Font = AnswerFont;
-            mCheckEndOfList.Text = UILogic.GetSurveyText(this.ObneVan, Logic.eUIPartsSubType.FRAME_Common_EndOfList);
+            mCheckEndOfList.Text = UILogic.GetSurveyText(this.ObneVan, Logic.eUIPartsSubType.QuestionFormEndOfListText);
 
             mQuesTextPanel = inQuesTextPanel;
             mAnswerPanel = inAnswersPanel;
@@ -932,7 +932,7 @@ namespace SurveyToGo.QuestionsGUI
         /// smart based where the focus moves off.
         /// </summary>
         /// <param name="inArgs"></param>
-        public void DoRelayout(RearrangeArgs inArgs)
+        public void DoRelayout(RearrangeArgs inArgs = null)
         {
             // The value returned by the derived layout becomes the maximum answer bottom. The base
             // returns -1.

@@ -471,7 +471,7 @@ namespace SurveyToGo.QuestionsGUI
             if (LogicQuestion.ShowAddComment)
             {
                 mClickLabel = new LinkLabel();
-                mClickLabel.Text = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.addCommentLink);
+                mClickLabel.Text = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionsAddComment);
                 mClickLabel.TextAlign = RTL ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
                 mClickLabel.Click += new EventHandler(mClickLabel_Click);
                 mClickLabel.Font = FontLib.PDAAnswerFonts.Tahoma7BoldUnderLine;
@@ -487,7 +487,7 @@ namespace SurveyToGo.QuestionsGUI
                 mNumBoxOtherAnswer.Left = Scaler.GetFactorX(5);
                 // Decimal input only when numeric input is allowed. Otherwise the box accepts
                 // positive integers.
-                mNumBoxOtherAnswer.InputType = LogicQuestion.OnlyNumericInput ? eSPNumEditType.NumericPositive : eSPNumEditType.IntegerPositive;
+                mNumBoxOtherAnswer.InputType = LogicQuestion.OnlyNumericInput ? eSPNumEditType.Decimal : eSPNumEditType.Integer;
                 mNumBoxOtherAnswer.TextChanged += new EventHandler(mOtherAnswer_TextChanged);
                 mNumBoxOtherAnswer.Visible = false;
             }
@@ -567,7 +567,7 @@ namespace SurveyToGo.QuestionsGUI
                 if (mLogicQuestion.AutoCompleteNotFullList)
                 {
                     mTextBox.PartialList = true;
-                    mTextBox.PartialListText = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.startTypingInstruction);
+                    mTextBox.PartialListText = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionsAutoCompleteLong);
                 }
 
                 mTextBox.Visible = true;
@@ -734,7 +734,7 @@ namespace SurveyToGo.QuestionsGUI
         {
             if (!WasAnsweredCorrectly)
             {
-                ErrorMsg = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.otherSpecifyError);
+                ErrorMsg = SurveyToGo.Pocket.UILogic.GetSurveyText(ObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionsErrMsgOtherSpecEmpty);
             }
         }
 

@@ -7,7 +7,6 @@ using System.Globalization;
 // SurveyToGo
 using SurveyToGo.Logic;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.ControlLib.Pocket.FontLib;
 
 // Pocket SrvToGO
 using SurveyToGo.Pocket;
@@ -208,7 +207,7 @@ namespace SurveyToGo.QuestionsGUI
                         {
 
                             // enable decimal keyboard
-                            ((SPNumEdit)tCounterDisplay).InputType = eSPNumEditType.Custom5;
+                            ((SPNumEdit)tCounterDisplay).InputType = eSPNumEditType.Decimal;
 
                             if (mLogicQuestion.LimitCounter)
                             {
@@ -239,7 +238,7 @@ namespace SurveyToGo.QuestionsGUI
 
                         Button tResetButton = new Button();
                         tResetButton.Font = AnswerFont;
-                        tResetButton.Text = ObneVan.GetSurveyText(eUIPartsSubType.CounterReset);
+                        tResetButton.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionCounterResetButtonText);
                         tResetButton.Bounds = tResetButtonsRect;
                         tResetButton.BackColor = SystemColors.Control;
                         tResetButton.Click += new System.EventHandler(resetButton_Click);
@@ -393,7 +392,7 @@ namespace SurveyToGo.QuestionsGUI
         {
             if (!WasAnsweredCorrectly)
             {
-                ErrorMsg = ObneVan.GetSurveyText(eUIPartsSubType.NoCounterValue);
+                ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsErrMsgCountTopics);
             }
         }
 
@@ -471,9 +470,9 @@ namespace SurveyToGo.QuestionsGUI
         {
             mHandleTextChange = false;
 			
-			string tQuestionText = ObneVan.GetSurveyText(eUIPartsSubType.ResetConfirmation);
+			string tQuestionText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionCounterResetText);
  
-			string tTitleText = ObneVan.GetSurveyText(eUIPartsSubType.ResetCounter); 
+			string tTitleText = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionCounterResetCaption); 
 			
 			DialogResult tAns = MsgBox.Show(null, tQuestionText, tTitleText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 			if (tAns == DialogResult.Yes) 

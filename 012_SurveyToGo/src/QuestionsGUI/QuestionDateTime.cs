@@ -48,13 +48,13 @@ namespace SurveyToGo.QuestionsGUI
 			
 			mCalender.Font = AnswerFont;
 			if(!mLogicQuestion.NoButton)
-				if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateOnly || mLogicQuestion.DateTimeFormat == eDateTimeFormat.TimeOnly)
+				if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyDate || mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyTime)
 				{
 					mButton = Collector.Create(new Button());
-					if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateOnly)
-						mButton.Text = UILogic.GetSurveyText(ObneVan,eUIPartsSubType.ButtonSetDateNow);
+					if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyDate)
+						mButton.Text = UILogic.GetSurveyText(ObneVan,eUIPartsSubType.QuestionDateTimeToday);
 					else
-						mButton.Text = UILogic.GetSurveyText(ObneVan,eUIPartsSubType.ButtonSetTimeNow);
+						mButton.Text = UILogic.GetSurveyText(ObneVan,eUIPartsSubType.QuestionDateTimeNow);
 
 					mButton.Bounds = Scaler.CreateRectangle(50,0, 120,20);
 					// The button goes 3 pixels under the picker; its Bottom is then used by
@@ -67,7 +67,7 @@ namespace SurveyToGo.QuestionsGUI
 		
 		void mButton_Click(object sender, EventArgs e)
 		{
-			if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateOnly)
+			if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyDate)
 			mCalender.Value = DateTime.Now;
 			
 			else
@@ -109,7 +109,7 @@ namespace SurveyToGo.QuestionsGUI
 				}
 				else
 				{
-					if(LogicQuestion.StartEmpty && mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateOnly )
+					if(LogicQuestion.StartEmpty && mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyDate )
 						mCalender.Value = mCalender.MinDate;//Preference of user survey hidden
 					else
 						mCalender.Value = mTime;
@@ -135,7 +135,7 @@ namespace SurveyToGo.QuestionsGUI
 			int incrementPos = mCalender.Bottom + 5;
 			
 			//Questions with a Button to set date in DateOnly or TimeOnly format
-			if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.DateOnly || mLogicQuestion.DateTimeFormat == eDateTimeFormat.TimeOnly)
+			if(mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyDate || mLogicQuestion.DateTimeFormat == eDateTimeFormat.OnlyTime)
 			{
 				// When there is no button, the height ends at the picker; mButton is only created
 				// in this same branch.
@@ -185,7 +185,7 @@ namespace SurveyToGo.QuestionsGUI
 				if (mLogicQuestion.AllowNull == false)
 				{
 					// Set Error Message
-					ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.AnswerRequired);
+					ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsErrMsgSelectDate);
 				}
 			}
 		}

@@ -116,7 +116,7 @@ namespace SurveyToGo.QuestionsGUI
           if (mLogicQuestion.AutoCompleteNotFullList)
           {
             mTextBoxAutoComplete.PartialList = true;
-            mTextBoxAutoComplete.PartialListText = UILogic.GetSurveyText(this.ObneVan, Logic.eUIPartsSubType.Filter);
+            mTextBoxAutoComplete.PartialListText = UILogic.GetSurveyText(this.ObneVan, Logic.eUIPartsSubType.QuestionsAutoCompleteLong);
           }
           mTextBoxAutoComplete.Visible = true;
           mTextBoxAutoComplete.Location = Scaler.CreatePoint(5, 2); ;
@@ -190,7 +190,7 @@ namespace SurveyToGo.QuestionsGUI
         {
           mSignClear.Left = mSign.Left;
         }
-        mSignClear.Text = UILogic.GetSurveyText(this.ObneVan, SurveyToGo.Logic.eUIPartsSubType.ClearButton);
+        mSignClear.Text = UILogic.GetSurveyText(this.ObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionFreeTextClear);
         mSignClear.Click += new EventHandler(clrBtn_Click);
         mSignClear.FlatStyle = FlatStyle.Flat;
       }
@@ -230,7 +230,7 @@ namespace SurveyToGo.QuestionsGUI
           {
             mSignClear.Left = mSign.Left;
           }
-          mSignClear.Text = UILogic.GetSurveyText(this.ObneVan, SurveyToGo.Logic.eUIPartsSubType.ClearButton);
+          mSignClear.Text = UILogic.GetSurveyText(this.ObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionFreeTextClear);
           mSignClear.Click += new EventHandler(clrBtn_Click);
           mSignClear.FlatStyle = FlatStyle.Flat;
         }
@@ -280,7 +280,7 @@ namespace SurveyToGo.QuestionsGUI
           foreach (QuestionAttachment qa in LogicQuestion.QuestionAttachments)
           {
             int idx = LogicQuestion.Survey.Attachments.FindAttachment(qa.AttachmentID);
-            if (idx != -1 && LogicQuestion.Survey.Attachments[idx].Type == eSurveyAttachmentType.Img)
+            if (idx != -1 && LogicQuestion.Survey.Attachments[idx].Type == eSurveyAttachmentType.Picture)
             {
               string fixedPath = AttachmentMgr.Manager.GetAttachment(LogicQuestion.Survey.Attachments[idx].AttachID, LogicQuestion.Survey);
               b = UILogic.CreateBmp(fixedPath);
@@ -659,7 +659,7 @@ namespace SurveyToGo.QuestionsGUI
 
     private void UpdateLabelTxtLen()
     {
-      mLabelTxtLen.Text = UILogic.GetSurveyText(this.ObneVan, SurveyToGo.Logic.eUIPartsSubType.CharRemains);
+      mLabelTxtLen.Text = UILogic.GetSurveyText(this.ObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionFreeTextLettersLeft);
       // Remaining count is limit minus current length, e.g. limit 50 and 47 typed shows 3; pasted
       // text can make it negative.
       mLabelTxtLen.Text = mLabelTxtLen.Text + (mLogicQuestion.FreeTextLimit - mTextBox.Text.Length).ToString();
@@ -674,11 +674,11 @@ namespace SurveyToGo.QuestionsGUI
       {
         if (!this.WasAnswered)
         {
-          ErrorMsg = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.NoFTAnswer);
+          ErrorMsg = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.QuestionsErrMsgNotAnswered);
         }
         else
         {
-          string txt = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.InvalidLenFT);
+          string txt = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.QuestionFreeTextToLong);
           try
           {
             // The survey text may hold a {0} for the limit; a malformed format string falls back

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using SurveyToGo.Pocket.Controls;
 using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.Pocket;
-using LMxx = SurveyToGo.Resources.ResStrings.LocResMgrString;
 using SurveyToGo.Logic;
 
 namespace SurveyToGo.QuestionsGUI
@@ -230,7 +229,7 @@ namespace SurveyToGo.QuestionsGUI
 			if (mLogicQuestion.ShowAddComment)
 			{
 				mClickLabel = new LinkLabel();
-				mClickLabel.Text = Pocket.UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.AddCommentControl);
+				mClickLabel.Text = Pocket.UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionsAddComment);
 				mClickLabel.TextAlign = (this.RTL) ? System.Drawing.ContentAlignment.MiddleRight : System.Drawing.ContentAlignment.MiddleLeft;
 				mClickLabel.Click += mClickLabel_Click;
 				mClickLabel.Font = FontLib.PDAAnswerFonts.Tahoma7BoldUnderLine;
@@ -246,7 +245,7 @@ namespace SurveyToGo.QuestionsGUI
 				mNumBoxOtherAnswer.Left = Scaler.GetFactorX(5);
 				mNumBoxOtherAnswer.Visible = false;
 				mNumBoxOtherAnswer.Text = string.Empty;
-				mNumBoxOtherAnswer.InputType = mLogicQuestion.OnlyNumericInput ? eSPNumEditType.AllNumeric : eSPNumEditType.SignedInteger;
+				mNumBoxOtherAnswer.InputType = mLogicQuestion.OnlyNumericInput ? eSPNumEditType.Decimal : eSPNumEditType.Integer;
 				mNumBoxOtherAnswer.TextChanged += mOtherAnswer_TextChanged;
 			}
 			else
@@ -549,7 +548,7 @@ namespace SurveyToGo.QuestionsGUI
 			//- selection must be between x and y
 			if (this.WasAnsweredCorrectly == false)
 			{
-				string InvalidAnswerSurveyString = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.ExecuteInvalidAnswerSelectionMessage);
+				string InvalidAnswerSurveyString = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionsErrMsgSelectBetween);
 				try
 				{
 					ErrorMsg = string.Format(InvalidAnswerSurveyString, mLogicQuestion.RangeMin, mLogicQuestion.RangeMax);

@@ -1,7 +1,6 @@
 using System;
 using SurveyToGo.Logic;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.Data.Pocket;
 using SurveyToGo.Pocket;
 using System.Windows.Forms;
 using System.Drawing;
@@ -485,7 +484,7 @@ namespace SurveyToGo.QuestionsGUI
         {
             if (!WasAnsweredCorrectly)
             {
-                ErrorMsg = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.InvalidResponseMatrix);
+                ErrorMsg = UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.QuestionsErrMsgAnswerTopics);
             }
         }
 

@@ -68,7 +68,7 @@ namespace SurveyToGo.QuestionsGUI
                 // Hide Topic if one of answers has necassery
                 if (!this.InvisibleTopicIndices.Contains(currTopic.Index))
                 {
-                    mTopicPanels[i] = Collector.Create(new DisposablePanel());
+                    mTopicPanels[i] = (DisposablePanel)Collector.Create(new DisposablePanel());
                     topicIndex++;
                     if ((topicIndex % 2) == 1)
                     {
@@ -259,7 +259,7 @@ namespace SurveyToGo.QuestionsGUI
         {
             if (!this.WasAnsweredCorrectly)
             {
-                ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.dtptMessage);
+                ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsErrMsgAnswerTopics);
             }
         }
 

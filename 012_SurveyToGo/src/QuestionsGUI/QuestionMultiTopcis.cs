@@ -341,7 +341,7 @@ namespace SurveyToGo.QuestionsGUI
 		{
 			if(!this.WasAnsweredCorrectly)
 			{
-                ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.dtptMessage);
+                ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsErrMsgAnswerTopics);
 			}
 		}
 
@@ -395,7 +395,7 @@ namespace SurveyToGo.QuestionsGUI
                     // screen, not the topic list.
                     topicIndex++;
 
-                    mTopicPanels[i] = Collector.Create(new DisposablePanel());
+                    mTopicPanels[i] = (DisposablePanel)Collector.Create(new DisposablePanel());
                     if ((topicIndex % 2) == 1)
                     {
                         if (bAltRowColors)
@@ -499,7 +499,7 @@ namespace SurveyToGo.QuestionsGUI
                         // Created without Collector, unlike the other controls, so it is released
                         // only through its panel.
                         LinkLabel linkLab = new LinkLabel();
-                        linkLab.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.dtptAddComment);
+                        linkLab.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsAddComment);
                         linkLab.TextAlign = this.RTL ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
                         linkLab.Click += new EventHandler(clickLabel_Click);
                         linkLab.Font = SurveyToGo.ControlLib.Pocket.FontLib.PDATopicFonts.Tahoma7BoldUnderLine;

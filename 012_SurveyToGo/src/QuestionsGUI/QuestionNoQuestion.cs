@@ -52,7 +52,7 @@ namespace SurveyToGo.QuestionsGUI
                 mAttViewer.Init(mLogicQuestion.Survey, lst, true);
                 mAttViewer.Location = new Point(0, 0);
                 mAttViewer.FitImageChecked = !this.mLogicQuestion.DoNotAutoFitAttachments;
-                mAttViewer.ShowBottomPanel = !mLogicQuestion.DoNotShowAttachToolBarInBody;
+                mAttViewer.ShowToolBar = !mLogicQuestion.DoNotShowAttachToolBarInBody;
                 mAttViewer.ShowCurr();
             }
             else

@@ -5,11 +5,8 @@ namespace SurveyToGo.QuestionsGUI
 	using SurveyToGo.ControlLib.Pocket;
 	using SurveyToGo.Logic;
 	using SurveyToGo.Pocket;
-	using SurveyToGo.Logic.Pocket;
 	using System.Drawing;
 	using SurveyToGo.Resources;
-	using SurveyToGo.ControlLib.Shared;
-	using SurveyToGo.Logic.Constants;
 	
 	/// <summary>
 	/// Numeric answer field that shows one SPNumEdit box and checks the answer against the
@@ -65,7 +62,7 @@ namespace SurveyToGo.QuestionsGUI
 														Scaler.GetFactorY(QuestionSizes.kDeltaFromTop),
 														Scaler.GetFactorX(100),
 														Scaler.GetFactorY(16));
-			mNumBox.InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.FLOAT_NUMERIC : eSPNumEditType.WHOLE_NUMERIC;
+			mNumBox.InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.Decimal : eSPNumEditType.Integer;
 			// answerChanged runs on every text change, including the ones Render makes itself when
 			// it fills the box.
 			mNumBox.TextChanged += new EventHandler(answerChanged);
@@ -110,7 +107,7 @@ namespace SurveyToGo.QuestionsGUI
 		{
 			mNumBox.Min = Minimum;
 			mNumBox.Max = Maximum;
-			mNumBox.InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.FLOAT_NUMERIC : eSPNumEditType.WHOLE_NUMERIC;
+			mNumBox.InputType = mLogicQuestion.mAllowFloat ? eSPNumEditType.Decimal : eSPNumEditType.Integer;
 		}
 
 		private void answerChanged(object sender, EventArgs e)
@@ -135,7 +132,7 @@ namespace SurveyToGo.QuestionsGUI
 			{
 				// The survey's own text is tried first; it is expected to hold {0} for the minimum
 				// and {1} for the maximum.
-				string sError = Pocket.UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QUESTIONS_VALUE_OUT_OF_RANGE);
+				string sError = Pocket.UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsErrMsgValueBetween);
 				try
 				{
 					this.ErrorMsg = String.Format(sError, this.mLogicQuestion.RangeMin, this.mLogicQuestion.RangeMax);

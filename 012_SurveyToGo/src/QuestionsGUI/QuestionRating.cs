@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.Pocket;
 using SurveyToGo.Logic;
-using LMxx = SurveyToGo.Resources.ResStrings.LocResMgrString;
 
 namespace SurveyToGo.QuestionsGUI
 {
@@ -153,7 +152,7 @@ namespace SurveyToGo.QuestionsGUI
             //- selection must be between x and y
             if (this.WasAnsweredCorrectly == false)
             {
-                string InvalidAnswerSurveyString = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.ExecuteInvalidAnswerSelectionMessage);
+                string InvalidAnswerSurveyString = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionsErrMsgSelectBetween);
                 // The survey's message text is used as a format string; if it has bad
                 // placeholders, the built-in resource message is used instead.
                 try

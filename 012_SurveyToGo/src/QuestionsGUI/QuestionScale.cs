@@ -14,6 +14,7 @@ namespace SurveyToGo.QuestionsGUI
         private Label mLabelCurrRate;
         private Label mLableLow;
         private Label mLableHigh;
+        private const int INITIAL_MARGIN = 5;
 
         #region PocketQuestion
 
@@ -120,7 +121,7 @@ namespace SurveyToGo.QuestionsGUI
 
         private void UpdateCurrRateLabel()
         {
-            mLabelCurrRate.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.CurrentRate) + mTrackBar.Value.ToString();
+            mLabelCurrRate.Text = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionScaleCurrRate) + mTrackBar.Value.ToString();
         }
 
         private void answerChanged(object sender, EventArgs e)
@@ -175,7 +176,7 @@ namespace SurveyToGo.QuestionsGUI
         {
             if (!WasAnswered && !mLogicQuestion.AllowNull)
             {
-                ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.MustEnterValueError);
+                ErrorMsg = UILogic.GetSurveyText(ObneVan, eUIPartsSubType.QuestionsErrMsgSelectRate);
             }
         }
 

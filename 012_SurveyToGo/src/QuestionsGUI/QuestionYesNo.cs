@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using SurveyToGo.ControlLib.Pocket;
 
 namespace SurveyToGo.QuestionsGUI
 {
@@ -59,7 +60,7 @@ namespace SurveyToGo.QuestionsGUI
             if (LogicQuestion.ShowAddComment)
             {
                 mClickLabel = new LinkLabel();
-                mClickLabel.Text = Pocket.UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.AddCommentText);
+                mClickLabel.Text = Pocket.UILogic.GetSurveyText(ObneVan, Logic.eUIPartsSubType.QuestionsAddComment);
                 mClickLabel.TextAlign = RTL ? System.Drawing.ContentAlignment.MiddleRight : System.Drawing.ContentAlignment.MiddleLeft;
                 mClickLabel.Click += new EventHandler(mClickLabel_Click);
                 mClickLabel.Font = ControlLib.Pocket.FontLib.PDAAnswerFonts.Tahoma7BoldUnderLine;

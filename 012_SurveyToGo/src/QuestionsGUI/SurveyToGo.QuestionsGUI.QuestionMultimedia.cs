@@ -7,7 +7,7 @@ using SurveyToGo.Logic;
 using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.Pocket;
 using SurveyToGo.Pocket.Controls;
-using SurveyToGo.Pocket.MuMeHolder;
+using static SurveyToGo.Pocket.MuMeHolder;
 
 namespace SurveyToGo.QuestionsGUI
 {
@@ -128,14 +128,11 @@ namespace SurveyToGo.QuestionsGUI
         MultimediaCollecotr.ShowActionButton = !LogicQuestion.HideMMAction;
         switch (LogicQuestion.CollectType)
         {
-          case eCollectType.Image:
-            MultimediaCollecotr.ActionText = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.MMImageAction);
-            break;
-          case eCollectType.Signature:
-            MultimediaCollecotr.ActionText = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.MMSignAction);
+          case eCollectType.Picture:
+            MultimediaCollecotr.ActionText = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionMultimediiaTakePic);
             break;
         }
-        MultimediaCollecotr.ClearText = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.MMClear);
+        MultimediaCollecotr.ClearText = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionMultimediaClear);
         MultimediaCollecotr.CollectType = LogicQuestion.CollectType;
         MultimediaCollecotr.Dock = DockStyle.Fill;
         mMainPanel.Controls.Add(MultimediaCollecotr);

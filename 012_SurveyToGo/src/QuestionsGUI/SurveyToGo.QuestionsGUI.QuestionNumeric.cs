@@ -6,7 +6,6 @@ using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
 using SurveyToGo.Resources;
-using Button = SurveyToGo.ControlLib.Pocket.Button;
 
 namespace SurveyToGo.QuestionsGUI
 {
@@ -78,10 +77,10 @@ namespace SurveyToGo.QuestionsGUI
       r.Height = Scaler.GetFactorY(150);
       mPanel.Bounds = r;
       mPanel.ShowFLine = true;
-      mPanel.F1Text = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.NumericMemStore);
-      mPanel.F2Text = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.NumericMemSwitch);
-      mPanel.F3Text = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.NumericMemClear);
-      mPanel.ClearText = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.NumericCEClear);
+      mPanel.F1Text = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionNumericStore);
+      mPanel.F2Text = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionNumericSwitch);
+      mPanel.F3Text = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionNumericClear);
+      mPanel.ClearText = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionNumericResetButtonText);
       mPanel.Func += new NumericInputPanel.FuncHanlder(mPanel_Func);
 
       // The first box owns the panel at the start, matching mFirstIsActive below.
@@ -256,7 +255,7 @@ namespace SurveyToGo.QuestionsGUI
         // After a failed check in calculator mode, input restarts in the first box while the
         // memory is kept.
         if (LogicQuestion.ShowAsCalc) ResetView(false);
-        String txt = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuesType_NumInRange);
+        String txt = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionsErrMsgValueBetween);
         try
         {
           // The survey text may hold a bad format string; if it does, the built-in resource
@@ -370,8 +369,8 @@ namespace SurveyToGo.QuestionsGUI
 
     private void MemClear()
     {
-      string escape = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.TitleEscape);
-      string escapeQuest = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.YouSure);
+      string escape = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionNumericResetCaption);
+      string escapeQuest = UILogic.GetSurveyText(this.ObneVan, eUIPartsSubType.QuestionNumericResetText);
       // The default button is No, so an accidental confirm does not clear the memory.
       if (MsgBox.Show(null, escapeQuest, escape, MessageBoxButtons.YesNo,
         MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)

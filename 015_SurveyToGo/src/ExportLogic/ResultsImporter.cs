@@ -555,14 +555,14 @@ namespace ExportLogic
 
                     switch (column)
                     {
-                        case eExtraColumnTitles.SubmitTime:
+                        case eExtraColumnTitles.ColTitleDate:
                             DateTime? lindDateTime = ReadDateTime(val);
                             // Unparsable dates are ignored, and the default submit time (the start
                             // of the import) is kept.
                             if (lindDateTime != null && lindDateTime.HasValue)
                                 ioSubject.SubmitTime = lindDateTime.Value;
                             break;
-                        case eExtraColumnTitles.Surveyor:
+                        case eExtraColumnTitles.ColTitleSurveyorName:
                             if (!string.IsNullOrEmpty(val))
                             {
                                 Guid? surveyorID = this.FindSurveyor(val, ioSurveyors);
@@ -572,15 +572,15 @@ namespace ExportLogic
                                 }
                             }
                             break;                       
-                        case eExtraColumnTitles.Counter:
+                        case eExtraColumnTitles.ColTitleDuration:
                             int linqCounter = 0;
                             if (int.TryParse(val, out linqCounter))
                                 dtScrambler = linqCounter;
                             break;
-                        case eExtraColumnTitles.ExtRefNum:
+                        case eExtraColumnTitles.ColTitleExtRefNum:
                             ioSubject.ExtRefNum = val;
                             break;
-                        case eExtraColumnTitles.VisitStart:
+                        case eExtraColumnTitles.ColTitleVisitStart:
                             DateTime? linkStartDateTime = ReadDateTime(val);
                             if (linkStartDateTime != null && linkStartDateTime.HasValue)
                             {
@@ -594,7 +594,7 @@ namespace ExportLogic
                                 }
                             }
                             break;
-                        case eExtraColumnTitles.VisitEnd:
+                        case eExtraColumnTitles.ColTitleVisitEnd:
                             DateTime? lindEndDateTime = ReadDateTime(val);
                             if (lindEndDateTime != null && lindEndDateTime.HasValue)
                             {
@@ -605,17 +605,17 @@ namespace ExportLogic
                                 }
                             }
                             break;
-                        case eExtraColumnTitles.SiteName:
+                        case eExtraColumnTitles.ColTitleLocationID:
                             int curSite= 0;
                             // Non-numeric site values are ignored and LocationID keeps its value.
                             if (int.TryParse(val, out curSite))
                                 ioSubject.LocationID = curSite;
                             break;
-                        case eExtraColumnTitles.OutColCounter :
+                        case eExtraColumnTitles.ColTitleRunningIndex :
                             break;
-                        case eExtraColumnTitles.OutColCreatedAt:
+                        case eExtraColumnTitles.ColTitleUpload:
                             break;
-                        case eExtraColumnTitles.Barcode:
+                        case eExtraColumnTitles.ColTitleUserUnique:
                             break;
                         default:
                             break;                        
@@ -798,13 +798,11 @@ namespace ExportLogic
 
                 switch (linqQues.QuestionType)
                 {
-                    case eQuestionType.Textual:
-                    case eQuestionType.PhoneEMail:
-                    case eQuestionType.Media:
-                    case eQuestionType.Barcode:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtMultimedia:
                         inSubjectAnswer.TextAnswer = linqStrValue;
                         break;
-                    case eQuestionType.Repetition:
+                    case eQuestionType.eqtFreeText:
                         if (inColumnDesc.ColTopic == null)
                         {
                             // Only the text column is written for unsplit repetition questions.
@@ -820,7 +818,7 @@ namespace ExportLogic
                             inSubjectAnswer.StringChoices[inColumnDesc.ColTopic.Index] = linqStrValue;
                         }
                         break;
-                    case eQuestionType.RepetitionNumeric:
+                    case eQuestionType.eqtMultiNumeric:
                         if (inColumnDesc.ColTopic != null)
                         {
                             // An empty numeric cell stores the question's missing value. If that
@@ -853,14 +851,14 @@ namespace ExportLogic
                             }
                         }
                         break;
-                    case eQuestionType.ListString:
+                    case eQuestionType.eqtMultiText:
                         if (inColumnDesc.ColTopic != null)
                         {
                             inSubjectAnswer.StringChoices[inColumnDesc.ColTopic.Index] =linqStrValue;
                         }
                         break;
-                    case eQuestionType.RankingNumeric:
-                    case eQuestionType.RatingNumeric:
+                    case eQuestionType.eqtRating:
+                    case eQuestionType.eqtMultiSelect:
                         // The other-specify column carries free text, not codes.
                         if (inColumnDesc.HasOtherSpecify) //export option 'code and other Ans separately' set
                         {
@@ -936,13 +934,7 @@ namespace ExportLogic
                             inSubjectAnswer.ChoicesIDs = linqAnsList.ToArray();
                         }                        
                         break;
-                    case eQuestionType.RatingFade:
-                        if (inColumnDesc.ColTopic != null)
-                        {
-                           inSubjectAnswer.ChoicesDec[inColumnDesc.ColTopic.Index] = decimal.Parse(linqStrValue);
-                        }
-                        break;
-                    case eQuestionType.RatingGrid:
+                    case eQuestionType.eqtMultiTopics:
                         if (inColumnDesc.ColTopic != null)
                         {
                             if (inSubjectAnswer.ChoicesIDs == null || inSubjectAnswer.ChoicesIDs.Length != linqQues.Topics.Count)
@@ -989,7 +981,7 @@ namespace ExportLogic
                             inSubjectAnswer.ChoicesIDs[inColumnDesc.ColTopic.ID] = linqAnsID;
                         }
                         break;
-                    case eQuestionType.RatingSlider:
+                    case eQuestionType.eqtMatrix:
                         if (inColumnDesc.ColTopic != null)
                         {
                             if (string.IsNullOrEmpty(linqStrValue))
@@ -1020,7 +1012,7 @@ namespace ExportLogic
                             }
                         }
                         break;
-                    case eQuestionType.Date:
+                    case eQuestionType.eqtDateTime:
                         if (!string.IsNullOrEmpty(linqStrValue))
                         {
                             DateTime? tempDate = ReadDateTime(linqStrValue);
@@ -1035,13 +1027,13 @@ namespace ExportLogic
                             }
                         }
                         break;
-                    case eQuestionType.Stopper:
+                    case eQuestionType.eqtStopper:
                         // Stopper columns always count as a failed cell for each non-null value.
                         // The rest of the row is still imported.
                         succ = false;
                         outError = "Unable to import questions of type stopper";
                         break;
-                    case eQuestionType.Choice:
+                    case eQuestionType.eqtAmerican:
                         if (inColumnDesc.HasOtherSpecify)
                         {
                             if (!string.IsNullOrEmpty(linqStrValue))
@@ -1209,7 +1201,7 @@ namespace ExportLogic
             string linqCurTuple;
             switch (inQues.QuestionType)
             {
-                case eQuestionType.Repetition:
+                case eQuestionType.eqtFreeText:
                     // Unsplit or topic-less repetition questions get one question-level column.
                     // With ExportBothWays they also get a "<name>_T" text column. Topic columns
                     // are added as well whenever topics exist.
@@ -1237,11 +1229,11 @@ namespace ExportLogic
                         }
                     }
                     break;
-                case eQuestionType.Choice:
+                case eQuestionType.eqtAmerican:
                     // Answers coded separately share the per-answer column layout of the numeric
                     // types. Because the type is still Choice, the "_O" columns below are skipped.
                     if (inQues.CodeAnsSepartly)
-                        goto case eQuestionType.RankingNumeric;
+                        goto case eQuestionType.eqtRating;
                     else
                     {
                         linqCurTuple = GetTitle(inQues, inColTitleFormat);
@@ -1255,21 +1247,17 @@ namespace ExportLogic
                         }
                     }
                     break;
-                case eQuestionType.Textual:
-                case eQuestionType.PhoneEMail:
-                case eQuestionType.Media:
-                case eQuestionType.Barcode:
-                case eQuestionType.Date:
+                case eQuestionType.eqtNumeric:
+                case eQuestionType.eqtMultimedia:
+                case eQuestionType.eqtDateTime:
                     linqCurTuple = GetTitle(inQues, inColTitleFormat);
                     linqCols.Add(new ColumnDescriptor(inQues, linqCurTuple));
                     break;
-                case eQuestionType.RepetitionNumeric:
-                case eQuestionType.RatingGrid:
-                case eQuestionType.RatingFade:                
-                case eQuestionType.Stopper:
-                case eQuestionType.MultiRatingGrid:
-                case eQuestionType.ListString:
-                case eQuestionType.RatingSlider:
+                case eQuestionType.eqtMultiNumeric:
+                case eQuestionType.eqtMultiTopics:
+                case eQuestionType.eqtStopper:
+                case eQuestionType.eqtMultiText:
+                case eQuestionType.eqtMatrix:
                     // Only active topics get columns. Inactive topics are expected to be absent
                     // from the sheet.
                     foreach (Topic curTopic in inQues.Topics)
@@ -1281,8 +1269,8 @@ namespace ExportLogic
                         }
                     }
                     break;                
-                case eQuestionType.RankingNumeric:
-                case eQuestionType.RatingNumeric:
+                case eQuestionType.eqtRating:
+                case eQuestionType.eqtMultiSelect:
                     bool otherAdded = false;
                     if (inQues.ExportBothWays || inQues.CodeAnsSepartly)
                     {
@@ -1315,7 +1303,7 @@ namespace ExportLogic
                         }
                     }
 
-                    if (inQues.QuestionType == eQuestionType.RatingNumeric || inQues.QuestionType == eQuestionType.RankingNumeric)
+                    if (inQues.QuestionType == eQuestionType.eqtMultiSelect || inQues.QuestionType == eQuestionType.eqtRating)
                     {
                         if (inQues.ExportBothWays || !inQues.CodeAnsSepartly)
                         {

@@ -14,6 +14,7 @@ namespace SurveyToGo.WebServices.Services.Security {
         WebClient,
         PDAClient,
         OC,
+        Exporter,
         Last
     }
 }

@@ -762,6 +762,8 @@ namespace SurveyToGo.WebServices.Services.Assigner {
         /// <remarks/>
         OC,
         /// <remarks/>
+        Exporter,
+        /// <remarks/>
         Last,
     }
     

@@ -964,9 +964,9 @@ namespace STGServer.Services
 				&& (!On(m, eResultFilterMask.VisitEnd) || Between(inSubject, "VisitEnd", inFilter.VisitEndStart, inFilter.VisitEndEnd))
 				&& (!On(m, eResultFilterMask.TestMode) || Flag(inSubject, "Test") == inFilter.TestMode)
 				&& (!On(m, eResultFilterMask.IsCompleted) || Flag(inSubject, "Completed") == inFilter.IsCompleted)
-				&& (!On(m, eResultFilterMask.IsFiltered) || Flag(inSubject, "FilteredOut") == inFilter.IsFiltered)
+				&& (!On(m, eResultFilterMask.IsFiltered) || (Convert.ToInt32(inSubject["FilteredOut"]) >= 0) == inFilter.IsFiltered)
 				&& (!On(m, eResultFilterMask.WithNotCompleted) || inFilter.WithNotCompleted || Flag(inSubject, "Completed"))
-				&& (!On(m, eResultFilterMask.WithFiltered) || inFilter.WithFiltered || !Flag(inSubject, "FilteredOut"))
+				&& (!On(m, eResultFilterMask.WithFiltered) || inFilter.WithFiltered || Convert.ToInt32(inSubject["FilteredOut"]) < 0)
 				&& (!On(m, eResultFilterMask.WithSurveyorComments) || !inFilter.WithSurveyorComments || Text(inSubject, "SurveyorComment").Length > 0)
 				&& (!On(m, eResultFilterMask.WithReviewerComments) || !inFilter.WithReviewerComments || Text(inSubject, "ReviewerComment").Length > 0)
 				&& (!On(m, eResultFilterMask.HasQAScore) || (Text(inSubject, "QAScore").Length > 0) == inFilter.HasQAScore);

@@ -60,7 +60,7 @@ namespace SurveyToGo.Pocket.Controls
             mBaseViewer.Unload();
         }
 
-        public void Init(Survey inSurvey, List<PocketQuestion> inQuestions, bool inShowNavButtons)
+        public void Init(Survey inSurvey, IEnumerable<SurveyToGo.ExecuteEngines.ExecuteQuestion> inQuestions, bool inShowNavButtons)
         {
             mSurvey = inSurvey;
             // Logic runs first because MyUIInit reads mMax to decide whether the navigation
@@ -107,14 +107,14 @@ namespace SurveyToGo.Pocket.Controls
             pContainer.Height = this.Bottom - pContainer.Top - 5;
         }
 
-        private void MyLogicInit(List<PocketQuestion> inList)
+        private void MyLogicInit(IEnumerable<SurveyToGo.ExecuteEngines.ExecuteQuestion> inList)
         {
             mAttachData.Clear();
             // A failure on any question stops collection silently. Attachments gathered before it
             // are kept.
             try
             {
-                foreach (PocketQuestion pocketQuestion in inList)
+                foreach (SurveyToGo.ExecuteEngines.ExecuteQuestion pocketQuestion in inList)
                 {
                     mAttachData.AddRange(AttachViewData.CreateFromQuestions(mSurvey, pocketQuestion));
                 }
@@ -126,7 +126,7 @@ namespace SurveyToGo.Pocket.Controls
             mMax = mAttachData.Count;
         }
 
-        private void ShowCurr()
+        public void ShowCurr()
         {
             // The bounds check means an empty list shows nothing and leaves the current viewer as
             // it is.
@@ -153,7 +153,7 @@ namespace SurveyToGo.Pocket.Controls
                         mBaseViewer = new RunProcAttachmentViewer(true);
                         break;
                     case eViewerType.HTML:
-                        mBaseViewer = new HtmlAttachmentViewer(true);
+                        mBaseViewer = new HTMLAttachmentViewer(true);
                         break;
                     case eViewerType.Video:
                         // Uses the attachment's own AutoStart when mCurr indexes the list. Direct

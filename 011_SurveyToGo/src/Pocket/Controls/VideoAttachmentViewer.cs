@@ -25,7 +25,7 @@ namespace SurveyToGo.Pocket.Controls
         {
             // autoStart is set before currentMedia is assigned because the assignment is what
             // starts playback when autoStart is on.
-            axWindowsMediaPlayer1.settings.autoStart = AutoStart;
+            axWindowsMediaPlayer1.settings.autoStart = mAutoStart;
             mMedia = axWindowsMediaPlayer1.newMedia(inFileName);
 
             axWindowsMediaPlayer1.settings.setMode("loop", false);

@@ -194,7 +194,7 @@ namespace SurveyToGo.Pocket.ControlsV2
             if (mSoundPlayer == null)
             {
                 mSoundPlayer = new cswavrec.SoundRecControl();
-                mSoundPlayer.View = cswavrec.SoundRecControl.eView.enIcon;
+                mSoundPlayer.View = cswavrec.SoundRecControl.eView.PC;
                 mSoundPlayer.ShowRecord = false;
                 mSoundPlayer.Recorded = true;
             }           

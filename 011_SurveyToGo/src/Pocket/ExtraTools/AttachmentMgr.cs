@@ -4,7 +4,7 @@ using System.Data;
 using System.Collections.Generic;
 using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
-using SurveyToGo.WebServices.Clients;
+using static SurveyToGo.WebServices.Clients;
 using SurveyToGo.WebServices.Services.Clients;
 
 namespace SurveyToGo.Pocket.ExtraTools

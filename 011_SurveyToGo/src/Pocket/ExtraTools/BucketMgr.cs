@@ -5,7 +5,7 @@ using System.IO;
 using System.Data;
 using System.Globalization;
 using System.Runtime.CompilerServices;
-using ResultsDAL;
+using static SurveyToGo.Pocket.ResultsDAL;
 
 namespace SurveyToGo.Pocket.ExtraTools
 {

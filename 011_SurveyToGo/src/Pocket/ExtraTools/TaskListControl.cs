@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using SurveyToGo.Logic;
-using ResultsDAL;
+using static SurveyToGo.Pocket.ResultsDAL;
 using SurveyToGo.WebServices.Services.Clients;
 using System;
 
@@ -119,7 +119,7 @@ namespace SurveyToGo.Pocket.ExtraTools
     /// List row for one task. Its text and icon are built from the task and the survey name, and
     /// rows sort by status rank, due date, day order and place.
     /// </summary>
-    public class TaskListItem : SurveyToGo.Controls.Pocket.TwoLineListControl.ListItem, IComparable
+    public class TaskListItem : NorsaVia.Controls.Pocket.TwoLineListControl.ListItem, IComparable
     {
         private SurveyToGo.Logic.Task mTask;
         private System.Guid mSurveyID;
@@ -133,13 +133,13 @@ namespace SurveyToGo.Pocket.ExtraTools
                 case eTaskStatus.New:
                     ImageIndex = 0;
                     break;
-                case eTaskStatus.Pending:
+                case eTaskStatus.Assigned:
                     ImageIndex = 1;
                     break;
                 case eTaskStatus.InProgress:
                     ImageIndex = 2;
                     break;
-                case eTaskStatus.Complete:
+                case eTaskStatus.Completed:
                     ImageIndex = 3;
                     break;
                 case eTaskStatus.Canceled:

@@ -205,7 +205,7 @@ namespace SurveyToGo.Pocket.Forms
             {
                 if (DBLMessageBox.Show(
                     this,
-                    UILogic.GetSurveyText(mObneVan, eUIPartsSubType.DeleteAttachment),
+                    UILogic.GetSurveyText(mObneVan, eUIPartsSubType.SureYouWantToClear),
                     "SurveyToGo",
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {

@@ -355,7 +355,7 @@ namespace SurveyToGo.Pocket.FormsV2
             pHeader.ResetButtonVisible = inProps.ShowResetButton;
             if (inProps.ShowResetButton)
             {
-                string strLabel = UILogic.GetSurveyText(inObneVan, SurveyToGo.Logic.eUIPartsSubType.ResetCaption);
+                string strLabel = UILogic.GetSurveyText(inObneVan, SurveyToGo.Logic.eUIPartsSubType.QuestionFormResetButton);
                 // A null or blank caption leaves the header's current reset text in place.
                 if (strLabel != null && strLabel.Trim() != string.Empty)
                     pHeader.SetResetButtonText(strLabel);
@@ -363,7 +363,7 @@ namespace SurveyToGo.Pocket.FormsV2
             pHeader.SetHeaderColor((System.Drawing.Color)inProps.Colors.HeaderColor, (System.Drawing.Color)inProps.Colors.HeaderColorStart, (System.Drawing.Color)inProps.Colors.HeaderColorEnd);
 
             int index = inObneVan.Survey.Attachments.FindAttachment(
-                (SurveyToGo.Logic.eSurveyAttachmentType.Image), SurveyToGo.Logic.eAttachmentFlags.HeaderLeft);
+                (SurveyToGo.Logic.eSurveyAttachmentType.Picture), SurveyToGo.Logic.eAttachmentFlags.LeftLogo);
             // Stays null when there is no header-left image attachment, when the file name is
             // empty or when the file is missing. Passing null then clears the left logo.
             System.Drawing.Image image = null;
@@ -382,7 +382,7 @@ namespace SurveyToGo.Pocket.FormsV2
                 
 
             index = inObneVan.Survey.Attachments.FindAttachment(
-                (SurveyToGo.Logic.eSurveyAttachmentType.Image), SurveyToGo.Logic.eAttachmentFlags.HeaderRight);
+                (SurveyToGo.Logic.eSurveyAttachmentType.Picture), SurveyToGo.Logic.eAttachmentFlags.RightLogo);
             // Reset so a left logo cannot carry over to the right side when the survey has no
             // right logo.
             image = null;

@@ -121,10 +121,10 @@ namespace SurveyToGo.Pocket.Controls
 				{
 				default:
 					return;
-				case eCollectType.Image:
+				case eCollectType.Picture:
 					lblComment.Text = "You can also take pictures using the standard device button.";
 					return;
-				case eCollectType.Audio:
+				case eCollectType.Sound:
 					lblComment.Text = "You can also record sound using the standard device button.";
 					BindSoundPlayer();
 					return;
@@ -159,7 +159,7 @@ namespace SurveyToGo.Pocket.Controls
 			if (mSoundPlayer == null)
 			{
 				mSoundPlayer = new cswavrec.SoundRecControl();
-				mSoundPlayer.View = cswavrec.SoundRecControl.eView.Audio;
+				mSoundPlayer.View = cswavrec.SoundRecControl.eView.PPC;
 				mSoundPlayer.ShowRecord = false;
 				mSoundPlayer.Recorded = true;
 			}
@@ -180,10 +180,10 @@ namespace SurveyToGo.Pocket.Controls
 			{
 			default:
 				return;
-			case eCollectType.Image:
+			case eCollectType.Picture:
 				PutImageInPanel();
 				return;
-			case eCollectType.Audio:
+			case eCollectType.Sound:
 				PutSoundInPanel();
 				return;
 			}

@@ -2,12 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using ViewAnything;
-using ViewAnything.General;
-using ViewAnything.Uris;
-using ViewAnything.ViewInfos;
-using ViewAnything.Viewers.Interface;
-using ViewAnything.Viewers.Implementation;
 
 using SurveyToGo.QuestionsGUI;
 

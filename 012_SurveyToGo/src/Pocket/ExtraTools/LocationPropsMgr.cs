@@ -128,7 +128,7 @@ namespace SurveyToGo.Pocket.ExtraTools
                             }
                             // Only the first column of each known type is recorded. Later
                             // properties with the same known type are ignored here.
-                            if ((locationProp.KnownType != ePropKnownType.Nothing) &&
+                            if ((locationProp.KnownType != ePropKnownType.Unknown) &&
                                 (!outKnownPropsToColumns.ContainsKey(locationProp.KnownType)))
                             {
                                 outKnownPropsToColumns.Add(locationProp.KnownType, lCol.Ordinal);

@@ -45,7 +45,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 				{
 					try
 					{
-                        mExtRefID = GetString(UsersTable, ServerClientEnums.eExtraColNames.ExtRefID.ToString());
+                        mExtRefID = GetString(UsersTable, ServerClientEnums.eExtraColNames.Users_ExtRefID.ToString());
                     }
                     catch (System.Exception exp)
                     {
@@ -72,7 +72,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 
 					try
 					{
-                        tvMaxFileSize = GetBase64Int(UsersTable, ServerClientEnums.eExtraColNames.MaxFileSize.ToString() );
+                        tvMaxFileSize = GetBase64Int(UsersTable, ServerClientEnums.eExtraColNames.Users_OrgMaxFileSize.ToString() );
 					}
 					catch(Exception exp)
 					{
@@ -103,7 +103,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 
                     try
 					{
-                        tvOrgRights = GetBase64Int(UsersTable, ServerClientEnums.eExtraColNames.OrgRights.ToString());
+                        tvOrgRights = GetBase64Int(UsersTable, ServerClientEnums.eExtraColNames.Users_OrgPropsRights.ToString());
 					}
 					catch(Exception exp)
 					{
@@ -134,7 +134,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 
                     try
 					{
-                        tvOrgFlags = GetBase64Int(UsersTable, ServerClientEnums.eExtraColNames.OrgFlags.ToString());
+                        tvOrgFlags = GetBase64Int(UsersTable, ServerClientEnums.eExtraColNames.Users_OrgPropsFlags.ToString());
 					}
 					catch(Exception exp)
 					{
@@ -294,11 +294,11 @@ namespace SurveyToGo.Pocket.ExtraTools
 		/// <returns></returns>
 		public eLoginResults LoginFromCache()
 		{
-            string tString1 = ServerClientEnums.eExtraColNames.UserName.ToString();
-            string tString2 = ServerClientEnums.eExtraColNames.OrgName.ToString();
-            string tString3 = ServerClientEnums.eExtraColNames.PassMD5.ToString();
-            string tString4 = ServerClientEnums.eExtraColNames.UserID.ToString();
-            string tString5 = ServerClientEnums.eExtraColNames.OrgID.ToString();
+            string tString1 = ServerClientEnums.eExtraColNames.Users_UserName.ToString();
+            string tString2 = ServerClientEnums.eExtraColNames.Users_OrgName.ToString();
+            string tString3 = ServerClientEnums.eExtraColNames.Users_HashedPassword.ToString();
+            string tString4 = ServerClientEnums.eExtraColNames.Users_UserID.ToString();
+            string tString5 = ServerClientEnums.eExtraColNames.Users_OrgID.ToString();
 
 			eLoginResults tResult = eLoginResults.EmptyCache;
 			

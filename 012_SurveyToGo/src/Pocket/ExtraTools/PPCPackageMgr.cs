@@ -7,7 +7,8 @@ using SurveyToGo.Logic;
 using SurveyToGo.Storing;
 using SurveyToGo.WebServices;
 using SurveyToGo.WebServices.Services.Clients;
-using SurveyToGo.WebServices.Clients;
+using static SurveyToGo.WebServices.Clients;
+using eSurveyDataNames = SurveyToGo.WebServices.Services.DBMain.eSurveyDataNames;
 using SurveyToGo.Storing.FileSystem;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
@@ -26,13 +27,13 @@ namespace SurveyToGo.Pocket.ExtraTools
 
 		public static ServerClientEnums.eClientPlatform GetPlatform()
 		{
-			return ServerClientEnums.eClientPlatform.WindowsCE;
+			return ServerClientEnums.eClientPlatform.PDA;
 		}
 		public static bool PollServerBlocks()
 		{
 			Guid nInterviewerID;
 			ItemRemovingInfo[] rif = null;
-			string sMaxVer = Utils.VersionNoRevision;
+			string sMaxVer = SurveyToGo.Logic.Utils.VersionNoRevision;
 			string sTransferID = null;
 			int iNumOfPackages = 0, iNumOfBlocks = 0;
 			DataSet ds = null;
@@ -199,13 +200,13 @@ namespace SurveyToGo.Pocket.ExtraTools
 				}
 				else
 				{
-                    if (AuthInfoHeader.NotAuthorized)
+                    if (Clients.AuthInfoHeader.NotAuthorized)
                     {
-                        throw new AuthFailedException(AuthInfoHeader.ErrorMessage);
+                        throw new AuthFailedException(Clients.AuthInfoHeader.ErrorMessage);
                     }
-                    else if (AuthInfoHeader.NotLoggedin)
+                    else if (Clients.AuthInfoHeader.NotLoggedin)
                     {
-                        throw new NotLoggedinException(AuthInfoHeader.ErrorMessage);
+                        throw new NotLoggedinException(Clients.AuthInfoHeader.ErrorMessage);
                     }
                     else throw new Exception("Error while retrieving package from server!");
 				}
@@ -409,10 +410,10 @@ namespace SurveyToGo.Pocket.ExtraTools
 			if(bCab!=null)
 				PPCPackageMgr.StoreUpdateFile(bCab);
 			else
-				if(AuthInfoHeader.NotAuthorized)
-					throw new AuthFailedException(AuthInfoHeader.ErrorMessage);
-				else if (AuthInfoHeader.NotLoggedin)
-					throw new NotLoggedinException(AuthInfoHeader.ErrorMessage);
+				if(Clients.AuthInfoHeader.NotAuthorized)
+					throw new AuthFailedException(Clients.AuthInfoHeader.ErrorMessage);
+				else if (Clients.AuthInfoHeader.NotLoggedin)
+					throw new NotLoggedinException(Clients.AuthInfoHeader.ErrorMessage);
 				else
 					throw new Exception("Error while retrieving update from server!");
 		}

@@ -260,89 +260,83 @@ namespace SurveyToGo.Pocket.ExtraTools
                 // old".
                 this.Text = string.Format("({0}) {1}", (mQuestion.mIdx + 1), mQuestion.FinalDisplayText);
 
-                // These indexes must match the image order in MyImageList. Geo_Locator reuses the
-                // page icon. Any type not listed keeps the node's default, so the TreeView's own
-                // ImageIndex of 0 is shown.
+                // These indexes must match the image order in MyImageList. Any type not listed keeps
+                // the node's default, so the TreeView's own ImageIndex of 0 is shown.
                 switch (mQuestion.QuestionType)
                 {
-                    case SurveyToGo.Logic.eQuestionType.American:
-                    case SurveyToGo.Logic.eQuestionType.Label:
+                    case SurveyToGo.Logic.eQuestionType.eqtAmerican:
+                    case SurveyToGo.Logic.eQuestionType.eqtNoQuestion:
                         ImageIndex = 2;
                         SelectedImageIndex = 2;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Numeric:
+                    case SurveyToGo.Logic.eQuestionType.eqtNumeric:
                         ImageIndex = 5;
                         SelectedImageIndex = 5;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.FreeText:
+                    case SurveyToGo.Logic.eQuestionType.eqtFreeText:
                         ImageIndex = 6;
                         SelectedImageIndex = 6;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.MSelect:
-                    case SurveyToGo.Logic.eQuestionType.MSelectGrid:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultiSelect:
+                    case SurveyToGo.Logic.eQuestionType.eqtMassiveMultiSelect:
                         ImageIndex = 7;
                         SelectedImageIndex = 7;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Rating:
+                    case SurveyToGo.Logic.eQuestionType.eqtRating:
                         ImageIndex = 8;
                         SelectedImageIndex = 8;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Scale:
+                    case SurveyToGo.Logic.eQuestionType.eqtScale:
                         ImageIndex = 9;
                         SelectedImageIndex = 9;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Matrix:
+                    case SurveyToGo.Logic.eQuestionType.eqtMatrix:
                         ImageIndex = 10;
                         SelectedImageIndex = 10;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.MTopics:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultiTopics:
                         ImageIndex = 11;
                         SelectedImageIndex = 11;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Date_Time:
+                    case SurveyToGo.Logic.eQuestionType.eqtDateTime:
                         ImageIndex = 12;
                         SelectedImageIndex = 12;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Counter:
+                    case SurveyToGo.Logic.eQuestionType.eqtCounters:
                         ImageIndex = 13;
                         SelectedImageIndex = 13;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Stopper:
+                    case SurveyToGo.Logic.eQuestionType.eqtStopper:
                         ImageIndex = 14;
                         SelectedImageIndex = 14;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Calculation:
+                    case SurveyToGo.Logic.eQuestionType.eqtExpression:
                         ImageIndex = 15;
                         SelectedImageIndex = 15;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Geo_Locator:
-                        ImageIndex = 1;
-                        SelectedImageIndex = 1;
-                        break;
-
-                    case SurveyToGo.Logic.eQuestionType.MultiText:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultiText:
                         ImageIndex = 16;
                         SelectedImageIndex = 16;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.MultiNumeric:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultiNumeric:
                         ImageIndex = 17;
                         SelectedImageIndex = 17;
                         break;
 
-                    case SurveyToGo.Logic.eQuestionType.Multimedia:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultimedia:
                         ImageIndex = 18;
                         SelectedImageIndex = 18;
                         break;

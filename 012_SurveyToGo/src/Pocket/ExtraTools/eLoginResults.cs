@@ -1,15 +1,11 @@
 #region Using directives
 
 using System.Windows.Forms;
-using ViewAnything.SystemCalls;
 
-using PocketOOMWrapper;
 
 using SurveyToGo.Pocket.ExtraTools;
 using SurveyToGo.Pocket.ClientCommon;
 using SurveyToGo.Logic;
-using SurveyToGo.Pocket.ExtraTools.General;
-using ControlLib.Pocket;
 
 #endregion
 

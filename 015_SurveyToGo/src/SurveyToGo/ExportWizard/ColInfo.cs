@@ -58,119 +58,119 @@ namespace SurveyToGo.ExportWizard
             // still reports itself as a question, and Equals and GetHashCode would then throw.
             switch( inExtraCol )
             {
-                case eExtraColumns.eIdx:
+                case eExtraColumns.SubjectNum:
                     Init( id, "Index", "Subject index" );
                     break;
 
-                case eExtraColumns.eFiltered:
+                case eExtraColumns.Filtered:
                     Init( id, "Filtered", "If and where subject was filtered-out" );
                     break;
 
-                case eExtraColumns.eSubmissionTime:
+                case eExtraColumns.Date:
                     Init( id, "Date", "The date/time that the result was submitted" );
                     break;
 
-                case eExtraColumns.eSurveyName:
+                case eExtraColumns.SurveyorName:
                     Init( id, "Surveyor Name", "The name of the surveyor" );
                     break;
 
-                case eExtraColumns.eSubjName:
+                case eExtraColumns.SubjectName:
                     Init( id, "Subject Name", "The name of the subject (if exists)" );
                     break;
 
-                case eExtraColumns.eSubjUnique:
+                case eExtraColumns.UserUnique:
                     Init( id, "User Unique", "Subject's unique value (if exists)" );
                     break;
 
-                case eExtraColumns.eDuration:
+                case eExtraColumns.Duration:
                     Init( id, "Duration", "The elapsed conducting time" );
                     break;
 
-                case eExtraColumns.eUploadTime:
+                case eExtraColumns.Upload:
                     Init( id, "Upload", "The date/time that the result was uploaded to the server" );
                     break;
 
-                case eExtraColumns.eSubjectData:
+                case eExtraColumns.SubjectData:
                     Init( id, "Subject Data", "Extra user defined data attached to subject" );
                     break;
 
-                case eExtraColumns.eReviewComment:
+                case eExtraColumns.ReviewerComment:
                     Init( id, "Reviewer Comment", "The comment that was entered by the reviewer" );
                     break;
 
-                case eExtraColumns.eRequestComment:
+                case eExtraColumns.SurveyorComment:
                     Init( id, "Surveyor Comment", "The comment that was entered by the surveyor" );
                     break;
 
-                case eExtraColumns.eReviewTime:
+                case eExtraColumns.ReviewTime:
                     Init( id, "Review Time", "The date/time that the subject was reviewed" );
                     break;
 
-                case eExtraColumns.eCompleted:
+                case eExtraColumns.Completed:
                     Init( id, "Completed", "Did the subject complete the survey" );
                     break;
 
-                case eExtraColumns.eStopQID:
+                case eExtraColumns.StopQuestion:
                     Init( id, "Stop Question", "The question the subject stopped in" );
                     break;
 
-                case eExtraColumns.eSubjectMode:
+                case eExtraColumns.SubjectMode:
                     Init( id, "Subject Mode", "Subject's operation mode" );
                     break;
 
-                case eExtraColumns.eLongitude:
+                case eExtraColumns.Longitude:
                     Init( id, "Longitude", "Subject's Longitude" );
                     break;
 
-                case eExtraColumns.eLatitude:
+                case eExtraColumns.Latitude:
                     Init( id, "Latitude", "Subject's Latitude" );
                     break;
 
-                case eExtraColumns.eSubjectStatus:
+                case eExtraColumns.Status:
                     Init( id, "Status", "Subject's Status" );
                     break;
 
-                case eExtraColumns.eParentSubjID:
+                case eExtraColumns.ParentSubjectID:
                     Init( id, "Parent SubjectID", "Subject's Parent SubjectID" );
                     break;
 
-                case eExtraColumns.eUTCDiff:
+                case eExtraColumns.OrigUTCMins:
                     Init( id, "UTC Diff", "Subject's UTC Offset" );
                     break;
 
-                case eExtraColumns.eQAScore:
+                case eExtraColumns.QAScore:
                     Init( id, "QA Score", "Subject's QA Score" );
                     break;
 
-                case eExtraColumns.eFreeScanarioName:
+                case eExtraColumns.FreeScenarioName:
                     Init( id, "Free Scanario Name", "Subject's Free Scenario Name" );
                     break;
 
-                case eExtraColumns.eExternalRefernceNumber:
+                case eExtraColumns.ExtRefNum:
                     Init( id, "External Refernce Number", "Subject's External Refernce Number" );
                     break;
-                case eExtraColumns.eStartTimeZone:
+                case eExtraColumns.VisitStart:
                     Init( id, "VStart", "The date/time that the result was uploaded to the server" );
                     break;
-                case eExtraColumns.eEndTimeZone:
+                case eExtraColumns.VisitEnd:
                     Init( id, "VEnd", "The date/time that the result was uploaded to the server" );
                     break;
-                case eExtraColumns.eRunningIndex:
+                case eExtraColumns.RunningIndex:
                     Init( id, "RunningIndex", "The Index of this subject in the organization context" );
                     break;
-                case eExtraColumns.eSurveyDeviceIndex:
+                case eExtraColumns.SurveyDeviceIndex:
                     Init( id, "SurveyDeviceIndex", "Display Survey Device Index" );
                     break;
-                case eExtraColumns.eDeviceIndex:
+                case eExtraColumns.DeviceIndex:
                     Init( id, "DeviceIndex", "Display Device Index" );
                     break;
-                case eExtraColumns.eTaskID:
+                case eExtraColumns.TaskID:
                     Init( id, "TaskID", "Subject Task ID" );
                     break;
-                case eExtraColumns.eLocationID:
+                case eExtraColumns.LocationID:
                     Init( id, "LocationID", "Subject Location ID" );
                     break;
-                case eExtraColumns.eLocationName:
+                case eExtraColumns.LocationName:
                     Init( id, "LocationName", "Subject Location Name" );
                     break;
             }

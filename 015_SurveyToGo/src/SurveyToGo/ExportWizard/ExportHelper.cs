@@ -3,7 +3,6 @@ namespace SurveyToGo.ExportWizard
 	using System;
 	using System.Data;
 	using SurveyToGo.Logic;
-	using SurveyToGo.Logic.Pocket;	//SessionMgr
 	using SurveyToGo.Providers;
 	using SurveyToGo.Storing;
 	using SurveyToGo.Storing.WebService;

@@ -196,7 +196,7 @@ namespace SurveyToGo.ExportWizard
         {
             // The export type survives a reset; every other setting goes back to its default. The
             // XML type is used only when no type was stored yet.
-            ExportTypes lExportType = ExportTypes.ExportToXml;
+            ExportTypes lExportType = ExportTypes.eetResult;
             if(mExportProps.Contains(typeof(ExportTypes)))
             {
                 lExportType = (ExportTypes)mExportProps[typeof(ExportTypes)];
@@ -210,11 +210,11 @@ namespace SurveyToGo.ExportWizard
             mExportProps.Add(typeof(SubjStoreFieldPair[]), null);
             mExportProps.Add(typeof(LocationStore[]), null);
             mExportProps.Add(typeof(LocationFieldPair[]), null);
-            mExportProps.Add(eExportPropsKeys.SelectedColumns.ToString(), new int[0]);
+            mExportProps.Add(eExportPropsKeys.ColsArray.ToString(), new int[0]);
             mExportProps.Add(typeof(SubmitDateFilter), new SubmitDateFilter());
-            mExportProps.Add(eSpecialExportOptions.UploadTimeFilter.ToString(), new SubmitDateFilter());
-            mExportProps.Add(eSpecialExportOptions.VisitTimeStartFilter.ToString(), new SubmitDateFilter());
-            mExportProps.Add(eSpecialExportOptions.VisitTimeEndFilter.ToString(), new SubmitDateFilter());
+            mExportProps.Add(eSpecialExportOptions.UploadDateFilter.ToString(), new SubmitDateFilter());
+            mExportProps.Add(eSpecialExportOptions.VisitStartDateFilter.ToString(), new SubmitDateFilter());
+            mExportProps.Add(eSpecialExportOptions.VisitEndDateFilter.ToString(), new SubmitDateFilter());
             // Every export option starts with its GetDefaultValue, so the option getters find a
             // value of the right type. An option with no case there starts as null.
             foreach (eExportOptions lOption in Enum.GetValues(typeof(eExportOptions)))
@@ -222,12 +222,12 @@ namespace SurveyToGo.ExportWizard
                 mExportProps.Add(lOption.ToString(), GetDefaultValue(lOption));
             }
             
-            mExportProps.Add(eResultsOptions.ExportResultsAttachments.ToString(),           false);
-            mExportProps.Add(eResultsOptions.ExportResultsAttachmentsDirectory.ToString(),  ".");
-            mExportProps.Add(eResultsOptions.ExportResultsAttachmentsList.ToString(),       false);
-            mExportProps.Add(eResultsOptions.ExportResultsAttachmentsListPath.ToString(),   ".");
-            mExportProps.Add(eResultsOptions.ExportChilds.ToString(),                       false);
-            mExportProps.Add(eResultsOptions.ExportChildsWithDefaults.ToString(),           false);
+            mExportProps.Add(eResultsOptions.ExportResultAttachments.ToString(),           false);
+            mExportProps.Add(eResultsOptions.ResultAttachmentsDirectory.ToString(),  ".");
+            mExportProps.Add(eResultsOptions.ExportResultAttachmentList.ToString(),       false);
+            mExportProps.Add(eResultsOptions.ResultAttachmentListPath.ToString(),   ".");
+            mExportProps.Add(eResultsOptions.ExportChildren.ToString(),                       false);
+            mExportProps.Add(eResultsOptions.ExportChildrenWithDefaults.ToString(),           false);
         }
 
 
@@ -321,7 +321,7 @@ namespace SurveyToGo.ExportWizard
 
                 // Production mode is chosen only for surveys in Prod mode; other surveys keep the
                 // mode already set. A missing survey store throws here and is ignored.
-                if (mSurveyStore.SurveyMode == eSurveyMode.Prod)
+                if (mSurveyStore.SurveyMode == eSurveyMode.Production)
                 {
                     ExportSubjectMode = eExportSubjectMode.Production;
                 }
@@ -354,11 +354,11 @@ namespace SurveyToGo.ExportWizard
         {
             get 
             {
-                return (bool)mExportProps[eExportOptions.ExportWordRTL.ToString()];
+                return (bool)mExportProps[eExportOptions.WordRTL.ToString()];
             }
             set 
             {
-                mExportProps[eExportOptions.ExportWordRTL.ToString()] = value;
+                mExportProps[eExportOptions.WordRTL.ToString()] = value;
             }
         }
 
@@ -384,11 +384,11 @@ namespace SurveyToGo.ExportWizard
         {
             get	
             {
-                return (bool)mExportProps[eExportOptions.ExportWordSeparateFiles.ToString()];
+                return (bool)mExportProps[eExportOptions.SeparateWordFiles.ToString()];
             }
             set	
             {
-                mExportProps[eExportOptions.ExportWordSeparateFiles.ToString()] = value;
+                mExportProps[eExportOptions.SeparateWordFiles.ToString()] = value;
             }
         }
 
@@ -470,11 +470,11 @@ namespace SurveyToGo.ExportWizard
         {
             get 
             { 
-                return (bool)mExportProps[eExportOptions.SwapCols.ToString()];
+                return (bool)mExportProps[eExportOptions.SwapRowsCols.ToString()];
             }
             set 
             { 
-                mExportProps[eExportOptions.SwapCols.ToString()] = value;
+                mExportProps[eExportOptions.SwapRowsCols.ToString()] = value;
             }
         }
 
@@ -639,8 +639,8 @@ namespace SurveyToGo.ExportWizard
         /// </summary>
         public int ExportLangID
         {
-            get { return (int)mExportProps[eExportOptions.LanguageID.ToString()]; }
-            set { mExportProps[eExportOptions.LanguageID.ToString()] = value; }
+            get { return (int)mExportProps[eExportOptions.ExportLandID.ToString()]; }
+            set { mExportProps[eExportOptions.ExportLandID.ToString()] = value; }
         }
 
 
@@ -651,8 +651,8 @@ namespace SurveyToGo.ExportWizard
         /// </summary>
         public bool QAResposibleList
         {
-            get { return (bool)mExportProps[eExportOptions.CheckQAResponsibleList.ToString()]; }
-            set { mExportProps[eExportOptions.CheckQAResponsibleList.ToString()] = value; }
+            get { return (bool)mExportProps[eExportOptions.WithQAResponsibleList.ToString()]; }
+            set { mExportProps[eExportOptions.WithQAResponsibleList.ToString()] = value; }
         }
 
         /// <summary>
@@ -693,8 +693,8 @@ namespace SurveyToGo.ExportWizard
         /// </summary>
         public int[] ColsArray
         {
-            get { return (int[])mExportProps[eExportPropsKeys.SelectedColumns.ToString()]; }
-            set { mExportProps[eExportPropsKeys.SelectedColumns.ToString()] = value; }
+            get { return (int[])mExportProps[eExportPropsKeys.ColsArray.ToString()]; }
+            set { mExportProps[eExportPropsKeys.ColsArray.ToString()] = value; }
         }
 
         private int[] mColsArrayFlat = new int[0];
@@ -706,14 +706,14 @@ namespace SurveyToGo.ExportWizard
 
         public SubmitDateFilter VisitStartDateFilter
         {
-            get { return (SubmitDateFilter)mExportProps[eSpecialExportOptions.VisitTimeStartFilter.ToString()]; }
-            set { mExportProps[eSpecialExportOptions.VisitTimeStartFilter.ToString()] = value; }
+            get { return (SubmitDateFilter)mExportProps[eSpecialExportOptions.VisitStartDateFilter.ToString()]; }
+            set { mExportProps[eSpecialExportOptions.VisitStartDateFilter.ToString()] = value; }
         }
 
         public SubmitDateFilter VisitEndDateFilter
         {
-            get { return (SubmitDateFilter)mExportProps[eSpecialExportOptions.VisitTimeEndFilter.ToString()]; }
-            set { mExportProps[eSpecialExportOptions.VisitTimeEndFilter.ToString()] = value; }
+            get { return (SubmitDateFilter)mExportProps[eSpecialExportOptions.VisitEndDateFilter.ToString()]; }
+            set { mExportProps[eSpecialExportOptions.VisitEndDateFilter.ToString()] = value; }
         }
 
         public string RoundsFilter
@@ -724,8 +724,8 @@ namespace SurveyToGo.ExportWizard
 
         public SubmitDateFilter UploadDateFilter
         {
-            get { return (SubmitDateFilter)mExportProps[eSpecialExportOptions.UploadTimeFilter.ToString()]; }
-            set { mExportProps[eSpecialExportOptions.UploadTimeFilter.ToString()] = value; }
+            get { return (SubmitDateFilter)mExportProps[eSpecialExportOptions.UploadDateFilter.ToString()]; }
+            set { mExportProps[eSpecialExportOptions.UploadDateFilter.ToString()] = value; }
         }
 
         /// <summary>
@@ -748,35 +748,35 @@ namespace SurveyToGo.ExportWizard
 
         public bool ExportChildren
         {
-            get { return (bool)mExportProps[eResultsOptions.ExportChilds.ToString()]; }
-            set { mExportProps[eResultsOptions.ExportChilds.ToString()] = value; }
+            get { return (bool)mExportProps[eResultsOptions.ExportChildren.ToString()]; }
+            set { mExportProps[eResultsOptions.ExportChildren.ToString()] = value; }
         }
         public bool ExportChildrenWithDefaults
         {
-            get { return (bool)mExportProps[eResultsOptions.ExportChildsWithDefaults.ToString()]; }
-            set { mExportProps[eResultsOptions.ExportChildsWithDefaults.ToString()] = value; }
+            get { return (bool)mExportProps[eResultsOptions.ExportChildrenWithDefaults.ToString()]; }
+            set { mExportProps[eResultsOptions.ExportChildrenWithDefaults.ToString()] = value; }
         }
 
 
         public bool ExportResultAttachments
         {
-            get { return (bool)mExportProps[eResultsOptions.ExportResultsAttachments.ToString()]; }
-            set { mExportProps[eResultsOptions.ExportResultsAttachments.ToString()] = value; }
+            get { return (bool)mExportProps[eResultsOptions.ExportResultAttachments.ToString()]; }
+            set { mExportProps[eResultsOptions.ExportResultAttachments.ToString()] = value; }
         }
         public string ResultAttachmentsDirectory
         {
-            get { return (string)mExportProps[eResultsOptions.ExportResultsAttachmentsDirectory.ToString()]; }
-            set { mExportProps[eResultsOptions.ExportResultsAttachmentsDirectory.ToString()] = value; }
+            get { return (string)mExportProps[eResultsOptions.ResultAttachmentsDirectory.ToString()]; }
+            set { mExportProps[eResultsOptions.ResultAttachmentsDirectory.ToString()] = value; }
         }
         public bool ExportResultAttachmentList
         {
-            get { return (bool)mExportProps[eResultsOptions.ExportResultsAttachmentsList.ToString()]; }
-            set { mExportProps[eResultsOptions.ExportResultsAttachmentsList.ToString()] = value; }
+            get { return (bool)mExportProps[eResultsOptions.ExportResultAttachmentList.ToString()]; }
+            set { mExportProps[eResultsOptions.ExportResultAttachmentList.ToString()] = value; }
         }
         public string ResultAttachmentListPath
         {
-            get { return (string)mExportProps[eResultsOptions.ExportResultsAttachmentsListPath.ToString()]; }
-            set { mExportProps[eResultsOptions.ExportResultsAttachmentsListPath.ToString()] = value; }
+            get { return (string)mExportProps[eResultsOptions.ResultAttachmentListPath.ToString()]; }
+            set { mExportProps[eResultsOptions.ResultAttachmentListPath.ToString()] = value; }
         }
         #endregion
 
@@ -1052,7 +1052,7 @@ namespace SurveyToGo.ExportWizard
 
             bool lRet = false;
 
-            if (ExportType == ExportTypes.ExportToXml || ExportType == ExportTypes.ExportToString)
+            if (ExportType == ExportTypes.eetResult || ExportType == ExportTypes.eetBoth)
             {
                 // When there is no survey, 2 results are requested per call.
                 int lnNumOfResultsPerRequest = 2;
@@ -1203,8 +1203,8 @@ namespace SurveyToGo.ExportWizard
 
             outError = string.Empty;
 
-            if (ExportType == ExportTypes.ExportToXml || 
-                ExportType == ExportTypes.ExportToString)
+            if (ExportType == ExportTypes.eetResult || 
+                ExportType == ExportTypes.eetBoth)
             {
                 DataSet lDataSet = null;
                 IResultSearchFilter lFilter = GetFilter();
@@ -1290,7 +1290,7 @@ namespace SurveyToGo.ExportWizard
             string lError = string.Empty;
 
             // Undefined means no move was requested.
-            if (MoveToStatus != eSubjectStatus.Undefined)
+            if (MoveToStatus != eSubjectStatus.None)
             {
                 if ((mResultSubjectIDs != null) && (mResultSubjectIDs.Length > 0))
                 {
@@ -1408,7 +1408,7 @@ namespace SurveyToGo.ExportWizard
             {
                 // The export type is not part of the saved tables, so it is reset to XML on every
                 // load.
-                ExportType = ExportTypes.ExportToXml;
+                ExportType = ExportTypes.eetResult;
 
                 // Props is loaded first because it may attach the provider. The column and
                 // field-pair tables follow.
@@ -1518,62 +1518,62 @@ namespace SurveyToGo.ExportWizard
             lCol.DefaultValue = string.Empty;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasTime.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Date.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasSbjNum.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.SubjectNum.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasSurveyor.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.SurveyorName.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasSbjName.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.SubjectName.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.UseNames.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.UserUnique.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasDuration.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Duration.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasTime.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleDate.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasSbjNum.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleSubjectNum.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasSurveyor.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleSurveyorName.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasSbjName.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleSubjectName.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.UseNames.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleUserUnique.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasDuration.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleDuration.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
@@ -1596,62 +1596,62 @@ namespace SurveyToGo.ExportWizard
 
 
 
-            lCol = new DataColumn(eExtraColumns.HasFilter.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Filtered.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasFilter.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleFiltered.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasUplTime.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Upload.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasSbjData.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.SubjectData.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasUplTime.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleUpload.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasSbjData.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleSubjectData.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasReviewTime.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.ReviewTime.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasReviewTime.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleReviewTime.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasRvwComment.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.ReviewerComment.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasRvwComment.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleReviewerComment.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasSurveyorComment.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.SurveyorComment.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasSurveyorComment.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleSurveyorComment.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
@@ -1678,12 +1678,12 @@ namespace SurveyToGo.ExportWizard
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExportOptions.SwapCols.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.SwapRowsCols.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExportOptions.HasComment.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.ExportComments.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
@@ -1713,17 +1713,17 @@ namespace SurveyToGo.ExportWizard
             lCol.DefaultValue = string.Empty;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExportOptions.ExportWordRTL.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.WordRTL.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExportOptions.ExportWordHeaders.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.IncludeTitlePage.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExportOptions.ExportWordSeparateFiles.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.SeparateWordFiles.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
@@ -1743,7 +1743,7 @@ namespace SurveyToGo.ExportWizard
             lCol.DefaultValue = string.Empty;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExportOptions.CheckQAResponsibleList.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.WithQAResponsibleList.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = 0;
             lRet.Columns.Add(lCol);
@@ -1803,7 +1803,7 @@ namespace SurveyToGo.ExportWizard
             lCol.DefaultValue = 20;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExportOptions.LanguageID.ToString(), typeof(int));
+            lCol = new DataColumn(eExportOptions.ExportLandID.ToString(), typeof(int));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
@@ -1823,58 +1823,98 @@ namespace SurveyToGo.ExportWizard
             lCol.DefaultValue = string.Empty;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.SubmitTimeFilterEnabled.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.OverrideAttachmentFiles.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.SubmitTimeFilterStart.ToString(), typeof(DateTime));
+            lCol = new DataColumn(eExportOptions.XsltFileName.ToString(), typeof(string));
             lCol.AllowDBNull = false;
-            lCol.DefaultValue = DateTime.Now;
+            lCol.DefaultValue = string.Empty;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.SubmitTimeFilterEnd.ToString(), typeof(DateTime));
-            lCol.AllowDBNull = false;
-            lCol.DefaultValue = DateTime.Now;
-            lRet.Columns.Add(lCol);
-
-
-
-            lCol = new DataColumn(eSpecialExportOptionsHelper.UploadTimeFilterEnabled.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.ExportFullAnswers.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.UploadTimeFilterStart.ToString(), typeof(DateTime));
+            lCol = new DataColumn(eExportOptions.ResultsInFile.ToString(), typeof(int));
             lCol.AllowDBNull = false;
-            lCol.DefaultValue = DateTime.Now;
+            lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.UploadTimeFilterEnd.ToString(), typeof(DateTime));
-            lCol.AllowDBNull = false;
-            lCol.DefaultValue = DateTime.Now;
-            lRet.Columns.Add(lCol);
-
-
-
-            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitTimeFilterStartEnabled.ToString(), typeof(bool));
+            lCol = new DataColumn(eExportOptions.QuestionAttachmentsInAnswers.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitTimeFilterStartStart.ToString(), typeof(DateTime));
+            lCol = new DataColumn(eExportOptions.UseAttachmentNameAsLink.ToString(), typeof(bool));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = false;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eExportOptions.singleOtherSpecify.ToString(), typeof(bool));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = false;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eExportOptions.valForMissing.ToString(), typeof(bool));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = false;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.DateFilterEnabled.ToString(), typeof(bool));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = false;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.DateFilterLow.ToString(), typeof(DateTime));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = DateTime.Now;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitTimeFilterStartEnd.ToString(), typeof(DateTime));
+            lCol = new DataColumn(eSpecialExportOptionsHelper.DateFilterHigh.ToString(), typeof(DateTime));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = DateTime.Now;
             lRet.Columns.Add(lCol);
 
 
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitTimeFilterEndEnabled.ToString(), typeof(bool));
+            lCol = new DataColumn(eSpecialExportOptionsHelper.UploadDateFilterEnabled.ToString(), typeof(bool));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = false;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.UploadDateFilterLow.ToString(), typeof(DateTime));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = DateTime.Now;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.UploadDateFilterHigh.ToString(), typeof(DateTime));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = DateTime.Now;
+            lRet.Columns.Add(lCol);
+
+
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitStartDateFilterEnabled.ToString(), typeof(bool));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = false;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitStartDateFilterLow.ToString(), typeof(DateTime));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = DateTime.Now;
+            lRet.Columns.Add(lCol);
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitStartDateFilterHigh.ToString(), typeof(DateTime));
+            lCol.AllowDBNull = false;
+            lCol.DefaultValue = DateTime.Now;
+            lRet.Columns.Add(lCol);
+
+
+
+            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitEndDateFilterEnabled.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
@@ -1884,204 +1924,204 @@ namespace SurveyToGo.ExportWizard
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitTimeFilterEndStart.ToString(), typeof(DateTime));
+            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitEndDateFilterLow.ToString(), typeof(DateTime));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = DateTime.Now;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitTimeFilterEndEnd.ToString(), typeof(DateTime));
+            lCol = new DataColumn(eSpecialExportOptionsHelper.VisitEndDateFilterHigh.ToString(), typeof(DateTime));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = DateTime.Now;
             lRet.Columns.Add(lCol);
 
 
 
-            lCol = new DataColumn(eExtraColumns.HasComplete.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Completed.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasComplete.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleCompleted.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasStopQ.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.StopQuestion.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasStopQ.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleStopQuestion.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasTestMode.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.SubjectMode.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasTestMode.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleSubjectMode.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasLongitude.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Longitude.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasLongitude.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleLongitude.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasLatitude.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Latitude.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasLatitude.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleLatitude.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasStatus.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.Status.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasStatus.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleStatus.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasParentID.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.ParentSubjectID.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasParentID.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleParentSubjectID.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasUTCDiff.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.OrigUTCMins.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = 0;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasUTCDiff.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleOrigUTCMins.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasQAScore.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.QAScore.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasQAScore.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleQAScore.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasScenarioName.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.FreeScenarioName.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasScenarioName.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleFreeScenarioName.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasExReNum.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.ExtRefNum.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasExReNum.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleExtRefNum.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasVisitStart.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.VisitStart.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasVisitStart.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleVisitStart.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasVisitEnd.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.VisitEnd.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = true;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasVisitEnd.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleVisitEnd.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = lCol.ColumnName;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasRunningIndex.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.RunningIndex.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasRunningIndex.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleRunningIndex.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasSurveyDeviceIndex.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.SurveyDeviceIndex.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasSurveyDeviceIndex.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleSurveyDeviceIndex.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasDeviceIndex.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.DeviceIndex.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasDeviceIndex.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleDeviceIndex.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasTaskID.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.TaskID.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasTaskID.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleTaskID.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasLocID.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.LocationID.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasLocID.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleLocationID.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumns.HasLocName.ToString(), typeof(bool));
+            lCol = new DataColumn(eExtraColumns.LocationName.ToString(), typeof(bool));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = false;
             lRet.Columns.Add(lCol);
 
-            lCol = new DataColumn(eExtraColumnTitles.HasLocName.ToString(), typeof(string));
+            lCol = new DataColumn(eExtraColumnTitles.ColTitleLocationName.ToString(), typeof(string));
             lCol.AllowDBNull = false;
             lCol.DefaultValue = -1;
             lRet.Columns.Add(lCol);
@@ -2107,18 +2147,18 @@ namespace SurveyToGo.ExportWizard
 
             // Each date filter is stored as three separate columns because the filter object
             // itself is not put in the table.
-            lNewRow[eSpecialExportOptionsHelper.SubmitTimeFilterEnabled.ToString()]     = SubmitDateFilter.IsEnabled;
-            lNewRow[eSpecialExportOptionsHelper.SubmitTimeFilterStart.ToString()]       = SubmitDateFilter.DateLow;
-            lNewRow[eSpecialExportOptionsHelper.SubmitTimeFilterEnd.ToString()]         = SubmitDateFilter.DateHigh;
-            lNewRow[eSpecialExportOptionsHelper.UploadTimeFilterEnabled.ToString()]     = UploadDateFilter.IsEnabled;
-            lNewRow[eSpecialExportOptionsHelper.UploadTimeFilterStart.ToString()]       = UploadDateFilter.DateLow;
-            lNewRow[eSpecialExportOptionsHelper.UploadTimeFilterEnd.ToString()]         = UploadDateFilter.DateHigh;
-            lNewRow[eSpecialExportOptionsHelper.VisitTimeFilterStartEnabled.ToString()] = VisitStartDateFilter.IsEnabled;
-            lNewRow[eSpecialExportOptionsHelper.VisitTimeFilterStartStart.ToString()]   = VisitStartDateFilter.DateLow;
-            lNewRow[eSpecialExportOptionsHelper.VisitTimeFilterStartEnd.ToString()]     = VisitStartDateFilter.DateHigh;
-            lNewRow[eSpecialExportOptionsHelper.VisitTimeFilterEndEnabled.ToString()]   = VisitEndDateFilter.IsEnabled;
-            lNewRow[eSpecialExportOptionsHelper.VisitTimeFilterEndStart.ToString()]     = VisitEndDateFilter.DateLow;
-            lNewRow[eSpecialExportOptionsHelper.VisitTimeFilterEndEnd.ToString()]       = VisitEndDateFilter.DateHigh;
+            lNewRow[eSpecialExportOptionsHelper.DateFilterEnabled.ToString()]     = SubmitDateFilter.IsEnabled;
+            lNewRow[eSpecialExportOptionsHelper.DateFilterLow.ToString()]       = SubmitDateFilter.DateLow;
+            lNewRow[eSpecialExportOptionsHelper.DateFilterHigh.ToString()]         = SubmitDateFilter.DateHigh;
+            lNewRow[eSpecialExportOptionsHelper.UploadDateFilterEnabled.ToString()]     = UploadDateFilter.IsEnabled;
+            lNewRow[eSpecialExportOptionsHelper.UploadDateFilterLow.ToString()]       = UploadDateFilter.DateLow;
+            lNewRow[eSpecialExportOptionsHelper.UploadDateFilterHigh.ToString()]         = UploadDateFilter.DateHigh;
+            lNewRow[eSpecialExportOptionsHelper.VisitStartDateFilterEnabled.ToString()] = VisitStartDateFilter.IsEnabled;
+            lNewRow[eSpecialExportOptionsHelper.VisitStartDateFilterLow.ToString()]   = VisitStartDateFilter.DateLow;
+            lNewRow[eSpecialExportOptionsHelper.VisitStartDateFilterHigh.ToString()]     = VisitStartDateFilter.DateHigh;
+            lNewRow[eSpecialExportOptionsHelper.VisitEndDateFilterEnabled.ToString()]   = VisitEndDateFilter.IsEnabled;
+            lNewRow[eSpecialExportOptionsHelper.VisitEndDateFilterLow.ToString()]     = VisitEndDateFilter.DateLow;
+            lNewRow[eSpecialExportOptionsHelper.VisitEndDateFilterHigh.ToString()]       = VisitEndDateFilter.DateHigh;
 
             lRet.Rows.Add(lNewRow);
 
@@ -2161,29 +2201,29 @@ namespace SurveyToGo.ExportWizard
 
             // The three columns of each date filter are taken together. When the Enabled column is
             // present, Start and End must be too.
-            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.SubmitTimeFilterEnabled.ToString()))
+            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.DateFilterEnabled.ToString()))
             {
-                SubmitDateFilter.IsEnabled  = (bool)lRow[eSpecialExportOptionsHelper.SubmitTimeFilterEnabled.ToString()];
-                SubmitDateFilter.DateLow    = (DateTime)lRow[eSpecialExportOptionsHelper.SubmitTimeFilterStart.ToString()];
-                SubmitDateFilter.DateHigh   = (DateTime)lRow[eSpecialExportOptionsHelper.SubmitTimeFilterEnd.ToString()];
+                SubmitDateFilter.IsEnabled  = (bool)lRow[eSpecialExportOptionsHelper.DateFilterEnabled.ToString()];
+                SubmitDateFilter.DateLow    = (DateTime)lRow[eSpecialExportOptionsHelper.DateFilterLow.ToString()];
+                SubmitDateFilter.DateHigh   = (DateTime)lRow[eSpecialExportOptionsHelper.DateFilterHigh.ToString()];
             }
-            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.UploadTimeFilterEnabled.ToString()))
+            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.UploadDateFilterEnabled.ToString()))
             {
-                UploadDateFilter.IsEnabled = (bool)lRow[eSpecialExportOptionsHelper.UploadTimeFilterEnabled.ToString()];
-                UploadDateFilter.DateLow = (DateTime)lRow[eSpecialExportOptionsHelper.UploadTimeFilterStart.ToString()];
-                UploadDateFilter.DateHigh = (DateTime)lRow[eSpecialExportOptionsHelper.UploadTimeFilterEnd.ToString()];
+                UploadDateFilter.IsEnabled = (bool)lRow[eSpecialExportOptionsHelper.UploadDateFilterEnabled.ToString()];
+                UploadDateFilter.DateLow = (DateTime)lRow[eSpecialExportOptionsHelper.UploadDateFilterLow.ToString()];
+                UploadDateFilter.DateHigh = (DateTime)lRow[eSpecialExportOptionsHelper.UploadDateFilterHigh.ToString()];
             }
-            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.VisitTimeFilterStartEnabled.ToString()))
+            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.VisitStartDateFilterEnabled.ToString()))
             {
-                VisitStartDateFilter.IsEnabled  = (bool)lRow[eSpecialExportOptionsHelper.VisitTimeFilterStartEnabled.ToString()];
-                VisitStartDateFilter.DateLow    = (DateTime)lRow[eSpecialExportOptionsHelper.VisitTimeFilterStartStart.ToString()];
-                VisitStartDateFilter.DateHigh   = (DateTime)lRow[eSpecialExportOptionsHelper.VisitTimeFilterStartEnd.ToString()];
+                VisitStartDateFilter.IsEnabled  = (bool)lRow[eSpecialExportOptionsHelper.VisitStartDateFilterEnabled.ToString()];
+                VisitStartDateFilter.DateLow    = (DateTime)lRow[eSpecialExportOptionsHelper.VisitStartDateFilterLow.ToString()];
+                VisitStartDateFilter.DateHigh   = (DateTime)lRow[eSpecialExportOptionsHelper.VisitStartDateFilterHigh.ToString()];
             }
-            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.VisitTimeFilterEndEnabled.ToString()))
+            if (lTable.Columns.Contains(eSpecialExportOptionsHelper.VisitEndDateFilterEnabled.ToString()))
             {
-                VisitEndDateFilter.IsEnabled    = (bool)lRow[eSpecialExportOptionsHelper.VisitTimeFilterEndEnabled.ToString()];
-                VisitEndDateFilter.DateLow      = (DateTime)lRow[eSpecialExportOptionsHelper.VisitTimeFilterEndStart.ToString()];
-                VisitEndDateFilter.DateHigh     = (DateTime)lRow[eSpecialExportOptionsHelper.VisitTimeFilterEndEnd.ToString()];
+                VisitEndDateFilter.IsEnabled    = (bool)lRow[eSpecialExportOptionsHelper.VisitEndDateFilterEnabled.ToString()];
+                VisitEndDateFilter.DateLow      = (DateTime)lRow[eSpecialExportOptionsHelper.VisitEndDateFilterLow.ToString()];
+                VisitEndDateFilter.DateHigh     = (DateTime)lRow[eSpecialExportOptionsHelper.VisitEndDateFilterHigh.ToString()];
             }
 
             // The provider is looked up by its saved name only when asked for. Child exports pass
@@ -2206,10 +2246,10 @@ namespace SurveyToGo.ExportWizard
                 case eExportOptions.DeleteResultsAfterExport:
                     lDefault = false;
                     break;
-                case eExportOptions.HasComment:
+                case eExportOptions.ExportComments:
                     lDefault = true;
                     break;
-                case eExportOptions.SwapCols:
+                case eExportOptions.SwapRowsCols:
                     lDefault = false;
                     break;
                 case eExportOptions.IncludeNotCompleted:
@@ -2228,7 +2268,7 @@ namespace SurveyToGo.ExportWizard
                     lDefault = string.Empty;
                     break;
                 case eExportOptions.MoveToStatus:
-                    lDefault = eSubjectStatus.Undefined;
+                    lDefault = eSubjectStatus.None;
                     break;
                 case eExportOptions.ExportSubjectMode:
                     lDefault = eExportSubjectMode.All;
@@ -2253,13 +2293,13 @@ namespace SurveyToGo.ExportWizard
                 case eExportOptions.ToSubjectData:
                     lDefault = string.Empty;
                     break;
-                case eExportOptions.ExportWordRTL:
+                case eExportOptions.WordRTL:
                     lDefault = false;
                     break;
-                case eExportOptions.ExportWordHeaders:
+                case eExportOptions.IncludeTitlePage:
                     lDefault = true;
                     break;
-                case eExportOptions.ExportWordSeparateFiles:
+                case eExportOptions.SeparateWordFiles:
                     lDefault = false;
                     break;
                 case eExportOptions.HideNullAnswers:
@@ -2268,7 +2308,7 @@ namespace SurveyToGo.ExportWizard
                 case eExportOptions.FlatChapterHierarchy:
                     lDefault = false;
                     break;
-                case eExportOptions.LanguageID:
+                case eExportOptions.ExportLandID:
                     lDefault = -1;
                     break;
                 case eExportOptions.SwapColsGrids:
@@ -2278,7 +2318,7 @@ namespace SurveyToGo.ExportWizard
                 case eExportOptions.ColumnWidth:
                     lDefault = -1;
                     break;
-                case eExportOptions.CheckQAResponsibleList:
+                case eExportOptions.WithQAResponsibleList:
                     lDefault = true;
                     break;
                 case eExportOptions.UseLanguageTexts:
@@ -2316,6 +2356,30 @@ namespace SurveyToGo.ExportWizard
                     break;
                 case eExportOptions.QuantumExportMultiChoiceAsSeperate:
                     lDefault = true;
+                    break;
+                case eExportOptions.OverrideAttachmentFiles:
+                    lDefault = false;
+                    break;
+                case eExportOptions.XsltFileName:
+                    lDefault = string.Empty;
+                    break;
+                case eExportOptions.ExportFullAnswers:
+                    lDefault = false;
+                    break;
+                case eExportOptions.ResultsInFile:
+                    lDefault = -1;
+                    break;
+                case eExportOptions.QuestionAttachmentsInAnswers:
+                    lDefault = false;
+                    break;
+                case eExportOptions.UseAttachmentNameAsLink:
+                    lDefault = false;
+                    break;
+                case eExportOptions.singleOtherSpecify:
+                    lDefault = false;
+                    break;
+                case eExportOptions.valForMissing:
+                    lDefault = false;
                     break;
             }
 
@@ -2868,14 +2932,11 @@ namespace SurveyToGo.ExportWizard
 
                 if (!colInfo.IsExtraCol)
                 {
-                    if (colInfo.Question.QuestionType == eQuestionType.DropDown ||
-                        colInfo.Question.QuestionType == eQuestionType.AllocationQues || 
-                        colInfo.Question.QuestionType == eQuestionType.YearPicker || 
-                        colInfo.Question.QuestionType == eQuestionType.GSB || 
-                        colInfo.Question.QuestionType == eQuestionType.NPS || 
-                        colInfo.Question.QuestionType == eQuestionType.Ranking || 
+                    if (colInfo.Question.QuestionType == eQuestionType.eqtMultiTopics ||
+                        colInfo.Question.QuestionType == eQuestionType.eqtMultiNumeric || 
+                        colInfo.Question.QuestionType == eQuestionType.eqtRating || 
 
-                        colInfo.Question.QuestionType == eQuestionType.Grid)
+                        colInfo.Question.QuestionType == eQuestionType.eqtMatrix)
                     {
                         // Questions of these types take one column per topic. The first topic uses
                         // the question's own entry, so Topics.Count - 1 padding entries follow.
@@ -2886,9 +2947,8 @@ namespace SurveyToGo.ExportWizard
                         }
                     }
 
-                    else if ((colInfo.Question.QuestionType == eQuestionType.MultiChoiceText && colInfo.Question.CodeAnsSepartly)
-                        || colInfo.Question.QuestionType == eQuestionType.MultiChoice
-                        || colInfo.Question.QuestionType == eQuestionType.SingleChoice)
+                    else if ((colInfo.Question.QuestionType == eQuestionType.eqtAmerican && colInfo.Question.CodeAnsSepartly)
+                        || colInfo.Question.QuestionType == eQuestionType.eqtMultiSelect)
                     {
                         int ansIdx = 0;
                         foreach (Answer lAns in colInfo.Question.Answers)
@@ -2911,7 +2971,7 @@ namespace SurveyToGo.ExportWizard
                         }
 
                     }
-                    else if ((colInfo.Question.QuestionType == eQuestionType.MultiChoiceText && !colInfo.Question.CodeAnsSepartly))
+                    else if ((colInfo.Question.QuestionType == eQuestionType.eqtAmerican && !colInfo.Question.CodeAnsSepartly))
                     {
                         // A multi-choice text question that is coded as one column adds padding
                         // only for its other-specify text.
@@ -3215,114 +3275,114 @@ namespace SurveyToGo.ExportWizard
             {
                 switch (inTitle)
                 {
-                    case eExtraColumnTitles.HasSbjNum:				lRet = "SbjNum"; break;
-                    case eExtraColumnTitles.HasFilter:				lRet = "Filter"; break;
-                    case eExtraColumnTitles.HasTime:				lRet = "Date"; break;
-                    case eExtraColumnTitles.HasSurveyor:			lRet = "Srvyr"; break;
-                    case eExtraColumnTitles.HasSbjName:				lRet = "SbjNam"; break;
-                    case eExtraColumnTitles.UseNames:               lRet = "UsrUnq"; break;
-                    case eExtraColumnTitles.HasDuration:			lRet = "Duration"; break;
-                    case eExtraColumnTitles.HasUplTime:		        lRet = "Upload"; break;
-                    case eExtraColumnTitles.HasSbjData:             lRet = "SubjData"; break;
-                    case eExtraColumnTitles.HasReviewTime:			lRet = "RvwTime"; break;
-                    case eExtraColumnTitles.HasRvwComment:          lRet = "RvwComment"; break;
-                    case eExtraColumnTitles.HasSurveyorComment:     lRet = "SrvyrComment"; break;
-                    case eExtraColumnTitles.HasComplete:			lRet = "Complete"; break;
-                    case eExtraColumnTitles.HasStopQ:				lRet = "StopQ"; break;
-                    case eExtraColumnTitles.HasTestMode:			lRet = "Test"; break;
-                    case eExtraColumnTitles.HasParentID:			lRet = "ParentID"; break;
-                    case eExtraColumnTitles.HasLatitude:			lRet = "Latitude"; break;
-                    case eExtraColumnTitles.HasLongitude:			lRet = "Longitude"; break;
-                    case eExtraColumnTitles.HasStatus:			    lRet = "Status"; break;
-                    case eExtraColumnTitles.HasUTCDiff:			    lRet = "UTCDiff"; break;
-                    case eExtraColumnTitles.HasQAScore:			    lRet = "QAScore"; break;
-                    case eExtraColumnTitles.HasScenarioName:        lRet = "FrScName"; break;
-                    case eExtraColumnTitles.HasExReNum:             lRet = "ExReNum"; break;
-                    case eExtraColumnTitles.HasVisitStart:          lRet = "VStart"; break;
-                    case eExtraColumnTitles.HasVisitEnd:            lRet = "VEnd"; break;
+                    case eExtraColumnTitles.ColTitleSubjectNum:				lRet = "SbjNum"; break;
+                    case eExtraColumnTitles.ColTitleFiltered:				lRet = "Filter"; break;
+                    case eExtraColumnTitles.ColTitleDate:				lRet = "Date"; break;
+                    case eExtraColumnTitles.ColTitleSurveyorName:			lRet = "Srvyr"; break;
+                    case eExtraColumnTitles.ColTitleSubjectName:				lRet = "SbjNam"; break;
+                    case eExtraColumnTitles.ColTitleUserUnique:               lRet = "UsrUnq"; break;
+                    case eExtraColumnTitles.ColTitleDuration:			lRet = "Duration"; break;
+                    case eExtraColumnTitles.ColTitleUpload:		        lRet = "Upload"; break;
+                    case eExtraColumnTitles.ColTitleSubjectData:             lRet = "SubjData"; break;
+                    case eExtraColumnTitles.ColTitleReviewTime:			lRet = "RvwTime"; break;
+                    case eExtraColumnTitles.ColTitleReviewerComment:          lRet = "RvwComment"; break;
+                    case eExtraColumnTitles.ColTitleSurveyorComment:     lRet = "SrvyrComment"; break;
+                    case eExtraColumnTitles.ColTitleCompleted:			lRet = "Complete"; break;
+                    case eExtraColumnTitles.ColTitleStopQuestion:				lRet = "StopQ"; break;
+                    case eExtraColumnTitles.ColTitleSubjectMode:			lRet = "Test"; break;
+                    case eExtraColumnTitles.ColTitleParentSubjectID:			lRet = "ParentID"; break;
+                    case eExtraColumnTitles.ColTitleLatitude:			lRet = "Latitude"; break;
+                    case eExtraColumnTitles.ColTitleLongitude:			lRet = "Longitude"; break;
+                    case eExtraColumnTitles.ColTitleStatus:			    lRet = "Status"; break;
+                    case eExtraColumnTitles.ColTitleOrigUTCMins:			    lRet = "UTCDiff"; break;
+                    case eExtraColumnTitles.ColTitleQAScore:			    lRet = "QAScore"; break;
+                    case eExtraColumnTitles.ColTitleFreeScenarioName:        lRet = "FrScName"; break;
+                    case eExtraColumnTitles.ColTitleExtRefNum:             lRet = "ExReNum"; break;
+                    case eExtraColumnTitles.ColTitleVisitStart:          lRet = "VStart"; break;
+                    case eExtraColumnTitles.ColTitleVisitEnd:            lRet = "VEnd"; break;
 
-                    case eExtraColumnTitles.HasRunningIndex:        lRet = "RunningIndex"; break;
-                    case eExtraColumnTitles.HasSurveyDeviceIndex:  lRet = "SurveyDeviceIndex"; break;
-                    case eExtraColumnTitles.HasDeviceIndex:         lRet = "DeviceIndex"; break;
-                    case eExtraColumnTitles.HasTaskID:              lRet = "TaskID"; break;
-                    case eExtraColumnTitles.HasLocID:               lRet = "LocID"; break;
-                    case eExtraColumnTitles.HasLocName:             lRet = "LocName"; break;
+                    case eExtraColumnTitles.ColTitleRunningIndex:        lRet = "RunningIndex"; break;
+                    case eExtraColumnTitles.ColTitleSurveyDeviceIndex:  lRet = "SurveyDeviceIndex"; break;
+                    case eExtraColumnTitles.ColTitleDeviceIndex:         lRet = "DeviceIndex"; break;
+                    case eExtraColumnTitles.ColTitleTaskID:              lRet = "TaskID"; break;
+                    case eExtraColumnTitles.ColTitleLocationID:               lRet = "LocID"; break;
+                    case eExtraColumnTitles.ColTitleLocationName:             lRet = "LocName"; break;
                 }
             }
             else if (IsHebrew)
             {
                 switch (inTitle)
                 {
-                    case eExtraColumnTitles.HasSbjNum:				lRet = "מס' בקרה"; break;
-                    case eExtraColumnTitles.HasFilter:				lRet = "שאלת סינון"; break;
-                    case eExtraColumnTitles.HasTime:				lRet = "תאריך מילוי"; break;
-                    case eExtraColumnTitles.HasSurveyor:			lRet = "שם בקר"; break;
-                    case eExtraColumnTitles.HasSbjName:				lRet = "שם נסקר"; break;
-                    case eExtraColumnTitles.UseNames:               lRet = "קוד נסקר"; break;
-                    case eExtraColumnTitles.HasDuration:			lRet = "זמן ביצוע"; break;
-                    case eExtraColumnTitles.HasUplTime:		        lRet = "שעת הגשה"; break;
-                    case eExtraColumnTitles.HasSbjData:             lRet = "מספר פנימי"; break;
-                    case eExtraColumnTitles.HasReviewTime:			lRet = "תאריך בקרת איכות"; break;
-                    case eExtraColumnTitles.HasRvwComment:          lRet = "הערת בקרת איכות"; break;
-                    case eExtraColumnTitles.HasSurveyorComment:     lRet = "הערת בקר"; break;
-                    case eExtraColumnTitles.HasComplete:			lRet = "בקרה מלאה"; break;
-                    case eExtraColumnTitles.HasStopQ:				lRet = "שאלת עצירה"; break;
-                    case eExtraColumnTitles.HasTestMode:			lRet = "סטטוס בדיקה"; break;
-                    case eExtraColumnTitles.HasParentID:			lRet = "מס' בקרת הורה"; break;
-                    case eExtraColumnTitles.HasLatitude:			lRet = "קו רוחב"; break;
-                    case eExtraColumnTitles.HasLongitude:			lRet = "קו אורך"; break;
-                    case eExtraColumnTitles.HasStatus:			    lRet = "סטטוס"; break;
-                    case eExtraColumnTitles.HasUTCDiff:			    lRet = "הפרש שעות"; break;
-                    case eExtraColumnTitles.HasQAScore:			    lRet = "ציון בקרת איכות"; break;
-                    case eExtraColumnTitles.HasScenarioName:        lRet = "שם תסריט"; break;
-                    case eExtraColumnTitles.HasExReNum:             lRet = "מספר חיצוני"; break;
-                    case eExtraColumnTitles.HasVisitStart:          lRet = "תחילת ביקור"; break;
-                    case eExtraColumnTitles.HasVisitEnd:            lRet = "סיום ביקור"; break;
+                    case eExtraColumnTitles.ColTitleSubjectNum:				lRet = "מס' בקרה"; break;
+                    case eExtraColumnTitles.ColTitleFiltered:				lRet = "שאלת סינון"; break;
+                    case eExtraColumnTitles.ColTitleDate:				lRet = "תאריך מילוי"; break;
+                    case eExtraColumnTitles.ColTitleSurveyorName:			lRet = "שם בקר"; break;
+                    case eExtraColumnTitles.ColTitleSubjectName:				lRet = "שם נסקר"; break;
+                    case eExtraColumnTitles.ColTitleUserUnique:               lRet = "קוד נסקר"; break;
+                    case eExtraColumnTitles.ColTitleDuration:			lRet = "זמן ביצוע"; break;
+                    case eExtraColumnTitles.ColTitleUpload:		        lRet = "שעת הגשה"; break;
+                    case eExtraColumnTitles.ColTitleSubjectData:             lRet = "מספר פנימי"; break;
+                    case eExtraColumnTitles.ColTitleReviewTime:			lRet = "תאריך בקרת איכות"; break;
+                    case eExtraColumnTitles.ColTitleReviewerComment:          lRet = "הערת בקרת איכות"; break;
+                    case eExtraColumnTitles.ColTitleSurveyorComment:     lRet = "הערת בקר"; break;
+                    case eExtraColumnTitles.ColTitleCompleted:			lRet = "בקרה מלאה"; break;
+                    case eExtraColumnTitles.ColTitleStopQuestion:				lRet = "שאלת עצירה"; break;
+                    case eExtraColumnTitles.ColTitleSubjectMode:			lRet = "סטטוס בדיקה"; break;
+                    case eExtraColumnTitles.ColTitleParentSubjectID:			lRet = "מס' בקרת הורה"; break;
+                    case eExtraColumnTitles.ColTitleLatitude:			lRet = "קו רוחב"; break;
+                    case eExtraColumnTitles.ColTitleLongitude:			lRet = "קו אורך"; break;
+                    case eExtraColumnTitles.ColTitleStatus:			    lRet = "סטטוס"; break;
+                    case eExtraColumnTitles.ColTitleOrigUTCMins:			    lRet = "הפרש שעות"; break;
+                    case eExtraColumnTitles.ColTitleQAScore:			    lRet = "ציון בקרת איכות"; break;
+                    case eExtraColumnTitles.ColTitleFreeScenarioName:        lRet = "שם תסריט"; break;
+                    case eExtraColumnTitles.ColTitleExtRefNum:             lRet = "מספר חיצוני"; break;
+                    case eExtraColumnTitles.ColTitleVisitStart:          lRet = "תחילת ביקור"; break;
+                    case eExtraColumnTitles.ColTitleVisitEnd:            lRet = "סיום ביקור"; break;
 
-                    case eExtraColumnTitles.HasRunningIndex:        lRet = "מספר רץ"; break;
-                    case eExtraColumnTitles.HasSurveyDeviceIndex: lRet = "קוד סקר מכשיר"; break;
-                    case eExtraColumnTitles.HasDeviceIndex:         lRet = "קוד מכשיר"; break;
-                    case eExtraColumnTitles.HasTaskID:              lRet = "מספר משימה"; break;
-                    case eExtraColumnTitles.HasLocID:               lRet = "קוד מיקום"; break;
-                    case eExtraColumnTitles.HasLocName:             lRet = "שם מיקום"; break;
+                    case eExtraColumnTitles.ColTitleRunningIndex:        lRet = "מספר רץ"; break;
+                    case eExtraColumnTitles.ColTitleSurveyDeviceIndex: lRet = "קוד סקר מכשיר"; break;
+                    case eExtraColumnTitles.ColTitleDeviceIndex:         lRet = "קוד מכשיר"; break;
+                    case eExtraColumnTitles.ColTitleTaskID:              lRet = "מספר משימה"; break;
+                    case eExtraColumnTitles.ColTitleLocationID:               lRet = "קוד מיקום"; break;
+                    case eExtraColumnTitles.ColTitleLocationName:             lRet = "שם מיקום"; break;
                 }
             }
             else
             {
                 switch (inTitle)
                 {
-                    case eExtraColumnTitles.HasSbjNum:				lRet = "Subject ID"; break;
-                    case eExtraColumnTitles.HasFilter:				lRet = "Filter Question"; break;
-                    case eExtraColumnTitles.HasTime:				lRet = "Submit Time"; break;
-                    case eExtraColumnTitles.HasSurveyor:			lRet = "Surveyor"; break;
-                    case eExtraColumnTitles.HasSbjName:				lRet = "Subject Name"; break;
-                    case eExtraColumnTitles.UseNames:				lRet = "Subject Unique"; break;
-                    case eExtraColumnTitles.HasDuration:			lRet = "Duration"; break;
-                    case eExtraColumnTitles.HasUplTime:		        lRet = "Upload Time"; break;
-                    case eExtraColumnTitles.HasSbjData:             lRet = "Subject Data"; break;
-                    case eExtraColumnTitles.HasReviewTime:			lRet = "Review Time"; break;
-                    case eExtraColumnTitles.HasRvwComment:          lRet = "RvwComment"; break;
-                    case eExtraColumnTitles.HasSurveyorComment:     lRet = "Surveyor Comment"; break;
-                    case eExtraColumnTitles.HasComplete:			lRet = "Complete"; break;
-                    case eExtraColumnTitles.HasStopQ:				lRet = "Stop Question"; break;
-                    case eExtraColumnTitles.HasTestMode:			lRet = "Test Mode"; break;
-                    case eExtraColumnTitles.HasParentID:			lRet = "ParentID"; break;
-                    case eExtraColumnTitles.HasLatitude:			lRet = "Latitude"; break;
-                    case eExtraColumnTitles.HasLongitude:			lRet = "Longitude"; break;
-                    case eExtraColumnTitles.HasStatus:			    lRet = "Status"; break;
-                    case eExtraColumnTitles.HasUTCDiff:			    lRet = "UTC Diff"; break;
-                    case eExtraColumnTitles.HasQAScore:			    lRet = "QA Score"; break;
-                    case eExtraColumnTitles.HasScenarioName:        lRet = "Scenario Name"; break;
-                    case eExtraColumnTitles.HasExReNum:             lRet = "External Ref Number"; break;
-                    case eExtraColumnTitles.HasVisitStart:          lRet = "Visit Start"; break;
-                    case eExtraColumnTitles.HasVisitEnd:            lRet = "Visit End"; break;
+                    case eExtraColumnTitles.ColTitleSubjectNum:				lRet = "Subject ID"; break;
+                    case eExtraColumnTitles.ColTitleFiltered:				lRet = "Filter Question"; break;
+                    case eExtraColumnTitles.ColTitleDate:				lRet = "Submit Time"; break;
+                    case eExtraColumnTitles.ColTitleSurveyorName:			lRet = "Surveyor"; break;
+                    case eExtraColumnTitles.ColTitleSubjectName:				lRet = "Subject Name"; break;
+                    case eExtraColumnTitles.ColTitleUserUnique:				lRet = "Subject Unique"; break;
+                    case eExtraColumnTitles.ColTitleDuration:			lRet = "Duration"; break;
+                    case eExtraColumnTitles.ColTitleUpload:		        lRet = "Upload Time"; break;
+                    case eExtraColumnTitles.ColTitleSubjectData:             lRet = "Subject Data"; break;
+                    case eExtraColumnTitles.ColTitleReviewTime:			lRet = "Review Time"; break;
+                    case eExtraColumnTitles.ColTitleReviewerComment:          lRet = "RvwComment"; break;
+                    case eExtraColumnTitles.ColTitleSurveyorComment:     lRet = "Surveyor Comment"; break;
+                    case eExtraColumnTitles.ColTitleCompleted:			lRet = "Complete"; break;
+                    case eExtraColumnTitles.ColTitleStopQuestion:				lRet = "Stop Question"; break;
+                    case eExtraColumnTitles.ColTitleSubjectMode:			lRet = "Test Mode"; break;
+                    case eExtraColumnTitles.ColTitleParentSubjectID:			lRet = "ParentID"; break;
+                    case eExtraColumnTitles.ColTitleLatitude:			lRet = "Latitude"; break;
+                    case eExtraColumnTitles.ColTitleLongitude:			lRet = "Longitude"; break;
+                    case eExtraColumnTitles.ColTitleStatus:			    lRet = "Status"; break;
+                    case eExtraColumnTitles.ColTitleOrigUTCMins:			    lRet = "UTC Diff"; break;
+                    case eExtraColumnTitles.ColTitleQAScore:			    lRet = "QA Score"; break;
+                    case eExtraColumnTitles.ColTitleFreeScenarioName:        lRet = "Scenario Name"; break;
+                    case eExtraColumnTitles.ColTitleExtRefNum:             lRet = "External Ref Number"; break;
+                    case eExtraColumnTitles.ColTitleVisitStart:          lRet = "Visit Start"; break;
+                    case eExtraColumnTitles.ColTitleVisitEnd:            lRet = "Visit End"; break;
 
-                    case eExtraColumnTitles.HasRunningIndex:        lRet = "Running Index"; break;
-                    case eExtraColumnTitles.HasSurveyDeviceIndex: lRet = "Survey Device Index"; break;
-                    case eExtraColumnTitles.HasDeviceIndex:         lRet = "Device Index"; break;
-                    case eExtraColumnTitles.HasTaskID:              lRet = "Task ID"; break;
-                    case eExtraColumnTitles.HasLocID:               lRet = "Location ID"; break;
-                    case eExtraColumnTitles.HasLocName:             lRet = "Location Name"; break;
+                    case eExtraColumnTitles.ColTitleRunningIndex:        lRet = "Running Index"; break;
+                    case eExtraColumnTitles.ColTitleSurveyDeviceIndex: lRet = "Survey Device Index"; break;
+                    case eExtraColumnTitles.ColTitleDeviceIndex:         lRet = "Device Index"; break;
+                    case eExtraColumnTitles.ColTitleTaskID:              lRet = "Task ID"; break;
+                    case eExtraColumnTitles.ColTitleLocationID:               lRet = "Location ID"; break;
+                    case eExtraColumnTitles.ColTitleLocationName:             lRet = "Location Name"; break;
                 }
             }
 
@@ -3336,11 +3396,11 @@ namespace SurveyToGo.ExportWizard
         {
             // Defaults are added only when no title is stored yet. The Add calls would throw for
             // keys already present.
-            if (!ExportProps.Contains(eExtraColumnTitles.HasSbjNum.ToString()))
+            if (!ExportProps.Contains(eExtraColumnTitles.ColTitleSubjectNum.ToString()))
             {
-                ExportProps.Add(eExtraColumns.HasReviewTime.ToString(),                     true);
-                ExportProps.Add(eExtraColumns.HasRvwComment.ToString(),                     true);
-                ExportProps.Add(eExtraColumns.HasSurveyorComment.ToString(),                true);
+                ExportProps.Add(eExtraColumns.ReviewTime.ToString(),                     true);
+                ExportProps.Add(eExtraColumns.ReviewerComment.ToString(),                     true);
+                ExportProps.Add(eExtraColumns.SurveyorComment.ToString(),                true);
 
                 SetColTitleDefaults();
             }
@@ -3389,46 +3449,46 @@ namespace SurveyToGo.ExportWizard
             {
                 if (lCompareMode)
                 {
-                    if (lCol != eExtraColumns.HasSbjDataMultyChoiceQuestions &&
-                        lCol != eExtraColumns.HasFilter &&
-                        lCol != eExtraColumns.HasSbjName &&
-                        lCol != eExtraColumns.UseNames &&
-                        lCol != eExtraColumns.HasSbjData &&
-                        lCol != eExtraColumns.HasReviewTime &&
-                        lCol != eExtraColumns.HasRvwComment &&
-                        lCol != eExtraColumns.HasSurveyorComment &&
-                        lCol != eExtraColumns.HasComplete &&
-                        lCol != eExtraColumns.HasStopQ &&
-                        lCol != eExtraColumns.HasTestMode &&
-                        lCol != eExtraColumns.HasParentID &&
-                        lCol != eExtraColumns.HasLatitude &&
-                        lCol != eExtraColumns.HasLongitude &&
-                        lCol != eExtraColumns.HasStatus &&
-                        lCol != eExtraColumns.HasUTCDiff &&
-                        lCol != eExtraColumns.HasQAScore &&
-                        lCol != eExtraColumns.HasScenarioName &&
-                        lCol != eExtraColumns.HasExReNum &&
-                        lCol != eExtraColumns.HasVisitStart &&
-                        lCol != eExtraColumns.HasVisitEnd &&
-                        lCol != eExtraColumns.HasRunningIndex &&
-                        lCol != eExtraColumns.HasSurveyDeviceIndex &&
-                        lCol != eExtraColumns.HasDeviceIndex &&
-                        lCol != eExtraColumns.HasTaskID &&
-                        (lCol != eExtraColumns.HasLocID || lbHasLoactions) &&			//remove location fields if no location store
-                        (lCol != eExtraColumns.HasLocName || lbHasLoactions))			//remove location fields if no location store
+                    if (lCol != eExtraColumns.Last &&
+                        lCol != eExtraColumns.Filtered &&
+                        lCol != eExtraColumns.SubjectName &&
+                        lCol != eExtraColumns.UserUnique &&
+                        lCol != eExtraColumns.SubjectData &&
+                        lCol != eExtraColumns.ReviewTime &&
+                        lCol != eExtraColumns.ReviewerComment &&
+                        lCol != eExtraColumns.SurveyorComment &&
+                        lCol != eExtraColumns.Completed &&
+                        lCol != eExtraColumns.StopQuestion &&
+                        lCol != eExtraColumns.SubjectMode &&
+                        lCol != eExtraColumns.ParentSubjectID &&
+                        lCol != eExtraColumns.Latitude &&
+                        lCol != eExtraColumns.Longitude &&
+                        lCol != eExtraColumns.Status &&
+                        lCol != eExtraColumns.OrigUTCMins &&
+                        lCol != eExtraColumns.QAScore &&
+                        lCol != eExtraColumns.FreeScenarioName &&
+                        lCol != eExtraColumns.ExtRefNum &&
+                        lCol != eExtraColumns.VisitStart &&
+                        lCol != eExtraColumns.VisitEnd &&
+                        lCol != eExtraColumns.RunningIndex &&
+                        lCol != eExtraColumns.SurveyDeviceIndex &&
+                        lCol != eExtraColumns.DeviceIndex &&
+                        lCol != eExtraColumns.TaskID &&
+                        (lCol != eExtraColumns.LocationID || lbHasLoactions) &&			//remove location fields if no location store
+                        (lCol != eExtraColumns.LocationName || lbHasLoactions))			//remove location fields if no location store
                     {
                         lAllColumns.Add(new ColInfo(lCol));
                     }
                 }
                 else
                 {
-                    if (lCol != eExtraColumns.HasSbjDataMultyChoiceQuestions &&
-                        lCol != eExtraColumns.HasRunningIndex &&
-                        lCol != eExtraColumns.HasSurveyDeviceIndex &&
-                        lCol != eExtraColumns.HasDeviceIndex &&
-                        lCol != eExtraColumns.HasTaskID &&
-                        (lCol != eExtraColumns.HasLocID || lbHasLoactions) &&			//remove location fields if no location store
-                        (lCol != eExtraColumns.HasLocName || lbHasLoactions))			//remove location fields if no location store
+                    if (lCol != eExtraColumns.Last &&
+                        lCol != eExtraColumns.RunningIndex &&
+                        lCol != eExtraColumns.SurveyDeviceIndex &&
+                        lCol != eExtraColumns.DeviceIndex &&
+                        lCol != eExtraColumns.TaskID &&
+                        (lCol != eExtraColumns.LocationID || lbHasLoactions) &&			//remove location fields if no location store
+                        (lCol != eExtraColumns.LocationName || lbHasLoactions))			//remove location fields if no location store
                     {
                         lAllColumns.Add(new ColInfo(lCol));
                     }

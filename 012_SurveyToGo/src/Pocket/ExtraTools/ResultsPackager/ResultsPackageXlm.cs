@@ -1,5 +1,4 @@
 using SurveyToGo.Pocket.ClientCommon;
-using SurveyToGo.Pocket.ExtraTools.General.Serialization;
 
 namespace SurveyToGo.Pocket.ExtraTools.ResultsPackager
 {

@@ -1,0 +1,2 @@
+<%-- Stand-in for the remote SO server: the SO services (stubs/Server/SO/SOMain.cs). --%>
+<%@ WebService Class="SOServer.Services.SOMain, SOServer.Services" %>

@@ -1,0 +1,90 @@
+using System;
+using System.Web.Services.Protocols;
+using SO.WebServices;
+using SOServices.Services.SOMain;
+using Xunit;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>The SO server stand-in (SOMain.asmx, on the same host as the main server stand-in) through the SO.WebServices helper.</summary>
+	public class SOServerTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public SOServerTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		private class Keeper : IWSKeeper
+		{
+			public SoapHttpClientProtocol Service { get; set; }
+			public object UserInfo { get; set; }
+			public bool ShouldInit() { return true; }
+		}
+
+		private class Settings : IWSSettings
+		{
+			public string URLBase { get; set; }
+			public string Proxy { get { return null; } }
+			public bool UseIE { get { return false; } }
+			public bool UseUserDefinedCredentials { get { return false; } }
+			public bool UseDefaultTimeouts { get { return true; } }
+			public int Timeout { get { return 0; } }
+			public string ProxyCredUser { get { return null; } }
+			public string ProxyCredPassword { get { return null; } }
+			public string ProxyCredDomain { get { return null; } }
+		}
+
+		/// <summary>Sets up the SOMain helper for a user as the console's provider does, and logs in.</summary>
+		private bool LogIn(string inPassword, out string outSTGAPIURL, out string outError, out bool outFailed)
+		{
+			SOMain.BaseInit(new Keeper(), new Settings { URLBase = mServer.URLBase });
+			SOMain.Init(new UserInfo(mServer.Organization, mServer.UserName, inPassword, string.Empty), eAuthClientType.Windows, string.Empty, "SOServerTests");
+			SOClientWire client;
+			User user;
+			return SOMain.Login(out client, out outSTGAPIURL, out user, out outError, out outFailed);
+		}
+
+		[Fact]
+		public void LoginNamesTheSurveyServerAndAWrongPasswordIsRefused()
+		{
+			string url, error;
+			bool failed;
+			Assert.True(LogIn(mServer.Password, out url, out error, out failed));
+			Assert.False(failed);
+			Assert.Equal(mServer.URLBase, url);
+			Assert.Equal(string.Empty, SOMain.UserInfo.ExtRefNum);
+
+			Assert.False(LogIn(mServer.Password + "x", out url, out error, out failed));
+			Assert.True(failed);
+			Assert.False(string.IsNullOrEmpty(error));
+			Assert.Equal(error, SOMain.AuthInfoHeader.ErrorMessage);
+		}
+
+		[Fact]
+		public void AClientAndItsProjectAreListed()
+		{
+			string url, error;
+			bool failed;
+			Assert.True(LogIn(mServer.Password, out url, out error, out failed));
+			SO_Services service = new SOMain().Service;
+
+			SOClientWire client;
+			Guid clientID = Guid.NewGuid();
+			Assert.True(service.InsertClient(clientID, "Client A", "made by SOServerTests", 0, "http://example.org/", "Client A", out client, out error), error);
+			Assert.False(service.InsertClient(Guid.NewGuid(), "client a", "", 0, "", "", out client, out error));
+			SOProjectWire project;
+			Guid projectID = Guid.NewGuid();
+			Assert.True(service.InsertProject(projectID, "Project 1", new string[0], "", "", clientID, 0, "first", 0, out project, out error), error);
+
+			SOClientWire[] clients;
+			Assert.True(service.GetClients(out clients, out error));
+			Assert.Contains(clients, c => c.ClientID == clientID && c.ClientName == "Client A");
+			SOProjectWire[] projects;
+			Assert.True(service.GetClientProjects(clientID, out projects, out error));
+			Assert.Equal(projectID, Assert.Single(projects).ID);
+			Assert.Equal(0x3F, service.GetProjectAccess(projectID));
+		}
+	}
+}
