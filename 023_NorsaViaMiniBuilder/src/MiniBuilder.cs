@@ -1,15 +1,15 @@
 using System;
-using NorsaVia.Storing;
-using NorsaVia.Logic;
-using NorsaVia.Storing.WebService;
-using NorsaVia.WebServices;
-using NorsaVia.UserLogic.Creator;
-using NorsaVia.UserLogic.Interfaces;
-using NorsaVia.UserDefinedFields;
+using SurveyToGo.Storing;
+using SurveyToGo.Logic;
+using SurveyToGo.Storing.WebService;
+using SurveyToGo.WebServices;
+using SurveyToGo.UserLogic.Creator;
+using SurveyToGo.UserLogic.Interfaces;
+using SurveyToGo.UserDefinedFields;
 using System.Data;
 using System.Collections;
 
-namespace NorsaVia.MiniBuilder
+namespace SurveyToGo.MiniBuilder
 {
     public class MiniBuilder
     {
@@ -172,9 +172,9 @@ namespace NorsaVia.MiniBuilder
             }
             mCurrUL = new UserLogicCreator();
             mCurrUL.Load(mCurrSurvey.ULAssemblyData);
-            // The PocketPC2005 flavor is chosen whenever that client flag is set, even if other
-            // flags are set too. Otherwise PocketPC2002 is used.
-            eFlavor flavor = ((inClientTypes & eClientTypes.PocketPC2005) != 0) ? eFlavor.PocketPC2005 : eFlavor.PocketPC2002;
+            // The JavaScript flavor is chosen whenever the Android client flag is set, even if other
+            // flags are set too. Otherwise CSharp is used.
+            eFlavor flavor = ((inClientTypes & eClientTypes.Android) != 0) ? eFlavor.JavaScript : eFlavor.CSharp;
             // This reports whether the freshly loaded user logic had a different flavor, meaning
             // SetFlavor changed it and the survey needs saving.
             outShouldSave = !(flavor == mCurrUL.Flavor);
@@ -190,7 +190,7 @@ namespace NorsaVia.MiniBuilder
             mInstance.SurveyID = mCurrSurvey.ID;
             mInstance.TimeCreated = DateTime.Now;
             mInstance.Active = true;
-            mInstance.SetActiveOn(eClientTypes.PocketPC2002 | eClientTypes.PocketPC2005 | eClientTypes.Desktop | eClientTypes.WebServer | eClientTypes.PDA, true);
+            mInstance.SetActiveOn(eClientTypes.PDA | eClientTypes.Android | eClientTypes.PC | eClientTypes.Web | eClientTypes.PDA, true);
             SaveInstance();
         }
 
@@ -275,16 +275,16 @@ namespace NorsaVia.MiniBuilder
                 , string.Empty, "SurveyCreator");
             Assigner.Init(
                 new WebServices.Services.Assigner.UserInfo(inOrg, inUserName, inPassword, string.Empty),
-                WebServices.Services.Assigner.eAuthClientType.Legacy,
+                WebServices.Services.Assigner.eAuthClientType.Unknown,
                 string.Empty, "SurveyCreator");
 
             Security.Init(
                 new WebServices.Services.Security.UserInfo(inOrg, inUserName, inPassword, string.Empty),
-                WebServices.Services.Security.eAuthClientType.Legacy,
+                WebServices.Services.Security.eAuthClientType.Unknown,
                 string.Empty, "SurveyCreator");
 
             ActiveMng.Init(new WebServices.Services.ActiveMng.UserInfo(inOrg, inUserName, inPassword, string.Empty),
-                WebServices.Services.ActiveMng.eAuthClientType.Legacy,
+                WebServices.Services.ActiveMng.eAuthClientType.Unknown,
                 string.Empty, "SurveyCreator");
         }
 
@@ -400,9 +400,9 @@ namespace NorsaVia.MiniBuilder
                     // Codings and scores are only stored for single-option questions without
                     // separate answer coding, and for multi-select and multi-topic questions. For
                     // other types, inCodings and inScores are ignored.
-                    if ((inQues.QuestionType == eQuestionType.SingleOption && !inQues.CodeAnsSepartly) ||
-                        inQues.QuestionType == eQuestionType.MultiSelect ||
-                        inQues.QuestionType == eQuestionType.MultiTopics)
+                    if ((inQues.QuestionType == eQuestionType.eqtAmerican && !inQues.CodeAnsSepartly) ||
+                        inQues.QuestionType == eQuestionType.eqtMultiSelect ||
+                        inQues.QuestionType == eQuestionType.eqtMultiTopics)
                     {
                         // Without explicit codings, each answer is coded by its 1-based position
                         // in this call. For example, answers "Yes", "No" and "Maybe" get codings
@@ -447,8 +447,8 @@ namespace NorsaVia.MiniBuilder
 
         /// <summary>
         /// This forces the question onto its own page and installs two jumps on it. The first is an
-        /// empty DoEvalJ jump. The second is a DoEvalD jump whose only condition, "1 != 1", can
-        /// never be true, so its End target of mIdx + 1 is never taken.
+        /// empty ejqrNone jump. The second is an ejqrNone jump whose only condition, "1 != 1", can
+        /// never be true, so its ejqrIndex target of mIdx + 1 is never taken.
         /// </summary>
         protected void EnsureOneQuesInPage(Question inQues)
         {
@@ -457,12 +457,12 @@ namespace NorsaVia.MiniBuilder
             // the jumps according to the "rule". (ascending or descending order)
             // The end result is like a stack: The most current rule (first executed)
             // is at the bottom of the repository queue.
-            mCurrUL.SetJump(inQues.mIdx, new JumpInfo(new JumpInfo.JumpCondition[] { }, eJumpQuestionResult.DoEvalJ, -1), true);
+            mCurrUL.SetJump(inQues.mIdx, new JumpInfo(new JumpInfo.JumpCondition[] { }, eJumpQuestionResult.ejqrNone, -1), true);
             JumpInfo.JumpCondition[] jCs = new JumpInfo.JumpCondition[1];
             // The target is the index of the following question. It is tied to mIdx the same way
             // conditions are.
-            jCs[0] = new JumpInfo.JumpCondition("1 != 1", eJumpQuestionResult.End, inQues.mIdx + 1);
-            mCurrUL.SetJump(inQues.mIdx, new JumpInfo(jCs, eJumpQuestionResult.DoEvalD, -1), true);
+            jCs[0] = new JumpInfo.JumpCondition("1 != 1", eJumpQuestionResult.ejqrIndex, inQues.mIdx + 1);
+            mCurrUL.SetJump(inQues.mIdx, new JumpInfo(jCs, eJumpQuestionResult.ejqrNone, -1), true);
         }
 
         protected void SetUDFsValue(Question inQuestion, UDFValueInfo[] inValues)
@@ -553,7 +553,7 @@ namespace NorsaVia.MiniBuilder
         /// </summary>
         public Question AddNumericQues(string inQuesText, Chapter inParent, bool inRTL, decimal inMin, decimal inMax,string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.Numeric, inQuesText, inParent, inRTL,inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtNumeric, inQuesText, inParent, inRTL,inEnterRule);
             newQues.ShowNumericPanel = true;
             // Integers only, within inMin to inMax, and an answer is required.
             newQues.mRangeMin = inMin;
@@ -568,7 +568,7 @@ namespace NorsaVia.MiniBuilder
         /// </summary>
         public Question AddFreeTextQues(string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.FreeText, inQuesText, inParent, inRTL,inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtFreeText, inQuesText, inParent, inRTL,inEnterRule);
             return newQues;
         }
         /// <summary>
@@ -576,13 +576,13 @@ namespace NorsaVia.MiniBuilder
         /// </summary>
         public Question AddDateTime(string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.DateOrTime, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtDateTime, inQuesText, inParent, inRTL, inEnterRule);
             return newQues;
         }
 
         public Question InsertFreeTextQues(int inQuesIdx, string inQuesText, Chapter inParent, bool inRTL, string inEneterRule)
         {
-            Question newQues = AddQuestion(inQuesIdx, eQuestionType.FreeText, inQuesText, inParent, inRTL,inEneterRule);
+            Question newQues = AddQuestion(inQuesIdx, eQuestionType.eqtFreeText, inQuesText, inParent, inRTL,inEneterRule);
             return newQues;
         }
 
@@ -591,7 +591,7 @@ namespace NorsaVia.MiniBuilder
         /// </summary>
         public Question AddEmptyQues(string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.Empty, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtNoQuestion, inQuesText, inParent, inRTL, inEnterRule);
             return newQues;
         }
 
@@ -600,7 +600,7 @@ namespace NorsaVia.MiniBuilder
         /// </summary>
         public Question InsertEmtpyQues(int inQuesIdx, string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(inQuesIdx, eQuestionType.Empty, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(inQuesIdx, eQuestionType.eqtNoQuestion, inQuesText, inParent, inRTL, inEnterRule);
             return newQues;
         }
 
@@ -622,7 +622,7 @@ namespace NorsaVia.MiniBuilder
         public Question AddMultiChoiceQues(string inQuesText, Chapter inParent, bool inRTL, 
             string[] inAnswers, decimal[] inCodings,string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.SingleOption, inQuesText, inParent, inRTL,inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtAmerican, inQuesText, inParent, inRTL,inEnterRule);
             AddAnswers(newQues ,inAnswers ,inCodings);
             return newQues;
         }
@@ -632,7 +632,7 @@ namespace NorsaVia.MiniBuilder
         public Question AddMultiChoiceQues(string inQuesText, Chapter inParent, bool inRTL, 
             string[] inAnswers, decimal[] inCodings, decimal[] inScores, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.SingleOption, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtAmerican, inQuesText, inParent, inRTL, inEnterRule);
             AddAnswers(newQues, inAnswers, inCodings, inScores, -1);
             return newQues;
         }
@@ -691,7 +691,7 @@ namespace NorsaVia.MiniBuilder
         public Question InsertMiltiChoiceQues(int inQuesIdx, string inQuesText, Chapter inParent, bool inRTL, 
             string[] inAnswers, decimal[] inCodings, string inEnterRule)
         {
-            Question newQues = AddQuestion(inQuesIdx, eQuestionType.SingleOption, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(inQuesIdx, eQuestionType.eqtAmerican, inQuesText, inParent, inRTL, inEnterRule);
             AddAnswers(newQues ,inAnswers ,inCodings);
             return newQues;
         }
@@ -701,7 +701,7 @@ namespace NorsaVia.MiniBuilder
         /// </summary>
         public Question AddExpressionQues(string inQuesText, Chapter inParent, bool inRTL, string inExpression, bool inShortExpression, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.Expression, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtExpression, inQuesText, inParent, inRTL, inEnterRule);
             mCurrUL.SetExpression(newQues.mIdx, inExpression, inShortExpression, true);
             return newQues;
         }
@@ -712,7 +712,7 @@ namespace NorsaVia.MiniBuilder
         public Question AddMultiTopicQues(string inQuesText, Chapter inParent, bool inRTL, string[] inAnswers, decimal[] inCodings,
             string[] inTopics, bool inRenderAnswersAsCombo, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.MultiTopics, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtMultiTopics, inQuesText, inParent, inRTL, inEnterRule);
             AddAnswers(newQues, inAnswers, inCodings);
             AddTopics(newQues, inTopics);
             newQues.RenderCombo = inRenderAnswersAsCombo;
@@ -724,7 +724,7 @@ namespace NorsaVia.MiniBuilder
         public Question AddMultiSelectQues(string inQuesText, Chapter inParent, bool inRTL,
             string[] inAnswers, decimal[] inCodings, int inExclusiveIdx, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.MultiSelect, inQuesText, inParent, inRTL, inEnterRule);
+            Question newQues = AddQuestion(eQuestionType.eqtMultiSelect, inQuesText, inParent, inRTL, inEnterRule);
             AddAnswers(newQues, inAnswers, inCodings, inExclusiveIdx);
             // Respondents must pick between 1 and all of the answers. With four answers, the range
             // is 1 to 4.
@@ -808,7 +808,7 @@ namespace NorsaVia.MiniBuilder
             // jumps and expressions keyed by index can follow the shift.
             mCurrSurvey.Questions.Remove(inQuesIdx);
             mCurrSurvey.Questions.UpdateIndices();
-            mCurrUL.QuestionRemoved(inQuesIdx, UserLogicCreator.eChangeRefFlags.Pieces);
+            mCurrUL.QuestionRemoved(inQuesIdx, UserLogicCreator.eChangeRefFlags.Default);
             // The counter drops by one, so the next appended question takes the index freed at the
             // end.
             mCurQuesIdx--;

@@ -13,7 +13,7 @@ using SurveyToGo.UserLogic.Interfaces;
 using SurveyToGo.UserDefinedFields;
 using SurveyToGo.Storing.WebService;
 using SurveyToGo.ServerClientEnums;
-using SurveyToGo.WebServices.DBMain;
+using static SurveyToGo.WebServices.DBMain;
 
 
 namespace Main
@@ -208,12 +208,12 @@ return retVal;";
 					header.Name = fileName;
 					string ext = Path.GetExtension( attachment.Key );
 					// Extensions are compared upper-case because the key was upper-cased in
-					// AddAttachemnt. Any extension other than .JPG or .GIF is registered as Flash.
+					// AddAttachemnt. Any extension other than .JPG or .GIF is registered as Video.
 					header.Type =
 						( ext == ".JPG" ||
 						  ext == ".GIF" ) ?
-						  eSurveyAttachmentType.eJpg :
-						  eSurveyAttachmentType.eFlash;
+						  eSurveyAttachmentType.Picture :
+						  eSurveyAttachmentType.Video;
 
 
 					// temp for upload
@@ -270,7 +270,7 @@ return retVal;";
 
 
 			//Network UDFs
-			for (int i = 0; i < (int)eUDFNetworkFields.eudfTotal; i++)
+			for (int i = 0; i < (int)eUDFNetworkFields.enfLast; i++)
 			{
 				// Descriptors are looked up by the enum member's name, so the UDF names created in
 				// CreateStandardUdfs must match those names exactly.
@@ -327,7 +327,7 @@ return retVal;";
 			UDFDescriptor udfDescr;
 			UDFValue udfValue;
 
-			for (int i=0; i < (int)eUDFProductFields.eudfTotal; i++)
+			for (int i=0; i < (int)eUDFProductFields.eafLast; i++)
 			{
 				UDFDescriptor descr = (UDFDescriptor)nameDescriptorTable[((eUDFProductFields)i).ToString()];
 				UDFValue val = udfValues.AddNew(descr);
@@ -383,13 +383,13 @@ return retVal;";
 			JumpInfo.JumpCondition[] conditions = new JumpInfo.JumpCondition[optionsTexts.Length];
 
 			// changeLocation, if location has end questions - first cond is to the location's end questions
-			conditions[0] = inLocationHasEndQuestions ? new JumpInfo.JumpCondition("Answer (CurrQues) == 1", eJumpQuestionResult.eJQRQuestionIndex, newQues.mIdx + 3 + inProducts.QuestionCount) :
-														new JumpInfo.JumpCondition("Answer (CurrQues) == 1", eJumpQuestionResult.eJQRQuestionIndex, inQuesChangeLocation.mIdx + 1);
+			conditions[0] = inLocationHasEndQuestions ? new JumpInfo.JumpCondition("Answer (CurrQues) == 1", eJumpQuestionResult.ejqrIndex, newQues.mIdx + 3 + inProducts.QuestionCount) :
+														new JumpInfo.JumpCondition("Answer (CurrQues) == 1", eJumpQuestionResult.ejqrIndex, inQuesChangeLocation.mIdx + 1);
 			// finishSurvey, if there el location's end questions - second cond is to the location's end questions
-			conditions[1] = inLocationHasEndQuestions ? new JumpInfo.JumpCondition("Answer (CurrQues) == 2", eJumpQuestionResult.eJQRQuestionIndex, newQues.mIdx + 2 + inProducts.QuestionCount) :
-														new JumpInfo.JumpCondition("Answer (CurrQues) == 2", eJumpQuestionResult.eJQRQuestionIndex, inQuesEndOfSurvey.mIdx + 1);
+			conditions[1] = inLocationHasEndQuestions ? new JumpInfo.JumpCondition("Answer (CurrQues) == 2", eJumpQuestionResult.ejqrIndex, newQues.mIdx + 2 + inProducts.QuestionCount) :
+														new JumpInfo.JumpCondition("Answer (CurrQues) == 2", eJumpQuestionResult.ejqrIndex, inQuesEndOfSurvey.mIdx + 1);
 			if (inIncludeGoToStartQuestions)
-				conditions[2] = new JumpInfo.JumpCondition("Answer (CurrQues) == 3", eJumpQuestionResult.eJQRQuestionIndex, 1);
+				conditions[2] = new JumpInfo.JumpCondition("Answer (CurrQues) == 3", eJumpQuestionResult.ejqrIndex, 1);
 			int pp = 0;
 			for (i=0; i < inProducts.Count; i++)
 			{
@@ -400,14 +400,14 @@ return retVal;";
 				// product of 3 questions sends answer 3 to question 12 and answer 4 to question
 				// 15.
 				conditions[numOfOptions + i] = new JumpInfo.JumpCondition(
-					("Answer (CurrQues) == " + (numOfOptions + 1 + i).ToString()), eJumpQuestionResult.eJQRQuestionIndex, (newQues.mIdx + 2 + pp));
+					("Answer (CurrQues) == " + (numOfOptions + 1 + i).ToString()), eJumpQuestionResult.ejqrIndex, (newQues.mIdx + 2 + pp));
 				// The running offset follows OrderedProductKeys, the same order used for the
 				// option texts, so each answer lines up with its own product's block.
 				pp += inProducts[inProducts.OrderedProductKeys[i]].Count;
 			}
 
-			// The -1 default with eJQRQQuestionIndex is used when no condition matches.
-			mCurrUL.SetJump(newQues.mIdx, new JumpInfo(conditions, eJumpQuestionResult.eJQRQQuestionIndex, -1), true);
+			// The -1 default with ejqrNone is used when no condition matches.
+			mCurrUL.SetJump(newQues.mIdx, new JumpInfo(conditions, eJumpQuestionResult.ejqrNone, -1), true);
 
 			if (inUseIterations)
 			{
@@ -481,7 +481,7 @@ return retVal;";
 					newQues.mIdx,
 					new JumpInfo(
 						new JumpInfo.JumpCondition[0],
-						eJumpQuestionResult.eJQRQuestionIndex,
+						eJumpQuestionResult.ejqrIndex,
 						inProductListQues.mIdx + 1),						
 					true);
 			}
@@ -499,7 +499,7 @@ return retVal;";
 				inEndOfSurvey.mIdx, 
 				new JumpInfo (
 					new JumpInfo.JumpCondition[0],
-					eJumpQuestionResult.eJQRQuestionIndex,
+					eJumpQuestionResult.ejqrIndex,
 					q.mIdx + 1), 
 				true
 				);
@@ -507,7 +507,7 @@ return retVal;";
 				q.mIdx,
 				new JumpInfo(
 					new JumpInfo.JumpCondition [0],
-					eJumpQuestionResult.eJQRSurveyCompleted,
+					eJumpQuestionResult.ejqrSubmit,
 					-1),
 				true);
 
@@ -535,7 +535,7 @@ return retVal;";
 			newQues.QuesStartsANewPage = true;
 			newQues.HideNavBack = true;
 			mCurrUL.SetJump(newQues.mIdx, new JumpInfo(
-				new JumpInfo.JumpCondition[0], eJumpQuestionResult.eJQRChapter, inChapterNoLocations.ID), true);
+				new JumpInfo.JumpCondition[0], eJumpQuestionResult.ejqrChapter, inChapterNoLocations.ID), true);
 
 			return newQues;
 		}
@@ -561,10 +561,10 @@ return retVal;";
 				// Answer k, which is 1-based, enters the chapter of location k-1.
 				// inChapterLocations must be at least as long as inLocations.
 				conditions[i] = new JumpInfo.JumpCondition("Answer (CurrQues) == " + (1 + i).ToString(),
-					eJumpQuestionResult.eJQRChapter, inChapterLocations[i].ID);
+					eJumpQuestionResult.ejqrChapter, inChapterLocations[i].ID);
 			}
 
-			mCurrUL.SetJump(newQues.mIdx, new JumpInfo(conditions, eJumpQuestionResult.eJQRQQuestionIndex, -1), true);
+			mCurrUL.SetJump(newQues.mIdx, new JumpInfo(conditions, eJumpQuestionResult.ejqrNone, -1), true);
 
 			return newQues;
 		}
@@ -763,8 +763,8 @@ return retVal;";
 		{
 			string misRule	= inLineInfo.MiscStringFields [ 0 ];
 			eQType	qType	= (eQType)(int)inLineInfo.UDFProductFields [ 0 ];
-			int		max		= (int)inLineInfo.MiscDecFields    [ 0 ];
-			int		min		= (int)inLineInfo.MiscDecFields    [ 1 ];
+			int		max		= (int)inLineInfo.MiscDecFields    [ 1 ];
+			int		min		= (int)inLineInfo.MiscDecFields    [ 0 ];
 			outEntranceRule	= inLineInfo.MiscStringFields [ 2 ]; // rule for active/ availability
 			outEntranceRule = ParseRule(inSurveyXMLHandler, inLineInfo, outEntranceRule);
 
@@ -1011,14 +1011,14 @@ return retVal;";
 				// the locations question.
 				string cond = @"Answer({0}) == ""{1}""";
 				conds[0] = new JumpInfo.JumpCondition(string.Format(cond, (inIsJumpToEndExpressionQuestion.mIdx + 1), 0),
-					 eJumpQuestionResult.eJQRQuestionIndex, inLocationsQuestion.mIdx + 1);
+					 eJumpQuestionResult.ejqrIndex, inLocationsQuestion.mIdx + 1);
 				conds[1] = new JumpInfo.JumpCondition(string.Format(cond, (inIsJumpToEndExpressionQuestion.mIdx + 1), 1),
-					 eJumpQuestionResult.eJQRQuestionIndex, inEndSurveyQuestion.mIdx + 1);
+					 eJumpQuestionResult.ejqrIndex, inEndSurveyQuestion.mIdx + 1);
 				
 				Question checkQuestion = base.AddExpressionQues(mResourceManager.GetString(ResMgr.eMessage.EndStartQuestions),
 					inParent, inRTL, string.Empty, true, null);
 				mCurrUL.SetJump(checkQuestion.mIdx, new JumpInfo(conds,
-					eJumpQuestionResult.eJQRQuestionIndex, inLocationsQuestion.mIdx + 1), true);
+					eJumpQuestionResult.ejqrIndex, inLocationsQuestion.mIdx + 1), true);
 			}
 			
 			return ques;
@@ -1036,7 +1036,7 @@ return retVal;";
 				Question checkQuestion = base.AddExpressionQues(mResourceManager.GetString(ResMgr.eMessage.EndStartQuestions),
 					inParent, inRTL, string.Empty, true, null);
 				mCurrUL.SetJump(checkQuestion.mIdx,
-					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.eJQRQuestionIndex, inLocationsQuestion.mIdx + 1), true);
+					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.ejqrIndex, inLocationsQuestion.mIdx + 1), true);
 			}
 
 			if (inFirst)
@@ -1044,7 +1044,7 @@ return retVal;";
 				// On the first start question, the start-survey question and each product list's
 				// "return to start" option are re-pointed to this new question.
 				mCurrUL.SetJump(inStartSurveyQuestion.mIdx, 
-					new JumpInfo(new JumpInfo.JumpCondition [0], eJumpQuestionResult.eJQRQuestionIndex, ques.mIdx + 1), true);
+					new JumpInfo(new JumpInfo.JumpCondition [0], eJumpQuestionResult.ejqrIndex, ques.mIdx + 1), true);
 
 				foreach (Question q in inProductListQuestions)
 				{
@@ -1053,7 +1053,7 @@ return retVal;";
 					// passed here was built with inIncludeGoToStartQuestions set, so that the
 					// array holds that slot.
 					jumpinfo.conditions[2] = new JumpInfo.JumpCondition("Answer (CurrQues) == 3",
-						eJumpQuestionResult.eJQRQuestionIndex, ques.mIdx + 1);
+						eJumpQuestionResult.ejqrIndex, ques.mIdx + 1);
 					mCurrUL.SetJump(q.mIdx, jumpinfo, true);
 				}
 			}
@@ -1070,7 +1070,7 @@ return retVal;";
 			if (inLast)
 			{
 				mCurrUL.SetJump(ques.mIdx,
-					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.eJQRQuestionIndex,
+					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.ejqrIndex,
 					inSubmitQuestion.mIdx + 1),
 					true);
 			}
@@ -1078,7 +1078,7 @@ return retVal;";
 			if (inFirst)
 			{
 				mCurrUL.SetJump(inEndSurveyQuestion.mIdx,
-					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.eJQRQuestionIndex, ques.mIdx + 1), true);
+					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.ejqrIndex, ques.mIdx + 1), true);
 			}
 
 			return ques;
@@ -1136,7 +1136,7 @@ return retVal;";
 					retVal.mIdx,
 					new JumpInfo(
 						new JumpInfo.JumpCondition[0],
-						eJumpQuestionResult.eJQRSurveyCompleted,
+						eJumpQuestionResult.ejqrSubmit,
 						-1),
 					true);
 			}
@@ -1145,7 +1145,7 @@ return retVal;";
 			{
 				// The submit question is redirected to the first availability question.
 				mCurrUL.SetJump(inSubmitQuestion.mIdx,
-					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.eJQRQuestionIndex,
+					new JumpInfo(new JumpInfo.JumpCondition[0], eJumpQuestionResult.ejqrIndex,
 					retVal.mIdx + 1), true);
 			}
 				
@@ -1192,16 +1192,16 @@ return retVal;";
 			string udfName = string.Empty;
 
 			//Network UDFs
-			for (int i = 0; i < (int)eUDFNetworkFields.eudfTotal; i++)
+			for (int i = 0; i < (int)eUDFNetworkFields.enfLast; i++)
 			{
 				udfName = ((eUDFNetworkFields)i).ToString();
 				if (!existingDescriptors.Contains(udfName))
 				{
 					UDFDescriptor newDescr = UDFDescriptor.CreateSurveyDescriptor(inSurvey);
 					newDescr.Nullable = true;
-					newDescr.FieldType = eUDFFieldType.eQuestion;
+					newDescr.FieldType = eUDFFieldType.Question;
 					newDescr.Name = udfName;
-					newDescr.ValueType = eUDFValueType.eDecimal;
+					newDescr.ValueType = eUDFValueType.Decimal;
 					newDescriptors.Add(newDescr);
 					// The new name is registered right away so that a repeat in later loops is
 					// skipped instead of created twice.
@@ -1214,16 +1214,16 @@ return retVal;";
 			}
 
 			// product UDFs
-			for (int i = 0; i < (int)eUDFProductFields.eudfTotal; i++)
+			for (int i = 0; i < (int)eUDFProductFields.eafLast; i++)
 			{
 				udfName = ((eUDFProductFields)i).ToString();
 				if (!existingDescriptors.Contains(udfName))
 				{
 					UDFDescriptor newDescr = UDFDescriptor.CreateSurveyDescriptor(inSurvey);
 					newDescr.Nullable = true;
-					newDescr.FieldType = eUDFFieldType.eQuestion;
+					newDescr.FieldType = eUDFFieldType.Question;
 					newDescr.Name = udfName;
-					newDescr.ValueType = eUDFValueType.eDecimal;
+					newDescr.ValueType = eUDFValueType.Decimal;
 					newDescriptors.Add(newDescr);
 					existingDescriptors.Add(udfName, newDescr);
 				}
@@ -1262,11 +1262,11 @@ return retVal;";
 				{
 					newDescr = UDFDescriptor.CreateSurveyDescriptor(inSurvey);
 					newDescr.Nullable = true;
-					newDescr.FieldType = eUDFFieldType.eQuestion;
+					newDescr.FieldType = eUDFFieldType.Question;
 					// Per-location names use the form "eudfLocation_<LocationID>", which must
 					// match the lookup in SetIterationUDFs.
 					newDescr.Name = eUDFProductFields.eudfLocation.ToString() + "_" + location.LocationID.ToString();
-					newDescr.ValueType = eUDFValueType.eDecimal;
+					newDescr.ValueType = eUDFValueType.Decimal;
 					if (!existingDescriptors.ContainsKey(newDescr.Name))
 					{
 						newDescriptors.Add(newDescr);
@@ -1285,9 +1285,9 @@ return retVal;";
 				udfName = inProductUDFs[i].Name;
 				newDescr = UDFDescriptor.CreateSurveyDescriptor(inSurvey);
 				newDescr.Nullable = true;
-				newDescr.FieldType = eUDFFieldType.eQuestion;
+				newDescr.FieldType = eUDFFieldType.Question;
 				newDescr.Name = udfName;
-				newDescr.ValueType = eUDFValueType.eDecimal;
+				newDescr.ValueType = eUDFValueType.Decimal;
 				if (!existingDescriptors.ContainsKey(udfName))
 				{
 					newDescriptors.Add(newDescr);
@@ -1305,9 +1305,9 @@ return retVal;";
 					{
 						newDescr = UDFDescriptor.CreateSurveyDescriptor(inSurvey);
 						newDescr.Nullable = true;
-						newDescr.FieldType = eUDFFieldType.eQuestion;
+						newDescr.FieldType = eUDFFieldType.Question;
 						newDescr.Name = udfName + "_" + location.LocationID.ToString();
-						newDescr.ValueType = eUDFValueType.eDecimal;
+						newDescr.ValueType = eUDFValueType.Decimal;
 						if (!existingDescriptors.ContainsKey(newDescr.Name))
 						{
 							newDescriptors.Add(newDescr);

@@ -67,7 +67,7 @@ namespace Main
 		public event EventHandler FinishProcessItem;
 		public event EventHandler FinishSubProcessItem;
 
-		private MiniBuilderMIS.ShowMessageHandler mMessageHandler;
+		private BravaVio.ShowMessageHandler mMessageHandler;
 
 				//***************************************************************
 		// Properties
@@ -96,7 +96,7 @@ namespace Main
 		public SurveyCreator(int inFolderID)
 		{
 			mFolderID = inFolderID;
-			mMessageHandler = new MiniBuilderMIS.ShowMessageHandler(OnDisplaySubProcessMessage);
+			mMessageHandler = new BravaVio.ShowMessageHandler(OnDisplaySubProcessMessage);
 		}
 
 		//***************************************************************
@@ -132,7 +132,7 @@ namespace Main
 						surveyData.ID			= newSurvey.ID;
 						surveyData.mName		= newSurvey.Name;
 						surveyData.Review		= true;
-						surveyData.ExternalSystem = (Int32)eExternalSystem.eSystemTypeDatex;
+						surveyData.ExternalSystem = (Int32)SurveyToGo.ClientInterface.eExternalSystem.SurveyOffice;
 						newSurvey.SurveyData	= surveyData;
 
 						outSurveyID = surveyData.ID;
@@ -433,7 +433,7 @@ namespace Main
 
 				OnDisplayProcessMessage("Creating UDFs...");
 
-				MiniBuilderMIS			miniBuilder = new MiniBuilderMIS(mUDFManager, mCurrStoringSurvey, mCurrSurvey, mCurrUDFs, mCurrUL);
+				BravaVio			miniBuilder = new BravaVio(mUDFManager, mCurrStoringSurvey, mCurrSurvey, mCurrUDFs, mCurrUL);
 				miniBuilder.CreateStandardUdfs(inSurveyID, out errorString);
 
 				if (errorString != string.Empty)
@@ -466,7 +466,7 @@ namespace Main
 
 			ResMgr resourceManager = new ResMgr();
 
-			MiniBuilderMIS builder = new MiniBuilderMIS(mUDFManager, mCurrStoringSurvey, mCurrSurvey, mCurrUDFs, mCurrUL, resourceManager);
+			BravaVio builder = new BravaVio(mUDFManager, mCurrStoringSurvey, mCurrSurvey, mCurrUDFs, mCurrUL, resourceManager);
             mCurrSurvey.AcceptMultimedia = true;
             mCurrSurvey.DoNotShowCollectMultiMedia = true;
 			mCurrSurvey.Review = true;
@@ -493,8 +493,8 @@ namespace Main
 
 			SetAttachment(surveyXMLHandler.Attachments);
 
-			builder.AddConstant(eSurveyConstants.SURVEY_TYPE.ToString(),surveyXMLHandler.SurveyType, eSurveyConstantType.mcConstTypeNumeric);
-			builder.AddConstant(eSurveyConstants.POS_NOT_FOUND_MESSAGE.ToString(), surveyXMLHandler.POSNotFoundMessage, eSurveyConstantType.mcConstTypeString);
+			builder.AddConstant(eSurveyConstants.SURVEY_TYPE.ToString(),surveyXMLHandler.SurveyType, eSurveyConstantType.Integer);
+			builder.AddConstant(eSurveyConstants.POS_NOT_FOUND_MESSAGE.ToString(), surveyXMLHandler.POSNotFoundMessage, eSurveyConstantType.String);
 			
 
 			if (inNewSurvey)
@@ -667,7 +667,7 @@ namespace Main
             AddQAChapter(builder, mCurrSurvey, surveyXMLHandler.RTL);
 		}
 
-		private void FillLocationChapter(Dictionary<int, int> inLocationHash, ChapterProducts[] inAllChapterProducts,  int inLocationID, Chapter ioChapter, MiniBuilderMIS builder, ResMgr resourceManager, LineInfo[] arCurChapStartQues, LineInfo[] arCurChapEndQues, ChapterProducts products, string inLocationNameForDisp, SurveyXMLHandler surveyXMLHandler, List<Question> ioQuestionSelectProduct, Dictionary<string, Question> ioHashProducts, Dictionary<string, List<Question>> ioHashAvailability)
+		private void FillLocationChapter(Dictionary<int, int> inLocationHash, ChapterProducts[] inAllChapterProducts,  int inLocationID, Chapter ioChapter, BravaVio builder, ResMgr resourceManager, LineInfo[] arCurChapStartQues, LineInfo[] arCurChapEndQues, ChapterProducts products, string inLocationNameForDisp, SurveyXMLHandler surveyXMLHandler, List<Question> ioQuestionSelectProduct, Dictionary<string, Question> ioHashProducts, Dictionary<string, List<Question>> ioHashAvailability)
 		{
 			ioChapter.DoNotClearAnswerWhenGoingBack = true;
 
@@ -712,7 +712,7 @@ namespace Main
 		}
 
 
-		private void CreatePointQuestions(MiniBuilderMIS inBuilder, SurveyXMLHandler inSurveyXMLHandler, ResMgr inResourceManager)
+		private void CreatePointQuestions(BravaVio inBuilder, SurveyXMLHandler inSurveyXMLHandler, ResMgr inResourceManager)
 		{
 			NetworkInfo networkInfo = new NetworkInfo();
 			networkInfo.Init();
@@ -727,7 +727,7 @@ namespace Main
 			mSelectPointNumberQuestion = inBuilder.AddNumericQues(inResourceManager.GetString(ResMgr.eMessage.SelectPOS), mCurrSurvey.RootChapter, inSurveyXMLHandler, 0, 2500000, networkInfo.UDFNetworkFields, null);
 			// Constants hold one-based question numbers so user-logic scripts can refer to these
 			// questions by name.
-			inBuilder.AddConstant(eSurveyConstants.POINT_NO_QUESTION.ToString(), mSelectPointNumberQuestion.mIdx + 1, eSurveyConstantType.mcConstTypeNumeric);
+			inBuilder.AddConstant(eSurveyConstants.POINT_NO_QUESTION.ToString(), mSelectPointNumberQuestion.mIdx + 1, eSurveyConstantType.Integer);
 			mCurrUL.SetQuestionActionEnd(mSelectPointNumberQuestion.mIdx, string.Format("SetSubjectLocationID((int)Answer(CurrQues), {0});", inSurveyXMLHandler.PointStoreID), true);
 
 			Question pointQues = null;
@@ -745,7 +745,7 @@ namespace Main
 					// "-1" is the initial expression value, and pd.ConstantName exposes the
 					// question's number to scripts.
 					pointQues = inBuilder.AddExpressionQues(pd.QuestionName, mCurrSurvey.RootChapter, inSurveyXMLHandler, "-1", true, networkInfo.UDFNetworkFields, null);
-					inBuilder.AddConstant(pd.ConstantName, pointQues.mIdx + 1, eSurveyConstantType.mcConstTypeNumeric);
+					inBuilder.AddConstant(pd.ConstantName, pointQues.mIdx + 1, eSurveyConstantType.Integer);
 				}
 			}
 
@@ -754,24 +754,24 @@ namespace Main
 			mPointExpressionQuestion = inBuilder.AddQuesPointExpression("Point Expression", mCurrSurvey.RootChapter,
 				inSurveyXMLHandler.PointStoreAttachmentName, inSurveyXMLHandler.PointDescriptors, 
 				eSurveyConstants.POINT_NO_QUESTION.ToString(), inSurveyXMLHandler.PointStorePKCol, eSurveyConstants.POS_NOT_FOUND_MESSAGE.ToString(), inSurveyXMLHandler.RTL);
-			inBuilder.AddConstant(eSurveyConstants.POINT_EXPRESSION_QUESTION.ToString(), mPointExpressionQuestion.mIdx + 1, eSurveyConstantType.mcConstTypeNumeric);
+			inBuilder.AddConstant(eSurveyConstants.POINT_EXPRESSION_QUESTION.ToString(), mPointExpressionQuestion.mIdx + 1, eSurveyConstantType.Integer);
 
 			mPointDetailsQuestion = inBuilder.AddQuesPointDetails(inResourceManager.GetString(ResMgr.eMessage.ThePOSIs) + "\r\r\r\r{0}", mCurrSurvey.RootChapter, eSurveyConstants.POINT_EXPRESSION_QUESTION.ToString(), inSurveyXMLHandler.PointValidationRule, inSurveyXMLHandler.RTL,inSurveyXMLHandler.POSRequiredForObservation, eSurveyConstants.POS_NOT_FOUND_MESSAGE.ToString());
-			inBuilder.AddConstant(eSurveyConstants.POINT_DISPLAY_QUESTION.ToString(), mPointDetailsQuestion.mIdx + 1, eSurveyConstantType.mcConstTypeNumeric);
+			inBuilder.AddConstant(eSurveyConstants.POINT_DISPLAY_QUESTION.ToString(), mPointDetailsQuestion.mIdx + 1, eSurveyConstantType.Integer);
 		}
 
 		private void CreateStoreAttachment(string inAttachmentName, int inStoreID)
 		{
 			try
 			{
-				Guid AttachID = DBMain.Service.GetSurveyAttachmentIDByExtRefNum((int)eSurveyAttachmentType.mcStore, inStoreID);
+				Guid AttachID = DBMain.Service.GetSurveyAttachmentIDByExtRefNum((int)eSurveyAttachmentType.LocationStore, inStoreID);
 				if (AttachID != Guid.Empty)
 				{
 					Attachment attach	= new Attachment(mCurrSurvey);
 					attach.Name			= inAttachmentName;
 					attach.AttachID		= AttachID;
 					attach.ExtRefKey	= inStoreID;
-					attach.Type			= SurveyToGo.Logic.eSurveyAttachmentType.eSurveyAttachmentTypeExtRefNum;
+					attach.Type			= SurveyToGo.Logic.eSurveyAttachmentType.LocationStore;
 					mCurrSurvey.Attachments.Add(attach);
 				}
 			}
@@ -878,7 +878,7 @@ namespace Main
 			}
 		}
 
-		private void AddAdditionalQuestionsEnd(Chapter inChapter, LineInfo[] inQuestions, Dictionary<string, Question>  inHashProducts, MiniBuilderMIS inBuilder, SurveyXMLHandler inSurveyXMLHandler)
+		private void AddAdditionalQuestionsEnd(Chapter inChapter, LineInfo[] inQuestions, Dictionary<string, Question>  inHashProducts, BravaVio inBuilder, SurveyXMLHandler inSurveyXMLHandler)
 		{
 			Question nextProductQues = null;
 			Question additionalQues  = null;
@@ -905,7 +905,7 @@ namespace Main
 			}
 		}
 
-		private void AddAdditionalQuestionsStart(Chapter inChapter, LineInfo[] inQuestions, Dictionary<string, Question> inHashProducts, MiniBuilderMIS inBuilder, SurveyXMLHandler inSurveyXMLHandler, List<Question> inListQuestions)
+		private void AddAdditionalQuestionsStart(Chapter inChapter, LineInfo[] inQuestions, Dictionary<string, Question> inHashProducts, BravaVio inBuilder, SurveyXMLHandler inSurveyXMLHandler, List<Question> inListQuestions)
 		{
 			Question nextProductQues = null;
 			Question additionalQues  = null;
@@ -928,7 +928,7 @@ namespace Main
 
 		}
 
-		private void AddAvailabilityQuestions(Chapter inChapter, AvailabilityInfo[] inAvailabilityQuestions, SurveyXMLHandler inSurveyXMLHandler, Dictionary <string, List<Question>> inHashAvailability, MiniBuilderMIS inBuilder)
+		private void AddAvailabilityQuestions(Chapter inChapter, AvailabilityInfo[] inAvailabilityQuestions, SurveyXMLHandler inSurveyXMLHandler, Dictionary <string, List<Question>> inHashAvailability, BravaVio inBuilder)
 		{
 			List<int> availQIds = new List<int>();
 						
@@ -974,7 +974,7 @@ namespace Main
 
 		}
 
-		private void AddChapterStartQuestions(LineInfo[] inStartQuestions, Chapter inChapter, int inLocation, MiniBuilderMIS inBuilder, SurveyXMLHandler inSurveyXMLHandler)
+		private void AddChapterStartQuestions(LineInfo[] inStartQuestions, Chapter inChapter, int inLocation, BravaVio inBuilder, SurveyXMLHandler inSurveyXMLHandler)
 		{
 			for (int i = 0; i < inStartQuestions.Length; i++)
 			{
@@ -986,7 +986,7 @@ namespace Main
 			}
 		}
 
-		private void AddProductQuestions(Dictionary<int, int> inLocationHash, ChapterProducts[] inAllChapterProducts, ChapterProducts inChapterProducts, Chapter inChapter, Dictionary<string, Question> inHashProducts, Dictionary<string, List<Question>> inHashAvailability, MiniBuilderMIS inBuilder, SurveyXMLHandler inSurveyXMLHandler, Question inListQuestion, string inLocationName ,int inStartOfProductAnswersInList)
+		private void AddProductQuestions(Dictionary<int, int> inLocationHash, ChapterProducts[] inAllChapterProducts, ChapterProducts inChapterProducts, Chapter inChapter, Dictionary<string, Question> inHashProducts, Dictionary<string, List<Question>> inHashAvailability, BravaVio inBuilder, SurveyXMLHandler inSurveyXMLHandler, Question inListQuestion, string inLocationName ,int inStartOfProductAnswersInList)
 		{
 			List<LineInfo> currProductsList = null;
 			// listAnswerIdx counts product keys, so each key is one answer in the product list.
@@ -1084,7 +1084,7 @@ namespace Main
 			}
 		}
 
-		private void AddChapterEndQuestions(LineInfo[] inEndQuestions, Chapter inChapter, int inLocation, MiniBuilderMIS inBuilder, SurveyXMLHandler inSurveyXMLHandler, Question inJumpEndExpressionQues)
+		private void AddChapterEndQuestions(LineInfo[] inEndQuestions, Chapter inChapter, int inLocation, BravaVio inBuilder, SurveyXMLHandler inSurveyXMLHandler, Question inJumpEndExpressionQues)
 		{
 			for (int i = 0; i < inEndQuestions.Length; i++)
 			{
@@ -1107,7 +1107,7 @@ namespace Main
 			instances.Add(thisInstance);
 			thisInstance.InstanceID		= newStoredInstance.ID;
 			// Marks the instance as active for the handheld client type.
-			thisInstance.SetActiveOn((int)eClientTypes.eClientWM,true);
+			thisInstance.SetActiveOn(eClientTypes.PDA,true);
 			instances.SaveToDataSet(ref instanceAsDS);
 
 			newStoredInstance.Data = instanceAsDS;

@@ -66,8 +66,19 @@ namespace STGServer.Services
 			using (SqliteCommand command = Command(inConnection, inSql, inNamesAndValues))
 			using (SqliteDataReader reader = command.ExecuteReader())
 			{
+				// Columns and rows as they come, without the keys that DataTable.Load would infer
+				// from the schema (a part of a composite key would refuse repeated values).
 				DataTable table = new DataTable();
-				table.Load(reader);
+				for (int i = 0; i < reader.FieldCount; i++)
+				{
+					table.Columns.Add(reader.GetName(i), reader.GetFieldType(i));
+				}
+				object[] values = new object[reader.FieldCount];
+				while (reader.Read())
+				{
+					reader.GetValues(values);
+					table.Rows.Add(values);
+				}
 				return table;
 			}
 		}
