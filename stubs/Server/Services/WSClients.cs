@@ -10,7 +10,7 @@ namespace STGServer.Services
 {
 	[WebService(Namespace = WSClients.Namespace)]
 	[WebServiceBinding(Name = "WSClientsSoap", Namespace = WSClients.Namespace)]
-	public class WSClients : WebService
+	public partial class WSClients : WebService
 	{
 		public const string Namespace = "http://STG_WebServices/";
 
