@@ -846,14 +846,14 @@ namespace SurveyToGo.ClientAPI
         public void Login(string inAppName)
         {
             SurveyToGo.WebServices.DBMain.Init(new SurveyToGo.WebServices.Services.DBMain.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.DBMain.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.Assigner.Init(new SurveyToGo.WebServices.Services.Assigner.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Assigner.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.Security.Init(new SurveyToGo.WebServices.Services.Security.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Security.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.ActiveMng.Init(new SurveyToGo.WebServices.Services.ActiveMng.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.ActiveMng.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.TaskMng.Init(new SurveyToGo.WebServices.Services.TaskMng.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.TaskMng.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.STGSubjStore.Init(new SurveyToGo.WebServices.Services.STGSubjStore.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.STGSubjStore.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.STGUsersStore.Init(new SurveyToGo.WebServices.Services.STGUsersStore.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.STGUsersStore.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.Billing.Init(new SurveyToGo.WebServices.Services.Billing.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Billing.eAuthClientType.Login, DeviceID, inAppName);
-            SurveyToGo.WebServices.Payments.Init(new SurveyToGo.WebServices.Services.Payments.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Payments.eAuthClientType.Login, DeviceID, inAppName);
+            SurveyToGo.WebServices.Assigner.Init(new SurveyToGo.WebServices.Services.Assigner.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Assigner.eAuthClientType.STGCI, DeviceID, inAppName);
+            SurveyToGo.WebServices.Security.Init(new SurveyToGo.WebServices.Services.Security.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Security.eAuthClientType.STGCI, DeviceID, inAppName);
+            SurveyToGo.WebServices.ActiveMng.Init(new SurveyToGo.WebServices.Services.ActiveMng.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.ActiveMng.eAuthClientType.STGCI, DeviceID, inAppName);
+            SurveyToGo.WebServices.TaskMng.Init(new SurveyToGo.WebServices.Services.TaskMng.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.TaskMng.eAuthClientType.STGCI, DeviceID, inAppName);
+            SurveyToGo.WebServices.STGSubjStore.Init(new SurveyToGo.WebServices.Services.STGSubjStore.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.STGSubjStore.eAuthClientType.STGCI, DeviceID, inAppName);
+            SurveyToGo.WebServices.STGUsersStore.Init(new SurveyToGo.WebServices.Services.STGUsersStore.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.STGUsersStore.eAuthClientType.STGCI, DeviceID, inAppName);
+            SurveyToGo.WebServices.Billing.Init(new SurveyToGo.WebServices.Services.Billing.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Billing.eAuthClientType.STGCI, DeviceID, inAppName);
+            SurveyToGo.WebServices.Payments.Init(new SurveyToGo.WebServices.Services.Payments.UserInfo(Organization, UserName, Password, ExtRefNum), SurveyToGo.WebServices.Services.Payments.eAuthClientType.STGCI, DeviceID, inAppName);
            
             bool res=false;
             try
@@ -1015,11 +1015,11 @@ namespace SurveyToGo.ClientAPI
             STGCI::Subjects.ISubject help = null;
             // The Anonymous and EMail stores are matched by enum name and built locally. Only
             // other stores query the server.
-            if (inInfo.SubjStoreID == SST.eSpeicalSubjStoreID.Anonymous.ToString())
+            if (inInfo.SubjStoreID == SST.eSpeicalSubjStoreID.STGAnonymous.ToString())
             {
                help=new AnonymousSubjectImpl(inInfo);
             }
-            else if(inInfo.SubjStoreID == SST.eSpeicalSubjStoreID.EMail.ToString())
+            else if(inInfo.SubjStoreID == SST.eSpeicalSubjStoreID.STGFree.ToString())
             {
                help=new EMailSubjectImpl(inInfo);
             }
@@ -1046,7 +1046,7 @@ namespace SurveyToGo.ClientAPI
             outShow = false;
             try
             {
-                help=WS.DBMain.Service.GetInfoUrl((SurveyToGo.WebServices.Services.DBMain.eInfoUrlType)inUrlType, inSubType, string.Empty, inLangCode, out outShow);
+                help=WS.DBMain.Service.GetInfoUrl((SurveyToGo.WebServices.Services.DBMain.eUrlType)inUrlType, inSubType, string.Empty, inLangCode, out outShow);
             }
             catch { }
             return help;
@@ -1169,8 +1169,8 @@ namespace SurveyToGo.ClientAPI
             sbji.Mask = SurveyToGo.WebServices.Services.DBMain.eSubjectInfoMask.RoundID;
             sbji.RoundID = inNewRoundID;
 
-            SurveyFilterImpl fsrv=(SurveyFilterImpl)CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.SurveyFilter);
-            ResultFilterImpl fres=(ResultFilterImpl)CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.ResultFilter);
+            SurveyFilterImpl fsrv=(SurveyFilterImpl)CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+            ResultFilterImpl fres=(ResultFilterImpl)CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
 
             // The filter is limited to the given subject IDs. The survey filter is left at its
             // defaults, so the change applies across the organisation.
@@ -1441,8 +1441,8 @@ namespace SurveyToGo.ClientAPI
         {
             // Anonymous and EMail subjects have no store executes, so this throws instead of
             // querying.
-            if (inStoreID == SST2.eSpeicalSubjStoreID.Anonymous.ToString() ||
-                inStoreID == SST2.eSpeicalSubjStoreID.EMail.ToString())
+            if (inStoreID == SST2.eSpeicalSubjStoreID.STGAnonymous.ToString() ||
+                inStoreID == SST2.eSpeicalSubjStoreID.STGFree.ToString())
             {
                 throw new SurveyToGo.ClientInterface.Misc.STGAPINotAvailableException();
             }
@@ -1506,25 +1506,25 @@ namespace SurveyToGo.ClientAPI
             STGCI::Base.IFilter help = null;
             switch (inFilterType)
             {
-                    case SurveyToGo.ClientInterface.Base.eFilterType.SurveyFilter:
+                    case SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey:
                         help=new SurveyFilterImpl();
                         break;
-                    case SurveyToGo.ClientInterface.Base.eFilterType.ResultFilter:
+                    case SurveyToGo.ClientInterface.Base.eFilterType.eftResults:
                         help=new ResultFilterImpl();
                         break;
-                    case SurveyToGo.ClientInterface.Base.eFilterType.LogFilter:
+                    case SurveyToGo.ClientInterface.Base.eFilterType.eftLog:
                         help=new LogFilterImpl();
                         break;
-                    case SurveyToGo.ClientInterface.Base.eFilterType.ExternalItemFilter:
+                    case SurveyToGo.ClientInterface.Base.eFilterType.eftExternalItemFilter:
                         help = new ExternalItemFilterImpl();
                         break;
-                    case SurveyToGo.ClientInterface.Base.eFilterType.TaskBatchFilter:
+                    case SurveyToGo.ClientInterface.Base.eFilterType.eftTaskBatchFilter:
                         help = new TaskBatchFilterImpl();
                         break;
-                    case SurveyToGo.ClientInterface.Base.eFilterType.TaskFilter:
+                    case SurveyToGo.ClientInterface.Base.eFilterType.eftTaskFilter:
                         help = new TaskFilterImpl();
                         break;
-                    case SurveyToGo.ClientInterface.Base.eFilterType.SurveyorSyncFilter:
+                    case SurveyToGo.ClientInterface.Base.eFilterType.eftSurveyorSync:
                         help = new SurveyorSyncFilterImpl();
                         break;
 
@@ -1637,49 +1637,49 @@ namespace SurveyToGo.ClientAPI
             Ci.Misc.IListFactory help = null;
             switch (inListFacoryType)
             {
-                case Ci.Misc.eListFactoryType.User:
+                case Ci.Misc.eListFactoryType.UserList:
                     if (mUserListFactoryImpl == null)
                     {
                         mUserListFactoryImpl = new UserListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mUserListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.Group:
+                case Ci.Misc.eListFactoryType.GroupList:
                     if (mGroupListFactoryImpl == null)
                     {
                         mGroupListFactoryImpl = new GroupListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mGroupListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.EMailSubject:
+                case Ci.Misc.eListFactoryType.EMailSubjectList:
                     if (mEMailSubjectListFactoryImpl == null)
                     {
                         mEMailSubjectListFactoryImpl = new EMailSubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mEMailSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.AnonymousSubject:
+                case Ci.Misc.eListFactoryType.AnonymousSubjectList:
                     if (mAnonymousSubjectListFactoryImpl == null)
                     {
                         mAnonymousSubjectListFactoryImpl = new AnonymousSubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mAnonymousSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.StoreSubject:
+                case Ci.Misc.eListFactoryType.StoreSubjectsList:
                     if (mStoreSubjectListFactoryImpl == null)
                     {
                         mStoreSubjectListFactoryImpl = new StoreSubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mStoreSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.Subject:
+                case Ci.Misc.eListFactoryType.SubjectsList:
                     if (mSubjectListFactoryImpl == null)
                     {
                         mSubjectListFactoryImpl = new SubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.Task:
+                case Ci.Misc.eListFactoryType.TaskList:
                     if (mTaskListFactoryImpl == null)
                     {
                         mTaskListFactoryImpl = new TaskListFactoryImpl(BaseObject.Create(this));
@@ -1939,18 +1939,18 @@ namespace SurveyToGo.ClientAPI
         #endregion
 
         /// <summary>
-        /// Completed, Declined, PartialComplete and Pending are editable. Every other status is
+        /// ObservationGood, Canceled, ObservationInProgress and PendingReview are editable. Every other status is
         /// read-only.
         /// </summary>
         public bool IsReadOnlyStatus(Ci.eSubjectStatus inStatus)
         {
             switch (inStatus)
             {
-                case CI::eSubjectStatus.Completed:
-                case CI::eSubjectStatus.Declined:
-                case CI::eSubjectStatus.PartialComplete:
+                case CI::eSubjectStatus.ObservationGood:
+                case CI::eSubjectStatus.Canceled:
+                case CI::eSubjectStatus.ObservationInProgress:
                     return false;
-                case Ci.eSubjectStatus.Pending:
+                case Ci.eSubjectStatus.PendingReview:
                     return  false;
             }
             return true;
@@ -2170,7 +2170,7 @@ namespace SurveyToGo.ClientAPI
             STGCI::Surveys.ISurvey srv = GetSurveyByID(inSurveyID);
             if (srv != null)
             {
-                STGCI::Surveys.IResultFilter frs = (STGCI::Surveys.IResultFilter)CreateFilter(Ci.Base.eFilterType.ResultFilter);
+                STGCI::Surveys.IResultFilter frs = (STGCI::Surveys.IResultFilter)CreateFilter(Ci.Base.eFilterType.eftResults);
                 frs.SubjectIDs = new int[]{inSubjectID };
                 STGCI::Results.IResultAttachments atch=srv.GetAttachments(false, false, frs);
                 // Questions that already have a Picture attachment are skipped below, so a

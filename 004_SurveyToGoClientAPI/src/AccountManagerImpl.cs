@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
-using GenLib ;
+using Lorbenix.GenericLib;
 using SurveyToGo.ClientInterface.Misc ;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Base;
@@ -10,7 +10,7 @@ using SurveyToGo.Logic;
 using SurveyToGo.WebServices.Services;
 using SurveyToGo.WebServices.Services.Billing;
 using STGWebServices = SurveyToGo.WebServices.Services.Billing;
-using eBillingAccountAction = SurveyToGo.ClientInterface.eBillingAccountAction;
+using eBillingAccountAction = SurveyToGo.ServerClientEnums.eBillingAccountAction;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -151,30 +151,30 @@ namespace SurveyToGo.ClientAPI
             bool ShouldCallService = true;
             // Initial value only satisfies definite assignment; it is used only after a case sets
             // it.
-            STGWebServices.eBillingAccountAction gInAction = STGWebServices.eBillingAccountAction.AddByLorbenix;
+            STGWebServices.eBillingAccountAction gInAction = STGWebServices.eBillingAccountAction.LorbenixAdded;
             outErrors = string.Empty;
             try
             {
                 switch (inAction)
                 {
 
-                    case eBillingAccountAction.AddByLorbenix:
-                        gInAction = STGWebServices.eBillingAccountAction.AddByLorbenix;
+                    case eBillingAccountAction.LorbenixAdded:
+                        gInAction = STGWebServices.eBillingAccountAction.LorbenixAdded;
                         break;
                     case eBillingAccountAction.Bonus:
                         gInAction = STGWebServices.eBillingAccountAction.Bonus;
                         break;
-                    case eBillingAccountAction.RecievedTransfered:
-                        gInAction = STGWebServices.eBillingAccountAction.RecievedTransfered;
+                    case eBillingAccountAction.ReceivedFromOtherOrg:
+                        gInAction = STGWebServices.eBillingAccountAction.ReceivedFromOtherOrg;
                         break;
-                    case eBillingAccountAction.RemovedByLorbenix:
-                        gInAction = STGWebServices.eBillingAccountAction.RemovedByLorbenix;
+                    case eBillingAccountAction.LorbenixRemoved:
+                        gInAction = STGWebServices.eBillingAccountAction.LorbenixRemoved;
                         break;
-                    case eBillingAccountAction.ServerTransCancled:
-                        gInAction = STGWebServices.eBillingAccountAction.ServerTransCancled;
+                    case eBillingAccountAction.TransactionCancled:
+                        gInAction = STGWebServices.eBillingAccountAction.TransactionCancled;
                         break;
-                    case eBillingAccountAction.ServerTransRecieved:
-                        gInAction = STGWebServices.eBillingAccountAction.ServerTransRecieved;
+                    case eBillingAccountAction.TransactionRecieved:
+                        gInAction = STGWebServices.eBillingAccountAction.TransactionRecieved;
                         break;
                     default:
                         ShouldCallService = false;
@@ -526,7 +526,7 @@ namespace SurveyToGo.ClientAPI
 
         public eBillingAccountAction Action
         {
-            get { return mBillingInfoWS.Action; }
+            get { return (eBillingAccountAction)mBillingInfoWS.Action; }
         }
         public string Comment
         {
@@ -598,7 +598,7 @@ namespace SurveyToGo.ClientAPI
 
         public eBillingAccountAction Action
         {
-            get { return mGroupedBillingInfoWire.Action; }
+            get { return (eBillingAccountAction)mGroupedBillingInfoWire.Action; }
         }
         public string Comment
         {

@@ -161,9 +161,9 @@ namespace SurveyToGo.ClientAPI
             {
                 switch (inFormat)
                 {
-                    case eDateTimeFormat.Date: result = d.ToShortDateString(); break;
-                    case eDateTimeFormat.Time: result = d.ToLongTimeString(); break;
-                    case eDateTimeFormat.Both: result = d.ToString(); break;
+                    case eDateTimeFormat.OnlyDate: result = d.ToShortDateString(); break;
+                    case eDateTimeFormat.OnlyTime: result = d.ToLongTimeString(); break;
+                    case eDateTimeFormat.DateAndTime: result = d.ToString(); break;
                 }
             }
 

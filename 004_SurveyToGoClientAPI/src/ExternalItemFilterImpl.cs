@@ -113,7 +113,7 @@ namespace SurveyToGo.ClientAPI
 			IFolderItemsSearchFilter sFilter = inStore.CreateItemSearchFilter();
 			if (mExternalSystem != eExternalSystem.None)
 			{
-				sFilter.ExternalSystem = mExternalSystem;
+				sFilter.ExternalSystem = (SurveyToGo.ServerClientEnums.eExternalSystems)mExternalSystem;
 			}
 			if (mFolderID != -1)
 			{
@@ -123,7 +123,7 @@ namespace SurveyToGo.ClientAPI
 			{
 				sFilter.ExternalTypes = mExternalTypes;
 			}
-			sFilter.ItemTypes = new eFolderItemType[]{eFolderItemType.ExternalItem};
+			sFilter.ItemTypes = new eFolderItemType[]{eFolderItemType.External};
 			return sFilter;
 		}
 	}

@@ -82,7 +82,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-				return mItemSInt.ExternalSystem;
+				return (eExternalSystem)mItemSInt.ExternalSystem;
 			}
 		}
 

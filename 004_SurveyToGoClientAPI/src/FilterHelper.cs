@@ -18,11 +18,11 @@ namespace SurveyToGo.ClientAPI
 			{
 				if (!inValue)  // false, filter on invalid
 				{
-					return (inFilter == eFilter.Invalid );
+					return (inFilter == eFilter.No );
 				}
 				else  // is valid
 				{
-					return (inFilter == eFilter.Valid );
+					return (inFilter == eFilter.Yes );
 				}
 			}
 			

@@ -212,7 +212,7 @@ namespace SurveyToGo.ClientAPI
         {
             ExternalItemImpl locNewItem = null;
             ISurveyStoreItem locNewItemStrore = mFolderSInt.AddItem (inID, eFolderItemType.External,
-                inSystem, inExternalType);
+                (eExternalSystems)inSystem, inExternalType);
 
             if (locNewItemStrore != null)
             {
@@ -247,7 +247,7 @@ namespace SurveyToGo.ClientAPI
             {
                 locUserList = ((IUserListFactory)Provider.CreateListFactory(eListFactoryType.UserList)).CreateEmptyList();
                 locUserList.Add(Provider.LocalUser);
-                newSurveyImpl.GetDefaultInstance().GetInstanceAssignments().AssignSurveyorsAndGroups(locUserList, null, eAssignmentMode.All);
+                newSurveyImpl.GetDefaultInstance().GetInstanceAssignments().AssignSurveyorsAndGroups(locUserList, null, ClientInterface.eAssignmentMode.All);
             }
             catch { }
 
@@ -263,7 +263,7 @@ namespace SurveyToGo.ClientAPI
             newInstanceLog.SurveyID = inSurveyLog.ID;
             newInstanceLog.TimeCreated = System.DateTime.Now;
             newInstanceLog.Active = true;
-            newInstanceLog.SetActiveOn(eClientTypes.All, true);
+            newInstanceLog.SetActiveOn(Logic.eClientTypes.All, true);
 
             SaveInstance(instanceStore, newInstanceLog);
         }

@@ -3,6 +3,7 @@ using System;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Misc;
 using SurveyToGo.Logic;
+using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -251,9 +252,8 @@ namespace SurveyToGo.ClientAPI
 			SrvAttachmentDataImpl dataImpl = null;
 			int inDataLength = (inData != null ? inData.Length : -1);
 			// Data under 350 KB (358,400 bytes) goes up in one call; so does null data, since its
-			// length counts as -1. Mask and Map_Layer attachments always go up in one call,
-			// whatever their size.
-			if (inDataLength < 1024 * 350 || Type == eSurveyAttachmentType.Mask || Type == eSurveyAttachmentType.Map_Layer)
+			// length counts as -1.
+			if (inDataLength < 1024 * 350)
 			{
 				WebServices.Services.DBMain.SurveyAttachmentDataHeaderWire dataHeader = Provider.DBMainService.SetSurveyAttachment(mSrvAttachmentHeaderLog.AttachID, (int)inPlatform, inData);
 				if (dataHeader != null)

@@ -43,27 +43,27 @@ namespace SurveyToGo.ClientAPI
 
 		public DataTable GetExecuteData()
 		{
-			return GetExecuteData(false,DateTime.MinValue,STG.ClientInterface.eExecuteSubjectType.None,null,null);
+			return GetExecuteData(false,DateTime.MinValue,STG.ServerClientEnums.eExecuteSubjectType.All,null,null);
 		}
 
         public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd)
         {
-            return GetExecuteData(inIncludeHistory, inHistoryEnd, STG.ClientInterface.eExecuteSubjectType.None, null, null);
+            return GetExecuteData(inIncludeHistory, inHistoryEnd, STG.ServerClientEnums.eExecuteSubjectType.All, null, null);
         }
 
-        public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd, STG.ClientInterface.eExecuteSubjectType inType, STG.ClientInterface.Subjects.IStoreSubject inSubject, STG.ClientInterface.Security.IUser inUser)
+        public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd, STG.ServerClientEnums.eExecuteSubjectType inType, STG.ClientInterface.Subjects.IStoreSubject inSubject, STG.ClientInterface.Security.IUser inUser)
         {
             return GetExecuteData(inIncludeHistory, inHistoryEnd, inType,
                 (inSubject != null) ? inSubject.SubjectStore : (STG.ClientInterface.Subjects.ISubjectStore)null,
                 (inSubject != null) ? inSubject.UserUnique : string.Empty,
                 inUser);
         }
-        public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd, STG.ClientInterface.eExecuteSubjectType inType, STG.ClientInterface.Subjects.ISubjectStore inStore, string inUserUnique, STG.ClientInterface.Security.IUser inUser)
+        public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd, STG.ServerClientEnums.eExecuteSubjectType inType, STG.ClientInterface.Subjects.ISubjectStore inStore, string inUserUnique, STG.ClientInterface.Security.IUser inUser)
         {
             return GetExecuteData(inIncludeHistory, inHistoryEnd, inType, inStore, inUserUnique, inUser, false);
         }
 
-		public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd, STG.ClientInterface.eExecuteSubjectType inType, STG.ClientInterface.Subjects.ISubjectStore inStore, string inUserUnique, STG.ClientInterface.Security.IUser inUser, bool inInludeAnonymous)
+		public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd, STG.ServerClientEnums.eExecuteSubjectType inType, STG.ClientInterface.Subjects.ISubjectStore inStore, string inUserUnique, STG.ClientInterface.Security.IUser inUser, bool inInludeAnonymous)
 		{
 			// "*" stands for any value in each filter the service receives. The store filter uses
 			// the provider instance ID, and the sub-store filter uses the store's own ID.
@@ -106,15 +106,15 @@ namespace SurveyToGo.ClientAPI
 
 		public bool ResetSubjectAssignments(bool inSaveToHistory)
 		{
-			return ResetSubjectAssignments(null, inSaveToHistory, STG.ClientInterface.eExecuteSubjectType.None, null, null);
+			return ResetSubjectAssignments(null, inSaveToHistory, STG.ServerClientEnums.eExecuteSubjectType.All, null, null);
 		}
 
 		public bool ResetSubjectAssignments(string[] inTickets, bool inSaveToHistory)
 		{
-			return ResetSubjectAssignments(inTickets, inSaveToHistory, STG.ClientInterface.eExecuteSubjectType.None, null, null);
+			return ResetSubjectAssignments(inTickets, inSaveToHistory, STG.ServerClientEnums.eExecuteSubjectType.All, null, null);
 		}
 
-		public bool ResetSubjectAssignments(string[] inTickets, bool inSaveToHistory, STG.ClientInterface.eExecuteSubjectType inType, STG.ClientInterface.Subjects.ISubjectStore inStore, STG.ClientInterface.Security.IUser inUser)
+		public bool ResetSubjectAssignments(string[] inTickets, bool inSaveToHistory, STG.ServerClientEnums.eExecuteSubjectType inType, STG.ClientInterface.Subjects.ISubjectStore inStore, STG.ClientInterface.Security.IUser inUser)
 		{
 			string storeID = (inStore != null)? inStore.StoreProviderInstance.ID.ToString() : "*";
 			string subStoreID = (inStore != null)? inStore.ID : "*";
@@ -205,7 +205,7 @@ namespace SurveyToGo.ClientAPI
                     {
                         // The trailing 0 is passed unchanged to the service. The result is cached
                         // until Refresh.
-                        WebServices.Services.Assigner.ExecuteInfo[] records = Provider.AssignerService.GetInstanceFreeSubjects(mInstanceImpl.ID, SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.EMailStore.ToString(), 0);
+                        WebServices.Services.Assigner.ExecuteInfo[] records = Provider.AssignerService.GetInstanceFreeSubjects(mInstanceImpl.ID, SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGFree.ToString(), 0);
                         mEMailSubjectsImpl = new EMailSubjectsImpl(records);
                     }
 
@@ -224,7 +224,7 @@ namespace SurveyToGo.ClientAPI
 			{
                 if (mAnonymousSubjectsImpl == null)
 				{
-                    WebServices.Services.Assigner.ExecuteInfo[] records = Provider.AssignerService.GetInstanceFreeSubjects(mInstanceImpl.ID, SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString(), 0);
+                    WebServices.Services.Assigner.ExecuteInfo[] records = Provider.AssignerService.GetInstanceFreeSubjects(mInstanceImpl.ID, SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(), 0);
 					mAnonymousSubjectsImpl = new AnonymousSubjectsImpl(records);
 				}
 				
@@ -284,7 +284,7 @@ namespace SurveyToGo.ClientAPI
                     {
                         records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Test, inShouldUpdateMode, (byte)inNewMode));
                         records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Production, inShouldUpdateMode, (byte)inNewMode));
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Full, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.All, inShouldUpdateMode, (byte)inNewMode));
                     }
                     else
                     {
@@ -302,7 +302,7 @@ namespace SurveyToGo.ClientAPI
                     {
                         records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Test, inShouldUpdateMode, (byte)inNewMode));
                         records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Production, inShouldUpdateMode, (byte)inNewMode));
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Full, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.All, inShouldUpdateMode, (byte)inNewMode));
                     }
                     else
                     {
@@ -576,7 +576,7 @@ namespace SurveyToGo.ClientAPI
                 // Only assigned records on the anonymous sub-store count as surveyor or group
                 // assignments; subject-level records from UpdateSurveyorSubject carry real store
                 // IDs and are skipped here.
-                if (rec.IsAssigned && rec.SubSubjStoreID == SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString())
+                if (rec.IsAssigned && rec.SubSubjStoreID == SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString())
 				{
 					if (rec.IsUser)
 					{
@@ -584,12 +584,12 @@ namespace SurveyToGo.ClientAPI
 
                         // A Full-mode record lands in the production list and also in the test
                         // list below, so Full counts for both modes.
-                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Production || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Full)
+                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Production || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.All)
                         {
                             prodUsers.Add(new UserImpl(this, rec.GroupName, rec.GroupID, rec.OrgID));
                         }
 
-                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Test || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Full)
+                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Test || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.All)
                         {
                             testUsers.Add(new UserImpl(this, rec.GroupName, rec.GroupID, rec.OrgID));
                         }
@@ -610,12 +610,12 @@ namespace SurveyToGo.ClientAPI
 					{
 						allGroups.Add(new GroupImpl(this, rec.GroupName,rec.GroupID,rec.OrgID));
 
-                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Production || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Full)
+                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Production || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.All)
                         {
                             prodGroups.Add(new GroupImpl(this, rec.GroupName, rec.GroupID, rec.OrgID));
                         }
 
-                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Test || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Full)
+                        if (rec.Mode == (int)STG.ClientInterface.eAssignmentMode.Test || rec.Mode == (int)STG.ClientInterface.eAssignmentMode.All)
                         {
                             testGroups.Add(new GroupImpl(this, rec.GroupName, rec.GroupID, rec.OrgID));
                         }
@@ -662,8 +662,8 @@ namespace SurveyToGo.ClientAPI
                 IsUser = true,
                 Quata = -1,
                 OrgID = inUser.OrgID,
-                SubSubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString(),
-                SubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString(),
+                SubSubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(),
+                SubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(),
                 Mode = inMode,
                 UpdateMode = inUpdateMode,
                 NewMode = inNewMode
@@ -682,8 +682,8 @@ namespace SurveyToGo.ClientAPI
                 IsUser = false,
                 Quata = -1,
                 OrgID = inGroup.OrgID,
-                SubSubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString(),
-                SubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString(),
+                SubSubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(),
+                SubjStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(),
                 Mode = inMode,
                 UpdateMode = inUpdateMode,
                 NewMode = inNewMode
@@ -694,8 +694,8 @@ namespace SurveyToGo.ClientAPI
         {
             return new WebServices.Services.Assigner.AssignedSubject()
             {
-                StoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.EMailStore.ToString(),
-				SubStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.EMailStore.ToString(),
+                StoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGFree.ToString(),
+				SubStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGFree.ToString(),
                 UserName = inSubject.Name,
                 UserUnique = inSubject.EMail
             };
@@ -705,8 +705,8 @@ namespace SurveyToGo.ClientAPI
 		{
             return new WebServices.Services.Assigner.AssignedSubject()
             {
-                StoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString(),
-				SubStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.AnonymousStore.ToString(),
+                StoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(),
+				SubStoreID = SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(),
                 UserName = inSubject.Name,
                 UserUnique = inSubject.MailingList,
                 Completed = 4
@@ -742,7 +742,7 @@ namespace SurveyToGo.ClientAPI
 				case STG.ClientInterface.Subjects.eSubjectType.Anonymous:
 					result = PrepareRecord((STG.ClientInterface.Subjects.IAnonymousSubject)inSubject);
 					break;
-				case STG.ClientInterface.Subjects.eSubjectType.EMail:
+				case STG.ClientInterface.Subjects.eSubjectType.Email:
 					result = PrepareRecord((STG.ClientInterface.Subjects.IEMailSubject)inSubject);
 					break;
 				case STG.ClientInterface.Subjects.eSubjectType.Store:
@@ -763,7 +763,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			// UpdateMode is true only when a new mode is given. Full is passed otherwise but is
 			// then not applied, because UpdateMode is false.
-			InnerDoSurveyorsAndGroups(inUserList, inGroupList, false, inMode, (inNewMode!=null) && (inNewMode != null), (inNewMode != null && inNewMode != null)? inNewMode.Value : STG.ClientInterface.eAssignmentMode.Full);
+			InnerDoSurveyorsAndGroups(inUserList, inGroupList, false, inMode, (inNewMode!=null) && (inNewMode != null), (inNewMode != null && inNewMode != null)? inNewMode.Value : STG.ClientInterface.eAssignmentMode.All);
 		}
 
 		public bool AssignSurveyorSubject(STG.ClientInterface.Security.IUser inUser, STG.ClientInterface.Subjects.IStoreSubject inSubject, STG.ClientInterface.eAssignmentMode inMode)

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using SurveyToGo.ClientInterface.Instances;
 using SurveyToGo.Logic;
-using SurveyToGo.ClientInterface.Errors;
 using SurveyToGo.Storing;
 using System.Collections;
 using System.Data;

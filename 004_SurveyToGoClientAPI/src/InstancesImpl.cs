@@ -330,7 +330,7 @@ namespace SurveyToGo.ClientAPI
 		private SurveyToGo.WebServices.Services.DBMain.eClientTypes GetWSClientType( eDeploymentPlatforms inPlatform )
 		{
 			// Platforms not listed below map to InvT.
-			SurveyToGo.WebServices.Services.DBMain.eClientTypes result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.InvT;
+			SurveyToGo.WebServices.Services.DBMain.eClientTypes result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.None;
 			switch(inPlatform)
 			{
 				case eDeploymentPlatforms.Web:
@@ -338,19 +338,19 @@ namespace SurveyToGo.ClientAPI
 					break;
 
 				case eDeploymentPlatforms.Pocket:
-					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.Pocket;
+					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.PDA;
 					break;
 
 				case eDeploymentPlatforms.Standalone:
-					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.Standalone;
+					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.PC;
 					break;
 
 				case eDeploymentPlatforms.Windows:
-					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.Windows;
+					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.AllWindows;
 					break;
 
 				case eDeploymentPlatforms.Any:
-					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.Any;
+					result = SurveyToGo.WebServices.Services.DBMain.eClientTypes.All;
 					break;
 			}
 			return result;
@@ -745,7 +745,7 @@ namespace SurveyToGo.ClientAPI
 
 		public eWebPositionFormat PositionFormat
 		{
-			get	{ return mWebPropLog.PositionFormat; }
+			get	{ return (eWebPositionFormat)mWebPropLog.PositionFormat; }
 		}
 
 		public string CreateLink(ISubject inSubject)

@@ -53,7 +53,7 @@ namespace SurveyToGo.ClientAPI
         public DataTable GetCALUsageFilter(SurveyToGo.ClientInterface.eLicenseClientType inAuthClientType)
         {
             DataTable retVal = null;
-            DataSet dsCALData = Provider.DBMain.NoStatService.GetCALUsageFilter(inAuthClientType);
+            DataSet dsCALData = Provider.DBMain.NoStatService.GetCALUsageFilter((SurveyToGo.WebServices.Services.DBMain.eAuthClientType)inAuthClientType);
 
             if (dsCALData != null)
             {
@@ -87,7 +87,7 @@ namespace SurveyToGo.ClientAPI
 
             // On false the auth header decides the exception, checked in the same order as the CAL
             // usage calls.
-            if (Provider.DBMain.NoStatService.RemoveExcluded(inUnique, inType))
+            if (Provider.DBMain.NoStatService.RemoveExcluded(inUnique, (SurveyToGo.WebServices.Services.DBMain.eAuthClientType)inType))
             {
                 retVal = true;
             }
@@ -113,7 +113,7 @@ namespace SurveyToGo.ClientAPI
         {
             bool retVal = false;
 
-            if (Provider.DBMain.NoStatService.AddExcluded(inUnique, inType))
+            if (Provider.DBMain.NoStatService.AddExcluded(inUnique, (SurveyToGo.WebServices.Services.DBMain.eAuthClientType)inType))
             {
                 retVal = true;
             }
@@ -222,11 +222,11 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                return mClientCALWS.CALType;
+                return (SurveyToGo.ClientInterface.eLicenseClientType)mClientCALWS.CALType;
             }
             set
             {
-                mClientCALWS.CALType = value;
+                mClientCALWS.CALType = (SurveyToGo.WebServices.Services.DBMain.eAuthClientType)value;
             }
         }
 

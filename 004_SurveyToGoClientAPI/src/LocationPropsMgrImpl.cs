@@ -2,8 +2,6 @@ using System;
 using System.Data;
 
 using SurveyToGo.ClientInterface;
-using SurveyToGo.ClientInterface.Database;
-using SurveyToGo.Exceptions;
 using SurveyToGo.WebServices.Services;
 using SurveyToGo.WebServices.Services.DBMain;
 

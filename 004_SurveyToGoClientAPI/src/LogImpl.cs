@@ -1,10 +1,9 @@
 using System;
 using System.Data ;
-using GenLib ;
+using Lorbenix.GenericLib;
 using SurveyToGo.ClientInterface.Misc ;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.Logic;
-using SurveyToGo.DBProvider;
 
 namespace SurveyToGo.ClientAPI
 {

@@ -1,6 +1,7 @@
 using System;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.WebServices.Services.DBMain;
+using eSendMethod = SurveyToGo.ClientInterface.eSendMethod;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -151,7 +152,7 @@ namespace SurveyToGo.ClientAPI
 			mBody = inData.Body;
 			mSent = inData.Sent;
 			mError = inData.Error;
-			mSendMethod = inData.SendMethod;
+			mSendMethod = (eSendMethod)inData.SendMethod;
 			mSmsCount = inData.SmsCount;
 			mErrorMessage = inData.ErrorMessage;
 		}

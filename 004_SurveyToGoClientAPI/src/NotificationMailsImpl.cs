@@ -305,7 +305,7 @@ namespace SurveyToGo.ClientAPI
         }
         public SurveyToGo.ClientInterface.Instances.eNotificationMailType Type
         {
-            get { return mInfoLog.Type; }
+            get { return (SurveyToGo.ClientInterface.Instances.eNotificationMailType)mInfoLog.Type; }
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace SurveyToGo.ClientAPI
 
             try
             {
-                AssignedSubject lRecord = Instances.InstanceAssignmentImpl.PrepareRecord(inSubject);
+                AssignedSubject lRecord = InstanceAssignmentImpl.PrepareRecord(inSubject);
 
                 lRetVal = Provider.AssignerService.NotifyAssignedSubjects(this.ID, lWithSurveyResult, lWithQuotaResults, lAllSubjects, new AssignedSubject[] { lRecord }, 0, -1);
             }
@@ -351,7 +351,7 @@ namespace SurveyToGo.ClientAPI
 
                 foreach (SurveyToGo.ClientInterface.Subjects.ISubject lSubject in inSubjectList.GetSubjects())
                 {
-                    lRecords.Add(Instances.InstanceAssignmentImpl.PrepareRecord(lSubject));
+                    lRecords.Add(InstanceAssignmentImpl.PrepareRecord(lSubject));
                 }
                 AssignedSubject[] lAssignedSubs = (AssignedSubject[])lRecords.ToArray(typeof(AssignedSubject));
 

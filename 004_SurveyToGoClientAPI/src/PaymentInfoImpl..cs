@@ -59,8 +59,8 @@ namespace SurveyToGo.ClientAPI
         }
         public ePaymentInfoBonusType BonusType
         {
-            get { return this.mPaymentInfoWS.BonusType; }
-            set { this.mPaymentInfoWS.BonusType = value; }
+            get { return (ePaymentInfoBonusType)this.mPaymentInfoWS.BonusType; }
+            set { this.mPaymentInfoWS.BonusType = (eBonusType)value; }
         }
         public decimal BonusValue
         {

@@ -4,6 +4,7 @@ using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Base;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Results;
+using IAnswer = SurveyToGo.ClientInterface.Surveys.IAnswer;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -119,7 +120,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-                return (this.mQuestionLog.DateTimeFormat == eDateTimeFormat.DateOnly);
+                return (this.mQuestionLog.DateTimeFormat == eDateTimeFormat.OnlyDate);
 			}
 		}
 
@@ -127,7 +128,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-                return (this.mQuestionLog.DateTimeFormat == eDateTimeFormat.TimeOnly);
+                return (this.mQuestionLog.DateTimeFormat == eDateTimeFormat.OnlyTime);
 			}
 		}
 
@@ -191,54 +192,36 @@ namespace SurveyToGo.ClientAPI
 				eResponseType res = eResponseType.Unknown;
                 switch (this.mQuestionLog.QuestionType)
                 {
-                    case SurveyToGo.Logic.eQuestionType.Barcode:
-                        res = eResponseType.Barcode;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.DateTime:
+                    case SurveyToGo.Logic.eQuestionType.eqtDateTime:
                         res = eResponseType.DateTime;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Phone:
-                        res = eResponseType.Phone;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.SingleAnswer:
+                    case SurveyToGo.Logic.eQuestionType.eqtAmerican:
                         // A single-answer question reports SingleAnswerAndTopics only when it
                         // actually has topics (see HasTopics).
                         res = this.HasTopics ? eResponseType.SingleAnswerAndTopics : eResponseType.SingleAnswer;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.MultiAnswer:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultiSelect:
                         res = eResponseType.MultiAnswer;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.MultiAnswerWithinCategories:
+                    case SurveyToGo.Logic.eQuestionType.eqtMassiveMultiSelect:
                         res = eResponseType.MultiAnswer;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Open:
+                    case SurveyToGo.Logic.eQuestionType.eqtFreeText:
                         res = eResponseType.Open;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Image:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultimedia:
                         res = eResponseType.Image;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Location:
-                        res = eResponseType.Location;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.RecordLocations:
-                        res = eResponseType.Unknown;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.Numeric:
+                    case SurveyToGo.Logic.eQuestionType.eqtNumeric:
                         res = eResponseType.Numeric;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Video:
-                        res = eResponseType.Image;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.Audio:
-                        res = eResponseType.Image;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.Stopper:
+                    case SurveyToGo.Logic.eQuestionType.eqtStopper:
                         res = eResponseType.SingleAnswer;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.ThruQuestion:
+                    case SurveyToGo.Logic.eQuestionType.eqtMatrix:
                         res = eResponseType.SingleAnswerAndTopics;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Section:
+                    case SurveyToGo.Logic.eQuestionType.eqtNoQuestion:
                         res = eResponseType.Section;
                         break;
                 }
@@ -256,56 +239,35 @@ namespace SurveyToGo.ClientAPI
                 SurveyToGo.ClientInterface.eQuestionType res = SurveyToGo.ClientInterface.eQuestionType.SingleAnswer;
                 switch (this.mQuestionLog.QuestionType)
                 {
-                    case SurveyToGo.Logic.eQuestionType.Barcode:
-                        res = SurveyToGo.ClientInterface.eQuestionType.Barcode;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.DateTime:
+                    case SurveyToGo.Logic.eQuestionType.eqtDateTime:
                         res = SurveyToGo.ClientInterface.eQuestionType.DateTime;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Phone:
-                        res = SurveyToGo.ClientInterface.eQuestionType.Phone;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.SingleAnswer:
+                    case SurveyToGo.Logic.eQuestionType.eqtAmerican:
                         res = SurveyToGo.ClientInterface.eQuestionType.SingleAnswer;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.MultiAnswer:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultiSelect:
                         res = SurveyToGo.ClientInterface.eQuestionType.MultiAnswer;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.MultiAnswerWithinCategories:
+                    case SurveyToGo.Logic.eQuestionType.eqtMassiveMultiSelect:
                         res = SurveyToGo.ClientInterface.eQuestionType.MultiAnswerWithinCategories;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Image:
+                    case SurveyToGo.Logic.eQuestionType.eqtMultimedia:
                         res = SurveyToGo.ClientInterface.eQuestionType.Image;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Location:
-                        res = SurveyToGo.ClientInterface.eQuestionType.Location;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.RecordLocations:
-                        res = SurveyToGo.ClientInterface.eQuestionType.RecordLocations;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.Numeric:
+                    case SurveyToGo.Logic.eQuestionType.eqtNumeric:
                         res = SurveyToGo.ClientInterface.eQuestionType.Numeric;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Video:
-                        res = SurveyToGo.ClientInterface.eQuestionType.Video;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.Audio:
-                        res = SurveyToGo.ClientInterface.eQuestionType.Audio;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.Stopper:
+                    case SurveyToGo.Logic.eQuestionType.eqtStopper:
                         res = SurveyToGo.ClientInterface.eQuestionType.Stopper;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Open:
+                    case SurveyToGo.Logic.eQuestionType.eqtFreeText:
                         res = SurveyToGo.ClientInterface.eQuestionType.Open;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.ThruQuestion:
+                    case SurveyToGo.Logic.eQuestionType.eqtMatrix:
                         res = SurveyToGo.ClientInterface.eQuestionType.ThruQuestion;
                         break;
-                    case SurveyToGo.Logic.eQuestionType.Section:
+                    case SurveyToGo.Logic.eQuestionType.eqtNoQuestion:
                         res = SurveyToGo.ClientInterface.eQuestionType.Section;
-                        break;
-                    case SurveyToGo.Logic.eQuestionType.Email:
-                        res = SurveyToGo.ClientInterface.eQuestionType.Email;
                         break;
                 }
                 return res;
@@ -390,7 +352,7 @@ namespace SurveyToGo.ClientAPI
 
 		public string GetQuestionText(eSTGTextType inType, int inIterationID)
 		{
-			return Question.GetQuestionText(inType, this.QuestionLog, inIterationID);
+			return Question.GetQuestionText((eTextType)inType, this.QuestionLog, inIterationID);
 		}
 
 		public string ReviewText
@@ -936,7 +898,7 @@ namespace SurveyToGo.ClientAPI
 				if ((this.QuestionLog.ReportFlags & 128) == 0)
 				{
 					if (this.QuestionLog.IsTextQuestion || 
-						(this.QuestionLog.QuestionType != SurveyToGo.Logic.eQuestionType.MultiAnswer && 
+						(this.QuestionLog.QuestionType != SurveyToGo.Logic.eQuestionType.eqtMultiSelect && 
 						  this.QuestionLog.IsAnswersQuestion && 
 						  this.QuestionLog.HasOtherSpecify))
 					{

@@ -7,6 +7,8 @@ using SurveyToGo.ClientInterface.Misc;
 using SurveyToGo.WebServices.Services.DBMain;
 using System.Drawing;
 using SurveyToGo.Logic;
+using IAnswer = SurveyToGo.ClientInterface.Surveys.IAnswer;
+using eQuestionType = SurveyToGo.ClientInterface.eQuestionType;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -114,7 +116,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 bool retVal = true;
-                if (Question.QuestionType != eQuestionType.Label)
+                if (Question.QuestionType != eQuestionType.Section)
                 {
                     retVal = !mSubjectAnswerLog.IsNullAnswer && !mSubjectAnswerLog.IsEmpty();
                 }
@@ -166,7 +168,7 @@ namespace SurveyToGo.ClientAPI
             {
                 // Each typed accessor is valid only for its own response type. Any other type
                 // throws InvalidOperationException and leaves the log untouched.
-                if (Question.ResponseType == eResponseType.SingleChoice)
+                if (Question.ResponseType == eResponseType.SingleAnswer)
                 {
                     IAnswer retVal = null;
                     if (HasAnswerData)
@@ -190,7 +192,7 @@ namespace SurveyToGo.ClientAPI
             }
             set
             {
-                if (Question.ResponseType == eResponseType.SingleChoice)
+                if (Question.ResponseType == eResponseType.SingleAnswer)
                 {
                     SetDirty();
                     if (null == value)
@@ -236,13 +238,13 @@ namespace SurveyToGo.ClientAPI
                 //no score if not Answered or not scored 
                 if (Answered && !DoNotScore)
                 {
-                    if ((-1 == inTopicIdx) && (this.Question.ResponseType == eResponseType.SingleChoice) && (null != this.Response))
+                    if ((-1 == inTopicIdx) && (this.Question.ResponseType == eResponseType.SingleAnswer) && (null != this.Response))
                     {
                         retVal = (double)this.Response.ScoreValue;
                         outBonusType = new eAnswerScoreBonus[] { this.Response.BonusType };
                         outBonusValue = new double[] { (double)this.Response.BonusValue };
                     }
-                    else if ((-1 == inTopicIdx) && (this.Question.ResponseType == eResponseType.MultiSelectionChoice) && (null != this.MultiAnswer))
+                    else if ((-1 == inTopicIdx) && (this.Question.ResponseType == eResponseType.MultiAnswer) && (null != this.MultiAnswer))
                     {
                         List<eAnswerScoreBonus> eList = new List<eAnswerScoreBonus>();
                         List<double> dList = new List<double>();
@@ -272,7 +274,7 @@ namespace SurveyToGo.ClientAPI
                         outBonusType = eList.ToArray();
                         outBonusValue = dList.ToArray();
                     }
-                    else if ((-1 == inTopicIdx) && (this.Question.ResponseType == eResponseType.BinaryGrid) && (null != this.MultiResponse))
+                    else if ((-1 == inTopicIdx) && (this.Question.ResponseType == eResponseType.SingleAnswerAndTopics) && (null != this.MultiResponse))
                     {
                         List<eAnswerScoreBonus> eList = new List<eAnswerScoreBonus>();
                         List<double> dList = new List<double>();
@@ -309,7 +311,7 @@ namespace SurveyToGo.ClientAPI
                             retVal /= (double)numIterations;
                         }
                     }
-                    else if ((inTopicIdx >= 0) && (this.Question.ResponseType == eResponseType.BinaryGrid) && (null != this.MultiResponse))
+                    else if ((inTopicIdx >= 0) && (this.Question.ResponseType == eResponseType.SingleAnswerAndTopics) && (null != this.MultiResponse))
                     {
                         IAnswer[] ans = this.MultiResponse;
                         if ((ans.Length > inTopicIdx) && ans[inTopicIdx] != null)
@@ -436,7 +438,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (Question.ResponseType == eResponseType.TrueFalse)
+                if (Question.ResponseType == eResponseType.YesNo)
                 {
                     throw new STGAPINotImplException();
                 }
@@ -451,7 +453,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (Question.ResponseType == eResponseType.Text)
+                if (Question.ResponseType == eResponseType.Open)
                 {
                     string retVal = null;
                     if (HasAnswerData)
@@ -464,7 +466,7 @@ namespace SurveyToGo.ClientAPI
             }
             set
             {
-                if (Question.ResponseType == eResponseType.Text)
+                if (Question.ResponseType == eResponseType.Open)
                 {
                     SetDirty();
                     if (null != value)
@@ -547,7 +549,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (Question.ResponseType == eResponseType.Integer)
+                if (Question.ResponseType == eResponseType.Numeric)
                 {
                     int retVal = -1;
                     if (HasAnswerData)
@@ -567,7 +569,7 @@ namespace SurveyToGo.ClientAPI
             }
             set
             {
-                if (Question.ResponseType == eResponseType.Integer)
+                if (Question.ResponseType == eResponseType.Numeric)
                 {
                     SetDirty();
                     mSubjectAnswerLog.IsNullAnswer = false;
@@ -676,7 +678,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (Question.ResponseType == eResponseType.MultiSelectionChoice)
+                if (Question.ResponseType == eResponseType.MultiAnswer)
                 {
                     System.Collections.ArrayList retVal = new System.Collections.ArrayList();
                     IAnswer[] retAns = null;
@@ -707,7 +709,7 @@ namespace SurveyToGo.ClientAPI
             }
             set
             {
-                if (Question.ResponseType == eResponseType.MultiSelectionChoice)
+                if (Question.ResponseType == eResponseType.MultiAnswer)
                 {
                     SetDirty();
                     if (null != value)
@@ -752,7 +754,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (Question.ResponseType == eResponseType.BinaryGrid)
+                if (Question.ResponseType == eResponseType.SingleAnswerAndTopics)
                 {
                     IAnswer[] retVal = new IAnswer[Question.Topics.Count];
                     if (HasAnswerData)
@@ -785,7 +787,7 @@ namespace SurveyToGo.ClientAPI
             }
             set
             {
-                if (Question.ResponseType == eResponseType.BinaryGrid)
+                if (Question.ResponseType == eResponseType.SingleAnswerAndTopics)
                 {
                     SetDirty();
                     if (null != value)
@@ -1147,16 +1149,16 @@ namespace SurveyToGo.ClientAPI
         #region GetAnswerAsText
         public string GetAnswerAsReviewText()
         {
-            return GetAnswerAsTextBase(SurveyToGo.Logic.eTextType.Review, true);
+            return GetAnswerAsTextBase(SurveyToGo.Logic.eTextType.ReviewText, true);
         }
         public string GetAnswerAsReportText()
         {
-            return GetAnswerAsTextBase(SurveyToGo.Logic.eTextType.Report, false);
+            return GetAnswerAsTextBase(SurveyToGo.Logic.eTextType.ReportText, false);
         }
 
         public string GetAnswerAsText()
         {
-            return GetAnswerAsTextBase(SurveyToGo.Logic.eTextType.Db, false);
+            return GetAnswerAsTextBase(SurveyToGo.Logic.eTextType.Text, false);
         }
         /// <summary>
         /// If the text conversion throws, non-label questions get "Error Fetching Answer" and
@@ -1164,7 +1166,7 @@ namespace SurveyToGo.ClientAPI
         /// </summary>
         private string GetAnswerAsTextBase(SurveyToGo.Logic.eTextType inType, bool inIncludeOtherSpecText)
         {
-            string retVal = (this.QuestionImpl.QuestionType != eQuestionType.Label) ? "Error Fetching Answer" : string.Empty;
+            string retVal = (this.QuestionImpl.QuestionType != eQuestionType.Section) ? "Error Fetching Answer" : string.Empty;
             try
             {
                 SurveyToGo.Logic.ShortSubjectAnswer[] answers = this.QuestionImpl.QuestionLog.GetShortSubjectAnswers(false, inType, mSubjectAnswerLog, false, inIncludeOtherSpecText, false);
@@ -1191,7 +1193,7 @@ namespace SurveyToGo.ClientAPI
         /// </summary>
         public void InitChoices(int inNumOfChoices)
         {
-            if (Question.ResponseType == eResponseType.MultiSelectionChoice || Question.ResponseType == eResponseType.BinaryGrid)
+            if (Question.ResponseType == eResponseType.MultiAnswer || Question.ResponseType == eResponseType.SingleAnswerAndTopics)
             {
                 mSubjectAnswerLog.Reset();
                 mSubjectAnswerLog.InitChoicesIds(inNumOfChoices, GetTopicsOrder());
@@ -1202,15 +1204,12 @@ namespace SurveyToGo.ClientAPI
                 int UnUsed = -1;
                 switch (Question.QuestionType)
                 {
-                    case eQuestionType.MultiPunch:
+                    case eQuestionType.MultiAnswer:
                         //make sure that the selected numbers will be 
                         //smaller than the unused value 
                         UnUsed = (int)Question.UpperLimit + 1;
                         break;
-                    case eQuestionType.BinaryGrid:
-
-                        break;
-                    case eQuestionType.MultiInteger:
+                    case eQuestionType.ThruQuestion:
 
                         break;
                 }
@@ -1237,7 +1236,7 @@ namespace SurveyToGo.ClientAPI
             retVal.ItertionIdx = IterationId;
             retVal.ScaleID = ScaleID;
             retVal.TopicScaleID = TopicScaleID;
-            retVal.AnswerType = mSubjectAnswerLog.AnswerType;
+            retVal.AnswerType = (SurveyToGo.WebServices.Services.DBMain.eAnswerType)mSubjectAnswerLog.AnswerType;
             if (mCommentsAreDirty)
             {
                 retVal.Mask |= eSubjectAnswerUpdate.Comment;
@@ -1265,7 +1264,7 @@ namespace SurveyToGo.ClientAPI
 
             // Text answers send no old or new display value; their raw data is already sent
             // through Data and OldData.
-            if ((Question.ResponseType != eResponseType.Text) && (Question.ResponseType != eResponseType.MultiText))
+            if ((Question.ResponseType != eResponseType.Open) && (Question.ResponseType != eResponseType.MultiText))
             {
                 retVal.OldValue = mOldAnswerAsText;
                 retVal.NewValue = GetAnswerAsText();
@@ -1298,7 +1297,7 @@ namespace SurveyToGo.ClientAPI
             Pen printPen = null;
 
 
-            if (Question.ResponseType == eResponseType.Text)
+            if (Question.ResponseType == eResponseType.Open)
             {
                 if (Question.IsSigniture)
                 {

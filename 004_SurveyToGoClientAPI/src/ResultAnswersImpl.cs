@@ -139,7 +139,7 @@ namespace SurveyToGo.ClientAPI
 
 		public System.Collections.IEnumerator GetEnumerator()
 		{
-			return new SurveyToGo.ClientInterface.Base.ArrayEnum(mAnswers);
+			return new ArrayEnum(mAnswers);
 		}
 
 		#endregion

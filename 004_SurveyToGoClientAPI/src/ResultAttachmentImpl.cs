@@ -1,8 +1,8 @@
 using System;
 using System.IO;
-using SurveyToGo.Errors;
 using SurveyToGo.Logic;
 using STGClientInt = SurveyToGo.ClientInterface;
+using eResultAttachmentFlags = SurveyToGo.ServerClientEnums.eResultAttachmentFlags;
 using SurveyToGo.ClientInterface.Results;
 using SurveyToGo.ClientInterface.Base;
 using SurveyToGo.ClientInterface.Surveys;
@@ -88,15 +88,15 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-				return Utils.IsFlagSet(mAttach.Flags, (int) eResultAttachmentFlags.Link);
+				return Utils.IsFlagSet(mAttach.Flags, (int) eResultAttachmentFlags.IsLink);
 			}
 		}
 
-		public STGClientInt.eResultAttachmentFlags Flags
+		public eResultAttachmentFlags Flags
 		{
 			get
 			{
-				return (STGClientInt.eResultAttachmentFlags) mAttach.Flags;
+				return (eResultAttachmentFlags) mAttach.Flags;
 			}
 		}
 
@@ -104,7 +104,7 @@ namespace SurveyToGo.ClientAPI
 		{				
 			get
 			{
-				return Utils.IsFlagSet(mAttach.Flags, (int) eResultAttachmentFlags.Archived);
+				return Utils.IsFlagSet(mAttach.Flags, (int) eResultAttachmentFlags.IsDataRemoved);
 			}
 		}
 
@@ -441,7 +441,7 @@ namespace SurveyToGo.ClientAPI
 			success = UploadAttachment(this.AttachID, mAttach.SurveyID, inData, Provider.DBMainService);
 
 			ResultAttachmentUpdateWire info = GetAttachmentUpdateWire();
-			info.Flags = mAttach.Flags | (int) eResultAttachmentFlags.Archived;
+			info.Flags = mAttach.Flags | (int) eResultAttachmentFlags.IsDataRemoved;
 			Provider.DBMainService.UpdateResultAttachments(mAttach.SurveyID, new ResultAttachmentUpdateWire [] {info});
 			return success;
 		}

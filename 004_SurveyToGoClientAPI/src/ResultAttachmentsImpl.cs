@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using SurveyToGo.ClientInterface.Base;
-using SurveyToGo.ClientInterface.BulkResults;
+using static SurveyToGo.ClientInterface.BulkResults;
 using SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.ClientInterface.Results;
 using SurveyToGo.ServerClientEnums;

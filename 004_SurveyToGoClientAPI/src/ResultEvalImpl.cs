@@ -76,7 +76,7 @@ namespace SurveyToGo.ClientAPI
                     {
                         foreach (SurveyToGo.Logic.Question _question in _chapter.Questions)
                         {
-                            if (_question.QuestionType == eQuestionType.Subject)
+                            if (_question.QuestionType == eQuestionType.eqtExpression)
                             {
                                 // A subject question is recalculated only when it is flagged for
                                 // recalculation on review or as a QA-all question; the rest keep
@@ -318,7 +318,7 @@ namespace SurveyToGo.ClientAPI
             // from its source text; otherwise it is loaded from a compiled assembly image. The
             // flag test is a bitwise and, so other client flags set alongside it do not change the
             // branch.
-            if ((inSurveyImpl.SurveyLog.ClientTypes & eClient.AndroidCE) != 0)
+            if ((inSurveyImpl.SurveyLog.ClientTypes & SurveyToGo.Logic.eClientTypes.Android) != 0)
             {
                 var source = inSurveyImpl.GetUserLogicSource();
                 if (source != null)
@@ -671,13 +671,13 @@ namespace SurveyToGo.ClientAPI
                     result = mResult.VisitStart;
                     break;
 
-                case eDateType.VisitDate:
+                case eDateType.Visit:
                     // The visit date is the calendar day of the visit start with the time part cut
                     // to midnight.
                     result = mResult.VisitStart.Date;
                     break;
 
-                case eDateType.Creation:
+                case eDateType.Timestamp:
                     result = mResult.Created;
                     break;
 
@@ -783,7 +783,7 @@ namespace SurveyToGo.ClientAPI
         public eULQuestionType GetQuestionType(int inQuesIdx)
         {
             QuestionImpl _questionImpl = GetQuestion(inQuesIdx);
-            eULQuestionType _ret = eULQuestionType.Unknown;
+            eULQuestionType _ret = eULQuestionType.eqtNoQuestion;
 
             if (_questionImpl != null)
                 _ret = (eULQuestionType)_questionImpl.QuestionLog.QuestionType;
@@ -874,18 +874,18 @@ namespace SurveyToGo.ClientAPI
                     QuestionImpl _question = GetQuestion(inQuesIdx);
                     switch (_question.QuestionLog.QuestionType)
                     {
-                        case eQuestionType.NumericDecimalSingle:
-                        case eQuestionType.TextSingle:
+                        case eQuestionType.eqtNumeric:
+                        case eQuestionType.eqtFreeText:
                             break;
-                        case eQuestionType.NumberSingle:
+                        case eQuestionType.eqtAmerican:
                             // For single-choice questions the stored answer ID is turned back into
                             // an answer index, so the user logic sees the same numbering it uses
                             // when setting the value.
                             _ret = _question.QuestionLog.TranslateAnswerIDToAnswerIndex(_resultAnswer.SubjectAnswerLog.IDAnswer).ToString();
                             break;
-                        case eQuestionType.NumberMultiple:
-                        case eQuestionType.NumberSingleGrid:
-                        case eQuestionType.NumberMultipleGrid:
+                        case eQuestionType.eqtMultiSelect:
+                        case eQuestionType.eqtMultiTopics:
+                        case eQuestionType.eqtMassiveMultiSelect:
                             // Choice-list and grid questions return their translated indices
                             // joined with ", ", for example "0, 3, 5". Types not listed keep the
                             // stored text.
@@ -1056,7 +1056,7 @@ namespace SurveyToGo.ClientAPI
                         mResult.VisitStart = mResult.VisitStart.Date + (inValue - inValue.Date);
                     break;
 
-                case eDateType.VisitDate:
+                case eDateType.Visit:
                     // Moves both visit start and visit end to the given calendar day while each
                     // keeps its own time of day. A start of 2020-03-05 09:00 and an end of
                     // 2020-03-05 10:00 set to 2020-04-01 become 2020-04-01 09:00 and 2020-04-01
@@ -1065,13 +1065,13 @@ namespace SurveyToGo.ClientAPI
                     mResult.VisitEnd = inValue.Date + (mResult.VisitEnd - mResult.VisitEnd.Date);
                     break;
 
-                case eDateType.VisitStartDate:
+                case eDateType.VisitStart:
                     // Only the date part of the start changes; its time of day is kept. A start of
                     // 2020-03-05 09:00 set to 2020-04-01 17:45 becomes 2020-04-01 09:00.
                     mResult.VisitStart = inValue.Date + (mResult.VisitStart - mResult.VisitStart.Date);
                     break;
 
-                case eDateType.VisitEndDate:
+                case eDateType.VisitEnd:
                     // Only the date part of the end changes; its time of day is kept, as for the
                     // start date above.
                     mResult.VisitEnd = inValue.Date + (mResult.VisitEnd - mResult.VisitEnd.Date);
@@ -1126,21 +1126,21 @@ namespace SurveyToGo.ClientAPI
                     // Single-choice questions take their value from the first translated ID only,
                     // and only when exactly one choice is passed; zero or several choices store
                     // -1.
-                    case eQuestionType.NumberSingle:
+                    case eQuestionType.eqtAmerican:
                         _reset = true;
                         // The user logic works in answer indices while the stored answer holds
                         // answer IDs, so indices are translated to IDs before storing.
                         inChoices = _question.QuestionLog.TranslateAnswerIndicesToAnswerIDs(inChoices);
                         break;
-                    case eQuestionType.NumberMultiple:
-                    case eQuestionType.NumberSingleGrid:
-                    case eQuestionType.NumberMultipleGrid:
+                    case eQuestionType.eqtMultiSelect:
+                    case eQuestionType.eqtMultiTopics:
+                    case eQuestionType.eqtMassiveMultiSelect:
                         inChoices = _question.QuestionLog.TranslateAnswerIndicesToAnswerIDs(inChoices);
                         break;
-                    case eQuestionType.NumericDecimalSingle:
+                    case eQuestionType.eqtNumeric:
                     // Numeric decimal and text types store the passed values as they are, without
                     // translation.
-                    case eQuestionType.TextSingle:
+                    case eQuestionType.eqtFreeText:
                         break;
                 }
 
@@ -1170,16 +1170,16 @@ namespace SurveyToGo.ClientAPI
 
                 switch (_question.QuestionLog.QuestionType)
                 {
-                    case eQuestionType.NumberSingle:
-                    case eQuestionType.NumberMultiple:
-                    case eQuestionType.NumberSingleGrid:
-                    case eQuestionType.NumberMultipleGrid:
+                    case eQuestionType.eqtAmerican:
+                    case eQuestionType.eqtMultiSelect:
+                    case eQuestionType.eqtMultiTopics:
+                    case eQuestionType.eqtMassiveMultiSelect:
                         // All four choice-list types translate indices to IDs here; NumberSingle
                         // is stored as a list too, not through SetChoice.
                         inChoices = _question.QuestionLog.TranslateAnswerIndicesToAnswerIDs(inChoices);
                         break;
-                    case eQuestionType.NumericDecimalSingle:
-                    case eQuestionType.TextSingle:
+                    case eQuestionType.eqtNumeric:
+                    case eQuestionType.eqtFreeText:
                         break;
                 }
 
@@ -1209,8 +1209,8 @@ namespace SurveyToGo.ClientAPI
                 eQuestionType _qType = _question.QuestionLog.QuestionType;
                 // Values are stored only for the two decimal question types; for any other type
                 // the answer is still created but left unchanged.
-                if (_qType == eQuestionType.NumericDecimalSingle ||
-                    _qType == eQuestionType.NumericDecimalMultiple)
+                if (_qType == eQuestionType.eqtNumeric ||
+                    _qType == eQuestionType.eqtMultiNumeric)
                     _setChoices = true;
 
 
@@ -1241,8 +1241,8 @@ namespace SurveyToGo.ClientAPI
                 eQuestionType _qType = _question.QuestionLog.QuestionType;
                 // Strings are stored only for the two text types; other types get the answer
                 // created and nothing else.
-                if (_qType == eQuestionType.TextSingle ||
-                    _qType == eQuestionType.TextMultiple)
+                if (_qType == eQuestionType.eqtFreeText ||
+                    _qType == eQuestionType.eqtMultiText)
                     _setChoices = true;
 
                 if (_setChoices)
@@ -1331,15 +1331,15 @@ namespace SurveyToGo.ClientAPI
                         // An empty single-choice answer gives an empty array, while a question
                         // with no stored answer at all gives null, so callers can tell the two
                         // apart.
-                        case eQuestionType.NumberSingle:
+                        case eQuestionType.eqtAmerican:
                             if (!_subjectAnswer.IsEmpty)
                                 _ret = new int[] { _questionImpl.QuestionLog.TranslateAnswerIDToAnswerIndex(_subjectAnswer.SubjectAnswerLog.IDAnswer) };
                             else
                                 _ret = new int[0];
                             break;
-                        case eQuestionType.NumberMultiple:
-                        case eQuestionType.NumberSingleGrid:
-                        case eQuestionType.NumberMultipleGrid:
+                        case eQuestionType.eqtMultiSelect:
+                        case eQuestionType.eqtMultiTopics:
+                        case eQuestionType.eqtMassiveMultiSelect:
                             {
                                 // Stored answer IDs are translated back to indices, in the order
                                 // they are stored.
@@ -1375,11 +1375,11 @@ namespace SurveyToGo.ClientAPI
                     {
                         // The numeric choices are returned as stored, with no index translation,
                         // because these types keep numbers rather than answer IDs.
-                        case eQuestionType.NumericDecimalSingle:
-                        case eQuestionType.NumericSingle:
-                        case eQuestionType.NumericMultiple:
-                        case eQuestionType.NumericGrid:
-                        case eQuestionType.Ranking:
+                        case eQuestionType.eqtNumeric:
+                        case eQuestionType.eqtScale:
+                        case eQuestionType.eqtCounters:
+                        case eQuestionType.eqtStopper:
+                        case eQuestionType.eqtRating:
                             {
                                 _ret = _subjectAnswer.SubjectAnswerLog.ChoicesNums;
                                 break;
@@ -1408,8 +1408,8 @@ namespace SurveyToGo.ClientAPI
                 if (_subjectAnswer != null)
                 {
                     eQuestionType _qType = _question.QuestionLog.QuestionType;
-                    if (_qType == eQuestionType.NumericDecimalSingle ||
-                        _qType == eQuestionType.NumericDecimalMultiple)
+                    if (_qType == eQuestionType.eqtNumeric ||
+                        _qType == eQuestionType.eqtMultiNumeric)
                     {
                         _ret = _subjectAnswer.SubjectAnswerLog.ChoicesDec;
                     }
@@ -1434,8 +1434,8 @@ namespace SurveyToGo.ClientAPI
                 if (_subjectAnswer != null)
                 {
                     eQuestionType _qType = _question.QuestionLog.QuestionType;
-                    if (_qType == eQuestionType.TextSingle ||
-                        _qType == eQuestionType.TextMultiple)
+                    if (_qType == eQuestionType.eqtFreeText ||
+                        _qType == eQuestionType.eqtMultiText)
                     {
                         _ret = _subjectAnswer.SubjectAnswerLog.StringChoices;
                     }
@@ -1452,40 +1452,34 @@ namespace SurveyToGo.ClientAPI
 
         public eQResponseType GetResponseType(int inQuesIdx)
         {
-            eQResponseType _ret = eQResponseType.NoResponse;
+            eQResponseType _ret = eQResponseType.Single;
 
             // The type is read through the interface so the same question-type lookup used by the
             // user logic decides the response kind.
             switch (((IUserLogicSurveyInterface)this).GetQuestionType(inQuesIdx))
             {
-                case eULQuestionType.Unknown:
-                case eULQuestionType.TextMultiple:
-                case eULQuestionType.NumberMultiple:
-                case eULQuestionType.NumberSingle:
-                case eULQuestionType.Subject:
-                case eULQuestionType.QA:
-                case eULQuestionType.Gather:
-                    // These types, and a question that cannot be found, report no single response
+                case eULQuestionType.eqtNoQuestion:
+                case eULQuestionType.eqtMultiText:
+                case eULQuestionType.eqtMultiSelect:
+                case eULQuestionType.eqtAmerican:
+                case eULQuestionType.eqtExpression:
+                    // These types, and a question that cannot be found, report a single response
                     // value.
-                    _ret = eQResponseType.NoResponse;
+                    _ret = eQResponseType.Single;
                     break;
-                case eULQuestionType.TextSingle:
-                case eULQuestionType.Camera:
-                case eULQuestionType.Thumb:
-                    _ret = eQResponseType.StringResponse;
+                case eULQuestionType.eqtFreeText:
+                case eULQuestionType.eqtMultimedia:
+                    _ret = eQResponseType.Single;
                     break;
-                case eULQuestionType.NumericMultiple:
-                case eULQuestionType.NumericSingle:
-                case eULQuestionType.Audio:
-                case eULQuestionType.Message:
-                case eULQuestionType.Link:
-                    _ret = eQResponseType.NumericResponse;
+                case eULQuestionType.eqtCounters:
+                case eULQuestionType.eqtScale:
+                    _ret = eQResponseType.MultiNums;
                     break;
-                case eULQuestionType.NumericDecimalSingle:
-                    _ret = eQResponseType.DecimalAnswer;
+                case eULQuestionType.eqtNumeric:
+                    _ret = eQResponseType.Single;
                     break;
-                case eULQuestionType.NumericDecimalMultiple:
-                    _ret = eQResponseType.DecimalChoices;
+                case eULQuestionType.eqtMultiNumeric:
+                    _ret = eQResponseType.MultiDecimals;
                     break;
             }
             return _ret;
@@ -1504,15 +1498,15 @@ namespace SurveyToGo.ClientAPI
                 {
                     switch (_questionImpl.QuestionLog.QuestionType)
                     {
-                        case eQuestionType.NumberMultiple:
-                        case eQuestionType.NumberSingleGrid:
-                        case eQuestionType.NumberMultipleGrid:
+                        case eQuestionType.eqtMultiSelect:
+                        case eQuestionType.eqtMultiTopics:
+                        case eQuestionType.eqtMassiveMultiSelect:
                             // The index passed by the user logic is translated to an answer ID
                             // before being compared with the stored IDs.
                             inChoice = _questionImpl.QuestionLog.TranslateAnswerIndexToAnswerID(inChoice);
                             _ret = _subjectAnswer.SubjectAnswerLog.ExistChoiceID(inChoice);
                             break;
-                        case eQuestionType.NumberSingle:
+                        case eQuestionType.eqtAmerican:
                             inChoice = _questionImpl.QuestionLog.TranslateAnswerIndexToAnswerID(inChoice);
                             // An empty single-choice answer never matches, whatever index is asked
                             // for.
@@ -1538,9 +1532,9 @@ namespace SurveyToGo.ClientAPI
                 {
                     switch (_question.QuestionLog.QuestionType)
                     {
-                        case eQuestionType.NumericMultiple:
-                        case eQuestionType.NumericSingle:
-                        case eQuestionType.NumericGrid:
+                        case eQuestionType.eqtCounters:
+                        case eQuestionType.eqtScale:
+                        case eQuestionType.eqtStopper:
                             // Numeric values are compared as stored; no index translation is
                             // applied.
                             _ret = _subjectAnswer.SubjectAnswerLog.ExistChoiceNum(inChoice);
@@ -1564,12 +1558,12 @@ namespace SurveyToGo.ClientAPI
                 {
                     switch (_question.QuestionLog.QuestionType)
                     {
-                        case eQuestionType.NumericDecimalSingle:
+                        case eQuestionType.eqtNumeric:
                             // For a single decimal answer the stored value must equal the given
                             // one exactly.
                             _ret = _subjectAnswer.SubjectAnswerLog.DecAnswer == inChoice;
                             break;
-                        case eQuestionType.NumericDecimalMultiple:
+                        case eQuestionType.eqtMultiNumeric:
                             _ret = _subjectAnswer.SubjectAnswerLog.ExistChoiceDec(inChoice);
                             break;
                     }
@@ -1592,12 +1586,12 @@ namespace SurveyToGo.ClientAPI
                 {
                     switch (_question.QuestionLog.QuestionType)
                     {
-                        case eQuestionType.TextSingle:
+                        case eQuestionType.eqtFreeText:
                             // Text is compared with ordinal string equality, so case and spacing
                             // must match.
                             _ret = _subjectAnswer.SubjectAnswerLog.TextAnswer == inChoice;
                             break;
-                        case eQuestionType.TextMultiple:
+                        case eQuestionType.eqtMultiText:
                             _ret = _subjectAnswer.SubjectAnswerLog.ExistChoiceString(inChoice);
                             break;
                     }
@@ -1614,7 +1608,7 @@ namespace SurveyToGo.ClientAPI
             {
                 // Always reports that multiple completions are allowed, so user logic cannot stop
                 // a recalculation on completion status.
-                return eSurveyStatus.AllowMultipleCompletions;
+                return eSurveyStatus.EditCompleted;
             }
         }
 

@@ -1359,7 +1359,7 @@ namespace SurveyToGo.ClientAPI
 		/// <summary>
 		/// Gets the upload period filter. Setting it has no effect.
 		/// </summary>
-		public Period UploadPeriod
+		public eTimePeriod UploadPeriod
 		{
 			get
 			{
@@ -1375,7 +1375,7 @@ namespace SurveyToGo.ClientAPI
 		/// <summary>
 		/// Gets the submit period filter. Setting it has no effect.
 		/// </summary>
-		public Period SubmitPeriod
+		public eTimePeriod SubmitPeriod
 		{
 			get
 			{
@@ -1389,7 +1389,7 @@ namespace SurveyToGo.ClientAPI
 		/// <summary>
 		/// Gets the review period filter. Setting it has no effect.
 		/// </summary>
-		public Period ReviewPeriod
+		public eTimePeriod ReviewPeriod
 		{
 			get
 			{
@@ -1414,9 +1414,9 @@ namespace SurveyToGo.ClientAPI
 			}
 		}
 
-		private Period mUploadPeriod;
-		private Period mSubmitPeriod;
-		private Period mReviewPeriod;
+		private eTimePeriod mUploadPeriod;
+		private eTimePeriod mSubmitPeriod;
+		private eTimePeriod mReviewPeriod;
 
 		/// <summary>
 		/// Clears this instance, removing any filter settings.

@@ -11,9 +11,10 @@ using SurveyToGo.ClientInterface.Subjects;
 using SurveyToGo.ClientInterface.Instances;
 using SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.Logic;
-using SurveyToGo.Logic.Validate;
 using SurveyToGo.WebServices.Services.Assigner;
 using SurveyToGo.ClientInterface.Misc;
+using eSubjectStatus = SurveyToGo.ClientInterface.eSubjectStatus;
+using ExecuteInfo = SurveyToGo.WebServices.Services.Assigner.ExecuteInfo;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -239,11 +240,11 @@ namespace SurveyToGo.ClientAPI
 				lResultAnswer = AnswersImpl.GetByQuestionIDAndIterationId(lInfo.Question.ID, lInfo.IterationID);
 				if(lResultAnswer != null)
 				{
-					if((eQuestionChanges.Response & inChanges) != 0)
+					if((eQuestionChanges.Clear & inChanges) != 0)
 					{
 						lResultAnswer.ClearResponse();
 					}
-					if((eQuestionChanges.NotApplicable & inChanges) != 0)
+					if((eQuestionChanges.SetNULL & inChanges) != 0)
 					{
 						lResultAnswer.Answered = false;
 					}
@@ -322,11 +323,11 @@ namespace SurveyToGo.ClientAPI
 			get
 			{
 				return SubjectInfoHasValue(eSubjectInfoMask.Status) ? 
-					(eSubjectStatus)mSubjectInfo.SubjectStatus : mSubjectLog.Status;
+					(eSubjectStatus)mSubjectInfo.SubjectStatus : (eSubjectStatus)mSubjectLog.Status;
 			}
 			set
 			{
-				if(value == mSubjectLog.Status)
+				if(value == (eSubjectStatus)mSubjectLog.Status)
 				{
 					ClearSubjectInfoValue(eSubjectInfoMask.Status);
 				}
@@ -979,7 +980,7 @@ namespace SurveyToGo.ClientAPI
                 lParams.ShowDoNotReview = false;
                 lParams.ShowDoNotShowSurveyor = true;
                 lParams.OnlyRenderQuestionWithAnswers = inOnlyRenderQuestionWithAnswers;
-				lParams.TextType = eTextType.Html;
+				lParams.TextType = eTextType.Default;
 				lRetVal = SurveyOutput.GetResultText(null, this.SurveyImpl.SurveyLog, mSubjectLog,
 					lOFormat, lParams, this.SurveyorName);
 			}
@@ -1301,7 +1302,7 @@ namespace SurveyToGo.ClientAPI
 						{
 							lAttach = mAttachments.GetAt(ctr);
 							lAttUpdWire = lAttach.GetAttachmentUpdateWire();
-							if(lAttUpdWire != null && lAttUpdWire.Mask != eResultAttachmentAnswerUpdate.Empty)
+							if(lAttUpdWire != null && lAttUpdWire.Mask != eResultAttachmentAnswerUpdate.ResultAttachmentAnswerUpdateNone)
 							{
 								lAttachments.Add(lAttUpdWire);
 							}

@@ -1,6 +1,5 @@
 using SurveyToGo.ClientInterface.Misc;
 using SurveyToGo.ClientInterface.Surveys;
-using SurveyToGo.ClientInterface.Surveys.Translation;
 using SurveyToGo.Logic;
 
 namespace SurveyToGo.ClientAPI
@@ -17,7 +16,7 @@ namespace SurveyToGo.ClientAPI
 		}
 
 		bool mRespectIsNull = false;
-		eResultTableType mTableType = eResultTableType.ScoreBuckets;
+		eResultTableType mTableType = eResultTableType.Scores;
 		ResultFilterImpl mFilter = new ResultFilterImpl();
 		bool mRespectExportable = true;
 		bool mRespectExportAsText = true;
@@ -30,12 +29,12 @@ namespace SurveyToGo.ClientAPI
 		/// </summary>
 		public bool HasResultData
 		{
-			get { return mTableType == eResultTableType.StandardResult; }
+			get { return mTableType == eResultTableType.Results; }
 		}
 
 		public bool HasScoreData
 		{
-			get { return mTableType == eResultTableType.ScoreBuckets; }
+			get { return mTableType == eResultTableType.Scores; }
 		}
 
 		public eResultTableType TableType

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using SurveyToGo.ClientInterface.Base;
-using SurveyToGo.ClientInterface.Relations;
 using SurveyToGo.ClientInterface.Results;
 using SurveyToGo.Logic;
 using SurveyToGo.Storing;

@@ -1,6 +1,5 @@
 using System;
 using SurveyToGo.ClientInterface;
-using Utils = SurveyToGo.Base.Utils;
 using SurveyToGo.WebServices.Services.DBMain;
 
 namespace SurveyToGo.ClientAPI

@@ -387,7 +387,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-				return eSubjectType.SubjectStore;
+				return eSubjectType.Store;
 			}
 		}
 

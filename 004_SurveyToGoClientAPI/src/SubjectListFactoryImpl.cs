@@ -1,7 +1,5 @@
 using SurveyToGo.ClientInterface.Misc;
-using SurveyToGo.ClientInterface.Group;
 using SurveyToGo.ClientInterface.Subjects;
-using SurveyToGo.ClientInterface.Filter;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Base ;
 using SurveyToGo.ClientInterface.Tasks ;

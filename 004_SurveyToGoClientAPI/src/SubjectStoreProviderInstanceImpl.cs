@@ -3,7 +3,6 @@ using System;
 using SurveyToGo.ClientInterface.Subjects;
 using SurveyToGo.WebServices.Services.ActiveMng;
 using SurveyToGo;
-using SurveyToGo.WebServices.Services.Surveyor;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -195,13 +194,13 @@ namespace SurveyToGo.ClientAPI
 
         public string ID
         {
-            // ID and Name are read through the SubStore base type of the wire store.
-            get { return ((SurveyToGo.WebServices.Services.Assigner.SubStore)mStore).SubStoreID; }
+            // ID and Name are read from the wire store.
+            get { return mStore.SubStoreID; }
         }
 
         public string Name
         {
-            get { return ((SurveyToGo.WebServices.Services.Assigner.SubStore)mStore).Name; }
+            get { return mStore.Name; }
         }
 
         /// <summary>

@@ -213,6 +213,31 @@ namespace SurveyToGo.ClientAPI
 
             return wireFilter;
         }
+
+        /// <summary>
+        /// The same criteria as GetWireFilter, put on the store's own search filter.
+        /// </summary>
+        internal ISurveySearchFilter GetFilter(ISurveyStore inStore)
+        {
+            ISurveySearchFilter searchFilter = inStore.CreateSurveySearchFilter();
+            SurveyToGo.Storing.WebService.SurveySearchFilterImpl wsFilter = searchFilter as SurveyToGo.Storing.WebService.SurveySearchFilterImpl;
+            if (wsFilter != null)
+            {
+                wsFilter.Name = this.mNameCriteria;
+                wsFilter.ClientData = this.mClientData;
+                wsFilter.ClientDatas = this.mClientDatas;
+                wsFilter.Flags = (uint)this.mFlags;
+                wsFilter.NotFlags = (uint)this.mNotFlags;
+                if ((int)this.mExternalSystem != -1)
+                    wsFilter.ExternalSystem = (SurveyToGo.ServerClientEnums.eExternalSystems)this.mExternalSystem;
+                wsFilter.FolderIDs = this.mFolders;
+                wsFilter.LocationStoreID = this.mLocationStoreID;
+                if (mModes != null)
+                    wsFilter.Modes = Array.ConvertAll(mModes, delegate(eSrvMode inMode) { return (eSurveyMode)inMode; });
+            }
+            searchFilter.SurveyIDs = this.mSurveys;
+            return searchFilter;
+        }
     }
 
     #endregion

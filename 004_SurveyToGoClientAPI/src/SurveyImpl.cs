@@ -345,9 +345,9 @@ namespace SurveyToGo.ClientAPI
 				// the copy.
 				try
 				{
-					ClientInterface.Security.IUserList lUserList = ((ClientInterface.Misc.IUserListFactory)Provider.CreateListFactory(ClientInterface.Misc.eListFactoryType.ListFactoryLocal)).CreateEmptyList();
+					ClientInterface.Security.IUserList lUserList = ((ClientInterface.Misc.IUserListFactory)Provider.CreateListFactory(ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
 					lUserList.Add(Provider.LocalUser);
-					lReturn.GetDefaultInstance().GetInstanceAssignments().AssignSurveyorsAndGroups(lUserList, null, ClientInterface.eAssignmentMode.AMNone);
+					lReturn.GetDefaultInstance().GetInstanceAssignments().AssignSurveyorsAndGroups(lUserList, null, ClientInterface.eAssignmentMode.All);
 				}
 				catch
 				{
@@ -397,7 +397,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			ClientInterface.Results.IResult lReturn = null;
 			ClientInterface.Surveys.IResultFilter lFilter = (ClientInterface.Surveys.IResultFilter) 
-						Provider.CreateFilter(ClientInterface.Base.eFilterType.FilterResult);
+						Provider.CreateFilter(ClientInterface.Base.eFilterType.eftResults);
 			lFilter.SubjectIDs = new int[]{inSubjectID};
 			ClientInterface.Results.IResults lResults = GetResults(lFilter);
 			if (lResults != null && lResults.Count > 0)
@@ -751,9 +751,9 @@ namespace SurveyToGo.ClientAPI
 			int lReturn = -1;
 			SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWire lWireAttachment = new SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWire();
 
-			ClientInterface.eResultAttachmentFlags lFlags = 0;
+			ServerClientEnums.eResultAttachmentFlags lFlags = 0;
 			if (inDoNotReport)
-				lFlags = lFlags | ClientInterface.eResultAttachmentFlags.DoNotReport;
+				lFlags = lFlags | ServerClientEnums.eResultAttachmentFlags.HideFromReports;
 
 			// Files under 512000 bytes go in one call, already marked complete. Larger ones first
 			// register an incomplete header, then upload the data separately. The return value is
@@ -795,7 +795,7 @@ namespace SurveyToGo.ClientAPI
 		}
 
 		private int UploadAttachmentHeader(int inSubjectID, ClientInterface.Results.eResultAttachmentType inType, 
-				string inName, string inDescription, int inQuestionID, ClientInterface.eResultAttachmentFlags inFlags, int inSize, out bool outFileSizeLimit)
+				string inName, string inDescription, int inQuestionID, ServerClientEnums.eResultAttachmentFlags inFlags, int inSize, out bool outFileSizeLimit)
 		{
 			int lReturn = -1;
 			SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWire lWireAttachment = new SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWire();
@@ -825,9 +825,9 @@ namespace SurveyToGo.ClientAPI
 			int lReturn = -1;
 			SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWire lWireAttachment = new SurveyToGo.WebServices.Services.DBMain.ResultAttachmentWire();
 
-			ClientInterface.eResultAttachmentFlags lFlags = ClientInterface.eResultAttachmentFlags.LinkAsAttachment;
+			ServerClientEnums.eResultAttachmentFlags lFlags = ServerClientEnums.eResultAttachmentFlags.IsLink;
 			if (inDoNotReport)
-				lFlags = lFlags | ClientInterface.eResultAttachmentFlags.DoNotReport;
+				lFlags = lFlags | ServerClientEnums.eResultAttachmentFlags.HideFromReports;
 
 			lWireAttachment.SubjectID = inSubjectID;
 			// A link attachment stores the URL as UTF-8 bytes in place of file data. It is flagged
@@ -1053,7 +1053,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get 
 			{
-				return mSurveySInt.SurveyMode;
+				return (ClientInterface.eSrvMode)mSurveySInt.SurveyMode;
 			}
 		}
 
@@ -1061,7 +1061,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			bool lReturn = false;
 			string lErrorMessage = string.Empty;
-			if (mSurveySInt.SetSurveyMode(inSurveyMode))
+			if (mSurveySInt.SetSurveyMode((Logic.eSurveyMode)inSurveyMode))
 			{
 				// The loaded definition is kept in step with the store's mode and version only
 				// when it was already loaded.
@@ -1176,7 +1176,7 @@ namespace SurveyToGo.ClientAPI
 			// other would therefore produce two groups.
 			foreach(DataColumn lCol in inTable.Columns)
 			{
-				lQid = lCol.ExtendedProperties[ClientInterface.Surveys.eResultTableColProps.QuestionID.ToString()];
+				lQid = lCol.ExtendedProperties[ClientInterface.Surveys.eResultTableColProps.QID.ToString()];
 				if (lQid != null)
 				{
 					if (lLastID != (int) lQid)
@@ -1185,11 +1185,11 @@ namespace SurveyToGo.ClientAPI
 							lQuestionsAl.Add(lCurInfo);
 						lCurInfo = new ResultTableColumnInfo();
 						lCurInfo.StartColumn = lCol.Ordinal;
-						lCurInfo.Type = (Logic.eQuestionType) lCol.ExtendedProperties[ClientInterface.Surveys.eResultTableColProps.QuestionType.ToString()];
+						lCurInfo.Type = (Logic.eQuestionType) lCol.ExtendedProperties[ClientInterface.Surveys.eResultTableColProps.QType.ToString()];
 						lLastID = lCurInfo.QID = (int) lQid;
 						lCurInfo.Question = Questions[Questions.GetIdxByID((int) lQid)];
 						lCurInfo.IsComment = (bool)lCol.ExtendedProperties[ClientInterface.Surveys.eResultTableColProps.IsComment.ToString()];
-						lCurInfo.IsOtherSpec = (bool)lCol.ExtendedProperties[ClientInterface.Surveys.eResultTableColProps.IsOtherSpec.ToString()];
+						lCurInfo.IsOtherSpec = (bool)lCol.ExtendedProperties[ClientInterface.Surveys.eResultTableColProps.IsOtherSpecify.ToString()];
 					}
 					// EndColumn moves forward with every column of the run. For the multimedia
 					// multiple choice case, EndColumn - StartColumn + 1 is the number of topic
@@ -1217,7 +1217,7 @@ namespace SurveyToGo.ClientAPI
 						bool bAdd = false;
 						switch (lQuestion.Type)
 						{
-							case Logic.eQuestionType.SingleChoice:
+							case Logic.eQuestionType.eqtAmerican:
 								if (!lQuestion.IsComment &&
 									!lQuestion.IsOtherSpec && lRow[lQuestion.StartColumn, DataRowVersion.Original] != lRow[lQuestion.StartColumn, DataRowVersion.Current])
 								{
@@ -1274,7 +1274,7 @@ namespace SurveyToGo.ClientAPI
 										lReturn.Add(lWire);
 								}
 								break;
-							case Logic.eQuestionType.YesNo:
+							case Logic.eQuestionType.eqtYesNo:
 								if (!lQuestion.IsComment &&
 									!lQuestion.IsOtherSpec && lRow[lQuestion.StartColumn, DataRowVersion.Original] != lRow[lQuestion.StartColumn, DataRowVersion.Current])
 								{
@@ -1302,7 +1302,7 @@ namespace SurveyToGo.ClientAPI
 										lReturn.Add(lWire);
 								}
 								break;
-							case Logic.eQuestionType.Numeric:
+							case Logic.eQuestionType.eqtNumeric:
 								if (!lQuestion.IsComment &&
 									!lQuestion.IsOtherSpec && lRow[lQuestion.StartColumn, DataRowVersion.Original] != lRow[lQuestion.StartColumn, DataRowVersion.Current])
 								{
@@ -1353,10 +1353,9 @@ namespace SurveyToGo.ClientAPI
 										lReturn.Add(lWire);
 								}
 								break;
-							case Logic.eQuestionType.Open:
-							case Logic.eQuestionType.Slider:
-							case Logic.eQuestionType.DateTime:
-							case Logic.eQuestionType.Barcode:
+							case Logic.eQuestionType.eqtFreeText:
+							case Logic.eQuestionType.eqtScale:
+							case Logic.eQuestionType.eqtDateTime:
 								if (!lQuestion.IsComment &&
 									!lQuestion.IsOtherSpec && lRow[lQuestion.StartColumn, DataRowVersion.Original] != lRow[lQuestion.StartColumn, DataRowVersion.Current])
 								{
@@ -1379,7 +1378,7 @@ namespace SurveyToGo.ClientAPI
 									lReturn.Add(lWire);
 								}
 								break;
-							case Logic.eQuestionType.MultimediaMultipleChoice:
+							case Logic.eQuestionType.eqtMultiTopics:
 								// There must be one column per topic, or the whole table is
 								// rejected.
 								int lSize = lQuestion.EndColumn - lQuestion.StartColumn + 1;
@@ -1456,16 +1455,15 @@ namespace SurveyToGo.ClientAPI
 									lReturn.Add(lWire);
 								}
 								break;
-							case Logic.eQuestionType.MultipleSlider:
-							case Logic.eQuestionType.MultipleNumeric:
-							case Logic.eQuestionType.Stopper:
-							case Logic.eQuestionType.Mastering:
+							case Logic.eQuestionType.eqtMatrix:
+							case Logic.eQuestionType.eqtCounters:
+							case Logic.eQuestionType.eqtStopper:
 								// not supported
 								throw new ClientInterface.Misc.STGAPINotImplException();
-							case Logic.eQuestionType.Image:
+							case Logic.eQuestionType.eqtMassiveMultiSelect:
 								// not supported
 								throw new ClientInterface.Misc.STGAPINotImplException();
-							case Logic.eQuestionType.MultipleChoice:
+							case Logic.eQuestionType.eqtMultiSelect:
 								// not supported
 								throw new ClientInterface.Misc.STGAPINotImplException();
 						}
@@ -1732,8 +1730,8 @@ namespace SurveyToGo.ClientAPI
 				{
 					lColumn = ioTableImpl.mResultsTableData.Columns.Add(lStaticColName, typeof(string));
 					lColumn.ExtendedProperties.Add(
-						ClientInterface.Surveys.eResultTableColProps.ColumnType.ToString(),
-						ClientInterface.Surveys.eResultTableColType.Info);
+						ClientInterface.Surveys.eResultTableColProps.ColType.ToString(),
+						ClientInterface.Surveys.eResultTableColType.Subject);
 					lColumn.ReadOnly = true;
 				}
 				// add the question columns as needed..
@@ -1747,13 +1745,13 @@ namespace SurveyToGo.ClientAPI
 							{
 								switch(lQ.QuestionType) 
 								{
-									case Logic.eQuestionType.SingleChoice:
-									case Logic.eQuestionType.MultipleChoice:
-									case Logic.eQuestionType.Image:
+									case Logic.eQuestionType.eqtAmerican:
+									case Logic.eQuestionType.eqtMultiSelect:
+									case Logic.eQuestionType.eqtMassiveMultiSelect:
 										// A single-choice question that is not coded separately
 										// gets one value column. An optional other-specify column
 										// and a comment column follow it.
-										if (lQ.QuestionType == Logic.eQuestionType.SingleChoice && !lQ.CodeAnsSepartly)
+										if (lQ.QuestionType == Logic.eQuestionType.eqtAmerican && !lQ.CodeAnsSepartly)
 										{
 											lColTitle = GetTitle(lFormatTitle, lQ);
 											AddColumn(ioTableImpl, lQ, lColTitle, typeof(string), lQ.ID, lQ.QuestionType, - 1 , - 1, false, false);
@@ -1778,7 +1776,7 @@ namespace SurveyToGo.ClientAPI
                                             if(lQ.ShowAddComment)
 												AddColumn(ioTableImpl, lQ, string.Format(kCommentTitleFormat, lColTitle), typeof(string), lQ.ID, lQ.QuestionType, -1 , -1, false, true);
 										}
-										if (lQ.QuestionType == Logic.eQuestionType.MultipleChoice || lQ.QuestionType == Logic.eQuestionType.Image)
+										if (lQ.QuestionType == Logic.eQuestionType.eqtMultiSelect || lQ.QuestionType == Logic.eQuestionType.eqtMassiveMultiSelect)
 										{
 											if (lQ.ExportBothWays || ! lQ.CodeAnsSepartly)
 											{
@@ -1798,24 +1796,22 @@ namespace SurveyToGo.ClientAPI
 											}
 										}
 										break;
-									case Logic.eQuestionType.YesNo:
-									case Logic.eQuestionType.Numeric:
-									case Logic.eQuestionType.Open:
-									case Logic.eQuestionType.Slider:
-									case Logic.eQuestionType.DateTime:
-									case Logic.eQuestionType.Barcode:
+									case Logic.eQuestionType.eqtYesNo:
+									case Logic.eQuestionType.eqtNumeric:
+									case Logic.eQuestionType.eqtFreeText:
+									case Logic.eQuestionType.eqtScale:
+									case Logic.eQuestionType.eqtDateTime:
 										lColTitle = GetTitle(lFormatTitle, lQ);
 										AddColumn(ioTableImpl, lQ, lColTitle, typeof(string), lQ.ID, lQ.QuestionType, - 1 , - 1, false, false);
 										if (lQ.ShowAddComment)
 											AddColumn(ioTableImpl, lQ, string.Format(kCommentTitleFormat, lColTitle), typeof(string), lQ.ID, lQ.QuestionType, - 1 , - 1, false, true);
 										break;
-									case Logic.eQuestionType.MultipleSlider:
-									case Logic.eQuestionType.MultimediaMultipleChoice:
-									case Logic.eQuestionType.MultipleNumeric:
-									case Logic.eQuestionType.Stopper:
-									case Logic.eQuestionType.Mastering:
-									case Logic.eQuestionType.MultipleStringAnswer:
-									case Logic.eQuestionType.MultipleDecimalNumber:
+									case Logic.eQuestionType.eqtMatrix:
+									case Logic.eQuestionType.eqtMultiTopics:
+									case Logic.eQuestionType.eqtCounters:
+									case Logic.eQuestionType.eqtStopper:
+									case Logic.eQuestionType.eqtMultiText:
+									case Logic.eQuestionType.eqtMultiNumeric:
 										foreach (Logic.Topic lTopic in lQ.Topics)
 										{
 											lColTitle = GetTitle(lFormatTitle, lTopic);
@@ -1847,11 +1843,11 @@ namespace SurveyToGo.ClientAPI
 								lColumn = new DataColumn(lSChapter.ScoreName, typeof(decimal));
 								ioTableImpl.mResultsTableData.Columns.Add(lColumn);
 								lColumn.ExtendedProperties.Add(
-										ClientInterface.Surveys.eResultTableColProps.SubdialogName.ToString(),
+										ClientInterface.Surveys.eResultTableColProps.ChapterName.ToString(),
 										lSChapter.Name);
 								lColumn.ExtendedProperties.Add(
-									ClientInterface.Surveys.eResultTableColProps.ColumnType.ToString(),
-									ClientInterface.Surveys.eResultTableColType.SubDialogScore);
+									ClientInterface.Surveys.eResultTableColProps.ColType.ToString(),
+									ClientInterface.Surveys.eResultTableColType.ChapterScore);
 								int lIndex = lColumn.Ordinal;
 								// Chapters with no matching compressed score column still get an
 								// empty column but no copy target.
@@ -1875,7 +1871,7 @@ namespace SurveyToGo.ClientAPI
 									ClientInterface.Surveys.eResultTableColProps.QuestionText.ToString(),
 									lQuestion.mText);
 								lColumn.ExtendedProperties.Add(
-									ClientInterface.Surveys.eResultTableColProps.ColumnType.ToString(), 
+									ClientInterface.Surveys.eResultTableColProps.ColType.ToString(), 
 									ClientInterface.Surveys.eResultTableColType.QuestionScore);
 
 								int lIndex = lColumn.Ordinal;
@@ -1910,7 +1906,7 @@ namespace SurveyToGo.ClientAPI
 			lReturn.ExtendedProperties.Add(
 				ClientInterface.Surveys.eResultTableColProps.TopicText.ToString(), inTopic.Text);
 			lReturn.ExtendedProperties[
-				ClientInterface.Surveys.eResultTableColProps.ColumnType.ToString()] =
+				ClientInterface.Surveys.eResultTableColProps.ColType.ToString()] =
 				ClientInterface.Surveys.eResultTableColType.Topic;
 
 			// add to the index
@@ -1928,11 +1924,11 @@ namespace SurveyToGo.ClientAPI
 			DataColumn lReturn = InternalAddColumn(ioTableImpl, inColumnName, inColumnType,
 				inID, inQType, inAnsIdx, inTopicIdx, isOtherSpec, isComment);
 			lReturn.ExtendedProperties.Add(
-				ClientInterface.Surveys.eResultTableColProps.SubdialogName.ToString(),inQuestion.Chapter.Name);
+				ClientInterface.Surveys.eResultTableColProps.ChapterName.ToString(),inQuestion.Chapter.Name);
 			lReturn.ExtendedProperties.Add(
 				ClientInterface.Surveys.eResultTableColProps.QuestionText.ToString(),inQuestion.mText);
 			lReturn.ExtendedProperties.Add(
-				ClientInterface.Surveys.eResultTableColProps.ColumnType.ToString(),
+				ClientInterface.Surveys.eResultTableColProps.ColType.ToString(),
 				ClientInterface.Surveys.eResultTableColType.Question);
 
 			
@@ -1948,15 +1944,15 @@ namespace SurveyToGo.ClientAPI
 			string inColumnName, Type inColumnType, int inID, Logic.eQuestionType inQType, int inAnsIdx, int inTopicIdx, bool isOtherSpec, bool isComment)
 		{
 			DataColumn lColumn = new DataColumn(inColumnName, inColumnType);
-			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.QuestionID.ToString(), 
+			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.QID.ToString(), 
 				inID);
-			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.QuestionType.ToString(),
+			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.QType.ToString(),
 				inQType);
 			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.AnswerIdx.ToString(),
 				inAnsIdx);
 			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.TopicIdx.ToString(),
 				inTopicIdx);
-			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.IsOtherSpec.ToString(),
+			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.IsOtherSpecify.ToString(),
 				isOtherSpec);
 			lColumn.ExtendedProperties.Add(ClientInterface.Surveys.eResultTableColProps.IsComment.ToString(),
 				isComment);
@@ -2016,9 +2012,9 @@ namespace SurveyToGo.ClientAPI
 									{
 										switch(lQ.QuestionType) 
 										{
-											case Logic.eQuestionType.YesNo:
-											case Logic.eQuestionType.Numeric:
-											case Logic.eQuestionType.Slider:
+											case Logic.eQuestionType.eqtYesNo:
+											case Logic.eQuestionType.eqtNumeric:
+											case Logic.eQuestionType.eqtScale:
 												try
 												{
 													lCell = lValues.IsNullAnswer ? lQ.MissingValue : lValues.TextAnswer;
@@ -2039,8 +2035,7 @@ namespace SurveyToGo.ClientAPI
 													break;
 												lIndex ++;
 												break;
-											case Logic.eQuestionType.Open:
-											case Logic.eQuestionType.Barcode:
+											case Logic.eQuestionType.eqtFreeText:
 												try
 												{
 													lCell = lValues.IsNullAnswer ? lQ.MissingValue : lValues.TextAnswer;
@@ -2057,8 +2052,8 @@ namespace SurveyToGo.ClientAPI
 													break;
 												lIndex ++;
 												break;
-											case Logic.eQuestionType.MultipleChoice:
-											case Logic.eQuestionType.Image:
+											case Logic.eQuestionType.eqtMultiSelect:
+											case Logic.eQuestionType.eqtMassiveMultiSelect:
 												lTopicIdx = 0;
 												if (lQ.ExportBothWays || lQ.CodeAnsSepartly)
 												{
@@ -2132,7 +2127,7 @@ namespace SurveyToGo.ClientAPI
 												}
 												catch {}
 												break;
-											case Logic.eQuestionType.MultipleSlider:
+											case Logic.eQuestionType.eqtMatrix:
 												for (lTopicIdx = 0; lTopicIdx < lQ.Topics.Count; lTopicIdx ++)
 												{
 													try
@@ -2159,7 +2154,7 @@ namespace SurveyToGo.ClientAPI
 													}
 												}
 												break;
-											case Logic.eQuestionType.MultipleNumeric:
+											case Logic.eQuestionType.eqtCounters:
 												for (lTopicIdx = 0; lTopicIdx < lQ.Topics.Count; lTopicIdx ++)
 												{
 													try
@@ -2184,7 +2179,7 @@ namespace SurveyToGo.ClientAPI
 													}
 												}
 												break;
-											case Logic.eQuestionType.MultipleDecimalNumber:
+											case Logic.eQuestionType.eqtMultiNumeric:
 												for (lTopicIdx = 0; lTopicIdx < lQ.Topics.Count; lTopicIdx ++)
 												{
 													try
@@ -2208,7 +2203,7 @@ namespace SurveyToGo.ClientAPI
 													}
 												}
 												break;
-											case Logic.eQuestionType.MultipleStringAnswer:
+											case Logic.eQuestionType.eqtMultiText:
 												for (lTopicIdx = 0; lTopicIdx < lQ.Topics.Count; lTopicIdx ++)
 												{
 													try
@@ -2233,7 +2228,7 @@ namespace SurveyToGo.ClientAPI
 													}
 												}
 												break;
-											case Logic.eQuestionType.DateTime:
+											case Logic.eQuestionType.eqtDateTime:
 												try
 												{
 													lCell = lValues.IsNullAnswer ? lQ.MissingValue : 
@@ -2252,7 +2247,7 @@ namespace SurveyToGo.ClientAPI
 													break;
 												lIndex ++;
 												break;
-											case Logic.eQuestionType.Stopper:
+											case Logic.eQuestionType.eqtStopper:
 												for (lTopicIdx = 0; lTopicIdx < lQ.Topics.Count; lTopicIdx ++)
 												{
 													try
@@ -2277,7 +2272,7 @@ namespace SurveyToGo.ClientAPI
 													}
 												}
 												break;
-											case Logic.eQuestionType.MultimediaMultipleChoice:
+											case Logic.eQuestionType.eqtMultiTopics:
 												for (lTopicIdx = 0; lTopicIdx < lQ.Topics.Count; lTopicIdx ++)
 												{
 													try
@@ -2314,7 +2309,7 @@ namespace SurveyToGo.ClientAPI
 													}
 												}
 												break;
-											case Logic.eQuestionType.SingleChoice:
+											case Logic.eQuestionType.eqtAmerican:
 												if (lQ.CodeAnsSepartly)
 												{
 													int lChoice = -1;
@@ -2430,43 +2425,6 @@ namespace SurveyToGo.ClientAPI
 												if (!bExistcomment)
 													break;
 												lIndex ++;
-												break;
-											case Logic.eQuestionType.Mastering:
-												for (lTopicIdx = 0; lTopicIdx < lQ.Topics.Count; lTopicIdx ++)
-												{
-													try
-													{
-														lCell = lQ.MissingValue;
-														if (!lValues.IsNullAnswer)
-														{
-															// Stored values 0, 1 and 2 map to fixed labels, with
-															// right-to-left variants. Any other value stays
-															// MissingValue.
-															switch(lValues.Choices[lTopicIdx])
-															{
-																case 0:
-																	lCell = lQ.EffectiveRTL ? "לא נמצא" : "Not Found";
-																	break;
-																case 1:
-																	lCell = lQ.EffectiveRTL ? "נמצא" : "Found";
-																	break;
-																case 2:
-																	lCell = lQ.EffectiveRTL ? "נמצא עם עזרה" : "Found With Help";
-																	break;
-															}
-														}
-														SetCell(ioTableImpl, lCell, typeof(string), lIndex);
-													}
-													catch {}
-													lIndex ++;
-													try
-													{
-														if (!SetCommentValue(ioTableImpl, lQ, lValues, lIndex, lTopicIdx))
-															lIndex --;
-													}
-													catch {}
-													lIndex ++;
-												}
 												break;
 										} // switch
 									}

@@ -1,6 +1,5 @@
 using SurveyToGo.ClientInterface;
 
-using SurveyToGo.Exceptions;
 using SurveyToGo.WebServices.Services.DBMain;
 
 namespace SurveyToGo.ClientAPI

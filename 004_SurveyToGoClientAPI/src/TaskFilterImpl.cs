@@ -48,7 +48,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 DateTime time = DateTime.MaxValue;
-                if ((mWire.Mask & eTaskFilterMask.CompleteDate) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.CompleteDate) != 0)
                     time = mWire.CompleteDateEnd;
                 return time;
             }
@@ -70,7 +70,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 DateTime time = DateTime.MinValue;
-                if ((mWire.Mask & eTaskFilterMask.CompleteDate) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.CompleteDate) != 0)
                     time = mWire.CompleteDateStart;
                 return time;
             }
@@ -91,7 +91,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 DateTime time = DateTime.MaxValue;
-                if ((mWire.Mask & eTaskFilterMask.DueDate) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.DueDate) != 0)
                     time = mWire.DueDateEnd;
                 return time;
 
@@ -112,7 +112,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 DateTime time = DateTime.MinValue;
-                if ((mWire.Mask & eTaskFilterMask.DueDate) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.DueDate) != 0)
                     time = mWire.DueDateStart;
                 return time;
             }
@@ -133,7 +133,7 @@ namespace SurveyToGo.ClientAPI
                 string[] retVal = new string[0];
                 // With the bit set, the stored array itself is returned, so changes made through
                 // it reach the wire filter without updating the mask.
-                if ((mWire.Mask & eTaskFilterMask.Users) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.User) != 0)
                     retVal = mWire.Users;
                 return retVal;
             }
@@ -143,9 +143,9 @@ namespace SurveyToGo.ClientAPI
             { 
                 mWire.Users = value;
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.Users;
+                    mWire.Mask |= eTaskFilterMask.User;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.Users;
+                    mWire.Mask &= ~eTaskFilterMask.User;
             }
         }
 
@@ -154,7 +154,7 @@ namespace SurveyToGo.ClientAPI
             get 
             {
                 int[] retVal = new Int32[0];
-                if ((mWire.Mask & eTaskFilterMask.BatchIDs) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.Batch) != 0)
                     retVal = mWire.BatchIDs;
                 return retVal;
             }
@@ -162,9 +162,9 @@ namespace SurveyToGo.ClientAPI
             { 
                 mWire.BatchIDs = value;
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.BatchIDs;
+                    mWire.Mask |= eTaskFilterMask.Batch;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.BatchIDs;
+                    mWire.Mask &= ~eTaskFilterMask.Batch;
             }
         }
 
@@ -173,7 +173,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 int[] extRefArray = new Int32[0];
-                if ((mWire.Mask & eTaskFilterMask.ExtRefIDs) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.ExtRefIDs) != 0)
                     extRefArray = mWire.ExtRefIDs;
                     return extRefArray;
             }
@@ -192,7 +192,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 int[] retVal = new Int32[0];
-                if ((mWire.Mask & eTaskFilterMask.SubjectIDs) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.SubjectID) != 0)
                     retVal = mWire.SubjectIDs;
                     return retVal;
             }
@@ -200,9 +200,9 @@ namespace SurveyToGo.ClientAPI
             {
                 mWire.SubjectIDs = value;
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.SubjectIDs;
+                    mWire.Mask |= eTaskFilterMask.SubjectID;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.SubjectIDs;
+                    mWire.Mask &= ~eTaskFilterMask.SubjectID;
             }
         }
 
@@ -211,7 +211,7 @@ namespace SurveyToGo.ClientAPI
             get 
             {
                 int[] retVal = new Int32[0];
-                if ((mWire.Mask & eTaskFilterMask.IDS) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.ID) != 0)
                     retVal = mWire.IDs;
                 return retVal;
             }
@@ -219,9 +219,9 @@ namespace SurveyToGo.ClientAPI
             {
                 mWire.IDs = value;
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.IDS;
+                    mWire.Mask |= eTaskFilterMask.ID;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.IDS;
+                    mWire.Mask &= ~eTaskFilterMask.ID;
             }
         }
 
@@ -230,7 +230,7 @@ namespace SurveyToGo.ClientAPI
             get 
             {
                 eTaskStatus[] retVal = new eTaskStatus[0];
-                if ((mWire.Mask & eTaskFilterMask.Status) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.Status) != 0)
                 {
                     retVal = new eTaskStatus[mWire.Statuses.Length];
                     for (Int32 n = 0; n < mWire.Statuses.Length; n++)
@@ -259,7 +259,7 @@ namespace SurveyToGo.ClientAPI
             get 
             {
                 eTaskType[] retVal = new eTaskType[0];
-                if ((mWire.Mask & eTaskFilterMask.Type) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.Type) != 0)
                 {
                     retVal = new eTaskType[mWire.Types.Length];
                     for (Int32 n = 0; n < mWire.Types.Length; n++)
@@ -288,7 +288,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 int[] retVal = new int[0];
-                if ((mWire.Mask & eTaskFilterMask.RoundIDs) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.RoundID) != 0)
                     retVal = mWire.RoundIDs;
                 return retVal;
             }
@@ -296,9 +296,9 @@ namespace SurveyToGo.ClientAPI
             { 
                 mWire.RoundIDs = value;
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.RoundIDs;
+                    mWire.Mask |= eTaskFilterMask.RoundID;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.RoundIDs;
+                    mWire.Mask &= ~eTaskFilterMask.RoundID;
             }
         }
 
@@ -307,7 +307,7 @@ namespace SurveyToGo.ClientAPI
             get
             {
                 int[] retVal = new int[0];
-                if ((mWire.Mask & eTaskFilterMask.LocationIDs) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.LocationID) != 0)
                     retVal = mWire.LocationIDs;
                 return retVal;
             }
@@ -315,9 +315,9 @@ namespace SurveyToGo.ClientAPI
             {
                 mWire.LocationIDs = value;
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.LocationIDs;
+                    mWire.Mask |= eTaskFilterMask.LocationID;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.LocationIDs;
+                    mWire.Mask &= ~eTaskFilterMask.LocationID;
             }
         }
 
@@ -325,7 +325,7 @@ namespace SurveyToGo.ClientAPI
         {
             get { 
                 int[] retVal = new int[0];
-                if ((mWire.Mask & eTaskFilterMask.LocationStoreIDs) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.LocationStoreID) != 0)
                     retVal = mWire.LocationStoreIDs;
                 return retVal;
             }
@@ -333,9 +333,9 @@ namespace SurveyToGo.ClientAPI
             { 
                 mWire.LocationStoreIDs = value;
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.LocationStoreIDs;
+                    mWire.Mask |= eTaskFilterMask.LocationStoreID;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.LocationStoreIDs;
+                    mWire.Mask &= ~eTaskFilterMask.LocationStoreID;
             }
         }
 
@@ -344,7 +344,7 @@ namespace SurveyToGo.ClientAPI
             get 
             {
                 string[] extRefStrArray = new string[0];
-                if ((mWire.Mask & eTaskFilterMask.ExtRefNums) != eTaskFilterMask.NONE)
+                if ((mWire.Mask & eTaskFilterMask.ExtRefNum) != 0)
                     extRefStrArray = mWire.ExtRefNums;
                 return extRefStrArray;
             }
@@ -353,9 +353,9 @@ namespace SurveyToGo.ClientAPI
                 mWire.ExtRefNums = value;
 
                 if (value != null && value.Length > 0)
-                    mWire.Mask |= eTaskFilterMask.ExtRefNums;
+                    mWire.Mask |= eTaskFilterMask.ExtRefNum;
                 else
-                    mWire.Mask &= ~eTaskFilterMask.ExtRefNums;
+                    mWire.Mask &= ~eTaskFilterMask.ExtRefNum;
             }
         }
 
@@ -370,7 +370,7 @@ namespace SurveyToGo.ClientAPI
         /// </summary>
         public void Clear()
         {
-            mWire.Mask = eTaskFilterMask.NONE;
+            mWire.Mask = 0;
             mWire.CompleteDateStart = DateTime.MinValue;
             mWire.CompleteDateEnd = DateTime.MaxValue;
             mWire.DueDateStart = DateTime.MinValue;

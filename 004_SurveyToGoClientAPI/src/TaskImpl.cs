@@ -17,6 +17,8 @@ using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.WebServices.Services.TaskMng;
 
 using eTaskStatus = SurveyToGo.ClientInterface.eTaskStatus;
+using eTaskCancelReason = SurveyToGo.ClientInterface.eTaskCancelReason;
+using eTaskType = SurveyToGo.ClientInterface.eTaskType;
 
 namespace SurveyToGo.ClientAPI
 {
@@ -91,7 +93,7 @@ namespace SurveyToGo.ClientAPI
                 {
                     TaskCommentElemt newElement = new TaskCommentElemt();
                     newElement.DateUTC = inParams.DateTimeUtc;
-                    newElement.Origin = eTaskCommentOriginType.TaskCommentOriginTypeWithin;
+                    newElement.Origin = (int)eTaskCommentOrigin.Studio;
                     newElement.UserName = Provider.LocalUser.Name;
                     newElement.CommentText = inParams.Comment;
 
@@ -126,7 +128,7 @@ namespace SurveyToGo.ClientAPI
         /// </summary>
         private bool TaskUpdateInfoHasValue(eTaskInfoUpdateMask inValue)
         {
-            return mTaskUpdateInfo != null && eTaskInfoUpdateMask.NONE != (mTaskUpdateInfo.Mask & inValue);
+            return mTaskUpdateInfo != null && 0 != (mTaskUpdateInfo.Mask & inValue);
         }
 
         /// <summary>
@@ -163,12 +165,12 @@ namespace SurveyToGo.ClientAPI
                 if (mTaskLog.LocationID != value)
                 {
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.LOCATION_ID;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.LocationID;
                     tTaskUpdateInfo.LocationID = value;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.LOCATION_ID);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.LocationID);
                 }
             }
         }
@@ -187,7 +189,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.EXT_REF_ID))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.ExtRefID))
                     return mTaskUpdateInfo.ExtRefID;
                 return mTaskLog.ExtRefID;
             }
@@ -196,12 +198,12 @@ namespace SurveyToGo.ClientAPI
                 if (mTaskLog.ExtRefID != value)
                 {
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.EXT_REF_ID;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.ExtRefID;
                     tTaskUpdateInfo.ExtRefID = value;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.EXT_REF_ID);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.ExtRefID);
                 }
             }
         }
@@ -210,7 +212,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.FREE_SCENARIO_NAME))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.FreeScenarioName))
                     return mTaskUpdateInfo.FreeScenarioName;
                 return mTaskLog.FreeScenarioName;
             }
@@ -222,12 +224,12 @@ namespace SurveyToGo.ClientAPI
                 if (String.Compare(mTaskLog.FreeScenarioName, value) != 0)
                 {
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.FREE_SCENARIO_NAME;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.FreeScenarioName;
                     tTaskUpdateInfo.FreeScenarioName = value;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.FREE_SCENARIO_NAME);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.FreeScenarioName);
                 }
             }
         }
@@ -245,7 +247,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.InstanceID))
                     return mTaskUpdateInfo.InstanceID;
                 return (Decimal)mTaskLog.InstanceID;
             }
@@ -255,7 +257,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.USER_ID))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.UserID))
                     return mTaskUpdateInfo.UserID;
                 return mTaskLog.UserID;
             }
@@ -284,10 +286,10 @@ namespace SurveyToGo.ClientAPI
             {
                 // A null instance maps to -1, so clearing the instance on a record whose
                 // InstanceID is already -1 is treated as no change.
-                int tInstanceId = value != null ? value.ID : -1;
+                int tInstanceId = value != null ? (int)value.ID : -1;
                 if (mTaskLog.InstanceID == tInstanceId)
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.InstanceID);
                 }
                 else
                 {
@@ -298,7 +300,7 @@ namespace SurveyToGo.ClientAPI
                     mInstance = value;
 
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.InstanceID;
                     tTaskUpdateInfo.InstanceID = tInstanceId;
                     tTaskUpdateInfo.SuveyID = tSurveyId;
                 }
@@ -343,7 +345,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.DUE_DATE))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.DueDate))
                     return mTaskUpdateInfo.DueDate;
                 return mTaskLog.DueDate;
             }
@@ -354,12 +356,12 @@ namespace SurveyToGo.ClientAPI
                 if (value.Date != mTaskLog.DueDate.Date)
                 {
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.DUE_DATE;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.DueDate;
                     tTaskUpdateInfo.DueDate = value;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.DUE_DATE);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.DueDate);
                 }
             }
         }
@@ -368,7 +370,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.START_DATE))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.StartDate))
                     return mTaskUpdateInfo.StartDate;
                 return mTaskLog.StartDate;
             }
@@ -378,12 +380,12 @@ namespace SurveyToGo.ClientAPI
                 if (value.Date != mTaskLog.StartDate.Date)
                 {
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.START_DATE;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.StartDate;
                     tTaskUpdateInfo.StartDate = value;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.START_DATE);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.StartDate);
                 }
             }
         }
@@ -392,7 +394,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.NAME))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.Name))
                     return mTaskUpdateInfo.Name;
                 return mTaskLog.Name;
             }
@@ -401,19 +403,19 @@ namespace SurveyToGo.ClientAPI
                 if (String.Compare(mTaskLog.Name, value) != 0)
                 {
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.NAME;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.Name;
                     tTaskUpdateInfo.Name = value;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.NAME);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.Name);
                 }
             }
         }
 
         public eTaskType Type
         {
-            get { return mTaskLog.Type; }
+            get { return (eTaskType)mTaskLog.Type; }
         }
 
         public string LocationText
@@ -446,12 +448,12 @@ namespace SurveyToGo.ClientAPI
                 {
                     mUser = value;
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.USER_ID;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.UserID;
                     tTaskUpdateInfo.UserID = tUserId;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.USER_ID);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.UserID);
                 }
             }
         }
@@ -460,7 +462,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.STATUS))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.Status))
                     return (eTaskStatus)mTaskUpdateInfo.Status;
                 return (eTaskStatus)mTaskLog.Status;
             }
@@ -471,12 +473,12 @@ namespace SurveyToGo.ClientAPI
                 if ((Int32)value != (Int32)mTaskLog.Status)
                 {
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.STATUS;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.Status;
                     tTaskUpdateInfo.Status = (Int32)value;
                 }
                 else
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.STATUS);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.Status);
                 }
             }
         }
@@ -494,10 +496,10 @@ namespace SurveyToGo.ClientAPI
             {
                 // The survey stands for its default instance, and that instance's id decides
                 // whether anything changed.
-                int tInstanceId = value != null ? value.GetDefaultInstance().ID : -1;
+                int tInstanceId = value != null ? (int)value.GetDefaultInstance().ID : -1;
                 if (mTaskLog.InstanceID == tInstanceId)
                 {
-                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID);
+                    ClearTaskUpdateInfoValue(eTaskInfoUpdateMask.InstanceID);
                 }
                 else
                 {
@@ -506,7 +508,7 @@ namespace SurveyToGo.ClientAPI
                     Guid tSurveyId = mSurvey != null ? mSurvey.ID : Guid.Empty;
 
                     TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID;
+                    tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.InstanceID;
                     tTaskUpdateInfo.InstanceID = tInstanceId;
                     tTaskUpdateInfo.SuveyID = tSurveyId;
                 }
@@ -542,7 +544,7 @@ namespace SurveyToGo.ClientAPI
         {
             // GetTaskUpdateInfo creates the update object when it is missing, so the null test
             // always passes and only the mask decides the result.
-            get { return GetTaskUpdateInfo() != null && GetTaskUpdateInfo().Mask != eTaskInfoUpdateMask.NONE; }
+            get { return GetTaskUpdateInfo() != null && GetTaskUpdateInfo().Mask != 0; }
         }
 
         /// <summary>
@@ -560,7 +562,7 @@ namespace SurveyToGo.ClientAPI
             if (tTaskUpdateInfo != null)
             {
                 TaskFilterWire tTaskFilter = new TaskFilterWire();
-                tTaskFilter.Mask = eTaskFilterMask.IDS;
+                tTaskFilter.Mask = eTaskFilterMask.ID;
                 tTaskFilter.IDs = new Int32[] { ID };
 
                 if (Provider.TaskMngService.UpdateTasksByFilter(tTaskUpdateInfo, tTaskFilter, inReason))
@@ -576,7 +578,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.SURVEY_AND_INSTANCE_ID))
+                if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.InstanceID))
                     return mTaskUpdateInfo.SuveyID;
                 return mTaskLog.SurveyID;
 
@@ -654,7 +656,7 @@ namespace SurveyToGo.ClientAPI
                     TaskCommentElemt newElement = new TaskCommentElemt();
                     newElement.DateUTC = DateTime.UtcNow;
                     newElement.UserName = Provider.LocalUser.Name;
-                    newElement.Origin = eTaskCommentOriginType.TaskCommentOriginTypeWithin;
+                    newElement.Origin = (int)eTaskCommentOrigin.Studio;
                     newElement.CommentText = inCommentToAdd;
 
                     // CommentText is then rebuilt from both comment lists, in the same
@@ -698,13 +700,13 @@ namespace SurveyToGo.ClientAPI
             TaskCommentElemt tTaskElemt = new TaskCommentElemt();
             tTaskElemt.DateUTC = DateTime.UtcNow;
             tTaskElemt.UserName = Provider.LocalUser.Name;
-            tTaskElemt.Origin = eTaskCommentOriginType.TaskCommentOriginTypeWithin;
+            tTaskElemt.Origin = (int)eTaskCommentOrigin.Studio;
             tTaskElemt.CommentText = inComment;
 
             if (TaskLog.AddNewUserComment(tTaskElemt))
             {
                 TaskUpdateInfo tTaskUpdateInfo = GetTaskUpdateInfo();
-                tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.COMMENT;
+                tTaskUpdateInfo.Mask |= eTaskInfoUpdateMask.Comment;
                 tTaskUpdateInfo.Comment = TaskLog.AppendCommentText;
 
                 retVal = true;

@@ -1,7 +1,6 @@
 using System.Data;
 
 using SurveyToGo.ClientInterface.Tasks;
-using SurveyToGo.Exceptions;
 using SurveyToGo.WebServices.Services;
 using SurveyToGo.WebServices.Services.TaskMng;
 
@@ -192,8 +191,8 @@ namespace SurveyToGo.ClientAPI
             // Create the update info
             TaskUpdateInfo updateInfo = new TaskUpdateInfo();
             updateInfo.UserID = inUserID;
-            updateInfo.Status = (int)eTaskStatus.ATS_Assigned;
-            updateInfo.Mask = eTaskInfoUpdateMask.TUM_StatusChanged | eTaskInfoUpdateMask.TUM_UserChanged;
+            updateInfo.Status = (int)SurveyToGo.Logic.eTaskStatus.Assigned;
+            updateInfo.Mask = eTaskInfoUpdateMask.Status | eTaskInfoUpdateMask.UserID;
             
             // A null filter, from passing null or a non-TaskFilterImpl, is sent to the server as
             // is.
@@ -221,7 +220,7 @@ namespace SurveyToGo.ClientAPI
             updateInfo.SuveyID = inSurveyID;
             // Only the masked fields are applied by the update, so fields left unset in updateInfo
             // are not sent as changes.
-            updateInfo.Mask = eTaskInfoUpdateMask.TUM_SurveyChanged;
+            updateInfo.Mask = eTaskInfoUpdateMask.InstanceID;
 
             return Provider.TaskMngService.UpdateTasksByFilter(updateInfo, filter, inComment);
         }
@@ -243,7 +242,7 @@ namespace SurveyToGo.ClientAPI
             // Create the update info
             TaskUpdateInfo updateInfo = new TaskUpdateInfo();
             updateInfo.DueDate = inDueDate;
-            updateInfo.Mask = eTaskInfoUpdateMask.TUM_DueDateChanged;
+            updateInfo.Mask = eTaskInfoUpdateMask.DueDate;
 
             return Provider.TaskMngService.UpdateTasksByFilter(updateInfo, filter, inComment);
         }
@@ -265,7 +264,7 @@ namespace SurveyToGo.ClientAPI
             // Create the update info
             TaskUpdateInfo updateInfo = new TaskUpdateInfo();
             updateInfo.StartDate = inStartDate;
-            updateInfo.Mask = eTaskInfoUpdateMask.TUM_StartDateChanged;
+            updateInfo.Mask = eTaskInfoUpdateMask.StartDate;
 
             return Provider.TaskMngService.UpdateTasksByFilter(updateInfo, filter, inComment);
         }
@@ -287,7 +286,7 @@ namespace SurveyToGo.ClientAPI
             // Create the update info
             TaskUpdateInfo updateInfo = new TaskUpdateInfo();
             updateInfo.Status = inStatus;
-            updateInfo.Mask = eTaskInfoUpdateMask.TUM_StatusChanged;
+            updateInfo.Mask = eTaskInfoUpdateMask.Status;
 
             return Provider.TaskMngService.UpdateTasksByFilter(updateInfo, filter, inComment);
         }

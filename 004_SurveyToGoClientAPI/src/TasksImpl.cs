@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
-using GenLib ;
+using Lorbenix.GenericLib;
 using SurveyToGo.ClientInterface.Misc ;
 using SurveyToGo.ClientInterface ;
 using SurveyToGo.ClientInterface.Tasks ;

@@ -1,9 +1,7 @@
 using System;
 using SurveyToGo.Logic;
 using SurveyToGo.ClientInterface.Base;
-using SurveyToGo.ClientInterface.Base.Impl;
 using SurveyToGo.ClientInterface.Misc;
-using SurveyToGo.ClientInterface.Surveys.Impl;
 using SurveyToGo.ClientInterface.Surveys;
 
 namespace SurveyToGo.ClientAPI

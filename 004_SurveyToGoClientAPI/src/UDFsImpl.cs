@@ -167,7 +167,7 @@ namespace SurveyToGo.ClientAPI
 
         public SurveyToGo.ClientInterface.eUDFValueType ValueType
         {
-            get { return mDesc.ValueType; }
+            get { return (SurveyToGo.ClientInterface.eUDFValueType)mDesc.ValueType; }
         }
 
         public string Name
@@ -185,13 +185,13 @@ namespace SurveyToGo.ClientAPI
                 Type retVal = null;
                 switch (ValueType) 
                 {
-                    case SurveyToGo.ClientInterface.eUDFValueType.BoolType:
+                    case SurveyToGo.ClientInterface.eUDFValueType.Boolean:
                         retVal = typeof(System.Boolean); break;
-                    case SurveyToGo.ClientInterface.eUDFValueType.DateTimeType:
+                    case SurveyToGo.ClientInterface.eUDFValueType.DateTime:
                         retVal = typeof(System.String); break;
-                    case SurveyToGo.ClientInterface.eUDFValueType.ListType:
+                    case SurveyToGo.ClientInterface.eUDFValueType.List:
                         retVal = typeof(System.Int32); break;
-                    case SurveyToGo.ClientInterface.eUDFValueType.DecimalType:
+                    case SurveyToGo.ClientInterface.eUDFValueType.Decimal:
                         retVal = typeof(System.Decimal); break;
                 }
                 return retVal;

@@ -6,7 +6,6 @@ using WSSTGUserStore = SurveyToGo.WebServices.Services.STGUsersStore;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Misc;
 using SurveyToGo.ClientInterface.Security;
-using SurveyToGo.ClientInterface.Security.Impl;
 
 namespace SurveyToGo.ClientAPI
 {

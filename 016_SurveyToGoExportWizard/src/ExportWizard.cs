@@ -7,11 +7,7 @@ using Lorbenix.UILib.Wizard;
 using SurveyToGo.RegistryServices;
 using SurveyToGo.Logic;
 using SurveyToGo.Providers;
-using SurveyToGo.Providers.BuiltInProviders;
 using SurveyToGo.Storing;
-using SurveyToGo.Providers.Surveys;
-using SurveyToGo.Providers.Data;
-using SurveyToGo.Storing.IO;
 
 namespace SurveyToGo.ExportWizard
 {
@@ -395,7 +391,7 @@ namespace SurveyToGo.ExportWizard
         {
             // The missing-providers check only warns; initialization goes on even when the DLL is
             // absent or the check throws.
-            string sPath = RegServices.GetCommonStoringPath( eCommonPaths.eBuiltInProviders );
+            string sPath = RegServices.GetCommonStoringPath( eCommonPaths.Providers );
             try
             {
                 string sBuildInProviders = System.IO.Path.Combine( sPath, "BuiltInProviders.dll" );
@@ -406,7 +402,7 @@ namespace SurveyToGo.ExportWizard
             {
             }
 
-            mExportInfo.Init(sPath, RegServices.GetCommonStoringPath( eCommonPaths.eWork ));
+            mExportInfo.Init(sPath, RegServices.GetCommonStoringPath( eCommonPaths.ExportCache ));
             mExportInfo.SetSurveyID(inSurveyID);
 
             // Add Pages
@@ -417,7 +413,7 @@ namespace SurveyToGo.ExportWizard
 
         protected void Init(bool inUseWebService, ISurveyStoreSurvey inSurvey, bool inJumpToSelectSurvey)
         {
-            string sPath = RegServices.GetCommonStoringPath(eCommonPaths.eBuiltInProviders);
+            string sPath = RegServices.GetCommonStoringPath(eCommonPaths.Providers);
             try
             {
                 string sBuildInProviders = System.IO.Path.Combine(sPath, "BuiltInProviders.dll");
@@ -428,7 +424,7 @@ namespace SurveyToGo.ExportWizard
             {
             }
 
-            mExportInfo.Init(sPath, RegServices.GetCommonStoringPath(eCommonPaths.eWork));
+            mExportInfo.Init(sPath, RegServices.GetCommonStoringPath(eCommonPaths.ExportCache));
             mExportInfo.SetSurvey(inSurvey);
 
             // Add Pages
@@ -647,7 +643,7 @@ namespace SurveyToGo.ExportWizard
 
             // Settings are saved only for result exports, and a failure to save never stops the
             // export.
-            if ((ExportType == SurveyToGo.Providers.ExportTypes.Results) &&
+            if ((ExportType == SurveyToGo.Providers.ExportTypes.eetResult) &&
                 (mExportInfo.mSaveSettings))
             {
                 try
@@ -712,15 +708,15 @@ namespace SurveyToGo.ExportWizard
             mExportInfo = inExportInfo;
             // Results is the default operation, matching radioResults being checked in the
             // designer.
-            mExportInfo.ExportType = SurveyToGo.Providers.ExportTypes.Results;
+            mExportInfo.ExportType = SurveyToGo.Providers.ExportTypes.eetResult;
 
             mUseWebService = inUseWebService;
 
             // Each radio button's Tag holds its ExportTypes value, read back by ExportTypeChanged
             // and OnBeforeShow.
-            radioBoth.Tag = SurveyToGo.Providers.ExportTypes.Both;
-            radioSurvey.Tag = SurveyToGo.Providers.ExportTypes.Survey;
-            radioResults.Tag = SurveyToGo.Providers.ExportTypes.Results;
+            radioBoth.Tag = SurveyToGo.Providers.ExportTypes.eetBoth;
+            radioSurvey.Tag = SurveyToGo.Providers.ExportTypes.eetSurvey;
+            radioResults.Tag = SurveyToGo.Providers.ExportTypes.eetResult;
 
             Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         }
@@ -856,10 +852,10 @@ namespace SurveyToGo.ExportWizard
 
             switch(mExportInfo.ExportType)
             {
-                case SurveyToGo.Providers.ExportTypes.Survey:
+                case SurveyToGo.Providers.ExportTypes.eetSurvey:
                     labelInfo.Text = kExportSurveyInfo;
                     break;
-                case SurveyToGo.Providers.ExportTypes.Results:
+                case SurveyToGo.Providers.ExportTypes.eetResult:
                     labelInfo.Text = kExportResultInfo;
                     break;
                 default:

@@ -31,7 +31,7 @@ namespace SurveyToGo.ExportWizard
 
             using (ExportWizardForm exportWizardForm = new ExportWizardForm(true, inSurveyID, null))
             {
-                if (exportWizardForm.ShowWizard(inOwner, ActionTypes.Export) == Lorbenix.UILib.Wizard.WizardResult.OK)
+                if (exportWizardForm.ShowWizard(inOwner, ActionTypes.eetResult) == Lorbenix.UILib.Wizard.WizardResult.Finish)
                 {
                     bool result = false;
                     // Failure text is built up: a generic reason when the exporter gives none, or

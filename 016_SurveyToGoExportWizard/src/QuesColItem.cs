@@ -94,19 +94,13 @@ namespace SurveyToGo.ExportWizard
 			// instead of a variable name.
 			string varName = "-";
 			if(mInfo.IsQuestion && 
-				mInfo.Question.QuestionType != eQuestionType.Instructions &&
-				mInfo.Question.QuestionType != eQuestionType.DateTime &&
-				mInfo.Question.QuestionType != eQuestionType.Gps &&
-				mInfo.Question.QuestionType != eQuestionType.OptionalMedia &&
-				mInfo.Question.QuestionType != eQuestionType.Photo && 
-				mInfo.Question.QuestionType != eQuestionType.Photos && 
-				mInfo.Question.QuestionType != eQuestionType.ContactsList &&
-				mInfo.Question.QuestionType != eQuestionType.ShowExpression &&
-				mInfo.Question.QuestionType != eQuestionType.Video &&
-				! (mInfo.Question.QuestionType == eQuestionType.MultipleOptions && mInfo.Question.CodeAnsSepartly))
+				mInfo.Question.QuestionType != eQuestionType.eqtNoQuestion &&
+				mInfo.Question.QuestionType != eQuestionType.eqtDateTime &&
+				mInfo.Question.QuestionType != eQuestionType.eqtMultimedia &&
+				mInfo.Question.QuestionType != eQuestionType.eqtExpression &&
+				! (mInfo.Question.QuestionType == eQuestionType.eqtMultiSelect && mInfo.Question.CodeAnsSepartly))
 			{
 				varName = mInfo.Question.VariableName;
-				if(mInfo.Question.QuestionType != eQuestionType.ContactsList)
 					ForeColor = System.Drawing.Color.Gray;
 			}
 

@@ -2,9 +2,7 @@ namespace SurveyToGo.ExportWizard
 {
     using Lorbenix.GenericLib;
     using Lorbenix.UILib.Wizard;
-    using SurveyToGo.GuiServices;
     using SurveyToGo.Logic;
-    using SurveyToGo.Logic.ExpImp;
     using SurveyToGo.Providers;
     using System;
     using System.Collections.Generic;
@@ -117,8 +115,8 @@ namespace SurveyToGo.ExportWizard
                 }
             }
 
-            // SUBJECT_STATUS_UNKNOWN stands for "None", which is left at index 0.
-            if (this.mExportInfo.MoveToStatus != eSubjectStatus.SUBJECT_STATUS_UNKNOWN)
+            // eSubjectStatus.None stands for "None", which is left at index 0.
+            if (this.mExportInfo.MoveToStatus != eSubjectStatus.None)
             {
                 // Starts at 1 for the same reason: index 0 holds the string "None".
                 for (int i = 1; i < this.ddlToStatus.Items.Count; i++)
@@ -135,13 +133,13 @@ namespace SurveyToGo.ExportWizard
             // Production. Unknown modes fall back to All.
             switch (this.mExportInfo.ExportSubjectMode)
             {
-                case eExportSubjectMode.ALL:
+                case eExportSubjectMode.All:
                     this.cmbMode.SelectedIndex = 0;
                     break;
-                case eExportSubjectMode.TEST:
+                case eExportSubjectMode.Test:
                     this.cmbMode.SelectedIndex = 1;
                     break;
-                case eExportSubjectMode.PRODUCTION:
+                case eExportSubjectMode.Production:
                     this.cmbMode.SelectedIndex = 2;
                     break;
                 default:
@@ -165,7 +163,7 @@ namespace SurveyToGo.ExportWizard
 
             // A language choice only matters for the DEFAULT text type. This mirrors
             // ddlTextType_SelectedIndexChanged.
-            this.ddlLanguage.Enabled = (this.mExportInfo.TextType == eTextType.DEFAULT);
+            this.ddlLanguage.Enabled = (this.mExportInfo.TextType == eTextType.Default);
 
             // Empty stored values leave whatever text the box already holds.
             if (!string.IsNullOrEmpty(this.mExportInfo.FromSubjectData))
@@ -309,8 +307,8 @@ namespace SurveyToGo.ExportWizard
             // stored as text, for example a status with value 4 becomes "4".
             this.mExportInfo.FromStatus = this.ddlFromStatus.SelectedIndex > 0 ? ((int)((Lorbenix.GenericLib.ObjectString<eSubjectStatus>)this.ddlFromStatus.SelectedItem).Value).ToString() : string.Empty;
 
-            // Index 0 ("None") maps back to SUBJECT_STATUS_UNKNOWN.
-            this.mExportInfo.MoveToStatus = this.ddlToStatus.SelectedIndex > 0 ? ((Lorbenix.GenericLib.ObjectString<eSubjectStatus>)this.ddlToStatus.SelectedItem).Value : eSubjectStatus.SUBJECT_STATUS_UNKNOWN;
+            // Index 0 ("None") maps back to eSubjectStatus.None.
+            this.mExportInfo.MoveToStatus = this.ddlToStatus.SelectedIndex > 0 ? ((Lorbenix.GenericLib.ObjectString<eSubjectStatus>)this.ddlToStatus.SelectedItem).Value : eSubjectStatus.None;
 
             // Values are trimmed, so whitespace-only input is stored as empty.
             this.mExportInfo.FromSubjectData = this.txtSubjectDataFrom.Text.Trim();
@@ -319,15 +317,15 @@ namespace SurveyToGo.ExportWizard
             // If nothing is selected (index -1), the stored mode is left as it was.
             if (this.cmbMode.SelectedIndex == 0)
             {
-                this.mExportInfo.ExportSubjectMode = eExportSubjectMode.ALL;
+                this.mExportInfo.ExportSubjectMode = eExportSubjectMode.All;
             }
             else if (this.cmbMode.SelectedIndex == 1)
             {
-                this.mExportInfo.ExportSubjectMode = eExportSubjectMode.TEST;
+                this.mExportInfo.ExportSubjectMode = eExportSubjectMode.Test;
             }
             else if (this.cmbMode.SelectedIndex == 2)
             {
-                this.mExportInfo.ExportSubjectMode = eExportSubjectMode.PRODUCTION;
+                this.mExportInfo.ExportSubjectMode = eExportSubjectMode.Production;
             }
 
             Lorbenix.GenericLib.ObjectString<eTextType> selectedTextType = this.ddlTextType.SelectedItem as Lorbenix.GenericLib.ObjectString<eTextType>;
@@ -679,7 +677,7 @@ namespace SurveyToGo.ExportWizard
         }
 
         /// <summary>
-        /// Fills both status combos from the enum, skipping UNKNOWN and any value with no entry in
+        /// Fills both status combos from the enum, skipping None and any value with no entry in
         /// the English text table, because the value is used as an index into that table.
         /// </summary>
         private void LoadSubjectStatus()
@@ -692,7 +690,7 @@ namespace SurveyToGo.ExportWizard
             List<Lorbenix.GenericLib.ObjectString<eSubjectStatus>> lstSubjectStatuses = new System.Collections.Generic.List<Lorbenix.GenericLib.ObjectString<eSubjectStatus>>();
             foreach (eSubjectStatus item in Enum.GetValues(typeof(eSubjectStatus)))
             {
-                if ((item != eSubjectStatus.SUBJECT_STATUS_UNKNOWN) && (Logic.Subject.SubjectStatusTextEng.Length > (int)item))
+                if ((item != eSubjectStatus.None) && (Logic.Subject.SubjectStatusTextEng.Length > (int)item))
                 {
                     lstSubjectStatuses.Add(new ObjectString<eSubjectStatus>(item, Logic.Subject.SubjectStatusTextEng[(int)item]));
                 }
@@ -728,11 +726,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.SUBJECT_NUM.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleSubjectNum.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.SUBJECT_NUM.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleSubjectNum.ToString()] = value;
                 }
             }
 
@@ -741,11 +739,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.FILTERED.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleFiltered.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.FILTERED.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleFiltered.ToString()] = value;
                 }
             }
 
@@ -754,11 +752,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.SURVEOR_NAME.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleSurveyorName.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.SURVEOR_NAME.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleSurveyorName.ToString()] = value;
                 }
             }
 
@@ -767,11 +765,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.DATE.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleDate.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.DATE.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleDate.ToString()] = value;
                 }
             }
 
@@ -780,11 +778,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.VISIT_START.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleVisitStart.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.VISIT_START.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleVisitStart.ToString()] = value;
                 }
             }
 
@@ -793,11 +791,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.VISIT_END.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleVisitEnd.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.VISIT_END.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleVisitEnd.ToString()] = value;
                 }
             }
 
@@ -806,11 +804,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.SUBJECT_NAME.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleSubjectName.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.SUBJECT_NAME.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleSubjectName.ToString()] = value;
                 }
             }
 
@@ -819,11 +817,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.RUNNING_INDEX.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleRunningIndex.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.RUNNING_INDEX.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleRunningIndex.ToString()] = value;
                 }
             }
 
@@ -832,11 +830,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.SURVEY_DEVICE_INDEX.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleSurveyDeviceIndex.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.SURVEY_DEVICE_INDEX.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleSurveyDeviceIndex.ToString()] = value;
                 }
             }
 
@@ -845,11 +843,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.DEIVE_INDEX.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleDeviceIndex.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.DEIVE_INDEX.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleDeviceIndex.ToString()] = value;
                 }
             }
 
@@ -858,11 +856,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.TASK_ID.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleTaskID.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.TASK_ID.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleTaskID.ToString()] = value;
                 }
             }
 
@@ -871,11 +869,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.LOCATION_ID.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleLocationID.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.LOCATION_ID.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleLocationID.ToString()] = value;
                 }
             }
 
@@ -884,11 +882,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.LOCATION_NAME.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleLocationName.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.LOCATION_NAME.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleLocationName.ToString()] = value;
                 }
             }
 
@@ -897,11 +895,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.USER_UNIQUE.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleUserUnique.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.USER_UNIQUE.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleUserUnique.ToString()] = value;
                 }
             }
 
@@ -910,11 +908,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.DURATION.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleDuration.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.DURATION.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleDuration.ToString()] = value;
                 }
             }
 
@@ -923,11 +921,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.SUBJECT_DATA.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleSubjectData.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.SUBJECT_DATA.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleSubjectData.ToString()] = value;
                 }
             }
 
@@ -936,11 +934,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.REVIEWER_COMMENT.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleReviewerComment.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.REVIEWER_COMMENT.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleReviewerComment.ToString()] = value;
                 }
             }
 
@@ -949,11 +947,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.REVIEW_TIME.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleReviewTime.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.REVIEW_TIME.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleReviewTime.ToString()] = value;
                 }
             }
 
@@ -962,11 +960,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.SURVEYOR_COMMENT.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleSurveyorComment.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.SURVEYOR_COMMENT.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleSurveyorComment.ToString()] = value;
                 }
             }
 
@@ -975,11 +973,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.COMPLETED.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleCompleted.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.COMPLETED.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleCompleted.ToString()] = value;
                 }
             }
 
@@ -988,11 +986,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.STOP_QUESTION.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleStopQuestion.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.STOP_QUESTION.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleStopQuestion.ToString()] = value;
                 }
             }
 
@@ -1001,11 +999,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.SUBJECT_MODE.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleSubjectMode.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.SUBJECT_MODE.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleSubjectMode.ToString()] = value;
                 }
             }
 
@@ -1014,11 +1012,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.LONGITUDE.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleLongitude.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.LONGITUDE.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleLongitude.ToString()] = value;
                 }
             }
 
@@ -1027,11 +1025,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.LATITUDE.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleLatitude.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.LATITUDE.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleLatitude.ToString()] = value;
                 }
             }
 
@@ -1040,11 +1038,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.STATUS.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleStatus.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.STATUS.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleStatus.ToString()] = value;
                 }
             }
 
@@ -1053,11 +1051,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.PARENT_SUBJECT_ID.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleParentSubjectID.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.PARENT_SUBJECT_ID.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleParentSubjectID.ToString()] = value;
                 }
             }
 
@@ -1066,11 +1064,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.ORIG_UTC_OFFSET.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleOrigUTCMins.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.ORIG_UTC_OFFSET.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleOrigUTCMins.ToString()] = value;
                 }
             }
 
@@ -1079,11 +1077,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.QA_SCORE.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleQAScore.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.QA_SCORE.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleQAScore.ToString()] = value;
                 }
             }
 
@@ -1092,11 +1090,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.FREE_SCENARIO_NAME.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleFreeScenarioName.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.FREE_SCENARIO_NAME.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleFreeScenarioName.ToString()] = value;
                 }
             }
 
@@ -1105,11 +1103,11 @@ namespace SurveyToGo.ExportWizard
             {
                 get
                 {
-                    return (string)this.mProps[eExtraColumnTitles.EXT_REF_NUM.ToString()];
+                    return (string)this.mProps[eExtraColumnTitles.ColTitleExtRefNum.ToString()];
                 }
                 set
                 {
-                    this.mProps[eExtraColumnTitles.EXT_REF_NUM.ToString()] = value;
+                    this.mProps[eExtraColumnTitles.ColTitleExtRefNum.ToString()] = value;
                 }
             }
         }
@@ -1160,7 +1158,7 @@ namespace SurveyToGo.ExportWizard
             Lorbenix.GenericLib.ObjectString<eTextType> selectedTextType = this.ddlTextType.SelectedItem as Lorbenix.GenericLib.ObjectString<eTextType>;
             if (selectedTextType != null)
             {
-                this.ddlLanguage.Enabled = (selectedTextType.Value == eTextType.DEFAULT);
+                this.ddlLanguage.Enabled = (selectedTextType.Value == eTextType.Default);
             }
         }
 

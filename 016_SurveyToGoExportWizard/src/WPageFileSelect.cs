@@ -412,17 +412,17 @@ namespace SurveyToGo.ExportWizard
 				Wizard.NextEnabled = (textBoxDestFile.Text != String.Empty);
 			}
 
-			// Settings export and the command line are only offered for CD exports.
-			lnkSaveSettings.Visible = this.mExportInfo.ExportType == ExportTypes.CD;
-			lnkCreateCmd.Visible = this.mExportInfo.ExportType == ExportTypes.CD;
+			// Settings export and the command line are only offered for results exports.
+			lnkSaveSettings.Visible = this.mExportInfo.ExportType == ExportTypes.eetResult;
+			lnkCreateCmd.Visible = this.mExportInfo.ExportType == ExportTypes.eetResult;
 
-			this.chkWithChildren.Visible = chkChildrenDefault.Visible = (this.mExportInfo.ExportType == ExportTypes.CD);
+			this.chkWithChildren.Visible = chkChildrenDefault.Visible = (this.mExportInfo.ExportType == ExportTypes.eetResult);
 
             // The attachment options also need a provider that supports attachments. The check
             // box, text box and browse button of each option are shown or hidden together.
-            this.chkIncludeAttachList.Visible = this.checkBoxIncludeResultAttachments.Visible = (this.mExportInfo.ExportType == ExportTypes.CD && mExportInfo.Provider.SupportAttachments);
-            this.txtAttachListPath.Visible = this.textBoxResultAttachmentsDirectory.Visible = (this.mExportInfo.ExportType == ExportTypes.CD && mExportInfo.Provider.SupportAttachments);
-            this.btnBrowseForAttachList.Visible = this.buttonBrowseResultAttachmentsDirectory.Visible = (this.mExportInfo.ExportType == ExportTypes.CD && mExportInfo.Provider.SupportAttachments);
+            this.chkIncludeAttachList.Visible = this.checkBoxIncludeResultAttachments.Visible = (this.mExportInfo.ExportType == ExportTypes.eetResult && mExportInfo.Provider.SupportAttachments);
+            this.txtAttachListPath.Visible = this.textBoxResultAttachmentsDirectory.Visible = (this.mExportInfo.ExportType == ExportTypes.eetResult && mExportInfo.Provider.SupportAttachments);
+            this.btnBrowseForAttachList.Visible = this.buttonBrowseResultAttachmentsDirectory.Visible = (this.mExportInfo.ExportType == ExportTypes.eetResult && mExportInfo.Provider.SupportAttachments);
             
 			// Seeding the dialog lets Browse start from the current entry.
 			sfdMain.FileName = textBoxDestFile.Text;

@@ -227,15 +227,15 @@ namespace SurveyToGo.ExportWizard
 
                     switch (mExportInfo.ExportType)
                     {
-                        case ExportTypes.Results:
+                        case ExportTypes.eetResult:
                             if (mExportInfo.Provider.SupportsResultsOptions)
                                 Wizard.Pages.Insert(3, mResultsOptionsPage);
                             break;
-                        case ExportTypes.Both:
+                        case ExportTypes.eetBoth:
                             if (mExportInfo.Provider.SupportsResultsOptions)
                                 Wizard.Pages.Insert(3, mResultsOptionsPage);
                             break;
-                        case ExportTypes.SurveyStructure:
+                        case ExportTypes.eetSurvey:
                             break;
                     }
                 }
@@ -260,7 +260,7 @@ namespace SurveyToGo.ExportWizard
 		{				
 			try
 			{
-                string fileName = RegServices.GetCommonStoringPath(eCommonPaths.CommonAssemblies);
+                string fileName = RegServices.GetCommonStoringPath(eCommonPaths.Providers);
 				string[] files = System.IO.Directory.GetFiles(fileName);
 
 				foreach(string assemblyFileName in files)
@@ -319,15 +319,15 @@ namespace SurveyToGo.ExportWizard
 			
 			switch(mExportInfo.ExportType)
 			{
-                case ExportTypes.Results:
+                case ExportTypes.eetResult:
 					if(inProvider.SupportsResults)
 						canUse = true;
 					break;
-                case ExportTypes.SurveyStructure:
+                case ExportTypes.eetSurvey:
 					if(inProvider.SupportsSurveys)
 						canUse = true;
 					break;
-                case ExportTypes.Both:
+                case ExportTypes.eetBoth:
 					if(inProvider.SupportsSurveys && inProvider.SupportsResults)
 						canUse = true;
 					break;

@@ -58,7 +58,7 @@ namespace SurveyToGo.ExportWizard
                 storingControl1.NoContextMenu = true;
                 storingControl1.OpenSaveButtons = false;
                 storingControl1.SelectFirstItem = true;
-                storingControl1.ToolBarType = SurveyToGo.Storing.GUI.eToolBarType.RefreshOnly;
+                storingControl1.ToolBarType = SurveyToGo.Storing.GUI.eToolBarType.etbtOnlyLvlUp;
                 mNoTimer = true;
             }
 
@@ -116,7 +116,7 @@ namespace SurveyToGo.ExportWizard
             | System.Windows.Forms.AnchorStyles.Right)));
             this.storingControl1.BackColor = System.Drawing.SystemColors.Control;
             this.storingControl1.buttonOkText = "Open";
-            this.storingControl1.DlgMode = SurveyToGo.Storing.GUI.eDlgMode.OpenDlg;
+            this.storingControl1.DlgMode = SurveyToGo.Storing.GUI.eDlgMode.OpenSurvey;
             this.storingControl1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
             this.storingControl1.Location = new System.Drawing.Point(0, 0);
             this.storingControl1.Name = "storingControl1";
@@ -130,7 +130,7 @@ namespace SurveyToGo.ExportWizard
             this.storingControl1.ShowSurveyCombo = false;
             this.storingControl1.Size = new System.Drawing.Size(480, 160);
             this.storingControl1.TabIndex = 0;
-            this.storingControl1.ToolBarType = SurveyToGo.Storing.GUI.eToolBarType.Big;
+            this.storingControl1.ToolBarType = SurveyToGo.Storing.GUI.eToolBarType.etbtAll;
             this.storingControl1.UseWebService = true;
             this.storingControl1.Ready += new System.EventHandler(this.storingControl1_Ready);
             this.storingControl1.OK += new System.EventHandler(this.storingControl1_OK);
@@ -244,7 +244,7 @@ namespace SurveyToGo.ExportWizard
 
         public override void OnBeforeShow(NavDirection Direction)
         {
-            if (Direction == NavDirection.Next)
+            if (Direction == NavDirection.Forward)
             {
                 // Page index 2 may have been replaced by a provider or file page after settings
                 // were loaded earlier. Going forward again restores the provider page so the
@@ -256,14 +256,14 @@ namespace SurveyToGo.ExportWizard
                 }
             }
 
-            checkSaveSettings.Enabled = (mExportInfo.ExportType == ExportTypes.Results);
+            checkSaveSettings.Enabled = (mExportInfo.ExportType == ExportTypes.eetResult);
             // Saving settings applies only to results exports, so the box is forced off whenever
             // it is disabled.
             checkSaveSettings.Checked = checkSaveSettings.Enabled && mExportInfo.mSaveSettings ;
             storingControl1.Enabled = true;
             panelHiding.Visible = false;
             Wizard.NextEnabled = mExportInfo.HasSurvey;
-            lnkEditSetting.Enabled = lnkLoadSettings.Enabled = (mExportInfo.HasSurvey && mExportInfo.ExportType == ExportTypes.Results);
+            lnkEditSetting.Enabled = lnkLoadSettings.Enabled = (mExportInfo.HasSurvey && mExportInfo.ExportType == ExportTypes.eetResult);
             // A known survey ID whose list has not finished loading yet: the picker stays hidden
             // and disabled until the Ready timer selects the survey.
             if (mExportInfo.SurveyID != Guid.Empty && !storingControl1.IsReady)
@@ -280,7 +280,7 @@ namespace SurveyToGo.ExportWizard
         private void storingControl1_SelectedSurveyChanged(object sender, EventArgs e)
         {
             Wizard.NextEnabled = (storingControl1.SelectedSurvey != null);
-            lnkEditSetting.Enabled = lnkLoadSettings.Enabled = (storingControl1.SelectedSurvey != null && mExportInfo.ExportType == ExportTypes.Results);
+            lnkEditSetting.Enabled = lnkLoadSettings.Enabled = (storingControl1.SelectedSurvey != null && mExportInfo.ExportType == ExportTypes.eetResult);
             if (storingControl1.SelectedSurvey != null)
             {
                 // The export info is updated only for a non-null selection. Clearing the selection
@@ -307,17 +307,17 @@ namespace SurveyToGo.ExportWizard
             if (mExportInfo.HasSurvey)
             {
                 Wizard.NextEnabled = true;
-                lnkEditSetting.Enabled = lnkLoadSettings.Enabled = (mExportInfo.ExportType == ExportTypes.Results);
+                lnkEditSetting.Enabled = lnkLoadSettings.Enabled = (mExportInfo.ExportType == ExportTypes.eetResult);
             }
 
             switch (mExportInfo.ExportType)
             {
-                case ExportTypes.SurveyDefinition:
+                case ExportTypes.eetSurvey:
                     {
                         this.labelInfo.Text = "Select the survey who\'s data you want to export to file.";
                         break;
                     }
-                case ExportTypes.Results:
+                case ExportTypes.eetResult:
                     {
                         this.labelInfo.Text = "Select the survey who\'s results data you want to export to file.";
                         break;
@@ -330,7 +330,7 @@ namespace SurveyToGo.ExportWizard
             
             // The reuse prompt appears only for results exports of a survey that already has
             // cached settings.
-            if ((mExportInfo.ExportType == ExportTypes.Results) && mExportInfo.HasSurvey && mExportInfo.Cache.IsCacheExist(mExportInfo.SurveyID))
+            if ((mExportInfo.ExportType == ExportTypes.eetResult) && mExportInfo.HasSurvey && mExportInfo.Cache.IsCacheExist(mExportInfo.SurveyID))
             {
                 // if the cache exist, and the user is using a results export, ask him if he wish to continue with the same settings.
                 mExportInfo.mSaveSettings = checkSaveSettings.Checked;

@@ -241,7 +241,7 @@ namespace SurveyToGo.ClientInterface.Instances
     /// values with | and test them with &amp;.
     /// </summary>
     [Flags()]
-    public enum eNotificationType { All = 6, OnlyNotNotified = 1, Partial = 2, NotStarted = 4, Default = 5 };
+    public enum eNotificationType { All = 6, OnlyNotNotified = 1, Partial = 2, NotStarted = 4, Default = 5, Email = 0x10, Subject = 0x20, Survey = 0x40, ViewSurveyResult = 0x80, ViewQuotaResult = 0x100, ToAllSubjects = 0x200 };
 
     public interface IBasePlatformInstance
     {

@@ -634,7 +634,7 @@ namespace SurveyToGo.ClientAPI.Helper
                     string lValueFromDB = GetValue(inProfileItemID);
                     if (lValueFromDB != null)
                     {
-                        if (GenSerializer.DeSerializeObjectFromString(inType, lValueFromDB, ref lRetVal) == false)
+                        if (GenSerializer.DeSerializeObjectFromString(inType, lValueFromDB, out lRetVal) == false)
                         {
                             lRetVal = inDefaultValue;
                         }
@@ -717,7 +717,7 @@ namespace SurveyToGo.ClientAPI.Helper
                     string lValueFromDB = GetValue(inProfileItemID);
                     if (lValueFromDB != null)
                     {
-                        if (GenSerializer.DeSerializeObjectFromString(inType, lValueFromDB, ref lRetVal) == false)
+                        if (GenSerializer.DeSerializeObjectFromString(inType, lValueFromDB, out lRetVal) == false)
                         {
                             lRetVal = inDefaultValue;
                         }

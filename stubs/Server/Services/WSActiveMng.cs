@@ -1,7 +1,10 @@
-// Stand-in for the remote server: the ActiveMng service (WSActiveMng.asmx). The suite sets up its proxy
-// SurveyToGo.WebServices.Services.ActiveMng.WSActiveMng (sign-in header, timeout) but calls none of its web
-// methods, so the endpoint has none.
+// Stand-in for the remote server: the ActiveMng service (WSActiveMng.asmx), the server-side plug-in
+// DLLs (subject store providers) that an organisation may use. The stand-in runs no plug-ins, so both
+// lists are empty.
 using System.Web.Services;
+using System.Web.Services.Description;
+using System.Web.Services.Protocols;
+using SurveyToGo.WebServices.Services.ActiveMng;
 
 namespace STGServer.Services
 {
@@ -10,5 +13,36 @@ namespace STGServer.Services
 	public class WSActiveMng : WebService
 	{
 		public const string Namespace = "http://STG_WebServices/";
+
+		public UserLoginInfoHeader UserLoginInfoHeaderValue;
+		public AuthInfoHeader AuthInfoHeaderValue;
+
+		/// <summary>Checks the caller's login header and answers it in the AuthInfoHeader.</summary>
+		private bool Auth()
+		{
+			string error;
+			UserLoginInfoHeader login = UserLoginInfoHeaderValue ?? new UserLoginInfoHeader();
+			Account account = SignIn.Check(login.Organization, login.UserName, login.Password, out error);
+			AuthInfoHeaderValue = new AuthInfoHeader();
+			AuthInfoHeaderValue.NotLoggedin = account == null;
+			AuthInfoHeaderValue.ErrorMessage = error;
+			return account != null;
+		}
+
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetAvailableProviders", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		public ServerSideDll[] GetAvailableProviders()
+		{
+			return Auth() ? new ServerSideDll[0] : null;
+		}
+
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetAcitve", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		public ActiveDll[] GetAcitve()
+		{
+			return Auth() ? new ActiveDll[0] : null;
+		}
 	}
 }

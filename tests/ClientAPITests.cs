@@ -1,0 +1,133 @@
+using System;
+using System.Data;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface.FileSystem;
+using SurveyToGo.ClientInterface.Misc;
+using SurveyToGo.ClientInterface.Results;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.Logic;
+using SurveyToGo.Storing;
+using SurveyToGo.Storing.WebService;
+using Xunit;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>
+	/// The client API (004 SurveyToGo.ClientAPI) against the server stand-in (started by
+	/// ServerFixture), used as 025's CmdLine uses it: APIProvider.GetAPI(), the user, password,
+	/// organisation and server URL set, then Login.
+	/// </summary>
+	public class ClientAPITests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public ClientAPITests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		private APIProvider LogIn(string inPassword)
+		{
+			APIProvider api = (APIProvider)APIProvider.GetAPI();
+			api.UserName = mServer.UserName;
+			api.Password = inPassword;
+			api.Organization = mServer.Organization;
+			api.URL = mServer.URLBase;
+			api.Login("STGCmdLine");
+			return api;
+		}
+
+		/// <summary>Interviews as a field client uploads them: surveyors, subjects and one answer each.</summary>
+		private static DataSet Interviews(Guid inSurveyID, params string[] inNames)
+		{
+			Surveyors surveyors = new Surveyors();
+			Subjects subjects = new Subjects();
+			Surveyor surveyor = new Surveyor("Ann", "", "ann");
+			surveyor.ID = Guid.NewGuid();
+			surveyors.Add(surveyor);
+			int id = 0;
+			foreach (string name in inNames)
+			{
+				Subject subject = new Subject(++id, inSurveyID, surveyor.ID);
+				subject.mName = name;
+				subject.Completed = true;
+				subject.Status = eSubjectStatus.PendingReview;
+				SubjectAnswer answer = subject.SubjectAnswers.AddNew();
+				answer.Init(1, id, name + " answer", "", "", false, -1, -1);
+				subjects.Add(subject);
+			}
+			DataSet data = new DataSet("SurveyResult");
+			surveyors.SaveToDataSet(ref data);
+			subjects.SaveToDataSet(ref data);
+			return data;
+		}
+
+		[Fact]
+		public void LoginGivesTheLocalUser()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			Assert.NotNull(api.LocalUser);
+			Assert.Equal(mServer.UserName, api.LocalUser.Name);
+			Assert.False(string.IsNullOrEmpty(api.LocalUser.OrgID));
+			Assert.Equal(api.LocalUser.ID, api.LoggedUser.UserID);
+		}
+
+		[Fact]
+		public void AWrongPasswordIsRefused()
+		{
+			STGAPIException refused = Assert.ThrowsAny<STGAPIException>(() => LogIn(mServer.Password + "-wrong"));
+			Assert.Equal("Login failed", refused.Message);
+		}
+
+		[Fact]
+		public void FoldersSurveysAndResultsAreListed()
+		{
+			APIProvider api = LogIn(mServer.Password);
+
+			// A folder under the root, found again among the root's folders.
+			string folderName = "CmdLine " + Guid.NewGuid().ToString("N");
+			IFolder folder = api.RootFolder.CreateFolder(folderName);
+			Assert.True(folder.ID > 0);
+			IFolder listed = api.RootFolder.GetFolders()[folderName];
+			Assert.NotNull(listed);
+			Assert.Equal(folder.ID, listed.ID);
+			Assert.Equal(folderName, api.GetFolderByID(folder.ID).Name);
+
+			// A survey made in it, listed in the folder and found by ID.
+			ISurvey survey = folder.CreateSurvey("Store visit");
+			ISurveys surveys = listed.GetSurveys();
+			Assert.Equal(1, surveys.Count);
+			Assert.Equal("Store visit", surveys[0].Name);
+			Assert.Equal(survey.ID, surveys[0].ID);
+			ISurveyFilter filter = (ISurveyFilter)api.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+			filter.SurveyIDs = new Guid[] { survey.ID };
+			Assert.Equal("Store visit", api.FindSurveys(filter)[0].Name);
+
+			// No results yet; two interviews uploaded by a field client are then counted.
+			Assert.Equal(0, survey.GetResults().Count);
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			WSStoreResult result = (WSStoreResult)store.GetSurveyByID(survey.ID).Result;
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 1;
+			int[] subjectIDs = result.AddResults(Interviews(survey.ID, "Shop A", "Shop B"), execute);
+			Assert.Equal(2, subjectIDs.Length);
+
+			ISurvey reloaded = api.GetSurveyByID(survey.ID.ToString());
+			IResults results = reloaded.GetResults();
+			Assert.Equal(2, results.Count);
+			Assert.Equal(subjectIDs[1], results[1].ID);
+
+			// A result shown as a page (the client API's own HTML templates).
+			string page = results[1].GetViewAsHtml(false, false);
+			Assert.Contains("<title>Observation " + subjectIDs[1] + " - Survey Store visit</title>", page);
+			Assert.Contains("<td>Requires Approval</td>", page);
+			Assert.Contains("<td>Ann</td>", page);
+
+			IResultFilter byID = (IResultFilter)api.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
+			byID.SubjectIDs = new int[] { subjectIDs[0] };
+			Assert.Equal(1, reloaded.GetResults(byID).Count);
+		}
+	}
+}
