@@ -3,15 +3,10 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
-using Crownwood.DotNetMagic.Controls;
-
 using SurveyToGo.Logic;
 using SurveyToGo.SurveyModel;
-using SurveyToGo.UserLogicCreator;
 using SurveyToGo.UserLogic.Creator;
 
-using GenericUIControls;
-using UserLogicCreator.UI;
 using SurveyToGo.CodeEditing;
 
 namespace SurveyToGo.SurveyProperties
@@ -111,187 +106,187 @@ namespace SurveyToGo.SurveyProperties
 					// From here on, each case stores inNewValue under its UI-part subtype. A label
 					// whose spelling differs from its subtype (for example
 					// QuestionMultimediiaTakePic) must be kept as it stands to keep matching.
-					Survey.SetSurveyUIText(eUIPartsSubType.Add_Comment, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsAddComment, inNewValue);
 					break;
 
 				case "QuestionsAutoCompleteLong":
-					Survey.SetSurveyUIText(eUIPartsSubType.AutoCompleteLong, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsAutoCompleteLong, inNewValue);
 					break;
 
 				case "QuestionsErrMsgSelectAnswer":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgSelectAnswer, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgSelectAnswer, inNewValue);
 					break;
 
 				case "QuestionsErrMsgCountTopics":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgCountTopics, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgCountTopics, inNewValue);
 					break;
 
 				case "QuestionCounterResetCaption":
-					Survey.SetSurveyUIText(eUIPartsSubType.CounterResetCaption, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionCounterResetCaption, inNewValue);
 					break;
 
 				case "QuestionsErrMsgNotAnswered":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgNotAnswered, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgNotAnswered, inNewValue);
 					break;
 
 				case "QuestionFreeTextClear":
-					Survey.SetSurveyUIText(eUIPartsSubType.FreeTextClear, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFreeTextClear, inNewValue);
 					break;
 
 				case "QuestionFreeTextLettersLeft":
-					Survey.SetSurveyUIText(eUIPartsSubType.FreeTextLettersLeft, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFreeTextLettersLeft, inNewValue);
 					break;
 
 				case "QuestionsErrMsgRateTopics":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgRateTopics, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgRateTopics, inNewValue);
 					break;
 
 				case "QuestionsErrMsgAnswerTopics":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgAnswerTopics, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgAnswerTopics, inNewValue);
 					break;
 
 				case "QuestionNumericResetCaption":
-					Survey.SetSurveyUIText(eUIPartsSubType.NumericResetCaption, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionNumericResetCaption, inNewValue);
 					break;
 
 				case "QuestionScaleCurrRate":
-					Survey.SetSurveyUIText(eUIPartsSubType.ScaleCurrentRate, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionScaleCurrRate, inNewValue);
 					break;
 
 				case "QuestionsErrMsgTimeTopics":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgTimeTopics, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgTimeTopics, inNewValue);
 					break;
 
 				case "QuestionNumericStore":
-					Survey.SetSurveyUIText(eUIPartsSubType.NumericStore, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionNumericStore, inNewValue);
 					break;
 
 				case "QuestionNumericSwitch":
-					Survey.SetSurveyUIText(eUIPartsSubType.NumericSwitch, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionNumericSwitch, inNewValue);
 					break;
 
 				case "QuestionNumericResetButtonText":
-					Survey.SetSurveyUIText(eUIPartsSubType.NumericResetButtonText, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionNumericResetButtonText, inNewValue);
 					break;
 
 				case "QuestionNumericClear":
-					Survey.SetSurveyUIText(eUIPartsSubType.NumericClear, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionNumericClear, inNewValue);
 					break;
 
 				case "QuestionStopperStart":
-					Survey.SetSurveyUIText(eUIPartsSubType.StopperStart, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionStopperStart, inNewValue);
 					break;
 
 				case "QuestionStopperStop":
-					Survey.SetSurveyUIText(eUIPartsSubType.StopperStop, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionStopperStop, inNewValue);
 					break;
 
 				case "QuestionDateTimeNow":
-					Survey.SetSurveyUIText(eUIPartsSubType.DateTimeNow, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionDateTimeNow, inNewValue);
 					break;
 
 				case "QuestionDateTimeToday":
-					Survey.SetSurveyUIText(eUIPartsSubType.DateTimeToday, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionDateTimeToday, inNewValue);
 					break;
 
 				case "QuestionsErrMsgValueBetween":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgValueBetween, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgValueBetween, inNewValue);
 					break;
 
 				case "QuestionsErrMsgEndOfListNotTicked":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgEndOfListNotTicked, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgEndOfListNotTicked, inNewValue);
 					break;
 
                 case "QuestionErrMissingAnswer":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMissingAnswer, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionErrMissingAnswer, inNewValue);
 					break;
 
                 case "QuestionFormEndOfListText":
-					Survey.SetSurveyUIText(eUIPartsSubType.End_of_List, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormEndOfListText, inNewValue);
 					break;
 
 				case "QuestionsErrMsgSelectBetween":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgSelectBetween, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgSelectBetween, inNewValue);
 					break;
 
 				case "QuestionFreeTextToLong":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgTextToLong, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFreeTextToLong, inNewValue);
 					break;
 
 				case "QuestionCounterResetButtonText":
-					Survey.SetSurveyUIText(eUIPartsSubType.CounterResetButtonText, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionCounterResetButtonText, inNewValue);
 					break;
 
 				case "QuestionStopperLap":
-					Survey.SetSurveyUIText(eUIPartsSubType.StopperLap, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionStopperLap, inNewValue);
 					break;
 
 				case "QuestionFormStop":
-					Survey.SetSurveyUIText(eUIPartsSubType.Stop, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormStop, inNewValue);
 					break;
 
 				case "QuestionFormResetButton":
-					Survey.SetSurveyUIText(eUIPartsSubType.ResetButton, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormResetButton, inNewValue);
 					break;
 
 				case "QuestionFormSave":
-					Survey.SetSurveyUIText(eUIPartsSubType.SaveButton, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormSave, inNewValue);
 					break;
 
 				case "QuestionFormNote":
-					Survey.SetSurveyUIText(eUIPartsSubType.Note, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormNote, inNewValue);
 					break;
 
 				case "QuestionFormAttach":
-					Survey.SetSurveyUIText(eUIPartsSubType.AttachButton, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormAttach, inNewValue);
 					break;
 
 				case "QuestionFormView":
-					Survey.SetSurveyUIText(eUIPartsSubType.ViewButton, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormView, inNewValue);
 					break;
 
 				case "QuestionFormLanguages":
-					Survey.SetSurveyUIText(eUIPartsSubType.Languages, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormLanguages, inNewValue);
 					break;
 
 				case "QuestionFormAction":
-					Survey.SetSurveyUIText(eUIPartsSubType.Action, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormAction, inNewValue);
 					break;
 
 				case "QuestionFormChildSurveys":
-					Survey.SetSurveyUIText(eUIPartsSubType.ChildSurveysButton, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormChildSurvey, inNewValue);
 					break;
 
 				case "QuestionFormSaveForMe":
-					Survey.SetSurveyUIText(eUIPartsSubType.SaveForMeButton, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormSaveForMe, inNewValue);
 					break;
 
 				case "QuestionFormTools":
-					Survey.SetSurveyUIText(eUIPartsSubType.Tools, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormTools, inNewValue);
 					break;
 
 				case "QuestionMultimediaSureClear":
-					Survey.SetSurveyUIText(eUIPartsSubType.MultimediaSureClear, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionMultimediaSureClear, inNewValue);
 					break;
 
 				case "QuestionMultimediaClear":
-					Survey.SetSurveyUIText(eUIPartsSubType.MultimediaClear, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionMultimediaClear, inNewValue);
 					break;
 
 				case "QuestionMultimediiaTakePic":
-					Survey.SetSurveyUIText(eUIPartsSubType.MultimediaTakePic, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionMultimediiaTakePic, inNewValue);
 					break;
 
 				case "QuestionMultimediaNext":
-					Survey.SetSurveyUIText(eUIPartsSubType.MultimediaNext, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionMultimediaNext, inNewValue);
 					break;
 
 				case "QuestionMultimediaPrev":
-					Survey.SetSurveyUIText(eUIPartsSubType.MultimediaPrev, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionMultimediaPrev, inNewValue);
 					break;
 
 				case "QuestionMultimediaRecSound":
-					Survey.SetSurveyUIText(eUIPartsSubType.MultimediaRecSound, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionMultimediaRecSound, inNewValue);
 					break;
 
 				case "SureYouWantToClear":
@@ -299,59 +294,59 @@ namespace SurveyToGo.SurveyProperties
 					break;
 
 				case "QuesNavSureGoToStart":
-					Survey.SetSurveyUIText(eUIPartsSubType.SureGoToStart, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuesNavSureGoToStart, inNewValue);
 					break;
 
 				case "QuotaExceeded":
-					Survey.SetSurveyUIText(eUIPartsSubType.QuotaExceeded, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.EEQuotaExceeded, inNewValue);
 					break;
 
 				case "QuestionFormSureToReset":
-					Survey.SetSurveyUIText(eUIPartsSubType.SureToReset, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormSureToReset, inNewValue);
 					break;
 
 				case "QuestionsErrMsgOtherSpecEmpty":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgOtherSpecEmpty, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgOtherSpecEmpty, inNewValue);
 					break;
 
 				case "QuestionsErrMsgBadDate":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgBadDate, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgBadDate, inNewValue);
 					break;
 
 				case "QuestionsErrMsgBadTime":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgBadTime, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgBadTime, inNewValue);
 					break;
 
 				case "QuestionsErrMsgSelectDate":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgSelectDate, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgSelectDate, inNewValue);
 					break;
 
 				case "QuestionsErrMsgExclusive":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgExclusive, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgExclusive, inNewValue);
 					break;
 
 				case "QuestionsErrMsgEnterNumber":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgEnterNumber, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgEnterNumber, inNewValue);
 					break;
 
 				case "QuestionsErrMsgEnterInteger":
-					Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgEnterInteger, inNewValue);
+					Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgEnterInteger, inNewValue);
 					break;
 
                 case "QuestionsErrMsgSelectRate":
-                    Survey.SetSurveyUIText(eUIPartsSubType.ErrMsgEnterRate, inNewValue);
+                    Survey.SetSurveyUIText(eUIPartsSubType.QuestionsErrMsgSelectRate, inNewValue);
                     break;
 
                 case "QuestionFormNavButtonNextText":
-                    Survey.SetSurveyUIText(eUIPartsSubType.NavButtonNextText, inNewValue);
+                    Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormNavButtonNextText, inNewValue);
                     break;
 
                 case "QuestionFormNavButtonSubmitText":
-                    Survey.SetSurveyUIText(eUIPartsSubType.NavButtonSubmitText, inNewValue);
+                    Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormNavButtonSubmitText, inNewValue);
                     break;
 
                 case "QuestionFormNavButtonBackText":
-                    Survey.SetSurveyUIText(eUIPartsSubType.NavButtonBackText, inNewValue);
+                    Survey.SetSurveyUIText(eUIPartsSubType.QuestionFormNavButtonBackText, inNewValue);
                     break;
             }
 
@@ -692,17 +687,17 @@ namespace SurveyToGo.SurveyProperties
 			string message = string.Empty;
 			switch(inErrorSource)
 			{
-				case SurveyModel.eSurveyErrorSource.Constants:
+				case SurveyModel.eSurveyErrorSource.Consts:
 					// The fixed text ignores inErrors, so the specific constant names are not
 					// shown.
 					message = "Illegal survey constant(s)!\n\nConstant names may only contains numbers and letters and underscores (\"_\").\nNo spaces allowed and names may not start with a number.";
 					break;
 
-				case SurveyModel.eSurveyErrorSource.BucketScript:
+				case SurveyModel.eSurveyErrorSource.Buckets:
 					message = string.Format("Bucket Errors: {0}",string.Join("\r\n",inErrors));
 					break;
 
-				case SurveyModel.eSurveyErrorSource.SurveyInitScript:
+				case SurveyModel.eSurveyErrorSource.SurveyInit:
 					message = string.Format("SurveyInit Errors: {0}",string.Join("\r\n",inErrors));
 					break;
 
@@ -858,7 +853,7 @@ namespace SurveyToGo.SurveyProperties
 
 			// Stores the result only when the editor reports that the user accepted. The
 			// custom-action link below follows the same rule.
-			if(UserLogicCreator.UI.ListSourceEditor.EditListSources(null,mSurveyEngine.UserLogic, mSurveyEngine.ListSourceData, out data))
+			if(UserLogic.Creator.UI.ListSourceEditor.EditListSources(null,mSurveyEngine.UserLogic, mSurveyEngine.ListSourceData, out data))
 				mSurveyEngine.ListSourceData = data;
 		}
 
@@ -876,7 +871,7 @@ namespace SurveyToGo.SurveyProperties
 		{
 			CustomActionData[] data;
 
-			if(UserLogicCreator.UI.CustomActionsEditor.EditCustomActions(null,mSurveyEngine.UserLogic, mSurveyEngine.CustomActionData, out data))
+			if(UserLogic.Creator.UI.CustomActionsEditor.EditCustomActions(null,mSurveyEngine.UserLogic, mSurveyEngine.CustomActionData, out data))
 				mSurveyEngine.CustomActionData = data;
 		}
 

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Lorbenix.GenericLib;
-using Logic.Pocket;
 
-using MagicLibrary;
 using SurveyToGo.ControlLib;
 using SurveyToGo.Logic;
 using SurveyToGo.SurveyModel;
 
-using RulesLib;
 using SurveyToGo.WebServices;
 
 namespace SurveyToGo.SurveyProperties
@@ -223,7 +220,7 @@ namespace SurveyToGo.SurveyProperties
             button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Regular, "Regular"));
             button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Big, "Big"));
             button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Huge, "Huge"));
-            button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Specific, "Custom"));
+            button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Custom, "Custom"));
 
             this.cmbQPanel.Items.Clear();    
             this.cmbQPanel.Items.AddRange(button.ToArray());
@@ -236,7 +233,7 @@ namespace SurveyToGo.SurveyProperties
             button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Big, "Big"));
             button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Huge, "Huge"));
             button.Add(new ObjectString<ePanelHeight>(ePanelHeight.MaxPage, "MaxPage"));
-            button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Specific, "Custom"));
+            button.Add(new ObjectString<ePanelHeight>(ePanelHeight.Custom, "Custom"));
 
             this.cmbAPanel.Items.Clear();
             this.cmbAPanel.Items.AddRange(button.ToArray());

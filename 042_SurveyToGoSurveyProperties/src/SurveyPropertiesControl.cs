@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Lorbenix.GenericLib;
-using SurveyToGo.UI;
 using SurveyToGo.Logic;
 using SurveyToGo.UserLogic.Creator.UI;
 
@@ -83,55 +82,55 @@ namespace SurveyToGo.SurveyProperties
 					continue;
 				switch (qu.QuestionType)
 				{
-					case eQuestionType.eQuestion_YesNo:
+					case eQuestionType.eqtYesNo:
 						yesnocnt++;
 						break;
-					case eQuestionType.eQuestion_AmericanQuestion:
+					case eQuestionType.eqtAmerican:
 						americancnt++;
 						break;
-					case eQuestionType.eQuestion_NumericQuestion:
+					case eQuestionType.eqtNumeric:
 						numericcnt++; 
 						break;
-					case eQuestionType.eQuestion_FreeTextQuestion:
+					case eQuestionType.eqtFreeText:
 						freetextcnt++; 
 						break;
-					case eQuestionType.eQuestion_MultiSelectQuestion:
+					case eQuestionType.eqtMultiSelect:
 						multiselectcnt++; 
 						break;
-					case eQuestionType.eQuestion_RatingQuestion:
+					case eQuestionType.eqtRating:
 						lompcnt++; 
 						break;
-					case eQuestionType.eQuestion_ScaleQuestion:
+					case eQuestionType.eqtScale:
 						scalecnt++; 
 						break;
-					case eQuestionType.eQuestion_MatrixQuestion:
+					case eQuestionType.eqtMatrix:
 						matrixcnt++; 
 						break;
-					case eQuestionType.eQuestion_NoQuestion:
+					case eQuestionType.eqtNoQuestion:
 						noquestioncnt++; 
 						break;
-					case eQuestionType.eQuestion_MultiTopicsQuestion:
+					case eQuestionType.eqtMultiTopics:
 						multitopicscnt++; 
 						break;
-					case eQuestionType.eQuestion_DateTimeQuestion:
+					case eQuestionType.eqtDateTime:
 						dateandtimecnt++; 
 						break;
-					case eQuestionType.eQuestion_CounterQuestion:
+					case eQuestionType.eqtCounters:
 						countercnt++; 
 						break;
-					case eQuestionType.eQuestion_Stopper:
+					case eQuestionType.eqtStopper:
 						stoppercnt++; 
 						break;
-					case eQuestionType.eQuestion_Expression:
+					case eQuestionType.eqtExpression:
 						expression++; 
 						break;
-					case eQuestionType.eQuestion_Multimedia:
+					case eQuestionType.eqtMultimedia:
 						multimediaCnt++;
 						break;
-					case eQuestionType.eQuestion_MultiTextQuestion:
+					case eQuestionType.eqtMultiText:
 						multiTextCnt++;
 						break;
-					case eQuestionType.eQuestion_MultiNumericQuestion:
+					case eQuestionType.eqtMultiNumeric:
 						multiNumericCnt++;
 						break;
 				}

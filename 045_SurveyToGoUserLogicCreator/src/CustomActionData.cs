@@ -13,6 +13,11 @@ namespace SurveyToGo.UserLogic.Creator
 		private string mExpression;
 		private string mCheck;
 
+		public CustomActionData(string inName, string inExpression, string inCheck)
+			: this(inName, inExpression, inCheck, -1)
+		{
+		}
+
 		internal CustomActionData(string inName, string inExpression, string inCheck, int inID)
 		{
 			mID = inID;
@@ -35,16 +40,19 @@ namespace SurveyToGo.UserLogic.Creator
 		public string Name
 		{
 			get { return mName; }
+			set { mName = value; }
 		}
 
 		public string Expression
 		{
 			get { return mExpression; }
+			set { mExpression = value; }
 		}
 
 		public string Check
 		{
 			get { return mCheck; }
+			set { mCheck = value; }
 		}
 	}
 }
