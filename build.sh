@@ -34,7 +34,11 @@ case "$1" in
 				mkdir -p out/server/tmp out/server/data
 				TMPDIR="$PWD/out/server/tmp" exec mono out/server/STGServerHost.exe --port "${STG_SERVER_PORT:-8090}" --site out/server/site --data out/server/data "$@"
 				;;
-			designer|console|emulator|cmdline)
+			cmdline)
+				# e.g. ./build.sh run cmdline Export User=admin Pass=admin Org=STG Url=http://127.0.0.1:8090/ SurveyID=<guid> Provider=Excel OutputPath=/tmp/results.xls
+				exec mono out/STGCmdLine.exe "$@"
+				;;
+			designer|console|emulator)
 				echo "The $name program is not in the build yet." >&2
 				exit 1
 				;;

@@ -5,6 +5,7 @@ using SurveyToGo.ClientAPI;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.RegistryServices;
 using SurveyToGo.ClientInterface;
+using SurveyToGo.ServerClientEnums;
 
 namespace CmdLine
 {
@@ -37,10 +38,9 @@ namespace CmdLine
                 SurveyToGo.About.eVerStatuses T = VerManager.CheckForUpdates();
                 switch (T)
                 {
-                    case SurveyToGo.About.eVerStatuses.Ok: Console.WriteLine("Version Is OK!"); break;
-                    // Both upgrade states print the same warning; the login still succeeds.
-                    case SurveyToGo.About.eVerStatuses.Updated: Console.WriteLine("************** Version Should be upgraded ****************"); break;
-                    case SurveyToGo.About.eVerStatuses.UpdatedCanBeDownloaded: Console.WriteLine("************** Version Should be upgraded ****************"); break;
+                    case SurveyToGo.About.eVerStatuses.UpToDate: Console.WriteLine("Version Is OK!"); break;
+                    // A newer version prints a warning; the login still succeeds.
+                    case SurveyToGo.About.eVerStatuses.NewVerOfProg: Console.WriteLine("************** Version Should be upgraded ****************"); break;
                     default: break;
                 }
                 success = true;
@@ -148,7 +148,7 @@ namespace CmdLine
             try
             {
                 mAPI.ReportState(SurveyToGo.WebServices.Services.DBMain.eUsageState.ExportingUsage, string.Empty);
-                SurveyToGo.ExportWizard.ExportHelper.eExportProvider SelectedProvider = SurveyToGo.ExportWizard.ExportHelper.eExportProvider.MSExcel;
+                SurveyToGo.ExportWizard.ExportHelper.eExportProvider SelectedProvider = SurveyToGo.ExportWizard.ExportHelper.eExportProvider.Excel;
                 bool ProviderFound = false;
 
                 string ExportPath = null;
@@ -214,15 +214,15 @@ namespace CmdLine
                         string EXT = string.Empty;
                         switch (SelectedProvider)
                         {
-                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.MSAccess: EXT = ".mdb"; break;
-                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.MSExcel: EXT = ".xls"; break;
-                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.MSExcel_XLSX: EXT = ".xlsx"; break;
+                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.Access: EXT = ".mdb"; break;
+                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.Excel: EXT = ".xls"; break;
+                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.Excel2007: EXT = ".xlsx"; break;
                             case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.SPSS: EXT = ".sav"; break;
                             case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.Word: EXT = ".doc"; break;
                             case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.XML: EXT = ".xml"; break;
-                            // CSV output gets the ".dat" extension. A provider not listed here
+                            // Quantum (CSV) output gets the ".dat" extension. A provider not listed here
                             // leaves EXT empty, so the file has no extension.
-                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.CSV: EXT = ".dat"; break;
+                            case SurveyToGo.ExportWizard.ExportHelper.eExportProvider.QuantumData: EXT = ".dat"; break;
                         }
                         string FN = string.Format("{0}_{1:yyyy_MM_dd_HH_mm}{2}", inSurvey.Name, DateTime.Now, EXT);
                         char[] INVF = Path.GetInvalidFileNameChars();
@@ -264,7 +264,7 @@ namespace CmdLine
                         // end of the day.
                         StartDate = System.DateTime.Today.AddDays(DaysBack * -1);
                         StartDate = DateTime.SpecifyKind(StartDate, DateTimeKind.Local);
-                        DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.SubjectDateStamp;
+                        DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.Submit;
                     }
                     else if (!string.IsNullOrEmpty(inMonthsBack) && int.TryParse(inMonthsBack, out MonthsBack))
                     {
@@ -277,7 +277,7 @@ namespace CmdLine
                         StartDate = EndDate.AddDays((EndDate.Day - 1) * -1);
                         StartDate = EndDate.AddMonths(MonthsBack * -1);
                         StartDate = DateTime.SpecifyKind(StartDate, DateTimeKind.Local);
-                        DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.SubjectDateStamp;
+                        DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.Submit;
                     }
                     else
                     {
@@ -286,7 +286,7 @@ namespace CmdLine
                         {
                             StartDate = TestDate;
                             StartDate = DateTime.SpecifyKind(StartDate, DateTimeKind.Local);
-                            DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.SubjectDateStamp;
+                            DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.Submit;
                         }
                         else
                         {
@@ -300,7 +300,7 @@ namespace CmdLine
                         {
                             EndDate = TestDate;
                             EndDate = DateTime.SpecifyKind(EndDate, DateTimeKind.Local);
-                            DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.SubjectDateStamp;
+                            DateType = SurveyToGo.ExportWizard.ExportHelper.eDateFilterType.Submit;
                         }
                         else
                         {
@@ -308,7 +308,7 @@ namespace CmdLine
                         }
                     }
 
-                    // An explicit date type overrides the SubjectDateStamp set above; a name that
+                    // An explicit date type overrides the Submit type set above; a name that
                     // matches no member is ignored silently and the previous value is kept.
                     if (!string.IsNullOrEmpty(inDateType))
                     {
@@ -445,16 +445,16 @@ namespace CmdLine
                 {
                     try
                     {
-                        // An explicit subject mode wins; otherwise a Standard survey exports only
-                        // standalone subjects, and any other mode keeps the enum default.
+                        // An explicit subject mode wins; otherwise a Production survey exports only
+                        // production subjects, and any other mode keeps the enum default.
                         if (!string.IsNullOrEmpty(inSubjectMode))
                         {
                             SurveyToGo.ExportWizard.eExportSubjectMode M = (SurveyToGo.ExportWizard.eExportSubjectMode)Enum.Parse(typeof(SurveyToGo.ExportWizard.eExportSubjectMode), inSubjectMode, true);
                             SubjectMode = M;
                         }
-                        else if (inSurvey.Mode == eSrvMode.Standard)
+                        else if (inSurvey.Mode == eSrvMode.Production)
                         {
-                            SubjectMode = SurveyToGo.ExportWizard.eExportSubjectMode.OnlyStandalone;
+                            SubjectMode = SurveyToGo.ExportWizard.eExportSubjectMode.Production;
                         }
                     }
                     catch
@@ -521,7 +521,7 @@ namespace CmdLine
                 //CHECK Move To Status
                 if (checker && !string.IsNullOrEmpty(inMoveToStatus))
                 {
-                    SurveyToGo.ClientInterface.eSubjectStatus MoveToStatusVal = SurveyToGo.ClientInterface.eSubjectStatus.Finished;
+                    SurveyToGo.ClientInterface.eSubjectStatus MoveToStatusVal = SurveyToGo.ClientInterface.eSubjectStatus.ObservationGood;
                     try
                     {
                         // An unknown status name leaves MoveToStatus at 0; the Finished value set
@@ -620,10 +620,10 @@ namespace CmdLine
             if (ProvidersDir == null)
             {
                 Console.WriteLine("Using default providers...");
-                ProvidersDir = RegServices.GetCommonStoringPath(eCommonPaths.ExportPlugins);
+                ProvidersDir = RegServices.GetCommonStoringPath(eCommonPaths.Providers);
             }
 
-            string storagePath = RegServices.GetCommonStoringPath(eCommonPaths.Data);
+            string storagePath = RegServices.GetCommonStoringPath(eCommonPaths.ExportCache);
 
             string SRVINFO = inSurvey != null ? string.Format("Survey: {0} ({1})", inSurvey.Name, inSurvey.ID) : string.Empty;
             API.ReportState(SurveyToGo.WebServices.Services.DBMain.eUsageState.ExportingStartUsage, SRVINFO + " " + inExportProvider.ToString());
@@ -639,7 +639,7 @@ namespace CmdLine
                 inHideNullAnswers, inAllLocationProps, inAllSubjectStore, inWordEmbbedAttachments, inFlattenChapters, inQuantumMapFile, inDoNotExportText, inDoNotExportOtherSpec,
                 inRoundsFilter, inXMLSbjFieldNames, inXMLSbjFieldsAsExtra,
                 out outErrors);
-            if(Result == SurveyToGo.ExportWizard.ExportHelper.eExportResult.OK)
+            if(Result == SurveyToGo.ExportWizard.ExportHelper.eExportResult.Success)
             {
                 API.ReportState(SurveyToGo.WebServices.Services.DBMain.eUsageState.ExportingSuccessUsage, string.Empty);
                 success = true;
@@ -722,12 +722,12 @@ namespace CmdLine
 
             string SRVINFO = inSurvey != null ? string.Format("Survey: {0} ({1})", inSurvey.Name, inSurvey.ID) : string.Empty;
            
-            string storagePath = RegServices.GetCommonStoringPath(eCommonPaths.Data);
+            string storagePath = RegServices.GetCommonStoringPath(eCommonPaths.ExportCache);
 
             SurveyToGo.ExportWizard.ExportHelper.eExportResult Result = SurveyToGo.ExportWizard.ExportHelper.Import(
                 inVersion, inSurvey.ID, storagePath, inSettingsPath, inUseCachedSettings, inFilePath,
                 out outErrors);
-            if (Result == SurveyToGo.ExportWizard.ExportHelper.eExportResult.OK)
+            if (Result == SurveyToGo.ExportWizard.ExportHelper.eExportResult.Success)
             {
                 success = true;
 

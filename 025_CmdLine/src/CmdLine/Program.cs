@@ -5,8 +5,6 @@ using SurveyToGo.ClientAPI;
 /*** User Session Types ***/
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Surveys;
-using SurveyToGo.ClientInterface.Installations;
-using SurveyToGo.ClientInterface.SurveyResults;
 
 
 namespace CmdLine
