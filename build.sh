@@ -12,6 +12,7 @@ build() {
 	# Native stand-ins for the Windows calls that stop a job under Mono (PLAN rule 8).
 	mkdir -p out
 	gcc -shared -fPIC -O2 -o out/libstgkernel32.so stubs/native/kernel32.c
+	gcc -shared -fPIC -O2 -o out/libstguser32.so stubs/native/user32.c
 	dotnet build SurveyToGo.sln -nologo -v q -clp:ErrorsOnly
 }
 
@@ -38,7 +39,22 @@ case "$1" in
 				# e.g. ./build.sh run cmdline Export User=admin Pass=admin Org=STG Url=http://127.0.0.1:8090/ SurveyID=<guid> Provider=Excel OutputPath=/tmp/results.xls
 				exec mono out/STGCmdLine.exe "$@"
 				;;
-			designer|console|emulator)
+			designer)
+				# The survey designer; it starts with the registration check (no key: it refuses).
+				cd out
+				if [ -z "$DISPLAY" ]; then exec xvfb-run -a mono SurveyToGo.Builder.exe "$@"; fi
+				exec mono SurveyToGo.Builder.exe "$@"
+				;;
+			emulator)
+				# The field client's PC emulator. Arguments: ORGANIZATION USER PASSWORD [SURVEY_FILE [INSTANCE_ID]].
+				# Its data folder (the client's fixed c:\Lorbenix\SurveyToGo\Data) lives under out/emulator.
+				[ $# -ge 4 ] && set -- "$1" "$2" "$3" "$(realpath "$4")" "${@:5}"
+				mkdir -p "out/emulator/c:/Lorbenix/SurveyToGo/Data/DataBase"
+				cd out/emulator
+				if [ -z "$DISPLAY" ]; then exec xvfb-run -a mono ../EmulatorShell.exe "$@"; fi
+				exec mono ../EmulatorShell.exe "$@"
+				;;
+			console)
 				echo "The $name program is not in the build yet." >&2
 				exit 1
 				;;

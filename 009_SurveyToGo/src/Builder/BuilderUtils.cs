@@ -39,17 +39,17 @@ namespace SurveyToGo.Builder
 	{
 		public string Proxy
 		{
-			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.Proxy, string.Empty);}
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyServer, string.Empty);}
 		}
 		
 		public string URLBase
 		{
-			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.URLBase, "http://surveys.example/ws/");}
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ServerUrl, "http://surveys.example/ws/");}
 		}
 		
 		public bool UseIE
 		{
-			get{return Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.UseIE, true));}
+			get{return Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.UseProxyIE, true));}
 		}
 
 		public bool UseUserDefinedCredentials
@@ -57,12 +57,12 @@ namespace SurveyToGo.Builder
 			// Inverted: a stored CurrentUser of true means the signed-in Windows account is used,
 			// so this returns false. When the value is absent the default of false makes this
 			// true.
-			get{return !Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.CurrentUser, false));}
+			get{return !Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.UseProxyNTLM, false));}
 		}
 		
 		public bool UseDefaultTimeouts
 		{
-			get{return Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.UseDefaultTimeouts, true));}
+			get{return Convert.ToBoolean(RegServices.GetCommonValue(eCommonRegValNames.UseDefaultTimeout, true));}
 		}
 
 		/// <summary>
@@ -75,17 +75,17 @@ namespace SurveyToGo.Builder
 		
 		public string ProxyCredUser
 		{
-			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyCredUser, "");}
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyUser, "");}
 		}
 
 		public string ProxyCredPassword
 		{
-			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyCredPassword, "");}			
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyPassword, "");}			
 		}
 
 		public string ProxyCredDomain
 		{
-			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyCredDomain, "");}
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ProxyDomain, "");}
 		}
 		
 		public bool UseUserDefinedProxyCredentials

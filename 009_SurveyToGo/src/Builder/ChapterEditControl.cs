@@ -9,7 +9,6 @@ using SurveyToGo.SurveyModel;
 using SurveyToGo.RegistryServices;
 using SurveyToGo.Logic;
 using SurveyToGo.ControlLib;
-using SurveyToGo.Properties;
 using SurveyToGo;
 using Lorbenix.GenericLib;
 

@@ -8,14 +8,11 @@ using SurveyToGo.Logic;
 using SurveyToGo.SurveyModel;
 using SurveyToGo.ControlLib;
 using SurveyToGo.ExecuteEngines;
-using SurveyToGo.Logic.Storing;
-using SurveyToGo.Logic.Print;
 using SurveyToGo.Storing;
 using SurveyToGo.Builder.Attachments;
 using SurveyToGo.UserLogic.Interfaces;
-using SurveyToGo.UserLogicCreator.controls;
 using SurveyToGo.UserDefinedFields.GUI;
-using SurveyToGo.CodeEditing.CodeEditor;
+using static SurveyToGo.CodeEditing.CodeEditor;
 
 namespace SurveyToGo.Builder
 {

@@ -5,14 +5,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using SurveyToGo;
 using SurveyToGo.Logic;
-using SurveyToGo.Builder.DBObjects;
-using SurveyProperties;
 using Lorbenix.GenericLib;
-using Messages.en_US;
-using Lorbenix.Surveys.Interface;
-using NetControls;
 
-using Lorbenix.Controls;
 namespace SurveyToGo.Builder
 {
     public partial class QuesEditBase : System.Windows.Forms.UserControl

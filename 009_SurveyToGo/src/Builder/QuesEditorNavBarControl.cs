@@ -314,7 +314,7 @@ namespace SurveyToGo.Builder
             }
 
             // True only while the selected item is a question.
-            Centered = mSurveyEngine.SelectedItemType == eSelectedItemType.QUESTION;
+            Centered = mSurveyEngine.SelectedItemType == eSelectedItemType.Question;
         }
 
 

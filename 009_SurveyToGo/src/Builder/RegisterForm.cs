@@ -30,7 +30,7 @@ namespace SurveyToGo.Builder
             if (!SurveyToGo.ControlLib.GeneralInfo.IsINETInstall)
             {
                 ProductRegister.PresentKey lKey;
-                string lStrKey = (string)RegistryServices.RegServices.GetCommonValue(RegistryServices.eCommonRegValNames.BuilderKey, string.Empty);
+                string lStrKey = (string)RegistryServices.RegServices.GetCommonValue(RegistryServices.eCommonRegValNames.RegisterKey, string.Empty);
                 int lAvalKeyVersion = 0;
 
                 // An empty, malformed or unreadable stored key leaves the version at 0. It then
@@ -56,7 +56,7 @@ namespace SurveyToGo.Builder
                     // The registry is written only after the dialog closes with OK, so cancelling
                     // leaves the old key in place.
                     if (lVerify)
-                        RegistryServices.RegServices.SetCommonValue(RegistryServices.eCommonRegValNames.BuilderKey, lKey.ToString());
+                        RegistryServices.RegServices.SetCommonValue(RegistryServices.eCommonRegValNames.RegisterKey, lKey.ToString());
                 }
             }
             else

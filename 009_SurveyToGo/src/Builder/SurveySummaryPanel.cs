@@ -307,7 +307,7 @@ namespace SurveyToGo.Builder
     private void mSurveyEngine_SelectedItemChanged(object sender, System.EventArgs e)
     {
       // The panel is shown only while the survey itself is the selected item.
-      Visible = mSurveyEngine.SelectedItemType == eSelectedItemType.eSelectedSurvey;
+      Visible = mSurveyEngine.SelectedItemType == eSelectedItemType.Survey;
     }
   }
 

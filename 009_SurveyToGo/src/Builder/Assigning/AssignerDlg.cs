@@ -6,7 +6,7 @@ using System.Data;
 using System.Diagnostics;
 
 using SurveyToGo.Builder.Assigning;
-using SurveyToGo.WebServices.Assigner;
+using static SurveyToGo.WebServices.Assigner;
 using SurveyToGo.WebServices.Services.Assigner;
 using SurveyToGo.WebServices.Services.DBMain;
 using SurveyToGo.SurveyModel;

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using SurveyToGo.Builder.Notify;
 using System.Collections;
 using System.Data;
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using SurveyToGo.Resources ;
 using SurveyToGo.WebServices.Services.Assigner ;
-using SurveyToGo.WebServices.Assigner ;
+using static SurveyToGo.WebServices.Assigner ;
 using SurveyToGo.ServerClientEnums ;
 
 namespace SurveyToGo.Builder.Assigning

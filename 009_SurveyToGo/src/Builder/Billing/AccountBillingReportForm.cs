@@ -5,16 +5,13 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using GenericLib;
+using Lorbenix.GenericLib;
 
 
 using SurveyToGo.Resources;
-using RegistryServices;
-using SPSGWrap.Provisioning;
+using SurveyToGo.RegistryServices;
 using SurveyToGo.WebServices;
 using System.Web;
-using DotNetMagic.Skins;
-using DotNetMagic.Controls;
 using System.Drawing.Text;
 using System.Drawing.Imaging;
 

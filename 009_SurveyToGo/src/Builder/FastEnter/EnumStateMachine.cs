@@ -8,7 +8,7 @@ namespace SurveyToGo.Builder.FastEnter
     /// enum values; each type must be an enum whose member names match the strings the base machine
     /// uses.
     /// </summary>
-    internal class EnumStateMachine<STA, INP, ACT, MSG> : Logic.XMLStateMachine
+    internal class EnumStateMachine<STA, INP, ACT, MSG> : XMLStateMachine
     {
         #region Delegates
         public delegate void ActionHandler(object sender, ACT inAction);

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using SurveyModel;
+using SurveyToGo.SurveyModel;
 
 namespace SurveyToGo.Builder.Notify
 {

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using SurveyToGo.WebServices.Sampler;
+using static SurveyToGo.WebServices.Sampler;
 using SurveyToGo.WebServices.Services.Sampler;
 using SurveyToGo.SubjectStore.SubjStoreInterface;
 using SurveyToGo.SurveyModel;
-using SurveyToGo.SurveyModel.Data;
 using SurveyToGo.Builder.Samples;
-using SurveyToGo.Builder.Samples.ItemWarper;
+using static SurveyToGo.Builder.Samples.ItemWarper;
 
 namespace SurveyToGo.Builder.Panels
 {

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using SurveyToGo.Builder.BuilderGUI;
 using SurveyToGo.Builder.Samples;
-using SurveyToGo.Builder.SurveyerDBManager;
-using SurveyToGo.Builder.Utils;
 
 namespace SurveyToGo.Builder.Panels {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using SurveyToGo.SurveyModel;
-using SurveyToGo.SurveyModel.Util;
 using SurveyToGo.SurveyProperties;
 using SurveyToGo.ControlLib.Pocket;
 using SurveyToGo.Builder.Panels;

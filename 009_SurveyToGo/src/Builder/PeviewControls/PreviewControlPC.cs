@@ -10,11 +10,9 @@ using SurveyToGo.ControlLib;
 using SurveyToGo.Emulator;
 using SurveyToGo.Client.PCEmulator;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.ControlLib.Pocket.FontLib;
-using SurveyToGo.ControlLib.Pocket.ViewControls;
+using static SurveyToGo.ControlLib.Pocket.FontLib;
 using SurveyToGo.SurveyModel;
 using SurveyToGo.Logic;
-using SurveyToGo.StoreDB;
 
 namespace SurveyToGo.Builder.PeviewControls
 {

@@ -5,10 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 
-using    ControlLib;
-using    SurveyModel;
-using    SurveyModel.Settings;
-using    SurveyModel.Validation;
+using    SurveyToGo.ControlLib;
+using    SurveyToGo.SurveyModel;
 
 using    SurveyToGo.Storing;
 using    SurveyToGo.RegistryServices;

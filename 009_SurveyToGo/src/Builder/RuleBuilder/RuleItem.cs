@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using SurveyToGo.UserLogic.Wizard;
 
 namespace SurveyToGo.Builder.RuleBuilder
 {

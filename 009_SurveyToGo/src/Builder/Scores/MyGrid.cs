@@ -1,7 +1,5 @@
-using SurveyToGo.Builder.Properties;
 using SurveyToGo.ControlLib;
 using SurveyToGo.Logic;
-using SurveyToGo.Base;
 
 namespace SurveyToGo.Builder.Scores
 {

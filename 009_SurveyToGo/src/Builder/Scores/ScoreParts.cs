@@ -6,63 +6,6 @@ namespace SurveyToGo.Builder.Scores
 	using System.Drawing;
 	using SurveyToGo.Logic;
 
-	/// <summary>
-	/// Wraps a Score so a list can show it by name.
-	/// </summary>
-	public class ScoreItem
-	{
-		protected Score mScore;
-		public ScoreItem(Score inScore)
-		{	
-			mScore = inScore;
-		}
-		public override string ToString()
-		{
-			return mScore.Name;
-		}
-		public Score Score
-		{
-			get
-			{
-				return mScore;
-			}
-		}
-
-		/// <summary>
-		/// Get a list of the QuestionIDs in this Score.
-		/// </summary>
-		/// <returns>List of the QuestionIDs of Questions in this Score</returns>
-		public List<int> GetQuestionIDs()
-		{
-			List<int> lQuestionIDs = new List<int>();
-			foreach (ScorePart lScorePart in this.mScore.ScoreParts)
-			{
-				if (lScorePart.ScorePartType == eScorePartType.Question)
-				{
-					lQuestionIDs.Add(lScorePart.ChildID);
-				}
-			}
-			return lQuestionIDs;
-		}
-		/// <summary>
-		/// Get a list of the ScoreIDs in this Score.
-		/// </summary>
-		/// <returns>List of ScoreIDs of Scores in this score</returns>
-		public List<int> GetScoreIDs()
-		{
-			List<int> lScoreIDs = new List<int>();
-			lScoreIDs.Add(mScore.ScoreID);
-			foreach (ScorePart lScorePart in this.mScore.ScoreParts)
-			{
-				if (lScorePart.ScorePartType == eScorePartType.Score)
-				{
-					lScoreIDs.Add(lScorePart.ChildID);
-				}
-			}
-			return lScoreIDs;
-		}
-	}
-
 	public class ScorePartQuestionItem:ListViewItem
 	{
 		protected Question mQuestion;

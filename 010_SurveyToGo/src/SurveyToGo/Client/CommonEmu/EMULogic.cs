@@ -36,13 +36,13 @@ namespace SurveyToGo.Client.CommonEmu
 
 
             // Every bucket name gets its own bucket for this instance, with exceed count 0 and
-            // ResetSurvey as the action on exceeding.
+            // Cancel (the interview starts again) as the action on exceeding.
             foreach (SurveyToGo.Logic.BucketName bucketname in inSurvey.BucketNames)
             {
                 Bucket thebucket = new Bucket();
                 thebucket.BucketID = bucketname.BucketID;
                 thebucket.CountExceed = 0;
-                thebucket.ExceedAction = Bucket.ExceedActionType.ResetSurvey;
+                thebucket.ExceedAction = Bucket.ExceedActionType.Cancel;
 
                 // A saved quota carries both target and current count; otherwise the bucket starts
                 // at 0 of 1000.

@@ -6,6 +6,7 @@ using System.Drawing;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using SurveyToGo.Client.Emulator;
+using SurveyToGo.WebServices;
 
 
 namespace SurveyToGo.Client.Emulator
@@ -26,13 +27,44 @@ namespace SurveyToGo.Client.Emulator
         private static extern void SwitchToThisWindow(IntPtr hWnd, bool fAltTab);
 
         [STAThread]
-        public static void Main()
+        public static void Main(string[] args)
         {
             sProxy = new MyProxyServer();
 
             // Makes resources and formatting on the UI thread follow the user's regional culture.
             System.Threading.Thread.CurrentThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            // Started without the authoring tool (whose messages cannot reach it under Mono): the
+            // organization, user name and password, then optionally the survey file to run and its
+            // instance ID, are the arguments.
+            if (args.Length >= 3)
+            {
+                sProxy.OpenFromArguments(args);
+            }
             System.Windows.Forms.Application.Run(sProxy.mHelper);
+        }
+
+        /// <summary>
+        /// Does what the authoring tool's EmuOpen and EmuStartSurvey messages do, with the server of
+        /// the local settings (the registry's URLBase, else this machine).
+        /// </summary>
+        private void OpenFromArguments(string[] inArgs)
+        {
+            DBMain.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, null, null, null, null, null, true, 90, false, null, null, null));
+            DBMain.Init(new SurveyToGo.WebServices.Services.DBMain.UserInfo(inArgs[0], inArgs[1], inArgs[2], string.Empty), SurveyToGo.WebServices.Services.DBMain.eAuthClientType.Designer, string.Empty, "EmulatorShell");
+            MyWindowHelper.MessageData message = new MyWindowHelper.MessageData();
+            message.Data = ConnectionMessageData.SerializeToString(ConnectionMessageData.CreateFrom());
+            DoMessage(MyWindowHelper.eMessages.EmuOpen, message);
+            if (inArgs.Length >= 4)
+            {
+                LoadSurveyData loadSurveyData = new LoadSurveyData();
+                loadSurveyData.FullSurveyPath = Path.GetFullPath(inArgs[3]);
+                if (inArgs.Length >= 5)
+                {
+                    loadSurveyData.InstanceId = decimal.Parse(inArgs[4], System.Globalization.CultureInfo.InvariantCulture);
+                }
+                message.Data = LoadSurveyData.SerializeToString(loadSurveyData);
+                DoMessage(MyWindowHelper.eMessages.EmuStartSurvey, message);
+            }
         }
 
         public static MyProxyServer Instance

@@ -9,11 +9,14 @@ namespace SurveyToGo.Client.Emulator
 	/// Basically this is used so we can pass messages around between processes
 	/// and also so the window can associate itself with a main window.
 	/// </summary>
-	class MyWindowHelper : System.Windows.Forms.Form
+	public class MyWindowHelper : System.Windows.Forms.Form
 	{
 		public const string kEmuWindowName = "STG_EMU_HELPER_WINDOW";
 		const int WM_USER = 0x0400;
 		const int WM_COPYDATA = 0x004A;
+		// Mono's WinForms sends its own messages from WM_USER up (WM_MOUSE_ENTER is WM_USER+1), and
+		// no other process's messages reach this window there.
+		static readonly bool sIsMono = Type.GetType("Mono.Runtime") != null;
 
 
 		public class MessageData
@@ -116,8 +119,9 @@ namespace SurveyToGo.Client.Emulator
 		{
 			MessageData theData;
 			// WM_COPYDATA (0x4A) lies below WM_USER, so it never falls into this branch; any
-			// message at or above WM_USER reaches Handler, not only those built from eMessages.
-			if      ( m.Msg >= WM_USER )
+			// message at or above WM_USER reaches Handler (not under Mono), not only those built from
+			// eMessages.
+			if      ( m.Msg >= WM_USER && !sIsMono )
 			{
 				theData = new MessageData();
 

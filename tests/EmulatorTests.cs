@@ -1,0 +1,221 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using SurveyToGo.Client.Emulator;
+using SurveyToGo.Logic;
+using SurveyToGo.Pocket;
+using SurveyToGo.ExecuteEngines;
+using SurveyToGo.Storing;
+using SurveyToGo.Storing.WebService;
+using SurveyToGo.WebServices;
+using Xunit;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>
+	/// The field client's emulator (010 EmulatorShell) against the server stand-in: opened with the
+	/// designer's connection data (EmulatorForm.Init) it logs in, and given the survey the designer
+	/// saves to a file (StartSurvey) it runs it on the device's screen. The emulator keeps the client's
+	/// database at GenInfo.DataPath (c:\Lorbenix\SurveyToGo\Data), which off Windows is taken relative to
+	/// the current folder, so a temporary folder is made current.
+	/// </summary>
+	[Collection("WinForms")]
+	public class EmulatorTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public EmulatorTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		/// <summary>
+		/// The designer's side: signed in to the server (DBMain), it builds the connection data it
+		/// sends to the emulator.
+		/// </summary>
+		private ConnectionMessageData SignIn(string inPassword, out DBMainWire.User outUser)
+		{
+			DBMain.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null));
+			DBMain.Init(new DBMainWire.UserInfo(mServer.Organization, mServer.UserName, inPassword, ""), DBMainWire.eAuthClientType.Designer, "EmulatorTests", "EmulatorTests");
+			DBMain.Service.Login(out outUser);
+			ConnectionMessageData data = ConnectionMessageData.CreateFrom();
+			if (outUser != null)
+			{
+				data.UserId = outUser.UserID;
+			}
+			return data;
+		}
+
+		private static ISurveyStoreSurvey StoreSurvey(out decimal outInstanceID)
+		{
+			WSStore store = new WSStore(new DBMain(), new Assigner());
+			ISurveyStoreFolder folder = store.CreateNewFolder("Emulator " + Guid.NewGuid().ToString("N"));
+			ISurveyStoreSurvey stored = folder.CreateNewSurvey("Shelf check");
+			Survey survey = new Survey();
+			survey.ID = stored.ID;
+			survey.mName = stored.Name;
+			Chapter intro = survey.RootChapter.Chapters.AddNew();
+			intro.ID = survey.GetNextChapterID();
+			intro.Name = "Intro";
+			survey.UpdateChapterIndices();
+			string[] texts = { "Which brand?", "How many facings?" };
+			eQuestionType[] types = { eQuestionType.eqtFreeText, eQuestionType.eqtNumeric };
+			for (int i = 0; i < texts.Length; i++)
+			{
+				Question question = survey.Questions.AddNew(types[i]);
+				question.ID = survey.GetNextQuesID();
+				question.ChapterID = intro.ID;
+				question.mText = texts[i];
+			}
+			stored.SurveyData = survey;
+
+			Instance instance = new Instance(survey);
+			WSStoreInstance instanceStore = (WSStoreInstance)stored.CreateNewInstance(instance.InstanceName);
+			instance.SurveyID = survey.ID;
+			instance.TimeCreated = DateTime.Now;
+			instance.Active = true;
+			instance.SetActiveOn(eClientTypes.All, true);
+			DataSet data = new DataSet();
+			Instances instances = new Instances();
+			instances.Add(instance);
+			instances.SaveToDataSet(ref data);
+			instanceStore.Data = data;
+			outInstanceID = instanceStore.ID;
+			return stored;
+		}
+
+		/// <summary>Lets the form's timers and layout run until inDone holds (at most 20 seconds).</summary>
+		private static void Pump(Func<bool> inDone)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!inDone() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			Application.DoEvents();
+		}
+
+		/// <summary>The question on the page that the interviewer sees (not the chapter's own).</summary>
+		private static ExecuteQuestion Shown(ObneVan inEngine)
+		{
+			foreach (ExecuteQuestion question in inEngine.CurrPage.Questions)
+			{
+				if (question.EffectiveVisible && !question.IsChapterInto)
+				{
+					return question;
+				}
+			}
+			return null;
+		}
+
+		private static bool ShowsText(Control inControl, string inText)
+		{
+			if (inControl.Visible && inControl is Label && inControl.Text.Contains(inText))
+			{
+				return true;
+			}
+			foreach (Control child in inControl.Controls)
+			{
+				if (ShowsText(child, inText))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		private static string MakeDataFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "stg-emulator-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, GenInfo.DataPath.Replace('\\', Path.DirectorySeparatorChar), ResultsDAL.kDbDirName));
+			return dir;
+		}
+
+		[Fact]
+		public void EmulatorLogsInAndRunsASurveyStoredOnTheServer()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+
+				// The designer saves the survey it shows (here: as read back from the server) to a
+				// file for the emulator.
+				Survey saved = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData;
+				string surveyFile = Path.Combine(dir, "emulator.srv");
+				File.WriteAllText(surveyFile, saved.ToXmlString());
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				Assert.True(UILogic.IsLoggedin);
+				Assert.Equal(user.UserID, Clients.UserID);
+				Assert.Equal(user.OrgID, Clients.OrgID);
+
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				ObneVan engine = UILogic.Instance.ObneVan;
+				Pump(() => engine.FirstQuesInCurrPage != null && ShowsText(form, "Which brand?"));
+
+				Assert.Equal(surveyID, engine.Survey.ID);
+				Assert.Equal("Which brand?", Shown(engine).LogicQuestion.mText);
+				Assert.True(ShowsText(form, "Which brand?"));
+
+				// Sent again (as the designer does after an edit), the survey starts over on the screen.
+				engine.SetSubjectAnswerData(Shown(engine).mIdx, "Brand A", null, null);
+				engine.UpdatePageIndex(IdxChangeEventArgs.CreateNextEventArgs(engine.CurrentPageIndex + 1));
+				Assert.Equal("How many facings?", Shown(engine).LogicQuestion.mText);
+				form.StartSurvey(load);
+				Pump(() => engine.FirstQuesInCurrPage != null && ShowsText(form, "Which brand?"));
+				Assert.Equal("Which brand?", Shown(engine).LogicQuestion.mText);
+				Assert.Equal(0, engine.CurrentPageIndex);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		[Fact]
+		public void AWrongPasswordIsNotLoggedIn()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = MakeDataFolder();
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password + "-wrong", out user);
+				Assert.Null(user);
+
+				form = new EmulatorForm();
+				form.Init(connection);
+				Assert.False(UILogic.IsLoggedin);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+	}
+}
