@@ -18,7 +18,7 @@ namespace ALVATRA
             try
             {
                 Guid[] aIDs = null;
-                SurveyToGo.ClientInterface.FileSystem.IExternalItemFilter aFilter = (SurveyToGo.ClientInterface.FileSystem.IExternalItemFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.ExternalItemFilter);
+                SurveyToGo.ClientInterface.FileSystem.IExternalItemFilter aFilter = (SurveyToGo.ClientInterface.FileSystem.IExternalItemFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftExternalItemFilter);
                 aFilter.ExternalSystem = SurveyToGo.ClientInterface.eExternalSystem.SurveyOffice;
                 aFilter.ExternalTypes = new int[] { (int)SurveyToGo.ClientInterface.eExternalItemType.POSTemplate };
 

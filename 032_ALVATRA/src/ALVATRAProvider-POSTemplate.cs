@@ -102,7 +102,7 @@ namespace ALVATRA
             {
                 Guid[] aIDs = null;
 
-                IExternalItemFilter aFilter = (IExternalItemFilter)mSTGAPI.CreateFilter(eFilterType.ExternalItemFilter);
+                IExternalItemFilter aFilter = (IExternalItemFilter)mSTGAPI.CreateFilter(eFilterType.eftExternalItemFilter);
                 aFilter.ExternalSystem = eExternalSystem.SurveyOffice;
                 aFilter.ExternalTypes = new int[] { (int)eExternalItemType.POSTemplate };
 

@@ -66,7 +66,7 @@ namespace ALVATRA
                 aIUser.Sort(delegate(IUser inUser1, IUser inUser2)
                 {
                     //-1 if user1 name comes before user2, 0 if they are the same, and +1 if 1 comes after 2
-                    return string.Compare(inUser1.GetFullName(), inUser2.GetFullName());
+                    return string.Compare(inUser1.Name, inUser2.Name);
                 });
                 
                 outUsers = aIUser.ToArray();
@@ -253,8 +253,8 @@ namespace ALVATRA
                 {
                     // Single-entry lists are built because the assignment helper works on user and
                     // group lists.
-                    IUserList aUserList = ((IUserListFactory)mSTGAPI.CreateListFactory(eListFactoryType.ListFactoryUser)).CreateEmptyList();
-                    IGroupList aGroupList = ((IGroupListFactory)mSTGAPI.CreateListFactory(eListFactoryType.ListFactoryGroup)).CreateEmptyList();
+                    IUserList aUserList = ((IUserListFactory)mSTGAPI.CreateListFactory(eListFactoryType.UserList)).CreateEmptyList();
+                    IGroupList aGroupList = ((IGroupListFactory)mSTGAPI.CreateListFactory(eListFactoryType.GroupList)).CreateEmptyList();
                     if (inUser != null)
                     {
                         aUserList.Add(inUser);
@@ -322,7 +322,7 @@ namespace ALVATRA
                                             out aALLUsersList,
                                             out aALLGroupsList))
                 {
-                    if (SOMainService.DelAllProjectSurveyors(inProjectID, inType.HasValue ? (int)inType : (int)eSOProjectSurveyorType.AllTypes, out outErrorMessage))
+                    if (SOMainService.DelAllProjectSurveyors(inProjectID, inType.HasValue ? (int)inType : (int)eSOProjectSurveyorType.Both, out outErrorMessage))
                     {
                         // Unassigns every user and group of all types that was read beforehand.
                         // Its message replaces outErrorMessage but does not affect the return
@@ -370,11 +370,11 @@ namespace ALVATRA
 
                 if (SOMainService.DelProjectSurveyor(inProjectID,
                                                      aGroupID,
-                                                     (int)(inType.HasValue == false ? eSOProjectSurveyorType.AllTypes : inType.Value),
+                                                     (int)(inType.HasValue == false ? eSOProjectSurveyorType.Both : inType.Value),
                                                      out outErrorMessage))
                 {
-                    IUserList aUserList = ((IUserListFactory)mSTGAPI.CreateListFactory(eListFactoryType.ListFactoryUser)).CreateEmptyList();
-                    IGroupList aGroupList = ((IGroupListFactory)mSTGAPI.CreateListFactory(eListFactoryType.ListFactoryGroup)).CreateEmptyList();
+                    IUserList aUserList = ((IUserListFactory)mSTGAPI.CreateListFactory(eListFactoryType.UserList)).CreateEmptyList();
+                    IGroupList aGroupList = ((IGroupListFactory)mSTGAPI.CreateListFactory(eListFactoryType.GroupList)).CreateEmptyList();
                     if (inUser != null)
                         aUserList.Add(inUser);
                     else if (inGroup != null)
@@ -423,8 +423,8 @@ namespace ALVATRA
 
                 if (SOMainService.UpdProjectSurveyorType(inProjectID, aGroupID, (int)inType, (int)inNewType, out outErrorMessage))
                 {
-                    IUserList aUserList = ((IUserListFactory)mSTGAPI.CreateListFactory(eListFactoryType.ListFactoryUser)).CreateEmptyList();
-                    IGroupList aGroupList = ((IGroupListFactory)mSTGAPI.CreateListFactory(eListFactoryType.ListFactoryGroup)).CreateEmptyList();
+                    IUserList aUserList = ((IUserListFactory)mSTGAPI.CreateListFactory(eListFactoryType.UserList)).CreateEmptyList();
+                    IGroupList aGroupList = ((IGroupListFactory)mSTGAPI.CreateListFactory(eListFactoryType.GroupList)).CreateEmptyList();
                     if (inUser != null)
                         aUserList.Add(inUser);
                     else if (inGroup != null)

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using SO.WebServices;
 using SurveyToGo.ClientInterface;
-using SurveyToGo.ClientInterface.Enums;
 using SurveyToGo.ClientInterface.Surveys;
-using GenericLib;
+using Lorbenix.GenericLib;
 
 namespace ALVATRA
 {
@@ -703,8 +702,8 @@ namespace ALVATRA
                         surveyIDs.Add(outSOSurveys[i].STGSurveyID);
                     }
 
-                    SurveyToGo.ClientInterface.Surveys.ISurveyFilter filter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)this.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.SurveyFilter);
-                    filter.Deleted = SurveyToGo.ClientInterface.eFilter.FALSE;
+                    SurveyToGo.ClientInterface.Surveys.ISurveyFilter filter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)this.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+                    filter.Deleted = SurveyToGo.ClientInterface.eFilter.No;
                     filter.SurveyIDs = surveyIDs.ToArray();
 
                     // A null or empty mode list leaves the filter's Modes unset, so surveys in
@@ -1125,10 +1124,10 @@ namespace ALVATRA
                 {
                     if (survey != null)
                     {
-                        IResultFilter rFilter = (IResultFilter)this.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.ResultFilter);
-                        // Only results with OPEN_COMPLETE status are withdrawn; results in any
+                        IResultFilter rFilter = (IResultFilter)this.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
+                        // Only results with ObservationGood status are withdrawn; results in any
                         // other status are left as they are.
-                        rFilter.SubjectStatus = new eSubjectStatus[] { eSubjectStatus.OPEN_COMPLETE };
+                        rFilter.SubjectStatus = new eSubjectStatus[] { eSubjectStatus.ObservationGood };
 
                         int[] subjectIDs = survey.GetResultIDs(rFilter);
 
@@ -1195,6 +1194,12 @@ namespace ALVATRA
         #region Events
 
         #region AddChange/RemovePropertyChanged - *Handler
+        private SurveyProjectChagnedHandler j, t;
+        private ProjectChagnedHandler k, m, n, o;
+        private ClientChagnedHandler p, q, s;
+        public event ProjectChagnedHandler ProjectClientChagned;
+        public event ProjectChagnedHandler ProjectCustomerChagned;
+
         /// <summary>
         /// Raised from DeleteSOSurvey just before the service record is removed.
         /// </summary>

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using SOServices.Services.SOMain;
 using SurveyToGo.ClientAPI;
 using SurveyToGo.ClientInterface;
-using SurveyToGo.ClientInterface.SyncHelpers;
 using SurveyToGo.ClientInterface.Instances;
-using SurveyToGo.ClientInterface.Devices;
 using Lorbenix.GenericLib;
 using ClientInterface = SurveyToGo.ClientInterface;
 
@@ -42,7 +40,7 @@ namespace ALVATRA
                     // AddSOSurvey runs only when CheckIfSOSurveyExist returns true. The flags come
                     // from the source survey, or are 0 when there is none.
                     if (CheckIfSOSurveyExist(_STGSurveyID, inProjectID, out _DoAssignSurveyors, out outErrorMessage))
-                        _Success = AddSOSurvey(_STGSurveyID, inSurveyVersion, inSOSurveyTemplate, inProjectID, inSOSurveyToCopyFrom != null ? inSOSurveyToCopyFrom.Flags : 0, out _SOSurvey, out outErrorMessage);
+                        _Success = AddSOSurvey(_STGSurveyID, inSurveyVersion, inSOSurveyTemplate, inProjectID, (eSOSurveyFlags)(inSOSurveyToCopyFrom != null ? inSOSurveyToCopyFrom.Flags : 0), out _SOSurvey, out outErrorMessage);
                     else
                         _Success = false;
 
@@ -127,17 +125,17 @@ namespace ALVATRA
             SOProjectSurveyor[] _Surveyors;
             if (GetProjectSurveyors(inProjectID, out _Surveyors, out _ErrorMessage))
             {
-                outTestUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftUser)).CreateEmptyList();
-                outTestGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftGroup)).CreateEmptyList();
+                outTestUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
+                outTestGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.GroupList)).CreateEmptyList();
 
-                outProdUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftUser)).CreateEmptyList();
-                outProdGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftGroup)).CreateEmptyList();
+                outProdUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
+                outProdGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.GroupList)).CreateEmptyList();
 
-                outBothUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftUser)).CreateEmptyList();
-                outBothGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftGroup)).CreateEmptyList();
+                outBothUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
+                outBothGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.GroupList)).CreateEmptyList();
 
-                outAllUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftUser)).CreateEmptyList();
-                outAllGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.ftGroup)).CreateEmptyList();
+                outAllUserList = ((ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
+                outAllGroupList = ((ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(ClientInterface.Misc.eListFactoryType.GroupList)).CreateEmptyList();
 
                 foreach (var _Surveyor in _Surveyors)
                 {
@@ -203,9 +201,9 @@ namespace ALVATRA
                         // The Both lists are assigned with amAll, so a surveyor of type Both
                         // serves in both test and production. Only the message of the last call
                         // survives in outErrorMessage.
-                        AssignSurveyoursToSurvey(_STGSurveyID, _TestUserList, _TestGroupList, SurveyToGo.ClientInterface.eAssignmentMode.amTest, out outErrorMessage);
-                        AssignSurveyoursToSurvey(_STGSurveyID, _ProdUserList, _ProdGroupList, SurveyToGo.ClientInterface.eAssignmentMode.amProduction, out outErrorMessage);
-                        AssignSurveyoursToSurvey(_STGSurveyID, _BothUserList, _BothGroupList, SurveyToGo.ClientInterface.eAssignmentMode.amAll, out outErrorMessage);
+                        AssignSurveyoursToSurvey(_STGSurveyID, _TestUserList, _TestGroupList, SurveyToGo.ClientInterface.eAssignmentMode.Test, out outErrorMessage);
+                        AssignSurveyoursToSurvey(_STGSurveyID, _ProdUserList, _ProdGroupList, SurveyToGo.ClientInterface.eAssignmentMode.Production, out outErrorMessage);
+                        AssignSurveyoursToSurvey(_STGSurveyID, _BothUserList, _BothGroupList, SurveyToGo.ClientInterface.eAssignmentMode.All, out outErrorMessage);
                     }
                     // True only means the surveyor lists were read; the result of each assignment
                     // call is not checked.
@@ -236,14 +234,14 @@ namespace ALVATRA
                 if (_Instances != null && _Instances.Count > 0)
                 {
                     IAssignedItem[] _SurveyorItems = _Instances[0].GetInstanceAssignments().AssignedSurveyorItems;
-                    var _TestUserList = ((SurveyToGo.ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.ftUser)).CreateEmptyList();
-                    var _TestGroupList = ((SurveyToGo.ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.ftGroup)).CreateEmptyList();
+                    var _TestUserList = ((SurveyToGo.ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
+                    var _TestGroupList = ((SurveyToGo.ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.GroupList)).CreateEmptyList();
 
-                    var _ProdUserList = ((SurveyToGo.ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.ftUser)).CreateEmptyList();
-                    var _ProdGroupList = ((SurveyToGo.ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.ftGroup)).CreateEmptyList();
+                    var _ProdUserList = ((SurveyToGo.ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
+                    var _ProdGroupList = ((SurveyToGo.ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.GroupList)).CreateEmptyList();
 
-                    var _BothUserList = ((SurveyToGo.ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.ftUser)).CreateEmptyList();
-                    var _BothGroupList = ((SurveyToGo.ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.ftGroup)).CreateEmptyList();
+                    var _BothUserList = ((SurveyToGo.ClientInterface.Misc.IUserListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.UserList)).CreateEmptyList();
+                    var _BothGroupList = ((SurveyToGo.ClientInterface.Misc.IGroupListFactory)this.mSTGAPI.CreateListFactory(SurveyToGo.ClientInterface.Misc.eListFactoryType.GroupList)).CreateEmptyList();
 
                     foreach (IAssignedItem _AssigendItem in _SurveyorItems)
                     {
@@ -253,11 +251,11 @@ namespace ALVATRA
                             // the Both list, which is later assigned with amAll.
                             switch (_AssigendItem.Mode)
                             {
-                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.amTest:
+                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.Test:
                                     _TestUserList.Add(_AssigendItem.User);
                                     break;
 
-                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.amProduction:
+                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.Production:
                                     _ProdUserList.Add(_AssigendItem.User);
                                     break;
 
@@ -270,11 +268,11 @@ namespace ALVATRA
                         {
                             switch (_AssigendItem.Mode)
                             {
-                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.amTest:
+                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.Test:
                                     _TestGroupList.Add(_AssigendItem.Group);
                                     break;
 
-                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.amProduction:
+                                case (int)SurveyToGo.ClientInterface.eAssignmentMode.Production:
                                     _ProdGroupList.Add(_AssigendItem.Group);
                                     break;
 
@@ -287,9 +285,9 @@ namespace ALVATRA
 
                     foreach (Guid _STGSurveyID in inSTGSurveyIDs)
                     {
-                        AssignSurveyoursToSurvey(_STGSurveyID, _TestUserList, _TestGroupList, SurveyToGo.ClientInterface.eAssignmentMode.amTest, out outErrorMessage);
-                        AssignSurveyoursToSurvey(_STGSurveyID, _ProdUserList, _ProdGroupList, SurveyToGo.ClientInterface.eAssignmentMode.amProduction, out outErrorMessage);
-                        AssignSurveyoursToSurvey(_STGSurveyID, _BothUserList, _BothGroupList, SurveyToGo.ClientInterface.eAssignmentMode.amAll, out outErrorMessage);
+                        AssignSurveyoursToSurvey(_STGSurveyID, _TestUserList, _TestGroupList, SurveyToGo.ClientInterface.eAssignmentMode.Test, out outErrorMessage);
+                        AssignSurveyoursToSurvey(_STGSurveyID, _ProdUserList, _ProdGroupList, SurveyToGo.ClientInterface.eAssignmentMode.Production, out outErrorMessage);
+                        AssignSurveyoursToSurvey(_STGSurveyID, _BothUserList, _BothGroupList, SurveyToGo.ClientInterface.eAssignmentMode.All, out outErrorMessage);
                     }
                     _Retval = true;
                 }
@@ -532,7 +530,7 @@ namespace ALVATRA
                 ClientInterface.Security.IAccessList _ACL = _ExtItem.GetAccessList();
                 foreach (ClientInterface.Security.IAccessEntry _Entry in _ACL)
                 {
-                    eSOProjectAccessType _AccessType = AccessTypeToProjectAccess(_Entry.AccessType);
+                    eSOProjectAccessType _AccessType = AccessTypeToProjectAccess((eSOAccessType)_Entry.AccessType);
                     if (_AccessType != eSOProjectAccessType.None)
                     {
                         String _Ref = _Entry.IsUser ? _Entry.User.ExtRefNum : _Entry.Group.ExtRefNum;
@@ -638,15 +636,15 @@ namespace ALVATRA
                             break;
                     }
                     newEntry = new SOAcessEntryList();
-                    newEntry.AccessType = _Item.Deleted ? eSOAccessType.eatNone : _Access;
+                    newEntry.AccessType = (ClientInterface.eSTGAccessType)(_Item.Deleted ? eSOAccessType.eatNone : _Access);
                     if (_Item.IsUser)
                     {
-                        _ACL.Add(_Item.Deleted ? eSOAccessType.eatNone : _Access, _Item.User);
+                        _ACL.Add((ClientInterface.eSTGAccessType)(_Item.Deleted ? eSOAccessType.eatNone : _Access), _Item.User);
                         newEntry.User = _Item.User;
                     }
                     else
                     {
-                        _ACL.Add(_Item.Deleted ? eSOAccessType.eatNone : _Access, _Item.Group);
+                        _ACL.Add((ClientInterface.eSTGAccessType)(_Item.Deleted ? eSOAccessType.eatNone : _Access), _Item.Group);
                         newEntry.Group = _Item.Group;
                     }
                     _OutList.Add(newEntry);
@@ -852,8 +850,8 @@ namespace ALVATRA
                 Guid[] _ItemIDs = null;
                 // Only external items of the esSonic system with external type 0 are taken as
                 // projects in this folder.
-                var _Filter = (ClientInterface.FileSystem.IExternalItemFilter)this.mSTGAPI.CreateFilter(ClientInterface.Base.eFilterType.ftExternalItem);
-                    _Filter.ExternalSystem = SurveyToGo.ClientInterface.eExternalSystem.esSonic;
+                var _Filter = (ClientInterface.FileSystem.IExternalItemFilter)this.mSTGAPI.CreateFilter(ClientInterface.Base.eFilterType.eftExternalItemFilter);
+                    _Filter.ExternalSystem = SurveyToGo.ClientInterface.eExternalSystem.SurveyOffice;
                     _Filter.ExternalTypes = new int[]{0};
 
                 var _Items = inFolder.GetExternalItems(_Filter);
@@ -901,8 +899,8 @@ namespace ALVATRA
             if (_Item != null)
             {
                 // Uses the effective access, so rights the user gets through groups count. Any
-                // grant containing atRead returns true.
-                _Retval = (_Item.GetEffectiveUserAccess(inUser) & SurveyToGo.ClientInterface.eAccessType.atRead) != 0;
+                // grant containing READ returns true.
+                _Retval = (_Item.GetEffectiveUserAccess(inUser) & SurveyToGo.ClientInterface.eSTGAccessType.READ) != 0;
             }
 
             return _Retval;
@@ -916,7 +914,7 @@ namespace ALVATRA
             if (_Item != null)
             {
                 // Looks only at the access given to this group directly.
-                _Retval = (_Item.GetGroupAccess(inGroup) & SurveyToGo.ClientInterface.eAccessType.atRead) != 0;
+                _Retval = (_Item.GetGroupAccess(inGroup) & SurveyToGo.ClientInterface.eSTGAccessType.READ) != 0;
             }
 
             return _Retval;

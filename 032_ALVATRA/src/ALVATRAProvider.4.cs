@@ -232,7 +232,7 @@ namespace ALVATRA
                 eSTGCISOAPITransaction = eSTGSOAPITransactionParts.FailedFirstSTGCI;
                 // The new GUID becomes both the folder item ID and the project ID sent to
                 // InsertProject, which is how DeleteProject later finds the item.
-                IExternalItem externalItem = inFolder.CreateNewExternalItem(guid, eExternalSystem.STGCentralExternalSystemSO, 0);
+                IExternalItem externalItem = inFolder.CreateNewExternalItem(guid, eExternalSystem.SurveyOffice, 0);
                 if (externalItem != null)
                 {
                     if (SOMainService.InsertProject(guid, inProjectName, inAcceptedIPs, inReferrer, inExitURL, inClientID, inLocationID, inDescription, inProjectFlags, out outSOProjectWire, out outErrorMessage))
@@ -250,7 +250,7 @@ namespace ALVATRA
                         {
                             // The surveyor type depends on whether the surveyor node is in
                             // test/production mode: ePSTTest when it is, ePSTTerminate otherwise.
-                            InsProjectSurveyor(outSOProject.ID, LocalUser, null, mSTGAPI.IsSurveyorNodeTestProdMode ? eSOProjectSurveyorType.ePSTTest : eSOProjectSurveyorType.ePSTTerminate, 0, out SOProjectSurveyor outSOProjectSurveyor, out outErrorMessage);
+                            InsProjectSurveyor(outSOProject.ID, LocalUser, null, mSTGAPI.IsSurveyorNodeTestProdMode ? eSOProjectSurveyorType.Test : eSOProjectSurveyorType.Production, 0, out SOProjectSurveyor outSOProjectSurveyor, out outErrorMessage);
                         }
                         catch { }
 

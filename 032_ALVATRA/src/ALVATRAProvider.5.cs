@@ -20,7 +20,7 @@ namespace ALVATRA
             outError = null;
             try
             {
-                SurveyToGo.ClientInterface.Surveys.ISurveyFilter lSurveyFilter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.SurveyFilter);
+                SurveyToGo.ClientInterface.Surveys.ISurveyFilter lSurveyFilter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
                 outTable = mSTGAPI.GetSubjectExecutionData(lSurveyFilter, inResultFilter);
                 lresult = true;
             }
@@ -67,8 +67,8 @@ namespace ALVATRA
                     lSTGSurveyIDs = new Guid[lSurveys.Length];
                     for (Int32 i = 0; i < lSurveys.Length; i++)
                         lSTGSurveyIDs[i] = lSurveys[i].STGSurveyID;
-                    SurveyToGo.ClientInterface.Surveys.ISurveyFilter lSurveyFilter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.SurveyFilter);
-                    SurveyToGo.ClientInterface.Surveys.IResultFilter lResultFilter = (SurveyToGo.ClientInterface.Surveys.IResultFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.ResultFilter);
+                    SurveyToGo.ClientInterface.Surveys.ISurveyFilter lSurveyFilter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+                    SurveyToGo.ClientInterface.Surveys.IResultFilter lResultFilter = (SurveyToGo.ClientInterface.Surveys.IResultFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
                     lSurveyFilter.Deleted = SurveyToGo.ClientInterface.eFilter.No;
                     lSurveyFilter.SurveyIDs = lSTGSurveyIDs;
                     lResultFilter.SubmitDateStart = inStart;
@@ -717,7 +717,7 @@ namespace ALVATRA
                 {
                     if (lLocationIDs != null && lLocationIDs.Length > 0)
                     {
-                        lStoreTables = ((SurveyToGo.ClientAPI.APIProvider)STGAPI).STGSubjStoreService.GetStoresByIDs((Int32)SurveyToGo.ClientInterface.Subjects.eSubjectStore.Locations, lLocationIDs);
+                        lStoreTables = ((SurveyToGo.ClientAPI.APIProvider)STGAPI).STGSubjStoreService.GetStoresByIDs((Int32)SurveyToGo.ClientInterface.eStoreType.Locations, lLocationIDs);
                         if (lStoreTables != null)
                         {
                             outLocations = new SOLocation[lStoreTables.Length];
@@ -1104,7 +1104,7 @@ namespace ALVATRA
             clientName = kDefaultCustomerName;
             clientDesc = kDefaultCustomerDesc;
             connString = kDefaultCustomerName;
-            isDefault = (Int32)SurveyToGo.ClientInterface.DataStore.eClientDefault.DEFAULT_DATASTORE;
+            isDefault = (Int32)eSOClientFlags.IsDefault;
             this.AddClient(clientName, clientDesc, isDefault, String.Empty, connString, out lresult, out outError);
 
             if (lresult == null)

@@ -7,18 +7,11 @@ using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using SOServices.Services.SOMain;
-using Lorbenix.Surveys.Compiler;
-using Lorbenix.Surveys.Service.STGCI;
-using Lorbenix.Surveys.Compiler.VM;
-using Lorbenix.Surveys.Content;
-using Lorbenix.Surveys.Service.STGSYNC;
 using SOServices;
-using Lorbenix.Surveys.GenericLib;
 using SurveyToGo.ClientInterface.FileSystem;
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ClientInterface.Base;
 using SurveyToGo.ClientAPI;
-using SOServices.Services.SODMServices;
 using SO;
 using SurveyToGo.SO;
 using System.Net.Security;
@@ -101,7 +94,7 @@ namespace ALVATRA
                     // One Guid keys both the folder's external item and the server-side client
                     // record.
                     Guid newGuid = Guid.NewGuid();
-                    IExternalItem addedItem = inFolder.CreateNewExternalItem(newGuid, eExternalSystem.eesSO, (int)eSOExternalTypes.Client);
+                    IExternalItem addedItem = inFolder.CreateNewExternalItem(newGuid, SurveyToGo.ClientInterface.eExternalSystem.SurveyOffice, (int)eSOExternalTypes.Client);
                     if (addedItem != null)
                     {
                         if (SOMainService.InsertClient(newGuid, inClientName, inDescription, inFlags, inURL,
@@ -735,7 +728,7 @@ namespace ALVATRA
                 // Only SO report items in the folder are collected. Other external item types are
                 // ignored.
                 IExternalItemFilter filter = (IExternalItemFilter)mSTGAPI.CreateFilter(eFilterType.eftExternalItemFilter);
-                filter.ExternalSystem = eExternalSystem.eesSO;
+                filter.ExternalSystem = SurveyToGo.ClientInterface.eExternalSystem.SurveyOffice;
                 filter.ExternalTypes = new int[] { (int)eSOExternalTypes.Report };
                 IExternalItems reports = inFolder.GetExternalItems(filter);
                 if (reports != null)
@@ -797,7 +790,7 @@ namespace ALVATRA
                 Guid reportID;
                 // The report's ID comes from a new child item under the project. The upload below
                 // sends this same ID, so the item and the report share one key.
-                if (SOMainService.CreateChildItem(inProjectID, 3, (int)eExternalSystem.eesSO, out reportID))
+                if (SOMainService.CreateChildItem(inProjectID, 3, (int)SurveyToGo.ClientInterface.eExternalSystem.SurveyOffice, out reportID))
                 {
                     ReportWire reportWire = new ReportWire();
                     reportWire.ID = reportID;
@@ -1189,7 +1182,7 @@ namespace ALVATRA
                         soUserOrGroup.Group = iEntry.Group;
                     }
 
-                    soProjectAccess = AccessTypeToProjectAccess(iEntry.AccessType);
+                    soProjectAccess = AccessTypeToProjectAccess((eSOAccessType)iEntry.AccessType);
                     soUserOrGroup.AccessType = soProjectAccess;
 
                     // Reader and Reviewer count as readers, and Manager and Admin as editors.
@@ -1253,12 +1246,12 @@ namespace ALVATRA
                     {
                         // A deleted entry is written with no rights, which revokes access for that
                         // user.
-                        accessList.Add(iUserGroup.Deleted == true ? eSOAccessType.eatNone : soAccessType, iUserGroup.User);
+                        accessList.Add((SurveyToGo.ClientInterface.eSTGAccessType)(iUserGroup.Deleted == true ? eSOAccessType.eatNone : soAccessType), iUserGroup.User);
                     }
                     else
                     {
                         // A deleted group entry is revoked the same way.
-                        accessList.Add(iUserGroup.Deleted == true ? eSOAccessType.eatNone : soAccessType, iUserGroup.Group);
+                        accessList.Add((SurveyToGo.ClientInterface.eSTGAccessType)(iUserGroup.Deleted == true ? eSOAccessType.eatNone : soAccessType), iUserGroup.Group);
                     }
                 }
 

@@ -11,16 +11,11 @@ using System.Collections.Generic;
 
 using ST_GRAPI = SurveyToGo.ClientAPI;  // STGclientInterface aka STG_Services Client API
 using ST_CI = SurveyToGo.ClientInterface;
-using ST_CIC = SurveyToGo.ClientInterface.Configuration;
-using STG_SYS = SurveyToGo.ClientInterface.Sys;
 using STG_CIM = SurveyToGo.ClientInterface.Misc;
-using ST_WS = SurveyToGo.ClientInterface.Sys.STG_Services;
-using GL = GenericLib.GeneralAPIUtils;
 using SO_WS = SO.WebServices;
 using SOClass = SOServices.Services.SOMain;
 using SO_CIH = SurveyToGo.API.Helper;
 using SO_WSM = SO.WebServices.SOMain;           // SOServices_Support
-using STG_CIE = SurveyToGo.ClientInterface.Entities;
 
 
 namespace ALVATRA
@@ -62,8 +57,8 @@ namespace ALVATRA
 					groups = instances[0].GetInstanceAssignments().AssignedSurveyorGroups;
 				}
 
-				ST_CI.Security.IUserList surveyorList = ((STG_CIM.IUserListFactory)(mSTGAPI.CreateListFactory(STG_CIM.eListFactoryType.User))).CreateEmptyList();
-				ST_CI.Security.IGroupList groupList = ((STG_CIM.IGroupListFactory)(mSTGAPI.CreateListFactory(STG_CIM.eListFactoryType.Group))).CreateEmptyList();
+				ST_CI.Security.IUserList surveyorList = ((STG_CIM.IUserListFactory)(mSTGAPI.CreateListFactory(STG_CIM.eListFactoryType.UserList))).CreateEmptyList();
+				ST_CI.Security.IGroupList groupList = ((STG_CIM.IGroupListFactory)(mSTGAPI.CreateListFactory(STG_CIM.eListFactoryType.GroupList))).CreateEmptyList();
 
 
 				if (surveyors.Count > 0)
@@ -899,10 +894,10 @@ namespace ALVATRA
 			switch (inSoProjectSurveyorTye)
 			{
 				case eSOProjectSurveyorType.Production:
-					am = ST_CI.eAssignmentMode.Monitor;
+					am = ST_CI.eAssignmentMode.Production;
 					break;
 				case eSOProjectSurveyorType.Test:
-					am = ST_CI.eAssignmentMode.FullTest;
+					am = ST_CI.eAssignmentMode.Test;
 					break;
 				case eSOProjectSurveyorType.Both:
 					am = ST_CI.eAssignmentMode.All;
@@ -947,13 +942,6 @@ namespace ALVATRA
 			return string.Compare(inLeft.Name, inRight.Name);
 		}
 
-		enum eSTGSOAPITransactionParts
-		{
-			Unkown,
-			FailedFirstSTGCI,
-			FailedSecondSTGCI,
-			AfterSecondSTGCI
-		}
 		
 	}
 

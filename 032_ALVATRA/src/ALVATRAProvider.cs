@@ -505,7 +505,7 @@ namespace ALVATRA
                 messageWire.CC = string.Empty;
                 messageWire.IsHTML = true;
                 messageWire.Message = inMessage;
-                messageWire.Method = eSendMethod.Email;
+                messageWire.Method = SOServices.Services.SOMain.eSendMethod.Email;
                 messageWire.PostData = inHTMLXML;
                 messageWire.Subject = inSubject;
                 messageWire.To = inTO;
@@ -714,23 +714,23 @@ namespace ALVATRA
             return ret;
         }
 
-        public SurveyToGo.API.Helper.Profile<ProjectProfile.ePDAProjectProfile> GetProjectPDAProfile(Guid inProjectID)
+        public SurveyToGo.ClientAPI.Helper.Profile<ProjectProfile.ePDAProjectProfile> GetProjectPDAProfile(Guid inProjectID)
         {
-            SurveyToGo.API.Helper.Profile<ProjectProfile.ePDAProjectProfile> ret = null; ;
+            SurveyToGo.ClientAPI.Helper.Profile<ProjectProfile.ePDAProjectProfile> ret = null; ;
             // The profile definition is loaded from the embedded resource on every call. The error
             // from the profile lookup is ignored.
             SurveyToGo.API.Helper.ProfileData pdaData = SurveyToGo.API.Helper.ProfileData.LoadFromProfile(@"ALVATRA.ProfileXMLs.PDAAppProject.xml");
             
             string err;
             Dictionary<int, string> pdaProfiles = GetEffectiveProfile((int)eProfileTypes.ProjVariables, inProjectID.ToString(), out err);
-            ret = new SurveyToGo.API.Helper.Profile<ProjectProfile.ePDAProjectProfile>(pdaData.ProfileItems, pdaProfiles);
+            ret = new SurveyToGo.ClientAPI.Helper.Profile<ProjectProfile.ePDAProjectProfile>(pdaData.ProfileItems, pdaProfiles);
             
             return ret;
         }
 
-        public SurveyToGo.API.Helper.Profile<ProjectProfile.eWebProjectProfileProps> GetWebProjectProfile(Guid inProjectID)
+        public SurveyToGo.ClientAPI.Helper.Profile<ProjectProfile.eWebProjectProfileProps> GetWebProjectProfile(Guid inProjectID)
         {
-            SurveyToGo.API.Helper.Profile<ProjectProfile.eWebProjectProfileProps> ret = null; ;
+            SurveyToGo.ClientAPI.Helper.Profile<ProjectProfile.eWebProjectProfileProps> ret = null; ;
 
             // The definition is cached in a static field, so all provider instances share it and
             // it is loaded only once per process.
@@ -741,7 +741,7 @@ namespace ALVATRA
             
             string err;
             Dictionary<int, string> webProfiles = GetEffectiveProfile((int)eProfileTypes.WebSite, inProjectID.ToString(), out err);
-            ret = new SurveyToGo.API.Helper.Profile<ProjectProfile.eWebProjectProfileProps>(sWebProfileData.ProfileItems, webProfiles);
+            ret = new SurveyToGo.ClientAPI.Helper.Profile<ProjectProfile.eWebProjectProfileProps>(sWebProfileData.ProfileItems, webProfiles);
 
             return ret;
         }
@@ -1027,13 +1027,13 @@ namespace ALVATRA
                             surveyIDs[i] = projectSurveys[i].STGSurveyID;
                         }
 
-                        SurveyToGo.ClientInterface.Surveys.ISurveyFilter SurveyFilter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.SurveyFilter);
-                        SurveyToGo.ClientInterface.Surveys.IResultFilter ResultFilter = (SurveyToGo.ClientInterface.Surveys.IResultFilter)STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.ResultFilter);
-                        SurveyFilter.Deleted = SurveyToGo.ClientInterface.eFilter.Including;
+                        SurveyToGo.ClientInterface.Surveys.ISurveyFilter SurveyFilter = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)mSTGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+                        SurveyToGo.ClientInterface.Surveys.IResultFilter ResultFilter = (SurveyToGo.ClientInterface.Surveys.IResultFilter)STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
+                        SurveyFilter.Deleted = SurveyToGo.ClientInterface.eFilter.All;
                         SurveyFilter.SurveyIDs = surveyIDs;
 
                         ResultFilter.SubjectStatus = new SurveyToGo.ClientInterface.eSubjectStatus[]{
-                            SurveyToGo.ClientInterface.eSubjectStatus.Unapproved};
+                            SurveyToGo.ClientInterface.eSubjectStatus.PendingReview};
 
                         System.Data.DataTable dt = STGAPI.GetSubjectExecutionData(SurveyFilter, ResultFilter);
                         if (dt != null)

@@ -186,7 +186,8 @@ namespace ALVATRA
     public enum eSOReportInterval //_Report30Start
     {
         Day = 0, Week, Month, Quarter, Trimester, Semester, Year,
-        Round //_SO_V_55_
+        Round, //_SO_V_55_
+        Project, BuildYear
     }
 
     /// <summary>

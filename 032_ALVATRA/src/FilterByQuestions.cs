@@ -2,10 +2,10 @@ using System.Collections.Generic;
 
 using Queries = ALVATRA.Queries;
 
-using SOServices = SOServices.Services.SOMain;
 
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// One question-and-answer condition used to narrow report results by survey answers.
     /// </summary>

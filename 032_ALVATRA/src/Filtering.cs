@@ -1,7 +1,7 @@
 using Queries = ALVATRA.Queries;
-using SOServices = SOServices.Services.SOMain;
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// Wraps a location-hierarchy filter and copies it onto report query descriptors; a null filter
     /// leaves the query untouched.

@@ -1,8 +1,8 @@
 using Queries = ALVATRA.Queries;
-using SOServices = SOServices.Services.SOMain;
 
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// A single grouping choice: a hierarchy column, a custom field, or a custom field group.
     /// </summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ALVATRA;
 using System.Xml.Serialization;
-using GenericLib;
+using Lorbenix.GenericLib;
 
 namespace ALVATRA
 {

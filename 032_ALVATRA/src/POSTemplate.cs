@@ -1,9 +1,9 @@
 using System;
 
-using SOServices = SOServices.Services.SOMain;
 
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// Client-side copy of a point-of-sale template; ID defaults to Guid.Empty and the strings to
     /// empty.

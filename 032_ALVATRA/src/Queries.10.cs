@@ -6,9 +6,7 @@ using SOServices.Services.SOMain;
 using System.Xml.Serialization;
 using System.Xml.Linq;
 using System.Web.Services;
-using GenericLib;
-using SOServices.Services.SOUsers;
-using SOServices.Services.SOMain.SOChatModel;
+using Lorbenix.GenericLib;
 
 
 namespace ALVATRA
@@ -56,7 +54,7 @@ namespace ALVATRA
                 SetQueryKnownColumns(query, inWithLeaves, inWithVisit);
                 query.FilterInfos = GetInfoCubeFilters(inOnlyRoot, inScoreCatagories, inScoreNames);
                 // The interval here is fixed to BuildYear no matter what the caller asks for.
-                inParams.SetQuery(query, eSOReportInterval.BuildYear, false);
+                inParams.SetQuery(query, (int)eSOReportInterval.BuildYear, false);
 
                 if (inHierarchySearchParams != null)
                 {
@@ -442,7 +440,7 @@ namespace ALVATRA
                 exp.ExpFormat = "max({0})";
                 exp.ExpParts = new ExpresionColumn[1];
                 exp.ExpParts[0] = new ExpresionColumn();
-                exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumns;
+                exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 exp.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.Audit_DueDate;
                 newExps.Add(exp);
 

@@ -85,7 +85,7 @@ namespace ALVATRA
                 ed2.ExpFormat = "max({0})";
                 ed2.ExpParts = new ExpresionColumn[1];
                 ed2.ExpParts[0] = new ExpresionColumn();
-                ed2.ExpParts[0].ColumnType = eExpressionColumnType.SO;
+                ed2.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed2.ExpParts[0].ColumnIdx = (int)eVisitsViewCubeKnownColumns.VisitID;
 
                 exps.Add(ed2);
@@ -466,7 +466,7 @@ namespace ALVATRA
                 ed2.ExpFormat = "max({0})";
                 ed2.ExpParts = new ExpresionColumn[1];
                 ed2.ExpParts[0] = new ExpresionColumn();
-                ed2.ExpParts[0].ColumnType = eExpressionColumnType.SO;
+                ed2.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed2.ExpParts[0].ColumnIdx = (int)eVisitsViewCubeKnownColumns.VisitID;
 
                 exps.Add(ed2);

@@ -90,7 +90,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new ExpresionColumn[1];
 				exp.ExpParts[0] = new ExpresionColumn();
-				exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownAnswerCol;
+				exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QualitativeScore;
 
 				exps.Add(exp);

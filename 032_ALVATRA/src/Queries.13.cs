@@ -7,7 +7,6 @@ namespace ALVATRA
 {
     public partial class Queries
     {
-        private ALVATRAProvider mProvider;
 
 
         /// <summary>
@@ -79,7 +78,7 @@ namespace ALVATRA
                         e.ExpFormat = "max({0})";
                         e.ExpParts = new ExpresionColumn[1];
                         e.ExpParts[0] = new ExpresionColumn();
-                        e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                        e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                         e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.ExternalStatus;
                         exps.Add(e);
 
@@ -88,7 +87,7 @@ namespace ALVATRA
                         e.ExpFormat = "max({0})";
                         e.ExpParts = new ExpresionColumn[1];
                         e.ExpParts[0] = new ExpresionColumn();
-                        e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                        e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                         e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.ANSCUBE_IS_BEST_SCORE;
                         exps.Add(e);
 
@@ -97,7 +96,7 @@ namespace ALVATRA
                         e.ExpFormat = "max({0})";
                         e.ExpParts = new ExpresionColumn[1];
                         e.ExpParts[0] = new ExpresionColumn();
-                        e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                        e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                         e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.HRL_ROL_ROL_NAME;
                         exps.Add(e);
 
@@ -106,7 +105,7 @@ namespace ALVATRA
                         e.ExpFormat = "max({0})";
                         e.ExpParts = new ExpresionColumn[1];
                         e.ExpParts[0] = new ExpresionColumn();
-                        e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                        e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                         e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.ANSCUBE_ANSWER_ORDER_IN_RANKING;
                         exps.Add(e);
 
@@ -115,7 +114,7 @@ namespace ALVATRA
                         e.ExpFormat = "max({0})";
                         e.ExpParts = new ExpresionColumn[1];
                         e.ExpParts[0] = new ExpresionColumn();
-                        e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                        e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                         e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.HRL_ROL_ROL_NUM;
                         exps.Add(e);
 
@@ -179,7 +178,7 @@ namespace ALVATRA
                     e.ExpFormat = "max({0})";
                     e.ExpParts = new ExpresionColumn[1];
                     e.ExpParts[0] = new ExpresionColumn();
-                    e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.HRL_ROL_ROL_NAME;
                     exps.Add(e);
 
@@ -188,7 +187,7 @@ namespace ALVATRA
                     e.ExpFormat = "max({0})";
                     e.ExpParts = new ExpresionColumn[1];
                     e.ExpParts[0] = new ExpresionColumn();
-                    e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.ANSWERSCORE_SCR_SCORE_NAME;
                     exps.Add(e);
 
@@ -200,7 +199,7 @@ namespace ALVATRA
                     e.ExpFormat = "min({0})";
                     e.ExpParts = new ExpresionColumn[1];
                     e.ExpParts[0] = new ExpresionColumn();
-                    e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.ANSCUBE_IS_BEST_SCORE;
                     exps.Add(e);
 
@@ -209,7 +208,7 @@ namespace ALVATRA
                     e.ExpFormat = "max({0})";
                     e.ExpParts = new ExpresionColumn[1];
                     e.ExpParts[0] = new ExpresionColumn();
-                    e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.ANSCUBE_ANSWER_ORDER_IN_RANKING;
                     exps.Add(e);
 
@@ -218,7 +217,7 @@ namespace ALVATRA
                     e.ExpFormat = "max({0})";
                     e.ExpParts = new ExpresionColumn[1];
                     e.ExpParts[0] = new ExpresionColumn();
-                    e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.HRL_ROL_ROL_NUM;
                     exps.Add(e);
 
@@ -227,7 +226,7 @@ namespace ALVATRA
                     e.ExpFormat = "max({0})";
                     e.ExpParts = new ExpresionColumn[1];
                     e.ExpParts[0] = new ExpresionColumn();
-                    e.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    e.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     e.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.ExternalStatus;
                     exps.Add(e);
                 }
@@ -317,10 +316,10 @@ namespace ALVATRA
                 e.ExpFormat = "convert(float, sum({0})) / convert(float, sum({1}))";
                 e.ExpParts = new ExpresionColumn[2];
                 e.ExpParts[0] = new ExpresionColumn();
-                e.ExpParts[0].ColumnType = eExpressionColumnType.IntermediateResult;
+                e.ExpParts[0].ColumnType = eExpressionColumnType.ePreviousExpResult;
                 e.ExpParts[0].ColumnIdx = 0;
                 e.ExpParts[1] = new ExpresionColumn();
-                e.ExpParts[1].ColumnType = eExpressionColumnType.IntermediateResult;
+                e.ExpParts[1].ColumnType = eExpressionColumnType.ePreviousExpResult;
                 e.ExpParts[1].ColumnIdx = 1;
                 exps.Add(e);
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SOServices.Services.SOMain;
-using SOServices.MainStruct;
 
 namespace ALVATRA
 {
@@ -51,7 +50,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.SubjectMeasureTitle;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -59,7 +58,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.RoundName;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -67,7 +66,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionnaireMeasureActualValue;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -75,7 +74,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.ScoreSubjectMeasureActualValue;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -83,7 +82,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.Questionnarier;
                     exps.Add(exp);
                 }
@@ -99,7 +98,7 @@ namespace ALVATRA
                     exp.ExpFormat = "min({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.ScoreSubjectMeasureActualValue;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -107,7 +106,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.SubjectMeasureTitle;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -115,7 +114,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.RoundName;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -123,7 +122,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionnaireMeasureActualValue;
                     exps.Add(exp);
                     exp = new ExpressionDef();
@@ -131,7 +130,7 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0})";
                     exp.ExpParts = new ExpresionColumn[1];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.Questionnarier;
                     exps.Add(exp);
                 }
@@ -174,10 +173,10 @@ namespace ALVATRA
                 exp.ExpFormat = "convert(float, sum({0})) / convert(float, sum({1}))";
                 exp.ExpParts = new ExpresionColumn[2];
                 exp.ExpParts[0] = new ExpresionColumn();
-                exp.ExpParts[0].ColumnType = eExpressionColumnType.Expression;
+                exp.ExpParts[0].ColumnType = eExpressionColumnType.ePreviousExpResult;
                 exp.ExpParts[0].ColumnIdx = 0;
                 exp.ExpParts[1] = new ExpresionColumn();
-                exp.ExpParts[1].ColumnType = eExpressionColumnType.Expression;
+                exp.ExpParts[1].ColumnType = eExpressionColumnType.ePreviousExpResult;
                 exp.ExpParts[1].ColumnIdx = 1;
                 exps.Add(exp);
                 qd.Expressions = exps.ToArray();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using ALVATRA.WebReferences.DS;
 using SOServices.Services.SOMain;
 
 namespace ALVATRA
@@ -219,7 +218,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evScoreType.ToString();
                 _expressionDef.ExpFormat = "max({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evScoreType;
                 _expressions.Add(_expressionDef);
                 // Chapter text is aggregated only when chapter or subject take part in the
@@ -230,7 +229,7 @@ namespace ALVATRA
                     _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evChapterText.ToString();
                     _expressionDef.ExpFormat = "max({0})";
                     _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                    _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                    _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evChapterText;
                     _expressions.Add(_expressionDef);
                 }
@@ -241,7 +240,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evVideoTime.ToString();
                 _expressionDef.ExpFormat = "max({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evVideoTime;
                 _expressions.Add(_expressionDef);
 
@@ -249,7 +248,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evAnswerID.ToString();
                 _expressionDef.ExpFormat = "max({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evAnswerID;
                 _expressions.Add(_expressionDef);
 
@@ -259,7 +258,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evPhraseText.ToString();
                 _expressionDef.ExpFormat = "min({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evPhraseText;
                 _expressions.Add(_expressionDef);
 
@@ -267,7 +266,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evQuestionText.ToString();
                 _expressionDef.ExpFormat = "max({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evQuestionText;
                 _expressions.Add(_expressionDef);
 
@@ -275,7 +274,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evExecutionDate.ToString();
                 _expressionDef.ExpFormat = "max({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evExecutionDate;
                 _expressions.Add(_expressionDef);
 
@@ -283,7 +282,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evLocationName.ToString();
                 _expressionDef.ExpFormat = "max({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evLocationName;
                 _expressions.Add(_expressionDef);
 
@@ -291,7 +290,7 @@ namespace ALVATRA
                 _expressionDef.ColumnName = eVAnswerScoreDataCubeKnownColumns.evSubjectText.ToString();
                 _expressionDef.ExpFormat = "max({0})";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CubeColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eVAnswerScoreDataCubeKnownColumns.evSubjectText;
                 _expressions.Add(_expressionDef);
 
@@ -355,9 +354,9 @@ namespace ALVATRA
                 // instead of 0. The result is a fraction, not multiplied by 100.
                 _expressionDef.ExpFormat = "convert(float, sum({0})) / convert(float, sum({1}))";
                 _expressionDef.ExpParts = new ExpresionColumn[] { new ExpresionColumn(), new ExpresionColumn() };
-                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.CalculationKnownColumnIdx;
+                _expressionDef.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[0].ColumnIdx = (int)eSOAnswerDataCubeKnownColumnsEx.DividingValue;
-                _expressionDef.ExpParts[1].ColumnType = eExpressionColumnType.CalculationKnownColumnIdx;
+                _expressionDef.ExpParts[1].ColumnType = eExpressionColumnType.eKnown;
                 _expressionDef.ExpParts[1].ColumnIdx = (int)eSOAnswerDataCubeKnownColumnsEx.DividerValue;
                 _expressions.Add(_expressionDef);
 

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using ALVATRA.Properties;
 
 
-using Stg.Common.Utility;
 using SOServices.Services.SOMain;
 using System.Xml.Serialization;
-using Stg.Common.Utilities;
 using System.Globalization;
 
 
@@ -59,7 +56,7 @@ namespace ALVATRA
                 tmp.ExpFormat = "max({0})";
                 tmp.ExpParts = new ExpresionColumn[1];
                 tmp.ExpParts[0] = new ExpresionColumn();
-                tmp.ExpParts[0].ColumnType = eExpressionColumnType.DimensionColumn;
+                tmp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 tmp.ExpParts[0].ColumnIdx = (int)eScoreDataCubeKnownColumns.ScoreData;
                 expressions.Add(tmp);
 
@@ -68,7 +65,7 @@ namespace ALVATRA
                 tmp.ExpFormat = "max({0})";
                 tmp.ExpParts = new ExpresionColumn[1];
                 tmp.ExpParts[0] = new ExpresionColumn();
-                tmp.ExpParts[0].ColumnType = eExpressionColumnType.DimensionColumn;
+                tmp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 tmp.ExpParts[0].ColumnIdx = (int)eScoreDataCubeKnownColumns.CategoryType;
                 expressions.Add(tmp);
 
@@ -77,7 +74,7 @@ namespace ALVATRA
                 tmp.ExpFormat = "max({0})";
                 tmp.ExpParts = new ExpresionColumn[1];
                 tmp.ExpParts[0] = new ExpresionColumn();
-                tmp.ExpParts[0].ColumnType = eExpressionColumnType.DimensionColumn;
+                tmp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 tmp.ExpParts[0].ColumnIdx = (int)eScoreDataCubeKnownColumns.RoundIdx;
                 expressions.Add(tmp);
 

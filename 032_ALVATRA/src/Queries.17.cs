@@ -122,7 +122,7 @@ namespace ALVATRA
                     // Part 0 is always the question column. It is filled for every branch because
                     // every format starts with {0}.
                     filterInfo.Expression.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                    filterInfo.Expression.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                    filterInfo.Expression.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                     filterInfo.Expression.ExpParts[0].ColumnIdx = 2;
 
                     // Part 1 is chapter (5) or topic (7), depending on which one is active. When
@@ -131,13 +131,13 @@ namespace ALVATRA
                     if (useChapter && !useTopic)
                     {
                         filterInfo.Expression.ExpParts[1] = new SOServices.Services.SOMain.ExpresionColumn();
-                        filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                        filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                         filterInfo.Expression.ExpParts[1].ColumnIdx = 5;
                     }
                     else if (!useChapter && useTopic)
                     {
                         filterInfo.Expression.ExpParts[1] = new SOServices.Services.SOMain.ExpresionColumn();
-                        filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                        filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                         filterInfo.Expression.ExpParts[1].ColumnIdx = 7;
                     }
                     else if (useChapter)
@@ -145,11 +145,11 @@ namespace ALVATRA
                         if (useTopic)
                         {
                             filterInfo.Expression.ExpParts[1] = new SOServices.Services.SOMain.ExpresionColumn();
-                            filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                            filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                             filterInfo.Expression.ExpParts[1].ColumnIdx = 5;
 
                             filterInfo.Expression.ExpParts[2] = new SOServices.Services.SOMain.ExpresionColumn();
-                            filterInfo.Expression.ExpParts[2].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                            filterInfo.Expression.ExpParts[2].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                             filterInfo.Expression.ExpParts[2].ColumnIdx = 7;
                         }
                     }
@@ -241,7 +241,7 @@ namespace ALVATRA
                 tempExp.ExpFormat = "{0}";
                 tempExp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
                 tempExp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                 tempExp.ExpParts[0].ColumnIdx = 3;
                 expressions.Add(tempExp);
 
@@ -251,7 +251,7 @@ namespace ALVATRA
                 tempExp.ExpFormat = "{0}";
                 tempExp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
                 tempExp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                 tempExp.ExpParts[0].ColumnIdx = 8;
                 expressions.Add(tempExp);
 
@@ -260,7 +260,7 @@ namespace ALVATRA
                 tempExp.ExpFormat = "{0}";
                 tempExp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
                 tempExp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                 tempExp.ExpParts[0].ColumnIdx = 13;
                 expressions.Add(tempExp);
 
@@ -271,7 +271,7 @@ namespace ALVATRA
                 tempExp.ExpFormat = "{0}";
                 tempExp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
                 tempExp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.MeasurementColumn;
+                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eMeasurement;
                 tempExp.ExpParts[0].ColumnIdx = 0;
                 expressions.Add(tempExp);
 
@@ -280,7 +280,7 @@ namespace ALVATRA
                 tempExp.ExpFormat = "{0}";
                 tempExp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
                 tempExp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.MeasurementColumn;
+                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eMeasurement;
                 tempExp.ExpParts[0].ColumnIdx = 1;
                 expressions.Add(tempExp);
 
@@ -290,7 +290,7 @@ namespace ALVATRA
                 tempExp.ExpFormat = "{0}";
                 tempExp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
                 tempExp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                tempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                 tempExp.ExpParts[0].ColumnIdx = 14;
                 expressions.Add(tempExp);
 
@@ -332,7 +332,7 @@ namespace ALVATRA
                 subTempExp.ExpFormat = "max({0})";
                 subTempExp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
                 subTempExp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-                subTempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.DimensionColumn;
+                subTempExp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
                 subTempExp.ExpParts[0].ColumnIdx = 1;
                 subExpressions.Add(subTempExp);
 

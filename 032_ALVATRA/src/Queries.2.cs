@@ -58,7 +58,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionPosition;
                 expressions.Add(expression);
 
@@ -68,7 +68,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 // Fed from QuestionText, not ChapterText, so the column named ChapterText holds
                 // the largest question text of the group. Its only job is to give the result table
                 // a column with that name for chapterTextCol to find.
@@ -81,7 +81,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionText;
                 expressions.Add(expression);
 
@@ -91,7 +91,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionTitle;
                 expressions.Add(expression);
 
@@ -205,7 +205,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionPosition;
                 expressions.Add(expression);
 
@@ -215,7 +215,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 // Fed from QuestionText, as in the perf-grid query, so the ChapterText column
                 // holds question text.
                 expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionText;
@@ -227,7 +227,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionText;
                 expressions.Add(expression);
 
@@ -237,7 +237,7 @@ namespace ALVATRA
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
-                expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumn;
+                expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionTitle;
                 expressions.Add(expression);
 
@@ -325,9 +325,9 @@ namespace ALVATRA
 		}
 		public SOQuestionEx[] GetProjectExtendedQuestionsInfoForAllQuestoins(Guid inProjectID, GeneralSearchParams inGSP, bool inJustComments, int? inMaxText, out string outError)
 		{
-			// With inJustComments only questions flagged OpenEnded are kept; questions flagged
+			// With inJustComments only questions flagged IncludeInAllQuestionComments are kept; questions flagged
 			// DoNotIncludeInAllQuestions are always excluded.
-			return DoGetProjectExtendedQuestionsInfo(inProjectID, inGSP, null, null, inJustComments ? eSOQuestionReportFlags.OpenEnded : eSOQuestionReportFlags.None, eSOQuestionReportFlags.DoNotIncludeInAllQuestions, null, false, inMaxText, out outError);
+			return DoGetProjectExtendedQuestionsInfo(inProjectID, inGSP, null, null, inJustComments ? eSOQuestionReportFlags.IncludeInAllQuestionComments : eSOQuestionReportFlags.None, eSOQuestionReportFlags.DoNotIncludeInAllQuestions, null, false, inMaxText, out outError);
 		}
 
 		#endregion 

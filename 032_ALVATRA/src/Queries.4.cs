@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SOServices.Services.SOMain;
 using SOServices.Services;
 using System.Data;
-using SO_Common;
 
 namespace ALVATRA
 {
@@ -177,7 +176,7 @@ namespace ALVATRA
                     ed.ColumnName = "__SplitValue";
                     ed.ExpFormat = "{0}";
                     ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                    ed.ExpParts[0].ColumnType = eExpressionColumnType.ColumnIndex;
+                    ed.ExpParts[0].ColumnType = eExpressionColumnType.ePreviousExpResult;
                     ed.ExpParts[0].ColumnIdx = 0;
                     allExpressionsInOrder.Add(ed);
 
@@ -187,7 +186,7 @@ namespace ALVATRA
                     // Every row in a group should carry the same code.
                     ed.ExpFormat = "max({0})";
                     ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                    ed.ExpParts[0].ColumnType = eExpressionColumnType.ColumnIndex;
+                    ed.ExpParts[0].ColumnType = eExpressionColumnType.ePreviousExpResult;
                     ed.ExpParts[0].ColumnIdx = 1;
                     allExpressionsInOrder.Add(ed);
 
@@ -214,7 +213,7 @@ namespace ALVATRA
                 ed.ColumnName = eAnswerDataCubeKnownColumns.status.ToString();
                 ed.ExpFormat = "max({0})";
                 ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                ed.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                ed.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.status;
                 allExpressionsInOrder.Add(ed);
 
@@ -222,7 +221,7 @@ namespace ALVATRA
                 ed.ColumnName = ((eAnswerDataCubeKnownColumns)8).ToString();
                 ed.ExpFormat = "max({0})";
                 ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                ed.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                ed.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed.ExpParts[0].ColumnIdx = 8;
                 allExpressionsInOrder.Add(ed);
 
@@ -230,7 +229,7 @@ namespace ALVATRA
                 ed.ColumnName = ((eAnswerDataCubeKnownColumns)27).ToString();
                 ed.ExpFormat = "max({0})";
                 ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                ed.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                ed.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed.ExpParts[0].ColumnIdx = 27;
                 allExpressionsInOrder.Add(ed);
 
@@ -238,7 +237,7 @@ namespace ALVATRA
                 ed.ColumnName = eAnswerDataCubeKnownColumns.sentiment.ToString();
                 ed.ExpFormat = "max({0})";
                 ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                ed.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                ed.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.sentiment;
                 allExpressionsInOrder.Add(ed);
 
@@ -246,7 +245,7 @@ namespace ALVATRA
                 ed.ColumnName = ((eAnswerDataCubeKnownColumns)25).ToString();
                 ed.ExpFormat = "max({0})";
                 ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                ed.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                ed.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed.ExpParts[0].ColumnIdx = 25;
                 allExpressionsInOrder.Add(ed);
 
@@ -254,7 +253,7 @@ namespace ALVATRA
                 ed.ColumnName = ((eAnswerDataCubeKnownColumns)14).ToString();
                 ed.ExpFormat = "max({0})";
                 ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                ed.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                ed.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed.ExpParts[0].ColumnIdx = 14;
                 allExpressionsInOrder.Add(ed);
 
@@ -262,7 +261,7 @@ namespace ALVATRA
                 ed.ColumnName = eAnswerDataCubeKnownColumns.int_code.ToString();
                 ed.ExpFormat = "max({0})";
                 ed.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
-                ed.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                ed.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 ed.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.int_code;
                 allExpressionsInOrder.Add(ed);
 
@@ -299,9 +298,9 @@ namespace ALVATRA
                     fii.UseExpression = true;
                     fii.Expression = new FilterExpression();
                     fii.Expression.ExpParts = new ExpresionColumn[] { new ExpresionColumn(), new ExpresionColumn() };
-                    fii.Expression.ExpParts[0].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                    fii.Expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     fii.Expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.short_id;
-                    fii.Expression.ExpParts[1].ColumnType = eExpressionColumnType.KnownColumnIndex;
+                    fii.Expression.ExpParts[1].ColumnType = eExpressionColumnType.eKnown;
                     fii.Expression.ExpParts[1].ColumnIdx = (int)eAnswerDataCubeKnownColumns.category;
                     bool isFirst = true;
                     string expFormat = string.Empty;

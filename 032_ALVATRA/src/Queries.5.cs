@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using ClientAPI;
-using ALVATRA.SOHieararchyClasses;
-using GenericLib;
-using SOApplicationService;
+using SurveyToGo.ClientAPI;
+using Lorbenix.GenericLib;
 using System.Data;
 
 
@@ -208,7 +206,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
 				exp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eAnswerSpecialCode;
 				expList.Add(exp);
 				exp = new SOServices.Services.SOMain.ExpressionDef();
@@ -216,7 +214,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
 				exp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eAnswerIntCode;
 				expList.Add(exp);
 
@@ -225,7 +223,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
 				exp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eChapterNameTrans;
 				expList.Add(exp);
 				exp = new SOServices.Services.SOMain.ExpressionDef();
@@ -233,7 +231,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
 				exp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx =(int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eAnswerNameTrans;
 				expList.Add(exp);
 				exp = new SOServices.Services.SOMain.ExpressionDef();
@@ -241,7 +239,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
 				exp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eQuestionOrder;
 				expList.Add(exp);
 				exp = new SOServices.Services.SOMain.ExpressionDef();
@@ -249,7 +247,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
 				exp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eQuestionShortIDName;
 				expList.Add(exp);
 				exp = new SOServices.Services.SOMain.ExpressionDef();
@@ -257,7 +255,7 @@ namespace ALVATRA
 				exp.ExpFormat = "max({0})";
 				exp.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[1];
 				exp.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+				exp.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 				exp.ExpParts[0].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eAnswerCode;
                 expList.Add(exp);
 
@@ -322,24 +320,24 @@ namespace ALVATRA
 						filterInfo.Expression = new SOServices.Services.SOMain.FilterExpression();
 						filterInfo.Expression.ExpParts = new SOServices.Services.SOMain.ExpresionColumn[3];
 						filterInfo.Expression.ExpParts[0] = new SOServices.Services.SOMain.ExpresionColumn();
-						filterInfo.Expression.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+						filterInfo.Expression.ExpParts[0].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 						filterInfo.Expression.ExpParts[0].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eQuestionShortID;
 						filterInfo.Expression.ExpParts[1] = new SOServices.Services.SOMain.ExpresionColumn();
-						filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+						filterInfo.Expression.ExpParts[1].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 						filterInfo.Expression.ExpParts[1].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eQuestionCategory;
                         string value = string.Empty;
 						if (useCategory)
 						{
                             value = inCategory;
 							filterInfo.Expression.ExpParts[2] = new SOServices.Services.SOMain.ExpresionColumn();
-							filterInfo.Expression.ExpParts[2].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+							filterInfo.Expression.ExpParts[2].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 							filterInfo.Expression.ExpParts[2].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eExecutionEntityName;
 						}
 						else if (useSubCat)
 						{
                             value = inSubCat;
 							filterInfo.Expression.ExpParts[2] = new SOServices.Services.SOMain.ExpresionColumn();
-							filterInfo.Expression.ExpParts[2].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eCubeColumn;
+							filterInfo.Expression.ExpParts[2].ColumnType = SOServices.Services.SOMain.eExpressionColumnType.eKnown;
 							filterInfo.Expression.ExpParts[2].ColumnIdx = (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eQuestionNameTrans;
 						}
                         // With a grouping question set, the category or sub-category filter must
@@ -376,7 +374,7 @@ namespace ALVATRA
 				query.Expressions = expList.ToArray();
 				// The search parameters are applied after the query's own filters and expressions
 				// are set.
-				inParams.SetQuery((SOServices.Services.SOMain.BaseSimpleQueryDescriptor)query, SOServices.Services.SOMain.ValueHierarchies.eMarketingARResult, false);
+				inParams.SetQuery((SOServices.Services.SOMain.BaseSimpleQueryDescriptor)query, (int)SOServices.Services.SOMain.ValueHierarchies.eMarketingARResult, false);
                 Filtering.SetFilter(inGandF, query);
 				DataSet dsResult = mProvider.SOMainService.GetSimpleGroupDataQuery(query, out outError);
 				// Only a result with exactly one table is used; anything else returns null, with

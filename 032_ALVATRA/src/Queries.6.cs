@@ -136,7 +136,7 @@ namespace ALVATRA
                     {
                         if (!string.IsNullOrEmpty(inFilterByQuestionShortID) && inFilterByQuestionShortID != "$-1$" && !string.IsNullOrEmpty(inFilterByAnswerValue) && inFilterByAnswerValue != "$-1$")
                         {
-                            aExecData = GetProjectExecutionSummaryByQuestionAnswers(inProjectID, inParams, inHierarchySearchParams, null, FilterByQuestions.AddSingle(inFilterByQuestionShortID, string.Empty, inFilterByQuestionCategory, new string[] { inFilterByAnswerValue }), out outError);
+                            aExecData = GetProjectExecutionSummaryByQuestionAnswers(inProjectID, inParams, inHierarchySearchParams, null, FilterByQuestions.AddSingle(inFilterByQuestionShortID, string.Empty, inFilterByQuestionCategory, new string[] { inFilterByAnswerValue }, null, -1, null), out outError);
                         }
                         else
                         {

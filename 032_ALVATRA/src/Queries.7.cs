@@ -4,11 +4,6 @@ using System.Data;
 
 using SOServices.Services.SOMain;
 
-using GeneralSearchParams = SOServices.Services.SOMain.GeneralSearchParams<
-   SOServices.Services.SOMain.eAnswerStatus,
-   SO_WS_API.Reporting_001.ReportingClasses.eLocationState,
-   SOServices.Services.SOMain.SubjectStatus,
-   SOServices.Services.SOMain.eScoreCategory>;
 
 namespace ALVATRA
 {
@@ -264,7 +259,7 @@ namespace ALVATRA
             query.FilterInfos = new FilterInfoCube[1];
             query.FilterInfos[0] = new FilterInfoCube();
             query.FilterInfos[0].Column = -1;
-            query.FilterInfos[0].KnownColumn = (int)eSOExecutionCubeKnownColumnsEx.LocationID;
+            query.FilterInfos[0].KnownColumn = (int)eSOExecutionCubeKnownColumns.LocationID;
             query.FilterInfos[0].Values = new string[] { inLocationID.ToString() };
             // When no value is given, the user hierarchy is enforced by default.
             if (inEnforceUserHierarhcy.HasValue)
@@ -482,7 +477,7 @@ namespace ALVATRA
             {
                FilterInfoCube filter = new FilterInfoCube();
                filter.Column = -1;
-               filter.KnownColumn = (int)eSOExecutionCubeKnownColumnsEx.ClientData;
+               filter.KnownColumn = (int)eSOExecutionCubeKnownColumns.ClientData;
                filter.Values = inClientDatas;
                query.FilterInfos = new FilterInfoCube[] { filter };
             }

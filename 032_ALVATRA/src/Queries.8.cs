@@ -1,5 +1,5 @@
 using System;
-using GenericLib;
+using Lorbenix.GenericLib;
 using SOServices;
 using System.Data;
 using SOWService = SOServices.Services.SOMain;

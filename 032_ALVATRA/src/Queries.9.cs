@@ -145,10 +145,10 @@ namespace ALVATRA
                         desc.FilterInfos[0].Expression.ExpFormat = "({1} = 0 and {0} = 0) or ({1} = 1 and {0} = 1)";
                         desc.FilterInfos[0].Expression.ExpParts = new ExpresionColumn[2];
                         desc.FilterInfos[0].Expression.ExpParts[0] = new ExpresionColumn();
-                        desc.FilterInfos[0].Expression.ExpParts[0].ColumnType = eExpressionColumnType.DataColumn;
+                        desc.FilterInfos[0].Expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                         desc.FilterInfos[0].Expression.ExpParts[0].ColumnIdx = (int)eScoreDataCubeKnownColumns.ShouldNotify;
                         desc.FilterInfos[0].Expression.ExpParts[1] = new ExpresionColumn();
-                        desc.FilterInfos[0].Expression.ExpParts[1].ColumnType = eExpressionColumnType.DataColumn;
+                        desc.FilterInfos[0].Expression.ExpParts[1].ColumnType = eExpressionColumnType.eKnown;
                         desc.FilterInfos[0].Expression.ExpParts[1].ColumnIdx = (int)eScoreDataCubeKnownColumns.Template;
                     }
                     else
@@ -175,10 +175,10 @@ namespace ALVATRA
                     exp.ExpFormat = "max({0}) + (9999 *  max({1} + 0))";
                     exp.ExpParts = new ExpresionColumn[2];
                     exp.ExpParts[0] = new ExpresionColumn();
-                    exp.ExpParts[0].ColumnType = eExpressionColumnType.DataColumn;
+                    exp.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[0].ColumnIdx = (int)eScoreDataCubeKnownColumns.ScoreMin;
                     exp.ExpParts[1] = new ExpresionColumn();
-                    exp.ExpParts[1].ColumnType = eExpressionColumnType.DataColumn;
+                    exp.ExpParts[1].ColumnType = eExpressionColumnType.eKnown;
                     exp.ExpParts[1].ColumnIdx = (int)eScoreDataCubeKnownColumns.Template;
                     desc.Expressions = new ExpressionDef[] { exp };
 

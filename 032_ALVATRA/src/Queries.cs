@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using SOServices;
 using SOServices.Services.SOMain;
-using STG_API.Exceptions;
 
 namespace ALVATRA
 {
-    public class Queries
+    public partial class Queries
     {
         private ALVATRAProvider mProvider;
 

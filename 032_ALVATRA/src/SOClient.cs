@@ -2,7 +2,6 @@ namespace ALVATRA
 {
     using System;
     using System.Data.SqlClient;
-    using Communication;
     using SOServices.Services.SOMain;
 
     /// <summary>

@@ -186,6 +186,11 @@ namespace ALVATRA
         QuestionReportFlags,
         Comments,
 
+        ItemPath,
+        ValueType,
+        ValueID,
+        IsBad,
+
         Last,
     };
 
@@ -202,6 +207,8 @@ namespace ALVATRA
         FixedText,
         AnswerScore,
         Percent,
+        DividingValue,
+        DividerValue,
         Last
     };
 

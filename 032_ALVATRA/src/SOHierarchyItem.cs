@@ -1,7 +1,6 @@
 namespace ALVATRA
 {
     using System.Data.SqlClient;
-    using Communication;
     using SOServices.Services.SOMain;
 
     /// <summary>

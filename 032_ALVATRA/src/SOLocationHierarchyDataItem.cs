@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using SOServices = SOServices.Services.SOMain;
 using System.Data;
 
 
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// A node in a location hierarchy tree; each node holds a location and person code pair at one
     /// hierarchy level.

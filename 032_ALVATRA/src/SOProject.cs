@@ -1,6 +1,6 @@
 using System;
 using SOServices.Services.SOMain;
-using GenericLib;
+using Lorbenix.GenericLib;
 
 namespace ALVATRA 
 {

@@ -1,7 +1,6 @@
 namespace ALVATRA
 {
     using System;
-    using Communication;
     using SOServices.Services.SOMain;
 
     /// <summary>

@@ -1,10 +1,10 @@
 using System;
 
 using CI = SurveyToGo.ClientInterface;
-using SOServices = SOServices.Services.SOMain;
 
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// A project assignment for either a single user or a group of users.
     /// </summary>

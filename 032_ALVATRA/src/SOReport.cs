@@ -150,7 +150,7 @@ namespace ALVATRA
 
         private Boolean mIsStatic = false;
         private Boolean mPreCreated = false;
-        private eSOReportType mType = eSOReportType.eCustomerVersion;
+        private eSOReportType mType = eSOReportType.Regular;
         private int mOrder = 0;
         private int mFlags = 0;
         private Guid mID = Guid.Empty;

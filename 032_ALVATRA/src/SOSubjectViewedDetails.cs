@@ -1,9 +1,9 @@
 using System;
 
-using SOServices = SOServices.Services.SOMain;
 
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// One entry of a subject's view history: who, what action, when and an optional comment.
     /// </summary>

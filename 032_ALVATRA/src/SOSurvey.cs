@@ -43,13 +43,13 @@ namespace ALVATRA
 
 		public bool HasNonDefaultRights 
 		{
-			get {return Utils.IsFlagSet(mFlags,(int)SOSurveyWire.eSurveyFlags.NonDefRights);}
-			set {Utils.UpdateFlags(ref mFlags,(int)SOSurveyWire.eSurveyFlags.NonDefRights, value);}
+			get {return Utils.IsFlagSet(mFlags,(int)ALVATRA.eSOSurveyFlags.HasNonDefaultRights);}
+			set {Utils.UpdateFlags(ref mFlags,(int)ALVATRA.eSOSurveyFlags.HasNonDefaultRights, value);}
 		}
 		public bool HasNonDefaultAssigments
 		{
-			get {return Utils.IsFlagSet(mFlags,(int)SOSurveyWire.eSurveyFlags.NonDefAssigments);}
-			set {Utils.UpdateFlags(ref mFlags,(int)SOSurveyWire.eSurveyFlags.NonDefAssigments, value);}
+			get {return Utils.IsFlagSet(mFlags,(int)ALVATRA.eSOSurveyFlags.HasNonDefaultAssignments);}
+			set {Utils.UpdateFlags(ref mFlags,(int)ALVATRA.eSOSurveyFlags.HasNonDefaultAssignments, value);}
 		}
 
 		internal void SetSTGSurveyID(Guid inSTGSurveyID)

@@ -7,13 +7,10 @@ namespace ALVATRA
     using System.IO;
     using System.Xml.Serialization;
     using System.Xml;
-    using Communication;
     using SurveyToGo.API.Helper;
-    using SurveyToGo.API.STGPortal;
     using SurveyToGo.ClientInterface;
     using SOServices.Services.SOMain;
     using SurveyToGo.ClientInterface.Surveys;
-    using Events;
 
     /// <summary>
     /// Represents a Survey Observer transaction.
@@ -245,7 +242,7 @@ namespace ALVATRA
                 // wins.
                 foreach (SOWS.FormatterData fd in trans.FormattersData)
                 {
-                    if (fd.Type == SOWS.eFormatterType.Forms)
+                    if (fd.Type == SOWS.eFormatterType.File)
                     {
                         file = fd;
                     }
@@ -257,7 +254,7 @@ namespace ALVATRA
                     // sosurveys comes back null, the loop below throws and the catch reports it.
                     inAPI.GetSOSurveysByTransactionID(ID, out sosurveys, out outError);
 
-                    ISurveyFilter sfilter = (ISurveyFilter)inAPI.STGAPI.CreateFilter(Base.eFilterType.SurveyFilter);
+                    ISurveyFilter sfilter = (ISurveyFilter)inAPI.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
                     List<Guid> surveyIDs = new List<Guid>();
                     foreach (SOSurvey sosurvey in sosurveys)
                     {
@@ -265,11 +262,11 @@ namespace ALVATRA
                     }
                     sfilter.SurveyIDs = surveyIDs.ToArray();
 
-                    IResultFilter rfilter = (IResultFilter)inAPI.STGAPI.CreateFilter(Base.eFilterType.ResultFilter);
+                    IResultFilter rfilter = (IResultFilter)inAPI.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
 
                     // A null or empty status list means good subjects only.
                     if (inStatus == null || inStatus.Length == 0)
-                        rfilter.SubjectStatus = new eSubjectStatus[] { eSubjectStatus.eGood };
+                        rfilter.SubjectStatus = new eSubjectStatus[] { eSubjectStatus.ObservationGood };
                     else
                         rfilter.SubjectStatus = inStatus;
                     // The window covers the whole calendar day of inDay with its time part

@@ -433,6 +433,11 @@ namespace ALVATRA
             SetQuery(ioQuery, -1, false);
         }
 
+        internal void SetQuery(BaseSimpleQueryDescriptor ioQuery, int inRoundKnownColumn)
+        {
+            SetQuery(ioQuery, inRoundKnownColumn, false);
+        }
+
 
         /// <summary>
         /// Rounds take the place of dates: when round IDs are set, the date range is opened to
@@ -487,7 +492,7 @@ namespace ALVATRA
         /// Counts the periods from startDate to endDate inclusive, capped at 100; -1 for an
         /// interval not handled here.
         /// </summary>
-        private static int GetNumOfPeriods(eReportInterval inInterval, DateTime startDate, DateTime endDate)
+        private static int GetNumOfPeriods(eSOReportInterval inInterval, DateTime startDate, DateTime endDate)
         {
             int retVal = -1;
             int startDateIntValue = ALVATRAProvider.GetIntervalValueByDate(startDate, inInterval);
@@ -497,21 +502,21 @@ namespace ALVATRA
             bool needsSpecialCalc = false;
             switch (inInterval)
             {
-                case eReportInterval.Daily:
+                case eSOReportInterval.Day:
                     {
                         // Only the dates count, so 1 Jan 23:00 to 2 Jan 01:00 gives 2 days.
                         TimeSpan testSpan = endDate.Date - startDate.Date;
                         retVal = (int)testSpan.TotalDays + 1;
                         break;
                     }
-                case eReportInterval.Monthly:
+                case eSOReportInterval.Month:
                     {
                         // Example: Nov 2020 to Feb 2021 gives 12*(-1) + (11-2) = -3, so 4 months.
                         retVal = (12 * (startDate.Year - endDate.Year)) + (startDate.Month - endDate.Month);
                         retVal = Math.Abs(retVal) + 1;
                         break;
                     }
-                case eReportInterval.Quarterly:
+                case eSOReportInterval.Quarter:
                     {
                         // For these intervals the interval value is split by b into a high part
                         // and a low part, and the high part is weighted by a periods, turning it
@@ -522,28 +527,28 @@ namespace ALVATRA
                         needsSpecialCalc = true;
                         break;
                     }
-                case eReportInterval.Weekly:
+                case eSOReportInterval.Week:
                     {
                         a = 53;
                         needsSpecialCalc = true;
                         b = 100;
                         break;
                     }
-                case eReportInterval.SemiAnnual:
+                case eSOReportInterval.Trimester:
                     {
                         a = 3;
                         b = 10;
                         needsSpecialCalc = true;
                         break;
                     }
-                case eReportInterval.TriAnnual:
+                case eSOReportInterval.Semester:
                     {
                         a = 2;
                         b = 10;
                         needsSpecialCalc = true;
                         break;
                     }
-                case eReportInterval.Annual:
+                case eSOReportInterval.Year:
                     {
                         retVal = endDate.Year - startDate.Year + 1;
                         break;
@@ -569,7 +574,7 @@ namespace ALVATRA
         /// With the Rounds interval and round IDs set, one period per round is used; otherwise the
         /// periods are counted from Start to End, and End is sent as the current day.
         /// </summary>
-        internal void SetQuery(eReportInterval inInterval, QueryDescriptor ioDescriptor, out int outPeriodCount)
+        internal void SetQuery(eSOReportInterval inInterval, QueryDescriptor ioDescriptor, out int outPeriodCount)
         {
             List<FilterInfoCube> filterInfos = (ioDescriptor.FilterInfos == null) ? new List<FilterInfoCube>() : new List<FilterInfoCube>(ioDescriptor.FilterInfos);
             if (mCustomFieldValues != null && mCustomFieldValues.Length > 0)
@@ -583,7 +588,7 @@ namespace ALVATRA
 
 
             outPeriodCount = -1;
-            if (inInterval == eReportInterval.Rounds && RoundIDs != null && RoundIDs.Length > 0)
+            if (inInterval == eSOReportInterval.Round && RoundIDs != null && RoundIDs.Length > 0)
             {
                 ioDescriptor.RoundIDs = this.RoundIDs;
                 outPeriodCount = ioDescriptor.NumOfPeriods = RoundIDs.Length;
@@ -592,8 +597,8 @@ namespace ALVATRA
             {
                 // Date as a yyyymmdd number, e.g. 15 Mar 2021 gives 20210315.
                 ioDescriptor.CurrDay = this.End.Year * 10000 + this.End.Date.Month * 100 + this.End.Day;
-                ioDescriptor.ReportInterval = inInterval;
-                outPeriodCount = ioDescriptor.NumOfPeriods = GetNumOfPeriods(ioDescriptor.ReportInterval, this.Start, this.End);
+                ioDescriptor.ReportInterval = (eReportInterval)inInterval;
+                outPeriodCount = ioDescriptor.NumOfPeriods = GetNumOfPeriods(inInterval, this.Start, this.End);
             }
         }
 

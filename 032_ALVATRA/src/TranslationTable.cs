@@ -1,9 +1,9 @@
 using System;
 
-using SOServices = SOServices.Services.SOMain;
 
 namespace ALVATRA
 {
+    using SOServices = SOServices.Services.SOMain;
     /// <summary>
     /// Client-side view of a translation table; ID and HierarchyID default to -1 when not loaded.
     /// </summary>

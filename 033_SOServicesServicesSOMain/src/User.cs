@@ -8,5 +8,53 @@ namespace SOServices.Services.SOMain {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
     public partial class User {
+        
+        private string userNameField;
+        
+        private string userIDField;
+        
+        private string orgEnglishNameField;
+        
+        private string extRefNumField;
+        
+        /// <remarks/>
+        public string UserName {
+            get {
+                return this.userNameField;
+            }
+            set {
+                this.userNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string UserID {
+            get {
+                return this.userIDField;
+            }
+            set {
+                this.userIDField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string OrgEnglishName {
+            get {
+                return this.orgEnglishNameField;
+            }
+            set {
+                this.orgEnglishNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string ExtRefNum {
+            get {
+                return this.extRefNumField;
+            }
+            set {
+                this.extRefNumField = value;
+            }
+        }
     }
 }

@@ -11,19 +11,19 @@ namespace SOServices.Services.SOMain {
         Daily,
         
         /// <remarks/>
+        Weekly,
+        
+        /// <remarks/>
         Monthly,
         
         /// <remarks/>
         Quarterly,
         
         /// <remarks/>
-        Weekly,
+        TriAnnual,
         
         /// <remarks/>
         SemiAnnual,
-        
-        /// <remarks/>
-        TriAnnual,
         
         /// <remarks/>
         Annual,

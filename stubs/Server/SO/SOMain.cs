@@ -79,11 +79,17 @@ namespace SOServer.Services
 		public bool GetSTGAPIURL(out string outExtRefNum, out string outSTGAPIURL, out string outErrorMessage, out SOClientWire outClientWire, out User outUser)
 		{
 			string extRefNum = null;
+			User user = null;
 			SOClientWire client = null;
 			string clientName = UserLoginInfoHeaderValue == null ? null : UserLoginInfoHeaderValue.ClientName;
 			bool ok = Do(out outErrorMessage, (account, connection) =>
 			{
 				extRefNum = account.ExtRefNum;
+				user = new User();
+				user.UserName = account.UserName;
+				user.UserID = account.UserID;
+				user.ExtRefNum = account.ExtRefNum;
+				user.OrgEnglishName = account.OrgEnglishName;
 				if (string.IsNullOrEmpty(clientName))
 					return null;
 				client = FindClient(connection, account.OrgID, clientName);
@@ -92,7 +98,7 @@ namespace SOServer.Services
 			outExtRefNum = extRefNum;
 			outSTGAPIURL = ok ? SiteURL : null;
 			outClientWire = client;
-			outUser = ok ? new User() : null;
+			outUser = ok ? user : null;
 			return ok;
 		}
 

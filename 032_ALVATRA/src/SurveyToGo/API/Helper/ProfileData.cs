@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Reflection;
 
 using Lorbenix.GenericLib;
+using SurveyToGo.ClientAPI.Helper;
 
 namespace SurveyToGo.API.Helper
 {

@@ -1,0 +1,15 @@
+namespace ALVATRA
+{
+    public enum eAnswerStatus
+    {
+        NotSet,
+        Answered,
+        Comment,
+        Suggestion,
+        Ok,
+        Good,
+        Bad,
+        Profile,
+        ExternalSource,
+    }
+}

@@ -1,0 +1,12 @@
+namespace ALVATRA
+{
+    public enum eExecutionDataCubeKnownColumns
+    {
+        SubjectID,
+        RoundID,
+        EndDate,
+        Period,
+        Seria,
+        MainCol,
+    }
+}

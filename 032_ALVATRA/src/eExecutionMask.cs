@@ -1,0 +1,9 @@
+namespace ALVATRA
+{
+    [System.Flags]
+    public enum eExecutionMask
+    {
+        RowIsDeleted = 1,
+        TextQuestionAnswer = 2,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ALVATRA
+{
+    public enum eMeasurement
+    {
+        Pulse,
+    }
+}

@@ -1,0 +1,10 @@
+namespace ALVATRA
+{
+    public enum eReportGroupInfoKnownCube
+    {
+        ReportGroupOrder,
+        ReportGroupLabel,
+        IsSpecial,
+        ShowInProjectScoreReport,
+    }
+}

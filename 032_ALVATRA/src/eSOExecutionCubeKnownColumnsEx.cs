@@ -1,0 +1,9 @@
+namespace ALVATRA
+{
+    public enum eSOExecutionCubeKnownColumnsEx
+    {
+        OrderCol = eSOExecutionCubeKnownColumns.Last,
+        ScheduleDate,
+        Last,
+    }
+}

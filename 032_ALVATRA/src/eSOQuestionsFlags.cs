@@ -1,0 +1,8 @@
+namespace ALVATRA
+{
+    [System.Flags]
+    public enum eSOQuestionsFlags
+    {
+        Choice = 1,
+    }
+}

@@ -1,0 +1,10 @@
+namespace ALVATRA
+{
+    public enum eSummaryCubeKnownColumns
+    {
+        QuestionIDNum,
+        QuestionNum,
+        Chapter,
+        PeriodNum,
+    }
+}

@@ -1,0 +1,10 @@
+namespace ALVATRA
+{
+    public enum eVisitsCubeKnownColumns
+    {
+        VisitID,
+        Completed,
+        IsForTest,
+        IsForDemo,
+    }
+}
