@@ -10,7 +10,7 @@ namespace SurveyToGo.ControlLib
 	/// After the base button paints, WndProc repaints the whole face as a drop-down: colour swatch,
 	/// colour name and an arrow strip.
 	/// </summary>
-	internal class ColorCombo : Button
+	public class ColorCombo : Button
 	{
 		#region Private Variables
 
