@@ -12,7 +12,7 @@ using SurveyToGo.UserLogic.Creator;
 using SurveyToGo.WebServices;
 using SurveyXMLCreator;
 using Xunit;
-using Builder = SurveyToGo.MiniBuilder.MiniBuilder;
+using SurveyBuilder = SurveyToGo.MiniBuilder.MiniBuilder;
 
 namespace SurveyToGo.Tests
 {
@@ -34,7 +34,7 @@ namespace SurveyToGo.Tests
 		{
 			string error;
 			IWSSettings settings = new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null);
-			Assert.True(Builder.Login(settings, mServer.Organization, mServer.UserName, inPassword, out error), error);
+			Assert.True(SurveyBuilder.Login(settings, mServer.Organization, mServer.UserName, inPassword, out error), error);
 		}
 
 		private static int NewFolder()
@@ -53,7 +53,7 @@ namespace SurveyToGo.Tests
 			Login(mServer.Password);
 			int folderID = NewFolder();
 
-			Builder builder = new Builder();
+			SurveyBuilder builder = new SurveyBuilder();
 			bool shouldSave;
 			builder.CreateSurvey(folderID, "Built by code", false, eClientTypes.PC, out shouldSave);
 			Assert.True(shouldSave);
@@ -95,7 +95,7 @@ namespace SurveyToGo.Tests
 		public void InvalidEntranceRuleIsRefused()
 		{
 			Login(mServer.Password);
-			Builder builder = new Builder();
+			SurveyBuilder builder = new SurveyBuilder();
 			bool shouldSave;
 			builder.CreateSurvey(NewFolder(), "Bad rule", false, eClientTypes.PC, out shouldSave);
 			Exception error = Assert.Throws<Exception>(() =>
@@ -108,7 +108,7 @@ namespace SurveyToGo.Tests
 		{
 			Login(mServer.Password);
 			Guid copyID;
-			Assert.False(Builder.Copy(NewFolder(), Guid.NewGuid(), "Copy", out copyID));
+			Assert.False(SurveyBuilder.Copy(NewFolder(), Guid.NewGuid(), "Copy", out copyID));
 			Assert.Equal(Guid.Empty, copyID);
 		}
 

@@ -434,7 +434,7 @@ namespace SurveyToGo.Builder
     public class ComboBoxQuestionTypeItem
     {
         private string mText = string.Empty;
-        private eQuestionType mQuestionType = eQuestionType.SingleSelectionHorizontal;
+        private eQuestionType mQuestionType = eQuestionType.eqtAmerican;
 
         public ComboBoxQuestionTypeItem(string inText, eQuestionType inQuestionType)
         {

@@ -6,8 +6,8 @@ using SurveyToGo.SurveyProperties;
 namespace SurveyToGo.Builder
 {
 	/// <summary>
-	/// One open survey in the main window: the survey's properties (the survey tree,
-	/// TreeViewSurvey, is not built yet).
+	/// One open survey in the main window: the survey tree (TreeViewSurvey) on the left and the
+	/// survey's properties on the right.
 	/// </summary>
 	public class MainFormControl : UserControl
 	{
@@ -15,6 +15,7 @@ namespace SurveyToGo.Builder
 		private SurveyEngine mSurveyEngine;
 		private SplitContainer splitMain;
 		private SurveyPropertiesControl mSurveyProps;
+		private TreeViewSurvey mTreeViewSurvey;
 
 		public MainFormControl(IDesignerContainer inContainer, SurveyEngine inSurveyEngine)
 		{
@@ -22,15 +23,32 @@ namespace SurveyToGo.Builder
 			mSurveyEngine = inSurveyEngine;
 			splitMain = new SplitContainer();
 			splitMain.Dock = DockStyle.Fill;
+			splitMain.Size = new System.Drawing.Size(900, 600);
+			splitMain.FixedPanel = FixedPanel.Panel1;
 			splitMain.SplitterDistance = 260;
 			Controls.Add(splitMain);
-			splitMain.Panel1Collapsed = true;
+			mTreeViewSurvey = new TreeViewSurvey();
+			mTreeViewSurvey.Dock = DockStyle.Fill;
+			splitMain.Panel1.Controls.Add(mTreeViewSurvey);
+			mTreeViewSurvey.Init(mSurveyEngine);
+			mTreeViewSurvey.Rebuild(true);
+			mTreeViewSurvey.AfterSelect += new TreeViewEventHandler(mTreeViewSurvey_AfterSelect);
 			ShowPCProps();
 		}
 
 		public SurveyEngine SurveyEngine
 		{
 			get { return mSurveyEngine; }
+		}
+
+		public TreeViewSurvey TreeViewSurvey
+		{
+			get { return mTreeViewSurvey; }
+		}
+
+		private void mTreeViewSurvey_AfterSelect(object sender, TreeViewEventArgs e)
+		{
+			ShowPCProps();
 		}
 
 		/// <summary>

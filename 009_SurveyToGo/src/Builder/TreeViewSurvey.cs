@@ -1171,7 +1171,7 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
 
         // The drop position is checked against the engine on every move so the leader and cursor
         // show whether the paste would be allowed.
-        if(!mSurveyEngine.IsActionOK(mDragBefore ? eActionMode.CanPasteBefore : eActionMode.CanPasteAfter,
+        if(!mSurveyEngine.IsActionOK(mDragBefore ? eActionMode.DragBefore : eActionMode.DragAfter,
                                      doCut, lMinimumSelection))
         {
           drgevent.Effect = DragDropEffects.None;
@@ -1207,7 +1207,7 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         }
 
         if(doPaste)
-          PasteSelectedQuestions(mDragBefore ? eActionMode.CanPasteBefore : eActionMode.CanPasteAfter);
+          PasteSelectedQuestions(mDragBefore ? eActionMode.DragBefore : eActionMode.DragAfter);
       }
       HideDrag();
     }
@@ -1461,7 +1461,7 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         else if(sender == mitCopy)
           CopySelectedQuestions();
         else if(sender == mitPaste)
-          PasteSelectedQuestions(eActionMode.CanPaste);
+          PasteSelectedQuestions(eActionMode.Paste);
         else if(sender == mitDelete)
           DeleteSelectedItems();
         else if(sender == mitResetQues)
@@ -1543,7 +1543,7 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         // Splitting topics and copying the ID appear only while Ctrl and Shift are both held when
         // the menu opens.
         mitSplitMultitopic.Visible = (lQuestionNode != null) 
-                                      && (lQuestionNode.Question.QuestionType == eQuestionType.TopicsSingle)
+                                      && (lQuestionNode.Question.QuestionType == eQuestionType.eqtMultiTopics)
                                       && ((ModifierKeys & Keys.Shift) != 0 && (ModifierKeys & Keys.Control) != 0);
 
         mitCopyID.Visible = (lQuestionNode != null) && ((ModifierKeys & Keys.Shift) != 0 && (ModifierKeys & Keys.Control) != 0);
@@ -1551,7 +1551,7 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         bool IsTopics = (lQuestionNode != null) && (lQuestionNode.Question.IsTopicsQuestion);
         // Dropdown questions are excluded from topic scales even if they count as topics
         // questions.
-        IsTopics = IsTopics && (lQuestionNode != null) && (lQuestionNode.Question.QuestionType != eQuestionType.Dropdown);
+        IsTopics = IsTopics && (lQuestionNode != null) && (lQuestionNode.Question.QuestionType != eQuestionType.eqtMultiTopics);
         mitMakeTopicsScale.Visible = IsTopics;
 
         mitStartEmuFromQuestion.Visible = (lQuestionNode != null); 

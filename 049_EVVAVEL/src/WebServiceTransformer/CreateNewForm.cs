@@ -355,7 +355,7 @@ namespace WebServiceTransformer
             this.filePath1.FullFilePath = "";
             this.filePath1.InitialDirectory = "c:\\";
             this.filePath1.Location = new System.Drawing.Point(103, 35);
-            this.filePath1.Mode = SurveyToGo.ControlLib.FilePath.eMode.OpenFile;
+            this.filePath1.Mode = SurveyToGo.ControlLib.FilePath.eMode.Open;
             this.filePath1.Name = "filePath1";
             this.filePath1.NoType = false;
             this.filePath1.Size = new System.Drawing.Size(280, 32);

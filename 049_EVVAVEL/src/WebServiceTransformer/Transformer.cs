@@ -92,11 +92,11 @@ namespace WebServiceTransformer
             SurveyToGo.WebServices.DBMain.Init(new SurveyToGo.WebServices.Services.DBMain.UserInfo(inOrg, inUserName, inPassword, ""),
                 SurveyToGo.WebServices.Services.DBMain.eAuthClientType.eAuthClientTypeConsole, "", "SurveyCreator");
             SurveyToGo.WebServices.Assigner.Init(new SurveyToGo.WebServices.Services.Assigner.UserInfo(inOrg, inUserName, inPassword, ""),
-                SurveyToGo.WebServices.Services.Assigner.eAuthClientType.eAuthClientTypeConsole, "", "SurveyCreator");
+                SurveyToGo.WebServices.Services.Assigner.eAuthClientType.STGCI, "", "SurveyCreator");
             SurveyToGo.WebServices.Security.Init(new SurveyToGo.WebServices.Services.Security.UserInfo(inOrg, inUserName, inPassword, ""),
-                SurveyToGo.WebServices.Services.Security.eAuthClientType.eAuthClientTypeConsole, "", "SurveyCreator");
+                SurveyToGo.WebServices.Services.Security.eAuthClientType.STGCI, "", "SurveyCreator");
             SurveyToGo.WebServices.ActiveMng.Init(new SurveyToGo.WebServices.Services.ActiveMng.UserInfo(inOrg, inUserName, inPassword, ""),
-                SurveyToGo.WebServices.Services.ActiveMng.eAuthClientType.eAuthClientTypeConsole, "", "SurveyCreator");
+                SurveyToGo.WebServices.Services.ActiveMng.eAuthClientType.STGCI, "", "SurveyCreator");
         }
 
         /// <summary>

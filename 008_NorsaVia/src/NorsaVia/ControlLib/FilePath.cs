@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-namespace NorsaVia.ControlLib
+namespace SurveyToGo.ControlLib
 {
     /// <summary>
     /// Path text box with a browse button. It accepts a single file by drag-and-drop.

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace NorsaVia.ControlLib
+namespace SurveyToGo.ControlLib
 {
 	/// <summary>
 	/// Text box with a browse button for choosing a folder. It also accepts one dropped file or

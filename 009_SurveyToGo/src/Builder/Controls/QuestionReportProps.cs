@@ -850,7 +850,7 @@ namespace SurveyToGo.Builder.Controls
 
                 // Recalculating on review can only be changed for single-selection questions. For
                 // other types the box stays disabled but keeps the stored value.
-                chkReclacOnReview.Enabled = mCurrQues.QuestionType == Logic.eQuestionType.SingleSelection;
+                chkReclacOnReview.Enabled = mCurrQues.QuestionType == Logic.eQuestionType.eqtAmerican;
                 // The report index can only be typed in when the survey turns off automatic report
                 // index generation.
                 txtReportIdx.Enabled = mCurrQues.Survey.NoAutomaticReportIndexGen;

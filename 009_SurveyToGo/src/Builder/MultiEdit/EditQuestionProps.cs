@@ -94,7 +94,7 @@ namespace SurveyToGo.Builder.MultiEdit
                 {
                     // Topic percent is written only to Topic questions. Other checked questions
                     // are skipped. Convert.ToInt32 rounds the decimal value from the up-down box.
-                    if (changeTopicPercent && q.QuestionType == eQuestionType.Topic)
+                    if (changeTopicPercent && q.QuestionType == eQuestionType.eqtMultiTopics)
                     {
                         q.TopicPercentage = System.Convert.ToInt32(this.nudTopicPercent.Value);
                     }

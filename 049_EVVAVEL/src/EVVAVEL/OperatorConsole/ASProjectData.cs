@@ -385,7 +385,7 @@ namespace EVVAVEL.OperatorConsole
                     (mProject.ID != Guid.Empty))
                 {
                     // Removes the project through its owning client's ID.
-                    res = Globals.ALVATRA.DeleteEntireProject(mProject.ClientID,
+                    res = Globals.ALVATRA.DeleteProject(mProject.ClientID,
                                                             mProject.ID,
                                                             out outErrorMessage);
                 }

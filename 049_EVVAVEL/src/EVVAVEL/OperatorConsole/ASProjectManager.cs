@@ -139,7 +139,7 @@ namespace EVVAVEL.OperatorConsole
                             // regenerated XML uses default UTC settings instead of stored ones.
                             if (!string.IsNullOrEmpty(trans.Properties))
                             {
-                                SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, ref transaction, ref temp);
+                                SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, out transaction, out temp);
                             }
                             if (GenerateGSFXML(inASProjectData, transaction, regularCubes, defaultCubdeIds, out newGSFXML, out outErrors) &&
                              GenerateTransactionXML(inASProjectData, transaction, regularCubes, defaultCubdeIds, defaultCubeIsVirt, newGSFXML, out replacedXML, out outErrors))
@@ -207,7 +207,7 @@ namespace EVVAVEL.OperatorConsole
 
                             if (!string.IsNullOrEmpty(trans.Properties))
                             {
-                                SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, ref transaction, ref temp);
+                                SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, out transaction, out temp);
                             }
                             if (GenerateGSFXML(inASProjectData, transaction, regularCubes, defaultCubdeIds, out newGSFXML, out outErrors) &&
                              GenerateTransactionXML(inASProjectData, transaction, regularCubes, defaultCubdeIds, defaultCubeIsVirt, newGSFXML, out replacedXML, out outErrors))
@@ -290,7 +290,7 @@ namespace EVVAVEL.OperatorConsole
 
                                 if (!string.IsNullOrEmpty(trans.Properties))
                                 {
-                                    SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, ref transaction, ref temp);
+                                    SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, out transaction, out temp);
                                 }
                                 if (GenerateGSFXML(inASProjectData, transaction, regularCubes, defaultCubdeIds, out newGSFXML, out outErrors) &&
                                  GenerateTransactionXML(inASProjectData, transaction, regularCubes, defaultCubdeIds, defaultCubeIsVirt, newGSFXML, out replacedXML, out outErrors))
@@ -393,7 +393,7 @@ namespace EVVAVEL.OperatorConsole
                     // transaction is created below with the local UTC offset.
                     if (!string.IsNullOrEmpty(trans.Properties))
                     {
-                        SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, ref transaction, ref temp);
+                        SOWS.TransactionHandler.DeSerializeTransaction(trans.Properties, out transaction, out temp);
 
                     }
                     if (transaction == null)
@@ -517,7 +517,7 @@ namespace EVVAVEL.OperatorConsole
                     // LastRun is set one day back, which is already more than the one-hour
                     // interval configured below.
                     newProject.CurrSOTransaction.LastRun = DateTime.Now.AddDays(-1);
-                    newProject.CurrSOTransaction.IntervalType = ALVATRA.SOTransaction.eIntervalType.Hours;
+                    newProject.CurrSOTransaction.IntervalType = ALVATRA.SOTransaction.eIntervalType.EveryXHours;
                     newProject.CurrSOTransaction.HoursToRun = 1;
                     newProject.CurrSOTransaction.TimeOfDay = DateTime.Now;
                     // Seven digits, the width that GetDaysToRunCharArray expands to.
@@ -1266,7 +1266,7 @@ namespace EVVAVEL.OperatorConsole
 
             try
             {
-                if (SOWS.TransactionHandler.DeSerializeTransaction(inTransaction.Properties, ref transactionHandler, ref outErrorMessage) && transactionHandler != null)
+                if (SOWS.TransactionHandler.DeSerializeTransaction(inTransaction.Properties, out transactionHandler, out outErrorMessage) && transactionHandler != null)
                 {
                     foreach (SOWS.TransactionCube trCube in transactionHandler.Transaction.Cubes)
                     {
@@ -1275,7 +1275,7 @@ namespace EVVAVEL.OperatorConsole
                     formattersData = transactionHandler.Transaction.FormattersData[0].Properties;
                     if (formattersData != string.Empty)
                     {
-                        if (SurveyToGo.Plugins.GroupSummaryFormatInfoCollection.DeSerializeDataFormatter(formattersData.Trim(), ref gsfXML, ref outErrorMessage) && gsfXML != null)
+                        if (SurveyToGo.Plugins.GroupSummaryFormatInfoCollection.DeSerializeDataFormatter(formattersData.Trim(), out gsfXML, out outErrorMessage) && gsfXML != null)
                         {
                             foreach (SurveyToGo.Plugins.GroupSummaryFormatInfo info in gsfXML.mFormatInfos)
                             {
@@ -1315,7 +1315,7 @@ namespace EVVAVEL.OperatorConsole
                             {
                                 gsfXML.mFormatInfos = new SurveyToGo.Plugins.GroupSummaryFormatInfo[gsfInfos.Count];
                                 gsfXML.mFormatInfos = gsfInfos.ToArray();
-                                if (SurveyToGo.Plugins.GroupSummaryFormatInfoCollection.SerializeDataFormatter(gsfXML, ref outXML, ref outErrorMessage))
+                                if (SurveyToGo.Plugins.GroupSummaryFormatInfoCollection.SerializeDataFormatter(gsfXML, out outXML, out outErrorMessage))
                                 {
                                     outAllCubeIDs = allCubeIds.ToArray();
                                     ret = true;
@@ -1423,7 +1423,7 @@ namespace EVVAVEL.OperatorConsole
                 if(ok)
                 {
                     gsfXML.mFormatInfos = gsfInfos.ToArray();
-                    if (SurveyToGo.Plugins.GroupSummaryFormatInfoCollection.SerializeDataFormatter(gsfXML, ref outXML, ref outErrorMessage))
+                    if (SurveyToGo.Plugins.GroupSummaryFormatInfoCollection.SerializeDataFormatter(gsfXML, out outXML, out outErrorMessage))
                     {
                         ret = true;
                     }
@@ -1563,7 +1563,7 @@ namespace EVVAVEL.OperatorConsole
 
             try
             {
-                if (SOWS.TransactionHandler.DeSerializeTransaction(inTransaction.Properties, ref transactionHandler, ref outErrorMessage) && transactionHandler != null)
+                if (SOWS.TransactionHandler.DeSerializeTransaction(inTransaction.Properties, out transactionHandler, out outErrorMessage) && transactionHandler != null)
                 {
                     existingTransaction = transactionHandler.Transaction;
 
@@ -1599,7 +1599,7 @@ namespace EVVAVEL.OperatorConsole
                             existingTransaction.Cubes = newCubes;
                             transactionHandler.Transaction = existingTransaction;
 
-                            if (SOWS.TransactionHandler.SerializeTransaction(transactionHandler, ref outXML, ref outErrorMessage))
+                            if (SOWS.TransactionHandler.SerializeTransaction(transactionHandler, out outXML, out outErrorMessage))
                             {
                                 ret = true;
                             }
@@ -1685,7 +1685,7 @@ namespace EVVAVEL.OperatorConsole
 
                 tr.Transaction = trr;
 
-                if (SOWS.TransactionHandler.SerializeTransaction(tr, ref outXML, ref outErrorMessage))
+                if (SOWS.TransactionHandler.SerializeTransaction(tr, out outXML, out outErrorMessage))
                 {
                     ret = true;
                 }
@@ -2035,7 +2035,7 @@ namespace EVVAVEL.OperatorConsole
                             }
                             // csettings is reused across cubes. A cube whose settings fail to
                             // deserialize is skipped without an error.
-                            if (createThis && SOWS.Data.CubeSettings.DeSerializeCubeSettings(cube.Properties, ref csettings, ref outErrorMessage))
+                            if (createThis && SOWS.Data.CubeSettings.DeSerializeCubeSettings(cube.Properties, out csettings, out outErrorMessage))
                             {
                                 tableName = Utils.FixString(string.Format("cube_{0}", cube.Name));
                                 cubeTable = new DataTable(tableName);

@@ -130,7 +130,7 @@ namespace EVVAVEL.OperatorConsole
                 {
                     if (mASProjectManager.GetProjectTransaction(mProjectID, out TransactionInfo, out errMessage) && TransactionInfo != null)
                     {
-                        if (TransactionHandler.DeSerializeTransaction(TransactionInfo.Properties, ref transHandler, ref errMessage) && transHandler != null)
+                        if (TransactionHandler.DeSerializeTransaction(TransactionInfo.Properties, out transHandler, out errMessage) && transHandler != null)
                         {
 
                             // Only the first formatter entry is read. An empty collection throws,
@@ -138,7 +138,7 @@ namespace EVVAVEL.OperatorConsole
                             formatInfoStr = transHandler.Transaction.FormattersData[0].Properties;
                             if (formatInfoStr != string.Empty)
                             {
-                                if (GroupSummaryFormatInfoCollection.DeSerializeDataFormatter(formatInfoStr.Trim(), ref formatInfos, ref errMessage) && formatInfos != null)
+                                if (GroupSummaryFormatInfoCollection.DeSerializeDataFormatter(formatInfoStr.Trim(), out formatInfos, out errMessage) && formatInfos != null)
                                 {
                                     int markUDF = -1;
                                     int countUDF = -1;
@@ -184,7 +184,7 @@ namespace EVVAVEL.OperatorConsole
 
                                         // Counts calculations have no measure fields, so they add
                                         // no measurements.
-                                        if (info.mCalcInfo.Type != eCalcType.Counts)
+                                        if (info.mCalcInfo.Type != eCalcType.ExecutionCount)
                                         {
                                             countUDF = -1;
                                             foreach (string field in info.mCalcInfo.FieldNames)

@@ -128,7 +128,7 @@ namespace EVVAVEL.OperatorConsole
                         // shared by several cubes appears once.
                         for(int i = 0; i < cubes.Length; i++)
                         {
-                            if(SOWS.Data.CubeSettings.DeSerializeCubeSettings(cubes[i].Properties,ref cubeSettings,ref outErrorMessage))
+                            if(SOWS.Data.CubeSettings.DeSerializeCubeSettings(cubes[i].Properties, out cubeSettings, out outErrorMessage))
                             {
                                 if(cubeSettings != null)
                                 {

@@ -38,14 +38,14 @@ namespace EVVAVEL.OperatorConsole {
         /// </summary>
         public void UpdateSettings() {
             if (rdb_EveryDay.Checked) {
-                mCurrTransaction.IntervalType = SOTransaction.eIntervalType.etit_EveryDay;
+                mCurrTransaction.IntervalType = SOTransaction.eIntervalType.TimeOfDay;
                 // Items are "00" to "23", so the parse gives a valid hour from 0 to 23. For
                 // example, "07" becomes today at 07:00:00.
                 DateTime d = GetTimeOfDayToRunFromHoursInt(int.Parse(cmbx_EveryDay.SelectedItem.ToString()));
                 mCurrTransaction.TimeOfDay = d;
                 mCurrTransaction.HoursToRun = 0;
             } else {
-                mCurrTransaction.IntervalType = SOTransaction.eIntervalType.etit_Hours;
+                mCurrTransaction.IntervalType = SOTransaction.eIntervalType.EveryXHours;
                 mCurrTransaction.HoursToRun = int.Parse(cmbx_Hours.SelectedItem.ToString());
                 mCurrTransaction.TimeOfDay = DateTime.Now; // always reseting this to NOW so that even if the at MIDNIGHT thing is no longer there, the date resets
             }
@@ -98,11 +98,11 @@ namespace EVVAVEL.OperatorConsole {
 
             if (mCurrTransaction != null) {
                 switch (mCurrTransaction.IntervalType) {
-                    case SOTransaction.eIntervalType.etit_Hours:
+                    case SOTransaction.eIntervalType.EveryXHours:
                         rdb_Hours.Checked = true;
                         cmbx_Hours.SelectedIndex = cmbx_Hours.FindStringExact(mCurrTransaction.HoursToRun.ToString());
                         break;
-                    case SOTransaction.eIntervalType.etit_EveryDay:
+                    case SOTransaction.eIntervalType.TimeOfDay:
                         string zHourString = string.Empty;
                         rdb_EveryDay.Checked = true;
                         int zHourInt = mCurrTransaction.TimeOfDay.Hour;

@@ -4,12 +4,10 @@ using System.Xml.Serialization;
 using ALVATRA;
 using SurveyToGo.MiniBuilder;
 using SurveyToGo.Logic;
-using SurveyToGo.SubjectStore;
+using SubjStoreInterface = SurveyToGo.SubjectStore.SubjStoreInterface;
 using GSFXMLClasses;
 using SurveyToGo.UserLogic.Creator;
 using SurveyToGo.Plugins;
-using SurveyToGo.Plugins.CrossTabReport.Dialogs;
-using MiniBuilderMIS;
 
 namespace EVVAVEL.OperatorConsole {
     /// <summary>
@@ -154,7 +152,7 @@ namespace EVVAVEL.OperatorConsole {
 
             // The visit date and times are asked whether or not a location store is used.
             Question flow_VisitDate = inBuilder.AddDateTime("תאריך ביקור:", flow_CP, isRTL, string.Empty);
-            flow_VisitDate.DateTimeFormat = eDateTimeFormat.LongDate;
+            flow_VisitDate.DateTimeFormat = eDateTimeFormat.OnlyDate;
             flow_VisitDate.StartEmpty = true;
             flow_VisitDate.NoButton = true;
             flow_VisitDate.HideQuestionIndex = true;
@@ -176,7 +174,7 @@ namespace EVVAVEL.OperatorConsole {
 
             // just show the time, important for errors resolving and field work policy:
             Question flow_VisitStart = inBuilder.AddDateTime("שעת תחילת ביקור:", flow_CP, isRTL, string.Empty);
-            flow_VisitStart.DateTimeFormat = eDateTimeFormat.ShortTimeNoDate;
+            flow_VisitStart.DateTimeFormat = eDateTimeFormat.OnlyTime;
             flow_VisitStart.StartEmpty = true;
             flow_VisitStart.NoButton = true;
             flow_VisitStart.DoNotReview = true;
@@ -189,7 +187,7 @@ namespace EVVAVEL.OperatorConsole {
             inBuilder.UserLogic.SetQuestionActionEnd(flow_VisitStart.mIdx, "VisitStart = Answer(CurrQues);");
 
             Question flow_VisitEnd = inBuilder.AddDateTime("שעת סיום ביקור:", flow_CP, isRTL, string.Empty);
-            flow_VisitEnd.DateTimeFormat = eDateTimeFormat.ShortTimeNoDate;
+            flow_VisitEnd.DateTimeFormat = eDateTimeFormat.OnlyTime;
             flow_VisitEnd.StartEmpty = true;
             flow_VisitEnd.NoButton = true;
             flow_VisitEnd.HideQuestionIndex = true;
@@ -270,7 +268,7 @@ namespace EVVAVEL.OperatorConsole {
 
 			// kQADaysToArrive is in days. The expression multiplies it by 24, so 1 allows 24 hours
 			// between visit start and upload.
-			inBuilder.AddConstant("kQADaysToArrive", 1, eSurveyConstantType.Number);
+			inBuilder.AddConstant("kQADaysToArrive", 1, eSurveyConstantType.Integer);
 
             // This fills the question right after it: choice 1 when the upload came within the
             // allowed hours of VisitStart, else choice 2. A question that is already answered is

@@ -1,5 +1,4 @@
 using System;
-using Logic;
 
 namespace EVVAVEL.OperatorConsole
 {
