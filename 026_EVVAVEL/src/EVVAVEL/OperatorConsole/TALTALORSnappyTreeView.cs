@@ -21,7 +21,7 @@ namespace EVVAVEL.OperatorConsole
         protected EVVAVEL.OperatorConsole.UI.ClientMainNode mClientMainNode;
         private FolderSurveyNode mDraggedSurvey;
         private EVVAVEL.OperatorConsole.UI.OrganizationNode mOrgRootNode;
-        private eShowMode mShowMode = eShowMode.eDatabaseView;
+        private eShowMode mShowMode = eShowMode.Project;
 
         #endregion
 
@@ -42,7 +42,7 @@ namespace EVVAVEL.OperatorConsole
         {
             mMainForm = inMainForm;
 
-            RightPaneMode = eRightPaneMode.eDisplayProperties; 
+            RightPaneMode = eRightPaneMode.Panels; 
             
             //selected dragging behaviour
             AllowDrop = true;
@@ -104,7 +104,7 @@ namespace EVVAVEL.OperatorConsole
                 UI.ClientNode lClientNode = FindClientNode(lClientID);
                 if (lClientNode != null)
                 {
-                    UI.ProjectsMainNode lProjectMainNode = lClientNode.FindSubNode<UI.ProjectsMainNode>(eConstantNodesID.ProjectsMainNodeID, true);
+                    UI.ProjectsMainNode lProjectMainNode = lClientNode.FindSubNode<UI.ProjectsMainNode>(eConstantNodesID.ProjectsMain, true);
                     if (lProjectMainNode != null)
                     {
                         lRetNode = lProjectMainNode.FindSubNode<UI.ProjectNode>(inProjectID.ToString(), true);
@@ -125,7 +125,7 @@ namespace EVVAVEL.OperatorConsole
                 UI.ProjectNode lProjectNode = FindProjectNode(lProjectID);
                 if (lProjectNode != null)
                 {
-                    UI.ProjectSurveysMainNode lProjectSurveysMainNode = lProjectNode.FindSubNode<UI.ProjectSurveysMainNode>(eConstantNodesID.ProjectsSurveysNodeID, true);
+                    UI.ProjectSurveysMainNode lProjectSurveysMainNode = lProjectNode.FindSubNode<UI.ProjectSurveysMainNode>(eConstantNodesID.ProjectSurveys, true);
                     if (lProjectSurveysMainNode != null)
                     {
                         UI.ProjectSurveysModeNode lProjecSurveysMode = null;
@@ -176,7 +176,7 @@ namespace EVVAVEL.OperatorConsole
             // Exactly one top node is reported back to the base class, whichever view mode is
             // chosen.
             outNodeList = new SnappyNode[1];
-            if (mShowMode == eShowMode.eFilesystemView)
+            if (mShowMode == eShowMode.Survey)
             {
                 // In file system view the organization node is never built, so RootNode,
                 // DataListMainNode and UsersMainNode have nothing to return.
@@ -184,7 +184,7 @@ namespace EVVAVEL.OperatorConsole
                 Nodes.Add(lSurveyFolderNode);
                 outNodeList[0] = lSurveyFolderNode;
             }
-            else if (mShowMode == eShowMode.eDatabaseView)
+            else if (mShowMode == eShowMode.Project)
             {
                 //build the organization node which contains all the sub nodes
                 mOrgRootNode = new UI.OrganizationNode(mClientMainNode , mProvider.Organization);

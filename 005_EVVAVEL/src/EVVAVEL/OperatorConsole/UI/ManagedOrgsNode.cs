@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using STG.CommonControls.UI;
 using SurveyToGo.ClientInterface;
-using SurveyToGo.STGApiBridge;
 
 using EVVAVEL.OperatorConsole.TabControls;
 

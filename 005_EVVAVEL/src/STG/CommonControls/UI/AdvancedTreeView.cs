@@ -88,7 +88,8 @@ namespace STG.CommonControls.UI
 		SurveyPayments,
 		PaymentInfo,
 		ProjectSample,
-		PaymentData
+		PaymentData,
+		ProjectsMain
 	}
 	#endregion
 

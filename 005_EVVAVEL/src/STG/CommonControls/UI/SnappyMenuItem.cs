@@ -8,12 +8,12 @@ namespace STG.CommonControls.UI
     /// </summary>
     public class SnappyMenuItem : MenuItem
     {
-        SnappyNodeVerb mSnappyMenuVerb         = null; // SnappyNodeVerb for menu item 
+        SnappyNodeVerb mSnappyMenuVerb         = new SnappyNodeVerb(); // SnappyNodeVerb for menu item 
         /// <summary>
         /// Callers read SnappyMenuItemType to tell a node item from a verb submenu item when
         /// handling Click.
         /// </summary>
-        eSnappyMenuItemType mSnappyMenuItemType= eSnappyMenuItemType.Node; // Node OR Verb(submenu item). To determine what function to use. 
+        eSnappyMenuItemType mSnappyMenuItemType= eSnappyMenuItemType.TreeNode; // Node OR Verb(submenu item). To determine what function to use. 
 
         /// <summary>
         /// inNodeVerb must not be null, since its Name becomes the menu text; inEventHandler is

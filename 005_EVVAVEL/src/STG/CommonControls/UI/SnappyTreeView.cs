@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using STG;
 using EVVAVEL.OperatorConsole;
-using Storing;
+using SurveyToGo.Storing;
 using STG.CommonControls.UI;
 using Lorbenix.CoolTabControl;
 
@@ -547,7 +547,7 @@ namespace STG.CommonControls.UI
                     // list mode fills the list view from inNode.Nodes.
                     PopulateSnappyTreeView(inNode);
 
-                    if (lSnappy.ShowMode == SnappyNode.eSnappyShowMode.eList)
+                    if (lSnappy.ShowMode == eSnappyShowMode.eList)
                     {
                         CustomPanelReset();
                         // Implement the control for the properties in a list view

@@ -3,7 +3,6 @@ using System.Web;
 using System.Windows.Forms;
 
 using STG;
-using DBSchemaInfo = CLDBManager.TableDefinition;
 
 
 namespace SurveyToGo.SMC.UI

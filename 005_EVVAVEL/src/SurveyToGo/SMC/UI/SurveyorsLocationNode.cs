@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using SurveyToGo.Net.Management.Channel;
-using ClientApi;
-using SurveyToGo.Net.Management;
 using STG.CommonControls.UI;
 using System.Web.Services.Protocols;
 

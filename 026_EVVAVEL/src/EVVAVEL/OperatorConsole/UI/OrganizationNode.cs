@@ -6,21 +6,12 @@ using System.Windows.Forms;
 using STG.CommonControls;
 using STG.CommonControls.UI;
 using EVVAVEL.OperatorConsole.TabControls;
-using EVVAVEL.OperatorConsole.TabManager;
-using EVVAVEL.OperatorConsole.UI.Tab_400_ClientMgmtServices;
+using static EVVAVEL.OperatorConsole.TabManager;
 using SurveyToGo.ClientAPI;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.FileSystem;
-using SurveyToGo.ClientInterface.OrganizationManagement;
-using SurveyToGo.SMC.OrganizationManager;
 using SurveyToGo.SMC.UI;
 using IWin32Window = System.Windows.Forms.IWin32Window;
-using EVVAVEL.OperatorConsole.Tab_1400_DataCollMgmt;
-using EVVAVEL.OperatorConsole.Tabs.Tab_100_Project;
-using EVVAVEL.OperatorConsole.Tabs.Tab_300_OrgOpsTabs;
-using EVVAVEL.OperatorConsole.Tabs.Tab_600_OrgTasks;
-using EVVAVEL.OperatorConsole.Tabs.Tab_1000_SettingsSearch.Settings;
-using SurveyToGo.SMC.Providers;
 
 namespace EVVAVEL.OperatorConsole.UI
 {
@@ -106,7 +97,7 @@ namespace EVVAVEL.OperatorConsole.UI
 			get
 			{
 				// Every organization node reports the same ID, whatever its name.
-				return ((int)eConstantNodesID.OrganizationRoot).ToString();
+				return ((int)eConstantNodesID.Organization).ToString();
 			}
 		} // ID
 
@@ -347,13 +338,13 @@ namespace EVVAVEL.OperatorConsole.UI
 					case (eVerbs.Operation):
 					{
 						// In a right pane mode other than DataGrid or Ask, this verb does nothing.
-						if (SnappyTree.RightPaneMode == SnappyTreeView.eRightPaneMode.DataGrid)
+						if (SnappyTree.RightPaneMode == SnappyTreeView.eRightPaneMode.Panels)
 						{
 							OrganizationOperations orgOps = new OrganizationOperations();
 							orgOps.MyInit(ALVATRAConn);
 							orgOps.ShowDialog(SnappyTree.ParentForm);
 						}
-						else if (SnappyTree.RightPaneMode == SnappyTreeView.eRightPaneMode.Ask)
+						else if (SnappyTree.RightPaneMode == SnappyTreeView.eRightPaneMode.Tabs)
 						{
 							ShowOperationTab();
 						} // else

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using STG.CommonControls.UI;
 using SurveyToGo.ClientInterface;
+using SurveyToGo.ClientInterface.FileSystem;
 using SurveyToGo.ClientInterface.Surveys;
 using EVVAVEL.OperatorConsole;
 using EVVAVEL.OperatorConsole.TabManager;

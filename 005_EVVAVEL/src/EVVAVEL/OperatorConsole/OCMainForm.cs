@@ -1,0 +1,94 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ALVATRA;
+using Lorbenix.CoolTabControl;
+using STG.CommonControls.UI;
+
+namespace EVVAVEL.OperatorConsole
+{
+	/// <summary>
+	/// The console's main window: the tree on the left, the selected node's pane (list, panel or
+	/// tabs) on the right.
+	/// </summary>
+	public class OCMainForm : Form
+	{
+		private ALVATRAProvider mProvider;
+		private ToolStrip mToolStrip;
+		private ToolStripButton mNewButton;
+		private SplitContainer mSplit;
+		private Panel mCustomPanel;
+		private FATabStrip mTabStrip;
+		private SnappyListView mListView;
+		private ImageList mImageList;
+		private TabManager mTabManager;
+		private TALTALORSnappyTreeView mTree;
+
+		public OCMainForm(ALVATRAProvider inProvider)
+		{
+			mProvider = inProvider;
+			InitializeComponent();
+		}
+
+		public TALTALORSnappyTreeView Tree
+		{
+			get { return mTree; }
+		}
+
+		private void InitializeComponent()
+		{
+			Text = "SurveyToGo Management Console - " + mProvider.Organization;
+			Size = new Size(1000, 700);
+			StartPosition = FormStartPosition.CenterScreen;
+
+			mImageList = new ImageList();
+			mImageList.ImageSize = new Size(16, 16);
+			// Blank placeholder pictures (the console's icons are not in the tree), one per image ID.
+			Color[] colors = { Color.Goldenrod, Color.Gold, Color.SteelBlue, Color.SeaGreen, Color.MediumPurple, Color.IndianRed, Color.Teal, Color.Olive };
+			foreach (eImageID index in Enum.GetValues(typeof(eImageID)))
+			{
+				Bitmap picture = new Bitmap(16, 16);
+				using (Graphics g = Graphics.FromImage(picture))
+				{
+					g.FillRectangle(new SolidBrush(colors[(int)index % colors.Length]), 2, 2, 12, 12);
+				}
+				mImageList.Images.Add(picture);
+			}
+
+			mToolStrip = new ToolStrip();
+			mNewButton = new ToolStripButton("New");
+			mToolStrip.Items.Add(mNewButton);
+
+			mSplit = new SplitContainer();
+			mSplit.Dock = DockStyle.Fill;
+			mSplit.SplitterDistance = 300;
+			mCustomPanel = new Panel();
+			mCustomPanel.Dock = DockStyle.Fill;
+			mSplit.Panel2.Controls.Add(mCustomPanel);
+
+			mTabStrip = new FATabStrip();
+			mListView = new SnappyListView();
+			mTabManager = new TabManager(mTabStrip);
+			mTree = new TALTALORSnappyTreeView(this, mTabStrip, mListView, mImageList, mCustomPanel, mTabManager);
+			mSplit.Panel1.Controls.Add(mTree);
+
+			Controls.Add(mSplit);
+			Controls.Add(mToolStrip);
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			try
+			{
+				NewItemManager.Instance.Init(mNewButton);
+				mTree.Init();
+				mTree.Fill(mProvider);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, "SurveyToGo Management Console Error");
+			}
+		}
+	}
+}

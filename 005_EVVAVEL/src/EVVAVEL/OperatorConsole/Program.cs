@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using ALVATRA;
+
+namespace EVVAVEL.OperatorConsole
+{
+	/// <summary>
+	/// The console's start: logs in to the server (ALVATRA over the SO service, which logs in the
+	/// survey API too) and opens the main window.
+	/// Arguments: --url URL --org ORGANIZATION --user NAME --password PASSWORD
+	/// </summary>
+	public static class Program
+	{
+		[STAThread]
+		public static int Main(string[] args)
+		{
+			Application.EnableVisualStyles();
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			for (int i = 0; i + 1 < args.Length; i += 2)
+			{
+				switch (args[i])
+				{
+					case "--url": provider.URL = args[i + 1]; break;
+					case "--org": provider.Organization = args[i + 1]; break;
+					case "--user": provider.UserName = args[i + 1]; break;
+					case "--password": provider.Password = args[i + 1]; break;
+				}
+			}
+			OCMainForm form = Login(provider);
+			if (form == null)
+			{
+				return 1;
+			}
+			Application.Run(form);
+			return 0;
+		}
+
+		/// <summary>Logs in and builds the main window; null (after an error dialog) when the login fails.</summary>
+		public static OCMainForm Login(ALVATRAProvider inProvider)
+		{
+			string error;
+			if (!inProvider.Login("Management Console", out error))
+			{
+				MessageBox.Show("Could not log in:\n" + error, "SurveyToGo Management Console Error");
+				return null;
+			}
+			StaticUtils.ALVATRA = inProvider;
+			StaticUtils.STGAPI = inProvider.STGAPI;
+			return new OCMainForm(inProvider);
+		}
+	}
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ALVATRA;
+using STG.CommonControls.UI;
+using SurveyToGo.ClientInterface;
+using SurveyToGo.ClientInterface.FileSystem;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.SMC.UI;
+
+namespace SurveyToGo.SMC.UI
+{
+	/// <summary>
+	/// A survey folder: its sub folders and its surveys.
+	/// </summary>
+	public class FoldersMainNode : SnappyNode
+	{
+		protected IFolder mFolder;
+
+		public FoldersMainNode(IFolder inFolder)
+		{
+			mFolder = inFolder;
+			this.Text = inFolder.Name;
+			this.ImageIndex = (int)eImageID.Folder;
+			this.SelectedImageIndex = (int)eImageID.OpenFolder;
+		}
+
+		public int FolderID
+		{
+			get { return mFolder.ID; }
+		}
+
+		public IFolder Folder
+		{
+			get { return mFolder; }
+		}
+
+		public override string ID
+		{
+			get { return mFolder.ID.ToString(); }
+		}
+
+		public override SnappyNode[] CreateInitialList()
+		{
+			List<SnappyNode> nodes = new List<SnappyNode>();
+			IFolders folders = mFolder.GetFolders();
+			for (int i = 0; i < folders.Count; i++)
+			{
+				nodes.Add(new FoldersMainNode(folders[i]));
+			}
+			ISurveys surveys = mFolder.GetSurveys();
+			for (int i = 0; i < surveys.Count; i++)
+			{
+				nodes.Add(new FolderSurveyNode(surveys[i]));
+			}
+			return nodes.ToArray();
+		}
+
+		public override bool HasChildren()
+		{
+			return true;
+		}
+
+		public override eSnappyShowMode ShowMode
+		{
+			get { return eSnappyShowMode.eList; }
+		}
+
+		public override bool LeaveCustomGUI()
+		{
+			return true;
+		}
+
+		public override void RefreshNode()
+		{
+			SnappyTree.IWasRefreshed(this);
+		}
+
+		public override SnappyNodeVerb[] GetVerbs()
+		{
+			return null;
+		}
+
+		public override Hashtable GetAvailableVerbs()
+		{
+			return new Hashtable();
+		}
+
+		public override void DoVerb(int inID)
+		{
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ALVATRA;
+using STG.CommonControls.UI;
+using SurveyToGo.ClientInterface;
+using SurveyToGo.ClientInterface.FileSystem;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.SMC.UI;
+
+namespace EVVAVEL.OperatorConsole.UI
+{
+	/// <summary>
+	/// The organisation's users and groups.
+	/// </summary>
+	public class UsersAndGroupMainNode : SnappyNode
+	{
+		public UsersAndGroupMainNode()
+		{
+			this.Text = "Users and Groups";
+			this.ImageIndex = (int)eImageID.UsersGroups;
+			this.SelectedImageIndex = (int)eImageID.UsersGroups;
+		}
+
+		public override string ID
+		{
+			get { return ((int)eConstantNodesID.UsersAndGroups).ToString(); }
+		}
+
+		public override SnappyNode[] CreateInitialList()
+		{
+			List<SnappyNode> nodes = new List<SnappyNode>();
+
+			return nodes.ToArray();
+		}
+
+		public override bool HasChildren()
+		{
+			return false;
+		}
+
+		public override eSnappyShowMode ShowMode
+		{
+			get { return eSnappyShowMode.eList; }
+		}
+
+		public override bool LeaveCustomGUI()
+		{
+			return true;
+		}
+
+		public override void RefreshNode()
+		{
+			SnappyTree.IWasRefreshed(this);
+		}
+
+		public override SnappyNodeVerb[] GetVerbs()
+		{
+			return null;
+		}
+
+		public override Hashtable GetAvailableVerbs()
+		{
+			return new Hashtable();
+		}
+
+		public override void DoVerb(int inID)
+		{
+		}
+	}
+}
