@@ -4,10 +4,6 @@ using System.Web;
 using System.Windows.Forms;
 using System.Data.SqlTypes;
 
-using ClientAPI = STG.ClientAPI;
-using ALVATRA = ALVATRA;
-using NOrgMan = STG.LocationManager;
-using NSubStore = STG.SubjectManager;
 
 namespace EVVAVEL.OperatorConsole
 {

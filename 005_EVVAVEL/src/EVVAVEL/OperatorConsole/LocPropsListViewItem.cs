@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using SurveyToGo.ClientInterface;
-using SurveyToGo.DataProvider;
 using SurveyToGo.SubjectStore.SubjStoreInterface;
 
 namespace EVVAVEL.OperatorConsole

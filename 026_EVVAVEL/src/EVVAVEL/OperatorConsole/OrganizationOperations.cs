@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CommonControls;
-using DBInterfaces;
 using EVVAVEL.OperatorConsole.Operations;
 using ALVATRA;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Windows.Forms;
 using EVVAVEL.OperatorConsole.Operations;
-using EVVAVEL.OperatorConsole.TabControls;
 
 
 namespace EVVAVEL.OperatorConsole.UI

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using STG.CommonControls.UI;
 using SurveyToGo.ClientInterface;
 
-using EVVAVEL.OperatorConsole.TabControls;
 
 namespace EVVAVEL.OperatorConsole.UI
 {

@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Data;
-using STG.ServerCommon;
-using STG.Runner;
 using EVVAVEL.OperatorConsole;
-using EVVAVEL.OperatorConsole.TabManager;
+using static EVVAVEL.OperatorConsole.TabManager;
 using System.Windows.Forms.Design;
 
 namespace SurveyToGo.SMC.SubjectStoreManager

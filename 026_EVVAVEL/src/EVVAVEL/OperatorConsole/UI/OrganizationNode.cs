@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using STG.CommonControls;
 using STG.CommonControls.UI;
-using EVVAVEL.OperatorConsole.TabControls;
 using static EVVAVEL.OperatorConsole.TabManager;
 using SurveyToGo.ClientAPI;
 using SurveyToGo.ClientInterface;

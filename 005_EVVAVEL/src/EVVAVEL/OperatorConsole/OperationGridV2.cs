@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using ALVATRA;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface;
+
+namespace EVVAVEL.OperatorConsole
+{
+    /// <summary>
+    /// The operations grid: shows the subject executions (one row each) that the control panel
+    /// fetched, lets the user select rows and exports them.
+    /// </summary>
+    public class OperationGridV2 : UserControl
+    {
+        /// <summary>
+        /// Titles of the date columns, indexed by the bit position of their eSubjectExecutionDateColumns flag.
+        /// </summary>
+        public static readonly string[] ColumnDateStrings = { "Submit Time", "Upload Time", "Visit Start", "Visit End" };
+
+        private DataGridView mGrid;
+        private DataTable mData;
+        private SurveysCache mSurveyCache = new SurveysCache();
+        private eSubjectExecutionDateColumns mDefaultSortColumn = eSubjectExecutionDateColumns.None;
+        private bool mShowInGroup;
+
+        public event EventHandler DataHasChange;
+
+        public OperationGridV2()
+        {
+            mGrid = new DataGridView();
+            mGrid.Dock = DockStyle.Fill;
+            mGrid.ReadOnly = true;
+            mGrid.AllowUserToAddRows = false;
+            mGrid.AllowUserToDeleteRows = false;
+            mGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            Controls.Add(mGrid);
+        }
+
+        public static string GetStatusString(ISTGAPI inAPI, eSubjectStatus inStatus)
+        {
+            APIProvider api = inAPI as APIProvider;
+            string[] texts = api != null ? api.GetSubjectStatusTextEng() : null;
+            if (texts != null && (int)inStatus >= 0 && (int)inStatus < texts.Length && !string.IsNullOrEmpty(texts[(int)inStatus]))
+            {
+                return texts[(int)inStatus];
+            }
+            return inStatus.ToString();
+        }
+
+        public bool FullRowSelection
+        {
+            set { mGrid.SelectionMode = value ? DataGridViewSelectionMode.FullRowSelect : DataGridViewSelectionMode.CellSelect; }
+        }
+
+        /// <summary>Grouped view: rows sorted by their status, so that each status forms one block.</summary>
+        public bool ShowInGroup
+        {
+            set
+            {
+                mShowInGroup = value;
+                ApplySort();
+            }
+        }
+
+        public bool ShowContextMenu
+        {
+            set { mGrid.ContextMenuStrip = value ? CreateContextMenu() : null; }
+        }
+
+        public eSubjectExecutionDateColumns DefaultSortColumn
+        {
+            set { mDefaultSortColumn = value; }
+        }
+
+        public SurveysCache SurveyCache
+        {
+            get { return mSurveyCache; }
+        }
+
+        public DataRow[] SelectedRows
+        {
+            get
+            {
+                List<DataRow> rows = new List<DataRow>();
+                foreach (DataGridViewRow row in mGrid.SelectedRows)
+                {
+                    DataRowView view = row.DataBoundItem as DataRowView;
+                    if (view != null)
+                    {
+                        rows.Add(view.Row);
+                    }
+                }
+                return rows.ToArray();
+            }
+        }
+
+        public bool SetData(ALVATRAProvider inAPI, object inProject, DataTable inData, object inSurvey, bool inShowScores, eSubjectExecutionDateColumns inDateColumns, bool inKeepSelection, eOpGridMode inMode, out string outErrors)
+        {
+            outErrors = string.Empty;
+            try
+            {
+                mData = inData;
+                mGrid.DataSource = new DataView(inData);
+                ApplySort();
+                if (DataHasChange != null)
+                {
+                    DataHasChange(this, EventArgs.Empty);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                outErrors = ex.Message;
+                return false;
+            }
+        }
+
+        private void ApplySort()
+        {
+            DataView view = mGrid.DataSource as DataView;
+            if (view == null)
+            {
+                return;
+            }
+            List<string> sort = new List<string>();
+            if (mShowInGroup && view.Table.Columns.Contains("Status"))
+            {
+                sort.Add("Status");
+            }
+            if (mDefaultSortColumn != eSubjectExecutionDateColumns.None)
+            {
+                string name = mDefaultSortColumn.ToString();
+                if (view.Table.Columns.Contains(name))
+                {
+                    sort.Add(name + " DESC");
+                }
+            }
+            view.Sort = string.Join(", ", sort.ToArray());
+        }
+
+        public void SelectFirstRowIndex()
+        {
+            mGrid.ClearSelection();
+            if (mGrid.Rows.Count > 0)
+            {
+                mGrid.Rows[0].Selected = true;
+                mGrid.CurrentCell = mGrid.Rows[0].Cells[0];
+            }
+        }
+
+        /// <summary>Keeps the current row selected after a reload, or the first row when there is none.</summary>
+        public void SmartSelectRowIndex()
+        {
+            if (mGrid.CurrentRow == null)
+            {
+                SelectFirstRowIndex();
+            }
+            else
+            {
+                mGrid.CurrentRow.Selected = true;
+            }
+        }
+
+        /// <summary>Saves the grid (as shown) to a CSV file that the user picks.</summary>
+        public void Export()
+        {
+            DataView view = mGrid.DataSource as DataView;
+            if (view == null)
+            {
+                return;
+            }
+            using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+                dlg.Filter = "CSV files (*.csv)|*.csv";
+                dlg.DefaultExt = "csv";
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                StringBuilder text = new StringBuilder();
+                List<string> cells = new List<string>();
+                foreach (DataColumn column in view.Table.Columns)
+                {
+                    cells.Add(Quote(column.ColumnName));
+                }
+                text.AppendLine(string.Join(",", cells.ToArray()));
+                foreach (DataRowView row in view)
+                {
+                    cells.Clear();
+                    foreach (DataColumn column in view.Table.Columns)
+                    {
+                        cells.Add(Quote(Convert.ToString(row[column.ColumnName])));
+                    }
+                    text.AppendLine(string.Join(",", cells.ToArray()));
+                }
+                File.WriteAllText(dlg.FileName, text.ToString(), Encoding.UTF8);
+            }
+        }
+
+        private static string Quote(string inValue)
+        {
+            return "\"" + inValue.Replace("\"", "\"\"") + "\"";
+        }
+
+        private ContextMenuStrip CreateContextMenu()
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Add("Export...", null, delegate { Export(); });
+            return menu;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Drawing;
+using System.Windows.Forms;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface;
+
+namespace EVVAVEL.OperatorConsole.UI
+{
+	/// <summary>
+	/// Shows the organization's location properties (name, code name, type, active, known type).
+	/// </summary>
+	public class EditLocationProps : Form
+	{
+		private ListView	mList;
+
+		private EditLocationProps(ILocationPropInfo[] inProps)
+		{
+			Text = "Location Properties";
+			StartPosition = FormStartPosition.CenterParent;
+			ClientSize = new Size(560, 360);
+			mList = new ListView();
+			mList.View = View.Details;
+			mList.FullRowSelect = true;
+			mList.Dock = DockStyle.Fill;
+			mList.Columns.Add("Name", 150);
+			mList.Columns.Add("Code Name", 120);
+			mList.Columns.Add("Type", 100);
+			mList.Columns.Add("Active", 60);
+			mList.Columns.Add("Known Type", 100);
+			if (inProps != null)
+			{
+				foreach (ILocationPropInfo prop in inProps)
+				{
+					mList.Items.Add(new LocPropsListViewItem(prop));
+				}
+			}
+			Controls.Add(mList);
+		}
+
+		public static void ShowForm(Form inOwner)
+		{
+			APIProvider api = (APIProvider)StaticUtils.STGAPI;
+			using (EditLocationProps form = new EditLocationProps(api.LocationPropsManager.GetLocationProps()))
+			{
+				form.ShowDialog(inOwner);
+			}
+		}
+	}
+}
