@@ -65,6 +65,33 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void SelectingAChaptersNodeShowsThatChaptersEditor()
+		{
+			SurveyEngine engine = NewSurvey();
+			Chapter shelf = engine.AddNewChapter(false);
+			shelf.Name = "Shelf";
+			engine.AddNewChapter(false).Name = "Till";
+			Assert.True(engine.GotoSurvey());
+
+			using (MainForm form = new MainForm())
+			{
+				MainFormControl control = form.OpenSurvey(engine);
+				Assert.Null(control.ChapterEditControl);
+				form.Show();
+				TreeViewSurvey tree = control.TreeViewSurvey;
+				ChapterNode shelfNode = Assert.IsType<ChapterNode>(tree.Nodes[0].Nodes[0].Nodes[0]);
+
+				tree.SelectedNode = shelfNode;
+				Assert.Equal(eSelectedItemType.Chapter, engine.SelectedItemType);
+				ChapterEditControl editor = control.ChapterEditControl;
+				Assert.NotNull(editor);
+				Assert.Same(shelf, editor.Chapter);
+				Assert.True(editor.Visible);
+				Assert.True(control.Contains(editor));
+			}
+		}
+
+		[Fact]
 		public void AMadeUpProductKeyIsRefused()
 		{
 			using (RegisterForm form = new RegisterForm())

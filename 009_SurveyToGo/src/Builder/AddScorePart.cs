@@ -45,7 +45,7 @@ namespace SurveyToGo.Builder
             get
             {
                 Logic.Question[] retVal=null;
-                if (ePartType == SurveyToGo.Logic.eScorePartType.QUESTION)
+                if (ePartType == SurveyToGo.Logic.eScorePartType.Question)
                 {
                     List<SurveyToGo.Logic.Question> quesList = new List<SurveyToGo.Logic.Question>();
                     foreach(SurveyToGo.Builder.Scores.ScorePartQuestionItem item in this.lstIems.Items)
@@ -67,7 +67,7 @@ namespace SurveyToGo.Builder
             get
             {
                 Logic.Score[] retVal = null;
-                if (ePartType == SurveyToGo.Logic.eScorePartType.SCORE)
+                if (ePartType == SurveyToGo.Logic.eScorePartType.Score)
                 {
                     List<SurveyToGo.Logic.Score> scoresList = new List<SurveyToGo.Logic.Score>();
                     foreach (SurveyToGo.Builder.Scores.ScorePartScoreItem item in this.lstIems.Items)
@@ -95,10 +95,10 @@ namespace SurveyToGo.Builder
 
             switch (this.ePartType)
             {
-                case Logic.eScorePartType.SCORE:
+                case Logic.eScorePartType.Score:
                     LoadScores();
                     break;
-                case Logic.eScorePartType.QUESTION:
+                case Logic.eScorePartType.Question:
                     LoadQuestion();
                     break;
             }

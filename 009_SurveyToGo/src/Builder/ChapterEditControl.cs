@@ -933,7 +933,7 @@ namespace SurveyToGo.Builder
             0,
             0,
             0});
-            this.numQPanel.InputType = SurveyToGo.ControlLib.eSPNumEditType.SignedInteger;
+            this.numQPanel.InputType = SurveyToGo.ControlLib.eSPNumEditType.Integer;
             this.numQPanel.Location = new System.Drawing.Point(237, 246);
             this.numQPanel.Max = new decimal(new int[] {
             -1,
@@ -1962,7 +1962,7 @@ namespace SurveyToGo.Builder
             this.comboIrrelevantText.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.comboIrrelevantText.AutoComplete = true;
-            this.comboIrrelevantText.CacheType = SurveyToGo.RegistryServices.eCacheType.IrrelevantCodingLabel;
+            this.comboIrrelevantText.CacheType = SurveyToGo.RegistryServices.eCacheType.ectTypedAnswers;
             this.comboIrrelevantText.LimitToList = false;
             this.comboIrrelevantText.Location = new System.Drawing.Point(114, 0);
             this.comboIrrelevantText.MaxCacheSize = 100;
@@ -1977,7 +1977,7 @@ namespace SurveyToGo.Builder
             this.comboBoxNewAnswer.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.comboBoxNewAnswer.AutoComplete = true;
-            this.comboBoxNewAnswer.CacheType = SurveyToGo.RegistryServices.eCacheType.CodingTextAnswer;
+            this.comboBoxNewAnswer.CacheType = SurveyToGo.RegistryServices.eCacheType.ectTypedAnswers;
             this.comboBoxNewAnswer.LimitToList = false;
             this.comboBoxNewAnswer.Location = new System.Drawing.Point(0, 0);
             this.comboBoxNewAnswer.MaxCacheSize = 100;
@@ -1992,7 +1992,7 @@ namespace SurveyToGo.Builder
             this.comboBoxNewTopic.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.comboBoxNewTopic.AutoComplete = true;
-            this.comboBoxNewTopic.CacheType = SurveyToGo.RegistryServices.eCacheType.CodingTextAnswer;
+            this.comboBoxNewTopic.CacheType = SurveyToGo.RegistryServices.eCacheType.ectTypedAnswers;
             this.comboBoxNewTopic.LimitToList = false;
             this.comboBoxNewTopic.Location = new System.Drawing.Point(8, 16);
             this.comboBoxNewTopic.MaxCacheSize = 100;
@@ -2165,18 +2165,18 @@ namespace SurveyToGo.Builder
         /// </summary>
         private void SetIterationType()
         {
-            eChapterIterationType iterType = eChapterIterationType.NoIterations;
+            eChapterIterationType iterType = eChapterIterationType.None;
             if (rdoNoIterations.Checked)
             {
-                iterType = eChapterIterationType.NoIterations;
+                iterType = eChapterIterationType.None;
             }
             else if (rdoIterateMax.Checked)
             {
-                iterType = eChapterIterationType.EnumeratedCount;
+                iterType = eChapterIterationType.MaxIterations;
             }
             else if (rdoIterateScale.Checked)
             {
-                iterType = eChapterIterationType.ScaleCoding;
+                iterType = eChapterIterationType.Scale;
             }
             mChapter.IterationType = iterType;
 
@@ -2321,17 +2321,17 @@ namespace SurveyToGo.Builder
             {
                 // Exactly one of the count box and the scale combo is enabled, according to the
                 // iteration type.
-                case eChapterIterationType.NoIterations:
+                case eChapterIterationType.None:
                     nudIterateMax.Enabled = false;
                     cmbIterateScale.Enabled = false;
                     rdoNoIterations.Checked = true;
                     break;
-                case eChapterIterationType.EnumeratedCount:
+                case eChapterIterationType.MaxIterations:
                     nudIterateMax.Enabled = true;
                     cmbIterateScale.Enabled = false;
                     rdoIterateMax.Checked = true;
                     break;
-                case eChapterIterationType.ScaleCoding:
+                case eChapterIterationType.Scale:
                     nudIterateMax.Enabled = false;
                     cmbIterateScale.Enabled = true;
                     rdoIterateScale.Checked = true;

@@ -181,10 +181,10 @@ namespace SurveyToGo.Builder
 					case eClientTypes.Web:
 						tabControl1.SelectedTab = tabPageWeb;
 						break;
-					case eClientTypes.CE:
+					case eClientTypes.SmartPhone:
 						tabControl1.SelectedTab = tabPageMobile;
 						break;
-					case eClientTypes.Palm:
+					case eClientTypes.PDA:
 						tabControl1.SelectedTab = tabPagePDA;
 						break;
 					case eClientTypes.PC:
@@ -310,13 +310,13 @@ namespace SurveyToGo.Builder
             // enabled while chkNoRestart is unchecked.
             txtMaxRestart.Enabled = chkNoRestart.Checked;
             txtMinQuotaCheck.Enabled = chkQuotaMustFill.Enabled = chkUseQuotas.Checked;            
-            WebInstanceProp.CustomButton btn = mPropsWeb.Props.GetBtn(eCustomButton.next);
+            WebInstanceProp.CustomButton btn = mPropsWeb.Props.GetBtn(eCustomButton.Next);
             this.cbeNextButton.SetCustomButton(btn);
 
-            btn = mPropsWeb.Props.GetBtn(eCustomButton.finish);
+            btn = mPropsWeb.Props.GetBtn(eCustomButton.Done);
             cbeFinishButton.SetCustomButton(btn);
 
-            btn = mPropsWeb.Props.GetBtn(eCustomButton.prev);
+            btn = mPropsWeb.Props.GetBtn(eCustomButton.Back);
             cbePrevButton.SetCustomButton(btn);
                         
 			InitTabBrand();
@@ -1787,12 +1787,12 @@ namespace SurveyToGo.Builder
             string kFullFilter = this.mPropsWeb.Props.FilterPage.StartsWith("http://") ? string.Empty : this.mPropsWeb.Props.FullUrl;
             string kFullCancel = this.mPropsWeb.Props.CancelPage.StartsWith("http://") ? string.Empty : this.mPropsWeb.Props.FullUrl;
 
-            kFinish = this.mPropsWeb.Props.GetPage(eExtraPages.Finish, mIsHebrew);
-            kError = this.mPropsWeb.Props.GetPage(eExtraPages.Error, mIsHebrew);
-            kAlready = this.mPropsWeb.Props.GetPage(eExtraPages.AlreadyConducted, mIsHebrew);
-            kNonActive = this.mPropsWeb.Props.GetPage(eExtraPages.NonActive, mIsHebrew);
-            kFilter = this.mPropsWeb.Props.GetPage(eExtraPages.Filter, mIsHebrew);
-            kCancel = this.mPropsWeb.Props.GetPage(eExtraPages.Cancel, mIsHebrew);
+            kFinish = this.mPropsWeb.Props.GetPage(eExtraPages.GenericFinishPage, mIsHebrew);
+            kError = this.mPropsWeb.Props.GetPage(eExtraPages.GenericErrorPage, mIsHebrew);
+            kAlready = this.mPropsWeb.Props.GetPage(eExtraPages.GenericAlreadyConductedPage, mIsHebrew);
+            kNonActive = this.mPropsWeb.Props.GetPage(eExtraPages.GenericNonActivePage, mIsHebrew);
+            kFilter = this.mPropsWeb.Props.GetPage(eExtraPages.GenericFilterPage, mIsHebrew);
+            kCancel = this.mPropsWeb.Props.GetPage(eExtraPages.GenericCancelPage, mIsHebrew);
 
             PreviewWebClient dlg = new PreviewWebClient(mSurveyName,
                                                         mEngine.Instance.InstanceName,
@@ -1912,13 +1912,13 @@ namespace SurveyToGo.Builder
                 // The brand saved is whatever the tree currently has selected, including -1.
                 mPropsWeb.Props.BrandID = mTreeViewBrands.BrandID;
 
-                WebInstanceProp.CustomButton btn = mPropsWeb.Props.GetBtn(eCustomButton.next, true);
+                WebInstanceProp.CustomButton btn = mPropsWeb.Props.GetBtn(eCustomButton.Next, true);
                 this.cbeNextButton.GetCustomButton(btn);
 
-                btn = mPropsWeb.Props.GetBtn(eCustomButton.finish, true);
+                btn = mPropsWeb.Props.GetBtn(eCustomButton.Done, true);
                 this.cbeFinishButton.GetCustomButton(btn);
 
-                btn = mPropsWeb.Props.GetBtn(eCustomButton.prev, true);
+                btn = mPropsWeb.Props.GetBtn(eCustomButton.Back, true);
                 this.cbePrevButton.GetCustomButton(btn);
 
 
@@ -2204,27 +2204,27 @@ namespace SurveyToGo.Builder
 			{
                 if (this.textBoxFinishPage.Text == string.Empty)
                 {
-                    this.textBoxFinishPage.Text = WebInstanceProp.GetDefPage(eExtraPages.Finish);
+                    this.textBoxFinishPage.Text = WebInstanceProp.GetDefPage(eExtraPages.GenericFinishPage);
                 }
                 if (this.textBoxErrorPage.Text == string.Empty)
                 {
-                    this.textBoxErrorPage.Text = WebInstanceProp.GetDefPage(eExtraPages.Error);
+                    this.textBoxErrorPage.Text = WebInstanceProp.GetDefPage(eExtraPages.GenericErrorPage);
                 }
                 if (this.textBoxAlreadyConductedPage.Text == string.Empty)
                 {
-                    this.textBoxAlreadyConductedPage.Text = WebInstanceProp.GetDefPage(eExtraPages.AlreadyConducted);
+                    this.textBoxAlreadyConductedPage.Text = WebInstanceProp.GetDefPage(eExtraPages.GenericAlreadyConductedPage);
                 }
                 if (this.textBoxNonActive.Text == string.Empty)
                 {
-                    this.textBoxNonActive.Text = WebInstanceProp.GetDefPage(eExtraPages.NonActive);
+                    this.textBoxNonActive.Text = WebInstanceProp.GetDefPage(eExtraPages.GenericNonActivePage);
                 }
                 if (this.textBoxCancelPage.Text == string.Empty)
                 {
-                    this.textBoxCancelPage.Text = WebInstanceProp.GetDefPage(eExtraPages.Cancel);
+                    this.textBoxCancelPage.Text = WebInstanceProp.GetDefPage(eExtraPages.GenericCancelPage);
                 }
                 if (this.textBoxFilterPage.Text == string.Empty)
                 {
-                    this.textBoxFilterPage.Text = WebInstanceProp.GetDefPage(eExtraPages.Filter);
+                    this.textBoxFilterPage.Text = WebInstanceProp.GetDefPage(eExtraPages.GenericFilterPage);
                 }
 			}
 		}
@@ -2275,7 +2275,7 @@ namespace SurveyToGo.Builder
         {
             // The edited HTML goes straight into mPropsWeb.Props when the editor returns OK,
             // without waiting for this dialog's OK.
-            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.Finish, mPropsWeb.Props.FinishHtmlText);
+            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.GenericFinishPage, mPropsWeb.Props.FinishHtmlText);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -2315,7 +2315,7 @@ namespace SurveyToGo.Builder
 
         private void btnCancelHtmlEdit_Click(object sender, EventArgs e)
         {
-            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.Cancel, mPropsWeb.Props.CancelHtmlText);
+            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.GenericCancelPage, mPropsWeb.Props.CancelHtmlText);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -2325,7 +2325,7 @@ namespace SurveyToGo.Builder
 
         private void btnFilerHtmlEdit_Click(object sender, EventArgs e)
         {
-            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.Filter, mPropsWeb.Props.FilterHtmlText);
+            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.GenericFilterPage, mPropsWeb.Props.FilterHtmlText);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -2335,7 +2335,7 @@ namespace SurveyToGo.Builder
 
         private void btnNonActiveHtmlEdit_Click(object sender, EventArgs e)
         {
-            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.NonActive, mPropsWeb.Props.NonActiveHtmlText);
+            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.GenericNonActivePage, mPropsWeb.Props.NonActiveHtmlText);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -2345,7 +2345,7 @@ namespace SurveyToGo.Builder
 
         private void btnErrorHtmlEdit_Click(object sender, EventArgs e)
         {
-            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.Error, mPropsWeb.Props.ErrorHtmlText);
+            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.GenericErrorPage, mPropsWeb.Props.ErrorHtmlText);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -2356,7 +2356,7 @@ namespace SurveyToGo.Builder
 
         private void btnAlreadyHtmlEdit_Click(object sender, EventArgs e)
         {
-            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.AlreadyConducted, mPropsWeb.Props.AlreadyConductedHtmlText);
+            ExtraPagesHtmlEditor dlg = new ExtraPagesHtmlEditor(eExtraPages.GenericAlreadyConductedPage, mPropsWeb.Props.AlreadyConductedHtmlText);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {

@@ -6,8 +6,8 @@ using SurveyToGo.SurveyProperties;
 namespace SurveyToGo.Builder
 {
 	/// <summary>
-	/// One open survey in the main window: the survey tree (TreeViewSurvey) on the left and the
-	/// survey's properties on the right.
+	/// One open survey in the main window: the survey tree (TreeViewSurvey) on the left and, on the
+	/// right, the selected chapter's editor (ChapterEditControl) or else the survey's properties.
 	/// </summary>
 	public class MainFormControl : UserControl
 	{
@@ -16,6 +16,7 @@ namespace SurveyToGo.Builder
 		private SplitContainer splitMain;
 		private SurveyPropertiesControl mSurveyProps;
 		private TreeViewSurvey mTreeViewSurvey;
+		private ChapterEditControl mChapterEdit;
 
 		public MainFormControl(IDesignerContainer inContainer, SurveyEngine inSurveyEngine)
 		{
@@ -32,8 +33,8 @@ namespace SurveyToGo.Builder
 			splitMain.Panel1.Controls.Add(mTreeViewSurvey);
 			mTreeViewSurvey.Init(mSurveyEngine);
 			mTreeViewSurvey.Rebuild(true);
-			mTreeViewSurvey.AfterSelect += new TreeViewEventHandler(mTreeViewSurvey_AfterSelect);
-			ShowPCProps();
+			mSurveyEngine.SelectedItemChanged += new EventHandler(mSurveyEngine_SelectedItemChanged);
+			ShowSelectedItem();
 		}
 
 		public SurveyEngine SurveyEngine
@@ -46,9 +47,47 @@ namespace SurveyToGo.Builder
 			get { return mTreeViewSurvey; }
 		}
 
-		private void mTreeViewSurvey_AfterSelect(object sender, TreeViewEventArgs e)
+		private void mSurveyEngine_SelectedItemChanged(object sender, EventArgs e)
 		{
-			ShowPCProps();
+			ShowSelectedItem();
+		}
+
+		/// <summary>
+		/// A selected chapter shows its editor; anything else shows the survey's properties.
+		/// </summary>
+		private void ShowSelectedItem()
+		{
+			if (mSurveyEngine.SelectedItemType == eSelectedItemType.Chapter)
+			{
+				ShowChapterEdit();
+			}
+			else
+			{
+				ShowPCProps();
+			}
+		}
+
+		public ChapterEditControl ChapterEditControl
+		{
+			get { return mChapterEdit; }
+		}
+
+		/// <summary>
+		/// Shows the editor of the selected chapter. Once made, the editor follows the engine's
+		/// selection itself.
+		/// </summary>
+		public void ShowChapterEdit()
+		{
+			if (null == mChapterEdit)
+			{
+				mChapterEdit = new ChapterEditControl();
+				mChapterEdit.Dock = DockStyle.Fill;
+				mChapterEdit.Init(mSurveyEngine);
+				mChapterEdit.SetEditorControl();
+				mChapterEdit.Chapter = mSurveyEngine.CurrChapter;
+			}
+			splitMain.Panel2.Controls.Clear();
+			splitMain.Panel2.Controls.Add(mChapterEdit);
 		}
 
 		/// <summary>

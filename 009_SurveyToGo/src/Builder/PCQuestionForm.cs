@@ -35,7 +35,7 @@ namespace SurveyToGo.Builder
             InitializeComponent();
             // The navigator is added in code at y = 350, the container's minimum height. It is
             // anchored to the bottom and stretches with the width.
-            navigator = new ControlLib.Pocket.NavigatorControl(SurveyToGo.ControlLib.Pocket.NavigatorControl.eNavigatorRenderStyle.eNRS_BackAndNext);
+            navigator = new ControlLib.Pocket.NavigatorControl(SurveyToGo.ControlLib.Pocket.NavigatorControl.eNavigatorRenderStyle.PC);
             navigator.Location = new System.Drawing.Point(2, 350);
             navigator.Width = this.ClientSize.Width - 2;
             navigator.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
@@ -162,13 +162,13 @@ namespace SurveyToGo.Builder
                     ClearPanel();
                     switch (LogicQuestion.QuestionType)
                     {
-                        case Logic.eQuestionType.American:
+                        case Logic.eQuestionType.eqtAmerican:
                             mQuestion = new QuestionAmerican(LogicQuestion);
                             break;
-                        case Logic.eQuestionType.FreeText:
+                        case Logic.eQuestionType.eqtFreeText:
                             mQuestion = new QuestionFreeText(LogicQuestion);
                             break;
-                        case Logic.eQuestionType.Numeric:
+                        case Logic.eQuestionType.eqtNumeric:
                             if (LogicQuestion.ShowNumericPanel)
                             {
                                 mQuestion = new QuestionNumeric(LogicQuestion);
@@ -178,44 +178,43 @@ namespace SurveyToGo.Builder
                                 mQuestion = new QuestionNumericNoPanel(LogicQuestion);
                             }
                             break;
-                        case Logic.eQuestionType.YesNo:
+                        case Logic.eQuestionType.eqtYesNo:
                             mQuestion = new QuestionYesNo(LogicQuestion);
                             break;
-                        case Logic.eQuestionType.MSelect:
+                        case Logic.eQuestionType.eqtMultiSelect:
                             mQuestion = new QuestionMSelect(LogicQuestion);
                             break;
-                        case Logic.eQuestionType.Scale:
+                        case Logic.eQuestionType.eqtScale:
                             mQuestion = new QuestionScale(LogicQuestion);
                            break;
-                        case Logic.eQuestionType.Rating:
+                        case Logic.eQuestionType.eqtRating:
                             mQuestion = new QuestionRating(LogicQuestion);
                            break;
-                        case Logic.eQuestionType.Matrix:
+                        case Logic.eQuestionType.eqtMatrix:
                             mQuestion = new QuestionMatrix(LogicQuestion);
                            break;
-                        case Logic.eQuestionType.Multipicklist:
+                        case Logic.eQuestionType.eqtMultiTopics:
                             mQuestion = new QuestionMultiTopcis(LogicQuestion);
                            break;
-                        case Logic.eQuestionType.Label:
-                        case Logic.eQuestionType.Instruction:
+                        case Logic.eQuestionType.eqtNoQuestion:
                             mQuestion = new QuestionNoQuestion(LogicQuestion);
                            break;
-                       case Logic.eQuestionType.DateTime:
+                       case Logic.eQuestionType.eqtDateTime:
                             mQuestion = new QuestionDateTime(LogicQuestion);
                             break;
-                       case Logic.eQuestionType.Counters:
+                       case Logic.eQuestionType.eqtCounters:
                             mQuestion = new QuestionCounters(LogicQuestion);
                             break;
-                       case Logic.eQuestionType.Stopper:
+                       case Logic.eQuestionType.eqtStopper:
                             mQuestion = new QuestionStopper(LogicQuestion);
                             break;
-                        case Logic.eQuestionType.MultiText:
+                        case Logic.eQuestionType.eqtMultiText:
                             mQuestion = new QuestionMultiText(LogicQuestion);
                             break;
-                        case Logic.eQuestionType.MultiNumeric:
+                        case Logic.eQuestionType.eqtMultiNumeric:
                             mQuestion = new QuestionMultiNumeric(LogicQuestion);
                             break;
-                        case Logic.eQuestionType.Multimedia:
+                        case Logic.eQuestionType.eqtMultimedia:
                             mQuestion = new QuestionMultimedia(LogicQuestion);
                             break;
 
@@ -466,14 +465,14 @@ namespace SurveyToGo.Builder
                 {
                     switch (mSurveyEngine.SelectedItemType)
                     {
-                        case eSelectedItemType.eSIT_None:
+                        case eSelectedItemType.None:
                             this.Visible = false;
                             break;
-                        case eSelectedItemType.eSIT_Chapter:
+                        case eSelectedItemType.Chapter:
                             UpdateChapter(mSurveyEngine.CurrChapter);
                             this.Visible = true;
                             break;
-                        case eSelectedItemType.eSIT_Question:
+                        case eSelectedItemType.Question:
                             RenderQuestion(mSurveyEngine.CurrQuestion);
                             // Keeps the navigator on the selected question, converting the 0-based
                             // engine index to the navigator's 1-based index.

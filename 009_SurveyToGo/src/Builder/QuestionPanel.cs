@@ -28,12 +28,12 @@ namespace SurveyToGo.Builder
         private System.Windows.Forms.Label lblError;
         private System.Windows.Forms.Label lblInstruction ;
         private System.Windows.Forms.RichTextBox lblRTF;
-        private System.Windows.Forms.Panel panelQuestionSpec;
+        private SurveyToGo.ControlLib.Pocket.MyScrollablePanel panelQuestionSpec;
         private System.Windows.Forms.Label navBarPlaceHolder;
         private System.Windows.Forms.CheckBox checkNoAnswer;
-        private System.Windows.Forms.CheckBox checkEndOfList;
+        private SurveyToGo.ControlLib.Pocket.WrappingCheckBox checkEndOfList;
         private System.Windows.Forms.Panel panelMain;
-        private System.Windows.Forms.Panel panelQuesText;
+        private SurveyToGo.ControlLib.Pocket.MyScrollablePanel panelQuesText;
         private System.ComponentModel.Container components = null;
 
         protected bool mIsActive = true;
@@ -64,7 +64,7 @@ namespace SurveyToGo.Builder
             lblError.UseMnemonic = false;
             lblInstruction.UseMnemonic = false;
 
-            navigator = new SurveyToGo.ControlLib.Pocket.NavigatorControl(SurveyToGo.ControlLib.Pocket.NavigatorControl.eNavigatorRenderStyle.Normal);
+            navigator = new SurveyToGo.ControlLib.Pocket.NavigatorControl(SurveyToGo.ControlLib.Pocket.NavigatorControl.eNavigatorRenderStyle.PPC);
             // The navigator is placed at y=240, below panelMain, in the area of the hidden
             // placeholder label.
             navigator.Bounds = new Rectangle(5,240,this.Width - 10,20);
@@ -155,12 +155,12 @@ namespace SurveyToGo.Builder
         {
             this.navBarPlaceHolder = new System.Windows.Forms.Label();
             this.panelMain = new System.Windows.Forms.Panel();
-            this.panelQuestionSpec = new System.Windows.Forms.Panel();
+            this.panelQuestionSpec = new SurveyToGo.ControlLib.Pocket.MyScrollablePanel();
             this.lblError = new System.Windows.Forms.Label();
             this.lblInstruction = new System.Windows.Forms.Label();
             this.checkNoAnswer = new System.Windows.Forms.CheckBox();
-            this.checkEndOfList = new System.Windows.Forms.CheckBox();
-            this.panelQuesText = new System.Windows.Forms.Panel();
+            this.checkEndOfList = new SurveyToGo.ControlLib.Pocket.WrappingCheckBox();
+            this.panelQuesText = new SurveyToGo.ControlLib.Pocket.MyScrollablePanel();
             this.lblQText = new System.Windows.Forms.Label();
             this.lblRTF = new System.Windows.Forms.RichTextBox();
             this.panelMain.SuspendLayout();
@@ -411,13 +411,13 @@ namespace SurveyToGo.Builder
 
                     switch (lClonedQuest.QuestionType)
                     {
-                        case eQuestionType.American:
+                        case eQuestionType.eqtAmerican:
                             mQuestion = new SurveyToGo.QuestionsGUI.QuestionAmerican(lClonedQuest);
                             break;
-                        case eQuestionType.FreeText:
+                        case eQuestionType.eqtFreeText:
                             mQuestion = new QuestionFreeText(lClonedQuest);
                             break;
-                        case eQuestionType.Numeric:
+                        case eQuestionType.eqtNumeric:
                             if (lClonedQuest.ShowNumericPanel)
                             {
                                 mQuestion = new SurveyToGo.QuestionsGUI.QuestionNumeric(lClonedQuest);
@@ -427,44 +427,43 @@ namespace SurveyToGo.Builder
                                 mQuestion = new SurveyToGo.QuestionsGUI.QuestionNumericNoPanel(lClonedQuest);
                             }
                             break;
-                        case eQuestionType.YesNo:
+                        case eQuestionType.eqtYesNo:
                             mQuestion = new SurveyToGo.QuestionsGUI.QuestionYesNo(lClonedQuest);
                             break;
-                        case eQuestionType.MSelect:
+                        case eQuestionType.eqtMultiSelect:
                             mQuestion = new SurveyToGo.QuestionsGUI.QuestionMSelect(lClonedQuest);
                             break;
-                        case eQuestionType.Scale:
+                        case eQuestionType.eqtScale:
                             mQuestion = new QuestionScale(lClonedQuest);
                             break;
-                        case eQuestionType.Rating:
+                        case eQuestionType.eqtRating:
                             mQuestion = new QuestionRating(lClonedQuest);
                             break;
-                        case eQuestionType.Matrix:
+                        case eQuestionType.eqtMatrix:
                             mQuestion = new QuestionMatrix(lClonedQuest);
                             break;
-                        case eQuestionType.MultiTopics:
+                        case eQuestionType.eqtMultiTopics:
                             mQuestion = new QuestionMultiTopcis(lClonedQuest);
                             break;
-                        case eQuestionType.QuestionInfo:
-                        case eQuestionType.MediaView:
+                        case eQuestionType.eqtNoQuestion:
                             mQuestion = new QuestionNoQuestion(lClonedQuest);
                             break;
-                        case eQuestionType.DateTime:
+                        case eQuestionType.eqtDateTime:
                             mQuestion = new QuestionDateTime(lClonedQuest);
                             break;
-                        case eQuestionType.Counters:
+                        case eQuestionType.eqtCounters:
                             mQuestion = new QuestionCounters(lClonedQuest);
                             break;
-                        case eQuestionType.Stopper:
+                        case eQuestionType.eqtStopper:
                             mQuestion = new QuestionStopper(lClonedQuest);
                             break;
-                        case eQuestionType.MultiText:
+                        case eQuestionType.eqtMultiText:
                             mQuestion = new QuestionMultiText(lClonedQuest);
                             break;
-                        case eQuestionType.MultiNumeric:
+                        case eQuestionType.eqtMultiNumeric:
                             mQuestion = new QuestionMultiNumeric(lClonedQuest);
                             break;
-                        case eQuestionType.Multimedia:
+                        case eQuestionType.eqtMultimedia:
                             mQuestion = new QuestionMultimedia(lClonedQuest);
                             break;
                         // A question type with no preview control falls back to the done screen
@@ -475,7 +474,7 @@ namespace SurveyToGo.Builder
                     }
                     // Attach hands the shared labels, panels and check boxes to the new question,
                     // which fills and lays them out in DoRelayout.
-                    mQuestion.Attach(lblRTF, lblQText, lblError, lblInstruction, panelQuestionSpec, panelQuesText, checkNoAnswer, this, checkEndOfList);
+                    mQuestion.Attach(lblRTF, lblQText, lblError, lblInstruction, panelQuestionSpec, panelQuesText, checkNoAnswer, this, null, checkEndOfList);
                     // The navigator follows the question's text direction.
                     navigator.RightAligned = mQuestion.RTL;
                     mQuestion.DoRelayout(null);
@@ -659,7 +658,7 @@ namespace SurveyToGo.Builder
                 {
                     switch (mSurveyEngine.SelectedItemType)
                     {
-                        case eSelectedItemType.NotSelected:
+                        case eSelectedItemType.None:
                             this.Visible = false;
                             break;
                         case eSelectedItemType.Chapter:

@@ -186,23 +186,23 @@ namespace SurveyToGo.Builder
 		public eSurveyMode GetSurveyMode()
 		{
 			// With no button checked this reports draft.
-			eSurveyMode returnSurveyMode = eSurveyMode.mDraft;
+			eSurveyMode returnSurveyMode = eSurveyMode.Draft;
 
 			if(rbDraft.Checked)
 			{
-				returnSurveyMode = eSurveyMode.mDraft;
+				returnSurveyMode = eSurveyMode.Draft;
 			}
 			else if(rbProduction.Checked)
 			{
-				returnSurveyMode = eSurveyMode.mProduction;
+				returnSurveyMode = eSurveyMode.Production;
 			}
 			else if(rbTest.Checked)
 			{
-				returnSurveyMode = eSurveyMode.mTest;
+				returnSurveyMode = eSurveyMode.Test;
 			}
 			else if(rbClosed.Checked)
 			{
-				returnSurveyMode = eSurveyMode.mClosed;
+				returnSurveyMode = eSurveyMode.Closed;
 			}
 
 			return returnSurveyMode;
@@ -222,22 +222,22 @@ namespace SurveyToGo.Builder
 
 			switch(inSurveyMode)
 			{
-				case eSurveyMode.mDraft :
+				case eSurveyMode.Draft :
 				{
 					rbDraft.Checked = true;
 					break;
 				}
-				case eSurveyMode.mTest :
+				case eSurveyMode.Test :
 				{
 					rbTest.Checked = true;
 					break;
 				}
-				case eSurveyMode.mProduction :
+				case eSurveyMode.Production :
 				{
 					rbProduction.Checked = true;
 					break;
 				}
-				case eSurveyMode.mClosed :
+				case eSurveyMode.Closed :
 				{
 					rbClosed.Checked = true;
 					break;
@@ -588,7 +588,7 @@ namespace SurveyToGo.Builder
             // pictBoxSurveySealed
             // 
             this.pictBoxSurveySealed.BackColor = System.Drawing.Color.Transparent;
-            this.pictBoxSurveySealed.Image = global::STGBuilderResource.pda_blue_32x321;
+            this.pictBoxSurveySealed.Image = global::SurveyToGo.Builder.STGBuilderResource.pda_blue_32x321;
             this.pictBoxSurveySealed.Location = new System.Drawing.Point(1, 4);
             this.pictBoxSurveySealed.Name = "pictBoxSurveySealed";
             this.pictBoxSurveySealed.Size = new System.Drawing.Size(32, 32);
@@ -822,22 +822,22 @@ namespace SurveyToGo.Builder
 			int Left = Width - 76;
 
 			bool visible;
-			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.PC);
+			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.Web);
 			pictBoxWeb.Visible = visible;
 			pictBoxWeb.Left = Left;
 			Left += visible ? pictBoxWeb.Width + 4 : 0;
 
-			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.LAPTOP);
+			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.PC);
 			pictBoxPC.Visible = visible;
 			pictBoxPC.Left = Left;
 			Left += visible ? pictBoxPC.Width + 4 : 0;
 
-			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.TABLET);
+			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.PDA);
 			pictBoxPDA.Visible = visible;
 			pictBoxPDA.Left = Left;
 			Left += visible ? pictBoxPDA.Width + 4 : 0;
 
-			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.MOBILE);
+			visible = isActive && mSurveyEngine.InstanceStore.IsActiveOn(eClientTypes.SmartPhone);
 			pictBoxMobile.Visible = visible;
 			pictBoxMobile.Left = Left;
 		}
@@ -853,22 +853,22 @@ namespace SurveyToGo.Builder
 			rbClosed.Checked = false;
 			switch(inSurveyMode)
 			{
-				case eSurveyMode.mClosed :
+				case eSurveyMode.Closed :
 				{
 					rbClosed.Checked = true;
 					break;
 				}
-				case eSurveyMode.mDraft :
+				case eSurveyMode.Draft :
 				{
 					rbDraft.Checked = true;
 					break;
 				}
-				case eSurveyMode.mProduction :
+				case eSurveyMode.Production :
 				{
 					rbProduction.Checked = true;
 					break;
 				}
-				case eSurveyMode.mTest :
+				case eSurveyMode.Test :
 				{
 					rbTest.Checked = true;
 					break;
@@ -883,22 +883,22 @@ namespace SurveyToGo.Builder
 
 			switch(GetSurveyMode())
 			{
-				case eSurveyMode.mDraft :
+				case eSurveyMode.Draft :
 				{
 					message = kMoveToDraft;
 					break;
 				}
-				case eSurveyMode.mProduction :
+				case eSurveyMode.Production :
 				{
 					message = kMoveToProduction;
 					break;
 				}
-				case eSurveyMode.mTest :
+				case eSurveyMode.Test :
 				{
 					message = kMoveToTest;
 					break;
 				}
-				case eSurveyMode.mClosed :
+				case eSurveyMode.Closed :
 				{
 					message = kMoveToClosed;
 					break;

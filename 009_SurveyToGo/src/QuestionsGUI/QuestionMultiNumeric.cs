@@ -151,8 +151,8 @@ namespace SurveyToGo.QuestionsGUI
 						loNumEdit.Bounds = new Rectangle(5, 2, 100, 16);
 						loNumEdit.InputType = 
 							mLogicQuestion.mAllowFloat ?						
-							  eSPNumEditType.eFloat :
-							  eSPNumEditType.eNumeric;
+							  eSPNumEditType.Decimal :
+							  eSPNumEditType.Integer;
 												
 						loNumEdit.TextChanged += new EventHandler(answerChanged);
 						loNumEdit.GotFocus += new EventHandler(mNumBox_GotFocus);
@@ -315,8 +315,8 @@ namespace SurveyToGo.QuestionsGUI
 					mNumBoxes[i].Max = Maximum;
 					mNumBoxes[i].InputType = 
 						mLogicQuestion.mAllowFloat ? 
-						eSPNumEditType.eFloat :
-						eSPNumEditType.eNumeric;
+						eSPNumEditType.Decimal :
+						eSPNumEditType.Integer;
 
 				}
 			}

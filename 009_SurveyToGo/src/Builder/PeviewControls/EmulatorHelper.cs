@@ -110,7 +110,7 @@ namespace SurveyToGo.Builder.PeviewControls
 		public static DataSet GetPCProps(decimal inInstanceId)
 		{
 			DataSet oSurveyProps = null;
-			DataSet pcProps = WebServices.DBMain.Service.GetInstanceAndClientProps(inInstanceId, WebServices.Services.DBMain.eClientTypes.pc, false);
+			DataSet pcProps = WebServices.DBMain.Service.GetInstanceAndClientProps(inInstanceId, WebServices.Services.DBMain.eClientTypes.PC, false);
 			if (pcProps != null)
 			{
 				oSurveyProps = pcProps;

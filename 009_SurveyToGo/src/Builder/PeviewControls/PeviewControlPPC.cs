@@ -6,7 +6,6 @@ using System.Drawing;
 using SurveyToGo.SurveyModel;
 using SurveyToGo.SurveyProperties;
 using SurveyToGo.ControlLib.Pocket;
-using SurveyToGo.Builder.Panels;
 
 
 
@@ -142,8 +141,8 @@ namespace SurveyToGo.Builder.PeviewControls
             this.panelInsidePreview = new System.Windows.Forms.Panel();
             this.pictPowerOver = new System.Windows.Forms.PictureBox();
             this.labelCancel = new System.Windows.Forms.Label();
-            this.mSurveySummaryControl = new SurveyToGo.Builder.Panels.SurveySummaryPanel();
-            this.mQuestionControl = new SurveyToGo.Builder.Panels.QuestionPanel();
+            this.mSurveySummaryControl = new SurveyToGo.Builder.SurveySummaryPanel();
+            this.mQuestionControl = new SurveyToGo.Builder.QuestionPanel();
             this.pictPowerOn = new System.Windows.Forms.PictureBox();
             this.pictPowerOff = new System.Windows.Forms.PictureBox();
             this.panelDisabled = new System.Windows.Forms.Panel();
@@ -346,7 +345,7 @@ namespace SurveyToGo.Builder.PeviewControls
         {
             // Cancel is shown only while a question, not the survey summary, is selected, and it
             // returns to the summary.
-            labelCancel.Visible = (mSurveyEngine.SelectedItemType != eSelectedItemType.SurveySummary);
+            labelCancel.Visible = (mSurveyEngine.SelectedItemType != eSelectedItemType.Survey);
         }
 
         private void btnPower_Click(object sender, EventArgs e)

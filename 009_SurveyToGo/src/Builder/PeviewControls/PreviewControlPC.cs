@@ -73,10 +73,10 @@ namespace SurveyToGo.Builder.PeviewControls
         internal void Init(SurveyEngine inSurveyEngine, MainFormControl inMainFormControl)
         {
             // The preview always opens with medium fonts whatever size was set before.
-            PCTopicFonts.SetFontSize(eFontSize.Medium);
-            PCAnswerFonts.SetFontSize(eFontSize.Medium);
-            PCQuestionFonts.SetFontSize(eFontSize.Medium);
-            PCGeneralFonts.SetFontSize(eFontSize.Medium);
+            PCTopicFonts.SetFontSize(eFontSize.normal);
+            PCAnswerFonts.SetFontSize(eFontSize.normal);
+            PCQuestionFonts.SetFontSize(eFontSize.normal);
+            PCGeneralFonts.SetFontSize(eFontSize.normal);
 
             mSurveyEngine = inSurveyEngine;
             mMainFormControl = inMainFormControl;
