@@ -423,7 +423,7 @@ namespace CommonControls.Operations
 						dst.Columns[i].ColumnName = hi.codeName;
 						if (hi.isTag) 
 						{
-							if(mStoreType == eStoreType.Organizations && hi.type.Value != (FieldType.eFieldType)FieldType.Number) 
+							if(mStoreType == eStoreType.Locations && hi.type.Value != (FieldType.eFieldType)FieldType.Number) 
 							{
 								throw new Exception("You can only use a number as a user tag");
 							}

@@ -29,7 +29,7 @@ namespace EVVAVEL.OperatorConsole
         {
             this.Text = mLocProps.PropName;
             this.SubItems.Add(mLocProps.CodeName);
-            this.SubItems.Add(FieldType.GetText(mLocProps.PropType));
+            this.SubItems.Add(FieldType.GetText((FieldType.eFieldType)mLocProps.PropType));
             this.SubItems.Add(mLocProps.Active.ToString());
             this.SubItems.Add(mLocProps.KnownType.ToString());
         }

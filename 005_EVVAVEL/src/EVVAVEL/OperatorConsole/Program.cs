@@ -46,7 +46,7 @@ namespace EVVAVEL.OperatorConsole
 				return null;
 			}
 			StaticUtils.ALVATRA = inProvider;
-			StaticUtils.STGAPI = inProvider.STGAPI;
+			StaticUtils.STGAPI = (SurveyToGo.ClientAPI.APIProvider)inProvider.STGAPI;
 			return new OCMainForm(inProvider);
 		}
 	}

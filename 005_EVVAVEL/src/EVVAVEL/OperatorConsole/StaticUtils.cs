@@ -9,10 +9,10 @@ namespace EVVAVEL.OperatorConsole
 	/// </summary>
 	public static class StaticUtils
 	{
-		private static ISTGAPI sSTGAPI;
+		private static SurveyToGo.ClientAPI.APIProvider sSTGAPI;
 		private static ALVATRAProvider sALVATRA;
 
-		public static ISTGAPI STGAPI
+		public static SurveyToGo.ClientAPI.APIProvider STGAPI
 		{
 			get { return sSTGAPI; }
 			set { sSTGAPI = value; }

@@ -112,7 +112,7 @@ namespace EVVAVEL.OperatorConsole
                         if (mCount > kMaxReadAheadCache || lFilter == null)
                         {
                             //Xcreate a new filter
-                            lFilter = (IResultFilter)mSTGAPI.CreateFilter(eFilterType.SubjectFilter);
+                            lFilter = (IResultFilter)mSTGAPI.CreateFilter(eFilterType.eftResults);
                             //Add only the current result
                             lFilter.SubjectIDs = new int[] { inSubjectID };
                         }
@@ -205,7 +205,7 @@ namespace EVVAVEL.OperatorConsole
                     if (GetSurveyByID(inSurveyID, out lSurvey, out outErrors))
                     {
                         //Xcreate a new filter
-                        IResultFilter lFilter = (IResultFilter)mSTGAPI.CreateFilter(eFilterType.SubjectFilter);
+                        IResultFilter lFilter = (IResultFilter)mSTGAPI.CreateFilter(eFilterType.eftResults);
                         //Add only the current result
                         lFilter.SubjectIDs = new int[] { inSubjectID };
                         //Query
@@ -234,7 +234,7 @@ namespace EVVAVEL.OperatorConsole
         /// </summary>
         public eSTGAccessType GetSurveyAccess(ISurvey inSurvey)
         {
-            eSTGAccessType lRet = eSTGAccessType.NoAccess;
+            eSTGAccessType lRet = eSTGAccessType.NONE;
             try
             {
                 //Get Cached

@@ -54,6 +54,12 @@ namespace STG.CommonControls.UI
 			set { mHasDummy = value; }
 		}
 
+		/// <summary>The parent node in the console tree (tree nodes there are all SnappyNodes).</summary>
+		public new SnappyNode Parent
+		{
+			get { return base.Parent as SnappyNode; }
+		}
+
 		public SnappyTreeView SnappyTree
 		{
 			get { return TreeView as SnappyTreeView; }

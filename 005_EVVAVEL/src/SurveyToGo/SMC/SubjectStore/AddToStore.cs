@@ -63,7 +63,7 @@ namespace SurveyToGo.SMC.SubjectStore
             this.filePath1.FullFilePath = "";
             this.filePath1.InitialDirectory = "";
             this.filePath1.Location = new System.Drawing.Point(66, 12);
-            this.filePath1.Mode = SurveyToGo.ControlLib.FilePath.eMode.OpenFile;
+            this.filePath1.Mode = SurveyToGo.ControlLib.FilePath.eMode.Open;
             this.filePath1.Name = "filePath1";
             this.filePath1.Size = new System.Drawing.Size(319, 32);
             this.filePath1.TabIndex = 0;

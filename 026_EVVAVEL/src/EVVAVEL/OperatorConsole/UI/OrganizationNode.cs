@@ -186,7 +186,7 @@ namespace EVVAVEL.OperatorConsole.UI
 				} // else
 
 				// Guid.Empty asks for the feature without naming a project.
-				if (ALVATRAConn.GetEffectiveFeature(Guid.Empty, ALVATRA.eSOFeature.Accounting))
+				if (ALVATRAConn.GetEffectiveFeature(Guid.Empty, ALVATRA.eSOFeature.SurveyorPayments))
 				{
 					retNodesArray.Add(new PaymentMainNode());
 				}
@@ -215,7 +215,7 @@ namespace EVVAVEL.OperatorConsole.UI
 		{
 			get
 			{
-				return eSnappyShowMode.LeftRight;
+				return eSnappyShowMode.eList;
 			}
 		} // ShowMode
 
@@ -281,7 +281,7 @@ namespace EVVAVEL.OperatorConsole.UI
 		public override Hashtable GetVisibleVerbs()
 		{
 			// Computed once, it drives OrgTasks and both property editors.
-			bool	isInAny = StaticUtils.ALVATRA.IsEffectiveFeatureInAnyProject(ALVATRA.eSOFeature.OrgOps);
+			bool	isInAny = StaticUtils.ALVATRA.IsEffectiveFeatureInAnyProject(ALVATRA.eSOFeature.Tasks);
 			Hashtable	ht = new Hashtable();
 
 			ht.Add(eVerbs.CreateNewOrg, STGApiConn.LocalUser.IsSuperUser);
