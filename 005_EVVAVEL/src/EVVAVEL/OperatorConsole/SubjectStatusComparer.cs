@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Lorbenix.SurveyToGo.OSServicesTransformer;
 using SurveyToGo.ClientInterface;
 using Lorbenix.GenericLib;
-using Lorbenix.SurveyToGo;
-using Lorbenix.SurveyToGo.ControlLib.Model;
 
 namespace EVVAVEL.OperatorConsole
 {

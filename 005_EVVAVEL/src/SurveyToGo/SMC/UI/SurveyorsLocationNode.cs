@@ -192,7 +192,7 @@ namespace SurveyToGo.SMC.UI
 
         public override void ShowCustomTab()
         {
-            EVVAVEL.OperatorConsole.TabControls.GlobalTabCreatorCommon.Instance.OpenSurveyorLocationTab(mType);
+            EVVAVEL.OperatorConsole.GlobalTabCreatorCommon.Instance.OpenSurveyorLocationTab(mType);
         }
 
 		public override bool LeaveCustomGUI()
