@@ -22,8 +22,10 @@ case "$1" in
 		;;
 	test)
 		build
-		# Each run gets its own registry, so tests share no state with the user's settings.
+		# Each run gets its own registry, so tests share no state with the user's settings
+		# (Mono keeps HKCU under $HOME/.mono/registry; MONO_REGISTRY_PATH moves only HKLM).
 		export MONO_REGISTRY_PATH="$(mktemp -d)"
+		export HOME="$(mktemp -d)"
 		export TMPDIR="${TMPDIR:-/tmp}"
 		xvfb-run -a mono "$RUNNER" out/SurveyToGo.Tests.dll -noshadow -parallel none
 		;;
