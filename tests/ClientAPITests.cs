@@ -81,6 +81,30 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void QuestionsAreFoundByTheirCode()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey made = api.RootFolder.CreateFolder("Codes " + Guid.NewGuid().ToString("N")).CreateSurvey("Shop audit");
+			Survey survey = new Survey();
+			survey.ID = made.ID;
+			survey.mName = made.Name;
+			foreach (string code in new string[] { "CLEAN", "REMARKS" })
+			{
+				Question question = survey.Questions.AddNew(eQuestionType.eqtFreeText);
+				question.ID = survey.GetNextQuesID();
+				question.mText = code.ToLower() + "?";
+				question.VariableName = code;
+			}
+			new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner()).GetSurveyByID(made.ID).SurveyData = survey;
+
+			IQuestions questions = api.GetSurveyByID(made.ID.ToString()).Questions;
+			Assert.Equal(1, questions.GetIdxByCodeName("REMARKS"));
+			Assert.Equal("remarks?", questions["REMARKS"].Text);
+			Assert.Equal(-1, questions.GetIdxByCodeName("NONE"));
+			Assert.Null(questions["NONE"]);
+		}
+
+		[Fact]
 		public void FoldersSurveysAndResultsAreListed()
 		{
 			APIProvider api = LogIn(mServer.Password);

@@ -175,6 +175,9 @@ namespace SurveyToGo.Tests
 			Assert.Contains("Success!", output);
 			DataTable sheet = WorkbookWrap.ReadAsDataSet(file, true).Tables[0];
 			Assert.Equal(2, sheet.Rows.Count);
+			// One title row: the export took its first path (the server's results XML), the last column is the last question.
+			Assert.Equal("REMARKS", sheet.Columns[sheet.Columns.Count - 1].ColumnName);
+			Assert.Equal("Ann", sheet.Rows[0]["Srvyr"]);
 			Assert.Equal(new string[] { "20", "30" }, new string[] { (string)sheet.Rows[0]["BRAND"], (string)sheet.Rows[1]["BRAND"] });
 			Assert.Equal(new string[] { "Clean shelf", "Empty" }, new string[] { (string)sheet.Rows[0]["REMARKS"], (string)sheet.Rows[1]["REMARKS"] });
 		}

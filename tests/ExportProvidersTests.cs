@@ -268,6 +268,55 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void WordExportRunAgainAfterAFailedRunWritesOneDocument()
+		{
+			SignedIn();
+			using (OfflineWordExportProvider provider = new OfflineWordExportProvider())
+			{
+				// 015 runs the same provider again (from a DataSet) when its XML run fails part way.
+				string bad = Path.Combine(mFolder, "bad.xml");
+				File.WriteAllText(bad, "<Results><Subject><SubjectID>101</SubjectID><Answers><Answer><A_0>x</A_0></Answer><Answer><A_0>y</A_0></Answer></Answers><Scores /></Subject></Results>");
+				Assert.ThrowsAny<ArgumentException>(() => provider.ExportFromXml(null, mSurvey, bad, sSubjectIDs, Path.Combine(mFolder, "bad.doc"), ExportProps()));
+
+				XmlDocument doc = new XmlDocument();
+				doc.Load(Export(provider, ExportProps()));
+				Assert.Equal("wordDocument", doc.DocumentElement.LocalName);
+				Assert.Contains("Empty & dusty", doc.DocumentElement.InnerText);
+			}
+		}
+
+		[Fact]
+		public void QuantumDataExportWritesItsAxisFileBesideTheDataFile()
+		{
+			// The map as a user fills it in: a title row, then FACINGS on card 1, columns 9 to 11.
+			DataTable map = QuantumMap.GenerateTable();
+			DataRow title = map.Rows.Add();
+			foreach (DataColumn column in map.Columns)
+			{
+				title[column] = column.ColumnName;
+			}
+			DataRow facings = map.Rows.Add();
+			facings["QuestionIndex"] = mFacings.mIdx + 1;
+			facings["QuestionType"] = eQuestionType.eqtNumeric.ToString();
+			facings["IterationNumber"] = -1;
+			facings["VariableName"] = "FACINGS";
+			facings["CardNumber"] = 1;
+			facings["StartIndex"] = 9;
+			facings["EndIndex"] = 11;
+			string mapFile = Path.Combine(mFolder, "map.xls");
+			Assert.True(WorkbookWrap.WriteFromTable(mapFile, map));
+			HybridDictionary props = ExportProps();
+			props[eExportOptions.ExcelMapFileNameForQuantum.ToString()] = mapFile;
+
+			using (IExportProvider provider = LoadProvider("QuantumExportProvider"))
+			{
+				string data = Export(provider, props);
+				Assert.StartsWith("0010100112", File.ReadAllLines(data)[0]);
+				Assert.Contains("l FACINGS", File.ReadAllText(Path.Combine(mFolder, Path.GetFileNameWithoutExtension(data) + "_axis")));
+			}
+		}
+
+		[Fact]
 		public void SpssExportWritesASystemFile()
 		{
 			using (IExportProvider provider = LoadProvider("SpssExportProvider"))

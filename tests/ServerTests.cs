@@ -202,6 +202,7 @@ namespace SurveyToGo.Tests
 
 			DataSet info = DBMain.Service.GetSurveyInfoRow(surveyID);
 			Assert.Equal(1, info.Tables[DBMainWire.eTableNames.SurveyInfo.ToString()].Rows.Count);
+			Assert.Equal(2, info.Tables[DBMainWire.eTableNames.SurveyInfo.ToString()].Rows[0][DBMainWire.eColumnNames.SurveyVers.ToString()]);
 		}
 
 		[Fact]
@@ -230,6 +231,7 @@ namespace SurveyToGo.Tests
 			execute.AddResults = true;
 			execute.Completed = 1;
 
+			DateTime before = DateTime.Now.AddSeconds(-1);
 			int[] ids = DBMain.Service.AddResultsData(surveyID, results, execute);
 			Assert.Equal(2, ids.Length);
 			Assert.Equal(2, DBMain.Service.GetResultsCount(surveyID));
@@ -237,6 +239,7 @@ namespace SurveyToGo.Tests
 			DataSet stored = DBMain.Service.GetResultData(surveyID);
 			Assert.Equal(2, stored.Tables["Subjects"].Rows.Count);
 			Assert.Equal(2, stored.Tables["SubjectAnswers"].Select("SubjectID = " + ids[1]).Length);
+			Assert.InRange((DateTime)stored.Tables["Subjects"].Rows[0]["UploadTime"], before, DateTime.Now.AddSeconds(1));
 
 			// A survey of no folder of the organisation has no results to count.
 			Assert.Equal(-1, DBMain.Service.GetResultsCount(Guid.NewGuid()));

@@ -372,8 +372,8 @@ namespace SurveyToGo.BuiltInProviders
         void GenerateAxisFile(List<char[]> inLst)
         {
             // The axis file sits beside the data file, named "<datafile>_axis" with no extension.
-            string axisFilePath = Path.GetDirectoryName(this.mFileName) + "\\" +
-                Path.GetFileNameWithoutExtension(this.mFileName) + "_axis";
+            string axisFilePath = Path.Combine(Path.GetDirectoryName(this.mFileName),
+                Path.GetFileNameWithoutExtension(this.mFileName) + "_axis");
 
             FileStream fs;
             if (!File.Exists(axisFilePath))

@@ -116,6 +116,9 @@ namespace SurveyToGo.BuiltInProviders
 
         protected override void ResetDocument()
         {
+            // Each document starts in an empty stream: an export that failed part way and is run
+            // again on this provider (the DataSet path after the XML one) leaves its XML in it.
+            mStream.SetLength(0);
             base.ResetDocument();
             // Props are loaded again on every reset, so each export uses the current options.
             LoadWordExporterProps();

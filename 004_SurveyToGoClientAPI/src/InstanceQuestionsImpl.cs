@@ -69,19 +69,34 @@ namespace SurveyToGo.ClientAPI
             return locRetval;
         }
 
+        /// <summary>
+        /// The position of the first question whose code name (its variable name) is inCodeName,
+        /// for use with the int indexer; -1 when none has it.
+        /// </summary>
         public int GetIdxByCodeName(string inCodeName)
         {
-            throw new SurveyToGo.ClientInterface.Misc.STGAPINotImplException();
+            for (int i = 0; i < mQuestionsLog.Count; i++)
+            {
+                if (mQuestionsLog[i].VariableName == inCodeName)
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
         #region IInstanceQuestions Members
 
         /// <summary>
-        /// Always returns null whatever the code name.
+        /// The question whose code name (its variable name) is codeName; null when none has it.
         /// </summary>
         public SurveyToGo.ClientInterface.Instances.IInstanceQuestion this[string codeName]
         {
-            get { return null; }
+            get
+            {
+                int idx = GetIdxByCodeName(codeName);
+                return (idx == -1) ? null : this[idx];
+            }
         }
 
         /// <summary>

@@ -94,14 +94,29 @@ namespace SurveyToGo.ClientAPI
             return outIndex;
         }
 
+        /// <summary>
+        /// The position of the first question whose code name (its variable name) is inCodeName,
+        /// for use with the int indexer; -1 when none has it.
+        /// </summary>
         public int GetIdxByCodeName(string inCodeName)
         {
-            throw new STGAPINotImplException();
+            for (int i = 0; i < mQuestionsLog.Count; i++)
+            {
+                if (mQuestionsLog[i].VariableName == inCodeName)
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
         public IQuestion this[string codeName]
         {
-            get { return null; }
+            get
+            {
+                int idx = GetIdxByCodeName(codeName);
+                return (idx == -1) ? null : this[idx];
+            }
         }
 
         public IQuestion this[int idx]

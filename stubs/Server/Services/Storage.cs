@@ -276,7 +276,7 @@ namespace STGServer.Services
 
 		/// <summary>
 		/// One survey's index row: the SurveyIndex table, and the SurveyInfo table with its ID,
-		/// deleted state (SurveyVers) and result count (SurveyInst); null when there is none.
+		/// stored version (SurveyVers) and result count (SurveyInst); null when there is none.
 		/// </summary>
 		public static DataSet GetSurveyInfoRow(Account inAccount, Guid inSurveyID)
 		{
@@ -292,7 +292,7 @@ namespace STGServer.Services
 				table.Columns.Add(eColumnNames.SurveyID.ToString(), typeof(Guid));
 				table.Columns.Add(eColumnNames.SurveyVers.ToString(), typeof(int));
 				table.Columns.Add(eColumnNames.SurveyInst.ToString(), typeof(int));
-				table.Rows.Add(inSurveyID, 0, CountResults(connection, inSurveyID.ToString()));
+				table.Rows.Add(inSurveyID, Convert.ToInt32(surveys.Rows[0]["Version"]), CountResults(connection, inSurveyID.ToString()));
 				return info;
 			});
 		}
@@ -335,7 +335,8 @@ namespace STGServer.Services
 
 		/// <summary>
 		/// Stores uploaded results: each row of the Subjects table gets a new server subject ID,
-		/// which replaces the client's ID in every table that has a SubjectID column. Returns the
+		/// which replaces the client's ID in every table that has a SubjectID column, and the upload
+		/// time (UploadTime). Returns the
 		/// new IDs in the order of the Subjects rows; empty when nothing was stored.
 		/// </summary>
 		public static int[] AddResults(Account inAccount, Guid inSurveyID, DataSet inResults, out string outError)
@@ -358,6 +359,7 @@ namespace STGServer.Services
 				{
 					ServerStore.Execute(connection, "INSERT INTO Uploads (SurveyID, Data) VALUES (@id, '')", "@id", inSurveyID.ToString());
 					long upload = ServerStore.LastID(connection);
+					DateTime now = DateTime.Now;
 					DataTable subjects = inResults.Tables[kSubjectsTable];
 					int[] newIDs = new int[subjects.Rows.Count];
 					Dictionary<string, int> map = new Dictionary<string, int>();
@@ -365,7 +367,7 @@ namespace STGServer.Services
 					{
 						ServerStore.Execute(connection,
 							"INSERT INTO Results (SurveyID, OrgID, UploadID, TimeAdded) VALUES (@id, @org, @upload, @now)",
-							"@id", inSurveyID.ToString(), "@org", inAccount.OrgID, "@upload", upload, "@now", DateTime.Now.Ticks);
+							"@id", inSurveyID.ToString(), "@org", inAccount.OrgID, "@upload", upload, "@now", now.Ticks);
 						newIDs[i] = (int)ServerStore.LastID(connection);
 						map[Convert.ToString(subjects.Rows[i][kSubjectIDColumn])] = newIDs[i];
 					}
@@ -383,6 +385,7 @@ namespace STGServer.Services
 								row[column] = Convert.ChangeType(newID, column.DataType);
 						}
 					}
+					SetColumn(stored.Tables[kSubjectsTable], "UploadTime", typeof(DateTime), now);
 					stored.AcceptChanges();
 					ServerStore.Execute(connection, "UPDATE Uploads SET Data = @data WHERE UploadID = @upload", "@data", WriteDataSet(stored), "@upload", upload);
 					transaction.Commit();
@@ -637,7 +640,7 @@ namespace STGServer.Services
 
 		/// <summary>
 		/// The surveys that pass a filter: their index rows (SurveyIndex), and the SurveyInfo table
-		/// with each one's ID, deleted state (SurveyVers) and result count (SurveyInst).
+		/// with each one's ID, stored version (SurveyVers) and result count (SurveyInst).
 		/// </summary>
 		public static DataSet FindSurveys(Account inAccount, SurveyFilterWire inFilter)
 		{
@@ -651,7 +654,7 @@ namespace STGServer.Services
 				table.Columns.Add(eColumnNames.SurveyVers.ToString(), typeof(int));
 				table.Columns.Add(eColumnNames.SurveyInst.ToString(), typeof(int));
 				foreach (DataRow survey in surveys.Rows)
-					table.Rows.Add(new Guid((string)survey["SurveyID"]), 0, CountResults(connection, (string)survey["SurveyID"]));
+					table.Rows.Add(new Guid((string)survey["SurveyID"]), Convert.ToInt32(survey["Version"]), CountResults(connection, (string)survey["SurveyID"]));
 				return found;
 			});
 		}
@@ -1047,12 +1050,27 @@ namespace STGServer.Services
 		}
 
 		/// <summary>
+		/// The element names of the answer and score fields that the export's reader (003
+		/// XmlDataProvider) takes by name; the other fields keep their column names.
+		/// </summary>
+		private static readonly Dictionary<string, string> kAnswerFieldNames = new Dictionary<string, string>
+		{
+			{ "Data", "A_0" }, { "QuestionID", "A_1" }, { "SubjectID", "A_2" }, { "AdditionalText", "A_3" }, { "AnswerComment", "A_4" },
+			{ "ScaleID", "A_5" }, { "IterationID", "A_6" }, { "IsNullAnswer", "A_7" }, { "TopicScaleID", "A_8" }
+		};
+		private static readonly Dictionary<string, string> kScoreFieldNames = new Dictionary<string, string>
+		{
+			{ "Score", "S_0" }, { "ScoreID", "S_1" }, { "ChapterID", "S_2" }
+		};
+
+		/// <summary>
 		/// Writes the rows of a table as the client reads them back (SurveyObjectCollection.
 		/// LoadFromNestedXmlReader, which takes the fields by position): an inCollection element
 		/// holding one inItem element per row, each column an element in the table's column order
 		/// (that of the suite's class that saved the rows), the value as the suite's XmlUtils writes it.
+		/// A column named in inNames is written under that name.
 		/// </summary>
-		private static void WriteRows(XmlWriter inWriter, string inCollection, string inItem, DataRow[] inRows, Action<DataRow> inNested)
+		private static void WriteRows(XmlWriter inWriter, string inCollection, string inItem, DataRow[] inRows, Action<DataRow> inNested, Dictionary<string, string> inNames = null)
 		{
 			if (inCollection != null)
 				inWriter.WriteStartElement(inCollection);
@@ -1060,7 +1078,7 @@ namespace STGServer.Services
 			{
 				inWriter.WriteStartElement(inItem);
 				foreach (DataColumn column in row.Table.Columns)
-					inWriter.WriteElementString(column.ColumnName, SurveyToGo.Logic.XmlUtils.GetObjectStringValue(row[column] is DBNull ? null : row[column], column.DataType));
+					inWriter.WriteElementString(inNames != null && inNames.ContainsKey(column.ColumnName) ? inNames[column.ColumnName] : column.ColumnName, SurveyToGo.Logic.XmlUtils.GetObjectStringValue(row[column] is DBNull ? null : row[column], column.DataType));
 				if (inNested != null)
 					inNested(row);
 				inWriter.WriteEndElement();
@@ -1077,14 +1095,18 @@ namespace STGServer.Services
 			return Array.FindAll(inResults.Tables[inTable].Select(), row => Equals(row[kSubjectIDColumn], inSubjectID));
 		}
 
-		/// <summary>Each Subject with its answers and scores nested, as the suite's Subject reads them.</summary>
+		/// <summary>Each Subject with its surveyor's name, answers and scores nested, as the suite's Subject reads them.</summary>
 		private static void WriteSubjects(XmlWriter inWriter, DataSet inResults)
 		{
 			if (inResults.Tables.Contains(kSubjectsTable))
 				WriteRows(inWriter, null, "Subject", inResults.Tables[kSubjectsTable].Select(), subject =>
 				{
-					WriteRows(inWriter, "Answers", "Answer", RowsOf(inResults, kAnswersTable, subject[kSubjectIDColumn]), null);
-					WriteRows(inWriter, "Scores", "Score", RowsOf(inResults, kScoresTable, subject[kSubjectIDColumn]), null);
+					DataRow surveyor = inResults.Tables.Contains(kSurveyorsTable) && subject.Table.Columns.Contains("SurveyorID") ? Array.Find(inResults.Tables[kSurveyorsTable].Select(),
+						row => Convert.ToString(row["SurveyorID"]) == Convert.ToString(subject["SurveyorID"])) : null;
+					if (surveyor != null)
+						inWriter.WriteElementString("__SurveyorName", Convert.ToString(surveyor["SurveyorName"]));
+					WriteRows(inWriter, "Answers", "Answer", RowsOf(inResults, kAnswersTable, subject[kSubjectIDColumn]), null, kAnswerFieldNames);
+					WriteRows(inWriter, "Scores", "Score", RowsOf(inResults, kScoresTable, subject[kSubjectIDColumn]), null, kScoreFieldNames);
 				});
 		}
 
