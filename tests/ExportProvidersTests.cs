@@ -267,21 +267,32 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		/// <summary>015 runs the same provider again (from a DataSet) when its XML run fails part way: answers without question IDs.</summary>
+		private void FailOnce(IExportProvider inProvider, string inExtension)
+		{
+			string bad = Path.Combine(mFolder, "bad" + inExtension + ".xml");
+			File.WriteAllText(bad, "<Results><Subject><SubjectID>101</SubjectID><Answers><Answer><A_0>x</A_0></Answer><Answer><A_0>y</A_0></Answer></Answers><Scores /></Subject></Results>");
+			Assert.ThrowsAny<ArgumentException>(() => inProvider.ExportFromXml(null, mSurvey, bad, sSubjectIDs, Path.Combine(mFolder, "bad" + inExtension), ExportProps()));
+		}
+
 		[Fact]
-		public void WordExportRunAgainAfterAFailedRunWritesOneDocument()
+		public void AnExportRunAgainAfterAFailedRunWritesOneDocument()
 		{
 			SignedIn();
 			using (OfflineWordExportProvider provider = new OfflineWordExportProvider())
 			{
-				// 015 runs the same provider again (from a DataSet) when its XML run fails part way.
-				string bad = Path.Combine(mFolder, "bad.xml");
-				File.WriteAllText(bad, "<Results><Subject><SubjectID>101</SubjectID><Answers><Answer><A_0>x</A_0></Answer><Answer><A_0>y</A_0></Answer></Answers><Scores /></Subject></Results>");
-				Assert.ThrowsAny<ArgumentException>(() => provider.ExportFromXml(null, mSurvey, bad, sSubjectIDs, Path.Combine(mFolder, "bad.doc"), ExportProps()));
-
+				FailOnce(provider, ".doc");
 				XmlDocument doc = new XmlDocument();
 				doc.Load(Export(provider, ExportProps()));
 				Assert.Equal("wordDocument", doc.DocumentElement.LocalName);
 				Assert.Contains("Empty & dusty", doc.DocumentElement.InnerText);
+			}
+			using (IExportProvider provider = LoadProvider("ExcelExportProvider"))
+			{
+				FailOnce(provider, ".xls");
+				DataTable sheet = WorkbookWrap.ReadAsDataSet(Export(provider, ExportProps()), true).Tables[0];
+				Assert.Equal(4, sheet.Columns.Count);
+				Assert.Equal(new object[] { "101", "20", "12", "Clean shelf" }, sheet.Rows[0].ItemArray);
 			}
 		}
 

@@ -485,6 +485,8 @@ namespace SurveyToGo.BuiltInProviders
 			// Read once per document; this assumes the export properties always hold a bool under
 			// this key, otherwise the cast throws.
 			mRowsAsColumns = (bool)mExportProps[eExportOptions.SwapRowsCols.ToString()];
+			// The titles of an export that failed part way (and is run again on this provider) go.
+			mColumnNames.Clear();
 		}
 
 		/// <summary>
