@@ -250,6 +250,46 @@ namespace ALVATRA
     }
 
 
+    /// <summary>
+    /// The columns of a cube's dimension translation table (DimensionTransTableColumnNames).
+    /// </summary>
+    public enum eSOCubeKnownColumns
+    {
+        EntityID,
+        EntityType,
+        EntityName,
+        Order,
+    }
+
+    /// <summary>
+    /// The fact columns of the default cubes, by position in CubeSettings.Facts: each has the one
+    /// date fact, at index 0.
+    /// </summary>
+    public enum AnswerSurveyCubeKnownColumnFacts
+    {
+        Date,
+    }
+
+    public enum ExecutionSurveyCubeKnownColumnsFacts
+    {
+        Date,
+    }
+
+    public enum ScoreSurveyCubeKnownColumnsFacts
+    {
+        Date,
+    }
+
+    public enum AttachSurveyCubeKnownColumnFacts
+    {
+        Date,
+    }
+
+    public enum AnswerScoreCubeCubeKnownColumnFacts
+    {
+        Date,
+    }
+
     #endregion
 
     #region Flag Enums

@@ -290,7 +290,8 @@ namespace SurveyToGo.Plugins
         ConstString,
         ConstInt,
         ConstDec,
-        IsTest
+        IsTest,
+        aspvSyncDate
     }
 
     /// <summary>
@@ -379,7 +380,29 @@ namespace SurveyToGo.Plugins
         QuestionPerfText,
         QuestionColor,
         MaxScore,
-        QuestionReportFlags
+        QuestionReportFlags,
+        aspqvLookupBind,
+        aspqvQuestionLanguageName,
+        aspqvQuestBindExpand,
+        aspqvAnswerValue,
+        aspqvAnswerCode,
+        aspqvClarification,
+        aspqvClarification3,
+        aspqvClarificationOption,
+        aspqvAttribName,
+        aspqvAttribValue,
+        aspqvSkipped,
+        aspqvRoutingReason,
+        aspqvPercentageMin,
+        aspqvPercentageMax,
+        aspqvLookupRespectOrder,
+        aspqvPoints,
+        aspqvPageMandCompleted,
+        aspqvFormNotCompletedReason,
+        aspqvPasswordPageText,
+        aspqvFormIncompleteExitQuestion,
+        aspqvVisitedID,
+        aspqvResultID
     }
 
     /// <summary>

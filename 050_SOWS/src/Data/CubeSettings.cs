@@ -19,7 +19,8 @@ namespace SOWS.Data
 		Max			= 4,
 		Deviation	= 5,
 		Variance	= 6,
-		Last		= 7
+		Last		= 7,
+		Score		= 8
 	}
 	/// <summary>
 	/// Definition of an analysis cube, read from and written to XML root "CubeSettings".
@@ -899,7 +900,8 @@ namespace SOWS.Data
 		GT		= 1,
 		EGT		= 2,
 		LT		= 3,
-		ELT		= 4
+		ELT		= 4,
+		NULL_IfZero	= 5
 	}
 	/// <summary>
 	/// Join between two cubes; the cubes are named by integer fields, which serialize as elements.

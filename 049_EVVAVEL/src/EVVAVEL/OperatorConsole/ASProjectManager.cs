@@ -91,7 +91,7 @@ namespace EVVAVEL.OperatorConsole
 
             // CubeHelper receives mDateType, so it is reset before any cube or formatter XML is
             // generated.
-            mDateType = SurveyToGo.Plugins.eDateType.NO_WEB_DATE;
+            mDateType = SurveyToGo.Plugins.eDateType.None;
             outErrors = string.Empty;
             try
             {
@@ -189,7 +189,7 @@ namespace EVVAVEL.OperatorConsole
             int[] defaultCubdeIds = null;
             ALVATRA.SOTransaction trans = null;
 
-            mDateType = SurveyToGo.Plugins.eDateType.NO_WEB_DATE;
+            mDateType = SurveyToGo.Plugins.eDateType.None;
             outErrors = string.Empty;
             try
             {
@@ -256,7 +256,7 @@ namespace EVVAVEL.OperatorConsole
             int[] defaultCubdeIds = null;
             ALVATRA.SOTransaction trans = null;
 
-            mDateType = SurveyToGo.Plugins.eDateType.NO_WEB_DATE;
+            mDateType = SurveyToGo.Plugins.eDateType.None;
             outErrors = string.Empty;
             try
             {
@@ -371,7 +371,7 @@ namespace EVVAVEL.OperatorConsole
 
             ALVATRA.SOTransaction trans = inASProjectData.CurrSOTransaction;
 
-            mDateType = SurveyToGo.Plugins.eDateType.NO_WEB_DATE;
+            mDateType = SurveyToGo.Plugins.eDateType.None;
 
 
             int newTransactiondId = 0;
@@ -446,7 +446,7 @@ namespace EVVAVEL.OperatorConsole
             string projectName = inASProjectData.ProjectName;
 
             int newTransactiondId = 0;
-            mDateType = SurveyToGo.Plugins.eDateType.NO_WEB_DATE;
+            mDateType = SurveyToGo.Plugins.eDateType.None;
             Guid[] surveyIDs = new Guid[1];
             surveyIDs[0] = asSurveyData.CurrSurveyID;
 
@@ -554,9 +554,9 @@ namespace EVVAVEL.OperatorConsole
                             List<string> groupNames = new List<string>();
 
                             SurveyToGo.ClientInterface.Security.IUsers allUsers = WebServiceTransformer.Globals.STGAPI.UserManager.GetUsers(
-                                SurveyToGo.ClientInterface.eUserGroupType.Client, inProject.ClientID.ToString(), out outErrors);
+                                SurveyToGo.ClientInterface.eUserGroupType.Customer, inProject.ClientID.ToString(), out outErrors);
                             SurveyToGo.ClientInterface.Security.IGroups allGroups = WebServiceTransformer.Globals.STGAPI.UserManager.GetGroups(
-                                SurveyToGo.ClientInterface.eUserGroupType.Client, inProject.ClientID.ToString(), out outErrors);
+                                SurveyToGo.ClientInterface.eUserGroupType.Customer, inProject.ClientID.ToString(), out outErrors);
 
                             SurveyToGo.ClientInterface.Security.IAccessList l = toItem.GetAccessList();
                             SurveyToGo.ClientInterface.Security.IAccessEntry ae;
@@ -746,6 +746,34 @@ namespace EVVAVEL.OperatorConsole
             return ret;
         }
 
+
+        /// <summary>
+        /// Copies the source project's active surveys (those in production) into the new project,
+        /// each as a copy named after the new project; true when there are none.
+        /// </summary>
+        private bool CopyActiveSurveys(SurveyToGo.ClientAPI.APIProvider inAPI, Guid inNewProjectID, Guid inOrigProjectID, int inLocationID, ALVATRA.SOClient inTargetClient, string inNewProjectName, out string outErrors)
+        {
+            ALVATRA.SOSurvey[] soSurveys;
+            if (!GetProjectSOSurveys(inOrigProjectID, out soSurveys, out outErrors))
+            {
+                return false;
+            }
+            List<SurveyToGo.ClientInterface.Surveys.ISurvey> active = new List<SurveyToGo.ClientInterface.Surveys.ISurvey>();
+            foreach (ALVATRA.SOSurvey soSurvey in soSurveys)
+            {
+                SurveyToGo.ClientInterface.Surveys.ISurvey survey = inAPI.GetSurveyByID(soSurvey.STGSurveyID);
+                if (survey != null && survey.Mode == SurveyToGo.ClientInterface.eSrvMode.Production)
+                {
+                    active.Add(survey);
+                }
+            }
+            if (active.Count == 0)
+            {
+                return true;
+            }
+            Guid[] newIDs;
+            return AddSaveAsToProject(active.ToArray(), inNewProjectID, inTargetClient, inNewProjectName, inLocationID, out newIDs, out outErrors);
+        }
 
         /// <summary>
         /// Uses the project's own location ID and never runs silently, so the user may be asked
@@ -1193,7 +1221,7 @@ namespace EVVAVEL.OperatorConsole
                         // A single-choice dimension gets its own translation table, and its type
                         // becomes int. Text dimensions become nvarchar(128). Other question types
                         // are left unchanged.
-                        if (markQuestion.QuestionType == eQuestionType.SINGLE)
+                        if (markQuestion.QuestionType == eQuestionType.eqtAmerican)
                         {
 
                             if (WebServiceTransformer.Globals.ALVATRA.AddNewTranslationTable(dim.FieldName, projId, out tableId, out outErrorMessage))
@@ -1208,10 +1236,10 @@ namespace EVVAVEL.OperatorConsole
                                     for (int i = 0; i < markQuestion.Answers.Count; i++)
                                     {
                                         DataRow newRow = translationTable.Tables[0].NewRow();
-                                        newRow[ALVATRA.eSOTranslationColumns.Code.ToString()] = markQuestion.Answers[i].Coding;
+                                        newRow[ALVATRA.eSOTranslationColumns.EntityID.ToString()] = markQuestion.Answers[i].Coding;
                                         newRow[ALVATRA.eSOTranslationColumns.EntityType.ToString()] = tableId;
-                                        newRow[ALVATRA.eSOTranslationColumns.Description.ToString()] = markQuestion.Answers[i].Text;
-                                        newRow[ALVATRA.eSOTranslationColumns.Apply_Reorder.ToString()] = 0;
+                                        newRow[ALVATRA.eSOTranslationColumns.EntityName.ToString()] = markQuestion.Answers[i].Text;
+                                        newRow[ALVATRA.eSOTranslationColumns.Order.ToString()] = 0;
                                         newRow[ALVATRA.eSOTranslationColumns.ProjectID.ToString()] = projId;
                                         translationTable.Tables[0].Rows.Add(newRow);
                                     }
@@ -1223,7 +1251,7 @@ namespace EVVAVEL.OperatorConsole
 
                             }
                         }
-                        else if(markQuestion.QuestionType == eQuestionType.TEXT)
+                        else if(markQuestion.QuestionType == eQuestionType.eqtFreeText)
                         {
                             dim.Type = "nvarchar(128)";
                         }
@@ -1708,7 +1736,7 @@ namespace EVVAVEL.OperatorConsole
             ret = new SOWS.FormatterData();
             ret.ID = new Guid("A878B013-829B-42b1-AF5B-43E03816778D");
             ret.Version = 1;
-            ret.Type = SOWS.eFormatterType.SURVEYTOGO;
+            ret.Type = SOWS.eFormatterType.Summary;
             ret.Properties = inGSFXML;
 
             return ret;
@@ -1770,7 +1798,7 @@ namespace EVVAVEL.OperatorConsole
                         // from the cube type in memory only; nothing is saved here.
                         // outDefaultIsVirt gets an entry only in this branch, so it lines up index
                         // for index with outDefaultCubeIDs.
-                        if (outCubes[i].Type == ALVATRA.eSOCubeType.Normal)
+                        if (outCubes[i].Type == ALVATRA.eSOCubeType.User)
                         {
                             defaultCubeIds.Add(outCubes[i].ID);
                         }
@@ -1835,7 +1863,7 @@ namespace EVVAVEL.OperatorConsole
                     cubeId = -1;
                     if (CubeHelper.GenerateCubeXML(inASProjectData, mDateType, i, out GSFXML, out retName, out outErrorMessage))
                     {
-                        if (CreateCube(inASProjectData.ProjectID, retName, GSFXML, ALVATRA.eSOCubeType.Normal, out cubeId, out outErrorMessage))
+                        if (CreateCube(inASProjectData.ProjectID, retName, GSFXML, ALVATRA.eSOCubeType.User, out cubeId, out outErrorMessage))
                         {
                             outRegularCubeIDs[i] = cubeId;
                         }
@@ -2208,8 +2236,8 @@ namespace EVVAVEL.OperatorConsole
 
             ret.Name = inName;
             ret.Nullable = false;
-            ret.FieldType = SurveyToGo.ServerClientEnums.eUDFFieldType.CUSTOM;
-            ret.ValueType = SurveyToGo.ServerClientEnums.eUDFValueType.STRING;
+            ret.FieldType = SurveyToGo.ServerClientEnums.eUDFFieldType.Instance;
+            ret.ValueType = SurveyToGo.ServerClientEnums.eUDFValueType.String;
 
             return ret;
         }
@@ -2295,8 +2323,8 @@ namespace EVVAVEL.OperatorConsole
                 myNode.Text = inFolder.Name;
                 inParent.Nodes.Add(myNode);
             }
-            SurveyToGo.ClientInterface.Surveys.ISurveyFilter filer = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)WebServiceTransformer.Globals.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.Argument);
-            filer.Deleted = SurveyToGo.ClientInterface.eFilter.ShowOnlyNonDeleted;
+            SurveyToGo.ClientInterface.Surveys.ISurveyFilter filer = (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)WebServiceTransformer.Globals.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+            filer.Deleted = SurveyToGo.ClientInterface.eFilter.No;
             surveys = inFolder.GetSurveys(filer);
             foreach (SurveyToGo.ClientInterface.Surveys.ISurvey survey in surveys)
             {

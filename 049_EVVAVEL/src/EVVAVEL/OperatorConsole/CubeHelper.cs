@@ -12,6 +12,7 @@ namespace EVVAVEL.OperatorConsole
 
     using ALVATRA;
     using SOWS.Data;
+    using eMeasuremnetCalc = SOWS.Data.eMeasuremnetCalc;
 
     /// <summary>
     /// Builds the XML definitions of the reporting cubes and the summary formats that fill them.
@@ -60,22 +61,22 @@ namespace EVVAVEL.OperatorConsole
 		    outNullIsGood   = false;
 		    switch(inCube)
 		    {
-			    case eSOCubeType.Scores:
+			    case eSOCubeType.ScoreData:
 				    aRetVal = CreateScoreGSFInfoFromCube(inProjectData, inASSurveyData, inDateType, inCubeID, out outGSFInfo, out outErrorMessage);
 				    break;
 			    case eSOCubeType.Attachments:
 				    aRetVal = CreateAttachGSFInfoFromCube(inProjectData, inASSurveyData, inDateType, inCubeID, out outGSFInfo, out outErrorMessage);
 				    break;
-			    case eSOCubeType.Answers:
+			    case eSOCubeType.AnswerData:
 				    aRetVal = CreateAnswersGSFInfoFromCube(inProjectData, inASSurveyData, inDateType, inCubeID, out outGSFInfo, out outErrorMessage);
 				    break;
 			    case eSOCubeType.Execution:
 				    aRetVal = CreateExecutionGSFInfoFromCube(inProjectData, inASSurveyData, inDateType, inCubeID, out outGSFInfo, out outErrorMessage);
 				    break;
-			    case eSOCubeType.ScoresTotal:
+			    case eSOCubeType.ScoreInfo:
 				    aRetVal = CreateScoreInfoGSFInfoFromCube(inProjectData, inASSurveyData, inDateType, inCubeID, out outGSFInfo, out outErrorMessage);
 				    break;
-                case eSOCubeType.VAnswerScores:
+                case eSOCubeType.VAnswerScoreData:
                     // nothing to do
                     aRetVal = true;
                     outNullIsGood = true;
@@ -99,22 +100,22 @@ namespace EVVAVEL.OperatorConsole
 
             switch (inCube)
             {
-                case eSOCubeType.Scores:
+                case eSOCubeType.ScoreData:
                     aRetVal = GenerateScoreCubeXML(inASProjectData, inDateType, out outCubeName, out outXML, out outErrorMessage);
                     break;
                 case eSOCubeType.Attachments:
                     aRetVal = GenerateAttachCubeXML(inASProjectData, inDateType, out outCubeName, out outXML, out outErrorMessage);
                     break;
-                case eSOCubeType.Answers:
+                case eSOCubeType.AnswerData:
                     aRetVal = GenerateAnswersCubeXML(inASProjectData, inDateType, out outCubeName, out outXML, out outErrorMessage);
                     break;
                 case eSOCubeType.Execution:
                     aRetVal = GenerateExcutionCubeXML(inASProjectData, inDateType, out outCubeName, out outXML, out outErrorMessage);
                     break;
-                case eSOCubeType.ScoresTotal:
+                case eSOCubeType.ScoreInfo:
                     aRetVal = GenerateScoreInfoCubeXML(inASProjectData, inDateType, out outCubeName, out outXML, out outErrorMessage);
                     break;
-                case eSOCubeType.VAnswerScores:
+                case eSOCubeType.VAnswerScoreData:
                     outIsVirtual = true;
                     aRetVal = GenerateVAnswersCubeXML(inASProjectData, inDateType, out outCubeName, out outXML, out outErrorMessage);
                     break;
@@ -150,11 +151,11 @@ namespace EVVAVEL.OperatorConsole
 
                 // These three column names come from eCustomCubeDimensions, the same enum
                 // GenerateCubeXML turns into dimensions. Renaming a member changes both sides.
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLogFile, eCustomCubeDimensions.SubjectID.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvVcUserTitle, eCustomCubeDimensions.SurveyorName.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SubjectID, eCustomCubeDimensions.SubjectID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SurveyorName, eCustomCubeDimensions.SurveyorName.ToString());
                 // yyyy-MM-dd is exactly ten characters, the width of the nvarchar(10) SubmitDay
                 // column.
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvDtEnteringDate, eCustomCubeDimensions.SubmitDay.ToString(), "yyyy-MM-dd");
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.FmtDate, eCustomCubeDimensions.SubmitDay.ToString(), "yyyy-MM-dd");
 
                 outGSFInfo.AddGroupingUDF(GeneralUDF.eUDFTypes.aspvNeUDFGroup.ToString(), "Group");
 
@@ -244,7 +245,7 @@ namespace EVVAVEL.OperatorConsole
                 bool[] inNullable = new bool[inDefaultType.Length];
 
                 eSOCubeKnownTypes[] inKnownType = new eSOCubeKnownTypes[] {
-                    eSOCubeKnownTypes.KeyField,
+                    eSOCubeKnownTypes.SubjectID,
                     eSOCubeKnownTypes.Unknown,
                     eSOCubeKnownTypes.Unknown,
                 };
@@ -395,15 +396,15 @@ namespace EVVAVEL.OperatorConsole
             {
                 foreach (SOHierarchyItem aItem in aHierarchyItem.Items)
                 {
-                    ioGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvUserName, aItem.LocationName, aItem.LocationValueCol);
+                    ioGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationItemInt, aItem.LocationName, aItem.LocationValueCol);
                     if(!string.IsNullOrEmpty(aItem.PersonName))
                     {
-                        ioGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvUserName, aItem.PersonName, aItem.PersonValueCol);
+                        ioGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationItemInt, aItem.PersonName, aItem.PersonValueCol);
                     }
                 }
                 foreach (SOHierarchyItem aItem in aHierarchyItem.ExtraItems)
                 {
-                    ioGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvUserName, aItem.LocationName, aItem.LocationValueCol);
+                    ioGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationItemInt, aItem.LocationName, aItem.LocationValueCol);
                 }
             }
         }
@@ -773,13 +774,13 @@ namespace EVVAVEL.OperatorConsole
                 AddDefaultDimensionsGSF(inASSurveyData, inProjectData, outGSFInfo);
                 AddHierarchyDimensionsGSF(inProjectData, outGSFInfo);
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLogFile, eSOAttachmentsCubeKnownColumns.FileName.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvDtEnteringDate, eSOAttachmentsCubeKnownColumns.SurveyDate.ToString(), "yyyy-MM-dd");
-                outGSFInfo.SetCalcModeImageURLEx(eSOAttachmentsCubeKnownColumns.LocationType.ToString(), "Number",
-                                                 eSOAttachmentsCubeKnownColumns.AttachExtension.ToString(), eSOAttachmentsCubeKnownColumns.EntityName.ToString(), 
-                                                 eSOAttachmentsCubeKnownColumns.EntityColor.ToString(), eSOAttachmentsCubeKnownColumns.EntityCode.ToString(), 
-                                                 eSOAttachmentsCubeKnownColumns.LocationTypeColor.ToString(), eSOAttachmentsCubeKnownColumns.LocationTypeCode.ToString(),
-                                                 eSOAttachmentsCubeKnownColumns.AttachColor.ToString(), eSOAttachmentsCubeKnownColumns.AttachCode.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SubjectID, eSOAttachmentsCubeKnownColumns.SubjectID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.FmtDate, eSOAttachmentsCubeKnownColumns.SubmitDay.ToString(), "yyyy-MM-dd");
+                outGSFInfo.SetCalcModeImageURLEx(eSOAttachmentsCubeKnownColumns.URL.ToString(), "Number",
+                                                 eSOAttachmentsCubeKnownColumns.Type.ToString(), eSOAttachmentsCubeKnownColumns.TypeName.ToString(), 
+                                                 eSOAttachmentsCubeKnownColumns.QuestionID.ToString(), eSOAttachmentsCubeKnownColumns.QuestionInternalID.ToString(), 
+                                                 eSOAttachmentsCubeKnownColumns.QuetionText.ToString(), eSOAttachmentsCubeKnownColumns.Name.ToString(),
+                                                 eSOAttachmentsCubeKnownColumns.Description.ToString(), eSOAttachmentsCubeKnownColumns.AttachID.ToString());
                 outGSFInfo.mDateType = inDateType;
                 outGSFInfo.mRespectDoNotReport = true;
                 outGSFInfo.mUseVisitDate = true;
@@ -855,8 +856,8 @@ namespace EVVAVEL.OperatorConsole
                 bool[] inNullable = new bool[inDefaultType.Length];
 
                 eSOCubeKnownTypes[] inKnownType = new eSOCubeKnownTypes[] {
-                    eSOCubeKnownTypes.KeyField,
-                    eSOCubeKnownTypes.Name,
+                    eSOCubeKnownTypes.SubjectID,
+                    eSOCubeKnownTypes.SubmitDay,
                     eSOCubeKnownTypes.Unknown,
                     eSOCubeKnownTypes.Unknown,
                     eSOCubeKnownTypes.Unknown,
@@ -872,7 +873,7 @@ namespace EVVAVEL.OperatorConsole
 
                 // FileName alone gets index group 1. Custom fields are not added, consistent with
                 // CreateAttachGSFInfoFromCube not calling AddCustomFieldsGSF.
-                aCubeSettings.Dimensions = CreateDefaultDimensions<eSOAttachmentsCubeKnownColumns>(new eSOAttachmentsCubeKnownColumns[] { eSOAttachmentsCubeKnownColumns.FileName }, inKnownType, inDefaultType, inPK, inNullable, aSurvey, inASProjectData, true, false).ToArray();
+                aCubeSettings.Dimensions = CreateDefaultDimensions<eSOAttachmentsCubeKnownColumns>(new eSOAttachmentsCubeKnownColumns[] { eSOAttachmentsCubeKnownColumns.SubjectID }, inKnownType, inDefaultType, inPK, inNullable, aSurvey, inASProjectData, true, false).ToArray();
 
                 aCubeSettings.DimensionTransTableColumnNames = new string[]
                     {
@@ -887,7 +888,7 @@ namespace EVVAVEL.OperatorConsole
                 aCubeSettings.DeleteLinesOnUnmerge = true;
                 aCubeSettings.ReplaceRowsOnMerge = true;
 
-                aCubeSettings.DefaultCalc = eMeasuremnetCalc.mcCount;
+                aCubeSettings.DefaultCalc = eMeasuremnetCalc.Count;
 
                 Measurment[] aMeasurments = new Measurment[1];
 
@@ -930,48 +931,48 @@ namespace EVVAVEL.OperatorConsole
                 AddHierarchyDimensionsGSF(inProjectData, outGSFInfo);
                 AddCustomFieldsGSF(inProjectData, outGSFInfo);
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLogFile, eSOAnswerDataCubeKnownColumns.FileName.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvDtEnteringDate, eSOAnswerDataCubeKnownColumns.SurveyDate.ToString(), "yyyy-MM-dd");
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SubjectID, eSOAnswerDataCubeKnownColumns.SubjectID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.FmtDate, eSOAnswerDataCubeKnownColumns.SubmitDay.ToString(), "yyyy-MM-dd");
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvLookupBind, eSOAnswerDataCubeKnownColumns.QuestionId.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvQuestionCaption, eSOAnswerDataCubeKnownColumns.QuestionTitle.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvSectionText, eSOAnswerDataCubeKnownColumns.SectionTitle.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvQuestionLanguageName, eSOAnswerDataCubeKnownColumns.LanguageId.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvQuestBind, eSOAnswerDataCubeKnownColumns.FormID.ToString());
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvQuestBindExpand, eSOAnswerDataCubeKnownColumns.IDOnScreen.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvAnswerValue, eSOAnswerDataCubeKnownColumns.PValue.ToString());
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvLookupBind, eSOAnswerDataCubeKnownColumns.QuestionID.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.QuestionReportTitle, eSOAnswerDataCubeKnownColumns.QuestionTitle.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.ChapterText, eSOAnswerDataCubeKnownColumns.Category.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvQuestionLanguageName, eSOAnswerDataCubeKnownColumns.Question.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.QuestionID, eSOAnswerDataCubeKnownColumns.TopicIdx.ToString());
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvQuestBindExpand, eSOAnswerDataCubeKnownColumns.TopicID.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvAnswerValue, eSOAnswerDataCubeKnownColumns.QuestionIdx.ToString());
                 outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvAnswerCode, eSOAnswerDataCubeKnownColumns.Value.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvClarification, eSOAnswerDataCubeKnownColumns.Clar2.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvClarification3, eSOAnswerDataCubeKnownColumns.BindCrc.ToString());
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvClarificationOption, eSOAnswerDataCubeKnownColumns.FormBindCrc.ToString());
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvClarification, eSOAnswerDataCubeKnownColumns.ValueExt.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvClarification3, eSOAnswerDataCubeKnownColumns.QuestionInternalID.ToString());
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvClarificationOption, eSOAnswerDataCubeKnownColumns.SurveyID.ToString());
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLmDPNo, eSOAnswerDataCubeKnownColumns.ValueCol.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SurveyVersion, eSOAnswerDataCubeKnownColumns.STGVersion.ToString());
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvAttribName, eSOAnswerDataCubeKnownColumns.AttributeName.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvAttribValue, eSOAnswerDataCubeKnownColumns.AttributeValue.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvAttribName, eSOAnswerDataCubeKnownColumns.CategoryHeirarchy.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvAttribValue, eSOAnswerDataCubeKnownColumns.Topic.ToString(), false);
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvSkipped, eSOAnswerDataCubeKnownColumns.Skipped.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvRoutingReason, eSOAnswerDataCubeKnownColumns.Reason.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvSkipped, eSOAnswerDataCubeKnownColumns.HasGood.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvRoutingReason, eSOAnswerDataCubeKnownColumns.CategoryDepth.ToString(), false);
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSurveyerFirstName, eSOAnswerDataCubeKnownColumns.QTypeID.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvTrueDuration, eSOAnswerDataCubeKnownColumns.FormMaxTime.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.RoundID, eSOAnswerDataCubeKnownColumns.RoundID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.ScenarioID, eSOAnswerDataCubeKnownColumns.ScenarioID.ToString());
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPercentageMin, eSOAnswerDataCubeKnownColumns.Min.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPercentageMax, eSOAnswerDataCubeKnownColumns.Max.ToString());
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPercentageMin, eSOAnswerDataCubeKnownColumns.CatagoryIdx.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPercentageMax, eSOAnswerDataCubeKnownColumns.DisplayOrder.ToString());
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvLookupRespectOrder, eSOAnswerDataCubeKnownColumns.IsLookupRespectOrder.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvLookupRespectOrder, eSOAnswerDataCubeKnownColumns.IsNotPerf.ToString(), false);
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPoints, eSOAnswerDataCubeKnownColumns.Score.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPoints, eSOAnswerDataCubeKnownColumns.MaxScore.ToString(), false);
 
                 // page info
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPageMandCompleted, eSOAnswerDataCubeKnownColumns.PageMandCompleted.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvFormNotCompletedReason, eSOAnswerDataCubeKnownColumns.FormNotCompletedReason.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPageMandCompleted, eSOAnswerDataCubeKnownColumns.HasScore.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvFormNotCompletedReason, eSOAnswerDataCubeKnownColumns.ReportIndex.ToString(), false);
 
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPasswordPageText, eSOAnswerDataCubeKnownColumns.PasswordPageText.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvFormIncompleteExitQuestion, eSOAnswerDataCubeKnownColumns.FormIncompleteExitQuestion.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvVisitedID, eSOAnswerDataCubeKnownColumns.VisitedID.ToString(), false);
-                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvResultID, eSOAnswerDataCubeKnownColumns.ResultID.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvPasswordPageText, eSOAnswerDataCubeKnownColumns.QuestionPerfText.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvFormIncompleteExitQuestion, eSOAnswerDataCubeKnownColumns.QuestionColor.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvVisitedID, eSOAnswerDataCubeKnownColumns.QuestionType.ToString(), false);
+                outGSFInfo.AddGroupingUDF(eSpecialQuestionValue.aspqvResultID, eSOAnswerDataCubeKnownColumns.QuestionReportFlags.ToString(), false);
 
                 // Answer dates and times use the current culture's short patterns. The stored text
                 // therefore depends on the machine's regional settings, unlike the fixed
@@ -984,12 +985,12 @@ namespace EVVAVEL.OperatorConsole
 
                 // The measurement names passed here (GCount, GSum, GScore) must match the names
                 // GenerateAnswersCubeXML gives its three measurements.
-                outGSFInfo.SetCalcModeAnswerText(eSOAnswerDataCubeKnownColumns.ValueText.ToString(), eSOAnswerDataCubeKnownColumns.TranslationValues.ToString(),
-                                                 eSOAnswerDataCubeKnownColumns.ValueTextAndCode.ToString(), eSOAnswerDataCubeMeasurements.GCount.ToString(),
-                                                 eSOAnswerDataCubeMeasurements.GSum.ToString(), eSOAnswerDataCubeKnownColumns.ValueColor.ToString(),
-                                                 eSOAnswerDataCubeKnownColumns.MediaFile.ToString(), eSOAnswerDataCubeMeasurements.GScore.ToString(),
-                                                 eSOAnswerDataCubeKnownColumns.ValueCode.ToString(), eSOAnswerDataCubeKnownColumns.ValueShowNotAnswered.ToString(), 
-                                                 eSOAnswerDataCubeKnownColumns.EmptyText.ToString());
+                outGSFInfo.SetCalcModeAnswerText(eSOAnswerDataCubeKnownColumns.Code.ToString(), eSOAnswerDataCubeKnownColumns.AnswersGoodText.ToString(),
+                                                 eSOAnswerDataCubeKnownColumns.IsGood.ToString(), eSOAnswerDataCubeMeasurements.Total.ToString(),
+                                                 eSOAnswerDataCubeMeasurements.TotalGood.ToString(), eSOAnswerDataCubeKnownColumns.ShowAsLongText.ToString(),
+                                                 eSOAnswerDataCubeKnownColumns.NotRelevantForPerf.ToString(), eSOAnswerDataCubeMeasurements.AnswerScore.ToString(),
+                                                 eSOAnswerDataCubeKnownColumns.AnswerColor.ToString(), eSOAnswerDataCubeKnownColumns.AnswerPerfText.ToString(), 
+                                                 eSOAnswerDataCubeKnownColumns.Comments.ToString());
 
                 outGSFInfo.mDateType = inDateType;
                 outGSFInfo.mUseVisitDate = true;
@@ -1019,7 +1020,7 @@ namespace EVVAVEL.OperatorConsole
             try
             {
 
-                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.Answers.ToString());
+                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.AnswerData.ToString());
                 aCubeSettings.DimensionTranslationTableName = "TranTab";
 
                 //facts
@@ -1035,8 +1036,8 @@ namespace EVVAVEL.OperatorConsole
                 // 38 entries, one per answers column in enum value order. The key is composite,
                 // made of positions 0, 2, 7 and 14.
                 List<CubeColumnInfo> aInfo = new List<CubeColumnInfo>();
-                aInfo.Add(CubeColumnInfo.Create("int", true, false, eSOCubeKnownTypes.KeyField));//KeyField);
-                aInfo.Add(CubeColumnInfo.Create("nvarchar(10)", false, false, eSOCubeKnownTypes.Name));			// Name);UP.
+                aInfo.Add(CubeColumnInfo.Create("int", true, false, eSOCubeKnownTypes.SubjectID));//KeyField);
+                aInfo.Add(CubeColumnInfo.Create("nvarchar(10)", false, false, eSOCubeKnownTypes.SubmitDay));			// Name);UP.
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(16)", true, false, eSOCubeKnownTypes.Unknown)); // ItemID
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(192)", false, false, eSOCubeKnownTypes.Unknown));		// Question bind
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown));					// Question crc
@@ -1056,7 +1057,7 @@ namespace EVVAVEL.OperatorConsole
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown));			// LLMControl
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(192)", false, false, eSOCubeKnownTypes.Unknown));		// ValueAndCode
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(768)", false, false, eSOCubeKnownTypes.Unknown));		// ValueText and Code
-                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.MobileID));                   // QTypeID
+                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.RoundID));                   // QTypeID
                 aInfo.Add(CubeColumnInfo.Create("ntext", false, true, eSOCubeKnownTypes.Unknown));    // Clar2
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown));         // pageid - crc of linkedkey
                 aInfo.Add(CubeColumnInfo.Create("bit", false, false, eSOCubeKnownTypes.Unknown));                   // colorKeyIsUpperColor
@@ -1074,10 +1075,15 @@ namespace EVVAVEL.OperatorConsole
                 // This is the only answers column with a default value, "0".
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown, "0"));
                 aInfo.Add(CubeColumnInfo.Create("ntext", false, true, eSOCubeKnownTypes.Unknown));
+                // ItemPath, ValueType, ValueID and IsBad, the answers columns that follow Comments.
+                aInfo.Add(CubeColumnInfo.Create("nvarchar(768)", false, true, eSOCubeKnownTypes.Unknown));
+                aInfo.Add(CubeColumnInfo.Create("int", false, true, eSOCubeKnownTypes.Unknown));
+                aInfo.Add(CubeColumnInfo.Create("int", false, true, eSOCubeKnownTypes.Unknown));
+                aInfo.Add(CubeColumnInfo.Create("bit", false, true, eSOCubeKnownTypes.Unknown));
 
                 // FileName alone gets index group 1. Survey, hierarchy and custom-field dimensions
                 // follow, matching the three GSF helper calls in CreateAnswersGSFInfoFromCube.
-                List<Dimension> aDimensions = CreateDefaultDimensions<eSOAnswerDataCubeKnownColumns>(new eSOAnswerDataCubeKnownColumns[] { eSOAnswerDataCubeKnownColumns.FileName }, aInfo.ToArray(), aSurvey, inASProjectData, true, true);
+                List<Dimension> aDimensions = CreateDefaultDimensions<eSOAnswerDataCubeKnownColumns>(new eSOAnswerDataCubeKnownColumns[] { eSOAnswerDataCubeKnownColumns.SubjectID }, aInfo.ToArray(), aSurvey, inASProjectData, true, true);
                 aCubeSettings.Dimensions = aDimensions.ToArray();
 
                 aCubeSettings.DimensionTransTableColumnNames = new string[]
@@ -1093,26 +1099,26 @@ namespace EVVAVEL.OperatorConsole
                 aCubeSettings.DeleteLinesOnUnmerge = true;
                 aCubeSettings.ReplaceRowsOnMerge = true;
 
-                aCubeSettings.DefaultCalc = eMeasuremnetCalc.mcCount;
+                aCubeSettings.DefaultCalc = eMeasuremnetCalc.Count;
 
                 Measurment[] aMeasurments = new Measurment[3];
                 aMeasurments[0] = new Measurment();
-                aMeasurments[0].Name = eSOAnswerDataCubeMeasurements.GSum.ToString();
+                aMeasurments[0].Name = eSOAnswerDataCubeMeasurements.TotalGood.ToString();
                 aMeasurments[0].Suffix = "GOOD";
                 aMeasurments[0].Type = "int";
 
                 aMeasurments[1] = new Measurment();
-                aMeasurments[1].Name = eSOAnswerDataCubeMeasurements.GCount.ToString();
+                aMeasurments[1].Name = eSOAnswerDataCubeMeasurements.Total.ToString();
                 aMeasurments[1].Suffix = "TOTAL";
                 aMeasurments[1].Type = "int";
 
                 aMeasurments[2] = new Measurment();
-                aMeasurments[2].Name = eSOAnswerDataCubeMeasurements.GScore.ToString();
+                aMeasurments[2].Name = eSOAnswerDataCubeMeasurements.AnswerScore.ToString();
                 aMeasurments[2].Suffix = "SCORE";
                 aMeasurments[2].Type = "decimal (18,3)";
                 // GScore alone sets its own calc, the score calculation. GSum and GCount leave
                 // Calc unset, with count as the cube default.
-                aMeasurments[2].Calc = eMeasuremnetCalc.mcScore;
+                aMeasurments[2].Calc = eMeasuremnetCalc.Score;
 
                 aCubeSettings.Measurments = aMeasurments;
 
@@ -1149,29 +1155,29 @@ namespace EVVAVEL.OperatorConsole
                 AddHierarchyDimensionsGSF(inProjectData, outGSFInfo);
                 AddCustomFieldsGSF(inProjectData, outGSFInfo);
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLogFile, eSOExecutionCubeKnownColumns.FileName.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvVcUserTitle, eSOExecutionCubeKnownColumns.SurveyorName.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvDtEnteringDate, eSOExecutionCubeKnownColumns.SurveyDate.ToString(), "yyyy-MM-dd");
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvPrevStartDate, eSOExecutionCubeKnownColumns.Start.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvPrevFinishDate, eSOExecutionCubeKnownColumns.Finish.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLmSNo, eSOExecutionCubeKnownColumns.NumberAttempt.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvBgIsUpLoad, eSOExecutionCubeKnownColumns.InterviewComplete.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvFilePath, eSOExecutionCubeKnownColumns.Mobile.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvMobileCode, eSOExecutionCubeKnownColumns.MobileCode.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SubjectID, eSOExecutionCubeKnownColumns.SubjectID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SurveyorName, eSOExecutionCubeKnownColumns.SurveyorName.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.FmtDate, eSOExecutionCubeKnownColumns.SubmitDay.ToString(), "yyyy-MM-dd");
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.StartTime, eSOExecutionCubeKnownColumns.StartTime.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.EndTime, eSOExecutionCubeKnownColumns.EndTime.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationID, eSOExecutionCubeKnownColumns.LocationID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationStoreID, eSOExecutionCubeKnownColumns.LocationStoreID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationName, eSOExecutionCubeKnownColumns.LocationName.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationNum, eSOExecutionCubeKnownColumns.LocationNum.ToString());
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvTargetCompleteScore2, eSOExecutionCubeKnownColumns.MobileCheckSum.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSurveyerFirstName, eSOExecutionCubeKnownColumns.MobileID.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvRespondentID, eSOExecutionCubeKnownColumns.RespondentID.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvTrueDuration, eSOExecutionCubeKnownColumns.TrueDuration.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvTrueFinish, eSOExecutionCubeKnownColumns.TrueFinish.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.RootScore, eSOExecutionCubeKnownColumns.RootScore.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.RoundID, eSOExecutionCubeKnownColumns.RoundID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.RoundName, eSOExecutionCubeKnownColumns.RoundName.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.ScenarioID, eSOExecutionCubeKnownColumns.ScenarioID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.ScenarioName, eSOExecutionCubeKnownColumns.ScenarioName.ToString());
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSync, eSOExecutionCubeKnownColumns.SyncStart.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSyncDate, eSOExecutionCubeKnownColumns.SyncFinish.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.ExtRefNum, eSOExecutionCubeKnownColumns.ExtRefNum.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSyncDate, eSOExecutionCubeKnownColumns.MovedToReports.ToString());
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSupervisorName, eSOExecutionCubeKnownColumns.Supervisor.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvOffice, eSOExecutionCubeKnownColumns.Office.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SurveyName, eSOExecutionCubeKnownColumns.SurveyName.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.ClientData, eSOExecutionCubeKnownColumns.ClientData.ToString());
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSDParticipation, eSOExecutionCubeKnownColumns.Participate.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.IsTest, eSOExecutionCubeKnownColumns.IsTest.ToString());
 
                 outGSFInfo.SetCalcModeExecute("Count");
                 outGSFInfo.mDateType = inDateType;
@@ -1216,17 +1222,17 @@ namespace EVVAVEL.OperatorConsole
                 // 19 entries in enum value order. Only the first column is a key. CheckSum and
                 // Sync Start are the nullable ones, and Participate defaults to "0".
                 List<CubeColumnInfo> aInfo = new List<CubeColumnInfo>();
-                aInfo.Add(CubeColumnInfo.Create("int", true, false, eSOCubeKnownTypes.KeyField));//KeyField);
+                aInfo.Add(CubeColumnInfo.Create("int", true, false, eSOCubeKnownTypes.SubjectID));//KeyField);
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(256)", false, false, eSOCubeKnownTypes.Unknown));
-                aInfo.Add(CubeColumnInfo.Create("nvarchar(10)", false, false, eSOCubeKnownTypes.Name));
+                aInfo.Add(CubeColumnInfo.Create("nvarchar(10)", false, false, eSOCubeKnownTypes.SubmitDay));
                 aInfo.Add(CubeColumnInfo.Create("datetime", false, false, eSOCubeKnownTypes.Unknown));				// Start time
                 aInfo.Add(CubeColumnInfo.Create("datetime", false, false, eSOCubeKnownTypes.Unknown));				// Finish time
-                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.NumberAttempt));				// NumberAttempt
-                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.InterviewComplete));			// InterviewComplete
-                aInfo.Add(CubeColumnInfo.Create("nvarchar(256)", false, false, eSOCubeKnownTypes.Mobile));			// Mobile
-                aInfo.Add(CubeColumnInfo.Create("nvarchar(256)", false, false, eSOCubeKnownTypes.MobileCode));		// Mobile Code
+                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.LocationID));				// NumberAttempt
+                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.LocationStoreID));			// InterviewComplete
+                aInfo.Add(CubeColumnInfo.Create("nvarchar(256)", false, false, eSOCubeKnownTypes.LocationName));			// Mobile
+                aInfo.Add(CubeColumnInfo.Create("nvarchar(256)", false, false, eSOCubeKnownTypes.LocationNum));		// Mobile Code
                 aInfo.Add(CubeColumnInfo.Create("decimal (18,3)", false, true, eSOCubeKnownTypes.Unknown));			// CheckSum
-                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.MobileID));						// MobileID
+                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.RoundID));						// MobileID
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(256)", false, false, eSOCubeKnownTypes.Unknown));		// RespondentID
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown));				// True Duration
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(256)", false, false, eSOCubeKnownTypes.Unknown));				// True Finish
@@ -1238,7 +1244,7 @@ namespace EVVAVEL.OperatorConsole
 
                 // FileName alone gets index group 1. Survey, hierarchy and custom-field dimensions
                 // follow, as in the format.
-                List<Dimension> aDimensions = CreateDefaultDimensions<eSOExecutionCubeKnownColumns>(new eSOExecutionCubeKnownColumns[] { eSOExecutionCubeKnownColumns.FileName }, aInfo.ToArray(), aSurvey, inASProjectData, true, true);
+                List<Dimension> aDimensions = CreateDefaultDimensions<eSOExecutionCubeKnownColumns>(new eSOExecutionCubeKnownColumns[] { eSOExecutionCubeKnownColumns.SubjectID }, aInfo.ToArray(), aSurvey, inASProjectData, true, true);
                 aCubeSettings.Dimensions = aDimensions.ToArray();
 
                 aCubeSettings.DimensionTransTableColumnNames = new string[]
@@ -1254,7 +1260,7 @@ namespace EVVAVEL.OperatorConsole
                 aCubeSettings.DeleteLinesOnUnmerge = true;
                 aCubeSettings.ReplaceRowsOnMerge = true;
 
-                aCubeSettings.DefaultCalc = eMeasuremnetCalc.mcCount;
+                aCubeSettings.DefaultCalc = eMeasuremnetCalc.Count;
 
                 Measurment[] aMeasurments = new Measurment[1];
 
@@ -1296,23 +1302,23 @@ namespace EVVAVEL.OperatorConsole
                 AddHierarchyDimensionsGSF(inProjectData, outGSFInfo);
                 AddCustomFieldsGSF(inProjectData, outGSFInfo);
 
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLogFile, eSOScoreDataCubeKnownColumns.FileName.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvDtEnteringDate, eSOScoreDataCubeKnownColumns.SurveyDate.ToString(), "yyyy-MM-dd");
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLmSNo, eSOScoreDataCubeKnownColumns.NumberAttempt.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvBgIsUpLoad, eSOScoreDataCubeKnownColumns.InterviewComplete.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvFilePath, eSOScoreDataCubeKnownColumns.Mobile.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvMobileCode, eSOScoreDataCubeKnownColumns.MobileCode.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvPrevUplinkDate, eSOScoreDataCubeKnownColumns.Uplink.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvLmDPNo, eSOScoreDataCubeKnownColumns.TimeZone.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvSurveyerFirstName, eSOScoreDataCubeKnownColumns.MobileID.ToString());
-                outGSFInfo.AddMarkingUDFValue(eSpecialValue.aspvTrueDuration, eSOScoreDataCubeKnownColumns.TrueDuration.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SubjectID, eSOScoreDataCubeKnownColumns.SubjectID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.FmtDate, eSOScoreDataCubeKnownColumns.SubmitDay.ToString(), "yyyy-MM-dd");
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationID, eSOScoreDataCubeKnownColumns.LocationID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationStoreID, eSOScoreDataCubeKnownColumns.LocationStoreID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationName, eSOScoreDataCubeKnownColumns.LocationName.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.LocationNum, eSOScoreDataCubeKnownColumns.LocationNum.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SurveyID, eSOScoreDataCubeKnownColumns.SurveyID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.SurveyVersion, eSOScoreDataCubeKnownColumns.STGVersion.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.RoundID, eSOScoreDataCubeKnownColumns.RoundID.ToString());
+                outGSFInfo.AddMarkingUDFValue(eSpecialValue.ScenarioID, eSOScoreDataCubeKnownColumns.ScenarioID.ToString());
 
-                outGSFInfo.SetCalcModeScoresEx( eSOScoreDataCubeKnownColumns.QuestionID.ToString(), eSOScoreDataCubeKnownColumns.MaxScore.ToString(),
+                outGSFInfo.SetCalcModeScoresEx( eSOScoreDataCubeKnownColumns.ScoreName.ToString(), eSOScoreDataCubeKnownColumns.ScoreID.ToString(),
                                                 "Score",
-                                                eSOScoreDataCubeKnownColumns.Result.ToString(), eSOScoreDataCubeKnownColumns.ResultType.ToString(), 
-                                                eSOScoreDataCubeKnownColumns.PageID.ToString(), eSOScoreDataCubeKnownColumns.FormID.ToString(), 
-                                                eSOScoreDataCubeKnownColumns.NA.ToString(), eSOScoreDataCubeKnownColumns.NAValue.ToString(), eSOScoreDataCubeKnownColumns.NACaption.ToString(),
-                                                eSOScoreDataCubeKnownColumns.Logic.ToString());
+                                                eSOScoreDataCubeKnownColumns.IsValid.ToString(), eSOScoreDataCubeKnownColumns.IsRoot.ToString(), 
+                                                eSOScoreDataCubeKnownColumns.Group.ToString(), eSOScoreDataCubeKnownColumns.GroupID.ToString(), 
+                                                eSOScoreDataCubeKnownColumns.ScoreCat.ToString(), eSOScoreDataCubeKnownColumns.IsScoreCat.ToString(), eSOScoreDataCubeKnownColumns.ScoreCatID.ToString(),
+                                                eSOScoreDataCubeKnownColumns.ItemOrder.ToString());
 
                 outGSFInfo.mDateType = inDateType;
                 outGSFInfo.mRespectDoNotReport = true;
@@ -1339,7 +1345,7 @@ namespace EVVAVEL.OperatorConsole
             try
             {
 
-                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.Scores.ToString());
+                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.ScoreData.ToString());
                 aCubeSettings.DimensionTranslationTableName = "TranTab";
 
                 //facts
@@ -1427,12 +1433,12 @@ namespace EVVAVEL.OperatorConsole
                 };
 
                 eSOCubeKnownTypes[] inKnownType = new eSOCubeKnownTypes[] {
-                    eSOCubeKnownTypes.KeyField,
-                    eSOCubeKnownTypes.Name,
-                    eSOCubeKnownTypes.NumberAttempt, 
-                    eSOCubeKnownTypes.InterviewComplete,
-                    eSOCubeKnownTypes.Mobile,	
-                    eSOCubeKnownTypes.MobileCode,
+                    eSOCubeKnownTypes.SubjectID,
+                    eSOCubeKnownTypes.SubmitDay,
+                    eSOCubeKnownTypes.LocationID, 
+                    eSOCubeKnownTypes.LocationStoreID,
+                    eSOCubeKnownTypes.LocationName,	
+                    eSOCubeKnownTypes.LocationNum,
                     eSOCubeKnownTypes.Unknown, 
                     eSOCubeKnownTypes.Unknown,
                     eSOCubeKnownTypes.Unknown, 
@@ -1444,14 +1450,14 @@ namespace EVVAVEL.OperatorConsole
                     eSOCubeKnownTypes.Unknown,
                     eSOCubeKnownTypes.Unknown,
                     eSOCubeKnownTypes.Unknown,
-                    eSOCubeKnownTypes.MobileID,
+                    eSOCubeKnownTypes.RoundID,
                     eSOCubeKnownTypes.Unknown,
                     eSOCubeKnownTypes.Unknown
                 };
 
                 // FileName alone gets index group 1, followed by survey, hierarchy and
                 // custom-field dimensions.
-                aCubeSettings.Dimensions = CreateDefaultDimensions<eSOScoreDataCubeKnownColumns>(new eSOScoreDataCubeKnownColumns[] { eSOScoreDataCubeKnownColumns.FileName }, inKnownType, inDefaultType, inPK, inNullable, aSurvey, inASProjectData, true, true).ToArray();
+                aCubeSettings.Dimensions = CreateDefaultDimensions<eSOScoreDataCubeKnownColumns>(new eSOScoreDataCubeKnownColumns[] { eSOScoreDataCubeKnownColumns.SubjectID }, inKnownType, inDefaultType, inPK, inNullable, aSurvey, inASProjectData, true, true).ToArray();
 
                 aCubeSettings.DimensionTransTableColumnNames = new string[]
                     {
@@ -1468,7 +1474,7 @@ namespace EVVAVEL.OperatorConsole
 
                 // This is the only default cube whose default aggregation is the score calculation
                 // rather than count.
-                aCubeSettings.DefaultCalc = eMeasuremnetCalc.mcScore;
+                aCubeSettings.DefaultCalc = eMeasuremnetCalc.Score;
 
                 Measurment[] aMeasurments = new Measurment[1];
 
@@ -1532,7 +1538,7 @@ namespace EVVAVEL.OperatorConsole
             try
             {
 
-                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.ScoresTotal.ToString());
+                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.ScoreInfo.ToString());
                 aCubeSettings.DimensionTranslationTableName = "TranTab";
 
                 //facts
@@ -1614,18 +1620,18 @@ namespace EVVAVEL.OperatorConsole
                 aCubeSettings.DeleteLinesOnUnmerge = true;
                 aCubeSettings.ReplaceRowsOnMerge = true;
 
-                aCubeSettings.DefaultCalc = eMeasuremnetCalc.mcCount;
+                aCubeSettings.DefaultCalc = eMeasuremnetCalc.Count;
 
                 Measurment[] aMeasurments = new Measurment[2];
 
                 aMeasurments[0] = new Measurment();
-                aMeasurments[0].Name = eSOScoreInfoKnownCubeMeasurements.ScoreMin.ToString();
+                aMeasurments[0].Name = eSOScoreInfoKnownCubeMeasurements.Percent.ToString();
                 aMeasurments[0].Type = "decimal (18,3)";
 
                 aMeasurments[1] = new Measurment();
                 // ScoreCounter is the measurement the VAnswerScores cube reads through max() in
                 // its sub-select.
-                aMeasurments[1].Name = eSOScoreInfoKnownCubeMeasurements.ScoreCounter.ToString();
+                aMeasurments[1].Name = eSOScoreInfoKnownCubeMeasurements.Weight.ToString();
                 aMeasurments[1].Type = "int";
 
                 aCubeSettings.Measurments = aMeasurments;
@@ -1663,7 +1669,7 @@ namespace EVVAVEL.OperatorConsole
                 // The settings flag marks the cube virtual in the XML; the caller's outIsVirtual
                 // flag is set separately.
                 aCubeSettings.IsVirtual = true;
-                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.VAnswerScores.ToString());
+                outCubeName = string.Format("{0}_{1}", Utils.FixString(inASProjectData.ProjectName), eSOCubeType.VAnswerScoreData.ToString());
                 aCubeSettings.DimensionTranslationTableName = "TranTab";
 
                 //facts
@@ -1674,7 +1680,7 @@ namespace EVVAVEL.OperatorConsole
                 }
                 // BaseName is the date type's name. It matches the Answers fact only when the
                 // Answers cube was built with the same date type.
-                aFacts[(int)AnswerScoreCubeCubeKnownColumnFacts.Date].BaseDefaultCube = 2; /*eSOCubeType.Answers*/
+                aFacts[(int)AnswerScoreCubeCubeKnownColumnFacts.Date].BaseDefaultCube = 2; /*eSOCubeType.AnswerData*/
                 aFacts[(int)AnswerScoreCubeCubeKnownColumnFacts.Date].BaseName = aFacts[(int)AnswerScoreCubeCubeKnownColumnFacts.Date].Name = inDateType.ToString();
                 aFacts[(int)AnswerScoreCubeCubeKnownColumnFacts.Date].Type = "int";
                 aCubeSettings.Facts = aFacts;
@@ -1683,8 +1689,8 @@ namespace EVVAVEL.OperatorConsole
                 // types in the same order; columns from AttrExtenstionCol on are mapped to
                 // ScoresTotal below.
                 List<CubeColumnInfo> aInfo = new List<CubeColumnInfo>();
-                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.KeyField));//KeyField);
-                aInfo.Add(CubeColumnInfo.Create("nvarchar(10)", false, false, eSOCubeKnownTypes.Name));			// Name);UP.
+                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.SubjectID));//KeyField);
+                aInfo.Add(CubeColumnInfo.Create("nvarchar(10)", false, false, eSOCubeKnownTypes.SubmitDay));			// Name);UP.
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(16)", false, false, eSOCubeKnownTypes.Unknown)); // ItemID
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(192)", false, false, eSOCubeKnownTypes.Unknown));		// Question bind
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown));					// Question crc
@@ -1704,7 +1710,7 @@ namespace EVVAVEL.OperatorConsole
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown));			// LLMControl
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(192)", false, false, eSOCubeKnownTypes.Unknown));		// ValueAndCode
                 aInfo.Add(CubeColumnInfo.Create("nvarchar(768)", false, false, eSOCubeKnownTypes.Unknown));		// ValueText and Code
-                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.MobileID));                   // QTypeID
+                aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.RoundID));                   // QTypeID
                 aInfo.Add(CubeColumnInfo.Create("ntext", false, false, eSOCubeKnownTypes.Unknown));    // Clar2
                 aInfo.Add(CubeColumnInfo.Create("int", false, false, eSOCubeKnownTypes.Unknown));
                 aInfo.Add(CubeColumnInfo.Create("bit", false, false, eSOCubeKnownTypes.Unknown));                   // colorKeyIsUpperColor
@@ -1744,13 +1750,13 @@ namespace EVVAVEL.OperatorConsole
                 // ahead of that member.
                 foreach (Dimension aDimensionIter in aDimensions)
                 {
-                    if (aDimensionIter.KnownColumn < (int)eSOVAnswerScoreDataCubeKnownColumns.AttrExtenstionCol)
+                    if (aDimensionIter.KnownColumn < (int)eSOVAnswerScoreDataCubeKnownColumns.ScoreID)
                     {
-                        aDimensionIter.BaseDefaultCube = 2; /*eSOCubeType.Answers*/;
+                        aDimensionIter.BaseDefaultCube = 2; /*eSOCubeType.AnswerData*/;
                     }
                     else
                     {
-                        aDimensionIter.BaseDefaultCube = 5;/*eSOCubeType.ScoresTotal*/;
+                        aDimensionIter.BaseDefaultCube = 5;/*eSOCubeType.ScoreInfo*/;
                     }
 
                     aDimensionIter.BaseName = aDimensionIter.Name;
@@ -1766,7 +1772,7 @@ namespace EVVAVEL.OperatorConsole
                 AddCustomFieldsDimensions(ref aLastindexID, inASProjectData, aUDFDimensions);
                 foreach (Dimension aDimensionIter in aUDFDimensions)
                 {
-                    aDimensionIter.BaseDefaultCube = 2; /*eSOCubeType.Answers*/;
+                    aDimensionIter.BaseDefaultCube = 2; /*eSOCubeType.AnswerData*/;
                     aDimensionIter.BaseName = aDimensionIter.Name;
                 }
 
@@ -1776,8 +1782,8 @@ namespace EVVAVEL.OperatorConsole
                 // A left join keeps every answer row, including answers with no matching
                 // score-info row.
                 CubeJoinInfo aJoinInfo = new CubeJoinInfo();
-                aJoinInfo.FirstDefaultCube = 2; /*eSOCubeType.Answers*/;
-                aJoinInfo.SecondDefaultCube = 5;/*eSOCubeType.ScoresTotal*/;
+                aJoinInfo.FirstDefaultCube = 2; /*eSOCubeType.AnswerData*/;
+                aJoinInfo.SecondDefaultCube = 5;/*eSOCubeType.ScoreInfo*/;
                 aJoinInfo.UseLeftJoin = true;
                 List<CubeColumnPair> aPairs = new List<CubeColumnPair>();
                 List<CubeSubSelect> aSubSelects = new List<CubeSubSelect>();
@@ -1787,17 +1793,17 @@ namespace EVVAVEL.OperatorConsole
                 aPair = new CubeColumnPair();
                 // Answers FormBindCrc joins ScoresTotal PageID, BindCrc joins QuestionID, and
                 // ValueCol joins FormID under the NULL_IfZero comparison.
-                aPair.FirstKnownColumn = (int)eSOAnswerDataCubeKnownColumns.FormBindCrc;
-                aPair.SecondKnownColumn = (int)eSOScoreInfoKnownCube.PageID;
+                aPair.FirstKnownColumn = (int)eSOAnswerDataCubeKnownColumns.SurveyID;
+                aPair.SecondKnownColumn = (int)eSOScoreInfoKnownCube.SurveyID;
                 aPairs.Add(aPair);
                 aPair = new CubeColumnPair();
-                aPair.FirstKnownColumn = (int)eSOAnswerDataCubeKnownColumns.BindCrc;
-                aPair.SecondKnownColumn = (int)eSOScoreInfoKnownCube.QuestionID;
+                aPair.FirstKnownColumn = (int)eSOAnswerDataCubeKnownColumns.QuestionInternalID;
+                aPair.SecondKnownColumn = (int)eSOScoreInfoKnownCube.QuestionInternalID;
                 aPairs.Add(aPair);
                 aPair = new CubeColumnPair();
-                aPair.FirstKnownColumn = (int)eSOAnswerDataCubeKnownColumns.ValueCol;
+                aPair.FirstKnownColumn = (int)eSOAnswerDataCubeKnownColumns.STGVersion;
                 aPair.Compare = eCubeColimnPairCompare.NULL_IfZero;
-                aPair.SecondKnownColumn = (int)eSOScoreInfoKnownCube.FormID;
+                aPair.SecondKnownColumn = (int)eSOScoreInfoKnownCube.STGVersion;
                 aPairs.Add(aPair);
 
                 aJoinInfo.JoinInfo = aPairs.ToArray();
@@ -1815,16 +1821,16 @@ namespace EVVAVEL.OperatorConsole
 
                 aSubSelectElement.SubSelectClauseParts = new int[] 
                 { 
-                    (int)eSOScoreInfoKnownCubeMeasurements.ScoreCounter
+                    (int)eSOScoreInfoKnownCubeMeasurements.Weight
                 };
 
-                aSubSelectElement.SubSelectTable = 5;// eSOCubeType.ScoresTotal;
-                aSubSelectElement.CubeColumn = 1;// eSOScoreInfoKnownCube.FormID;
+                aSubSelectElement.SubSelectTable = 5;// eSOCubeType.ScoreInfo;
+                aSubSelectElement.CubeColumn = 1;// eSOScoreInfoKnownCube.STGVersion;
 
                 aPair = new CubeColumnPair();
                 // The sub-select is correlated on FormID, which appears on both sides.
-                aPair.FirstKnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.FormID;
-                aPair.SecondKnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.FormID;
+                aPair.FirstKnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.TopicIdx;
+                aPair.SecondKnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.TopicIdx;
                 aPairs.Add(aPair);
 
                 aSubSelectElement.WhereInfo = aPairs.ToArray();
@@ -1846,31 +1852,31 @@ namespace EVVAVEL.OperatorConsole
                 aCubeSettings.DeleteLinesOnUnmerge = true;
                 aCubeSettings.ReplaceRowsOnMerge = true;
 
-                aCubeSettings.DefaultCalc = eMeasuremnetCalc.mcCount;
+                aCubeSettings.DefaultCalc = eMeasuremnetCalc.Count;
 
                 Measurment[] aMeasurments = new Measurment[3];
                 aMeasurments[0] = new Measurment();
                 // Measurement names come from eSOVAnswerScoreDataCubeMeasurements but are used as
                 // base names in the Answers cube. Its members GSum, GCount and GScore must keep
                 // the same names as in eSOAnswerDataCubeMeasurements.
-                aMeasurments[0].BaseName = aMeasurments[0].Name = eSOVAnswerScoreDataCubeMeasurements.GSum.ToString();
-                aMeasurments[0].BaseDefaultCube = 2; /*eSOCubeType.Answers*/
+                aMeasurments[0].BaseName = aMeasurments[0].Name = eSOVAnswerScoreDataCubeMeasurements.TotalGood.ToString();
+                aMeasurments[0].BaseDefaultCube = 2; /*eSOCubeType.AnswerData*/
                 aMeasurments[0].Suffix = "GOOD";
                 aMeasurments[0].Type = "int";
 
                 aMeasurments[1] = new Measurment();
-                aMeasurments[1].BaseName = aMeasurments[1].Name = eSOVAnswerScoreDataCubeMeasurements.GCount.ToString();
-                aMeasurments[1].BaseDefaultCube = 2; /*eSOCubeType.Answers*/
+                aMeasurments[1].BaseName = aMeasurments[1].Name = eSOVAnswerScoreDataCubeMeasurements.Total.ToString();
+                aMeasurments[1].BaseDefaultCube = 2; /*eSOCubeType.AnswerData*/
                 aMeasurments[1].Suffix = "TOTAL";
                 aMeasurments[1].Type = "int";
 
                 aMeasurments[2] = new Measurment();
-                aMeasurments[2].BaseName = aMeasurments[2].Name = eSOVAnswerScoreDataCubeMeasurements.GScore.ToString();
-                aMeasurments[2].BaseDefaultCube = 2; /*eSOCubeType.Answers*/
+                aMeasurments[2].BaseName = aMeasurments[2].Name = eSOVAnswerScoreDataCubeMeasurements.AnswerScore.ToString();
+                aMeasurments[2].BaseDefaultCube = 2; /*eSOCubeType.AnswerData*/
                 aMeasurments[2].Suffix = "SCORE";
                 aMeasurments[2].Type = "decimal (18,3)";
                 // As in the Answers cube, only GScore uses the score calculation.
-                aMeasurments[2].Calc = eMeasuremnetCalc.mcScore;
+                aMeasurments[2].Calc = eMeasuremnetCalc.Score;
 
                 aCubeSettings.Measurments = aMeasurments;
 
