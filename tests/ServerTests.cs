@@ -26,6 +26,9 @@ namespace SurveyToGo.Tests
 		public readonly string UserName;
 		public readonly string Password;
 
+		/// <summary>The stand-in's data folder (its SQLite store STGServer.db).</summary>
+		public string DataFolder { get { return mDataFolder; } }
+
 		public ServerFixture()
 		{
 			string outDir = Path.GetDirectoryName(typeof(ServerFixture).Assembly.Location);

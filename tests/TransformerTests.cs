@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using ALVATRA;
+using EVVAVEL.OperatorConsole;
+using Mono.Data.Sqlite;
 using SurveyToGo.WebServices;
 using WebServiceTransformer;
 using Xunit;
@@ -50,6 +54,92 @@ namespace SurveyToGo.Tests
 			string error;
 			Assert.False(Transformer.Login(null, mServer.Organization, mServer.UserName, mServer.Password, out error));
 			Assert.False(string.IsNullOrEmpty(error));
+		}
+
+		/// <summary>
+		/// Signs in to the SO server as the console does and makes a project the way its project
+		/// verbs hand one to 049: ASProjectData makes the project, ASProjectManager its cubes and
+		/// transaction.
+		/// </summary>
+		private ASProjectData NewCubeProject(out ALVATRAProvider outProvider, out ASProjectManager outManager)
+		{
+			bool failed;
+			string error;
+			outProvider = ALVATRAProvider.GetAPI();
+			outProvider.URL = mServer.URLBase;
+			outProvider.UseIE = false;
+			outProvider.Organization = mServer.Organization;
+			outProvider.UserName = mServer.UserName;
+			outProvider.Password = mServer.Password;
+			Assert.True(outProvider.Login("TransformerTests", out error, out failed), error);
+			string name = "Cubes " + Guid.NewGuid().ToString("N");
+			SOClient client;
+			Assert.True(outProvider.AddClient(name, string.Empty, 0, "http://127.0.0.1/", name, out client, out error), error);
+
+			outManager = new ASProjectManager(outProvider);
+			ASProjectData project = new ASProjectData(outManager);
+			Assert.True(project.CreateNewProject(client.ClientId, "Shop visits " + name, out error), error);
+			project.CurrSOTransaction.ProjectID = project.ProjectID;
+			project.CurrSOTransaction.Name = project.ProjectName;
+			Assert.True(outManager.CreateNewProject(project, out error), error);
+			return project;
+		}
+
+		private int CountRows(string inTable)
+		{
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(mServer.DataFolder, "STGServer.db")))
+			{
+				connection.Open();
+				using (SqliteCommand command = new SqliteCommand("SELECT COUNT(*) FROM [" + inTable + "]", connection))
+					return Convert.ToInt32(command.ExecuteScalar());
+			}
+		}
+
+		[Fact]
+		public void ANewProjectGetsItsDefaultCubesWithTheirTables()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			ASProjectData project = NewCubeProject(out provider, out manager);
+
+			string error, sql;
+			SOCube[] cubes;
+			Assert.True(provider.GetProjectCubes(project.ProjectID, out cubes, out error), error);
+			Assert.Equal(new[] { eSOCubeType.Execution, eSOCubeType.AnswerData, eSOCubeType.ScoreData, eSOCubeType.Attachments, eSOCubeType.ScoreInfo, eSOCubeType.VAnswerScoreData },
+				Array.ConvertAll(cubes, c => c.Type));
+
+			SOCube execution = cubes[0];
+			Assert.True(provider.GetCubeSQL(execution.ID, out sql, out error), error);
+			Assert.Contains("[SurveyorName] nvarchar(256) NOT NULL", sql);
+			Assert.Contains("[IsTest] bit NOT NULL DEFAULT '0'", sql);
+			Assert.Contains("PRIMARY KEY ([SubjectID])", sql);
+			// The virtual cube joins the answers to the score info on the survey, question and version.
+			Assert.True(provider.GetCubeSQL(cubes[5].ID, out sql, out error), error);
+			Assert.Contains("a.[SurveyID] = b.[SurveyID] AND a.[QuestionInternalID] = b.[QuestionInternalID] AND NULLIF(a.[STGVersion], 0) = b.[STGVersion]", sql);
+
+			SOTransaction transaction;
+			Assert.True(manager.GetProjectTransaction(project.ProjectID, out transaction, out error), error);
+			Assert.Contains(execution.ID.ToString(), transaction.Properties);
+		}
+
+		[Fact]
+		public void DummyDataFillsTheCubeTablesAndReplacesWhatWasThere()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			ASProjectData project = NewCubeProject(out provider, out manager);
+			string error;
+			SOCube[] cubes;
+			Assert.True(provider.GetProjectCubes(project.ProjectID, out cubes, out error), error);
+
+			Assert.True(manager.GenerateCubeTableData(project.ProjectID, "SubjectID", 5, true, string.Empty, out error), error);
+			foreach (SOCube cube in cubes)
+				Assert.Equal(5, CountRows("Cube_" + cube.ID));
+
+			// One cube only: every table is cleared, the named one filled again.
+			Assert.True(manager.GenerateCubeTableData(project.ProjectID, "SubjectID", 3, false, cubes[0].Name, out error), error);
+			Assert.Equal(3, CountRows("Cube_" + cubes[0].ID));
+			Assert.Equal(0, CountRows("Cube_" + cubes[1].ID));
 		}
 	}
 }
