@@ -11,6 +11,7 @@ using SurveyToGo.Storing;
 using SurveyToGo.Storing.WebService;
 using SurveyToGo.WebServices;
 using Xunit;
+using AssignerWire = SurveyToGo.WebServices.Services.Assigner;
 using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
 
 namespace SurveyToGo.Tests
@@ -128,10 +129,11 @@ namespace SurveyToGo.Tests
 			return false;
 		}
 
+		/// <summary>The device's data folder (one per process: the client's store is a singleton).</summary>
 		private static string MakeDataFolder()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "stg-emulator-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(dir, GenInfo.DataPath.Replace('\\', Path.DirectorySeparatorChar), ResultsDAL.kDbDirName));
+			string dir = FieldClientTests.DeviceFolder();
+			Directory.CreateDirectory(Path.Combine(dir, GenInfo.DataPath, ResultsDAL.kDbDirName));
 			return dir;
 		}
 
@@ -189,6 +191,98 @@ namespace SurveyToGo.Tests
 					form.Dispose();
 				}
 				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>
+		/// The client's syncs with the server: an interview kept on the device is uploaded, so the
+		/// server counts it and the device no longer holds it to send; a survey assigned to the
+		/// surveyor on the server arrives in the device's survey folder.
+		/// </summary>
+		[Fact]
+		public void SyncUploadsResultsAndBringsAssignedSurveys()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = MakeDataFolder();
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData;
+
+				// Logged in by the emulator, the client runs an interview of the survey to its end.
+				form = new EmulatorForm();
+				form.Init(connection);
+				Assert.True(UILogic.Instance.SetCurrentSurvey(survey));
+				ObneVan engine = UILogic.Instance.ObneVan;
+				engine.PagingMode = ePagingMode.ForceToOneQuesInPage;
+				engine.Reset(true, null, null);
+				engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
+				engine.SetSubjectAnswerData(Shown(engine).mIdx, "Brand A", null, null);
+				engine.RecordCurrentSubjectAnswers(true, true, false, true);
+				Assert.True(UILogic.Instance.HasResultsToUpload());
+
+				Assert.True(UILogic.Instance.SyncResults(true));
+				Assert.False(UILogic.Instance.HasResultsToUpload());
+				SignIn(mServer.Password, out user);
+				Assert.Equal(1, DBMain.Service.GetResultsCount(surveyID));
+
+				Assert.DoesNotContain(UILogic.Instance.StoreSurveys, survey => survey.ID == surveyID);
+				Assign(instanceID, user);
+				Assert.True(UILogic.Instance.SyncSurveys(true));
+				Assert.Contains(UILogic.Instance.StoreSurveys, survey => survey.ID == surveyID);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>Assigns an instance to the user, as the designer's assigning does.</summary>
+		private void Assign(decimal inInstanceID, DBMainWire.User inUser)
+		{
+			Assigner.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null));
+			Assigner.Init(new AssignerWire.UserInfo(mServer.Organization, mServer.UserName, mServer.Password, ""), AssignerWire.eAuthClientType.STGCI, "EmulatorTests", "EmulatorTests");
+			AssignerWire.SurveyorSubjectAssigningRecord record = new AssignerWire.SurveyorSubjectAssigningRecord();
+			record.InstanceID = inInstanceID;
+			record.OrgID = inUser.OrgID;
+			record.GroupID = inUser.UserID;
+			record.GroupName = inUser.UserName;
+			record.IsUser = true;
+			record.IsAssigned = true;
+			record.SubjStoreID = record.SubSubjStoreID = "AnonymousStore";
+			record.UserUnique = string.Empty;
+			record.Quata = -1;
+			record.Mode = 2;
+			Assert.True(Assigner.Service.UpdateSurveyorSubjectAssigings(new[] { record }));
+		}
+
+		/// <summary>
+		/// The designer's "run in emulator" (PreviewControlPC): under Mono the proxy finds no emulator
+		/// window (window messages do not cross processes) and starts the emulator program placed in
+		/// ..\Emulator beside the designer's folder.
+		/// </summary>
+		[Fact]
+		public void TheDesignersProxyStartsTheEmulatorProgram()
+		{
+			string program = Path.Combine(Path.GetDirectoryName(typeof(SurveyToGo.Emulator.PCEmulatorProxy).Assembly.Location), "..", "Emulator", "EmulatorShell.PC.exe");
+			Assert.True(File.Exists(program));
+			SurveyToGo.Emulator.PCEmulatorProxy.Instance.Start(SurveyToGo.Client.PCEmulator.ConnectionMessageData.CreateFrom());
+			try
+			{
+				Assert.True(Array.Exists(Directory.GetDirectories("/proc"), process =>
+					File.Exists(Path.Combine(process, "cmdline")) && File.ReadAllText(Path.Combine(process, "cmdline")).Contains("EmulatorShell.PC.exe")));
+			}
+			finally
+			{
+				SurveyToGo.Emulator.PCEmulatorProxy.Instance.Kill();
 			}
 		}
 

@@ -17,67 +17,49 @@ namespace SurveyToGo.Tests
 	public class FieldClientTests
 	{
 		/// <summary>
-		/// The client keeps its database at GenInfo.DataPath\DataBase\MainDB.sdf, a Windows path
-		/// (c:\Lorbenix\SurveyToGo\Data). Off Windows that path is taken relative to the current
-		/// folder, so the store is made inside a temporary folder that is made current.
+		/// The device's data folder: the client keeps its database at GenInfo.DataPath\DataBase\MainDB.sdf,
+		/// a Windows path (c:\Lorbenix\SurveyToGo\Data) that off Windows is taken relative to the current
+		/// folder. The store is one per process (one device), so the tests share one temporary folder.
+		/// </summary>
+		internal static string DeviceFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "stg-device-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		/// <summary>
+		/// An interview written by the results store (ResultsDAL) is read back with its answers, and the
+		/// store, its SQL CE stand-in and a restart all see the one database file under the data folder.
 		/// </summary>
 		[Fact]
 		public void ResultsStoreKeepsASubjectWithItsAnswers()
 		{
 			string oldDir = Environment.CurrentDirectory;
-			string dir = Path.Combine(Path.GetTempPath(), "stg-fieldclient-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
+			string dir = DeviceFolder();
 			try
 			{
 				Environment.CurrentDirectory = dir;
-				string dataPath = GenInfo.DataPath.Replace('\\', Path.DirectorySeparatorChar);
-				Directory.CreateDirectory(Path.Combine(dataPath, ResultsDAL.kDbDirName));
-
-				// Creates the database with the whole current schema.
 				ResultsDAL.DAL.Start();
-				Assert.True(File.Exists(Path.Combine(Path.Combine(dataPath, ResultsDAL.kDbDirName), ResultsDAL.kDbFileName)));
+				// A restart finds the database it made (no "already exists", no stray backslash folder).
+				ResultsDAL.DAL.Start();
+				Assert.True(File.Exists(Path.Combine(GenInfo.DataPath, ResultsDAL.kDbDirName, ResultsDAL.kDbFileName)));
+				Assert.DoesNotContain(Directory.GetFileSystemEntries(dir), entry => entry.Contains("\\"));
 
-				Guid surveyorID = Guid.NewGuid();
-				Guid surveyID = Guid.NewGuid();
-				SqlCeConnection con = DBConnection.OpenAndLockConnection();
-				try
-				{
-					Assert.Equal(ResultsDAL.kCurrDBVersion, Convert.ToInt32(Scalar(con, "select Version from VerTable")));
+				Surveyor surveyor = new Surveyor("Dana", "org-" + Guid.NewGuid().ToString("N"), "dana");
+				ResultsDAL.DAL.FillSurveyorID(surveyor);
+				Assert.Equal(surveyor.ID, ResultsDAL.DAL.GetSurveyorID(surveyor.mOrganizationID, "dana"));
 
-					Exec(con, "insert into Surveyors (SurveyorID, OrgID, SurveyorName, UserID) values (?, ?, ?, ?)",
-						surveyorID, "org1", "Dana", "dana");
-					Exec(con, "insert into Subjects (Name, TimeStamp, SurveyID, SurveyorID, Deleted, Updated, Completed, InstanceID, " +
-						"UserUnique, SubSubjStoreID, SubjStoreID, ExtRefNum, ScenarioID, Test, RunningIndex, DeviceIndex, SurveyDeviceIndex, TaskID) " +
-						"values (?, ?, ?, ?, 0, 0, 1, 1, '', '', '', '', -1, 0, 1, 1, 1, -1)",
-						"Store 12", DateTime.Now, surveyID, surveyorID);
-					int subjectID = Convert.ToInt32(Scalar(con, "select SubjectID from Subjects where Name = 'Store 12'"));
-					Assert.Equal(1, subjectID);
-					string[] answers = { "12", "tidy", "1" };
-					for (int i = 0; i < answers.Length; i++)
-					{
-						Exec(con, "insert into SubjectAnswers (SubjectID, AnswerIdx, Data, QuestionID, IsNullAnswer, Deleted, PrevQuesIdx, " +
-							"AnswerType, AdditionalText, Flags, IterationIdx) values (?, ?, ?, ?, 0, 0, ?, 0, '', 0, -1)",
-							subjectID, i, answers[i], i + 1, i - 1);
-					}
+				Subject subject = RunSurvey(new[] { "12", "tidy", "1" });
+				subject.mSurveyorID = surveyor.ID;
+				ResultsDAL.DAL.AddSubject(subject, false);
+				Assert.True(subject.ID > 0);
 
-					// Read back: the subject with its answers, in question order.
-					SqlCeDataAdapter adapter = new SqlCeDataAdapter("select s.Name, s.SurveyID, a.QuestionID, a.Data from Subjects s " +
-						"join SubjectAnswers a on a.SubjectID = s.SubjectID where s.SurveyorID = '" + surveyorID + "' order by a.QuestionID", con);
-					DataTable table = new DataTable();
-					adapter.Fill(table);
-					Assert.Equal(3, table.Rows.Count);
-					Assert.Equal("Store 12", table.Rows[0]["Name"]);
-					Assert.Equal(surveyID, new Guid(table.Rows[0]["SurveyID"].ToString()));
-					Assert.Equal(new List<string>(answers), new List<string>(new[] { (string)table.Rows[0]["Data"], (string)table.Rows[1]["Data"], (string)table.Rows[2]["Data"] }));
-				}
-				finally
-				{
-					DBConnection.CloseAndUnlockConnection(con);
-				}
-
-				// The store's own lookup of a surveyor by organisation and user.
-				Assert.Equal(surveyorID, ResultsDAL.DAL.GetSurveyorID("org1", "dana"));
-				Assert.Null(ResultsDAL.DAL.GetSurveyorID("org1", "nobody"));
+				Subject stored = ResultsDAL.DAL.GetSubject(Guid.Empty, surveyor.ID, subject.ID, false);
+				Assert.True(stored.Completed);
+				Assert.Equal(subject.mSurveyID, stored.mSurveyID);
+				Assert.Equal("tidy", stored.SubjectAnswers.GetAnswerByQuestionID(2).TextAnswer);
+				Assert.Equal(1, ResultsDAL.DAL.GetSubjectsCount(true, subject.mSurveyID, surveyor.ID, false, null, true));
 			}
 			finally
 			{
@@ -91,6 +73,17 @@ namespace SurveyToGo.Tests
 		/// </summary>
 		[Fact]
 		public void ObneVanRunsASurveyToTheEnd()
+		{
+			Subject subject = RunSurvey(new[] { "12", "tidy", "1" });
+			Assert.True(subject.Completed);
+			Assert.Equal("tidy", subject.SubjectAnswers.GetAnswerByQuestionID(2).TextAnswer);
+		}
+
+		/// <summary>
+		/// Answers a three-question survey in the PC engine, one question a page, to its end; the
+		/// submitted subject.
+		/// </summary>
+		static Subject RunSurvey(string[] inAnswers)
 		{
 			Survey survey = new Survey();
 			survey.ID = Guid.NewGuid();
@@ -113,9 +106,8 @@ namespace SurveyToGo.Tests
 			Assert.IsType<SurveyToGo.PCQuestionsGUI.QuestionNumeric>(Shown(engine));
 			Assert.Equal("How many facings?", Shown(engine).LogicQuestion.mText);
 
-			string[] answers = { "12", "tidy", "1" };
 			int result = 0;
-			foreach (string answer in answers)
+			foreach (string answer in inAnswers)
 			{
 				engine.SetSubjectAnswerData(Shown(engine).mIdx, answer, null, null);
 				result = engine.UpdatePageIndex(IdxChangeEventArgs.CreateNextEventArgs(engine.CurrentPageIndex + 1));
@@ -123,8 +115,7 @@ namespace SurveyToGo.Tests
 			// Past the last page the survey is submitted (-2).
 			Assert.Equal(-2, result);
 			engine.WriteToSubject(true, false);
-			Assert.True(engine.CurrentSubject.Completed);
-			Assert.Equal("tidy", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(2).TextAnswer);
+			return engine.CurrentSubject;
 		}
 
 		/// <summary>The question on the page that the interviewer sees.</summary>
@@ -147,28 +138,6 @@ namespace SurveyToGo.Tests
 			q.ChapterID = inChapter.ID;
 			q.mText = inText;
 			return q;
-		}
-
-		static void Exec(SqlCeConnection inCon, string inSql, params object[] inValues)
-		{
-			SqlCeCommand cmd = inCon.CreateCommand();
-			cmd.CommandText = inSql;
-			foreach (object value in inValues)
-			{
-				SqlDbType type = value is Guid ? SqlDbType.UniqueIdentifier : value is int ? SqlDbType.Int
-					: value is DateTime ? SqlDbType.DateTime : SqlDbType.NVarChar;
-				SqlCeParameter parameter = new SqlCeParameter("?", type);
-				parameter.Value = value;
-				cmd.Parameters.Add(parameter);
-			}
-			cmd.ExecuteNonQuery();
-		}
-
-		static object Scalar(SqlCeConnection inCon, string inSql)
-		{
-			SqlCeCommand cmd = inCon.CreateCommand();
-			cmd.CommandText = inSql;
-			return cmd.ExecuteScalar();
 		}
 	}
 }

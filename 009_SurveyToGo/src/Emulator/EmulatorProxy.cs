@@ -63,7 +63,7 @@ namespace SurveyToGo.Emulator {
                 // The device emulator executable is expected in a sibling Emulator folder, one
                 // level above this assembly.
                 string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-                path = Path.Combine(path, @"..\Emulator\EmulatorShell.exe");
+                path = Path.Combine(path, @"..\Emulator\EmulatorShell.exe".Replace('\\', Path.DirectorySeparatorChar));
                 if (File.Exists(path)) {
                     pEmulator = Process.Start(path);
                 }

@@ -62,7 +62,7 @@ namespace SurveyToGo.Emulator {
                 // The emulator executable is expected in a sibling Emulator folder, one level
                 // above this assembly.
                 string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-                path = Path.Combine(path, @"..\Emulator\EmulatorShell.PC.exe");
+                path = Path.Combine(path, @"..\Emulator\EmulatorShell.PC.exe".Replace('\\', Path.DirectorySeparatorChar));
                 if (File.Exists(path)) {
                     pEmulator = Process.Start(path);
                 }

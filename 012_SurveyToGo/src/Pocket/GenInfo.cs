@@ -22,10 +22,11 @@ namespace SurveyToGo.Pocket
         protected const string kFilesDirName = "Files";
 
         /// <summary>
-        /// DataPath and FilesPath both return this one constant. FilesFullPath adds "Files" below
-        /// it.
+        /// DataPath and FilesPath both return this one path. FilesFullPath adds "Files" below
+        /// it. Off Windows the separators are the system's, so every reader and writer (the SQL CE
+        /// stand-in included) sees one folder, taken relative to the current folder.
         /// </summary>
-        protected const string kDataPath = @"c:\Lorbenix\SurveyToGo\Data";
+        protected static readonly string kDataPath = @"c:\Lorbenix\SurveyToGo\Data".Replace('\\', Path.DirectorySeparatorChar);
 
         protected const string kDefAttachPath = @"c:\Lorbenix\SurveyToGo\Attachments";
 

@@ -30,7 +30,8 @@ namespace SurveyToGo.Pocket
     {
         #region Constants
 
-        const string kLogFile = @"\STGLog.txt";
+        // The device's root; off Windows the current folder (a leading "\\" would be the file-system root).
+        static readonly string kLogFile = Path.DirectorySeparatorChar == '\\' ? @"\STGLog.txt" : "STGLog.txt";
         /// <summary>
         /// This is 1 MiB, or 1,048,576 bytes. The size is checked only when the singleton is
         /// created, so the file can grow past it during a run.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
@@ -622,18 +623,64 @@ namespace SurveyToGo.Pocket
 
 
         public bool ClearArchive()
-        {           
-            return true;
+        {
+            // The child rows first: they are found through their subjects.
+            return ExecuteInTransaction(kSqlCommandDeleteArchivedSubjectAnswers,
+                                        kSqlCommandDeleteArchivedSubjectScores,
+                                        kSqlCommandDeleteArchivedSubjectLocations,
+                                        kSqlCommandDeleteArchivedSubjects);
         }
 
         public bool ClearArchive(int inDaysBack)
         {
-            return true;
+            return ExecuteInTransaction(string.Format(kSqlCommandDeleteArchivedSubjectAnswersFmt, inDaysBack),
+                                        string.Format(kSqlCommandDeleteArchivedSubjectScoresFmt, inDaysBack),
+                                        string.Format(kSqlCommandDeleteArchivedSubjectLocationsFmt, inDaysBack),
+                                        string.Format(kSqlCommandDeleteArchivedSubjectsFmt, inDaysBack));
         }
 
+        /// <summary>
+        /// Keeps uploaded results in the archive tables: each Subjects row of inDataSet with the
+        /// server's ID of the same position and the upload time, and its answers, scores and
+        /// locations under the archive's own subject ID.
+        /// </summary>
         public bool SaveToArchive(DataSet inDataSet, int[] inServerSubjectIds)
-        {                        
-            return true;
+        {
+            bool aRetVal = false;
+            SqlCeConnection aConnection = null;
+            SqlCeTransaction aTrans = null;
+            try
+            {
+                aConnection = DBConnection.OpenAndLockConnection();
+                aTrans = DBConnection.BeginTransaction(aConnection);
+                DataTable aSubjects = inDataSet.Tables[kMainSubjectsTable];
+                for (int i = 0; i < aSubjects.Rows.Count; i++)
+                {
+                    DataRow aRow = aSubjects.Rows[i];
+                    int aOldID = Convert.ToInt32(aRow["SubjectID"]);
+                    aRow[kServerIDColName] = inServerSubjectIds[i];
+                    aRow[kUploadTimeColName] = DateTime.Now;
+                    aRow[kInProgressColName] = false;
+                    InsertRow(aConnection, aTrans, kArchiveSubjectsTable, aRow, "SubjectID");
+                    int aNewID = Convert.ToInt32(Scalar(aConnection, aTrans, "SELECT MAX(SubjectID) FROM " + kArchiveSubjectsTable));
+                    InsertChildRows(aConnection, aTrans, inDataSet, kMainSubjectAnswersTable, kArchiveSubjectAnswersTable, aOldID, aNewID);
+                    InsertChildRows(aConnection, aTrans, inDataSet, kMainSubjectScoresTable, kArchiveSubjectScoresTable, aOldID, aNewID);
+                    InsertChildRows(aConnection, aTrans, inDataSet, kMainSubjectLocationsTable, kArchiveSubjectLocationsTable, aOldID, aNewID);
+                }
+                aRetVal = true;
+            }
+            catch (Exception exc)
+            {
+                Logger.AddExceptionTraceHard(exc);
+            }
+            finally
+            {
+                if (aTrans != null)
+                    DBConnection.CloseTransaction(aTrans, aRetVal);
+                if (aConnection != null)
+                    DBConnection.CloseAndUnlockConnection(aConnection);
+            }
+            return aRetVal;
         }
 
         public bool ReadMainSurveyResultCount(Guid inSurveyorID, out Dictionary<Guid, int> outDict)
@@ -650,17 +697,251 @@ namespace SurveyToGo.Pocket
         private bool ReadSurveyResultCount(Guid inSurveyorID, bool inFromArchive, out Dictionary<Guid, int> outDict)
         {          
             outDict = new Dictionary<Guid, int>();
+            bool aRetVal = false;
 
-            return true;
+            SqlCeConnection aConnection = null;
+            SqlCeCommand aSqlCmd = null;
+            SqlCeDataReader aReader = null;
+            try
+            {
+                aConnection = DBConnection.OpenAndLockConnection();
+                aSqlCmd = DBConnection.GetSqlCommand(aConnection);
+                if (inFromArchive)
+                {
+                    aSqlCmd.CommandText = kSqlCmdGetArchiveSurveyResultCount;
+                }
+                else
+                {
+                    aSqlCmd.CommandText = kSqlCmdGetSurveyResultCount;
+                    aSqlCmd.Parameters.Add(DBConnection.GetParameter("@SurveyorID", inSurveyorID));
+                }
+                aReader = DBConnection.ExecuteReader(aSqlCmd);
+                while (aReader.Read())
+                {
+                    outDict[new Guid(Convert.ToString(aReader["SurveyID"]))] = aReader.GetInt32(1);
+                }
+                aRetVal = true;
+            }
+            catch (Exception exc)
+            {
+                Logger.AddExceptionTraceHard(exc);
+            }
+            finally
+            {
+                if (aReader != null)
+                    aReader.Close();
+                if (aSqlCmd != null)
+                    aSqlCmd.Dispose();
+                if (aConnection != null)
+                    DBConnection.CloseAndUnlockConnection(aConnection);
+            }
+            return aRetVal;
         }
 
         public void SetCompleted(Subject inSubject, SqlCeTransaction inTrans)
         {          
+            SqlCeConnection aConnection = null;
+            SqlCeCommand aSqlCmd = null;
+            try
+            {
+                aConnection = DBConnection.OpenAndLockConnection();
+                aSqlCmd = DBConnection.GetSqlCommand(aConnection);
+                aSqlCmd.Transaction = inTrans;
+                aSqlCmd.CommandText = string.Format(kSqlCmdFrmtUpdCompleted, inSubject.ID, inSubject.mSurveyID, inSubject.mSurveyorID, inSubject.FilteredOut, inSubject.Flags);
+                DBConnection.ExecuteNonQuery(aSqlCmd);
+            }
+            finally
+            {
+                if (aSqlCmd != null)
+                    aSqlCmd.Dispose();
+                if (aConnection != null)
+                    DBConnection.CloseAndUnlockConnection(aConnection);
+            }
         }
 
+        /// <summary>
+        /// Writes a subject with its answers, scores and locations in one transaction. A new subject
+        /// takes the store's next SubjectID (set on inSubject); an existing one is updated and its
+        /// child rows are written anew. A failure keeps the result in a file (WriteFailedSubjectToFile).
+        /// </summary>
         private void AddSubject(Subject inSubject, bool inIsNew, bool inWaitForParent)
         {      
+            DataSet aDS = new DataSet();
+            SqlCeConnection aConnection = null;
+            SqlCeTransaction aTrans = null;
+            bool aCommit = false;
+            int aSubjectID = inSubject.ID;
+            try
+            {
+                Subjects aSubjects = new Subjects();
+                aSubjects.Add(inSubject);
+                aSubjects.SaveToDataSet(ref aDS);
+                DataRow aRow = aDS.Tables[kMainSubjectsTable].Rows[0];
+                aRow[kWaitingForParentColName] = inWaitForParent;
+
+                aConnection = DBConnection.OpenAndLockConnection();
+                aTrans = DBConnection.BeginTransaction(aConnection);
+                if (inIsNew)
+                {
+                    aRow[kInProgressColName] = false;
+                    InsertRow(aConnection, aTrans, kMainSubjectsTable, aRow, "SubjectID");
+                    aSubjectID = Convert.ToInt32(Scalar(aConnection, aTrans, "SELECT MAX(SubjectID) FROM " + kMainSubjectsTable));
+                }
+                else
+                {
+                    UpdateSubjectRow(aConnection, aTrans, aRow);
+                    foreach (string aTable in new string[] { kMainSubjectAnswersTable, kMainSubjectScoresTable, kMainSubjectLocationsTable })
+                    {
+                        Execute(aConnection, aTrans, string.Format("DELETE FROM {0} WHERE SubjectID = {1}", aTable, aSubjectID));
+                    }
+                }
+                InsertChildRows(aConnection, aTrans, aDS, kMainSubjectAnswersTable, kMainSubjectAnswersTable, null, aSubjectID);
+                InsertChildRows(aConnection, aTrans, aDS, kMainSubjectScoresTable, kMainSubjectScoresTable, null, aSubjectID);
+                InsertChildRows(aConnection, aTrans, aDS, kMainSubjectLocationsTable, kMainSubjectLocationsTable, null, aSubjectID);
+                aCommit = true;
+            }
+            catch (Exception exc)
+            {
+                WriteFailedSubjectToFile(aDS, inSubject, exc);
+            }
+            finally
+            {
+                if (aTrans != null)
+                    DBConnection.CloseTransaction(aTrans, aCommit);
+                if (aConnection != null)
+                    DBConnection.CloseAndUnlockConnection(aConnection);
+            }
+            if (aCommit && inIsNew)
+            {
+                inSubject.ID = aSubjectID;
+            }
         }
+
+        #region row helpers
+
+        /// <summary>The columns of a store table (no rows).</summary>
+        private static DataTable GetTableSchema(SqlCeConnection inConnection, SqlCeTransaction inTrans, string inTable)
+        {
+            SqlCeCommand aSqlCmd = DBConnection.GetSqlCommand(inConnection);
+            aSqlCmd.Transaction = inTrans;
+            aSqlCmd.CommandText = string.Format("SELECT * FROM {0} WHERE 1 = 0", inTable);
+            SqlCeDataAdapter aAdapter = new SqlCeDataAdapter(aSqlCmd);
+            DataTable aTable = new DataTable(inTable);
+            aAdapter.Fill(aTable);
+            aSqlCmd.Dispose();
+            return aTable;
+        }
+
+        /// <summary>
+        /// Inserts the values of inRow into the table's columns of the same names, but inSkipColumn;
+        /// a non-null inSubjectID stands for the row's SubjectID.
+        /// </summary>
+        private static void InsertRow(SqlCeConnection inConnection, SqlCeTransaction inTrans, string inTable, DataRow inRow, string inSkipColumn, object inSubjectID = null)
+        {
+            StringBuilder aColumns = new StringBuilder();
+            StringBuilder aValues = new StringBuilder();
+            SqlCeCommand aSqlCmd = DBConnection.GetSqlCommand(inConnection);
+            aSqlCmd.Transaction = inTrans;
+            foreach (DataColumn aColumn in GetTableSchema(inConnection, inTrans, inTable).Columns)
+            {
+                if (aColumn.ColumnName != inSkipColumn && inRow.Table.Columns.Contains(aColumn.ColumnName))
+                {
+                    aColumns.Append(aColumns.Length == 0 ? "[" : ", [").Append(aColumn.ColumnName).Append("]");
+                    aValues.Append(aValues.Length == 0 ? "?" : ", ?");
+                    aSqlCmd.Parameters.Add(DBConnection.GetParameter("@" + aColumn.ColumnName,
+                        inSubjectID != null && aColumn.ColumnName == "SubjectID" ? inSubjectID : inRow[aColumn.ColumnName]));
+                }
+            }
+            aSqlCmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2})", inTable, aColumns, aValues);
+            DBConnection.ExecuteNonQuery(aSqlCmd);
+            aSqlCmd.Dispose();
+        }
+
+        /// <summary>Writes a Subjects row over the stored one of its SubjectID (its upload mark stays).</summary>
+        private static void UpdateSubjectRow(SqlCeConnection inConnection, SqlCeTransaction inTrans, DataRow inRow)
+        {
+            StringBuilder aSet = new StringBuilder();
+            SqlCeCommand aSqlCmd = DBConnection.GetSqlCommand(inConnection);
+            aSqlCmd.Transaction = inTrans;
+            foreach (DataColumn aColumn in GetTableSchema(inConnection, inTrans, kMainSubjectsTable).Columns)
+            {
+                if (aColumn.ColumnName != "SubjectID" && aColumn.ColumnName != kInProgressColName && inRow.Table.Columns.Contains(aColumn.ColumnName))
+                {
+                    aSet.Append(aSet.Length == 0 ? "[" : ", [").Append(aColumn.ColumnName).Append("] = ?");
+                    aSqlCmd.Parameters.Add(DBConnection.GetParameter("@" + aColumn.ColumnName, inRow[aColumn.ColumnName]));
+                }
+            }
+            aSqlCmd.Parameters.Add(DBConnection.GetParameter("@Original_SubjectID", inRow["SubjectID"]));
+            aSqlCmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE SubjectID = ?", kMainSubjectsTable, aSet);
+            DBConnection.ExecuteNonQuery(aSqlCmd);
+            aSqlCmd.Dispose();
+        }
+
+        /// <summary>Inserts the rows of inDataSet's table inFromTable of subject inOldID (null: all its rows) into inToTable as rows of subject inNewID.</summary>
+        private static void InsertChildRows(SqlCeConnection inConnection, SqlCeTransaction inTrans, DataSet inDataSet, string inFromTable, string inToTable, int? inOldID, int inNewID)
+        {
+            if (!inDataSet.Tables.Contains(inFromTable))
+                return;
+            foreach (DataRow aRow in inDataSet.Tables[inFromTable].Rows)
+            {
+                if (aRow.RowState != DataRowState.Deleted && (inOldID == null || Convert.ToInt32(aRow["SubjectID"]) == inOldID.Value))
+                {
+                    InsertRow(inConnection, inTrans, inToTable, aRow, null, inNewID);
+                }
+            }
+        }
+
+        private static object Scalar(SqlCeConnection inConnection, SqlCeTransaction inTrans, string inSql)
+        {
+            SqlCeCommand aSqlCmd = DBConnection.GetSqlCommand(inConnection);
+            aSqlCmd.Transaction = inTrans;
+            aSqlCmd.CommandText = inSql;
+            object aRetVal = DBConnection.ExecuteScaler(aSqlCmd);
+            aSqlCmd.Dispose();
+            return aRetVal;
+        }
+
+        private static int Execute(SqlCeConnection inConnection, SqlCeTransaction inTrans, string inSql)
+        {
+            SqlCeCommand aSqlCmd = DBConnection.GetSqlCommand(inConnection);
+            aSqlCmd.Transaction = inTrans;
+            aSqlCmd.CommandText = inSql;
+            int aRetVal = DBConnection.ExecuteNonQuery(aSqlCmd);
+            aSqlCmd.Dispose();
+            return aRetVal;
+        }
+
+        /// <summary>Runs the statements in one transaction; false (nothing changed) when one fails.</summary>
+        private static bool ExecuteInTransaction(params string[] inStatements)
+        {
+            bool aRetVal = false;
+            SqlCeConnection aConnection = null;
+            SqlCeTransaction aTrans = null;
+            try
+            {
+                aConnection = DBConnection.OpenAndLockConnection();
+                aTrans = DBConnection.BeginTransaction(aConnection);
+                foreach (string aSql in inStatements)
+                {
+                    Execute(aConnection, aTrans, aSql);
+                }
+                aRetVal = true;
+            }
+            catch (Exception exc)
+            {
+                Logger.AddExceptionTraceHard(exc);
+            }
+            finally
+            {
+                if (aTrans != null)
+                    DBConnection.CloseTransaction(aTrans, aRetVal);
+                if (aConnection != null)
+                    DBConnection.CloseAndUnlockConnection(aConnection);
+            }
+            return aRetVal;
+        }
+
+        #endregion
 
         private void WriteFailedSubjectToFile(DataSet inDS, Subject inSubject, Exception inEx)
         {

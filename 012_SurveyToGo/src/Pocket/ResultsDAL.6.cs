@@ -92,10 +92,12 @@ namespace SurveyToGo.Pocket
         #region public (interface)
 
         /// <summary>
-        /// Always reports success without changing any subject.
+        /// An excluded subject (the one being edited) is left out of the upload marking until it is
+        /// included again.
         /// </summary>
         public bool SetSubjectExcluded(int inSubjectID, bool inExclude)
         {
+            mExcludedSubjectID = inExclude ? inSubjectID : -1;
             return true;
         }
 
@@ -120,40 +122,51 @@ namespace SurveyToGo.Pocket
         }
 
         /// <summary>
-        /// Always returns null, so callers must handle a missing subject.
+        /// The stored subject with its answers, scores and locations; null when there is none.
         /// </summary>
         public Subject GetSubject(Guid inSurveyID, Guid inSurveyorID, int inSubjectID, bool inFromArchive)
         {
             Subject retSubject = null; 
-          
+            DataSet lData = GetResults(GetResultsFilter(inSurveyID, inSurveyorID, null, inSubjectID, null, null), false, inFromArchive);
+            Subjects lSubjects = new Subjects();
+            if (lData != null && lSubjects.LoadFromDataSet(lData, true) && lSubjects.Count > 0)
+            {
+                retSubject = lSubjects[0];
+                SetServerIds(lSubjects, lData.Tables[kMainSubjectsTable]);
+            }
             return retSubject;
         }
 
         /// <summary>
-        /// Returns an empty collection, never null.
+        /// The child subjects of a parent, without their answers.
         /// </summary>
         public Subjects GetChildSubjectsHeaders(int inParentID, bool inFromArchive)
         {
-            Subjects lSubjects = new Subjects();
-            return lSubjects;
+            return GetSubjects(Guid.Empty, Guid.Empty, null, inParentID, inFromArchive);
         }
 
         /// <summary>
-        /// Returns an empty collection carrying only the survey and surveyor IDs; the other filters
-        /// are ignored.
+        /// The stored subjects that pass the filters (Guid.Empty and null filter nothing), without
+        /// their answers.
         /// </summary>
         public Subjects GetSubjects(Guid inSurveyID, Guid inSurveyorID, bool? inWaitForParent, int? inParentID, bool inFromArchive)
         {
             Subjects lSubjects = new Subjects(inSurveyID, inSurveyorID);
+            DataSet lData = GetResults(GetResultsFilter(inSurveyID, inSurveyorID, null, inWaitForParent, inParentID, null), true, inFromArchive);
+            if (lData != null && lSubjects.LoadFromDataSet(lData))
+            {
+                SetServerIds(lSubjects, lData.Tables[kMainSubjectsTable]);
+            }
             return lSubjects;
         }    
       
         /// <summary>
-        /// Always 0, whatever the filters.
+        /// The number of stored subjects that pass the filters; without inIncludeMarked those
+        /// marked for upload are not counted.
         /// </summary>
         public int GetSubjectsCount(bool inIncludeMarked, Guid inSurveyID, Guid inSurveyorID, bool? inWaitForParent, int? inParentID, bool? inCompleted)
         {
-            return 0;
+            return GetResultsCount(inSurveyID, inSurveyorID, inIncludeMarked ? (bool?)null : false, inWaitForParent, inParentID, inCompleted);
         }
        
         /// <summary>
@@ -258,7 +271,14 @@ namespace SurveyToGo.Pocket
 
         private void InnerUpdateChildSubjectsParentIDAndMark(int[] inOldSubjectIDs, int[] inSubjectIDs, bool inWaitForParent)
         {
-               
+            if (inOldSubjectIDs == null || inSubjectIDs == null)
+                return;
+            string[] lStatements = new string[Math.Min(inOldSubjectIDs.Length, inSubjectIDs.Length)];
+            for (int i = 0; i < lStatements.Length; i++)
+            {
+                lStatements[i] = string.Format(inWaitForParent ? kUpdParentSubject : kUpdParentSubjectAndMarkAndComplete, inOldSubjectIDs[i], inSubjectIDs[i]);
+            }
+            ExecuteInTransaction(lStatements);
         }
 
         /// <summary>
@@ -297,8 +317,41 @@ namespace SurveyToGo.Pocket
             return retID;
         }
 
+        /// <summary>
+        /// Gives the surveyor the ID stored for its organisation and user; a surveyor not yet stored
+        /// is stored under a new ID.
+        /// </summary>
         public void FillSurveyorID(Surveyor ioSurveyor)
         {
+            Nullable<Guid> lID = GetSurveyorID(ioSurveyor.mOrganizationID, ioSurveyor.mUserID);
+            if (lID.HasValue)
+            {
+                ioSurveyor.ID = lID.Value;
+                return;
+            }
+            ioSurveyor.ID = Guid.NewGuid();
+            SqlCeConnection lCon = null;
+            SqlCeCommand lCmd = null;
+            try
+            {
+                lCon = DBConnection.OpenAndLockConnection();
+                lCmd = DBConnection.GetSqlCommand(lCon);
+                lCmd.CommandText = "INSERT INTO Surveyors (SurveyorID, OrgID, SurveyorName, UserID) VALUES (?, ?, ?, ?)";
+                lCmd.Parameters.Add(DBConnection.GetParameter("@SurveyorID", ioSurveyor.ID));
+                lCmd.Parameters.Add(DBConnection.GetParameter("@OrgID", ioSurveyor.mOrganizationID ?? string.Empty));
+                lCmd.Parameters.Add(DBConnection.GetParameter("@SurveyorName", ioSurveyor.mName ?? string.Empty));
+                lCmd.Parameters.Add(DBConnection.GetParameter("@UserID", ioSurveyor.mUserID ?? string.Empty));
+                DBConnection.ExecuteNonQuery(lCmd);
+            }
+            catch (Exception e)
+            {
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+                if (lCmd != null) lCmd.Dispose();
+            }
         }
 
         /// <summary>
@@ -359,16 +412,22 @@ namespace SurveyToGo.Pocket
         }
 
         /// <summary>
-        /// Always true; no subject is changed.
+        /// Notes the subject to delete (DeleteDeletedSubject) and keeps it out of the upload marking;
+        /// false for a subject that is being uploaded.
         /// </summary>
         public bool SetSubjectDeleted(int inSubjectID)
         {
+            if (IsSubjectInProgress(inSubjectID))
+                return false;
+            mDeletedSubjectID = inSubjectID;
             return true;
         }
 
         public bool DeleteDeletedSubject()
         {
-            return true;
+            bool lRes = DeleteResults(Guid.Empty, Guid.Empty, false, new int[] { mDeletedSubjectID }, null, null, -1, -1);
+            mDeletedSubjectID = -1;
+            return lRes;
         }
 
         /// <summary>
@@ -452,9 +511,51 @@ namespace SurveyToGo.Pocket
             return string.Empty;            
         }
 
+        /// <summary>
+        /// Adds the server results kept on the device (ServerID and version) to the list that the
+        /// survey sync sends to the server.
+        /// </summary>
         public bool ReadServerResultsVersions(Guid inSurveyorID, List<ItemVerInfo> ioList)
         {
-            return true;
+            bool lRes = false;
+            SqlCeConnection lCon = null;
+            SqlCeCommand lCmd = null;
+            SqlCeDataReader lReader = null;
+            try
+            {
+                lCon = DBConnection.OpenAndLockConnection();
+                lCmd = DBConnection.GetSqlCommand(lCon);
+                if (inSurveyorID != Guid.Empty)
+                {
+                    lCmd.CommandText = kSqlCmdSelectServerSubjectIDAndVersion;
+                    lCmd.Parameters.Add(DBConnection.GetParameter("@SurveyorID", inSurveyorID));
+                }
+                else
+                {
+                    lCmd.CommandText = kSqlCmdSelectServerSubjectIDAndVersionNoSurveyor;
+                }
+                lReader = DBConnection.ExecuteReader(lCmd);
+                while (lReader.Read())
+                {
+                    ItemVerInfo lInfo = new ItemVerInfo();
+                    lInfo.Type = eItemType.Subject;
+                    lInfo.ItemIDInt = lReader.GetInt32(0);
+                    lInfo.Version = lReader.GetInt32(1);
+                    ioList.Add(lInfo);
+                }
+                lRes = true;
+            }
+            catch (Exception e)
+            {
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                if (lReader != null) lReader.Close();
+                if (lCmd != null) lCmd.Dispose();
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+            }
+            return lRes;
         }
 
         /// <summary>
@@ -466,8 +567,39 @@ namespace SurveyToGo.Pocket
             DeleteResults(Guid.Empty, Guid.Empty, false, null, null, inSubjectToDelete, -1, -1);
         }
 
+        /// <summary>
+        /// Keeps the server's results of a survey package (their ServerID already set) with their
+        /// answers, scores and locations, each under a new SubjectID of the store.
+        /// </summary>
         internal void AddServerResults(DataSet inPackageDS)
         {
+            SqlCeConnection lCon = null;
+            SqlCeTransaction lTrans = null;
+            bool lCommit = false;
+            try
+            {
+                lCon = DBConnection.OpenAndLockConnection();
+                lTrans = DBConnection.BeginTransaction(lCon);
+                foreach (DataRow lRow in inPackageDS.Tables[kMainSubjectsTable].Rows)
+                {
+                    InsertRow(lCon, lTrans, kMainSubjectsTable, lRow, "SubjectID");
+                    int lNewID = Convert.ToInt32(Scalar(lCon, lTrans, "SELECT MAX(SubjectID) FROM " + kMainSubjectsTable));
+                    int lServerID = Convert.ToInt32(lRow["SubjectID"]);
+                    InsertChildRows(lCon, lTrans, inPackageDS, kMainSubjectAnswersTable, kMainSubjectAnswersTable, lServerID, lNewID);
+                    InsertChildRows(lCon, lTrans, inPackageDS, kMainSubjectScoresTable, kMainSubjectScoresTable, lServerID, lNewID);
+                    InsertChildRows(lCon, lTrans, inPackageDS, kMainSubjectLocationsTable, kMainSubjectLocationsTable, lServerID, lNewID);
+                }
+                lCommit = true;
+            }
+            catch (Exception e)
+            {
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                if (lTrans != null) DBConnection.CloseTransaction(lTrans, lCommit);
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+            }
         }
 
         #endregion
@@ -719,12 +851,48 @@ namespace SurveyToGo.Pocket
         #region Next device ID
 
         /// <summary>
-        /// Always returns -999.
+        /// The next running index of a user's subjects on the device, per survey (Guid.Empty: the
+        /// device-wide one), starting at 1; -999 when the store fails.
         /// </summary>
         public int GetNextDeviceID(Guid inSurveyID, string inUserID)
         {
             int lIndex = -999;
-            
+            SqlCeConnection lCon = null;
+            SqlCeTransaction lTrans = null;
+            bool lCommit = false;
+            try
+            {
+                lCon = DBConnection.OpenAndLockConnection();
+                lTrans = DBConnection.BeginTransaction(lCon);
+                object lCurrent = Scalar(lCon, lTrans, string.Format(kSqlSelDeviceIndex, inSurveyID, DBUtils.SimpleSecureString(inUserID)));
+                if (lCurrent == null || lCurrent == DBNull.Value)
+                {
+                    SqlCeCommand lCmd = DBConnection.GetSqlCommand(lCon);
+                    lCmd.Transaction = lTrans;
+                    lCmd.CommandText = kSqlInsDeviceIndex;
+                    lCmd.Parameters.Add(DBConnection.GetParameter("@SurveyID", inSurveyID));
+                    lCmd.Parameters.Add(DBConnection.GetParameter("@UserID", inUserID));
+                    lCmd.Parameters.Add(DBConnection.GetParameter("@CurrValue", 1));
+                    DBConnection.ExecuteNonQuery(lCmd);
+                    lIndex = 1;
+                }
+                else
+                {
+                    lIndex = Convert.ToInt32(lCurrent) + 1;
+                    Execute(lCon, lTrans, string.Format(kSqlUpdDeviceIndex, lIndex, inSurveyID, DBUtils.SimpleSecureString(inUserID)));
+                }
+                lCommit = true;
+            }
+            catch (Exception e)
+            {
+                lIndex = -999;
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                if (lTrans != null) DBConnection.CloseTransaction(lTrans, lCommit);
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+            }
             return lIndex;
         }
 

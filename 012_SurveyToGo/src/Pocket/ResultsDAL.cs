@@ -24,7 +24,7 @@ namespace SurveyToGo.Pocket
         /// <summary>
         /// This is a relative path. Every use combines it with GenInfo.DataPath to locate the file.
         /// </summary>
-        private const String kDbConnString      = kDbDirName + "\\" + kDbFileName;
+        private static readonly String kDbConnString = Path.Combine(kDbDirName, kDbFileName);
         private const String kDbPassword        = "DB_PASSWORD_PLACEHOLDER";
 
         //Columns
@@ -861,6 +861,14 @@ namespace SurveyToGo.Pocket
 
                     
                 }
+            }
+
+            // The interviewers' adapter that GetResults fills from, over the store's one connection.
+            if (File.Exists(dbPath))
+            {
+                SqlCeConnection aConnection = DBConnection.OpenAndLockConnection();
+                mDbaSurveyors = new SqlCeDataAdapter(kSqlCmdSelSurveyors, aConnection);
+                DBConnection.CloseAndUnlockConnection(aConnection);
             }
 
             return conn;

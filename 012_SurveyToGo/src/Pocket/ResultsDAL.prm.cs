@@ -301,13 +301,49 @@ namespace SurveyToGo.Pocket
         }
 
         /// <summary>
-        /// Nothing is deleted here; it always reports success.
+        /// Deletes the results that pass the filters (Guid.Empty, null and -1 filter nothing) with
+        /// their answers, scores and locations, in one transaction.
         /// </summary>
         private bool DeleteResults(Guid inSurveyID, Guid inSurveyorID, bool inOnlyMarked, int[] inSubjID, int[] inParentIDS, int[] inServerIDS, int inMinSubjectIdOffset, int inMaxSubjectIdOffset)
         {
-          
-            return true;
+            string filter = GetResultsFilter(inSurveyID, inSurveyorID, inOnlyMarked ? true : (bool?)null, null, null, null);
+            if (inSubjID != null)
+                filter += string.Format(" AND (SubjectID in ({0}))", inSubjID.Length > 0 ? DBUtils.GetIntArrAsString(inSubjID) : "-1");
+            if (inParentIDS != null)
+                filter += string.Format(" AND (ParentSubjectID in ({0}))", inParentIDS.Length > 0 ? DBUtils.GetIntArrAsString(inParentIDS) : "-1");
+            if (inServerIDS != null)
+                filter += string.Format(" AND (ServerID in ({0}))", inServerIDS.Length > 0 ? DBUtils.GetIntArrAsString(inServerIDS) : "-1");
+            if (inMinSubjectIdOffset != -1 && inMaxSubjectIdOffset != -1)
+                filter += string.Format(" AND (SubjectID >= {0}) AND (SubjectID <= {1})", inMinSubjectIdOffset, inMaxSubjectIdOffset);
 
+            return ExecuteInTransaction(
+                string.Format("DELETE FROM {0} WHERE SubjectID in ({1})", kMainSubjectAnswersTable, kSqlCmdSelSubjectIDs + filter),
+                string.Format("DELETE FROM {0} WHERE SubjectID in ({1})", kMainSubjectScoresTable, kSqlCmdSelSubjectIDs + filter),
+                string.Format("DELETE FROM {0} WHERE SubjectID in ({1})", kMainSubjectLocationsTable, kSqlCmdSelSubjectIDs + filter),
+                "DELETE FROM " + kMainSubjectsTable + filter);
+        }
+
+        /// <summary>
+        /// Marks the next pack of a surveyor's sendable results (completed, not waiting for their
+        /// parent) as being uploaded and returns them with their answers, scores and locations, and
+        /// their SubjectIDs; null when none is left.
+        /// </summary>
+        public DataSet GetResultsToUpload(Guid inSurveyorID, out int[] outSubjectIDs)
+        {
+            outSubjectIDs = new int[0];
+            int min, max;
+            List<int> ids = GetSendableSubjectIds(inSurveyorID);
+            if (ids.Count == 0 || !GetSubjectIdsOffsets(ids, 1, out min, out max))
+                return null;
+            ToggleResultsMark(Guid.Empty, inSurveyorID, true, min, max);
+            DataSet results = GetResults(Guid.Empty, inSurveyorID, true, false, min, max, false, false);
+            if (results == null || results.Tables[kMainSubjectsTable].Rows.Count == 0)
+                return null;
+            List<int> subjectIDs = new List<int>();
+            foreach (DataRow row in results.Tables[kMainSubjectsTable].Rows)
+                subjectIDs.Add(Convert.ToInt32(row["SubjectID"]));
+            outSubjectIDs = subjectIDs.ToArray();
+            return results;
         }
 
 

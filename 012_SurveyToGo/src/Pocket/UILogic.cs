@@ -397,9 +397,9 @@ namespace SurveyToGo.Pocket
             mExternalQuotaMgr = null;
             mSurveysNames = new Dictionary<Guid,string>();
 
-            // Each login session gets a fresh surveyor ID; caches from the earlier session are
-            // dropped above, so they reload for the new one.
-            mSurveyor.ID = Guid.NewGuid();
+            // The surveyor's stored ID (a new one the first time); caches from the earlier
+            // session are dropped above, so they reload for it.
+            ResultsDAL.DAL.FillSurveyorID(mSurveyor);
 
             ExtensionDllMgr.Manager.StartSession();
         }
@@ -585,9 +585,43 @@ namespace SurveyToGo.Pocket
             msg_err_SelectSurveyForm_UnKnown,
         };
 
+        /// <summary>
+        /// Uploads the surveyor's sendable results, pack by pack, and keeps each uploaded pack in the
+        /// archive (with the server's IDs) in place of the results. Stops at the first pack that the
+        /// server does not take, whose error is shown unless inSilent.
+        /// </summary>
         public bool SyncResults(bool inSilent)
         {
             bool retVal = true;
+            Guid surveyorID = GetSurveyorID();
+            mSynchronizingResults = true;
+            try
+            {
+                int[] subjectIDs;
+                DataSet results;
+                while (retVal && (results = ResultsDAL.DAL.GetResultsToUpload(surveyorID, out subjectIDs)) != null)
+                {
+                    int[] serverIDs;
+                    bool noCredits;
+                    string error;
+                    retVal = UploadMgr.DoUploadDataToServer(results, subjectIDs, out serverIDs, out noCredits, out error);
+                    if (retVal)
+                    {
+                        ResultsDAL.DAL.SaveToArchive(results, serverIDs);
+                        retVal = ResultsDAL.DAL.DeleteSurveyResults(Guid.Empty, surveyorID, true);
+                    }
+                    else if (!inSilent)
+                    {
+                        MsgBox.Show(null, error, ResMgr.AppTitle,
+                            MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    }
+                }
+            }
+            finally
+            {
+                mSynchronizingResults = false;
+                mResultCount = null;
+            }
             return retVal;
         }
 
@@ -654,9 +688,27 @@ namespace SurveyToGo.Pocket
             return retVal;
         }
 
+        /// <summary>
+        /// Brings the surveys assigned to the surveyor from the server into the device's survey
+        /// folder; a failure is shown unless inSilent.
+        /// </summary>
         public bool SyncSurveys(bool inSilent)
         {
             bool retVal = true;
+            try
+            {
+                retVal = CallPollServerBlocks();
+            }
+            catch (Exception ex)
+            {
+                retVal = false;
+                if (!inSilent)
+                {
+                    MsgBox.Show(null, ex.Message, ResMgr.AppTitle,
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                }
+            }
+            ReloadSurveys();
             return retVal;
         }
 
@@ -1408,9 +1460,17 @@ namespace SurveyToGo.Pocket
             return retVal;
         }
 
+        /// <summary>
+        /// The device's survey folder (GenInfo.FilesPath\Files, as GetDeviceStatus reads it).
+        /// </summary>
         public FSStoreFolder GetStoreFolder()
         {
-            FSStoreFolder retVal = null;
+            Directory.CreateDirectory(Path.Combine(GenInfo.FilesPath, GenInfo.FilesDirName));
+            FSStoreFolder retVal = new FSStoreFolder(GenInfo.FilesDirName, GenInfo.FilesPath, false);
+            if (!retVal.ExistIndexFile())
+            {
+                retVal.GenerateIndexFile();
+            }
             return retVal;
         }
 
@@ -1428,7 +1488,7 @@ namespace SurveyToGo.Pocket
         {
             get
             {
-                return null;
+                return GetStoreFolder().Surveys;
             }
         }
 
@@ -1626,8 +1686,6 @@ namespace SurveyToGo.Pocket
                 {
                     SurveyResults surRes;
                     FSStoreSurvey ss;
-                    // StoreSurveys returns null, so the loop throws. The catch then returns an
-                    // empty, sorted list.
                     foreach (ISurveyStoreSurvey survey in Instance.StoreSurveys)
                     {
                         ss = (FSStoreSurvey)survey;

@@ -155,14 +155,23 @@ namespace SurveyToGo.Pocket.ExtraTools
 
 		#region update attach methods
 		
+		/// <summary>
+		/// In emulator mode the attachments are loaded when a survey asks for them (LoadAttachmet),
+		/// not kept from the survey sync: the sync lists none of them.
+		/// </summary>
 		public ItemVerInfo[] GetCurrentAttachmentInfo()
 		{
-			throw new Exception("The method or operation is not implemented in emulator mode.");
+			return new ItemVerInfo[0];
 		}
 
+		/// <summary>
+		/// In emulator mode the package's attachments are not kept (see GetCurrentAttachmentInfo):
+		/// those loaded before are dropped, so that the next use loads their newest version.
+		/// </summary>
 		public void Update(DataSet inPackageDS)
 		{
-			throw new Exception("The method or operation is not implemented in emulator mode.");
+			mAttachInfo.Clear();
+			mAttachmentHdrs.Clear();
 		}
 
 		internal bool HandleFiles(ItemRemovingInfo[] inRemoveInfos, Dictionary<Guid, TransferItemInfo> inAttachmentTable)

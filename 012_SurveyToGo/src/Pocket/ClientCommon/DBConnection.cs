@@ -146,9 +146,13 @@ namespace SurveyToGo.Pocket.ClientCommon
             return new SqlCeParameter(paramName, dbType) { Value = value };
         }
 
+        /// <summary>
+        /// Counted until CloseTransaction, so the connection stays open while it runs.
+        /// </summary>
         public static SqlCeTransaction BeginTransaction(SqlCeConnection connection)
         {
-            return null;
+            transactionCounter++;
+            return connection.BeginTransaction();
         }
 
         /// <summary>

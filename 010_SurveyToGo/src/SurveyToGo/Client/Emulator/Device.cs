@@ -452,8 +452,8 @@ namespace SurveyToGo.Client.Emulator
             // name, and b.Size then throws.
             Image b = (Image)EmulatorShell.Properties.Resources.ResourceManager.GetObject(string.Format("{0}", mScreenDeviceStates.ToString()));
             BackgroundImage = b;
-            // The control takes the size of the frame image.
-            Size = b.Size;
+            // The control takes the size of the frame image, grown to hold a screen larger than it.
+            Size = new Size(Math.Max(b.Width, screen1.Right + screen1.Left), Math.Max(b.Height, screen1.Bottom + screen1.Left));
            
             // The button image resource name is the eButtonImageName member spelled as it stands.
             Image c = (Image)EmulatorShell.Properties.Resources.ResourceManager.GetObject(string.Format("{0}", mButtonImage.ToString()));
@@ -481,6 +481,8 @@ namespace SurveyToGo.Client.Emulator
         public void SetActiveControl(Control inControl)
         {
             screen1.SetActiveControl(inControl);
+            // The screen and the device are sized again for the control shown.
+            SetMode(mScreenDeviceStates);
         }
         public void ClearAllControls()
         {

@@ -32,6 +32,8 @@ namespace SurveyToGo.Client.Emulator
         private ToolStripMenuItem menuKeyboard;
         private ToolStripMenuItem menuSurvey;
         private ToolStripMenuItem menuQuotaTargets;
+        private ToolStripMenuItem menuSyncResults;
+        private ToolStripMenuItem menuSyncSurveys;
         private ToolStrip toolStrip1;
         private ToolStripButton btnBack;
         private ToolStripButton btnNext;
@@ -72,6 +74,8 @@ namespace SurveyToGo.Client.Emulator
             this.menuKeyboard = new System.Windows.Forms.ToolStripMenuItem();
             this.menuSurvey = new System.Windows.Forms.ToolStripMenuItem();
             this.menuQuotaTargets = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSyncResults = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSyncSurveys = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.btnBack = new System.Windows.Forms.ToolStripButton();
             this.btnNext = new System.Windows.Forms.ToolStripButton();
@@ -134,7 +138,9 @@ namespace SurveyToGo.Client.Emulator
             // menuSurvey
             // 
             this.menuSurvey.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuQuotaTargets});
+            this.menuQuotaTargets,
+            this.menuSyncResults,
+            this.menuSyncSurveys});
             this.menuSurvey.Name = "menuSurvey";
             this.menuSurvey.Text = "&Survey";
             // 
@@ -143,6 +149,18 @@ namespace SurveyToGo.Client.Emulator
             this.menuQuotaTargets.Name = "menuQuotaTargets";
             this.menuQuotaTargets.Text = "Edit &Quota Targets...";
             this.menuQuotaTargets.Click += new System.EventHandler(this.menuQuotaTargets_Click);
+            // 
+            // menuSyncResults
+            // 
+            this.menuSyncResults.Name = "menuSyncResults";
+            this.menuSyncResults.Text = "Sync &Results";
+            this.menuSyncResults.Click += new System.EventHandler(this.menuSyncResults_Click);
+            // 
+            // menuSyncSurveys
+            // 
+            this.menuSyncSurveys.Name = "menuSyncSurveys";
+            this.menuSyncSurveys.Text = "Sync Sur&veys";
+            this.menuSyncSurveys.Click += new System.EventHandler(this.menuSyncSurveys_Click);
             // 
             // toolStrip1
             // 
@@ -408,6 +426,31 @@ namespace SurveyToGo.Client.Emulator
         private void menuQuotaTargets_Click(object sender, EventArgs e)
         {
             QuotaTargetForm.ShowEditQuotaTargets(this);
+        }
+
+        /// <summary>
+        /// The client's sync of results: the interviews kept on the device are uploaded to the server.
+        /// </summary>
+        private void menuSyncResults_Click(object sender, EventArgs e)
+        {
+            Guid surveyorID = UILogic.Instance.GetSurveyorID();
+            int toSend = ResultsDAL.DAL.GetSubjectsCount(true, Guid.Empty, surveyorID, false, null, true);
+            bool synced = UILogic.Instance.SyncResults(false);
+            AddMessage(string.Format("Sync results: {0} of {1} sent, {2}", toSend - ResultsDAL.DAL.GetSubjectsCount(true, Guid.Empty, surveyorID, false, null, true), toSend, synced ? "done" : "failed"));
+        }
+
+        /// <summary>
+        /// The client's sync of surveys: the surveys assigned to the surveyor come from the server.
+        /// </summary>
+        private void menuSyncSurveys_Click(object sender, EventArgs e)
+        {
+            bool synced = UILogic.Instance.SyncSurveys(false);
+            List<string> names = new List<string>();
+            foreach (SurveyToGo.Storing.ISurveyStoreSurvey survey in UILogic.Instance.StoreSurveys)
+            {
+                names.Add(survey.Name);
+            }
+            AddMessage(string.Format("Sync surveys: {0}; surveys on the device: {1}", synced ? "done" : "failed", string.Join(", ", names.ToArray())));
         }
 
         private void btnBack_Click(object sender, EventArgs e)

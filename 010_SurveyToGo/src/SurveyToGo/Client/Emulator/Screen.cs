@@ -118,9 +118,17 @@ namespace SurveyToGo.Client.Emulator
             Location = new Point(mLocationX, mLocationY);
         }
 
+        /// <summary>
+        /// The device's screen size, grown to the least size of the control it shows (the PC
+        /// question form asks for 640x480), so that the whole form, footer included, is shown.
+        /// </summary>
         private void DoSize()
         {
             Size = mSize;
+            foreach (Control shown in Controls)
+            {
+                Size = new Size(Math.Max(Width, shown.MinimumSize.Width), Math.Max(Height, shown.MinimumSize.Height));
+            }
         }
         #endregion
 
