@@ -149,6 +149,9 @@ namespace SurveyToGo.Tests
 			Assert.Contains("<td>Requires Approval</td>", page);
 			Assert.Contains("<td>Ann</td>", page);
 
+			// A result found by its ID alone.
+			Assert.Equal("Shop B", api.GetSubjectByID(subjectIDs[1], true).SubjectName);
+
 			IResultFilter byID = (IResultFilter)api.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
 			byID.SubjectIDs = new int[] { subjectIDs[0] };
 			Assert.Equal(1, reloaded.GetResults(byID).Count);

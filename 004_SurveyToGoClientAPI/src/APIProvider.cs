@@ -1220,7 +1220,7 @@ namespace SurveyToGo.ClientAPI
                 WSF.DBMain.ResultFilterWire rf=new SurveyToGo.WebServices.Services.DBMain.ResultFilterWire();
                 rf.Mask = SurveyToGo.WebServices.Services.DBMain.eResultFilterMask.SubjectIDs;
                 rf.SubjectIDs = new int[]{inSubjectID};
-                string r=WS.DBMain.Service.FindResultsXML(rf, inWithData, true, true);
+                string r=WS.DBMain.Service.FindResultsXML(rf, !inWithData, true, true);
                 L.Surveyors Srvr = new L.Surveyors();
                 L.Subjects Rslts = new L.Subjects();
                 // Subjects are read first, then surveyors, from the same reader, so the order of

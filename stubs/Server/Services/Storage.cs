@@ -1125,6 +1125,13 @@ namespace STGServer.Services
 		{
 			return inFilter == null ? null : ServerStore.Run(connection =>
 			{
+				// A filter of result IDs alone (the client API's GetSubjectByID) is of the results' survey.
+				if (inFilter.SurveyID == Guid.Empty && inFilter.SubjectIDs != null && inFilter.SubjectIDs.Length > 0)
+				{
+					object survey = ServerStore.Scalar(connection, "SELECT SurveyID FROM Results WHERE SubjectID = @id AND OrgID = @org", "@id", inFilter.SubjectIDs[0], "@org", inAccount.OrgID);
+					if (survey != null)
+						inFilter.SurveyID = new Guid((string)survey);
+				}
 				DataSet results = FilteredResults(connection, inAccount, inFilter.SurveyID, inFilter, inNoResults);
 				if (results == null)
 					return null;
