@@ -29,11 +29,6 @@ namespace ALVATRA
         /// Simple project implement the needs for simple reports
         /// </summary>
         Simple,
-
-        /// <summary>
-        /// Project whose analysis cubes and transaction the project manager builds and upgrades
-        /// </summary>
-        NeedleWare,
 	};
 
 	/// <summary>

@@ -230,11 +230,12 @@ namespace SOServer.Services
 			return ok;
 		}
 
-		/// <summary>Changes a cube's definition; the stand-in keeps no cube tables, so there are none to make again.</summary>
+		/// <summary>Changes a cube's definition, and makes its table again from it when asked (SOMain.Cube.cs).</summary>
 		[WebMethod, SoapHeader(kLogin), SoapHeader(kAuth, Direction = SoapHeaderDirection.Out)]
 		public bool UpdateCube(int inCubeID, string inName, string inProperties, Guid inProjectID, int inType, int inFlags, bool inRecreateTables, out string outErrorMessage)
 		{
-			return UpgradeCube(inCubeID, inName, inProperties, inProjectID, inType, inFlags, out outErrorMessage);
+			return UpgradeCube(inCubeID, inName, inProperties, inProjectID, inType, inFlags, out outErrorMessage) &&
+				(!inRecreateTables || CreateCubeTable(inCubeID, out outErrorMessage));
 		}
 
 		[WebMethod, SoapHeader(kLogin), SoapHeader(kAuth, Direction = SoapHeaderDirection.Out)]

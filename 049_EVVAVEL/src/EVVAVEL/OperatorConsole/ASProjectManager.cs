@@ -73,8 +73,8 @@ namespace EVVAVEL.OperatorConsole
         /// </summary>
         public bool UpgradeProject(ASProjectData inASProjectData, out string outErrors)
         {
-            // Any project type other than NeedleWare is refused before anything changes.
-            if (inASProjectData.Project.ProjectType != ALVATRA.eProjectType.NeedleWare)
+            // Any project type other than Default is refused before anything changes.
+            if (inASProjectData.Project.ProjectType != ALVATRA.eProjectType.Default)
             {
                 outErrors = "cannot upgrdate this kind of project";
                 return false;
@@ -174,7 +174,7 @@ namespace EVVAVEL.OperatorConsole
         /// </summary>
         public bool FixTransactionInfo(ASProjectData inASProjectData, out string outErrors)
         {
-            if (inASProjectData.Project.ProjectType != ALVATRA.eProjectType.NeedleWare)
+            if (inASProjectData.Project.ProjectType != ALVATRA.eProjectType.Default)
             {
                 outErrors = "cannot upgrdate this kind of project";
                 return false;
@@ -239,7 +239,7 @@ namespace EVVAVEL.OperatorConsole
         /// </summary>
         public bool RecreateProject(ASProjectData inASProjectData, out string outErrors)
         {
-            if (inASProjectData.Project.ProjectType != ALVATRA.eProjectType.NeedleWare)
+            if (inASProjectData.Project.ProjectType != ALVATRA.eProjectType.Default)
             {
                 outErrors = "cannot upgrdate this kind of project";
                 return false;
@@ -507,7 +507,7 @@ namespace EVVAVEL.OperatorConsole
                 int locOId = (!crossClient && inUseLocation && !inCopyLocation && inProject.HasLocation)? inProject.LocationID :-1;
                 ok = newProject.CreateNewProject(inTargetClient.ClientId, inNewProjectName, inProject.Description, locOId, inProject.Flags, out outErrors);
 
-                if (ok && inProject.ProjectType == ALVATRA.eProjectType.NeedleWare)
+                if (ok && inProject.ProjectType == ALVATRA.eProjectType.Default)
                 {
                     // The transaction fields are filled before CreateNewProject, which saves
                     // CurrSOTransaction as the project's transaction.
@@ -727,7 +727,7 @@ namespace EVVAVEL.OperatorConsole
                     // A separate manager rebuilds the new project's cubes and transaction through
                     // RecreateProject. It works from project data constructed by ID, not from the
                     // in-memory newProject.
-                    if (inProject.ProjectType == ALVATRA.eProjectType.NeedleWare)
+                    if (inProject.ProjectType == ALVATRA.eProjectType.Default)
                     {
                         ASProjectManager pm = new ASProjectManager(WebServiceTransformer.Globals.ALVATRA);
                         ASProjectData pjData = new ASProjectData(newProject.ProjectID,pm);
