@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using ALVATRA;
 using EVVAVEL.OperatorConsole;
 using Mono.Data.Sqlite;
@@ -119,7 +120,10 @@ namespace SurveyToGo.Tests
 
 			SOTransaction transaction;
 			Assert.True(manager.GetProjectTransaction(project.ProjectID, out transaction, out error), error);
-			Assert.Contains(execution.ID.ToString(), transaction.Properties);
+			// The transaction moves data into every cube but the virtual one.
+			SOWS.Transaction stored;
+			Assert.True(SOWS.TransactionHandler.DeSerializeTransaction(transaction.Properties, out stored, out error), error);
+			Assert.Equal(Array.ConvertAll(cubes, c => c.ID.ToString()).Take(5), Array.ConvertAll(stored.Cubes, c => c.ID));
 		}
 
 		[Fact]

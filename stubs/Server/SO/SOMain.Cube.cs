@@ -50,7 +50,7 @@ namespace SOServer.Services
 				columns.Add(string.Format("[{0}] {1}", FixName(fact.Name), fact.Type));
 			foreach (Dimension dimension in inSettings.Dimensions ?? new Dimension[0])
 			{
-				string column = string.Format("[{0}] {1}{2}", FixName(dimension.Name), dimension.Type, dimension.Nullable || dimension.Primary ? string.Empty : " NOT NULL");
+				string column = string.Format("[{0}] {1}{2}", FixName(dimension.Name), dimension.Type, dimension.Nullable ? string.Empty : " NOT NULL");
 				if (!string.IsNullOrEmpty(dimension.DefaultValue))
 					column += " DEFAULT '" + dimension.DefaultValue.Replace("'", "''") + "'";
 				columns.Add(column);
