@@ -57,8 +57,10 @@ case "$1" in
 				exec mono ../EmulatorShell.exe "$@"
 				;;
 			console)
-				echo "The $name program is not in the build yet." >&2
-				exit 1
+				# The management console. Arguments: --url URL --org ORGANIZATION --user NAME --password PASSWORD.
+				cd out
+				if [ -z "$DISPLAY" ]; then exec xvfb-run -a mono EVVAVEL.OperatorConsole.exe "$@"; fi
+				exec mono EVVAVEL.OperatorConsole.exe "$@"
 				;;
 			*)
 				echo "usage: ./build.sh run designer|console|emulator|cmdline|server [ARGS...]" >&2

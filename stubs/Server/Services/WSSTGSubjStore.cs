@@ -516,5 +516,15 @@ namespace STGServer.Services
 		{
 			return Change(inStoreID, inHeader, data => SetHeader(data, inHeader));
 		}
+
+		/// <summary>Renames columns: each field whose oldName differs from its codeName keeps the data of its old column.</summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "RenameSubjectStoreColumns", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public bool RenameSubjectStoreColumns(int inStoreID, string inHeader)
+		{
+			return Change(inStoreID, inHeader, data => SetHeader(data, inHeader));
+		}
 	}
 }

@@ -11,6 +11,7 @@ using System.Web.Services.Protocols;
 using Lorbenix.GenLib.WebServices.Extensions;
 using Mono.Data.Sqlite;
 using SurveyToGo.WebServices.Services.Security;
+using SurveyToGo.ServerClientEnums;
 
 namespace STGServer.Services
 {
@@ -302,6 +303,30 @@ namespace STGServer.Services
 			if (account == null)
 				return 0;
 			return ServerStore.Run(connection => GetRights(connection, account.OrgID, inItemID, account.UserID, false));
+		}
+
+		/// <summary>
+		/// A user's standard rights (eStdUserRights) in the caller's organisation. The stand-in keeps no
+		/// rights per user: the organisation's first user (the one made at first start or with the
+		/// organisation) is its administrator with the rights inside the organisation; other users have
+		/// none. Managing other organisations and buying are given to no one.
+		/// </summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetAgregatedSecurityRights", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		public uint GetAgregatedSecurityRights(string inUserID, string inOrgID, bool inExternal, bool inGetUserRights)
+		{
+			Account account = Auth();
+			if (account == null)
+				return 0;
+			object first = ServerStore.Run(connection => ServerStore.Scalar(connection, "SELECT UserID FROM Users WHERE OrgID = @org ORDER BY rowid LIMIT 1", "@org", account.OrgID));
+			if (first == null || !string.Equals((string)first, inUserID, StringComparison.OrdinalIgnoreCase))
+				return 0;
+			eStdUserRights all = eStdUserRights.esurNone;
+			foreach (eStdUserRights right in Enum.GetValues(typeof(eStdUserRights)))
+				if (right < eStdUserRights.esurLast)
+					all |= right;
+			return (uint)(all & ~(eStdUserRights.esurCanManageOrgs | eStdUserRights.esurCanBuy | eStdUserRights.esurExternalAuth));
 		}
 	}
 }

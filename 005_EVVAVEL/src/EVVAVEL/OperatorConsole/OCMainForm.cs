@@ -16,6 +16,7 @@ namespace EVVAVEL.OperatorConsole
 		private ALVATRAProvider mProvider;
 		private ToolStrip mToolStrip;
 		private ToolStripButton mNewButton;
+		private ToolStripButton mTabsButton;
 		private SplitContainer mSplit;
 		private Panel mCustomPanel;
 		private FATabStrip mTabStrip;
@@ -58,6 +59,11 @@ namespace EVVAVEL.OperatorConsole
 			mToolStrip = new ToolStrip();
 			mNewButton = new ToolStripButton("New");
 			mToolStrip.Items.Add(mNewButton);
+			// The right pane shows either the selected node's list or view (panels) or the open tabs.
+			mTabsButton = new ToolStripButton("Tabs");
+			mTabsButton.CheckOnClick = true;
+			mTabsButton.CheckedChanged += new EventHandler(mTabsButton_CheckedChanged);
+			mToolStrip.Items.Add(mTabsButton);
 
 			mSplit = new SplitContainer();
 			mSplit.Dock = DockStyle.Fill;
@@ -67,8 +73,11 @@ namespace EVVAVEL.OperatorConsole
 			mSplit.Panel2.Controls.Add(mCustomPanel);
 
 			mTabStrip = new FATabStrip();
+			mTabStrip.Dock = DockStyle.Fill;
+			mTabStrip.ControlAdded += new ControlEventHandler(mTabStrip_ControlAdded);
 			mListView = new SnappyListView();
 			mTabManager = new TabManager(mTabStrip);
+			GlobalTabCreatorCommon.Instance.TabManager = mTabManager;
 			mTree = new TALTALORSnappyTreeView(this, mTabStrip, mListView, mImageList, mCustomPanel, mTabManager);
 			mSplit.Panel1.Controls.Add(mTree);
 
@@ -76,9 +85,37 @@ namespace EVVAVEL.OperatorConsole
 			Controls.Add(mToolStrip);
 		}
 
+		/// <summary>Tabs mode: double clicking a node opens its tab, and the pane shows the tabs (as the tree's Init places them).</summary>
+		private void mTabsButton_CheckedChanged(object sender, EventArgs e)
+		{
+			mTree.RightPaneMode = mTabsButton.Checked ? SnappyTreeView.eRightPaneMode.Tabs : SnappyTreeView.eRightPaneMode.Panels;
+			mCustomPanel.Controls.Clear();
+			if (mTabsButton.Checked)
+			{
+				mCustomPanel.Controls.Add(mTabStrip);
+			}
+			else if (mTree.SelectedNode != null)
+			{
+				// Back to panels: the selected node draws its pane again.
+				TreeNode selected = mTree.SelectedNode;
+				mTree.SelectedNode = null;
+				mTree.SelectedNode = selected;
+			}
+		}
+
+		/// <summary>A tab opened while the pane shows panels (a node's verb): the pane turns to the tabs.</summary>
+		private void mTabStrip_ControlAdded(object sender, ControlEventArgs e)
+		{
+			if (!mTabsButton.Checked)
+			{
+				mTabsButton.Checked = true;
+			}
+		}
+
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			mSplit.SplitterDistance = 300;
 			try
 			{
 				NewItemManager.Instance.Init(mNewButton);

@@ -183,7 +183,7 @@ namespace EVVAVEL.OperatorConsole
             {
                 this.Cursor = Cursors.WaitCursor;
                 
-                IResultFilter lFilter = (IResultFilter)mAPI.STGAPI.CreateFilter(eFilterType.Subject);
+                IResultFilter lFilter = (IResultFilter)mAPI.STGAPI.CreateFilter(eFilterType.eftResults);
                 // Entering any subject ID or external ID switches to lookup by ID alone. Status,
                 // mode, completion, filtered, date and subject data choices are then ignored.
                 if (string.IsNullOrEmpty(txtExternalID.Text.Trim()) && string.IsNullOrEmpty(txtSubjectIDs.Text.Trim()))
