@@ -236,17 +236,20 @@ namespace EVVAVEL.OperatorConsole
 
 		public void OpenMonthlyUsageReportTab(string inOrgID, string inOrgName)
 		{
-			TabManager.TabData data = NewTabData(TabManager.eTabType.MonthlyUsageReport, TabManager.eTabParamNames.OrgID, inOrgID);
-			if (!ShowOpenTab(data))
-			{
-				ShowTab("Monthly Usage - " + inOrgName, new MonthlyUsageReport(StaticUtils.STGAPI.GetAccountManager()));
-			}
+			// Its control, MonthlyUsageReport, is not in the build yet (README).
+			NotInBuild("The monthly usage report (MonthlyUsageReport)");
 		}
 
 		public void OpenUsageByPeriodReport(string inOrgID, string inOrgName)
 		{
 			// Its control, UsageByPeriodReport, is not in the build yet (README): it needs eSMSUsageSummaryColumns.
-			throw new NotSupportedException("The usage by period report (UsageByPeriodReport) is not in this build yet.");
+			NotInBuild("The usage by period report (UsageByPeriodReport)");
+		}
+
+		/// <summary>Tells the user that a tab's control is not in this build (the README names each).</summary>
+		public static void NotInBuild(string inTab)
+		{
+			MessageBox.Show(inTab + " is not in this build yet.", "SurveyToGo Management Console");
 		}
 
 		/// <summary>A console tab around a control that is not an inner tab itself; the tab is named by inData.</summary>

@@ -1,5 +1,3 @@
-using System;
-
 namespace EVVAVEL.OperatorConsole
 {
 	/// <summary>
@@ -19,7 +17,7 @@ namespace EVVAVEL.OperatorConsole
 		{
 			// Its control, TasksOrgWideTab, is not in the build yet (README): it needs the task grid and filter
 			// controls (TaskProjectList, OrgTaskFilter, TaskReviewer) and the task dialogs.
-			throw new NotSupportedException("The organization tasks tab (TasksOrgWideTab) is not in this build yet.");
+			GlobalTabCreatorCommon.NotInBuild("The organization tasks tab (TasksOrgWideTab)");
 		}
 	}
 }
