@@ -106,10 +106,6 @@ namespace EVVAVEL.OperatorConsole
                 mData = inData;
                 mGrid.DataSource = new DataView(inData);
                 ApplySort();
-                if (DataHasChange != null)
-                {
-                    DataHasChange(this, EventArgs.Empty);
-                }
                 return true;
             }
             catch (Exception ex)

@@ -259,16 +259,16 @@ namespace EVVAVEL.OperatorConsole.UI
 		{
 			Hashtable	ht = new Hashtable();
 
-			ht.Add(eVerbs.UploadLogo, true);
-			ht.Add(eVerbs.DownloadLogo, true);
-			ht.Add(eVerbs.Operation, true);
-			ht.Add(eVerbs.GetReportURL, true);
-			ht.Add(eVerbs.OpenWebReport, true);
-			ht.Add(eVerbs.OrgTasks, true);
-			ht.Add(eVerbs.OrgProps, STGApiConn.LocalUser.IsAdmin);
-			ht.Add(eVerbs.CreateNewOrg, STGApiConn.LocalUser.IsSuperUser);
-			ht.Add(eVerbs.EditLocationProps, STGApiConn.LocalUser.IsAdmin);
-			ht.Add(eVerbs.EditSurveyorProps, STGApiConn.LocalUser.IsAdmin);
+			ht.Add((int)eVerbs.UploadLogo, true);
+			ht.Add((int)eVerbs.DownloadLogo, true);
+			ht.Add((int)eVerbs.Operation, true);
+			ht.Add((int)eVerbs.GetReportURL, true);
+			ht.Add((int)eVerbs.OpenWebReport, true);
+			ht.Add((int)eVerbs.OrgTasks, true);
+			ht.Add((int)eVerbs.OrgProps, STGApiConn.LocalUser.IsAdmin);
+			ht.Add((int)eVerbs.CreateNewOrg, STGApiConn.LocalUser.IsSuperUser);
+			ht.Add((int)eVerbs.EditLocationProps, STGApiConn.LocalUser.IsAdmin);
+			ht.Add((int)eVerbs.EditSurveyorProps, STGApiConn.LocalUser.IsAdmin);
 
 			return ht;
 		} // GetAvailableVerbs
@@ -284,19 +284,19 @@ namespace EVVAVEL.OperatorConsole.UI
 			bool	isInAny = StaticUtils.ALVATRA.IsEffectiveFeatureInAnyProject(ALVATRA.eSOFeature.Tasks);
 			Hashtable	ht = new Hashtable();
 
-			ht.Add(eVerbs.CreateNewOrg, STGApiConn.LocalUser.IsSuperUser);
+			ht.Add((int)eVerbs.CreateNewOrg, STGApiConn.LocalUser.IsSuperUser);
 			if (!STGApiConn.AllowFullProjects)
 			{
-				ht.Add(eVerbs.UploadLogo, false);
-				ht.Add(eVerbs.DownloadLogo, false);
-				ht.Add(eVerbs.GetReportURL, false);
-				ht.Add(eVerbs.OpenWebReport, false);
+				ht.Add((int)eVerbs.UploadLogo, false);
+				ht.Add((int)eVerbs.DownloadLogo, false);
+				ht.Add((int)eVerbs.GetReportURL, false);
+				ht.Add((int)eVerbs.OpenWebReport, false);
 			} // if
 
-			ht.Add(eVerbs.OrgProps, STGApiConn.LocalUser.IsAdmin);
-			ht.Add(eVerbs.OrgTasks, isInAny);
-			ht.Add(eVerbs.EditLocationProps, (STGApiConn.LocalUser.IsAdmin && isInAny));
-			ht.Add(eVerbs.EditSurveyorProps, (STGApiConn.LocalUser.IsAdmin && isInAny));
+			ht.Add((int)eVerbs.OrgProps, STGApiConn.LocalUser.IsAdmin);
+			ht.Add((int)eVerbs.OrgTasks, isInAny);
+			ht.Add((int)eVerbs.EditLocationProps, (STGApiConn.LocalUser.IsAdmin && isInAny));
+			ht.Add((int)eVerbs.EditSurveyorProps, (STGApiConn.LocalUser.IsAdmin && isInAny));
 
 			return ht;
 		} // GetVisibleVerbs
