@@ -199,7 +199,7 @@ namespace EVVAVEL.OperatorConsole
 			}
 			string error;
 			DataTable table = inReport(StaticUtils.STGAPI.GetAccountManager(), new MonthYear(DateTime.Today.AddMonths(-11)), new MonthYear(DateTime.Today), out error);
-			if (table == null)
+			if (table == null && !string.IsNullOrEmpty(error))
 			{
 				MessageBox.Show("Could not read the report.\n" + error, "SurveyToGo Management Console Error");
 				return;
@@ -207,7 +207,8 @@ namespace EVVAVEL.OperatorConsole
 			DataGridView grid = new DataGridView();
 			grid.ReadOnly = true;
 			grid.AllowUserToAddRows = false;
-			grid.DataSource = table;
+			// No table and no error: nothing was used in these months.
+			grid.DataSource = table ?? new DataTable();
 			ShowTab(inTitle, new ControlTab(grid, data));
 		}
 
@@ -242,8 +243,11 @@ namespace EVVAVEL.OperatorConsole
 
 		public void OpenUsageByPeriodReport(string inOrgID, string inOrgName)
 		{
-			// Its control, UsageByPeriodReport, is not in the build yet (README): it needs eSMSUsageSummaryColumns.
-			NotInBuild("The usage by period report (UsageByPeriodReport)");
+			TabManager.TabData data = NewTabData(TabManager.eTabType.UsageByPeriod, TabManager.eTabParamNames.OrgID, inOrgID);
+			if (!ShowOpenTab(data))
+			{
+				ShowTab("Usage By Period - " + inOrgName, new UsageByPeriodReport(StaticUtils.STGAPI.GetAccountManager()));
+			}
 		}
 
 		/// <summary>Tells the user that a tab's control is not in this build (the README names each).</summary>

@@ -44,5 +44,37 @@ namespace EVVAVEL.OperatorConsole
 			}
 			return numbers.ToArray();
 		}
+
+		/// <summary>Writes the tables (one sheet each) to an Excel file the user chooses, then opens it.</summary>
+		public static void ExportToExcel(System.Windows.Forms.Control inOwner, System.Data.DataSet inData, string inName, bool inAllText)
+		{
+			System.Windows.Forms.SaveFileDialog dlg = new System.Windows.Forms.SaveFileDialog();
+			dlg.Filter = "Excel Files (2003 *.xls)|*.xls|Excel Files (2007 *.xlsx)|*.xlsx";
+			dlg.FileName = GenUtils.ClearBadFileNameChars(inName) + ".xls";
+			if (dlg.ShowDialog(inOwner) == System.Windows.Forms.DialogResult.OK)
+			{
+				if (SPSGWrap.WorkbookWrap.WriteFromDataSet(dlg.FileName, inData, inAllText))
+				{
+					OpenSavedFile(dlg.FileName);
+				}
+				else
+				{
+					System.Windows.Forms.MessageBox.Show(inOwner, "Could not write " + dlg.FileName, "SurveyToGo Management Console Error");
+				}
+			}
+		}
+
+		/// <summary>Opens a file the console has just saved with the program the system has for it.</summary>
+		public static void OpenSavedFile(string inPath)
+		{
+			try
+			{
+				System.Diagnostics.Process.Start(inPath);
+			}
+			catch (Exception ex)
+			{
+				System.Windows.Forms.MessageBox.Show("The file was saved to " + inPath + "\nbut could not be opened: " + ex.Message, "SurveyToGo Management Console");
+			}
+		}
 	}
 }
