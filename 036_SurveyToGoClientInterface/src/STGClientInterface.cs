@@ -34,7 +34,7 @@ namespace SurveyToGo.ClientInterface
     /// default(eTaskStatus) is New (0). Values are positional, so reordering members changes any
     /// value stored as a number.
     /// </summary>
-    public enum eTaskStatus { New, InProgress, Assigned, CancelRequest, Completed, Canceled, ReturnToSurveyor };
+    public enum eTaskStatus { New, InProgress, Assigned, CancelRequest, Completed, Canceled, ReturnToSurveyor, Ready, Processing, Finished, Error, CancelApplication, Skipped };
     public enum eTaskType { Assigned, UserInitiated, Alternative };
 
     /// <summary>

@@ -19,6 +19,21 @@ namespace SurveyToGo.ClientInterface
 		Expired = 10,
 		InternalApproved = 11,
 		ObserverHandling = 12,
-		FilledByNonAssignedSurveyor = 13
+		FilledByNonAssignedSurveyor = 13,
+		QA = 14,
+		Pass = 15,
+		PrePass = 16,
+		Conditional_Pass = 17,
+		SURPASS = 18,
+		Rejected = 19,
+		TechnicalProblem = 20,
+		FutureRelease = 21,
+		Check = 22,
+		ToBeResurveyed = 23,
+		SystemDisqualified = 24,
+		SecondPass = 25,
+		Not_Qualified = 26,
+		Scheduled = 27,
+		Done = 28
 	}
 }

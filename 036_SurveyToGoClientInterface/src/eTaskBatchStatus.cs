@@ -8,6 +8,9 @@ namespace SurveyToGo.ClientInterface
 	{
 		Active = 0,
 		NonActive = 1,
-		Completed = 2
+		Completed = 2,
+		Pending = 3,
+		Error = 4,
+		Finished = 5
 	}
 }

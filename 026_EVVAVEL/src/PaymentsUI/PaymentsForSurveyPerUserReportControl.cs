@@ -7,7 +7,6 @@ using System.Reflection;
 
 namespace PaymentsUI
 {
-    using SurveyProperties;
     using System.Data;
     using SurveyToGo.ClientInterface;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using EVVAVEL.OperatorConsole.TabManager;
+using static EVVAVEL.OperatorConsole.TabManager;
 
 namespace TaskDemo
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SurveyToGo.ClientAPI;
-using SurveyToGo.Base;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Results;
 

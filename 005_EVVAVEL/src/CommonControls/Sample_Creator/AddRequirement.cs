@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using EVVAVEL.OperatorConsole.UserControls;
 using ALVATRA;
 
 namespace CommonControls.Sample_Creator

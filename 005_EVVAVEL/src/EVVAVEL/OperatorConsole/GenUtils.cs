@@ -441,7 +441,7 @@ namespace EVVAVEL.OperatorConsole
             bool result = false;
             try
             {
-                object fullRowSelection = RegServices.GetCommonOperatorConsole(eOperatorConsole.HighlightFullRow, true.ToString());
+                object fullRowSelection = RegServices.GetCommonOperatorConsole(eOperatorConsole.FullRowSelection, true.ToString());
                 if (fullRowSelection != null)
                 {
                     result = bool.Parse(fullRowSelection.ToString());
@@ -456,7 +456,7 @@ namespace EVVAVEL.OperatorConsole
 
         public static void SetFullRowSelectionMode(bool inFullRowSelectionMode)
         {
-            RegServices.SetCommonOperatorConsole(eOperatorConsole.HighlightFullRow, inFullRowSelectionMode.ToString());     
+            RegServices.SetCommonOperatorConsole(eOperatorConsole.FullRowSelection, inFullRowSelectionMode.ToString());     
         }
 
         public static int GetObservationDetailsTab()
@@ -464,7 +464,7 @@ namespace EVVAVEL.OperatorConsole
             int result = 0;
             try
             {
-                object selectedTab = RegServices.GetCommonOperatorConsole(eOperatorConsole.ObsGridSelectedTab, 0);
+                object selectedTab = RegServices.GetCommonOperatorConsole(eOperatorConsole.ObservationDetailsTab, 0);
                 if (selectedTab != null)
                 {
                     result = int.Parse(selectedTab.ToString());
@@ -478,7 +478,7 @@ namespace EVVAVEL.OperatorConsole
 
         public static void SetObservationDetailsTab(int inSelectedTab)
         {
-            RegServices.SetCommonOperatorConsole(eOperatorConsole.ObsGridSelectedTab, inSelectedTab.ToString());
+            RegServices.SetCommonOperatorConsole(eOperatorConsole.ObservationDetailsTab, inSelectedTab.ToString());
         }
 
         /// <summary>

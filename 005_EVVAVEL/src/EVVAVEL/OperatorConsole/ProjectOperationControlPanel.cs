@@ -8,7 +8,6 @@ using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Surveys;
 using ALVATRA;
 using SurveyToGo.ClientAPI;
-using SurveyToGo.ClientInterface.SmartQueries;
 using EVVAVEL.OperatorConsole.Operations;
 
 using Lorbenix.GenericLib;

@@ -1,14 +1,7 @@
 using System.Windows.Forms;
-using Lorbenix.SurveyToGo.About;
-using Lorbenix.Generic.Windows.Forms;
-using Lorbenix.SurveyToGo;
-using EVVAVEL.Properties;
-using Storing.GUI;
-using Lorbenix.SurveyToGo.OSServicesTransformer;
-using Lorbenix.SurveyToGo.UserManagement;
+using SurveyToGo.Storing.GUI;
 using SurveyToGo.ClientInterface;
 using Lorbenix.GenericLib;
-using Lorbenix.SurveyToGo.DataAccess;
 
 namespace EVVAVEL.OperatorConsole
 {

@@ -1,14 +1,7 @@
 using System;
 using System.Windows.Forms;
-using EVVAVEL.Properties;
-using Lorbenix.SurveyToGo.OSServicesTransformer;
-using Lorbenix.SurveyToGo.UserManagement;
 using SurveyToGo.ClientInterface;
 using Lorbenix.GenericLib;
-using Lorbenix.SurveyToGo.Logic.Pocket;
-using Lorbenix.Generic.Windows.Forms;
-using Lorbenix.SurveyToGo.DataAccess;
-using Lorbenix.Scripts;
 using ALVATRA;
 
 namespace EVVAVEL.OperatorConsole

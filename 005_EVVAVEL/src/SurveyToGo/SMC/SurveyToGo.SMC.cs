@@ -7,14 +7,7 @@ using SurveyToGo.ClientAPI;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.FileSystem;
 using SurveyToGo.ClientInterface.Instances;
-using SurveyToGo.ClientInterface.Managers;
-using SurveyToGo.ClientInterface.Scripting;
 using SurveyToGo.ClientInterface.Surveys;
-using SurveyToGo.ClientInterface.Scheduler;
-using SurveyToGo.ClientInterface.Settings;
-using SurveyToGo.ClientInterface.WebServices;
-using SurveyToGo.ClientInterface.Launcher;
-using SurveyToGo.Surveys;
 using EVVAVEL.OperatorConsole;
 
 #endregion

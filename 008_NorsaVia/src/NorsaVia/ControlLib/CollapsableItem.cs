@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing.Design;
 
-namespace NorsaVia.ControlLib
+namespace SurveyToGo.ControlLib
 {
     /// <summary>
     /// IsCollapsable marks a group header. IsCollapsed on a header is its state. On a child it

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing.Design;
 
-namespace NorsaVia.ControlLib
+namespace SurveyToGo.ControlLib
 {
     /// <summary>
     /// Items that are IsCollapsable act as group headers and own the items after them up to the

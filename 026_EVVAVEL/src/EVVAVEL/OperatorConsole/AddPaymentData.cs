@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Lorbenix.Surveys.Sampling;
 
 using SurveyToGo.ClientInterface;
 

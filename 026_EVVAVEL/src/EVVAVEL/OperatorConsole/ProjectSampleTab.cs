@@ -3,9 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using STGClientInterface;
 using ALVATRA;
-using EVVAVEL.OperatorConsole.Wizards;
 
 namespace EVVAVEL.OperatorConsole
 {

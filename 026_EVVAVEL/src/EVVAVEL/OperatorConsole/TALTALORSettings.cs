@@ -149,7 +149,7 @@ namespace EVVAVEL.OperatorConsole
 
         [Category(kOrganizationOperationControlPanel)]
         [Description("Which dates columns to use in the Operations Console as filters (Always choose 2 from list)")]
-        [DefaultValue(eSubjectExecutionDateColumns.InterviewStart | eSubjectExecutionDateColumns.InterviewEnd)]
+        [DefaultValue(eSubjectExecutionDateColumns.VisitStart | eSubjectExecutionDateColumns.VisitEnd)]
         [Editor(typeof(EVVAVEL.OperatorConsole.FlagEnumUIEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [FlagEnumMax(2)]
         public eSubjectExecutionDateColumns OrgColumnDateFilters
@@ -161,7 +161,7 @@ namespace EVVAVEL.OperatorConsole
             {
                 if (Properties.Settings.Default.OrgColumnDateFilters == 0) 
                 {
-                    Properties.Settings.Default.OrgColumnDateFilters = (int)eSubjectExecutionDateColumns.InterviewStart | (int)eSubjectExecutionDateColumns.InterviewEnd;
+                    Properties.Settings.Default.OrgColumnDateFilters = (int)eSubjectExecutionDateColumns.VisitStart | (int)eSubjectExecutionDateColumns.VisitEnd;
                 }
                 // The value is stored as an int, and the cast does not check it. Any nonzero
                 // number saved in settings comes back as-is, even if it matches no combination of
@@ -175,7 +175,7 @@ namespace EVVAVEL.OperatorConsole
 
         [Category(kOrganizationOperationControlPanel)]
         [Description("Indicates date set as checked when opening the Operation Console")]
-        [DefaultValue(eSubjectExecutionDateColumns.InterviewEnd)]
+        [DefaultValue(eSubjectExecutionDateColumns.VisitEnd)]
         public eSubjectExecutionDateColumns OrgColumnDateFiltersDefault
         {
             get
@@ -184,7 +184,7 @@ namespace EVVAVEL.OperatorConsole
                 // InterviewEnd alone.
                 if (Properties.Settings.Default.OrgColumnDateFiltersDefault == 0)
                 {
-                    Properties.Settings.Default.OrgColumnDateFiltersDefault = (int)eSubjectExecutionDateColumns.InterviewEnd;
+                    Properties.Settings.Default.OrgColumnDateFiltersDefault = (int)eSubjectExecutionDateColumns.VisitEnd;
                 }
                 return (eSubjectExecutionDateColumns)Properties.Settings.Default.OrgColumnDateFiltersDefault;
             }
@@ -193,7 +193,7 @@ namespace EVVAVEL.OperatorConsole
 
         [Category(kOrganizationOperationControlPanel)]
         [Description("Which dates columns to display in the Operations Console grid")]
-        [DefaultValue(eSubjectExecutionDateColumns.InterviewStart | eSubjectExecutionDateColumns.InterviewEnd)]
+        [DefaultValue(eSubjectExecutionDateColumns.VisitStart | eSubjectExecutionDateColumns.VisitEnd)]
         [Editor(typeof(EVVAVEL.OperatorConsole.FlagEnumUIEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public eSubjectExecutionDateColumns OrgColumnDateForGrid
         {
@@ -241,7 +241,7 @@ namespace EVVAVEL.OperatorConsole
 
         [Category(kProjectOperationControlPanel)]
         [Description("Which dates columns to display in the Operations Console grid")]
-        [DefaultValue(eSubjectExecutionDateColumns.InterviewStart | eSubjectExecutionDateColumns.InterviewEnd)]
+        [DefaultValue(eSubjectExecutionDateColumns.VisitStart | eSubjectExecutionDateColumns.VisitEnd)]
         [Editor(typeof(EVVAVEL.OperatorConsole.FlagEnumUIEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public eSubjectExecutionDateColumns ProjectColumnDateForGrid
         {
@@ -260,7 +260,7 @@ namespace EVVAVEL.OperatorConsole
 
         [Category(kProjectOperationControlPanel)]
         [Description("Which dates columns to use in the Operations Console as filters (Always choose 2 from list)")]
-        [DefaultValue(eSubjectExecutionDateColumns.InterviewStart | eSubjectExecutionDateColumns.InterviewEnd)]
+        [DefaultValue(eSubjectExecutionDateColumns.VisitStart | eSubjectExecutionDateColumns.VisitEnd)]
         [Editor(typeof(EVVAVEL.OperatorConsole.FlagEnumUIEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [FlagEnumMax(2)]
         public eSubjectExecutionDateColumns ProjectColumnDateFilters
@@ -271,7 +271,7 @@ namespace EVVAVEL.OperatorConsole
                 // InterviewStart | InterviewEnd.
                 if (Properties.Settings.Default.ProjectColumnDateFilters == 0)
                 {
-                    Properties.Settings.Default.ProjectColumnDateFilters = (int)eSubjectExecutionDateColumns.InterviewStart | (int)eSubjectExecutionDateColumns.InterviewEnd;
+                    Properties.Settings.Default.ProjectColumnDateFilters = (int)eSubjectExecutionDateColumns.VisitStart | (int)eSubjectExecutionDateColumns.VisitEnd;
                 }
                 return (eSubjectExecutionDateColumns)Properties.Settings.Default.ProjectColumnDateFilters;
             }
@@ -280,7 +280,7 @@ namespace EVVAVEL.OperatorConsole
 
         [Category(kProjectOperationControlPanel)]
         [Description("Indicates date set as checked when opening the Operation Console")]
-        [DefaultValue(eSubjectExecutionDateColumns.InterviewEnd)]
+        [DefaultValue(eSubjectExecutionDateColumns.VisitEnd)]
         public eSubjectExecutionDateColumns ProjectColumnDateFiltersDefault
         {
             get 
@@ -291,7 +291,7 @@ namespace EVVAVEL.OperatorConsole
                 // empty setting give different results.
                 if (Properties.Settings.Default.ProjectColumnDateFiltersDefault == 0)
                 {
-                    Properties.Settings.Default.ProjectColumnDateFiltersDefault = (int)eSubjectExecutionDateColumns.InterviewStart;
+                    Properties.Settings.Default.ProjectColumnDateFiltersDefault = (int)eSubjectExecutionDateColumns.VisitStart;
                 }
                 return (eSubjectExecutionDateColumns)Properties.Settings.Default.ProjectColumnDateFiltersDefault; }
             set { Properties.Settings.Default.ProjectColumnDateFiltersDefault = (int)value; }

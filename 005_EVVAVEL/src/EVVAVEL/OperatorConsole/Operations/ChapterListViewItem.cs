@@ -4,14 +4,11 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using SurveyToGo.SMC.Base;
 using SurveyToGo.SMC.UI;
 
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Results;
-using SurveyToGo.ClientInterface.Expressions;
-using SurveyToGo.ClientInterface.Iterations;
 using SurveyToGo.ControlLib;
 
 namespace EVVAVEL.OperatorConsole.Operations

@@ -3,16 +3,8 @@ using System.Data.SqlTypes;
 using System.Windows.Forms;
 
 using ALVATRA = ALVATRA;
-using ClientAPI = STG.ClientAPI;
-using NOrgMan = STG.LocationManager;
-using NSubStore = STG.SubjectManager;
-using SpsSource = STG.ProviderSymbols.Sources;
-using SpsScheme = STG.ProviderSymbols.Schemas;
-using SpsSrvyIterms = STG.ProviderSymbols.Views.Default.SurveyIterms;
 
-using GenericEditor = SurveyToGo.SMC.Logic.GenericEditorPrototypes.GenericEditor;
 using CommonCtrl = CommonControls;
-using EVVAVEL.Common;
 using EVVAVEL.OperatorConsole.Rights;
 namespace EVVAVEL.OperatorConsole.Operations
 {

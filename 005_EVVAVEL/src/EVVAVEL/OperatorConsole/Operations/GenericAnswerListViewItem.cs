@@ -4,14 +4,10 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using SurveyToGo.SMC.Base;
 using SurveyToGo.SMC.UI;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Results;
-using SurveyToGo.ClientInterface.Management;
-using SurveyToGo.ClientInterface.DataExchange;
-using EVVAVEL.OperatorConsole.Utils;
 using SurveyToGo.ControlLib;
 
 namespace EVVAVEL.OperatorConsole.Operations

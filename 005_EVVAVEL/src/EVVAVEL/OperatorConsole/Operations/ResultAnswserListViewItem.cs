@@ -1,5 +1,4 @@
 using System;
-using SurveyToGo.SMC.Base;
 using SurveyToGo.SMC.UI;
 
 using SurveyToGo.ClientInterface;

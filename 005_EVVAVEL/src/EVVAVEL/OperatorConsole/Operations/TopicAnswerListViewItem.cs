@@ -4,7 +4,6 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using SurveyToGo.SMC.Base;
 using SurveyToGo.SMC.UI;
 
 using SurveyToGo.ClientInterface;

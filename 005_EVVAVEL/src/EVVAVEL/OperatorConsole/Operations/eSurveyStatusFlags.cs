@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using STG;
-using DBSchemaInfo = CLDBManager.TableDefinition;
 
 namespace EVVAVEL.OperatorConsole.Operations
 {

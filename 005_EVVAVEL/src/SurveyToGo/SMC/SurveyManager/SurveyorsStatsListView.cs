@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using System.Windows.Forms;
-using SurveyToGo.SMC.Base;
 using SurveyToGo.SMC.UI;
 
 using SurveyToGo.ClientInterface;

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 
-using SurveyToGo.Base;
-using SurveyToGo.Base.Security;
 
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ClientInterface.Surveys;
 
 using SurveyToGo.ClientAPI;
-using SurveyToGo.ClientAPI.Security;
-using SurveyToGo.ClientAPI.Utilities;
 
 using SurveyToGo.SMC.UI;
 

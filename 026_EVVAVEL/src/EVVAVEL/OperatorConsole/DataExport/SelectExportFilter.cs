@@ -2,19 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using SurveyToGo.Specifications.DataValidation;
 using SurveyToGo.Storing;
 using SurveyToGo.SurveyModel;
-using SurveyToGo.SurveyModel.Data.DBStructures;
-using SurveyToGo.ClientInterface.Survey;
-using SurveyToGo.ClientInterface.RuleEngine;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ExportWizard;
 using SurveyToGo.RegistryServices;
 using SPSGWrap;
-using Lorbenix.SurveyAndReport.DataExport.SpssWrapper;
-using SurveyToGo.RuleLogic;
 using EVVAVEL.OperatorConsole.Operations;
 
 namespace EVVAVEL.OperatorConsole.DataExport

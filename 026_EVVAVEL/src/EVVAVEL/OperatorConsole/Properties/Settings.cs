@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using SurveyToGo.ClientInterface;
-using KarnaWebServices;
 using System.Configuration;
 using EVVAVEL.OperatorConsole.Operations;
 

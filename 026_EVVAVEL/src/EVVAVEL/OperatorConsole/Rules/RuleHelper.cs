@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Lorbenix.GenericLib;
-using Lorbenix.SurveyAPI.InterfaceLayer;
-using Lorbenix.SurveyAPI.UserTypes.POCKET;
 using RuleCreator;
 
 using ALVATRA;

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Lorbenix.GenericLib;
 using ALVATRA;
-using SurveyToGo.ClientAPI.Framework;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Base;
 using SurveyToGo.ClientInterface.Tasks;
-using SurveyToGo.ClientInterface.Utils;
 
 namespace EVVAVEL.OperatorConsole.Tasks
 {

@@ -5,7 +5,7 @@ using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.FileSystem;
 using SurveyToGo.ClientInterface.Surveys;
 using EVVAVEL.OperatorConsole;
-using EVVAVEL.OperatorConsole.TabManager;
+using static EVVAVEL.OperatorConsole.TabManager;
 
 namespace EVVAVEL.OperatorConsole.UI
 {

@@ -3,9 +3,6 @@ using System.Windows.Forms;
 
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ClientInterface.Instances;
-using SurveyToGo.ClientInterface.Infrastructure;
-using SurveyToGo.SurveyModel.Data;
-using SurveyToGo.SPSGWrap.Wizard;
 using System.Collections.Generic;
 
 namespace EVVAVEL.OperatorConsole.Users

@@ -1,7 +1,4 @@
 using System;
-using UserLogicInt;
-using Conditions=UserLogicInt.Pocket.Conditions;
-using STGEnum = SurveyToGo.ClientInterface.Surveys.Questions.Enums;
 
 namespace EVVAVEL.OperatorConsole.Tabulation.Logic
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using SurveyToGo.ClientInterface;
-using SOM.StudyTemplates;
 using STGInterfaces = SurveyToGo.ClientInterface.Surveys;
 using ViewItems = EVVAVEL.OperatorConsole.ViewItems;
 
