@@ -7,7 +7,7 @@ namespace EVVAVEL.OperatorConsole
 	/// <summary>
 	/// The console's shared connections (set once at login) and small helpers.
 	/// </summary>
-	public static class StaticUtils
+	public static partial class StaticUtils
 	{
 		private static SurveyToGo.ClientAPI.APIProvider sSTGAPI;
 		private static ALVATRAProvider sALVATRA;

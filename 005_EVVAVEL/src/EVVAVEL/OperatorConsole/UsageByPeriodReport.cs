@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using SurveyToGo.ClientInterface;
+using SurveyToGo.ServerClientEnums;
 
 namespace EVVAVEL.OperatorConsole
 {
@@ -162,12 +163,12 @@ namespace EVVAVEL.OperatorConsole
             mUsageTable.Clear();
             mOthersTable.Clear();
 
-            // Only BILLING_UI_INTERVIEWS_USED actions go to the usage table; every other action
+            // Only SurveyUsed actions (interviews used) go to the usage table; every other action
             // goes to the others table.
             foreach (IGroupedBillingInfoWire curr in wiredData)
             {
                 //this is the interviews table
-                if (curr.Action == eBillingAccountAction.BILLING_UI_INTERVIEWS_USED)
+                if (curr.Action == eBillingAccountAction.SurveyUsed)
                 {
                     DataRow row = mUsageTable.NewRow();
                     // These defaults stay when the survey maps to no project. Project ID stays
