@@ -356,7 +356,7 @@ namespace SurveyToGo.ClientInterface.Instances
     /// <summary>
     /// Last is an ordinary member with value 4, not a count of members.
     /// </summary>
-    public enum eNotificationMailType { Unspecified, Regular, Reminder, StartedReminder, Last };
+    public enum eNotificationMailType { Unspecified, Regular, Reminder, StartedReminder, Last, RETRIEVE, THANKYOU };
 
     public interface INotificationMails : Base.ISTGEnumBase
     {

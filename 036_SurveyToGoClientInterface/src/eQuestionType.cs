@@ -23,6 +23,15 @@ namespace SurveyToGo.ClientInterface
 		RecordLocations,
 		Stopper,
 		Section,
-		Expression
+		Expression,
+		MultiSelectTopics,
+		InterViewerNumeric,
+		NumericGrid,
+		SingleSelectNumericGrid,
+		DualNumericGrid,
+		OpenEndedMultiple,
+		WelcomeScreen,
+		FinishScreen,
+		Comment
 	}
 }

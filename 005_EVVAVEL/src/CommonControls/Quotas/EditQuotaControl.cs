@@ -103,10 +103,10 @@ namespace CommonControls.Quotas
 
                     // These casts unbox, so each column must hold an Int32; a DBNull or another
                     // numeric type throws InvalidCastException.
-                    lBucket.BucketID = (int)lRow[eQuotasProgressColumnNames.bucketid.ToString()];
-                    lBucket.Target = (int)lRow[eQuotasProgressColumnNames.target.ToString()];
-                    lBucket.UserID = lRow[eQuotasProgressColumnNames.surveyorid.ToString()].ToString();
-                    lBucket.ExceedAction = (int)lRow[eQuotasProgressColumnNames.exccessmode.ToString()];
+                    lBucket.BucketID = (int)lRow[eQuotasProgressColumnNames.BucketID.ToString()];
+                    lBucket.Target = (int)lRow[eQuotasProgressColumnNames.CountTarget.ToString()];
+                    lBucket.UserID = lRow[eQuotasProgressColumnNames.UserID.ToString()].ToString();
+                    lBucket.ExceedAction = (int)lRow[eQuotasProgressColumnNames.ExceedAction.ToString()];
 
                     lList.Add(lBucket);
                 }
@@ -139,11 +139,11 @@ namespace CommonControls.Quotas
                 dgGlobalQuotas.DataSource = null;
                 dgGlobalQuotas.DataSource = CreateDataTableForDataGrid(lData);
 
-                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.bucketid.ToString()].Visible = false;
+                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.BucketID.ToString()].Visible = false;
 
-                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.expression.ToString()].HeaderText = "Name";
-                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.actual.ToString()].HeaderText = "Current";
-                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.target.ToString()].HeaderText = "Target";
+                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.BucketName.ToString()].HeaderText = "Name";
+                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.CountCurr.ToString()].HeaderText = "Current";
+                dgGlobalQuotas.Columns[eQuotasProgressColumnNames.CountTarget.ToString()].HeaderText = "Target";
             }
             else
             {
@@ -167,12 +167,12 @@ namespace CommonControls.Quotas
             Dictionary<string, int> lIndexed = new Dictionary<string, int>();
 
             // name
-            lColumn = new DataColumn(eQuotasProgressColumnNames.expression.ToString(), typeof(string));
+            lColumn = new DataColumn(eQuotasProgressColumnNames.BucketName.ToString(), typeof(string));
             lColumn.Caption = "Name";
             lUiData.Columns.Add(lColumn);
 
             // current - data     
-            lColumn = new DataColumn(eQuotasProgressColumnNames.actual.ToString(), typeof(int));
+            lColumn = new DataColumn(eQuotasProgressColumnNames.CountCurr.ToString(), typeof(int));
             lColumn.Caption = "Current";
             // A zero default lets the first addition below start from 0 instead of casting DBNull,
             // which would throw.
@@ -180,13 +180,13 @@ namespace CommonControls.Quotas
             lUiData.Columns.Add(lColumn);
 
             // target
-            lColumn = new DataColumn(eQuotasProgressColumnNames.target.ToString(), typeof(int));
+            lColumn = new DataColumn(eQuotasProgressColumnNames.CountTarget.ToString(), typeof(int));
             lColumn.Caption = "Target";
             lColumn.DefaultValue = 0;
             lUiData.Columns.Add(lColumn);
 
             // bucket ID
-            lColumn = new DataColumn(eQuotasProgressColumnNames.bucketid.ToString(), typeof(int));
+            lColumn = new DataColumn(eQuotasProgressColumnNames.BucketID.ToString(), typeof(int));
             lColumn.Caption = "BucketID";
             lColumn.DefaultValue = -1;
             lUiData.Columns.Add(lColumn);
@@ -197,10 +197,10 @@ namespace CommonControls.Quotas
             string lBucketName = string.Empty;
             int lBucketID = -1;
 
-            int lBucketNameIndex = inData.Columns[eQuotasProgressColumnNames.expression.ToString()].Ordinal;
-            int lCurrentIndex = inData.Columns[eQuotasProgressColumnNames.actual.ToString()].Ordinal;
-            int lTargetIndex = inData.Columns[eQuotasProgressColumnNames.target.ToString()].Ordinal;
-            int lBucketIDIndex = inData.Columns[eQuotasProgressColumnNames.bucketid.ToString()].Ordinal;
+            int lBucketNameIndex = inData.Columns[eQuotasProgressColumnNames.BucketName.ToString()].Ordinal;
+            int lCurrentIndex = inData.Columns[eQuotasProgressColumnNames.CountCurr.ToString()].Ordinal;
+            int lTargetIndex = inData.Columns[eQuotasProgressColumnNames.CountTarget.ToString()].Ordinal;
+            int lBucketIDIndex = inData.Columns[eQuotasProgressColumnNames.BucketID.ToString()].Ordinal;
 
             // process rows
             foreach (DataRow lRow in inData.Rows)
@@ -268,9 +268,9 @@ namespace CommonControls.Quotas
 
             // omit certain columns -> frontend / database related IDs
             DataTable lExportData = lDtView.ToTable(false, new string[] 
-            { eQuotasProgressColumnNames.surveyorfullname.ToString(),  eQuotasProgressColumnNames.expression.ToString(),
-              eQuotasProgressColumnNames.actual.ToString(),eQuotasProgressColumnNames.target.ToString(), "missing", 
-              eQuotasProgressColumnNames.exccessmode.ToString()} );
+            { eQuotasProgressColumnNames.UserName.ToString(),  eQuotasProgressColumnNames.BucketName.ToString(),
+              eQuotasProgressColumnNames.CountCurr.ToString(),eQuotasProgressColumnNames.CountTarget.ToString(), "missing", 
+              eQuotasProgressColumnNames.ExceedAction.ToString()} );
 
             ExportDataTableExcel(lExportData);
         }
@@ -338,8 +338,8 @@ namespace CommonControls.Quotas
                 // deduplicated, and for a shared ID the first name seen is kept.
                 foreach (int lIndex in inRowIDxs)
                 {
-                    lBucketID = (int)dgGlobalQuotas.Rows[lIndex].Cells[eQuotasProgressColumnNames.bucketid.ToString()].Value;
-                    lBucketName = dgGlobalQuotas.Rows[lIndex].Cells[eQuotasProgressColumnNames.expression.ToString()].Value.ToString();
+                    lBucketID = (int)dgGlobalQuotas.Rows[lIndex].Cells[eQuotasProgressColumnNames.BucketID.ToString()].Value;
+                    lBucketName = dgGlobalQuotas.Rows[lIndex].Cells[eQuotasProgressColumnNames.BucketName.ToString()].Value.ToString();
 
                     if (!lBucketIDs.Contains(lBucketID))
                         lBucketIDs.Add(lBucketID);

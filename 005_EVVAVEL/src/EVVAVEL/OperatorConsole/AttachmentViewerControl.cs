@@ -253,17 +253,17 @@ namespace EVVAVEL.OperatorConsole
 					// that kind.
 					mView = (mUnkView != null) ? mUnkView : (mUnkView = new UnknownAttachmentView());
 				}
-				else if (attachments[mCurrIdx].Type == eResultAttachmentType.Image)
+				else if (attachments[mCurrIdx].Type == eResultAttachmentType.Picture)
 				{
 					mView = (mPicView != null) ? mPicView : (mPicView = new PicAttachView());
 					newDownload = true;
 				}
-				else if (attachments[mCurrIdx].Type == eResultAttachmentType.Signature)
+				else if (attachments[mCurrIdx].Type == eResultAttachmentType.Signiture)
 				{
 					mView = (mSignView != null) ? mSignView : (mSignView = new SignitureAttachView());
 					newDownload = true;
 				}
-				else if (attachments[mCurrIdx].Type != eResultAttachmentType.Unknown)
+				else if (attachments[mCurrIdx].Type != eResultAttachmentType.None)
 				{
 					mView = (mUnhView != null) ? mUnhView : (mUnhView = new UnhandledAttachmentViewer());
 				}

@@ -214,19 +214,19 @@ namespace EVVAVEL.OperatorConsole
                             //the database doesn't follow the same arrangement as AllFields
                             switch( lFieldType )
                             {
-                                case FieldType.eFieldType.Bool:
+                                case FieldType.eFieldType.efyBool:
                                     lItems[lName].type = SurveyToGo.SubjectStore.SubjStoreInterface.FieldType.Bool;
                                     break;
-                                case FieldType.eFieldType.Date:
+                                case FieldType.eFieldType.efyDate:
                                     lItems[lName].type = SurveyToGo.SubjectStore.SubjStoreInterface.FieldType.Date;
                                     break;
-                                case FieldType.eFieldType.Number:
+                                case FieldType.eFieldType.efyNumber:
                                     lItems[lName].type = SurveyToGo.SubjectStore.SubjStoreInterface.FieldType.Number;
                                     break;
-                                case FieldType.eFieldType.String:
+                                case FieldType.eFieldType.efyString:
                                     lItems[lName].type = SurveyToGo.SubjectStore.SubjStoreInterface.FieldType.String;
                                     break;
-                                case FieldType.eFieldType.Text:
+                                case FieldType.eFieldType.efyText:
                                     lItems[lName].type = SurveyToGo.SubjectStore.SubjStoreInterface.FieldType.Text;
                                     break;
                                 default:

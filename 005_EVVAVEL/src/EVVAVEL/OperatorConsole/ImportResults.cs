@@ -83,7 +83,7 @@ namespace EVVAVEL.OperatorConsole {
             this.pathData.FullFilePath = "";
             this.pathData.InitialDirectory = "";
             this.pathData.Location = new System.Drawing.Point(78, 12);
-            this.pathData.Mode = SurveyToGo.ControlLib.FilePath.eMode.Load;
+            this.pathData.Mode = SurveyToGo.ControlLib.FilePath.eMode.Open;
             this.pathData.Name = "pathData";
             this.pathData.NoType = false;
             this.pathData.Size = new System.Drawing.Size(255, 32);
@@ -126,7 +126,7 @@ namespace EVVAVEL.OperatorConsole {
             this.pathSetting.FullFilePath = "";
             this.pathSetting.InitialDirectory = "";
             this.pathSetting.Location = new System.Drawing.Point(79, 46);
-            this.pathSetting.Mode = SurveyToGo.ControlLib.FilePath.eMode.Load;
+            this.pathSetting.Mode = SurveyToGo.ControlLib.FilePath.eMode.Open;
             this.pathSetting.Name = "pathSetting";
             this.pathSetting.NoType = false;
             this.pathSetting.Size = new System.Drawing.Size(254, 32);
@@ -210,7 +210,7 @@ namespace EVVAVEL.OperatorConsole {
             string resultData = null;
 
             ExportHelper.eExportResult result = ExportHelper.Import(StaticUtils.STGAPI.Version, mSurvey.ID,
-                SurveyToGo.RegistryServices.RegServices.GetCommonStoringPath(SurveyToGo.RegistryServices.eCommonPaths.DataFolder),
+                SurveyToGo.RegistryServices.RegServices.GetCommonStoringPath(SurveyToGo.RegistryServices.eCommonPaths.ExportCache),
                 pathSetting.FullFilePath, chkUseCached.Checked, pathData.FullFilePath, this, out resultData);
             // On failure resultData holds the error text, shown at the top of the progress box.
             // Success adds nothing beyond the viewer's own status lines.

@@ -144,13 +144,13 @@ namespace EVVAVEL.OperatorConsole
             switch (inGridMode)
             {
                 case eOpGridMode.Organization:
-                    res = inChildren ? eTALTALORGeneralSettings.OrgOpGridColunnsTheirChild : eTALTALORGeneralSettings.OrgOpGridColunnsNoChild;
+                    res = inChildren ? eTALTALORGeneralSettings.OrgOpGridColumnsWithChild : eTALTALORGeneralSettings.OrgOpGridColumnsNoChild;
                     break;
                 case eOpGridMode.Project:
-                    res = inChildren ? eTALTALORGeneralSettings.ProjectOpGridColumnsTheirChild : eTALTALORGeneralSettings.ProjectOpGridColumnsNoChild;
+                    res = inChildren ? eTALTALORGeneralSettings.ProjectOpGridColumnsWithChild : eTALTALORGeneralSettings.ProjectOpGridColumnsNoChild;
                     break;
                 case eOpGridMode.Folder:
-                    res = inChildren ? eTALTALORGeneralSettings.FolderOpGridColunnsChild : eTALTALORGeneralSettings.FolderOpGridColunnsNoChild;
+                    res = inChildren ? eTALTALORGeneralSettings.FolderOpGridColunnsWithChild : eTALTALORGeneralSettings.FolderOpGridColunnsNoChild;
                     break;
             }
 

@@ -132,7 +132,7 @@ namespace EVVAVEL.OperatorConsole
 
                 if (inItem.IsArray == false)
                 {
-                    if (inItem.ItemType == eProfileItemType.Type)
+                    if (inItem.ItemType == eProfileItemType.Class)
                     {
                         attributes.Add(new TypeConverterAttribute(typeof(ClassTypeConv)));
                     }

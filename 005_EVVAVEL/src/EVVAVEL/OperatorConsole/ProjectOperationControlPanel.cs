@@ -215,7 +215,7 @@ namespace EVVAVEL.OperatorConsole
             {
                 // If user is supervisor or super supervisor on the project, make the qa responsible check box visible.
                 eSOProjectAccessType prjAccess = StaticUtils.ALVATRA.GetProjectRole(mProject.ID);
-                isEnabled = (prjAccess == eSOProjectAccessType.Supervisor || prjAccess == eSOProjectAccessType.SuperSupervisor);
+                isEnabled = (prjAccess == eSOProjectAccessType.Manager || prjAccess == eSOProjectAccessType.Admin);
                 lnkEditColumns.Visible = isEnabled;
             }
             else

@@ -721,7 +721,7 @@ namespace EVVAVEL.OperatorConsole
             this.fpSLMSourceFile.FullFilePath = "";
             this.fpSLMSourceFile.InitialDirectory = "";
             this.fpSLMSourceFile.Location = new System.Drawing.Point(27, 66);
-            this.fpSLMSourceFile.Mode = SurveyToGo.ControlLib.FilePath.eMode.OpenFile;
+            this.fpSLMSourceFile.Mode = SurveyToGo.ControlLib.FilePath.eMode.Open;
             this.fpSLMSourceFile.Name = "fpSLMSourceFile";
             this.fpSLMSourceFile.NoType = false;
             this.fpSLMSourceFile.Size = new System.Drawing.Size(224, 40);

@@ -431,7 +431,7 @@ namespace EVVAVEL.OperatorConsole
                             // Stops at the first editable required question without an answer.
                             // When inIgnoreExp is set, unanswered Explanation questions do not
                             // stop the scan.
-                            stop = !inIgnoreExp || currItem.Question.QuestionType != eQuestionType.Explanation;
+                            stop = !inIgnoreExp || currItem.Question.QuestionType != eQuestionType.Stopper;
                         }
                     }
                 }

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using SurveyToGo.ClientInterface.Security;
-using WebServices;
 
 namespace EVVAVEL.OperatorConsole
 {

@@ -98,7 +98,7 @@ namespace EVVAVEL.OperatorConsole.Projects
                     // Access types other than these four are not placed in any bucket.
                     switch (userRight.AccessType)
                     {
-                        case eSOProjectAccessType.Administrator:
+                        case eSOProjectAccessType.Admin:
                             admins.Add(userRight);
                             break;
                         case eSOProjectAccessType.Manager:
@@ -113,7 +113,7 @@ namespace EVVAVEL.OperatorConsole.Projects
                     }
                 }
                 // mClient is null when the dialog edits a survey.
-                bucketAdmins.MyInit(StaticUtils.ALVATRA, admins.ToArray(), eSOProjectAccessType.Administrator, mClient);
+                bucketAdmins.MyInit(StaticUtils.ALVATRA, admins.ToArray(), eSOProjectAccessType.Admin, mClient);
                 bucketManagers.MyInit(StaticUtils.ALVATRA, managers.ToArray(), eSOProjectAccessType.Manager, mClient);
                 bucketReviewers.MyInit(StaticUtils.ALVATRA, reviewers.ToArray(), eSOProjectAccessType.Reviewer, mClient);
                 bucketReaders.MyInit(StaticUtils.ALVATRA, readers.ToArray(), eSOProjectAccessType.Reader, mClient);

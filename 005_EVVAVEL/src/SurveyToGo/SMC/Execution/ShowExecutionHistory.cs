@@ -5,6 +5,7 @@ using System.IO;
 using System.Collections.Generic;
 
 using SurveyToGo.ClientInterface;
+using SurveyToGo.ServerClientEnums;
 using SurveyToGo.ClientInterface.Instances;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Subjects;
@@ -49,13 +50,13 @@ namespace SurveyToGo.SMC.Execution
             mStatus.Add(new ObjectString<int>((int)eStatus.NotStarted, "Not Started"));
             mStatus.Add(new ObjectString<int>((int)eStatus.Completed, "Completed"));
             mStatus.Add(new ObjectString<int>((int)eStatus.Partially, "Partially"));
-            cmbSubjectType.Items.Add(new ObjectString<eExecuteSubjectType>(eExecuteSubjectType.ALL, "All"));
-            cmbSubjectType.Items.Add(new ObjectString<eExecuteSubjectType>(eExecuteSubjectType.NOTIFIED, "Notified Subjects"));
-            cmbSubjectType.Items.Add(new ObjectString<eExecuteSubjectType>(eExecuteSubjectType.NOTIFIED, "Surveyed Subjects"));
+            cmbSubjectType.Items.Add(new ObjectString<eExecuteSubjectType>(eExecuteSubjectType.All, "All"));
+            cmbSubjectType.Items.Add(new ObjectString<eExecuteSubjectType>(eExecuteSubjectType.Subjects, "Notified Subjects"));
+            cmbSubjectType.Items.Add(new ObjectString<eExecuteSubjectType>(eExecuteSubjectType.Subjects, "Surveyed Subjects"));
             // Setting SelectedIndex raises SelectedIndexChanged, which calls LoadData before Init.
             // With no assignments loaded yet, that call only shows "No data".
             cmbSubjectType.SelectedIndex = 0;
-            mSubjectType = eExecuteSubjectType.ALL;
+            mSubjectType = eExecuteSubjectType.All;
             fclstStatus.Bind<int>(mStatus, eExecutionStaticColumns.Status.ToString());
             // The date picker stays disabled until history is checked.
             dtpHistory.Enabled = false;
@@ -118,11 +119,11 @@ namespace SurveyToGo.SMC.Execution
 
         void LoadFolderData()
         {
-            ISurveyFilter filter = (ISurveyFilter)mAPI.CreateFilter(eFilterType.Survey);
+            ISurveyFilter filter = (ISurveyFilter)mAPI.CreateFilter(eFilterType.eftSurvey);
             filter.FolderIDs = new int[]{mFolder.ID};
             // The survey query uses the same mOnlySealed flag as the instance check in
             // LoadSurveys.
-            filter.Sealed = (mOnlySealed) ? eFilter.Filtered : eFilter.NotFiltered;
+            filter.Sealed = (mOnlySealed) ? eFilter.Yes : eFilter.No;
             ISurveys surveys = mAPI.FindSurveys(filter);
             mSurveys.Clear();
             foreach (ISurvey survey in surveys)
@@ -401,8 +402,8 @@ namespace SurveyToGo.SMC.Execution
             else
             {
                 Dictionary<eNotificationMailType, List<INotificationMail>> map = new Dictionary<eNotificationMailType, List<INotificationMail>>();
-                map[eNotificationMailType.NOTIFY] = new List<INotificationMail>();
-                map[eNotificationMailType.REMINDER] = new List<INotificationMail>();
+                map[eNotificationMailType.Regular] = new List<INotificationMail>();
+                map[eNotificationMailType.Reminder] = new List<INotificationMail>();
                 map[eNotificationMailType.RETRIEVE] = new List<INotificationMail>();
                 map[eNotificationMailType.THANKYOU] = new List<INotificationMail>();
                 INotificationMails mails;
@@ -410,12 +411,12 @@ namespace SurveyToGo.SMC.Execution
                 foreach (IInstance instance in mInstances)
                 {
                     mails = instance.GetNotificationMails();
-                    mail = mails.GetByType(eNotificationMailType.NOTIFY);
+                    mail = mails.GetByType(eNotificationMailType.Regular);
                     if (mail != null)
-                        map[eNotificationMailType.NOTIFY].Add(mail);
-                    mail = mails.GetByType(eNotificationMailType.REMINDER);
+                        map[eNotificationMailType.Regular].Add(mail);
+                    mail = mails.GetByType(eNotificationMailType.Reminder);
                     if (mail != null)
-                        map[eNotificationMailType.REMINDER].Add(mail);
+                        map[eNotificationMailType.Reminder].Add(mail);
                     mail = mails.GetByType(eNotificationMailType.RETRIEVE);
                     if (mail != null)
                         map[eNotificationMailType.RETRIEVE].Add(mail);
@@ -444,7 +445,7 @@ namespace SurveyToGo.SMC.Execution
                     ISubject subject = mAPI.GetSubject(userUnique , storeUnique , subjectUnique);
                     // Properties are shown only for store subjects. Other subject types do
                     // nothing.
-                    if (subject != null && subject.Type == eSubjectType.StoreSubject)
+                    if (subject != null && subject.Type == eSubjectType.Store)
                     {
                         IStoreSubject store_subject = subject as IStoreSubject;
                         ShowSubjectInfo.ShowSubjectProps(this, store_subject.Props);

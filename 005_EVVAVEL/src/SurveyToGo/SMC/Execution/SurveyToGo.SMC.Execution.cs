@@ -80,10 +80,10 @@ namespace SurveyToGo.SMC.Execution {
             // The flags are OR-ed, e.g. both boxes checked gives Unstarted | StillInProgress.
             SurveyToGo.ClientInterface.Instances.eNotificationType inNotifcationType = 0;
             if (this.chkNotStarted.Checked) {
-                inNotifcationType |= SurveyToGo.ClientInterface.Instances.eNotificationType.Unstarted;
+                inNotifcationType |= SurveyToGo.ClientInterface.Instances.eNotificationType.NotStarted;
             }
             if (this.chkStarted.Checked) {
-                inNotifcationType |= SurveyToGo.ClientInterface.Instances.eNotificationType.StillInProgress;
+                inNotifcationType |= SurveyToGo.ClientInterface.Instances.eNotificationType.Partial;
             }
             if (this.chkNotNotify.Checked) {
                 inNotifcationType |= SurveyToGo.ClientInterface.Instances.eNotificationType.OnlyNotNotified;

@@ -92,8 +92,8 @@ namespace SurveyToGo.SMC.SurveyManager
         DataRow colRow = null;
 
         ISTGAPI api = mSurveyNode.STGApiConn;
-        ISurveyFilter surveyFilter = (ISurveyFilter)api.CreateFilter(eFilterType.Survey);
-        IResultFilter resultFilter = (IResultFilter)api.CreateFilter(eFilterType.Result);
+        ISurveyFilter surveyFilter = (ISurveyFilter)api.CreateFilter(eFilterType.eftSurvey);
+        IResultFilter resultFilter = (IResultFilter)api.CreateFilter(eFilterType.eftResults);
 
         surveyFilter.SurveyIDs = new Guid[] { mSurveyNode.Survey.ID };
 

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using SurveyToGo.ClientInterface;
+using SurveyToGo.ServerClientEnums;
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ClientInterface.Instances;
 using STG.CommonControls.UI;
