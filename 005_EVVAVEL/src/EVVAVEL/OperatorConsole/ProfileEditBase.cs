@@ -7,6 +7,7 @@ using SurveyToGo.ClientInterface;
 using System.Drawing.Design;
 using System.Drawing;
 using System.Globalization;
+using ClassTypeConv = SurveyToGo.API.Helper.ClassTypeConv;
 
 
 namespace EVVAVEL.OperatorConsole
