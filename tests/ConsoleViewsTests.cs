@@ -1,7 +1,15 @@
 using System;
+using System.Data;
 using ALVATRA;
+using EVVAVEL.OperatorConsole;
 using SOServices.Services.SOMain;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.Logic;
+using SurveyToGo.Storing.WebService;
+using SurveyToGo.WebServices;
 using Xunit;
+using SurveyBuilder = SurveyToGo.MiniBuilder.MiniBuilder;
 
 namespace SurveyToGo.Tests
 {
@@ -62,6 +70,40 @@ namespace SurveyToGo.Tests
 
 			SOProjectSample other;
 			Assert.False(provider.GetProjectSampleByID(Guid.NewGuid(), samples[0].ID, out other, out error));
+		}
+			[Fact]
+		public void TheSurveyViewerListsASurveysChaptersAndQuestionsFromTheServer()
+		{
+			string error;
+			IWSSettings settings = new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null);
+			Assert.True(SurveyBuilder.Login(settings, mServer.Organization, mServer.UserName, mServer.Password, out error), error);
+			int folderID = new WSStore(null, null).CreateNewFolder("Views " + Guid.NewGuid().ToString("N")).ID;
+			SurveyBuilder builder = new SurveyBuilder();
+			bool shouldSave;
+			builder.CreateSurvey(folderID, "Viewed survey", false, eClientTypes.PC, out shouldSave);
+			Chapter chapter = builder.AddChapter("Shelf", builder.Survey.RootChapter, false);
+			builder.AddNumericQues("How many packs?", chapter, false, 0, 50, null);
+			builder.AddNumericQues("How many shelves?", chapter, false, 0, 9, null);
+			builder.Save(false);
+
+			APIProvider api = (APIProvider)APIProvider.GetAPI();
+			api.UserName = mServer.UserName;
+			api.Password = mServer.Password;
+			api.Organization = mServer.Organization;
+			api.URL = mServer.URLBase;
+			api.Login("ConsoleViewsTests");
+			ISurvey survey = api.GetSurveyByID(builder.Survey.ID.ToString());
+
+			using (SurveyViewer viewer = new SurveyViewer())
+			{
+				viewer.Init(survey);
+				Assert.Equal(2, viewer.GetQuestionCount());
+				DataTable shown = viewer.GetTable();
+				string all = string.Join("|", Array.ConvertAll(shown.Select(), row => string.Join(";", Array.ConvertAll(row.ItemArray, v => v.ToString()))));
+				Assert.Contains("Shelf", all);
+				Assert.Contains("How many packs?", all);
+				Assert.Contains("How many shelves?", all);
+			}
 		}
 	}
 }
