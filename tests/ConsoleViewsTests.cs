@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using ALVATRA;
 using EVVAVEL.OperatorConsole;
 using SOServices.Services.SOMain;
@@ -26,6 +27,12 @@ namespace SurveyToGo.Tests
 		/// <summary>The console's data provider logged in, with a new client and project of its own.</summary>
 		private ALVATRAProvider LogInWithProject(out Guid outProjectID)
 		{
+			Guid clientID;
+			return LogInWithProject(out outProjectID, out clientID);
+		}
+
+		private ALVATRAProvider LogInWithProject(out Guid outProjectID, out Guid outClientID)
+		{
 			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
 			provider.URL = mServer.URLBase;
 			provider.UseIE = false;
@@ -37,7 +44,7 @@ namespace SurveyToGo.Tests
 			Assert.True(provider.Login("ConsoleViewsTests", out error, out failed), error);
 			SO_Services service = new global::SO.WebServices.SOMain().Service;
 			SOClientWire client;
-			Guid clientID = Guid.NewGuid();
+			Guid clientID = outClientID = Guid.NewGuid();
 			Assert.True(service.InsertClient(clientID, "Views client " + clientID, "", 0, "", "", out client, out error), error);
 			SOProjectWire project;
 			outProjectID = Guid.NewGuid();
@@ -103,6 +110,51 @@ namespace SurveyToGo.Tests
 				Assert.Contains("Shelf", all);
 				Assert.Contains("How many packs?", all);
 				Assert.Contains("How many shelves?", all);
+			}
+		}
+			[Fact]
+		public void TheHierarchySelectorShowsAProjectsLocationsByTheirTranslatedNames()
+		{
+			Guid projectID, clientID;
+			ALVATRAProvider provider = LogInWithProject(out projectID, out clientID);
+			SO_Services service = new global::SO.WebServices.SOMain().Service;
+			string error;
+			HierarchyWire hierarchy;
+			Assert.True(service.AddHierarchy(clientID, "Regions", "", out hierarchy, out error), error);
+			HierarchyItem level = new HierarchyItem();
+			level.ID = 1;
+			level.Name = "Region";
+			level.LocationValueCol = "RegionCode";
+			level.LocationNameCol = "RegionName";
+			hierarchy.Items = new HierarchyItem[] { level };
+			Assert.True(service.UpdateHierarchy(hierarchy, out error), error);
+			Assert.True(service.SetProjectHierarchies(projectID, new int[] { hierarchy.ID }, out error), error);
+
+			int table;
+			Assert.True(service.AddNewTranslationTable("Region", Guid.Empty, hierarchy.ID, 1, 0, false, out table, out error), error);
+			int found;
+			Assert.True(service.GetTranslationTableEntityIDByHierarchy(hierarchy.ID, 1, 0, out found, out error), error);
+			Assert.Equal(table, found);
+			DataSet names = new DataSet();
+			DataTable rows = names.Tables.Add("Translation");
+			foreach (string column in Enum.GetNames(typeof(eTranslationColumns)))
+				rows.Columns.Add(column);
+			rows.Rows.Add("12", table.ToString(), "", "0", "12", "North", hierarchy.ID.ToString(), "1", "0", "");
+			Assert.True(service.UpdateHierarchyTranslationTable(hierarchy.ID, names, true, out error), error);
+
+			HiearchyDataWire north = new HiearchyDataWire();
+			north.ID = 0; north.ParentID = -1; north.HierarchyItemID = 1; north.LocationCode = 12; north.Key = "12";
+			HiearchyDataWire south = new HiearchyDataWire();
+			south.ID = 1; south.ParentID = -1; south.HierarchyItemID = 1; south.LocationCode = 34; south.LocationName = "South"; south.Key = "34";
+			Assert.True(service.UpdateHierarchyData(hierarchy.ID, new HiearchyDataWire[] { north, south }, out error), error);
+
+			using (HierarchySelector selector = new HierarchySelector())
+			{
+				selector.MyInit(provider, projectID);
+				System.Windows.Forms.TreeView tree = (System.Windows.Forms.TreeView)selector.Controls[0];
+				System.Windows.Forms.TreeNode root = Assert.Single(tree.Nodes.Cast<System.Windows.Forms.TreeNode>());
+				Assert.Equal("Regions", root.Text);
+				Assert.Equal(new[] { "North", "South" }, root.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
 			}
 		}
 	}
