@@ -7,6 +7,7 @@ using SurveyToGo.ClientInterface;
 using System.Drawing.Design;
 using System.Drawing;
 using System.Globalization;
+using ClassTypeConv = SurveyToGo.API.Helper.ClassTypeConv;
 
 
 namespace EVVAVEL.OperatorConsole
@@ -132,7 +133,7 @@ namespace EVVAVEL.OperatorConsole
 
                 if (inItem.IsArray == false)
                 {
-                    if (inItem.ItemType == eProfileItemType.Type)
+                    if (inItem.ItemType == eProfileItemType.Class)
                     {
                         attributes.Add(new TypeConverterAttribute(typeof(ClassTypeConv)));
                     }

@@ -8,7 +8,6 @@ using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Surveys;
 using ALVATRA;
 using SurveyToGo.ClientAPI;
-using SurveyToGo.ClientInterface.SmartQueries;
 using EVVAVEL.OperatorConsole.Operations;
 
 using Lorbenix.GenericLib;
@@ -216,7 +215,7 @@ namespace EVVAVEL.OperatorConsole
             {
                 // If user is supervisor or super supervisor on the project, make the qa responsible check box visible.
                 eSOProjectAccessType prjAccess = StaticUtils.ALVATRA.GetProjectRole(mProject.ID);
-                isEnabled = (prjAccess == eSOProjectAccessType.Supervisor || prjAccess == eSOProjectAccessType.SuperSupervisor);
+                isEnabled = (prjAccess == eSOProjectAccessType.Manager || prjAccess == eSOProjectAccessType.Admin);
                 lnkEditColumns.Visible = isEnabled;
             }
             else

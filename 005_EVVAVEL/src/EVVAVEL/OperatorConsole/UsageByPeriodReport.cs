@@ -163,7 +163,7 @@ namespace EVVAVEL.OperatorConsole
             mUsageTable.Clear();
             mOthersTable.Clear();
 
-            // Only BILLING_UI_INTERVIEWS_USED actions go to the usage table; every other action
+            // Only SurveyUsed actions (interviews used) go to the usage table; every other action
             // goes to the others table.
             foreach (IGroupedBillingInfoWire curr in wiredData)
             {

@@ -1,0 +1,161 @@
+using System;
+using System.Data;
+using System.Linq;
+using ALVATRA;
+using EVVAVEL.OperatorConsole;
+using SOServices.Services.SOMain;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.Logic;
+using SurveyToGo.Storing.WebService;
+using SurveyToGo.WebServices;
+using Xunit;
+using SurveyBuilder = SurveyToGo.MiniBuilder.MiniBuilder;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>The console's views and the SO calls they make, against the server stand-ins (ServerFixture).</summary>
+	public class ConsoleViewsTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public ConsoleViewsTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		/// <summary>The console's data provider logged in, with a new client and project of its own.</summary>
+		private ALVATRAProvider LogInWithProject(out Guid outProjectID)
+		{
+			Guid clientID;
+			return LogInWithProject(out outProjectID, out clientID);
+		}
+
+		private ALVATRAProvider LogInWithProject(out Guid outProjectID, out Guid outClientID)
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.URL = mServer.URLBase;
+			provider.UseIE = false;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleViewsTests", out error, out failed), error);
+			SO_Services service = new global::SO.WebServices.SOMain().Service;
+			SOClientWire client;
+			Guid clientID = outClientID = Guid.NewGuid();
+			Assert.True(service.InsertClient(clientID, "Views client " + clientID, "", 0, "", "", out client, out error), error);
+			SOProjectWire project;
+			outProjectID = Guid.NewGuid();
+			Assert.True(service.InsertProject(outProjectID, "Views project", new string[0], "", "", clientID, 0, "", 0, out project, out error), error);
+			return provider;
+		}
+
+		[Fact]
+		public void ASampleIsCreatedListedAndItsRowsMarked()
+		{
+			Guid projectID;
+			ALVATRAProvider provider = LogInWithProject(out projectID);
+			string error;
+			bool added;
+			Assert.True(provider.AddProjectSample(projectID, "first", 0, 1, 7, "admin", true, "<s/>", false, new int[] { 3, 4 }, 0, "LocID", out added, out error), error);
+			Assert.True(added);
+			Assert.True(provider.AddProjectSample(projectID, "second", 0, 1, 7, "admin", true, "<s/>", true, new int[] { 5 }, 0, "LocID", out added, out error), error);
+
+			SOProjectSample[] samples;
+			Assert.True(provider.GetProjectSamples(projectID, false, out samples, out error), error);
+			Assert.Equal(new[] { "first", "second" }, Array.ConvertAll(samples, s => s.Name));
+			Assert.False(samples[0].IsActive);
+			Assert.True(samples[1].IsActive);
+
+			Assert.True(provider.UpdateSampleRowStatus(projectID, samples[0].ID, 9, (int)eSampleDataStatus.Used, out error), error);
+			SOProjectSampleData data;
+			Assert.True(provider.GetProjectSampleData(projectID, samples[0].ID, out data, out error), error);
+			Assert.Equal(new[] { 3, 4, 9 }, data.RowIDs);
+			Assert.Equal(eSampleDataStatus.Used, data.Status);
+
+			SOProjectSample other;
+			Assert.False(provider.GetProjectSampleByID(Guid.NewGuid(), samples[0].ID, out other, out error));
+		}
+			[Fact]
+		public void TheSurveyViewerListsASurveysChaptersAndQuestionsFromTheServer()
+		{
+			string error;
+			IWSSettings settings = new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null);
+			Assert.True(SurveyBuilder.Login(settings, mServer.Organization, mServer.UserName, mServer.Password, out error), error);
+			int folderID = new WSStore(null, null).CreateNewFolder("Views " + Guid.NewGuid().ToString("N")).ID;
+			SurveyBuilder builder = new SurveyBuilder();
+			bool shouldSave;
+			builder.CreateSurvey(folderID, "Viewed survey", false, eClientTypes.PC, out shouldSave);
+			Chapter chapter = builder.AddChapter("Shelf", builder.Survey.RootChapter, false);
+			builder.AddNumericQues("How many packs?", chapter, false, 0, 50, null);
+			builder.AddNumericQues("How many shelves?", chapter, false, 0, 9, null);
+			builder.Save(false);
+
+			APIProvider api = (APIProvider)APIProvider.GetAPI();
+			api.UserName = mServer.UserName;
+			api.Password = mServer.Password;
+			api.Organization = mServer.Organization;
+			api.URL = mServer.URLBase;
+			api.Login("ConsoleViewsTests");
+			ISurvey survey = api.GetSurveyByID(builder.Survey.ID.ToString());
+
+			using (SurveyViewer viewer = new SurveyViewer())
+			{
+				viewer.Init(survey);
+				Assert.Equal(2, viewer.GetQuestionCount());
+				DataTable shown = viewer.GetTable();
+				string all = string.Join("|", Array.ConvertAll(shown.Select(), row => string.Join(";", Array.ConvertAll(row.ItemArray, v => v.ToString()))));
+				Assert.Contains("Shelf", all);
+				Assert.Contains("How many packs?", all);
+				Assert.Contains("How many shelves?", all);
+			}
+		}
+			[Fact]
+		public void TheHierarchySelectorShowsAProjectsLocationsByTheirTranslatedNames()
+		{
+			Guid projectID, clientID;
+			ALVATRAProvider provider = LogInWithProject(out projectID, out clientID);
+			SO_Services service = new global::SO.WebServices.SOMain().Service;
+			string error;
+			HierarchyWire hierarchy;
+			Assert.True(service.AddHierarchy(clientID, "Regions", "", out hierarchy, out error), error);
+			HierarchyItem level = new HierarchyItem();
+			level.ID = 1;
+			level.Name = "Region";
+			level.LocationValueCol = "RegionCode";
+			level.LocationNameCol = "RegionName";
+			hierarchy.Items = new HierarchyItem[] { level };
+			Assert.True(service.UpdateHierarchy(hierarchy, out error), error);
+			Assert.True(service.SetProjectHierarchies(projectID, new int[] { hierarchy.ID }, out error), error);
+
+			int table;
+			Assert.True(service.AddNewTranslationTable("Region", Guid.Empty, hierarchy.ID, 1, 0, false, out table, out error), error);
+			int found;
+			Assert.True(service.GetTranslationTableEntityIDByHierarchy(hierarchy.ID, 1, 0, out found, out error), error);
+			Assert.Equal(table, found);
+			DataSet names = new DataSet();
+			DataTable rows = names.Tables.Add("Translation");
+			foreach (string column in Enum.GetNames(typeof(eTranslationColumns)))
+				rows.Columns.Add(column);
+			rows.Rows.Add("12", table.ToString(), "", "0", "12", "North", hierarchy.ID.ToString(), "1", "0", "");
+			Assert.True(service.UpdateHierarchyTranslationTable(hierarchy.ID, names, true, out error), error);
+
+			HiearchyDataWire north = new HiearchyDataWire();
+			north.ID = 0; north.ParentID = -1; north.HierarchyItemID = 1; north.LocationCode = 12; north.Key = "12";
+			HiearchyDataWire south = new HiearchyDataWire();
+			south.ID = 1; south.ParentID = -1; south.HierarchyItemID = 1; south.LocationCode = 34; south.LocationName = "South"; south.Key = "34";
+			Assert.True(service.UpdateHierarchyData(hierarchy.ID, new HiearchyDataWire[] { north, south }, out error), error);
+
+			using (HierarchySelector selector = new HierarchySelector())
+			{
+				selector.MyInit(provider, projectID);
+				System.Windows.Forms.TreeView tree = (System.Windows.Forms.TreeView)selector.Controls[0];
+				System.Windows.Forms.TreeNode root = Assert.Single(tree.Nodes.Cast<System.Windows.Forms.TreeNode>());
+				Assert.Equal("Regions", root.Text);
+				Assert.Equal(new[] { "North", "South" }, root.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
+			}
+		}
+	}
+}
