@@ -274,6 +274,9 @@ namespace SurveyToGo.Tests
 		{
 			string program = Path.Combine(Path.GetDirectoryName(typeof(SurveyToGo.Emulator.PCEmulatorProxy).Assembly.Location), "..", "Emulator", "EmulatorShell.PC.exe");
 			Assert.True(File.Exists(program));
+			// The designer is signed in: the connection data is its own.
+			DBMainWire.User user;
+			SignIn(mServer.Password, out user);
 			SurveyToGo.Emulator.PCEmulatorProxy.Instance.Start(SurveyToGo.Client.PCEmulator.ConnectionMessageData.CreateFrom());
 			try
 			{
