@@ -274,10 +274,14 @@ namespace SurveyToGo.Tests
 		{
 			string program = Path.Combine(Path.GetDirectoryName(typeof(SurveyToGo.Emulator.PCEmulatorProxy).Assembly.Location), "..", "Emulator", "EmulatorShell.PC.exe");
 			Assert.True(File.Exists(program));
-			// The designer is signed in: the connection data is its own.
+			// The designer is signed in: the connection data is its own. The emulator keeps its device's
+			// data under the current folder, which it takes from the designer.
 			DBMainWire.User user;
 			SignIn(mServer.Password, out user);
+			string oldDir = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stg-proxy-" + Guid.NewGuid().ToString("N"))).FullName;
 			SurveyToGo.Emulator.PCEmulatorProxy.Instance.Start(SurveyToGo.Client.PCEmulator.ConnectionMessageData.CreateFrom());
+			Environment.CurrentDirectory = oldDir;
 			try
 			{
 				Assert.True(Array.Exists(Directory.GetDirectories("/proc"), process =>
