@@ -28,13 +28,13 @@ namespace SurveyToGo.Pocket
         /// </summary>
         protected static readonly string kDataPath = @"c:\Lorbenix\SurveyToGo\Data".Replace('\\', Path.DirectorySeparatorChar);
 
-        protected const string kDefAttachPath = @"c:\Lorbenix\SurveyToGo\Attachments";
+        protected static readonly string kDefAttachPath = @"c:\Lorbenix\SurveyToGo\Attachments".Replace('\\', Path.DirectorySeparatorChar);
 
         /// <summary>
         /// Attachments for subjects are stored in db as relative path to this path
         /// </summary>
-        protected const string kSubjectAttachPAth = @"c:\Lorbenix\SurveyToGo\SbjAttach";
-        protected const string kFailedSubjectsPath = @"c:\Lorbenix\SurveyToGo\FailedSubjects";
+        protected static readonly string kSubjectAttachPAth = @"c:\Lorbenix\SurveyToGo\SbjAttach".Replace('\\', Path.DirectorySeparatorChar);
+        protected static readonly string kFailedSubjectsPath = @"c:\Lorbenix\SurveyToGo\FailedSubjects".Replace('\\', Path.DirectorySeparatorChar);
         /// <summary>
         /// BackupPath appends "DBLBackup" to this place, so the default gives c:\DBLBackup.
         /// </summary>
