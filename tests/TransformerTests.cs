@@ -1,11 +1,15 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using ALVATRA;
 using EVVAVEL.OperatorConsole;
 using Mono.Data.Sqlite;
+using SurveyToGo.Storing;
+using SurveyToGo.Storing.WebService;
 using SurveyToGo.WebServices;
 using WebServiceTransformer;
+using Logic = SurveyToGo.Logic;
 using Xunit;
 using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
 
@@ -144,6 +148,88 @@ namespace SurveyToGo.Tests
 			Assert.True(manager.GenerateCubeTableData(project.ProjectID, "SubjectID", 3, false, cubes[0].Name, out error), error);
 			Assert.Equal(3, CountRows("Cube_" + cubes[0].ID));
 			Assert.Equal(0, CountRows("Cube_" + cubes[1].ID));
+		}
+
+		/// <summary>A survey on the survey server with a choice question and a text question, and two interviews uploaded for it.</summary>
+		private Guid SurveyWithResults(ALVATRAProvider inProvider)
+		{
+			SurveyToGo.ClientInterface.Surveys.ISurvey made = inProvider.STGAPI.RootFolder.CreateFolder("Refresh " + Guid.NewGuid().ToString("N")).CreateSurvey("Shop audit");
+			ISurveyStoreSurvey stored = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(made.ID);
+			Logic.Survey survey = new Logic.Survey();
+			survey.ID = stored.ID;
+			survey.mName = stored.Name;
+			Logic.Question brand = survey.Questions.AddNew(Logic.eQuestionType.eqtAmerican);
+			brand.ID = survey.GetNextQuesID();
+			brand.mText = "Which brand?";
+			foreach (string text in new string[] { "Alpha", "Beta" })
+			{
+				Logic.Answer answer = brand.Answers.AddNew();
+				answer.ID = brand.Answers.Count;
+				answer.Index = brand.Answers.Count - 1;
+				answer.Text = text;
+				answer.Coding = brand.Answers.Count * 10;
+			}
+			Logic.Question remarks = survey.Questions.AddNew(Logic.eQuestionType.eqtFreeText);
+			remarks.ID = survey.GetNextQuesID();
+			remarks.mText = "Remarks";
+			stored.SurveyData = survey;
+
+			Logic.Surveyors surveyors = new Logic.Surveyors();
+			Logic.Subjects subjects = new Logic.Subjects();
+			Logic.Surveyor surveyor = new Logic.Surveyor("Ann", "", "ann");
+			surveyor.ID = Guid.NewGuid();
+			surveyors.Add(surveyor);
+			for (int i = 1; i <= 2; i++)
+			{
+				Logic.Subject subject = new Logic.Subject(i, survey.ID, surveyor.ID);
+				subject.Completed = true;
+				subject.SubmitTime = new DateTime(2026, 3, i);
+				subject.Status = Logic.eSubjectStatus.PendingReview;
+				subject.SubjectAnswers.AddNew().Init(brand.ID, i, i.ToString(), "", "", false, -1, -1);
+				subject.SubjectAnswers.AddNew().Init(remarks.ID, i, "Shelf " + i, "", "", false, -1, -1);
+				subjects.Add(subject);
+			}
+			DataSet results = new DataSet("SurveyResult");
+			surveyors.SaveToDataSet(ref results);
+			subjects.SaveToDataSet(ref results);
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 1;
+			Assert.Equal(2, ((WSStoreResult)stored.Result).AddResults(results, execute).Length);
+			return stored.ID;
+		}
+
+		[Fact]
+		public void RefreshedProjectDataPutsTheSurveysAnswersInTheAnswersCube()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			ASProjectData project = NewCubeProject(out provider, out manager);
+			string error;
+			Assert.True(manager.AddExistingSurveyToProject(project.ProjectID, new[] { SurveyWithResults(provider) }, -1, true, out error), error);
+
+			Assert.True(provider.RefreshProjectData(project.ProjectID, out error), error);
+
+			SOCube[] cubes;
+			Assert.True(provider.GetProjectCubes(project.ProjectID, out cubes, out error), error);
+			SOCube answers = Array.Find(cubes, c => c.Type == eSOCubeType.AnswerData);
+			DataTable rows = new DataTable();
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(mServer.DataFolder, "STGServer.db")))
+			using (SqliteCommand command = new SqliteCommand("SELECT [SubmitDay], [Code], [AnswersGoodText], [Total] FROM [Cube_" + answers.ID + "] ORDER BY [SubjectID], [TopicIdx]", connection))
+			{
+				connection.Open();
+				rows.Load(command.ExecuteReader());
+			}
+			// One row per answer: the choice question's code and answer text, the text question's text.
+			Assert.Equal(new object[] { "2026-03-01", "10", "Alpha", 1 }, rows.Rows[0].ItemArray);
+			Assert.Equal(new object[] { "2026-03-01", "Shelf 1", "Shelf 1", 1 }, rows.Rows[1].ItemArray);
+			Assert.Equal(new object[] { "2026-03-02", "20", "Beta", 1 }, rows.Rows[2].ItemArray);
+			Assert.Equal(4, rows.Rows.Count);
+			Assert.Equal(2, CountRows("Cube_" + Array.Find(cubes, c => c.Type == eSOCubeType.Execution).ID));
+
+			// Running the project's transaction again (as an upgrade does) keeps one row per answer.
+			Assert.True(manager.UpgradeProject(new ASProjectData(project.ProjectID, manager), out error), error);
+			Assert.Equal(4, CountRows("Cube_" + answers.ID));
 		}
 	}
 }

@@ -446,7 +446,7 @@ namespace STGServer.Services
 			return subject;
 		}
 
-		/// <summary>The Subjects rows of the live results that pass a result filter, of the surveys that pass a survey filter.</summary>
+		/// <summary>The subject execution data: the Subjects rows of the live results that pass a result filter, of the surveys that pass a survey filter.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(kAction + "GetSubjectData", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out), SoapHeader("UserLoginInfoHeaderValue")]
@@ -471,6 +471,11 @@ namespace STGServer.Services
 			}
 			if (!found.Tables.Contains(kSubjectsTable))
 				found.Tables.Add(kSubjectsTable).Columns.Add(kSubjectIDColumn, typeof(int));
+			// The subject execution data's static column (eSubjectExecutionDataStaticColumns.SubjectID_Int).
+			DataTable data = found.Tables[kSubjectsTable];
+			data.Columns.Add("SubjectID_Int", typeof(int));
+			foreach (DataRow row in data.Rows)
+				row["SubjectID_Int"] = Convert.ToInt32(row[kSubjectIDColumn]);
 			return found;
 		}
 
