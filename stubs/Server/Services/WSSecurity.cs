@@ -153,6 +153,23 @@ namespace STGServer.Services
 			return users.Length == 1 ? users[0] : null;
 		}
 
+		/// <summary>The organisation's users of the IDs, in their order (IDs of no such user left out).</summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetUsersByIDs", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public User[] GetUsersByIDs(string[] inUserIDs)
+		{
+			Account account = Auth();
+			if (account == null)
+				return null;
+			List<User> users = new List<User>();
+			foreach (string id in inUserIDs ?? new string[0])
+				users.AddRange(ToUsers(ServerStore.Run(connection => ServerStore.Query(connection, kUsers + "WHERE u.UserID = @id AND u.OrgID = @org",
+					"@id", id, "@org", account.OrgID))));
+			return users.ToArray();
+		}
+
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetGroupUsers", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
