@@ -129,7 +129,7 @@ namespace EVVAVEL.OperatorConsole
                 cbUsers.Items.Clear();
 
                 string i_Err = string.Empty;
-                IUsers i_Users = mAPI.UserManager.GetUsers(eUserGroupType.eSurveyors, out i_Err);
+                IUsers i_Users = mAPI.UserManager.GetUsers(eUserGroupType.Surveyor, out i_Err);
                 if (i_Users != null)
                 {
                     foreach (IUser i_User in i_Users)

@@ -40,7 +40,7 @@ namespace EVVAVEL.OperatorConsole
                     // The surveys are fetched in one call filtered by ID. The resulting order
                     // follows FindSurveys, not the stored string, and IDs it does not return are
                     // silently left out.
-                    SurveyToGo.ClientInterface.Surveys.ISurveyFilter aFilter = inAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.Surveys) as SurveyToGo.ClientInterface.Surveys.ISurveyFilter;
+                    SurveyToGo.ClientInterface.Surveys.ISurveyFilter aFilter = inAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey) as SurveyToGo.ClientInterface.Surveys.ISurveyFilter;
                     aFilter.SurveyIDs = aSurveyIDs.ToArray();
                     foreach (SurveyToGo.ClientInterface.Surveys.ISurvey aSurvey in inAPI.FindSurveys(aFilter))
                     {

@@ -225,7 +225,7 @@ namespace EVVAVEL.OperatorConsole
 
         [Category(kOrganizationOperationControlPanel)]
         [Description("The default checked status when opening the Operation Console")]
-        [DefaultValue(EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags.All)]
+        [DefaultValue(EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags.None)]
         [Editor(typeof(EVVAVEL.OperatorConsole.FlagEnumUIEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags OrgSubjectStatusFilter
         {
@@ -320,7 +320,7 @@ namespace EVVAVEL.OperatorConsole
         [Category(kProjectOperationControlPanel)]
         [Description("The default checked status when opening the Operation Console")]
         [Editor(typeof(EVVAVEL.OperatorConsole.FlagEnumUIEditor), typeof(System.Drawing.Design.UITypeEditor))]
-        [DefaultValue(EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags.NotReceived)]
+        [DefaultValue(EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags.ObservationGood)]
         public EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags ProjectSubjectStatusFilter
         {
             // Returned exactly as stored. There is no zero fallback, so a cleared status selection

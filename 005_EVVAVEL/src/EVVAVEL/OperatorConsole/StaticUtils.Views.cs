@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace EVVAVEL.OperatorConsole
 {
 	/// <summary>
-	/// The console's file helpers: reports exported to Excel, files opened after saving, tables read from Excel.
+	/// The console's helpers: reports exported to Excel, files opened after saving, tables read from Excel, cached names.
 	/// </summary>
 	public static partial class StaticUtils
 	{
@@ -111,6 +111,21 @@ namespace EVVAVEL.OperatorConsole
 				res[i] = (TOut)inItems[i];
 			}
 			return res;
+		}
+			/// <summary>
+		/// The names of the project and client a survey belongs to, from the console's caches; a name the caches
+		/// don't hold leaves the value passed in.
+		/// </summary>
+		public static void GetSafeProjectAndClientNamesFromCache(Guid inSurveyID, ref string ioProjectName, ref string ioClientName)
+		{
+			try
+			{
+				ioProjectName = ProjectSurveyCache.Instance.GetProjectName(inSurveyID) ?? ioProjectName;
+				ioClientName = ProjectSurveyCache.Instance.GetClientName(inSurveyID) ?? ioClientName;
+			}
+			catch (Exception)
+			{
+			}
 		}
 	}
 }
