@@ -157,7 +157,7 @@ namespace EVVAVEL.OperatorConsole
             0,
             0,
             131072});
-            this.uclPaymentInfo.BonusType = SurveyToGo.ClientInterface.ePaymentInfoBonusType.Fixed;
+            this.uclPaymentInfo.BonusType = SurveyToGo.ClientInterface.ePaymentInfoBonusType.Money;
             this.uclPaymentInfo.BonusValue = new decimal(new int[] {
             0,
             0,
