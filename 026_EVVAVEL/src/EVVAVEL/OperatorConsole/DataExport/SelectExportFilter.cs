@@ -46,7 +46,7 @@ namespace EVVAVEL.OperatorConsole.DataExport
                                      this.dpckFilter2StartDate, this.dpckFilter2EndDate, this.chkFilterDate2,
                 CommonSettings.ExportDaysFilter,
                 CommonSettings.ExportColumnDateFilters, CommonSettings.ExportColumnDateFiltersDefault,
-                ref mFirstFilter, ref mSecondFilter);
+                out mFirstFilter, out mSecondFilter);
         }//ctor
 
         protected bool mDataChanged = true;
@@ -101,7 +101,7 @@ namespace EVVAVEL.OperatorConsole.DataExport
 
             try
             {
-                string storingPath = RegServices.GetCommonStoringPath(eCommonPaths.RootStoringPath);
+                string storingPath = RegServices.GetCommonStoringPath(eCommonPaths.Providers);
                 List<ExportHelper.DateFilter> filters = new List<ExportHelper.DateFilter>();
                 ExportHelper.DateFilter firstDateFilter, secondDateFilter;
 
@@ -113,10 +113,10 @@ namespace EVVAVEL.OperatorConsole.DataExport
                     // Any column value not listed here leaves DateType at its default.
                     switch (mFirstFilter)
                     {
-                        case eSubjectExecutionDateColumns.Submit: firstDateFilter.DateType = ExportHelper.eDateFilterType.SubmitDate; break;
-                        case eSubjectExecutionDateColumns.Upload: firstDateFilter.DateType = ExportHelper.eDateFilterType.UploadDate; break;
-                        case eSubjectExecutionDateColumns.SubjectExcutionStart: firstDateFilter.DateType = ExportHelper.eDateFilterType.SubjectExcutionStart; break;
-                        case eSubjectExecutionDateColumns.SubjectExcutionEnd: firstDateFilter.DateType = ExportHelper.eDateFilterType.SubjectExcutionEnd; break;
+                        case eSubjectExecutionDateColumns.SubmitTime: firstDateFilter.DateType = ExportHelper.eDateFilterType.Submit; break;
+                        case eSubjectExecutionDateColumns.UploadTime: firstDateFilter.DateType = ExportHelper.eDateFilterType.Upload; break;
+                        case eSubjectExecutionDateColumns.VisitStart: firstDateFilter.DateType = ExportHelper.eDateFilterType.VisitStart; break;
+                        case eSubjectExecutionDateColumns.VisitEnd: firstDateFilter.DateType = ExportHelper.eDateFilterType.VisitEnd; break;
                     }
                     // Both bounds pass through GenUtils.FixDate, unlike the values returned by the
                     // Get...RangeIfChecked methods.
@@ -131,10 +131,10 @@ namespace EVVAVEL.OperatorConsole.DataExport
                     secondDateFilter = new ExportHelper.DateFilter();
                     switch (mSecondFilter)
                     {
-                        case eSubjectExecutionDateColumns.Submit: secondDateFilter.DateType = ExportHelper.eDateFilterType.SubmitDate; break;
-                        case eSubjectExecutionDateColumns.Upload: secondDateFilter.DateType = ExportHelper.eDateFilterType.UploadDate; break;
-                        case eSubjectExecutionDateColumns.SubjectExcutionStart: secondDateFilter.DateType = ExportHelper.eDateFilterType.SubjectExcutionStart; break;
-                        case eSubjectExecutionDateColumns.SubjectExcutionEnd: secondDateFilter.DateType = ExportHelper.eDateFilterType.SubjectExcutionEnd; break;
+                        case eSubjectExecutionDateColumns.SubmitTime: secondDateFilter.DateType = ExportHelper.eDateFilterType.Submit; break;
+                        case eSubjectExecutionDateColumns.UploadTime: secondDateFilter.DateType = ExportHelper.eDateFilterType.Upload; break;
+                        case eSubjectExecutionDateColumns.VisitStart: secondDateFilter.DateType = ExportHelper.eDateFilterType.VisitStart; break;
+                        case eSubjectExecutionDateColumns.VisitEnd: secondDateFilter.DateType = ExportHelper.eDateFilterType.VisitEnd; break;
                     }
                     secondDateFilter.StartDate = GenUtils.FixDate(dpckFilter2StartDate.Value);
                     secondDateFilter.EndDate = GenUtils.FixDate(dpckFilter2EndDate.Value);
@@ -146,12 +146,12 @@ namespace EVVAVEL.OperatorConsole.DataExport
                 outExportInfo = ExportHelper.CreateExportInfo
                     (mSurvey.ID,
                      String.Empty, storingPath, string.Empty,
-                     ExportHelper.eExportProvider.ToXML,
+                     ExportHelper.eExportProvider.XML,
                      String.Empty, String.Empty, string.Empty, false,
                      filters.ToArray(),
                      false, false, false, string.Empty, false, string.Empty, false, false, false, (int[])null,
                     eExportSubjectMode.All, (bool?)null, 0, true, false, false, (bool?)null, (bool?)null, String.Empty, false, false, string.Empty,
-                    false, false, ref exportResult, ref exportMessage);
+                    false, false, out exportResult, out exportMessage);
 
             }
             catch
