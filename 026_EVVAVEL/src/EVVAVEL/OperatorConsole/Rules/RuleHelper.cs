@@ -183,8 +183,8 @@ namespace EVVAVEL.OperatorConsole.Rules
                         defaultRule.IsDefault = true;
                         // This is overwritten by inActive once the test compile passes.
                         defaultRule.IsActive = true;
-                        defaultRule.DefaultAction = default(eRuleAction);
-                        defaultRule.DefaultSeverity = default(eRuleSeverity);
+                        defaultRule.DefaultAction = (int)default(eRuleResult);
+                        defaultRule.DefaultSeverity = 0;
                         rulesList.Add(defaultRule);
                         newRule = new EventRuleUnit(defaultRule.RuleID);
                     }
@@ -348,10 +348,10 @@ namespace EVVAVEL.OperatorConsole.Rules
                 else
                 {
                     // HTML sending is always on; the other flags are added as chosen.
-                    eMailSendFlags inEmailFlags = eMailSendFlags.SendHTML;
-                    inEmailFlags |= inPart.AttachHTML ? eMailSendFlags.AttachHTML : 0;
-                    inEmailFlags |= inPart.AttachDoc ? eMailSendFlags.AttachDoc : 0;
-                    inEmailFlags |= inPart.EmbbedReport ? eMailSendFlags.EmbbedReport : 0;
+                    eMailSendFlags inEmailFlags = eMailSendFlags.BodyIsHTML;
+                    inEmailFlags |= inPart.AttachHTML ? eMailSendFlags.VisitReportAsHTML : 0;
+                    inEmailFlags |= inPart.AttachDoc ? eMailSendFlags.VisitReportAsDOC : 0;
+                    inEmailFlags |= inPart.EmbbedReport ? eMailSendFlags.EmbbedVisitReport : 0;
 
                     // The longer overload is used only when a show or hide list exists.
                     if (shown == null && hidden == null)
