@@ -1,94 +1,336 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using SurveyToGo.RegistryServices;
 using SurveyToGo.Builder;
+using SurveyToGo.CodeEditing;
+using SurveyToGo.ExportWizard;
 using SurveyToGo.Logic;
+using SurveyToGo.Storing.GUI;
 using SurveyToGo.SurveyModel;
 using SurveyToGo.WebServices;
 using Xunit;
-using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
 
 namespace SurveyToGo.Tests
 {
 	/// <summary>
-	/// The designer (009): the survey tree as the main window hosts it, and the registration check.
+	/// The designer as Program builds it, behind the registration check: the server named by the
+	/// registry's ServerUrl, the user signed in through Program.SignIn, then the main window,
+	/// driven through its menus, toolbar and panels. Dialogs are answered by a timer as a user
+	/// answers them.
 	/// </summary>
-	[Collection("WinForms")]
-	public class DesignerTests
+	public static class Designer
 	{
-		private class ClipboardHolder : ISurveyClipboardHolder
+		public const BindingFlags kPrivate = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		public static MainForm Start(ServerFixture inServer)
 		{
-			private readonly SurveyClipBoard mClipBoard = new SurveyClipBoard();
-			public SurveyClipBoard SurveyClipBoard { get { return mClipBoard; } }
+			RegServices.SetCommonValue(eCommonRegValNames.ServerUrl, inServer.URLBase);
+			Program.InitWebServices();
+			Assert.True(Program.SignIn(inServer.Organization, inServer.UserName, inServer.Password));
+			MainForm form = new MainForm();
+			form.Show();
+			Pump();
+			return form;
 		}
 
-		private static SurveyEngine NewSurvey()
+		public static void Pump()
 		{
-			STDLocalWSKeeper keeper = new STDLocalWSKeeper();
-			keeper.UserInfo = new DBMainWire.UserInfo("Acme", "ann", "secret", "");
-			DBMain.BaseInit(keeper, null);
-			SurveyEngine engine = new SurveyEngine(new ClipboardHolder());
-			engine.CreateNewSurvey();
-			Assert.True(engine.GotoSurvey());
-			return engine;
-		}
-
-		[Fact]
-		public void TheMainWindowShowsTheSurveysChaptersAndQuestionsInItsTree()
-		{
-			SurveyEngine engine = NewSurvey();
-			Chapter shelf = engine.AddNewChapter(false);
-			shelf.Name = "Shelf";
-			engine.AddNewQuestion(eQuestionType.eqtAmerican);
-			engine.AddNewQuestion(eQuestionType.eqtFreeText);
-
-			using (MainForm form = new MainForm())
+			for (int i = 0; i < 5; i++)
 			{
-				MainFormControl control = form.OpenSurvey(engine);
-				Assert.True(control.IsActiveSurvey);
-				TreeViewSurvey tree = control.TreeViewSurvey;
-				Assert.Equal(1, tree.Nodes.Count);
-				TreeNode root = tree.Nodes[0].Nodes[0];
-				Assert.IsType<ChapterNode>(root);
-				ChapterNode shelfNode = Assert.IsType<ChapterNode>(root.Nodes[0]);
-				Assert.Same(shelf, shelfNode.Chapter);
-				Assert.Contains("Shelf", shelfNode.Text);
-				Assert.Equal(2, shelfNode.Nodes.Count);
-				Assert.All(shelfNode.Nodes.Cast<TreeNode>(), n => Assert.IsType<QuestionNode>(n));
-
-				// A question added afterwards reaches the tree through the engine's events.
-				Question third = engine.AddNewQuestion(eQuestionType.eqtNumeric);
-				Assert.Equal(3, shelfNode.Nodes.Count);
-				Assert.Same(third, ((QuestionNode)shelfNode.Nodes[2]).Question);
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
 			}
 		}
 
-		[Fact]
-		public void SelectingAChaptersNodeShowsThatChaptersEditor()
+		public static T Part<T>(object inOwner, string inName)
 		{
-			SurveyEngine engine = NewSurvey();
-			Chapter shelf = engine.AddNewChapter(false);
-			shelf.Name = "Shelf";
-			engine.AddNewChapter(false).Name = "Till";
-			Assert.True(engine.GotoSurvey());
-
-			using (MainForm form = new MainForm())
+			for (Type type = inOwner.GetType(); type != null; type = type.BaseType)
 			{
-				MainFormControl control = form.OpenSurvey(engine);
-				Assert.Null(control.ChapterEditControl);
-				form.Show();
-				TreeViewSurvey tree = control.TreeViewSurvey;
-				ChapterNode shelfNode = Assert.IsType<ChapterNode>(tree.Nodes[0].Nodes[0].Nodes[0]);
-
-				tree.SelectedNode = shelfNode;
-				Assert.Equal(eSelectedItemType.Chapter, engine.SelectedItemType);
-				ChapterEditControl editor = control.ChapterEditControl;
-				Assert.NotNull(editor);
-				Assert.Same(shelf, editor.Chapter);
-				Assert.True(editor.Visible);
-				Assert.True(control.Contains(editor));
+				FieldInfo field = type.GetField(inName, kPrivate);
+				if (field != null)
+					return (T)field.GetValue(inOwner);
 			}
+			throw new MissingFieldException(inName);
+		}
+
+		public static IEnumerable<Control> All(Control inControl)
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in All(child))
+					yield return grandChild;
+			}
+		}
+
+		/// <summary>Clicks a menu command by its path of texts (ampersands left out).</summary>
+		public static void Click(MainForm inForm, params string[] inPath)
+		{
+			ToolStripItemCollection items = inForm.MainMenuStrip.Items;
+			ToolStripMenuItem item = null;
+			foreach (string text in inPath)
+			{
+				item = items.OfType<ToolStripMenuItem>().Single(i => i.Text.Replace("&", "") == text);
+				items = item.DropDownItems;
+			}
+			Assert.True(item.Enabled, inPath.Last() + " is disabled");
+			item.PerformClick();
+			Pump();
+		}
+
+		public static MainFormControl NewSurvey(MainForm inForm)
+		{
+			Click(inForm, "File", "New Survey");
+			return inForm.ActiveSurveyControl;
+		}
+
+		/// <summary>
+		/// Runs inAct while a timer hands each modal dialog to inAnswer (which closes it); returns
+		/// the dialogs' texts in the order they came.
+		/// </summary>
+		public static List<string> Answering(Action inAct, Func<Form, bool> inAnswer)
+		{
+			List<string> seen = new List<string>();
+			HashSet<Form> done = new HashSet<Form>();
+			using (Timer user = new Timer())
+			{
+				user.Interval = 100;
+				DateTime started = DateTime.Now;
+				user.Tick += delegate
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !done.Contains(f)).ToArray())
+					{
+						if ((DateTime.Now - started).TotalSeconds > 60 || inAnswer(dialog))
+						{
+							done.Add(dialog);
+							FieldInfo text = dialog.GetType().GetField("msgbox_text", kPrivate);
+							seen.Add(dialog.GetType().Name + ": " + (text != null ? text.GetValue(dialog) : dialog.Text));
+						}
+					}
+				};
+				user.Start();
+				inAct();
+			}
+			return seen;
+		}
+
+		/// <summary>Saves the survey to the server store through the save dialog, under inName.</summary>
+		public static void SaveToServer(MainForm inForm, string inName)
+		{
+			Answering(() => Click(inForm, "File", "Save Survey"), dialog =>
+			{
+				StoringControl storing = All(dialog).OfType<StoringControl>().Single();
+				if (!storing.IsReady)
+					return false;
+				Part<ComboBox>(storing, "comboSurveyName").Text = inName;
+				storing.ButtonOk.PerformClick();
+				return true;
+			});
+		}
+	}
+
+	[Collection("WinForms")]
+	public class DesignerTests : IClassFixture<ServerFixture>, IDisposable
+	{
+		private readonly ServerFixture mServer;
+		private readonly MainForm mForm;
+		private readonly string mFolder = Path.Combine(Path.GetTempPath(), "stg-designer-" + Guid.NewGuid().ToString("N"));
+
+		public DesignerTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+			mForm = Designer.Start(inServer);
+			Directory.CreateDirectory(mFolder);
+		}
+
+		public void Dispose()
+		{
+			mForm.Dispose();
+			Directory.Delete(mFolder, true);
+		}
+
+		/// <summary>A survey with a chapter "Shelf" holding a question with two answers.</summary>
+		private MainFormControl NewSurveyWithAChapter()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Designer.Click(mForm, "Survey", "Add Chapter");
+			Designer.Part<Button>(control.NavBar, "btnNewQuestion").PerformClick();
+			Question question = control.SurveyEngine.CurrQuestion;
+			question.mText = "Which brand?";
+			foreach (string text in new[] { "Acme", "Brava" })
+			{
+				Answer answer = question.Answers.AddNew();
+				answer.ID = question.Answers.Count;
+				answer.Index = question.Answers.Count - 1;
+				answer.Text = text;
+			}
+			control.SurveyEngine.DoAnswersChanged(question);
+			Chapter chapter = control.SurveyEngine.Survey.RootChapter.Chapters[0];
+			Assert.True(control.SurveyEngine.GotoChapter(chapter));
+			Designer.Pump();
+			Designer.Part<TextBox>(control.ChapterEditControl, "textBoxName").Text = "Shelf";
+			Designer.Part<CodeEditor>(control.ChapterEditControl, "cdeEntranceRule").Code = "1 == 1";
+			Designer.Part<CodeEditor>(control.ChapterEditControl, "cdeStartScript").Code = "int shelves = 2;";
+			return control;
+		}
+
+		/// <summary>The reopened survey shows the chapter's name, rule and script in its editor.</summary>
+		private static void AssertTheSurveyCameBack(MainFormControl inControl)
+		{
+			Survey survey = inControl.SurveyEngine.Survey;
+			Chapter chapter = survey.RootChapter.Chapters[0];
+			Assert.Equal("Shelf", chapter.Name);
+			Question question = survey.Questions.Cast<Question>().Single();
+			Assert.Equal("Which brand?", question.mText);
+			Assert.Equal(new[] { "Acme", "Brava" }, question.Answers.Cast<Answer>().Select(a => a.Text));
+			Assert.True(inControl.SurveyEngine.GotoChapter(chapter));
+			Designer.Pump();
+			Assert.Equal("Shelf", Designer.Part<TextBox>(inControl.ChapterEditControl, "textBoxName").Text);
+			Assert.Equal("1 == 1", Designer.Part<CodeEditor>(inControl.ChapterEditControl, "cdeEntranceRule").Code);
+			Assert.Equal("int shelves = 2;", Designer.Part<CodeEditor>(inControl.ChapterEditControl, "cdeStartScript").Code);
+		}
+
+		[Fact]
+		public void ANewSurveyIsMadeForTheSignedInUser()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Survey survey = control.SurveyEngine.Survey;
+			Assert.Equal(mServer.UserName, survey.mCreatorName);
+			Assert.Equal(DBMain.OrgID, survey.mOrganizationID);
+			Assert.NotEqual(Guid.Empty.ToString(), DBMain.OrgID);
+			Assert.True(control.IsActiveSurvey);
+			Assert.Same(mForm.SurveyClipBoard, control.SurveyEngine.SurveyClipBoard);
+			// The properties panel shows the new survey.
+			Assert.True(control.SurveyProperties.Visible);
+			Assert.Equal(mServer.UserName, Designer.Part<TextBox>(control.SurveyProperties, "textBoxCreator").Text);
+		}
+
+		[Fact]
+		public void TheSurveyTreesMenuCopiesAndPastesAQuestion()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			TreeViewSurvey tree = control.TreeViewSurvey;
+			TreeNode chapterNode = tree.Nodes[0].Nodes[0].Nodes[0];
+			tree.SelectedNode = chapterNode.Nodes[0];
+			Designer.Pump();
+
+			ContextMenuStrip menu = tree.ContextMenuStrip;
+			menu.Show(tree, 5, 5);
+			Designer.Pump();
+			ToolStripItem paste = menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "&Paste");
+			Assert.False(paste.Enabled);
+			menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "&Copy").PerformClick();
+			menu.Close();
+			menu.Show(tree, 5, 5);
+			Designer.Pump();
+			Assert.True(paste.Enabled);
+			paste.PerformClick();
+			menu.Close();
+			Designer.Pump();
+
+			Assert.Equal(2, control.SurveyEngine.Survey.Questions.Count);
+			Assert.Equal("Which brand?", control.SurveyEngine.Survey.Questions[1].mText);
+		}
+
+		[Fact]
+		public void ASurveyIsSavedToAFileAndOpenedAgainWithItsChapterRuleAndAnswers()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			string file = Path.Combine(mFolder, "shelf.xml");
+			Assert.True(mForm.SaveSurveyFile(control, file));
+
+			mForm.OpenSurveyFile(file);
+			MainFormControl opened = mForm.ActiveSurveyControl;
+			Assert.NotSame(control, opened);
+			AssertTheSurveyCameBack(opened);
+			Assert.Equal("Shelf", ((ChapterNode)opened.TreeViewSurvey.Nodes[0].Nodes[0].Nodes[0]).Chapter.Name);
+		}
+
+		[Fact]
+		public void ASurveyIsSavedToTheServerStoreAndOpenedAgain()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			string name = "Shelf " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			Designer.SaveToServer(mForm, name);
+			Assert.NotNull(control.SurveyEngine.SurveyStore);
+			Guid id = control.SurveyEngine.Survey.ID;
+			Assert.Equal(name, control.SurveyEngine.Survey.mName);
+			Assert.Equal(name, mForm.Controls.OfType<TabControl>().Single().SelectedTab.Text);
+			Designer.Click(mForm, "File", "Close Survey");
+
+			Designer.Answering(() => Designer.Click(mForm, "File", "Open Survey..."), dialog =>
+			{
+				StoringControl storing = Designer.All(dialog).OfType<StoringControl>().Single();
+				if (!storing.IsReady)
+					return false;
+				storing.SelectSurveyByID(id);
+				storing.ButtonOk.PerformClick();
+				return true;
+			});
+			MainFormControl opened = mForm.ActiveSurveyControl;
+			Assert.NotNull(opened);
+			Assert.Equal(id, opened.SurveyEngine.Survey.ID);
+			AssertTheSurveyCameBack(opened);
+		}
+
+		[Fact]
+		public void ClosingTheOnlySurveyWithTheFocusInsideItLeavesAnEmptyWindow()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			Designer.Part<TextBox>(control.ChapterEditControl, "textBoxName").Focus();
+			Designer.Click(mForm, "File", "Close Survey");
+			Assert.Null(mForm.ActiveSurveyControl);
+			Assert.False(mForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Survey").Enabled);
+		}
+
+		[Fact]
+		public void PrintPreviewShowsTheSurvey()
+		{
+			NewSurveyWithAChapter();
+			PrintPreviewDialog preview = null;
+			Designer.Answering(() => Designer.Click(mForm, "File", "Print Preview..."), dialog =>
+			{
+				// Mono previews only through an installed (CUPS) printer and says so in a message.
+				if (dialog is PrintPreviewDialog)
+					preview = (PrintPreviewDialog)dialog;
+				dialog.Close();
+				if (preview != null)
+					preview.Close();
+				return true;
+			});
+			Assert.NotNull(preview);
+			Assert.Equal(1, preview.Document.PrinterSettings.Copies);
+		}
+
+		[Fact]
+		public void TheExportWizardOpensOnTheStoredSurvey()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			Designer.SaveToServer(mForm, "Export " + Guid.NewGuid().ToString("N").Substring(0, 6));
+			Guid shown = Guid.Empty;
+			List<string> seen = Designer.Answering(() => Designer.Click(mForm, "File", "Export Results..."), dialog =>
+			{
+				shown = ((ExportWizardForm)dialog).mExportInfo.SurveyID;
+				dialog.Close();
+				return true;
+			});
+			Assert.Equal(typeof(ExportWizardForm).Name, seen.Single().Split(':')[0]);
+			Assert.Equal(control.SurveyEngine.Survey.ID, shown);
+		}
+
+		[Fact]
+		public void CheckForUpdatesSaysTheDesignerIsUpToDate()
+		{
+			List<string> seen = Designer.Answering(() => Designer.Click(mForm, "Tools", "Check for Updates..."), dialog =>
+			{
+				dialog.Close();
+				return true;
+			});
+			Assert.StartsWith("MessageBoxForm: You have the latest version", seen.Single());
 		}
 
 		[Fact]

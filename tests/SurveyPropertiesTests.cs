@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using SurveyToGo.Builder;
 using SurveyToGo.CodeEditing;
 using SurveyToGo.ControlLib;
 using SurveyToGo.Logic;
@@ -23,22 +24,24 @@ namespace SurveyToGo.Tests
 	/// init-code editor reports what the user logic (045) finds wrong with the code.
 	/// </summary>
 	[Collection("WinForms")]
-	public class SurveyPropertiesTests
+	public class SurveyPropertiesTests : IClassFixture<ServerFixture>, IDisposable
 	{
-		private class ClipboardHolder : ISurveyClipboardHolder
+		private readonly MainForm mForm;
+
+		public SurveyPropertiesTests(ServerFixture inServer)
 		{
-			private readonly SurveyClipBoard mClipBoard = new SurveyClipBoard();
-			public SurveyClipBoard SurveyClipBoard { get { return mClipBoard; } }
+			mForm = Designer.Start(inServer);
 		}
 
-		private static SurveyEngine NewSurvey()
+		public void Dispose()
 		{
-			STDLocalWSKeeper keeper = new STDLocalWSKeeper();
-			keeper.UserInfo = new DBMainWire.UserInfo("Acme", "ann", "secret", "");
-			DBMain.BaseInit(keeper, null);
-			SurveyEngine engine = new SurveyEngine(new ClipboardHolder());
-			engine.CreateNewSurvey();
-			Assert.True(engine.GotoSurvey());
+			mForm.Dispose();
+		}
+
+		/// <summary>A new survey in the designer (File > New Survey) with a chapter and three questions.</summary>
+		private SurveyEngine NewSurvey()
+		{
+			SurveyEngine engine = Designer.NewSurvey(mForm).SurveyEngine;
 			engine.AddNewChapter(false);
 			engine.AddNewQuestion(eQuestionType.eqtAmerican).mText = "Which brand?";
 			engine.AddNewQuestion(eQuestionType.eqtNumeric).mText = "How many facings?";
@@ -46,31 +49,29 @@ namespace SurveyToGo.Tests
 			return engine;
 		}
 
-		/// <summary>The panel in a shown window, filled for the engine's survey as its host fills it.</summary>
-		private static SurveyPropertiesControl Host(Form inForm, SurveyEngine inEngine)
+		/// <summary>The properties panel of the designer's active survey, shown as the survey's node shows it.</summary>
+		private SurveyPropertiesControl Host(SurveyEngine inEngine)
 		{
-			SurveyPropertiesControl panel = new SurveyPropertiesControl(inEngine);
-			panel.Dock = DockStyle.Fill;
-			inForm.Size = new Size(420, 640);
-			inForm.Controls.Add(panel);
-			inForm.Show();
-			panel.UpdateInfo(7);
+			Assert.True(inEngine.GotoSurvey());
+			SurveyPropertiesControl panel = mForm.ActiveSurveyControl.SurveyProperties;
+			Assert.True(panel.Visible);
 			Pump();
 			return panel;
 		}
 
 		private static void Pump()
 		{
-			for (int i = 0; i < 5; i++)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(20);
-			}
+			Designer.Pump();
 		}
 
 		private static T Part<T>(SurveyPropertiesControl inPanel, string inName)
 		{
 			return (T)typeof(SurveyPropertiesControl).GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inPanel);
+		}
+
+		private static void Raise(SurveyPropertiesControl inPanel, string inMethod, SurveyPropertiesControl.eSurveyPropsAction inAction)
+		{
+			typeof(SurveyPropertiesControl).GetMethod(inMethod, BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { inAction.GetType() }, null).Invoke(inPanel, new object[] { inAction });
 		}
 
 		private static void Raise(Control inControl, string inMethod, EventArgs inArgs)
@@ -108,16 +109,14 @@ namespace SurveyToGo.Tests
 		public void ThePanelShowsTheSurveyAndWritesTheUsersChangesIntoIt()
 		{
 			SurveyEngine engine = NewSurvey();
-			engine.SetRunInLoop(true);
-			using (Form form = new Form())
 			{
-				SurveyPropertiesControl panel = Host(form, engine);
+				SurveyPropertiesControl panel = Host(engine);
 
 				Assert.Same(engine.Survey, panel.Survey);
-				Assert.Equal(7, panel.TotalSubjects);
 				Assert.Equal(engine.Survey.mName, Part<Label>(panel, "labelName").Text);
 				Assert.Equal("New", Part<TextBox>(panel, "txtSurveyID").Text);
-				Assert.Equal("ann", Part<TextBox>(panel, "textBoxCreator").Text);
+				Assert.Equal(engine.Survey.mCreatorName, Part<TextBox>(panel, "textBoxCreator").Text);
+				Assert.NotEqual(string.Empty, engine.Survey.mCreatorName);
 				Assert.Equal("3", Part<Label>(panel, "labelQuestion").Text);
 				Assert.Equal("1", Part<Label>(panel, "labelAmerican").Text);
 				Assert.Equal("2", Part<Label>(panel, "labelNumeric").Text);
@@ -127,15 +126,15 @@ namespace SurveyToGo.Tests
 				CheckedListBox props = Part<CheckedListBox>(panel, "lstSurveyProps");
 				Assert.Equal((int)SurveyPropertiesControl.eCheckedProperties.Last, props.Items.Count);
 				List<string> items = props.Items.Cast<object>().Select(o => o.ToString()).ToList();
-				Assert.True(props.GetItemChecked(items.IndexOf("Run in loop")));
+				Assert.False(props.GetItemChecked(items.IndexOf("Run in loop")));
 				Assert.False(props.GetItemChecked(items.IndexOf("Review")));
 
 				// The user's changes go into the survey.
 				Assert.False(engine.Survey.Review);
 				props.SetItemChecked(items.IndexOf("Review"), true);
 				Assert.True(engine.Survey.Review);
-				props.SetItemChecked(items.IndexOf("Run in loop"), false);
-				Assert.False(engine.Survey.RunInLoop);
+				props.SetItemChecked(items.IndexOf("Run in loop"), true);
+				Assert.True(engine.Survey.RunInLoop);
 				Part<TextBox>(panel, "textBoxCreator").Text = "bob";
 				Assert.Equal("bob", engine.Survey.mCreatorName);
 
@@ -172,9 +171,9 @@ namespace SurveyToGo.Tests
 			limit.mType = eSurveyConstantType.Integer;
 			limit.mValue = 5;
 			engine.SurveyConstants = new SurveyConstant[] { limit };
-			using (Form form = new Form())
 			{
-				SurveyPropertiesControl panel = Host(form, engine);
+				SurveyPropertiesControl panel = Host(engine);
+				panel.UpdateInfo();
 				Part<TabControl>(panel, "tabControl1").SelectedIndex = 4;
 				Pump();
 
@@ -204,9 +203,8 @@ namespace SurveyToGo.Tests
 		public void TheInitCodeEditorReportsTheCompileErrorsOfTheUserLogic()
 		{
 			SurveyEngine engine = NewSurvey();
-			using (Form form = new Form())
 			{
-				SurveyPropertiesControl panel = Host(form, engine);
+				SurveyPropertiesControl panel = Host(engine);
 				Part<TabControl>(panel, "tabControl1").SelectedIndex = 4;
 				Pump();
 
@@ -232,6 +230,30 @@ namespace SurveyToGo.Tests
 				Assert.Equal(new[] { "No errors found." }, errors.Items.Cast<string>().ToArray());
 				Assert.Equal("int count = 1;", engine.SurveyInitCode);
 			}
+		}
+
+		[Fact]
+		public void UncheckingWebLeavesTheOtherPlatformsOfANewSurvey()
+		{
+			SurveyEngine engine = NewSurvey();
+			SurveyPropertiesControl panel = Host(engine);
+			Assert.Equal(eClientTypes.AllWindows, engine.Survey.ClientTypes);
+			CheckBox web = All(Part<ClientPlatform>(panel, "clientPlatform1")).OfType<CheckBox>().Single(c => c.Text == "Web");
+			Assert.True(web.Checked);
+			web.Checked = false;
+			Assert.Equal((eClientTypes)30, engine.Survey.ClientTypes);
+		}
+
+		[Fact]
+		public void TheLanguagesLinkOpensTheLanguageEditor()
+		{
+			SurveyPropertiesControl panel = Host(NewSurvey());
+			List<string> seen = Designer.Answering(() => Raise(panel, "DoAction", SurveyPropertiesControl.eSurveyPropsAction.EditLanguages), dialog =>
+			{
+				dialog.Close();
+				return true;
+			});
+			Assert.Equal(new[] { "EditLanguages" }, seen.Select(t => t.Split(':')[0]));
 		}
 
 		[Fact]

@@ -1004,8 +1004,22 @@ namespace SurveyToGo.Logic
             SetTranslation(inQuestion.ID, -1, eSurveyTextItemType.Question, inText, inSubType);
         }
 
+        /// <summary>
+        /// In the default language the chapter keeps the text itself (name, text, HTML, RTF).
+        /// </summary>
         public void SetTranslatedText(Chapter inChapter, string inText, eSurveyTextSubType inSubType)
         {
+            if (!SurveyTexts.IsTextStored(mCurrentLanguageID, eSurveyTextItemType.Chapter))
+            {
+                switch (inSubType)
+                {
+                    case eSurveyTextSubType.Name: inChapter.Name = inText; break;
+                    case eSurveyTextSubType.PlainText: inChapter.Text = inText; break;
+                    case eSurveyTextSubType.HTML: inChapter.TextHTML = inText; break;
+                    case eSurveyTextSubType.Rtf: inChapter.RTFText = inText; break;
+                }
+                return;
+            }
             SetTranslation(inChapter.ID, -1, eSurveyTextItemType.Chapter, inText, inSubType);
         }
 

@@ -44,7 +44,7 @@ namespace SurveyToGo.Builder
 		
 		public string URLBase
 		{
-			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ServerUrl, "http://surveys.example/ws/");}
+			get{return (string)RegServices.GetCommonValue(eCommonRegValNames.ServerUrl, "http://127.0.0.1:8090/");}
 		}
 		
 		public bool UseIE

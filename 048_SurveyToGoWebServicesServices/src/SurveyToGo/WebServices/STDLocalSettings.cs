@@ -5,12 +5,12 @@ namespace SurveyToGo.WebServices
 {
   /// <summary>
   /// Connection settings given once, by value. Without a URL, the service address is the
-  /// URLBase value that the designer's settings read from the registry, else this machine.
+  /// ServerUrl value that the designer's settings read from the registry, else this machine.
   /// </summary>
   public class STDLocalSettings : IWSSettings
   {
     private const string kRegKey = "Software\\Lorbenix\\SurveyToGo\\";
-    private const string kURLBaseValue = "URLBase";
+    private const string kURLBaseValue = "ServerUrl";
     private const string kLocalURLBase = "http://127.0.0.1:8090/";
 
     private bool mUseIE;

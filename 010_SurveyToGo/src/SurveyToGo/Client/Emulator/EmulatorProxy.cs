@@ -45,7 +45,7 @@ namespace SurveyToGo.Client.Emulator
 
         /// <summary>
         /// Does what the authoring tool's EmuOpen and EmuStartSurvey messages do, with the server of
-        /// the local settings (the registry's URLBase, else this machine).
+        /// the local settings (the registry's ServerUrl, else this machine).
         /// </summary>
         private void OpenFromArguments(string[] inArgs)
         {
