@@ -260,6 +260,7 @@ namespace SurveyToGo.Tests
 			Guid id = control.SurveyEngine.Survey.ID;
 			Assert.Equal(name, control.SurveyEngine.Survey.mName);
 			Assert.Equal(name, mForm.Controls.OfType<TabControl>().Single().SelectedTab.Text);
+			Assert.Equal(eSurveyMode.Draft, control.SurveyEngine.SurveyStore.SurveyMode);
 			Designer.Click(mForm, "File", "Close Survey");
 
 			Designer.Answering(() => Designer.Click(mForm, "File", "Open Survey..."), dialog =>

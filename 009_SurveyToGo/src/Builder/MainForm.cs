@@ -258,7 +258,8 @@ namespace SurveyToGo.Builder
 				return;
 			if (null == lControl.SurveyEngine.SurveyStore)
 			{
-				DoSaveAs(lControl.UIKey, true, null);
+				// A new survey is stored in the mode it has (a new one is a draft).
+				DoSaveAs(lControl.UIKey, true, lControl.SurveyEngine.SurveyMode);
 				return;
 			}
 			try
@@ -280,7 +281,7 @@ namespace SurveyToGo.Builder
 		{
 			MainFormControl lControl = ActiveSurveyControl;
 			if (null != lControl)
-				DoSaveAs(lControl.UIKey, null == lControl.SurveyEngine.SurveyStore, null);
+				DoSaveAs(lControl.UIKey, null == lControl.SurveyEngine.SurveyStore, (null == lControl.SurveyEngine.SurveyStore) ? lControl.SurveyEngine.SurveyMode : (eSurveyMode?)null);
 		}
 
 		/// <summary>
@@ -453,6 +454,9 @@ namespace SurveyToGo.Builder
 			mnuFileClose.Enabled = lHasSurvey;
 			mnuFilePrintPreview.Enabled = mnuFilePrint.Enabled = tbPrint.Enabled = lHasSurvey;
 			mnuSurvey.Enabled = lHasSurvey;
+			// New, open and add follow the language of the survey shown (all free with none open).
+			MainFormControl lControl = ActiveSurveyControl;
+			LockMenuItems(!lHasSurvey || null == lControl.SurveyEngine.Survey || lControl.SurveyEngine.IsDefaultLanguageSet());
 		}
 
 		public void LockMenuItems(bool inIsDefaultLanguage)

@@ -11,7 +11,7 @@ using PropsAction = SurveyToGo.SurveyProperties.SurveyPropertiesControl.eSurveyP
 namespace SurveyToGo.Builder
 {
 	/// <summary>
-	/// One open survey in the main window: the survey tree (TreeViewSurvey) on the left; in the
+	/// One open survey in the main window: the survey's info bar (name, mode, language) on top, the survey tree (TreeViewSurvey) on the left; in the
 	/// middle the question navigation bar (QuesEditorNavBarControl) over the selected chapter's
 	/// editor (ChapterEditControl) or else the survey's properties (042); on the right the PC and
 	/// Pocket PC previews. Its SurveyEngine is made here, with the main window's clipboard, and
@@ -28,6 +28,7 @@ namespace SurveyToGo.Builder
 		private QuesEditorNavBarControl mNavBar;
 		private SurveyPropertiesControl mSurveyProps;
 		private TreeViewSurvey mTreeViewSurvey;
+		private SurveyInfoBarControl mInfoBar;
 		private ChapterEditControl mChapterEdit;
 		private ScoresControl mScores;
 		private TabControl tabPreviews;
@@ -52,6 +53,10 @@ namespace SurveyToGo.Builder
 			splitEditor.SplitterDistance = 456;
 			splitMain.Panel2.Controls.Add(splitEditor);
 			Controls.Add(splitMain);
+			mInfoBar = new SurveyInfoBarControl();
+			mInfoBar.Dock = DockStyle.Top;
+			mInfoBar.Init(mSurveyEngine);
+			Controls.Add(mInfoBar);
 
 			mTreeViewSurvey = new TreeViewSurvey();
 			mTreeViewSurvey.Dock = DockStyle.Fill;

@@ -165,7 +165,8 @@ namespace SurveyToGo.Builder {
 
         private void InitLanguages() {
             this.ddlLanguages.Items.Clear();
-            CultureInfo[] allc = CultureInfo.GetCultures(CultureTypes.FrameworkCultures);
+            // The neutral and specific cultures (what FrameworkCultures lists on .NET; Mono lists none under that flag).
+            CultureInfo[] allc = CultureInfo.GetCultures(CultureTypes.NeutralCultures | CultureTypes.SpecificCultures);
 
             foreach (CultureInfo c in allc) {
                 this.ddlLanguages.Items.Add(c);
