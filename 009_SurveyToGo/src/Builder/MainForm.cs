@@ -8,7 +8,7 @@ namespace SurveyToGo.Builder
 	/// <summary>
 	/// The designer's main window: a menu and one tab per open survey (a MainFormControl each).
 	/// </summary>
-	public class MainForm : Form, IDesignerContainer
+	public partial class MainForm : Form, IDesignerContainer
 	{
 		private MenuStrip mnuMain;
 		private ToolStripMenuItem mnuFile;
@@ -23,6 +23,7 @@ namespace SurveyToGo.Builder
 		public MainForm()
 		{
 			InitializeComponent();
+			InitSurveyToolsMenu();
 			UpdateToolBarAndMenu();
 		}
 

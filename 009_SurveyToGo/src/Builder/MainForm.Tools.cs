@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+using SurveyToGo.SurveyModel;
+
+namespace SurveyToGo.Builder
+{
+	/// <summary>
+	/// The main window's "Survey Tools" menu: the dialogs that work on the active survey.
+	/// </summary>
+	public partial class MainForm
+	{
+		private ToolStripMenuItem mnuTools;
+
+		private void InitSurveyToolsMenu()
+		{
+			mnuTools = new ToolStripMenuItem("Survey &Tools");
+			mnuTools.DropDownItems.Add(new ToolStripMenuItem("Scores &Weight...", null, new EventHandler(this.mnuToolsScoresWeight_Click)));
+			mnuTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
+			mnuMain.Items.Add(mnuTools);
+		}
+
+		/// <summary>
+		/// The tools work on the active survey: without one they are off.
+		/// </summary>
+		private void mnuTools_DropDownOpening(object sender, EventArgs e)
+		{
+			foreach (ToolStripItem lItem in mnuTools.DropDownItems)
+				lItem.Enabled = (null != ActiveControl_);
+		}
+
+		private SurveyEngine ActiveEngine_
+		{
+			get { return (null != ActiveControl_) ? ActiveControl_.SurveyEngine : null; }
+		}
+
+		private void mnuToolsScoresWeight_Click(object sender, EventArgs e)
+		{
+			if (null == ActiveEngine_)
+				return;
+			using (ScoresWeightDialog lDlg = new ScoresWeightDialog(ActiveEngine_, ActiveEngine_.Survey.Scores.GetNonQAScores()))
+				lDlg.ShowDialog(this);
+		}
+	}
+}
