@@ -277,6 +277,14 @@ namespace SurveyToGo.ControlLib
 		}
 
 		/// <summary>
+		/// True while the editor holds rich text (RTF) rather than HTML.
+		/// </summary>
+		public bool UsesRTF
+		{
+			get { return mUseRTF; }
+		}
+
+		/// <summary>
 		/// Whether the text is to be kept as RTF: so while rich text is edited. An empty text keeps
 		/// the earlier choice (inCurrent).
 		/// </summary>

@@ -29,7 +29,27 @@ namespace SurveyToGo.Logic
         /// Marks the count of real types (18) and is not a question type itself; new types go
         /// directly above it.
         /// </summary>
-        eqtNumOfTypes
+        eqtNumOfTypes,
+
+        // Types the designer's question editor names that the field client does not run.
+        ShowText,
+        PageBreak,
+        SelectCountries,
+        Timer,
+        Timer_Countdown,
+        Multi_Level_Timer,
+        Map,
+        GPS,
+        MultiTable,
+        Barcode,
+
+        // Types the rule builder names that the field client does not run.
+        NumericDecimal,
+        Text,
+        ImageMatrix,
+        DateTimeMatrix,
+        UnipageNumber,
+        Verify
 
     }
 }

@@ -21,6 +21,9 @@ namespace SurveyToGo.Logic
         ExcelFile,
         PCLogo,
         LocationStoreSqlLite,
-        SubjectStoreSqlLite
+        SubjectStoreSqlLite,
+        SrvStore,
+        VIDEOFILE,
+        AUDIOFILE
     }
 }

@@ -57,9 +57,14 @@ namespace SurveyToGo.CodeEditing
 		/// Raised by Validate; without a handler the code counts as having no errors.
 		/// </summary>
 		public event EventHandler<CheckScriptEventArgs> CheckCode;
+		/// <summary>
+		/// Raised when the auxiliary link (ShowAuxLink, AuxLinkText) is clicked.
+		/// </summary>
+		public event EventHandler AuxLink;
 
 		private Label lblHeader;
 		private LinkLabel lnkValidate;
+		private LinkLabel lnkAux;
 		private Label lblLine;
 		private TextBox txtCode;
 		private ListBox lstErrors;
@@ -96,6 +101,12 @@ namespace SurveyToGo.CodeEditing
 			top.Controls.Add(lblHeader);
 			top.Controls.Add(lblLine);
 			top.Controls.Add(lnkValidate);
+			lnkAux = new LinkLabel();
+			lnkAux.AutoSize = true;
+			lnkAux.Dock = DockStyle.Right;
+			lnkAux.Visible = false;
+			lnkAux.LinkClicked += new LinkLabelLinkClickedEventHandler(lnkAux_LinkClicked);
+			top.Controls.Add(lnkAux);
 
 			txtCode.Multiline = true;
 			txtCode.AcceptsReturn = true;
@@ -183,13 +194,13 @@ namespace SurveyToGo.CodeEditing
 		public bool ShowAuxLink
 		{
 			get { return mShowAuxLink; }
-			set { mShowAuxLink = value; }
+			set { lnkAux.Visible = mShowAuxLink = value; }
 		}
 
 		public string AuxLinkText
 		{
 			get { return mAuxLinkText; }
-			set { mAuxLinkText = value; }
+			set { lnkAux.Text = mAuxLinkText = value; }
 		}
 
 		/// <summary>
@@ -209,6 +220,12 @@ namespace SurveyToGo.CodeEditing
 				lstErrors.Items.AddRange(args.OutErrors);
 			lstErrors.Visible = true;
 			return ok;
+		}
+
+		private void lnkAux_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			if (AuxLink != null)
+				AuxLink(this, EventArgs.Empty);
 		}
 
 		private void lnkValidate_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -392,13 +392,13 @@ namespace SurveyToGo.Builder
       Answer mAnswer = this.mAnswer as Answer;
       if (mAnswer != null)
       {
-        if (mAnswer.Question.QuestionType != eQuestionType.Integer)
+        if (mAnswer.Question.QuestionType != eQuestionType.eqtNumeric)
           this.checkOtherSpecify.Enabled = true;
         this.chkDoNotRandom.Checked = mAnswer.DoNotRandom;
         this.checkOtherSpecify.Checked = mAnswer.IsOtherSpecify;
         this.SetGroupOtherSpecify();
         this.textBoxOtherSpecVarName.Text = mAnswer.Question.OtherSpecVarName;
-        if (mAnswer.Question.QuestionType == eQuestionType.MultiSelect)
+        if (mAnswer.Question.QuestionType == eQuestionType.eqtMultiSelect)
         {
           this.chkIsExclusive.Enabled = true;
           this.chkIsExclusive.Checked = mAnswer.IsExclusive;
@@ -419,7 +419,7 @@ namespace SurveyToGo.Builder
         // Index 3 is removed before index 2 so that index 2 still points at "Numeric" when it is
         // removed. If the question has OnlyNumericInput or OnlyIntegerInput set, the index chosen
         // above no longer exists after the removal.
-        if (mAnswer.Question.QuestionType != eQuestionType.FreeFormText && mAnswer.Question.QuestionType != eQuestionType.MultiSelect)
+        if (mAnswer.Question.QuestionType != eQuestionType.eqtFreeText && mAnswer.Question.QuestionType != eQuestionType.eqtMultiSelect)
         {
           this.ddlInputStyle.Items.RemoveAt(3);
           this.ddlInputStyle.Items.RemoveAt(2);
@@ -442,7 +442,7 @@ namespace SurveyToGo.Builder
       mAnswer.Question.OtherSpecVarName = this.textBoxOtherSpecVarName.Text;
       // The other-specify flags are reset on the whole question before this answer's flag is set.
       // This leaves this answer as the only one marked.
-      if (this.checkOtherSpecify.Checked && mAnswer.Question.QuestionType == eQuestionType.MultiSelect && mAnswer.Question.HasOtherSpecify)
+      if (this.checkOtherSpecify.Checked && mAnswer.Question.QuestionType == eQuestionType.eqtMultiSelect && mAnswer.Question.HasOtherSpecify)
         mAnswer.Question.ResetAllIsOtherSpec();
       mAnswer.IsOtherSpecify = this.checkOtherSpecify.Checked;
       mAnswer.DoNotRandom = this.chkDoNotRandom.Checked;
@@ -505,7 +505,7 @@ namespace SurveyToGo.Builder
           // MultiSelect allows only one "Other (specify)" answer. Pressing Cancel leaves the
           // dialog open with nothing saved. Pressing OK lets UpdateAnswer clear the flag on the
           // other answers first.
-          if (this.checkOtherSpecify.Checked && this.mAnswer.Question.QuestionType == eQuestionType.MultiSelect && (this.mAnswer.Question.HasOtherSpecify && MessageBox.Show("This question already contain answers marked as 'Other (specify)'.\nA MultiSelect question can contain only one 'Other (specify)' answer.\nPress 'OK' to set this answer as the only one marked as 'Other (sepcify)'\nPress 'Cancel' to go back and re-set the flag", "SurveyToGo", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.Cancel))
+          if (this.checkOtherSpecify.Checked && this.mAnswer.Question.QuestionType == eQuestionType.eqtMultiSelect && (this.mAnswer.Question.HasOtherSpecify && MessageBox.Show("This question already contain answers marked as 'Other (specify)'.\nA MultiSelect question can contain only one 'Other (specify)' answer.\nPress 'OK' to set this answer as the only one marked as 'Other (sepcify)'\nPress 'Cancel' to go back and re-set the flag", "SurveyToGo", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.Cancel))
           {
             flag = false;
             this.checkOtherSpecify.Focus();

@@ -17,6 +17,7 @@ namespace SurveyToGo.Builder
 		private SurveyPropertiesControl mSurveyProps;
 		private TreeViewSurvey mTreeViewSurvey;
 		private ChapterEditControl mChapterEdit;
+		private QuesEditBase mQuesEdit;
 
 		public MainFormControl(IDesignerContainer inContainer, SurveyEngine inSurveyEngine)
 		{
@@ -61,10 +62,38 @@ namespace SurveyToGo.Builder
 			{
 				ShowChapterEdit();
 			}
+			else if (mSurveyEngine.SelectedItemType == eSelectedItemType.Question)
+			{
+				ShowQuestionEdit();
+			}
 			else
 			{
 				ShowPCProps();
 			}
+		}
+
+		public QuesEditBase QuesEditControl
+		{
+			get { return mQuesEdit; }
+		}
+
+		/// <summary>
+		/// Shows the editor of the selected question. Once made, the editor follows the engine's
+		/// selection itself.
+		/// </summary>
+		public void ShowQuestionEdit()
+		{
+			if (null == mQuesEdit)
+			{
+				mQuesEdit = new QuesEditBase();
+				mQuesEdit.Dock = DockStyle.Fill;
+				mQuesEdit.Init(mSurveyEngine);
+				mQuesEdit.SetEditorControl();
+				mQuesEdit.Question = mSurveyEngine.CurrQuestion;
+			}
+			splitMain.Panel2.Controls.Clear();
+			splitMain.Panel2.Controls.Add(mQuesEdit);
+			mQuesEdit.Visible = true;
 		}
 
 		public ChapterEditControl ChapterEditControl

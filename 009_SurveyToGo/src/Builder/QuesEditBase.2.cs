@@ -30,7 +30,7 @@ namespace SurveyToGo.Builder
 
 			// A single-variable MultiChoice question, or a country selection, shows numeric coding
 			// per answer. Every other type shows a variable name per row.
-			if ((this.mQuestion.QuestionType == eQuestionType.MultiChoice && this.radioOneVar.Checked) 
+			if ((this.mQuestion.QuestionType == eQuestionType.eqtAmerican && this.radioOneVar.Checked) 
 					|| (this.mQuestion.QuestionType == eQuestionType.SelectCountries))
 			{
 				this.colCoding.Text = "Coding";
@@ -45,7 +45,7 @@ namespace SurveyToGo.Builder
 					(this.mQuestion.QuestionType != eQuestionType.GPS)&&
                     (this.mQuestion.QuestionType != eQuestionType.MultiTable)&&
                     (this.mQuestion.QuestionType != eQuestionType.Barcode)&&
-                    (this.mQuestion.QuestionType != eQuestionType.Multimedia))
+                    (this.mQuestion.QuestionType != eQuestionType.eqtMultimedia))
 				{
                     this.listViewCoding.Columns.Add(this.colUnChkdCode);
                     this.listViewCoding.Columns.Add(this.colChkdCode);
@@ -61,7 +61,7 @@ namespace SurveyToGo.Builder
 				this.mQuestion.QuestionType == eQuestionType.GPS ||
                 this.mQuestion.QuestionType == eQuestionType.MultiTable ||
                 this.mQuestion.QuestionType == eQuestionType.Barcode||
-                this.mQuestion.QuestionType == eQuestionType.Multimedia)
+                this.mQuestion.QuestionType == eQuestionType.eqtMultimedia)
 			{
 				this.colAnswer.Text = "Topic";
 				foreach (Topic topic in this.mQuestion.Topics)
@@ -79,7 +79,7 @@ namespace SurveyToGo.Builder
 				}
 			}
             //only multichoice question type with the HasOtherSpecify is true support , show the avanced entry
-            this.linkSetOtherSpecVarName.Visible = this.mQuestion.HasOtherSpecify && !this.mQuestion.CodeAnsSepartly && this.mQuestion.QuestionType == eQuestionType.MultiChoice;
+            this.linkSetOtherSpecVarName.Visible = this.mQuestion.HasOtherSpecify && !this.mQuestion.CodeAnsSepartly && this.mQuestion.QuestionType == eQuestionType.eqtAmerican;
 		}
 		//--------------------------------------------------------------------------
 		protected void UpdateTextBoxSize()
@@ -100,7 +100,7 @@ namespace SurveyToGo.Builder
 				// This handler fires before the change is applied. Cancelling at either prompt
 				// keeps the current type. The live-data warning defaults to No.
 				eQuestionType newType = ((ComboBoxQuestionTypeItem)this.comboQuesType.SelectedItem).QuestionType;
-				if (newType == eQuestionType.YesNo &&
+				if (newType == eQuestionType.eqtYesNo &&
 					MessageBox.Show(this, "Yes/No questions are not recommended. Please use a MultiChoice with two answers.\r\n" +
 						"Press OK if you wish to continue and use Yes/No or Cancel to ignore this change", "SurveyToGo",
 						MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
@@ -131,13 +131,13 @@ namespace SurveyToGo.Builder
 				eQuestionType prevType = this.mQuestion.QuestionType;
 				// AllowNull only applies to Numeric questions, so it is cleared when switching
 				// away from that type.
-				if (prevType == eQuestionType.Numeric && newType != eQuestionType.Numeric)
+				if (prevType == eQuestionType.eqtNumeric && newType != eQuestionType.eqtNumeric)
 					this.mQuestion.AllowNull = false;
 
 				this.mQuestion.SetQuestionType(newType, true);
 				this.ArrangeGuiByQuesType();
 				this.mSendEvents = true;
-				if (this.mQuestion.QuestionType == eQuestionType.MultiSelection || this.mQuestion.QuestionType == eQuestionType.SelectCountries)
+				if (this.mQuestion.QuestionType == eQuestionType.eqtMultiSelect || this.mQuestion.QuestionType == eQuestionType.SelectCountries)
 					this.ResetMinMaxSelections();
 
 				RenderQuestion();
@@ -179,10 +179,10 @@ namespace SurveyToGo.Builder
                 this.UpdateQuestion();
                 // These types don't display an answer list, so only a data change is raised. All
                 // other types also refresh their answers.
-                if (this.Question.QuestionType == eQuestionType.DateTime ||
+                if (this.Question.QuestionType == eQuestionType.eqtDateTime ||
 					this.Question.QuestionType == eQuestionType.Multi_Level_Timer ||
 					this.Question.QuestionType == eQuestionType.Map ||
-                    this.Question.QuestionType == eQuestionType.Multimedia)
+                    this.Question.QuestionType == eQuestionType.eqtMultimedia)
 				{
                     OnDataChange(); 
 				}
@@ -365,7 +365,7 @@ namespace SurveyToGo.Builder
 		    this.linkSetOtherSpecVarName.Visible = this.chkExportAsText.Visible = radioOneVar.Checked;
             // The Other (Specify) link is only shown for MultiChoice questions that have an Other
             // (Specify) answer.
-            this.linkSetOtherSpecVarName.Visible &= this.mQuestion.HasOtherSpecify && this.mQuestion.QuestionType == eQuestionType.MultiChoice;
+            this.linkSetOtherSpecVarName.Visible &= this.mQuestion.HasOtherSpecify && this.mQuestion.QuestionType == eQuestionType.eqtAmerican;
 		}
 
 		//-------------------------------------------------------------
@@ -478,9 +478,9 @@ namespace SurveyToGo.Builder
 			{
 				string selected = ((RadioButton)sender).Tag.ToString();
 				this.mQuestion.DateTimeFormat = (eDateTimeFormat)Enum.Parse(typeof(eDateTimeFormat), selected);
-				this.chkShowSmallDTPicker.Enabled = this.mQuestion.DateTimeFormat == eDateTimeFormat.TimeOnly;
-				this.chkDoNotShowSeconds.Enabled = this.mQuestion.DateTimeFormat == eDateTimeFormat.Default;
-				this.chkTreatAsTimeSpan.Enabled = this.mQuestion.DateTimeFormat == eDateTimeFormat.Default;
+				this.chkShowSmallDTPicker.Enabled = this.mQuestion.DateTimeFormat == eDateTimeFormat.OnlyTime;
+				this.chkDoNotShowSeconds.Enabled = this.mQuestion.DateTimeFormat == eDateTimeFormat.DateAndTime;
+				this.chkTreatAsTimeSpan.Enabled = this.mQuestion.DateTimeFormat == eDateTimeFormat.DateAndTime;
 				this.OnAnswersChange();
             }
 		}

@@ -401,7 +401,7 @@ namespace SurveyToGo.Builder
 
     private void checkInteger_CheckedChanged(object sender, System.EventArgs e)
     {
-      numEditLowLimit.InputType = checkInteger.Checked ? eSPNumEditType.IntegerNonNegative : eSPNumEditType.Float;
+      numEditLowLimit.InputType = checkInteger.Checked ? eSPNumEditType.Integer : eSPNumEditType.Decimal;
       ControlValueChanged(this, e);
     }
 
@@ -440,7 +440,7 @@ namespace SurveyToGo.Builder
 
       if (mSurveyEngine != null)
       {
-        if (inAction == eJumpQuestionResult.JumpToQuestion)
+        if (inAction == eJumpQuestionResult.ejqrIndex)
         {
           // The array has exactly one slot for every question except the current one. This assumes
           // the current question is in the survey's question list; if it is not, the last question
@@ -456,7 +456,7 @@ namespace SurveyToGo.Builder
             }
           }
         }
-        else if (inAction == eJumpQuestionResult.JumpToChapter)
+        else if (inAction == eJumpQuestionResult.ejqrChapter)
         {
           ArrayList stats = mSurveyEngine.Survey.RootChapter.GetAllSubChapters();
           result = new StringIntegerCombo[stats.Count];
@@ -483,13 +483,13 @@ namespace SurveyToGo.Builder
       {
         try
         {
-          if (inAction == eJumpQuestionResult.JumpToQuestion)
+          if (inAction == eJumpQuestionResult.ejqrIndex)
           {
             // The index is treated as 1-based, so an index of 1 maps to Questions[0]. An index
             // that is out of range throws, and the catch below turns that into an empty name.
             res = mSurveyEngine.Survey.Questions[inIdx - 1].ToStringWithIdx();
           }
-          else if (inAction == eJumpQuestionResult.JumpToChapter)
+          else if (inAction == eJumpQuestionResult.ejqrChapter)
           {
             ArrayList stats = mSurveyEngine.Survey.RootChapter.GetAllSubChapters();
             foreach (Chapter ch in stats)
@@ -497,7 +497,7 @@ namespace SurveyToGo.Builder
               // The loop does not stop at the first match. If several chapters share the ID, the
               // last one wins. Names are shortened to 30 characters.
               if (ch.ID == inIdx)
-                res = Utils.GetShortString(ch.Name, 30);
+                res = Logic.Utils.GetShortString(ch.Name, 30);
             }
           }
         }
@@ -871,12 +871,12 @@ namespace SurveyToGo.Builder
     {
       switch (mQuestion.CollectType)
       {
-        case eCollectType.Short:
+        case eCollectType.Picture:
           {
             ddlCollectType.SelectedIndex = 0;
             break;
           }
-        case eCollectType.Long:
+        case eCollectType.Sound:
           {
             ddlCollectType.SelectedIndex = 1;
             break;
@@ -886,7 +886,7 @@ namespace SurveyToGo.Builder
 
     private void SetComboForFreeTextExportStyle()
     {
-      if (mQuestion.QuestionType == eQuestionType.FreeText)
+      if (mQuestion.QuestionType == eQuestionType.eqtFreeText)
       {
         cmbFreeTextExportStyle.SelectedIndex = 0;
         // Export style index 0 is the default; the text and both-ways styles apply only when the

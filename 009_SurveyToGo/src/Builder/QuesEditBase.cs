@@ -32,24 +32,23 @@ namespace SurveyToGo.Builder
             BasicQuestionAdvnacedSettings lRetVal = null;
             switch (inQuestion.QuestionType)
             {
-                case eQuestionType.Number: lRetVal = new BasicQuestionAdvnacedSettings(); break;
-                case eQuestionType.SingleAnswer: lRetVal = new AnswerQuestionAdvancedSettings(); break;
-                case eQuestionType.Date: lRetVal = new BasicQuestionAdvnacedSettings(); break;
-                case eQuestionType.FreeText: lRetVal = new BasicQuestionAdvnacedSettings(); break;
-                case eQuestionType.MultipleSelections: lRetVal = new AnswerQuestionAdvancedSettings(); break;
-                case eQuestionType.MultipleSelectionsGrid: lRetVal = new AnswerQuestionAdvancedSettings(); break;
+                case eQuestionType.eqtNumeric: lRetVal = new BasicQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtAmerican: lRetVal = new AnswerQuestionAdvancedSettings(); break;
+                case eQuestionType.eqtDateTime: lRetVal = new BasicQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtFreeText: lRetVal = new BasicQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtMultiSelect: lRetVal = new AnswerQuestionAdvancedSettings(); break;
+                case eQuestionType.eqtMassiveMultiSelect: lRetVal = new AnswerQuestionAdvancedSettings(); break;
                 case eQuestionType.ShowText: lRetVal = new BasicQuestionAdvnacedSettings(); break;
-                case eQuestionType.Topics: lRetVal = new TopicsQuestionAdvancedSettings(); break;
-                case eQuestionType.SingleSelectionGrid: lRetVal = new TopicsQuestionAdvancedSettings(); break;
-                case eQuestionType.Empty: lRetVal = new EmptyQuestionAdvnacedSettings(); break;
-                case eQuestionType.Numeric: lRetVal = new BasicQuestionAdvnacedSettings(); break;
-                case eQuestionType.CounterQuestion: lRetVal = new CounterQuestionAdvnacedSettings(); break;
-                case eQuestionType.StopperQuestion: lRetVal = new StopperQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtMatrix: lRetVal = new TopicsQuestionAdvancedSettings(); break;
+                case eQuestionType.eqtMultiTopics: lRetVal = new TopicsQuestionAdvancedSettings(); break;
+                case eQuestionType.eqtNoQuestion: lRetVal = new EmptyQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtCounters: lRetVal = new CounterQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtStopper: lRetVal = new StopperQuestionAdvnacedSettings(); break;
                 case eQuestionType.PageBreak: lRetVal = new BasicQuestionAdvnacedSettings(); break;
-                case eQuestionType.CalculatedField: lRetVal = new BasicQuestionAdvnacedSettings(); break;
-                case eQuestionType.TopicsColums: lRetVal = new TopicsQuestionAdvancedSettings(); break;
-                case eQuestionType.NumericBars: lRetVal = new TopicsQuestionAdvancedSettings(); break;
-                case eQuestionType.MultimediaCapture: lRetVal = new BasicQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtExpression: lRetVal = new BasicQuestionAdvnacedSettings(); break;
+                case eQuestionType.eqtMultiText: lRetVal = new TopicsQuestionAdvancedSettings(); break;
+                case eQuestionType.eqtMultiNumeric: lRetVal = new TopicsQuestionAdvancedSettings(); break;
+                case eQuestionType.eqtMultimedia: lRetVal = new BasicQuestionAdvnacedSettings(); break;
             }
             return lRetVal;
         }
@@ -167,12 +166,12 @@ namespace SurveyToGo.Builder
                 // Which controls supply the range depends on the type: selection spinners for
                 // multiple selections, the counter limit for counters, and the edit limits for
                 // everything else.
-                if (mQuestion.QuestionType == eQuestionType.MultipleSelections || mQuestion.QuestionType == eQuestionType.MultipleSelectionsGrid)
+                if (mQuestion.QuestionType == eQuestionType.eqtMultiSelect || mQuestion.QuestionType == eQuestionType.eqtMassiveMultiSelect)
                 {
                     mQuestion.RangeMax = this.UpDownMaxSelections.Value;
                     mQuestion.RangeMin = this.UpDownMinSelections.Value;
                 }
-                else if (mQuestion.QuestionType == eQuestionType.CounterQuestion)
+                else if (mQuestion.QuestionType == eQuestionType.eqtCounters)
                 {
                     mQuestion.RangeMax = this.numLimitCounter.Value;
                     mQuestion.LimitCounter = this.chkLimitCounterMax.Checked;
@@ -245,8 +244,8 @@ namespace SurveyToGo.Builder
                 // The at-end option is kept only for single-answer and multiple-selection
                 // questions. It is forced to false for every other type, whatever the checkbox
                 // shows.
-                this.mQuestion.OtherSpecAtEnd = ((this.mQuestion.QuestionType == eQuestionType.SingleAnswer) && this.chkAMAtEnd.Checked) ||
-                             ((this.mQuestion.QuestionType == eQuestionType.MultipleSelections) && this.chkAMAtEnd.Checked);
+                this.mQuestion.OtherSpecAtEnd = ((this.mQuestion.QuestionType == eQuestionType.eqtAmerican) && this.chkAMAtEnd.Checked) ||
+                             ((this.mQuestion.QuestionType == eQuestionType.eqtMultiSelect) && this.chkAMAtEnd.Checked);
 
                 // The panel height mode is set before this flag is read, so the flag reflects the
                 // mode chosen just above.
@@ -262,15 +261,15 @@ namespace SurveyToGo.Builder
                 }
 
                 mQuestion.CodeAnsSepartly =
-                    ((mQuestion.QuestionType == eQuestionType.SingleAnswer) && radioEachAnswer.Checked) ||
-                      ((mQuestion.QuestionType == eQuestionType.MultipleSelections) && this.rdoMSDich.Checked);
+                    ((mQuestion.QuestionType == eQuestionType.eqtAmerican) && radioEachAnswer.Checked) ||
+                      ((mQuestion.QuestionType == eQuestionType.eqtMultiSelect) && this.rdoMSDich.Checked);
 
                 // The free-text export combo uses index 1 for text and index 2 for both.
                 // ExportAsText can also be set for any type by chkExportAsText.
-                mQuestion.ExportBothWays = ((mQuestion.QuestionType == eQuestionType.MultipleSelections) && this.rdoMSBoth.Checked) ||
-                                            ((mQuestion.QuestionType == eQuestionType.FreeText) && this.cmbFreeTextExportStyle.SelectedIndex == 2);
+                mQuestion.ExportBothWays = ((mQuestion.QuestionType == eQuestionType.eqtMultiSelect) && this.rdoMSBoth.Checked) ||
+                                            ((mQuestion.QuestionType == eQuestionType.eqtFreeText) && this.cmbFreeTextExportStyle.SelectedIndex == 2);
 
-                mQuestion.ExportAsText = ((mQuestion.QuestionType == eQuestionType.FreeText) && this.cmbFreeTextExportStyle.SelectedIndex == 1) ||
+                mQuestion.ExportAsText = ((mQuestion.QuestionType == eQuestionType.eqtFreeText) && this.cmbFreeTextExportStyle.SelectedIndex == 1) ||
                                             (this.chkExportAsText.Checked);
 
                 mQuestion.YesCoding = textBoxCodingYes.Text;
@@ -299,7 +298,7 @@ namespace SurveyToGo.Builder
                 // Counter questions use radio buttons for the split and time-span flags, while
                 // other types use checkboxes. The counter state can only be partly expressed by
                 // the checkboxes.
-                if (mQuestion.QuestionType == eQuestionType.CounterQuestion)
+                if (mQuestion.QuestionType == eQuestionType.eqtCounters)
                 {
                     mQuestion.ExportTopicsUnSplited = rbExportIntervalUnsplitted.Checked;
                     mQuestion.TreatAsTimeSpan = rbExportIntervalsSplittedWithSpan.Checked;
@@ -317,7 +316,7 @@ namespace SurveyToGo.Builder
                 mQuestion.OnChangeWebClientScript = txtOnChangeScript.Code;
                 mQuestion.TopicInline = chkTopicInlineWithAnswer.Checked;
 
-                if (this.mQuestion.QuestionType == eQuestionType.FreeText || this.mQuestion.QuestionType == eQuestionType.TopicsColums)
+                if (this.mQuestion.QuestionType == eQuestionType.eqtFreeText || this.mQuestion.QuestionType == eQuestionType.eqtMultiText)
                 {
                     // A disabled limit is stored as -1.
                     this.mQuestion.FreeTextLimit = this.checkFreeTextLimit.Checked ? (int)textBoxFreeTextLimit.Value : -1;
@@ -335,12 +334,12 @@ namespace SurveyToGo.Builder
                     // topics per page.
                     this.mQuestion.NumTopicsInPage = (int)this.textBoxFreeTextLimit.Value;
                 }
-                else if (this.mQuestion.QuestionType == eQuestionType.CalculatedField)
+                else if (this.mQuestion.QuestionType == eQuestionType.eqtExpression)
                 {
                     this.mQuestion.CalcOnlyOneTime = this.chkCaclOnlyOneTime.Checked;
                 }
 
-                if (this.mQuestion.QuestionType == eQuestionType.NumericBars)
+                if (this.mQuestion.QuestionType == eQuestionType.eqtMultiNumeric)
                 {
                     this.mQuestion.GlobalMax = (int)this.numEditGlobalMax.Value;
                     this.mQuestion.TranslatedTotalText = this.txtTotalNumeric.Text; ;
@@ -415,7 +414,7 @@ namespace SurveyToGo.Builder
         private SurveyToGo.Logic.eAmericanRenderMode GetSelectedAmericanRenderMode()
         {
             // With no selection, or an item that cannot be cast, the default value is returned.
-            eAmericanRenderMode lRetVal = eAmericanRenderMode.Default;
+            eAmericanRenderMode lRetVal = eAmericanRenderMode.RadioButtons;
             if (this.cmbRenderMode.SelectedIndex != -1)
             {
                 // We do it this way cause it might have been loaded with a newer mode we don't support
@@ -430,7 +429,7 @@ namespace SurveyToGo.Builder
 
         private SurveyToGo.Logic.ePanelHeight GetSelectedAnswerPanelSize()
         {
-            ePanelHeight lRetVal = ePanelHeight.Empty;
+            ePanelHeight lRetVal = ePanelHeight.Inherit;
             if (this.cmbAPanel.SelectedIndex != -1)
             {
                 // We do it this way cause it might have been loaded with a newer mode we don't support
@@ -494,7 +493,7 @@ namespace SurveyToGo.Builder
 
         private SurveyToGo.Logic.ePanelHeight GetSelectedQuestionPanelSize()
         {
-            ePanelHeight lRetVal = ePanelHeight.Empty;
+            ePanelHeight lRetVal = ePanelHeight.Inherit;
             if (this.cmbQPanel.SelectedIndex != -1)
             {
                 // We do it this way cause it might have been loaded with a newer mode we don't support
@@ -544,10 +543,10 @@ namespace SurveyToGo.Builder
                     // For these types an answer is identified by a numeric code, not its own
                     // variable. So inVarName is read as a decimal code, and a text that does not
                     // parse leaves Coding unchanged without reporting anything.
-                    if ((mQuestion.QuestionType == eQuestionType.SingleAnswer && mQuestion.CodeAnsSepartly == false)
-                        || (mQuestion.QuestionType == eQuestionType.SingleSelectionGrid)
-                        || (mQuestion.QuestionType == eQuestionType.MultipleSelectionsGrid)
-                        || (mQuestion.QuestionType == eQuestionType.MultipleSelections && mQuestion.CodeAnsSepartly == false)
+                    if ((mQuestion.QuestionType == eQuestionType.eqtAmerican && mQuestion.CodeAnsSepartly == false)
+                        || (mQuestion.QuestionType == eQuestionType.eqtMultiTopics)
+                        || (mQuestion.QuestionType == eQuestionType.eqtMassiveMultiSelect)
+                        || (mQuestion.QuestionType == eQuestionType.eqtMultiSelect && mQuestion.CodeAnsSepartly == false)
                         )
                     {
                         try
@@ -696,10 +695,10 @@ namespace SurveyToGo.Builder
                     // These are the same type rules as in AddAnswer: the numeric code is used for
                     // coded types and the variable name for the others, and a parse failure leaves
                     // the old code in place.
-                    if ((mQuestion.QuestionType == eQuestionType.SingleAnswer && mQuestion.CodeAnsSepartly == false)
-                        || (mQuestion.QuestionType == eQuestionType.SingleSelectionGrid)
-                        || (mQuestion.QuestionType == eQuestionType.MultipleSelectionsGrid)
-                        || (mQuestion.QuestionType == eQuestionType.MultipleSelections && mQuestion.CodeAnsSepartly == false)
+                    if ((mQuestion.QuestionType == eQuestionType.eqtAmerican && mQuestion.CodeAnsSepartly == false)
+                        || (mQuestion.QuestionType == eQuestionType.eqtMultiTopics)
+                        || (mQuestion.QuestionType == eQuestionType.eqtMassiveMultiSelect)
+                        || (mQuestion.QuestionType == eQuestionType.eqtMultiSelect && mQuestion.CodeAnsSepartly == false)
                         )
                     {
                         try

@@ -98,12 +98,12 @@ namespace SurveyToGo.Builder.Attachments
 
             foreach (Attachment srvAttachment in mEngine.Survey.Attachments)
             {
-                if (srvAttachment.Type == eSurveyAttachmentType.survey_logo)
+                if (srvAttachment.Type == eSurveyAttachmentType.Logo)
                 {
                     mOrigSurveyLogo = srvAttachment;
                     SetSurveyLogo(mOrigSurveyLogo);
                 }
-                else if (srvAttachment.Type == eSurveyAttachmentType.survey_background)
+                else if (srvAttachment.Type == eSurveyAttachmentType.LogoBG)
                 {
                     mOrigSurveyBG = srvAttachment;
                     SetSurveyBG(mOrigSurveyBG);
@@ -116,7 +116,7 @@ namespace SurveyToGo.Builder.Attachments
             SrvAttachHeader header;
             string attachName;
             // A true result with a null header leaves the current pick unchanged.
-            if (CreateAttachFromFile.Show(this, mMgr, mEngine.Survey.mName, eSurveyAttachmentType.survey_logo, out attachName, out header))
+            if (CreateAttachFromFile.Show(this, mMgr, mEngine.Survey.mName, eSurveyAttachmentType.Logo, out attachName, out header))
             {
                 if (header != null)
                 {
@@ -144,7 +144,7 @@ namespace SurveyToGo.Builder.Attachments
             }
 
             // A false result leaves the current pick unchanged.
-            if (CreateSurveyAttachmentLink.Show(this, mEngine.Survey, mMgr, eSurveyAttachmentType.survey_logo, selectGuids, alsoRemoveGuids, out attach, out header))
+            if (CreateSurveyAttachmentLink.Show(this, mEngine.Survey, mMgr, eSurveyAttachmentType.Logo, selectGuids, alsoRemoveGuids, out attach, out header))
             {
                 SetSurveyLogo(attach);
             }
@@ -154,7 +154,7 @@ namespace SurveyToGo.Builder.Attachments
         {
             SrvAttachHeader header;
             string attachName;
-            if (CreateAttachFromFile.Show(this, mMgr, mEngine.Survey.mName, eSurveyAttachmentType.survey_background, out attachName, out header))
+            if (CreateAttachFromFile.Show(this, mMgr, mEngine.Survey.mName, eSurveyAttachmentType.LogoBG, out attachName, out header))
             {
                 if (header != null)
                 {
@@ -179,7 +179,7 @@ namespace SurveyToGo.Builder.Attachments
                 }
             }
 
-            if (CreateSurveyAttachmentLink.Show(this, mEngine.Survey, mMgr, eSurveyAttachmentType.survey_background, selectGuids, alsoRemoveGuids, out attach, out header))
+            if (CreateSurveyAttachmentLink.Show(this, mEngine.Survey, mMgr, eSurveyAttachmentType.LogoBG, selectGuids, alsoRemoveGuids, out attach, out header))
             {
                 SetSurveyBG(attach);
             }

@@ -62,7 +62,7 @@ namespace SurveyToGo.Builder.Attachments
             Int32 icounter;
             // ALL platforms and -1 are passed with no per-platform choice; the returned counter is
             // not used.
-            return SurveyToGo.WebServices.DBMain.Service.GetSurveyAttachmentWithVersion(inAttachID, (int)eClientPlatform.ALL, -1, out icounter);
+            return SurveyToGo.WebServices.DBMain.Service.GetSurveyAttachmentWithVersion(inAttachID, (int)eClientPlatform.All, -1, out icounter);
         }
 
         public byte[] GetAttachmentData(SurveyAttachmentDataHeaderWire inDataItem)
@@ -167,7 +167,7 @@ namespace SurveyToGo.Builder.Attachments
                 // data is attached under it.
                 UpdateHeader(cur);
 
-                AttachFile(inFileName, cur.Type, cur.AttachID, eClientPlatform.ALL);
+                AttachFile(inFileName, cur.Type, cur.AttachID, eClientPlatform.All);
                 rtnVal = cur;
             }
             catch { }
@@ -224,7 +224,7 @@ namespace SurveyToGo.Builder.Attachments
                 attachmentFileStream = GetFixedFileStream(inFileName, inType);
 
                 //If file is < (350Kb) we want to upload whole thing
-                if ((attachmentFileStream.Length < 358400) || (inType == eSurveyAttachmentType.IMAGE) || (inType == eSurveyAttachmentType.MSWORD))
+                if ((attachmentFileStream.Length < 358400) || (inType == eSurveyAttachmentType.Picture) || (inType == eSurveyAttachmentType.WordDoc))
                 {
                     byte[] data = new byte[attachmentFileStream.Length];
 
@@ -356,18 +356,18 @@ namespace SurveyToGo.Builder.Attachments
             int rtnVal = -1;
             switch (inType)
             {
-				case eSurveyAttachmentType.MSEXCEL:
+				case eSurveyAttachmentType.ExcelFile:
 					rtnVal = 0;
 					break;
-				case eSurveyAttachmentType.MSWORD:
+				case eSurveyAttachmentType.WordDoc:
 					rtnVal = 1;
 					break;
-				case eSurveyAttachmentType.OTHER:
+				case eSurveyAttachmentType.Unknown:
 					rtnVal = 2;
 					break;
-				case eSurveyAttachmentType.VIDEO:
-				case eSurveyAttachmentType.IMAGE:
-				case eSurveyAttachmentType.AUDIO:
+				case eSurveyAttachmentType.Video:
+				case eSurveyAttachmentType.Picture:
+				case eSurveyAttachmentType.Sound:
 					rtnVal = 3;
 					break;
 				case eSurveyAttachmentType.VIDEOFILE:

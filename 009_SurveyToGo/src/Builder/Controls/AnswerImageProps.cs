@@ -181,7 +181,7 @@ namespace SurveyToGo.Builder.Controls
             [DefaultValue(ContentAlignment.MiddleLeft)]
             [Category("Appearance")]
             [Description("The alignment of the text that will be displayed on the answer.")]
-            [Editor(typeof(System.Drawing.Design.ContentAlignmentEditor), typeof(System.Drawing.Design.UITypeEditor))]
+            [Editor("System.Drawing.Design.ContentAlignmentEditor, System.Design, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", typeof(System.Drawing.Design.UITypeEditor))]
             public ContentAlignment TextAlign
             {
                 get
@@ -198,7 +198,7 @@ namespace SurveyToGo.Builder.Controls
             [DefaultValue(ContentAlignment.MiddleRight)]
             [Category("Appearance")]
             [Description("The alignment of the image that will be displayed on the answer.")]
-            [Editor(typeof(System.Drawing.Design.ContentAlignmentEditor), typeof(System.Drawing.Design.UITypeEditor))]
+            [Editor("System.Drawing.Design.ContentAlignmentEditor, System.Design, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", typeof(System.Drawing.Design.UITypeEditor))]
             public ContentAlignment ImageAlign
             {
                 get
@@ -631,7 +631,7 @@ namespace SurveyToGo.Builder.Controls
             Attachment lAttachment = null;
             string lPath;
             SrvAttachHeader lHeader;
-            if (CreateAttachFromFile.Show(this.FindForm(), mAttachMgr, string.Empty, eSurveyAttachmentType.Bmp, out lPath, out lHeader))
+            if (CreateAttachFromFile.Show(this.FindForm(), mAttachMgr, string.Empty, eSurveyAttachmentType.Picture, out lPath, out lHeader))
             {
                 // A confirmed dialog that returns no header adds nothing.
                 if (lHeader != null)

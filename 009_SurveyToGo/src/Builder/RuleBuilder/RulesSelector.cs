@@ -38,12 +38,12 @@ namespace SurveyToGo.Builder.RuleBuilder
 			get
 			{
 				RuleItem item = (RuleItem)comboRules.SelectedItem;
-				if (mQuestion.QuestionType == eQuestionType.Matrix ||
-					mQuestion.QuestionType == eQuestionType.CheckboxMatrix ||
-					mQuestion.QuestionType == eQuestionType.NumericMatrix ||
+				if (mQuestion.QuestionType == eQuestionType.eqtMatrix ||
+					mQuestion.QuestionType == eQuestionType.eqtRating ||
+					mQuestion.QuestionType == eQuestionType.eqtMultiNumeric ||
 					mQuestion.QuestionType == eQuestionType.ImageMatrix ||
 					mQuestion.QuestionType == eQuestionType.DateTimeMatrix ||
-					mQuestion.QuestionType == eQuestionType.Unipage ||
+					mQuestion.QuestionType == eQuestionType.eqtMultiText ||
 					mQuestion.QuestionType == eQuestionType.UnipageNumber		)
 				{
 					IAnswer item2 = ((AnswerItem)comboTopics.SelectedItem).Answer;
@@ -138,36 +138,36 @@ namespace SurveyToGo.Builder.RuleBuilder
 			// Other question types leave the list empty and nothing selected.
 			switch (mQuestion.QuestionType)
 			{
-				case eQuestionType.NumericInt:
+				case eQuestionType.eqtNumeric:
 				case eQuestionType.NumericDecimal:
-				case eQuestionType.DateTime:
+				case eQuestionType.eqtDateTime:
 					InitSkipped();
 					InitNumericEqualsRules();
 					break;
 
-				case eQuestionType.String:
+				case eQuestionType.eqtFreeText:
 				case eQuestionType.Text:
-				case eQuestionType.Picture:
+				case eQuestionType.eqtMultimedia:
 					InitSkipped();
 					InitStringEqualsRules();
 					InitFreeTextRules();
 					break;
 
-				case eQuestionType.Label:
+				case eQuestionType.eqtNoQuestion:
 					InitSkipped();
 					InitStringEqualsRules();
 					break;
 
-				case eQuestionType.MultipleStringType:
-				case eQuestionType.MultipleNumericType:
+				case eQuestionType.eqtMultiSelect:
+				case eQuestionType.eqtMassiveMultiSelect:
 					InitSkipped();
 					InitNumericEqualsRules();
 					InitMSelectRules();
 					break;
 
-				case eQuestionType.Matrix:
-				case eQuestionType.CheckboxMatrix:
-				case eQuestionType.NumericMatrix:
+				case eQuestionType.eqtMatrix:
+				case eQuestionType.eqtRating:
+				case eQuestionType.eqtMultiNumeric:
 				case eQuestionType.ImageMatrix:
 				case eQuestionType.DateTimeMatrix:
 					InitSkipped();
@@ -175,7 +175,7 @@ namespace SurveyToGo.Builder.RuleBuilder
 					InitTopics();
 					break;
 
-				case eQuestionType.Unipage:
+				case eQuestionType.eqtMultiText:
 					InitSkipped();
 					InitStringEqualsRules();
 					InitFreeTextRules();
