@@ -18,6 +18,8 @@ namespace SurveyToGo.Builder
 
         public MultiAddAnswersForm()
         {
+            // the size comes first: anchored controls keep their distance to the edges from it
+            ClientSize = new System.Drawing.Size(392, 348);
             lblHelp = new Label();
             txtAnswers = new TextBox();
             chkRemove = new CheckBox();
@@ -47,7 +49,6 @@ namespace SurveyToGo.Builder
             Controls.AddRange(new Control[] { txtAnswers, chkRemove, btnOK, btnCancel, lblHelp });
             AcceptButton = null;
             CancelButton = btnCancel;
-            ClientSize = new System.Drawing.Size(392, 348);
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             StartPosition = FormStartPosition.CenterParent;
             Text = "Add Answers";

@@ -297,7 +297,7 @@ namespace SurveyToGo.Builder
             this.pnlText.Controls.Add(this.chkShowInstraction);
             this.pnlAnswers.Controls.Add(new System.Windows.Forms.Label() { Text = "Answer Scale:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlAnswers.Controls.Add(this.cmbAnswerScale);
-            this.pnlAnswers.Controls.Add(new System.Windows.Forms.Label() { Text = "Box New Answer:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
+            this.pnlAnswers.Controls.Add(new System.Windows.Forms.Label() { Text = "New Answer:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlAnswers.Controls.Add(this.comboBoxNewAnswer);
             this.pnlAnswers.Controls.Add(this.buttonAddAnswer);
             this.pnlAnswers.Controls.Add(this.buttonAddMultiAnswers);
@@ -310,11 +310,11 @@ namespace SurveyToGo.Builder
             this.pnlAnswers.Controls.Add(this.btnAnswerProps);
             this.pnlAnswers.Controls.Add(this.lnkEditAnswerProperties);
             this.pnlAnswers.Controls.Add(this.lnkEditImageProps);
-            this.pnlAnswers.Controls.Add(new System.Windows.Forms.Label() { Text = "List View Answers:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
+            this.pnlAnswers.Controls.Add(new System.Windows.Forms.Label() { Text = "Answers:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlAnswers.Controls.Add(this.listViewAnswers);
             this.pnlTopics.Controls.Add(new System.Windows.Forms.Label() { Text = "Topic Scale:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlTopics.Controls.Add(this.cmbTopicScale);
-            this.pnlTopics.Controls.Add(new System.Windows.Forms.Label() { Text = "Box New Topic:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
+            this.pnlTopics.Controls.Add(new System.Windows.Forms.Label() { Text = "New Topic:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlTopics.Controls.Add(this.comboBoxNewTopic);
             this.pnlTopics.Controls.Add(this.buttonAddTopic);
             this.pnlTopics.Controls.Add(this.buttonAddMultiTopics);
@@ -325,7 +325,7 @@ namespace SurveyToGo.Builder
             this.pnlTopics.Controls.Add(this.buttonEditLabelTopic);
             this.pnlTopics.Controls.Add(this.buttonEditLabelTopicHTML);
             this.pnlTopics.Controls.Add(this.lnkEditTopicProps);
-            this.pnlTopics.Controls.Add(new System.Windows.Forms.Label() { Text = "List View Topics:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
+            this.pnlTopics.Controls.Add(new System.Windows.Forms.Label() { Text = "Topics:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlTopics.Controls.Add(this.listViewTopics);
             this.panelYesNo.Controls.Add(this.radioYes);
             this.panelYesNo.Controls.Add(this.radioNo);
@@ -422,7 +422,7 @@ namespace SurveyToGo.Builder
             this.tabPageView.Controls.Add(this.pnlView);
             this.pnlView.Controls.Add(new System.Windows.Forms.Label() { Text = "Render Mode:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlView.Controls.Add(this.cmbRenderMode);
-            this.pnlView.Controls.Add(new System.Windows.Forms.Label() { Text = "Style:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
+            this.pnlView.Controls.Add(new System.Windows.Forms.Label() { Text = "Question Style:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlView.Controls.Add(this.cmbStyle);
             this.pnlView.Controls.Add(new System.Windows.Forms.Label() { Text = "Instruction Style:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlView.Controls.Add(this.ddlInstructionStyle);
@@ -453,7 +453,7 @@ namespace SurveyToGo.Builder
             this.pnlView.Controls.Add(this.chkTopicInlineWithAnswer);
             this.pnlView.Controls.Add(this.chkUseScrollBarForAnswers);
             this.pnlView.Controls.Add(this.chkRenderClientSupport);
-            this.pnlView.Controls.Add(new System.Windows.Forms.Label() { Text = "On Change Script:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
+            this.pnlView.Controls.Add(new System.Windows.Forms.Label() { Text = "On Change Script (web client):", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlView.Controls.Add(this.txtOnChangeScript);
             this.pnlView.Controls.Add(this.checkRandomAnswers);
             this.pnlView.Controls.Add(this.chkDoNotRandom);
@@ -498,7 +498,7 @@ namespace SurveyToGo.Builder
             this.pnlVariables.Controls.Add(this.checkRestrictSPSS);
             this.pnlVariables.Controls.Add(this.chkCountNotAnswered);
             this.pnlVariables.Controls.Add(this.linkUDFs);
-            this.pnlVariables.Controls.Add(new System.Windows.Forms.Label() { Text = "List View Coding:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
+            this.pnlVariables.Controls.Add(new System.Windows.Forms.Label() { Text = "Coding:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlVariables.Controls.Add(this.listViewCoding);
             this.tabPageRules.Title = "Rules";
             this.tabPageRules.AutoScroll = true;
@@ -510,9 +510,7 @@ namespace SurveyToGo.Builder
             this.tabPageRules.Controls.Add(this.pnlRules);
             this.pnlRules.Controls.Add(new System.Windows.Forms.Label() { Text = "Entrance Rule:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlRules.Controls.Add(this.cdeEntranceRule);
-            this.pnlRules.Controls.Add(new System.Windows.Forms.Label() { Text = "Jump Conditions List View1:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlRules.Controls.Add(this.jumpConditionsListView1);
-            this.pnlRules.Controls.Add(new System.Windows.Forms.Label() { Text = "Validation Condition List View1:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlRules.Controls.Add(this.validationConditionListView1);
             this.tabPageScripts.Title = "Scripts";
             this.tabPageScripts.AutoScroll = true;
@@ -537,7 +535,6 @@ namespace SurveyToGo.Builder
             this.pnlAdvanced.WrapContents = true;
             this.pnlAdvanced.MaximumSize = new System.Drawing.Size(640, 0);
             this.tabPageAdvanced.Controls.Add(this.pnlAdvanced);
-            this.pnlAdvanced.Controls.Add(new System.Windows.Forms.Label() { Text = "Prop Grid:", AutoSize = true, Margin = new System.Windows.Forms.Padding(3, 6, 0, 0) });
             this.pnlAdvanced.Controls.Add(this.propGrid);
             this.UpDownLowLimit.Size = new System.Drawing.Size(70, 20);
             this.UpDownLowLimit.Maximum = new decimal(100000);

@@ -16,6 +16,8 @@ namespace SurveyToGo.Builder.RuleBuilder
 
         public RuleBuilderForm()
         {
+            // the size comes first: anchored controls keep their distance to the edges from it
+            ClientSize = new System.Drawing.Size(416, 268);
             ruleBuilderControl1 = new RuleBuilderControl();
             btnOK = new Button();
             btnCancel = new Button();
@@ -35,7 +37,6 @@ namespace SurveyToGo.Builder.RuleBuilder
             Controls.AddRange(new Control[] { ruleBuilderControl1, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            ClientSize = new System.Drawing.Size(416, 268);
             StartPosition = FormStartPosition.CenterParent;
             Text = "Rule Builder";
         }
