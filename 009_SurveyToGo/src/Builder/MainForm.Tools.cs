@@ -10,6 +10,7 @@ namespace SurveyToGo.Builder
 	public partial class MainForm
 	{
 		private ToolStripMenuItem mnuTools;
+		private ToolStripMenuItem mnuToolsRecover;
 
 		private void InitSurveyToolsMenu()
 		{
@@ -17,20 +18,35 @@ namespace SurveyToGo.Builder
 			mnuTools.DropDownItems.Add(new ToolStripMenuItem("Scores &Weight...", null, new EventHandler(this.mnuToolsScoresWeight_Click)));
 			mnuTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
 			mnuMain.Items.Add(mnuTools);
+			mnuToolsRecover = new ToolStripMenuItem("&Recover Auto-Backups...", null, new EventHandler(this.mnuToolsRecover_Click));
+			mnuTools.DropDownItems.Add(mnuToolsRecover);
 		}
 
 		/// <summary>
-		/// The tools work on the active survey: without one they are off.
+		/// The tools work on the active survey: without one they are off (recovering needs none).
 		/// </summary>
 		private void mnuTools_DropDownOpening(object sender, EventArgs e)
 		{
 			foreach (ToolStripItem lItem in mnuTools.DropDownItems)
-				lItem.Enabled = (null != ActiveControl_);
+				lItem.Enabled = (null != ActiveControl_) || (lItem == mnuToolsRecover);
 		}
 
 		private SurveyEngine ActiveEngine_
 		{
 			get { return (null != ActiveControl_) ? ActiveControl_.SurveyEngine : null; }
+		}
+
+		/// <summary>
+		/// Each recovered survey opens in a tab of its own.
+		/// </summary>
+		private void mnuToolsRecover_Click(object sender, EventArgs e)
+		{
+			using (Restore.RecoverForm lDlg = new Restore.RecoverForm())
+			{
+				if (lDlg.ShowDialog(this) == DialogResult.OK)
+					foreach (SurveyEngine lEngine in lDlg.Recovered)
+						OpenSurvey(lEngine);
+			}
 		}
 
 		private void mnuToolsScoresWeight_Click(object sender, EventArgs e)

@@ -73,7 +73,7 @@ namespace SurveyToGo.Builder.Restore
             this.Columns.Add("Backup Time", 90, HorizontalAlignment.Left);
 			this.Columns.Add("Ever Saved?", 90, HorizontalAlignment.Left);
 
-			string lsPath = RegServices.GetCommonStoringPath(eCommonPaths.ePublicBackup);
+			string lsPath = RegServices.GetCommonStoringPath(eCommonPaths.AutoBackup);
 
 			// Lists only *.srv files in the public backup folder.
 			foreach (string lsEachSRF in Directory.GetFiles(lsPath, "*.srv"))
