@@ -9,7 +9,7 @@ namespace SurveyToGo.Builder
 	/// One open survey in the main window: the survey tree (TreeViewSurvey) on the left and, on the
 	/// right, the selected chapter's editor (ChapterEditControl) or else the survey's properties.
 	/// </summary>
-	public class MainFormControl : UserControl
+	public partial class MainFormControl : UserControl
 	{
 		private IDesignerContainer mContainer;
 		private SurveyEngine mSurveyEngine;
@@ -135,6 +135,7 @@ namespace SurveyToGo.Builder
 			if (null == mSurveyProps)
 			{
 				mSurveyProps = new SurveyPropertiesControl(mSurveyEngine);
+				mSurveyProps.SurveyPropsAction += new EventHandler<SurveyPropertiesControl.SurveyPropsControlArgs>(mSurveyProps_SurveyPropsAction);
 				mSurveyProps.Dock = DockStyle.Fill;
 			}
 			splitMain.Panel2.Controls.Clear();
