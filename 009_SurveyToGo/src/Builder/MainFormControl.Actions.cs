@@ -17,6 +17,9 @@ namespace SurveyToGo.Builder
                     using (Attachments.ManageSurveyLogos lDlg = new Attachments.ManageSurveyLogos(mSurveyEngine))
                         lDlg.ShowDialog(FindForm());
                     break;
+                case SurveyPropertiesControl.eSurveyPropsAction.EditSurveyScales:
+                    AnswerScales.AnswerScalesEditor.EditAnswerScales(FindForm(), mSurveyEngine);
+                    break;
             }
         }
     }

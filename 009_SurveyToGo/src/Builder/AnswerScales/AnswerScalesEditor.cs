@@ -168,7 +168,7 @@ namespace SurveyToGo.Builder.AnswerScales
                     // the survey when their texts are removed.
                     foreach (int vDeletedScale in vDlg.mDeletedScales)
                     {
-                        vDlg.mSurvey.RemoveTranslationText(vDeletedScale, eSurveyTextItemType.AnswerScale);
+                        vDlg.mSurvey.RemoveTranslationText(vDeletedScale, eSurveyTextItemType.Scale);
                     }
 
                     vRes = true;
