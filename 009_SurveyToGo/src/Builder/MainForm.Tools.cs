@@ -11,6 +11,7 @@ namespace SurveyToGo.Builder
 	{
 		private ToolStripMenuItem mnuTools;
 		private ToolStripMenuItem mnuToolsRecover;
+		private ToolStripMenuItem mnuToolsOptions;
 
 		private void InitSurveyToolsMenu()
 		{
@@ -20,15 +21,17 @@ namespace SurveyToGo.Builder
 			mnuMain.Items.Add(mnuTools);
 			mnuToolsRecover = new ToolStripMenuItem("&Recover Auto-Backups...", null, new EventHandler(this.mnuToolsRecover_Click));
 			mnuTools.DropDownItems.Add(mnuToolsRecover);
+			mnuToolsOptions = new ToolStripMenuItem("&Options...", null, new EventHandler(this.mnuToolsOptions_Click));
+			mnuTools.DropDownItems.Add(mnuToolsOptions);
 		}
 
 		/// <summary>
-		/// The tools work on the active survey: without one they are off (recovering needs none).
+		/// The tools work on the active survey: without one they are off (recovering and the options need none).
 		/// </summary>
 		private void mnuTools_DropDownOpening(object sender, EventArgs e)
 		{
 			foreach (ToolStripItem lItem in mnuTools.DropDownItems)
-				lItem.Enabled = (null != ActiveControl_) || (lItem == mnuToolsRecover);
+				lItem.Enabled = (null != ActiveControl_) || (lItem == mnuToolsRecover) || (lItem == mnuToolsOptions);
 		}
 
 		private SurveyEngine ActiveEngine_
@@ -47,6 +50,12 @@ namespace SurveyToGo.Builder
 					foreach (SurveyEngine lEngine in lDlg.Recovered)
 						OpenSurvey(lEngine);
 			}
+		}
+
+		private void mnuToolsOptions_Click(object sender, EventArgs e)
+		{
+			using (Options.OptionsForm lDlg = new Options.OptionsForm())
+				lDlg.ShowDialog(this);
 		}
 
 		private void mnuToolsScoresWeight_Click(object sender, EventArgs e)

@@ -428,11 +428,11 @@ public class OptionPanelQuestions : OptionPanelBase
 		// none checked SaveOptions stores Variable.
 		switch(OptionsMgr.DefMSExport)
 		{
-			case eMSExport.Bitfield:
+			case eMSExport.Both:
 				rdoMSBoth.Checked = true;
 				break;
 
-			case eMSExport.CheckUnchek:
+			case eMSExport.Checked:
 				rdoMSChecked.Checked = true;
 				break;
 
@@ -461,11 +461,11 @@ public class OptionPanelQuestions : OptionPanelBase
 		// Tested in this order; if no export button is checked, Variable is the fallback.
 		if(rdoMSBoth.Checked)
 		{
-			OptionsMgr.DefMSExport = eMSExport.Bitfield;
+			OptionsMgr.DefMSExport = eMSExport.Both;
 		}
 		else if(rdoMSChecked.Checked)
 		{
-			OptionsMgr.DefMSExport = eMSExport.CheckUnchek;
+			OptionsMgr.DefMSExport = eMSExport.Checked;
 		}
 		else
 		{

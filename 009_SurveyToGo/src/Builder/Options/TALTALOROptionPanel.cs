@@ -98,7 +98,7 @@ namespace SurveyToGo.Builder.Options
             0,
             0,
             0});
-            this.textBoxVarNamrOffset.InputType = SurveyToGo.ControlLib.eSPNumEditType.PositiveInteger;
+            this.textBoxVarNamrOffset.InputType = SurveyToGo.ControlLib.eSPNumEditType.Integer;
             this.textBoxVarNamrOffset.Location = new System.Drawing.Point(430, 72);
             this.textBoxVarNamrOffset.Max = new decimal(new int[] {
             -1,
@@ -216,7 +216,7 @@ namespace SurveyToGo.Builder.Options
             0,
             0,
             0});
-            this.numDefYes.InputType = SurveyToGo.ControlLib.eSPNumEditType.PositiveInteger;
+            this.numDefYes.InputType = SurveyToGo.ControlLib.eSPNumEditType.Integer;
             this.numDefYes.Location = new System.Drawing.Point(430, 103);
             this.numDefYes.Max = new decimal(new int[] {
             -1,
@@ -251,7 +251,7 @@ namespace SurveyToGo.Builder.Options
             0,
             0,
             0});
-            this.numDefNo.InputType = SurveyToGo.ControlLib.eSPNumEditType.PositiveInteger;
+            this.numDefNo.InputType = SurveyToGo.ControlLib.eSPNumEditType.Integer;
             this.numDefNo.Location = new System.Drawing.Point(430, 134);
             this.numDefNo.Max = new decimal(new int[] {
             -1,
@@ -441,7 +441,7 @@ namespace SurveyToGo.Builder.Options
                 case eMSExport.Variable:
                     rdoMSVariable.Checked = true;
                     break;
-                case eMSExport.ChekedUnChecked:
+                case eMSExport.Checked:
                     rdoMSChecked.Checked = true;
                     break;
                 case eMSExport.Both:
@@ -473,7 +473,7 @@ namespace SurveyToGo.Builder.Options
             if (rdoMSBoth.Checked)
                 OptionsMgr.DefMSExport = eMSExport.Both;
             else if (rdoMSChecked.Checked)
-                OptionsMgr.DefMSExport = eMSExport.ChekedUnChecked;
+                OptionsMgr.DefMSExport = eMSExport.Checked;
             else
                 OptionsMgr.DefMSExport = eMSExport.Variable;
 
