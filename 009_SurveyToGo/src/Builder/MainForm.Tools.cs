@@ -16,6 +16,7 @@ namespace SurveyToGo.Builder
 		private void InitSurveyToolsMenu()
 		{
 			mnuTools = new ToolStripMenuItem("Survey &Tools");
+			mnuTools.DropDownItems.Add(new ToolStripMenuItem("&Search...", null, new EventHandler(this.mnuToolsSearch_Click)));
 			mnuTools.DropDownItems.Add(new ToolStripMenuItem("Scores &Weight...", null, new EventHandler(this.mnuToolsScoresWeight_Click)));
 			mnuTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
 			mnuMain.Items.Add(mnuTools);
@@ -50,6 +51,21 @@ namespace SurveyToGo.Builder
 					foreach (SurveyEngine lEngine in lDlg.Recovered)
 						OpenSurvey(lEngine);
 			}
+		}
+
+		/// <summary>
+		/// The search window stays open beside the survey; a survey setting found shows the
+		/// survey's properties.
+		/// </summary>
+		private void mnuToolsSearch_Click(object sender, EventArgs e)
+		{
+			if (null == ActiveEngine_)
+				return;
+			SurveyEngine lEngine = ActiveEngine_;
+			SearchForm lForm = new SearchForm(lEngine, ActiveControl_.TreeViewSurvey.ImageList);
+			lForm.FocusInitCode += delegate { lEngine.GotoSurvey(); };
+			lForm.FocusOnText += delegate { lEngine.GotoSurvey(); };
+			lForm.Show(this);
 		}
 
 		private void mnuToolsOptions_Click(object sender, EventArgs e)

@@ -193,7 +193,7 @@ namespace SurveyToGo.Builder
             {
                 // Scale search passes the scale ID as the search text and looks only in the Scale
                 // part of questions and chapters. Scales and survey settings are not searched.
-                SurveySearchResult[] resultsArr = SurveySearch.Search(mEngine, eSearchItemQuestion.Scale, eSearchItemChapter.Scale, eSearchItemScale.None, eSearchItemSurvey.None, scale.Scale.ScaleID.ToString());
+                SurveySearchResult[] resultsArr = SurveySearch.Search(mEngine, eSearchItemQuestion.Scales, eSearchItemChapter.Scales, eSearchItemScale.None, eSearchItemSurvey.None, scale.Scale.ScaleID.ToString());
                 ShowResults(resultsArr);
             }
         }
@@ -288,7 +288,7 @@ namespace SurveyToGo.Builder
                     case SurveySearchResult.eSearchItemType.Survey:
                         switch (resultItem.Results.HitSurvey)
                         {
-                            case eSearchItemSurvey.Filter:
+                            case eSearchItemSurvey.AdvancedRules:
                                 string filter = mEngine.SurveyBlockCode;
                                 // The code goes back to the engine only if the dialog returns
                                 // true. A cancelled edit leaves SurveyBlockCode as it was.
@@ -297,7 +297,7 @@ namespace SurveyToGo.Builder
                                     mEngine.SurveyBlockCode = filter;
                                 }
                                 break;
-                            case eSearchItemSurvey.Runscript:
+                            case eSearchItemSurvey.InitCode:
                                 // These events go out with a null sender and only if the host has
                                 // subscribed. Otherwise the selection does nothing.
                                 if (FocusInitCode != null)
@@ -305,16 +305,16 @@ namespace SurveyToGo.Builder
                                     FocusInitCode(null, EventArgs.Empty);
                                 }
                                 break;
-                            case eSearchItemSurvey.InitCode:
+                            case eSearchItemSurvey.ListSource:
                                 SurveyToGo.UserLogic.Creator.ListSourceData[] newList;
                                 // The engine's list sources are replaced only when the editor
                                 // returns true.
-                                if (UserLogicCreator.UI.ListSourceEditor.EditListSources(this, new SurveyToGo.UserLogic.Creator.UserLogicCreator(), mEngine.ListSourceData, out newList))
+                                if (UserLogic.Creator.UI.ListSourceEditor.EditListSources(this, new SurveyToGo.UserLogic.Creator.UserLogicCreator(), mEngine.ListSourceData, out newList))
                                 {
                                     mEngine.ListSourceData = newList;
                                 }
                                 break;
-                            case eSearchItemSurvey.Behavior:
+                            case eSearchItemSurvey.Texts:
                                 if (FocusOnText != null)
                                 {
                                     FocusOnText(null, EventArgs.Empty);
