@@ -17,6 +17,7 @@ namespace SurveyToGo.Builder
 		{
 			mnuTools = new ToolStripMenuItem("Survey &Tools");
 			mnuTools.DropDownItems.Add(new ToolStripMenuItem("&Search...", null, new EventHandler(this.mnuToolsSearch_Click)));
+			mnuTools.DropDownItems.Add(new ToolStripMenuItem("&Fast Entry...", null, new EventHandler(this.mnuToolsFastEntry_Click)));
 			mnuTools.DropDownItems.Add(new ToolStripMenuItem("Scores &Weight...", null, new EventHandler(this.mnuToolsScoresWeight_Click)));
 			mnuTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
 			mnuMain.Items.Add(mnuTools);
@@ -66,6 +67,17 @@ namespace SurveyToGo.Builder
 			lForm.FocusInitCode += delegate { lEngine.GotoSurvey(); };
 			lForm.FocusOnText += delegate { lEngine.GotoSurvey(); };
 			lForm.Show(this);
+		}
+
+		/// <summary>
+		/// What is entered goes into the survey's current chapter.
+		/// </summary>
+		private void mnuToolsFastEntry_Click(object sender, EventArgs e)
+		{
+			if (null == ActiveEngine_)
+				return;
+			using (FastEnter.FastEnterForm lDlg = new FastEnter.FastEnterForm(ActiveEngine_))
+				lDlg.ShowDialog(this);
 		}
 
 		private void mnuToolsOptions_Click(object sender, EventArgs e)

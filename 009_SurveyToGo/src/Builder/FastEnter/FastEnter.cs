@@ -101,18 +101,18 @@ namespace SurveyToGo.Builder.FastEnter
 			get
 			{
 				SurveyToGo.Logic.eQuestionType lType;
-				lType = SurveyToGo.Logic.eQuestionType.QuestionSingle;
+				lType = SurveyToGo.Logic.eQuestionType.eqtAmerican;
 
 				// Topics take precedence: a question with topics is an image question even if it
 				// also has answers; with neither it stays a single question.
 				if (Topics.Count > 0)
 				{
-					lType = SurveyToGo.Logic.eQuestionType.QuestionImage;
+					lType = SurveyToGo.Logic.eQuestionType.eqtMatrix;
 				}
 				else
 					if (Answers.Count > 0)
 					{
-						lType = SurveyToGo.Logic.eQuestionType.QuestionMultiple;
+						lType = SurveyToGo.Logic.eQuestionType.eqtMultiSelect;
 					}
 
 				return lType;
