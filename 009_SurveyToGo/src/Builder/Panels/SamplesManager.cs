@@ -9,6 +9,7 @@ using static SurveyToGo.Builder.Samples.ItemWarper;
 
 namespace SurveyToGo.Builder.Panels
 {
+    using STGNode = SurveyToGo.Builder.Samples.STGNode;
     /// <summary>
     /// Converts respondent sample trees between the editor model (STGSample and STGNode) and the
     /// web service types (SampleTree and SampleNodeInfo), and wraps the service calls. Every public

@@ -5,6 +5,7 @@ using System.Drawing;
 using SurveyToGo.Builder.Samples;
 
 namespace SurveyToGo.Builder.Panels {
+    using STGNode = SurveyToGo.Builder.Samples.STGNode;
     /// <summary>
     /// Utility class to render sampling tree 
     /// </summary>

@@ -138,27 +138,27 @@ namespace SurveyToGo.Builder.Samples
         // result is an empty string.
         if ( mDef.Type != eOperatorType.Unary ) {
           switch ( dataType.Value ) {
-            case FieldType.eFieldType.Date:
+            case FieldType.eFieldType.efyDate:
               if ( ( mDef.Operands & eOperandType.Date ) != 0 ) {
                 ops = ConvertOperandsToString( eOperandType.Date, inOperands );
                 expr = ConcatSQLExpression( bucketPropStr, mDef.Type, ops );
               }
               break;
-            case FieldType.eFieldType.Boolean:
+            case FieldType.eFieldType.efyBool:
               if ( ( mDef.Operands & eOperandType.Boolean ) != 0 ) {
                 ops = ConvertOperandsToString( eOperandType.Boolean, inOperands );
                 expr = ConcatSQLExpression( bucketPropStr, mDef.Type, ops );
               }
               break;
-            case FieldType.eFieldType.Numeric:
+            case FieldType.eFieldType.efyNumber:
               if ( ( mDef.Operands & eOperandType.Numeric ) != 0 ) {
                 ops = ConvertOperandsToString( eOperandType.Numeric, inOperands );
                 expr = ConcatSQLExpression( bucketPropStr, mDef.Type, ops );
               }
               break;
-            case FieldType.eFieldType.String:
+            case FieldType.eFieldType.efyString:
             // Text fields are compared the same way as String fields.
-            case FieldType.eFieldType.Text:
+            case FieldType.eFieldType.efyText:
               if ( ( mDef.Operands & eOperandType.String ) != 0 ) {
                 ops = ConvertOperandsToString( eOperandType.String, inOperands );
                 expr = ConcatSQLExpression( bucketPropStr, mDef.Type, ops );
