@@ -18,6 +18,7 @@ namespace SurveyToGo.Builder
 			mnuTools = new ToolStripMenuItem("Survey &Tools");
 			mnuTools.DropDownItems.Add(new ToolStripMenuItem("&Search...", null, new EventHandler(this.mnuToolsSearch_Click)));
 			mnuTools.DropDownItems.Add(new ToolStripMenuItem("&Fast Entry...", null, new EventHandler(this.mnuToolsFastEntry_Click)));
+			mnuTools.DropDownItems.Add(new ToolStripMenuItem("Flow &Diagram...", null, new EventHandler(this.mnuToolsDiagram_Click)));
 			mnuTools.DropDownItems.Add(new ToolStripMenuItem("Scores &Weight...", null, new EventHandler(this.mnuToolsScoresWeight_Click)));
 			mnuTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
 			mnuMain.Items.Add(mnuTools);
@@ -77,6 +78,14 @@ namespace SurveyToGo.Builder
 			if (null == ActiveEngine_)
 				return;
 			using (FastEnter.FastEnterForm lDlg = new FastEnter.FastEnterForm(ActiveEngine_))
+				lDlg.ShowDialog(this);
+		}
+
+		private void mnuToolsDiagram_Click(object sender, EventArgs e)
+		{
+			if (null == ActiveEngine_)
+				return;
+			using (Diagram.DiagramForm lDlg = new Diagram.DiagramForm(ActiveEngine_))
 				lDlg.ShowDialog(this);
 		}
 

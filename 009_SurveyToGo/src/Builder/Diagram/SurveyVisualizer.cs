@@ -82,19 +82,19 @@ namespace SurveyToGo.Builder.Diagram
 			Color retColor = Color.White;
 			switch(inQuestion.QuestionType)
 			{
-				case  eQuestionType.eNumericType:
+				case  eQuestionType.eqtNumeric:
 					retColor = Color.LightBlue;
 					break;
-				case eQuestionType.eOpenType:
+				case eQuestionType.eqtFreeText:
 					retColor = System.Drawing.Color.LightGreen;
 					break;
-				case eQuestionType.eInformationType:
+				case eQuestionType.eqtNoQuestion:
 					retColor = Color.Orange;
 					break;
-				case eQuestionType.eResponse:
+				case eQuestionType.eqtMultiSelect:
 					retColor = Color.LightSlateGray;
 					break;
-				case eQuestionType.eClosed:
+				case eQuestionType.eqtAmerican:
 					retColor = Color.LightSalmon;
 					break;
 			}
@@ -335,8 +335,8 @@ namespace SurveyToGo.Builder.Diagram
 
 			switch(inJump)
 			{
-				case(eJumpQuestionResult.eJumpNext):
-				case(eJumpQuestionResult.eJumpNo):
+				case(eJumpQuestionResult.ejqrNext):
+				case(eJumpQuestionResult.ejqrNone):
 				{
 					// The last question has no next question, so "next" falls through to the
 					// Submit end point.
@@ -346,24 +346,24 @@ namespace SurveyToGo.Builder.Diagram
 						toNode = (NodeInfo)mSpecialNodes[(int)eSpecialNodes.Submit];
 					break;
 				}
-				case(eJumpQuestionResult.eJumpQuestion):
+				case(eJumpQuestionResult.ejqrIndex):
 				{
 					// inToIdx is taken as one-based, so 1 picks the first question node; 0 or a
 					// value above the count throws.
 					toNode = (NodeInfo)mQuestionNodes[inToIdx - 1];
 					break;
 				}
-				case(eJumpQuestionResult.eJumpSubmit):
+				case(eJumpQuestionResult.ejqrSubmit):
 				{
 					toNode = (NodeInfo)mSpecialNodes[(int)eSpecialNodes.Submit];
 					break;
 				}
-				case(eJumpQuestionResult.eJumpFilter):
+				case(eJumpQuestionResult.ejqrFilter):
 				{
 					toNode = (NodeInfo)mSpecialNodes[(int)eSpecialNodes.Filter];
 					break;
 				}
-				case(eJumpQuestionResult.eJumpCancel):
+				case(eJumpQuestionResult.ejqrCancel):
 				{
 					toNode = (NodeInfo)mSpecialNodes[(int)eSpecialNodes.Cancel];
 					break;
