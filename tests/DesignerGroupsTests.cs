@@ -83,5 +83,166 @@ namespace SurveyToGo.Tests
 				Assert.Contains(answers.Items.Cast<ListViewItem>(), i => i.Text.Contains("Acme"));
 			}
 		}
+
+		private static Question Shelf(SurveyEngine inEngine, out Question outSecond)
+		{
+			inEngine.AddNewChapter(false).Name = "Shelf";
+			Question brand = inEngine.AddNewQuestion(eQuestionType.eqtAmerican);
+			brand.mText = "Which brand did you buy?";
+			outSecond = inEngine.AddNewQuestion(eQuestionType.eqtNumeric);
+			outSecond.mText = "How many items?";
+			return brand;
+		}
+
+		[Fact]
+		public void TheSearchFindsTheQuestionWhoseTextHoldsTheWords()
+		{
+			SurveyEngine engine = NewSurvey();
+			Question count;
+			Shelf(engine, out count);
+			using (SearchForm form = new SearchForm(engine, new ImageList()))
+			{
+				form.Show();
+				Field<TextBox>(form, "tbSearch").Text = "many items";
+				Field<Button>(form, "btnSearch").PerformClick();
+				ListView results = Field<ListView>(form, "lvResults");
+				Assert.Equal(1, results.Items.Count);
+				Assert.Contains("How many items", results.Items[0].Text);
+			}
+		}
+
+		[Fact]
+		public void FastEntryTurnsMarkedTextIntoAQuestionWithItsAnswers()
+		{
+			SurveyEngine engine = NewSurvey();
+			Question count;
+			Shelf(engine, out count);
+			int before = engine.Survey.Questions.Count;
+			using (SurveyToGo.Builder.FastEnter.FastEnterForm form = new SurveyToGo.Builder.FastEnter.FastEnterForm(engine))
+			{
+				form.Show();
+				TextBox source = Field<TextBox>(form, "txtSource");
+				source.Text = "5. Where do you shop?\r\n1. Market\r\n2. Corner shop";
+				source.Select(0, source.Lines[0].Length);
+				Field<Button>(form, "btnQuestion").PerformClick();
+				source.Select(source.Lines[0].Length + 2, source.Text.Length - source.Lines[0].Length - 2);
+				Field<Button>(form, "btnAnswers").PerformClick();
+				Field<Button>(form, "btnAdd").PerformClick();
+			}
+			Assert.Equal(before + 1, engine.Survey.Questions.Count);
+			Question added = engine.Survey.Questions.Cast<Question>().Single(q => q.mText == "Where do you shop?");
+			Assert.Equal(new[] { "Market", "Corner shop" }, added.Answers.Cast<Answer>().Select(a => a.Text).ToArray());
+		}
+
+		[Fact]
+		public void TheRuleBuilderWritesTheRuleOnTheChosenQuestion()
+		{
+			SurveyEngine engine = NewSurvey();
+			Question count;
+			Question brand = Shelf(engine, out count);
+			using (SurveyToGo.Builder.RuleBuilder.RuleBuilderForm form = new SurveyToGo.Builder.RuleBuilder.RuleBuilderForm())
+			{
+				form.Init(brand);
+				form.Show();
+				object control = Field<object>(form, "ruleBuilderControl1");
+				ComboBox questions = Field<ComboBox>(control, "comboQuestions");
+				Assert.Equal(2, questions.Items.Count);
+				questions.SelectedIndex = 1;
+				Assert.Equal("NotAnswered(2)", form.Rule);
+			}
+		}
+
+		[Fact]
+		public void TheFlowDiagramDrawsEveryQuestionAndTheWayOn()
+		{
+			SurveyEngine engine = NewSurvey();
+			Question count;
+			Shelf(engine, out count);
+			using (SurveyToGo.Builder.Diagram.DiagramForm form = new SurveyToGo.Builder.Diagram.DiagramForm(engine))
+			{
+				Northwoods.Go.GoView view = form.Controls.OfType<Northwoods.Go.GoView>().Single();
+				string[] nodes = view.Document.Objects.OfType<Northwoods.Go.GoBasicNode>().Select(n => n.Text).ToArray();
+				Assert.Contains("(1) Which brand did you buy?", nodes);
+				Assert.Contains("(2) How many items?", nodes);
+				Assert.Contains("Submit", nodes);
+				Northwoods.Go.GoLink[] links = view.Document.Objects.OfType<Northwoods.Go.GoLink>().ToArray();
+				Assert.Contains(links, l => l.FromPort.Node.Text.StartsWith("(1)") && l.ToPort.Node.Text.StartsWith("(2)"));
+				Assert.Contains(links, l => l.FromPort.Node.Text.StartsWith("(2)") && l.ToPort.Node.Text == "Submit");
+			}
+		}
+
+		[Fact]
+		public void TheOptionsDialogKeepsTheAutoBackupInterval()
+		{
+			using (SurveyToGo.Builder.Options.OptionsForm form = new SurveyToGo.Builder.Options.OptionsForm())
+			{
+				TabControl pages = form.Controls.OfType<TabControl>().Single();
+				object general = pages.TabPages[0].Controls[0];
+				Field<NumericUpDown>(general, "UpDownAutoBackup").Value = 7;
+				Button ok = form.Controls.OfType<Panel>().Single().Controls.OfType<Button>().First(b => b.Text == "OK");
+				form.Show();
+				ok.PerformClick();
+			}
+			Assert.Equal(7m, OptionsMgr.AutoBackupInterval);
+		}
+
+		[Fact]
+		public void AnAutoBackupIsRecoveredIntoASurveyOfItsOwn()
+		{
+			SurveyEngine engine = NewSurvey();
+			Question count;
+			Shelf(engine, out count);
+			string folder = SurveyToGo.RegistryServices.RegServices.GetCommonStoringPath(SurveyToGo.RegistryServices.eCommonPaths.AutoBackup);
+			System.IO.Directory.CreateDirectory(folder);
+			foreach (string old in System.IO.Directory.GetFiles(folder, "*.srv"))
+				System.IO.File.Delete(old);
+			engine.SaveToFile(System.IO.Path.Combine(folder, Guid.Empty + "_Shop.srv"));
+
+			using (SurveyToGo.Builder.Restore.RecoverForm form = new SurveyToGo.Builder.Restore.RecoverForm())
+			{
+				form.Show();
+				ListView backups = Field<ListView>(form, "listViewRecovered1");
+				Assert.Equal(1, backups.Items.Count);
+				backups.Items[0].Checked = true;
+				Field<Button>(form, "btnRecover").PerformClick();
+				SurveyEngine recovered = Assert.Single(form.Recovered);
+				Assert.Contains(recovered.Survey.Questions.Cast<Question>(), q => q.mText == "How many items?");
+			}
+		}
+
+		[Fact]
+		public void AStandardScaleMadeInTheScalesEditorReachesTheSurvey()
+		{
+			SurveyEngine engine = NewSurvey();
+			int step = 0;
+			Timer user = new Timer();
+			user.Interval = 50;
+			user.Tick += delegate
+			{
+				Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
+				if (top is SurveyToGo.Builder.AnswerScales.ScaleCreator)
+					top.AcceptButton.PerformClick();
+				else if (top is SurveyToGo.Builder.AnswerScales.AnswerScalesEditor && step == 0)
+				{
+					step = 1;
+					Field<Button>(top, "btnAdd").PerformClick();
+					// the standard scale's own dialog opens once this tick is over
+					top.BeginInvoke((MethodInvoker)delegate { Field<Button>(top, "btnAddStd").PerformClick(); });
+				}
+				else if (top is SurveyToGo.Builder.AnswerScales.AnswerScalesEditor && step == 1)
+				{
+					step = 2;
+					Field<Button>(top, "btnOK").PerformClick();
+				}
+			};
+			user.Start();
+			bool changed = SurveyToGo.Builder.AnswerScales.AnswerScalesEditor.EditAnswerScales(null, engine);
+			user.Stop();
+
+			Assert.True(changed);
+			SurveyScale scale = Assert.Single(engine.Survey.SurveyScales.Cast<SurveyScale>());
+			Assert.Equal(new decimal[] { 1, 2, 3, 4, 5 }, scale.Answers.Cast<Answer>().Select(a => a.Coding).ToArray());
+			Assert.Equal(new decimal[] { 100, 75, 50, 25, 0 }, scale.Answers.Cast<Answer>().Select(a => a.Score).ToArray());
+		}
 	}
 }
