@@ -19,24 +19,26 @@ namespace SurveyToGo.Builder
         private EditAnswerImageProps()
         {
             answerImageProps1 = new AnswerImageProps();
+            // the editor at its own size, the buttons below it
+            System.Drawing.Size lSize = answerImageProps1.Size;
+            ClientSize = new System.Drawing.Size(lSize.Width, lSize.Height + 34);
             btnOK = new Button();
             btnCancel = new Button();
             Panel lButtons = new Panel();
             lButtons.Dock = DockStyle.Bottom;
             lButtons.Height = 34;
             btnOK.Text = "OK";
-            btnOK.Location = new System.Drawing.Point(300, 6);
+            btnOK.Location = new System.Drawing.Point(lSize.Width - 164, 6);
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = "Cancel";
             btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Location = new System.Drawing.Point(382, 6);
+            btnCancel.Location = new System.Drawing.Point(lSize.Width - 82, 6);
             lButtons.Controls.Add(btnOK);
             lButtons.Controls.Add(btnCancel);
             answerImageProps1.Dock = DockStyle.Fill;
             Controls.Add(answerImageProps1);
             Controls.Add(lButtons);
             CancelButton = btnCancel;
-            ClientSize = new System.Drawing.Size(464, 420);
             StartPosition = FormStartPosition.CenterParent;
             Text = "Answer Images";
         }
