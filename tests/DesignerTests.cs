@@ -195,6 +195,26 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void ANewQuestionShowsItsEditorWhereAnswersAreAdded()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Designer.Click(mForm, "Survey", "Add Chapter");
+			Designer.Part<Button>(control.NavBar, "btnNewQuestion").PerformClick();
+			Designer.Pump();
+			Question question = control.SurveyEngine.CurrQuestion;
+			QuesEditBase editor = control.QuesEditControl;
+			Assert.NotNull(editor);
+			Assert.Same(question, editor.Question);
+			Assert.True(editor.Visible);
+
+			int before = question.Answers.Count;
+			Designer.Part<ComboBox>(editor, "comboBoxNewAnswer").Text = "Acme";
+			Designer.Part<Button>(editor, "buttonAddAnswer").PerformClick();
+			Assert.Equal(before + 1, question.Answers.Count);
+			Assert.Contains(Designer.Part<ListView>(editor, "listViewAnswers").Items.Cast<ListViewItem>(), i => i.Text.Contains("Acme"));
+		}
+
+		[Fact]
 		public void ANewSurveyIsMadeForTheSignedInUser()
 		{
 			MainFormControl control = Designer.NewSurvey(mForm);

@@ -19,7 +19,7 @@ namespace SurveyToGo.Builder
 	/// Surveys are opened from and saved to the server store (038's dialogs over 039) or a survey
 	/// file (the survey's XML).
 	/// </summary>
-	public class MainForm : Form, IDesignerContainer, ISurveyClipboardHolder
+	public partial class MainForm : Form, IDesignerContainer, ISurveyClipboardHolder
 	{
 		private MenuStrip mnuMain;
 		private ToolStripMenuItem mnuFile;
@@ -56,6 +56,7 @@ namespace SurveyToGo.Builder
 		public MainForm()
 		{
 			InitializeComponent();
+			InitSurveyToolsMenu();
 			UpdateToolBarAndMenu();
 		}
 

@@ -18,7 +18,7 @@ namespace SurveyToGo.Builder
 	/// every panel is joined to it before a survey is created or loaded into it, so all of them
 	/// see the survey load.
 	/// </summary>
-	public class MainFormControl : UserControl
+	public partial class MainFormControl : UserControl
 	{
 		private IDesignerContainer mContainer;
 		private SurveyEngine mSurveyEngine;
@@ -35,6 +35,7 @@ namespace SurveyToGo.Builder
 		private PreviewControlPC mPreviewPC;
 		private PeviewControlPPC mPreviewPPC;
 		private Guid mUIKey = Guid.NewGuid();
+		private QuesEditBase mQuesEdit;
 
 		public MainFormControl(IDesignerContainer inContainer, ISurveyClipboardHolder inClipboardHolder)
 		{
@@ -243,6 +244,13 @@ namespace SurveyToGo.Builder
 				case PropsAction.WebCommand:
 					mContainer.DoWebCommand(e.Command);
 					break;
+				case PropsAction.EditSuveyLogos:
+					using (Attachments.ManageSurveyLogos lDlg = new Attachments.ManageSurveyLogos(mSurveyEngine))
+						lDlg.ShowDialog(FindForm());
+					break;
+				case PropsAction.EditSurveyScales:
+					AnswerScales.AnswerScalesEditor.EditAnswerScales(FindForm(), mSurveyEngine);
+					break;
 			}
 		}
 
@@ -252,13 +260,17 @@ namespace SurveyToGo.Builder
 		}
 
 		/// <summary>
-		/// A selected chapter shows its editor; anything else shows the survey's properties.
+		/// A selected chapter or question shows its editor; anything else shows the survey's properties.
 		/// </summary>
 		private void ShowSelectedItem()
 		{
 			if (mSurveyEngine.SelectedItemType == eSelectedItemType.Chapter)
 			{
 				ShowChapterEdit();
+			}
+			else if (mSurveyEngine.SelectedItemType == eSelectedItemType.Question)
+			{
+				ShowQuestionEdit();
 			}
 			else
 			{
@@ -290,6 +302,28 @@ namespace SurveyToGo.Builder
 				mChapterEdit.Chapter = mSurveyEngine.CurrChapter;
 			}
 			ShowInEditor(mChapterEdit);
+		}
+
+		public QuesEditBase QuesEditControl
+		{
+			get { return mQuesEdit; }
+		}
+
+		/// <summary>
+		/// Shows the editor of the selected question. Once made, the editor follows the engine's
+		/// selection itself.
+		/// </summary>
+		public void ShowQuestionEdit()
+		{
+			if (null == mQuesEdit)
+			{
+				mQuesEdit = new QuesEditBase();
+				mQuesEdit.Dock = DockStyle.Fill;
+				mQuesEdit.Init(mSurveyEngine);
+				mQuesEdit.SetEditorControl();
+				mQuesEdit.Question = mSurveyEngine.CurrQuestion;
+			}
+			ShowInEditor(mQuesEdit);
 		}
 
 		/// <summary>
