@@ -50,7 +50,7 @@ namespace SurveyToGo.Tests
 			return data;
 		}
 
-		private static ISurveyStoreSurvey StoreSurvey(out decimal outInstanceID)
+		private static ISurveyStoreSurvey StoreSurvey(out decimal outInstanceID, bool inAcceptMultimedia = false)
 		{
 			WSStore store = new WSStore(new DBMain(), new Assigner());
 			ISurveyStoreFolder folder = store.CreateNewFolder("Emulator " + Guid.NewGuid().ToString("N"));
@@ -58,6 +58,7 @@ namespace SurveyToGo.Tests
 			Survey survey = new Survey();
 			survey.ID = stored.ID;
 			survey.mName = stored.Name;
+			survey.AcceptMultimedia = inAcceptMultimedia;
 			Chapter intro = survey.RootChapter.Chapters.AddNew();
 			intro.ID = survey.GetNextChapterID();
 			intro.Name = "Intro";
@@ -129,6 +130,19 @@ namespace SurveyToGo.Tests
 			return false;
 		}
 
+		/// <summary>Types inText in the answer box the device's screen shows.</summary>
+		private static void Typed(Control inControl, string inText)
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				if (child is TextBoxBase && child.Visible && child.Name != "txtMessages")
+				{
+					child.Text = inText;
+				}
+				Typed(child, inText);
+			}
+		}
+
 		/// <summary>The device's data folder (one per process: the client's store is a singleton).</summary>
 		private static string MakeDataFolder()
 		{
@@ -172,6 +186,8 @@ namespace SurveyToGo.Tests
 				Pump(() => engine.FirstQuesInCurrPage != null && ShowsText(form, "Which brand?"));
 
 				Assert.Equal(surveyID, engine.Survey.ID);
+				// A survey without script logic loads with no script error among the emulator's messages.
+				Assert.DoesNotContain("OnLoad", form.Controls.Find("txtMessages", true)[0].Text);
 				Assert.Equal("Which brand?", Shown(engine).LogicQuestion.mText);
 				Assert.True(ShowsText(form, "Which brand?"));
 
@@ -234,6 +250,70 @@ namespace SurveyToGo.Tests
 				Assign(instanceID, user);
 				Assert.True(UILogic.Instance.SyncSurveys(true));
 				Assert.Contains(UILogic.Instance.StoreSurveys, survey => survey.ID == surveyID);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>
+		/// A file attached in an interview run on the emulator's screen is kept with the submitted
+		/// interview in the local store, and Sync Results uploads it with the result to the server.
+		/// </summary>
+		[Fact]
+		public void AnInterviewsAttachmentIsKeptAndUploadedWithItsResult()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID, true).ID;
+				string surveyFile = Path.Combine(dir, "attach.srv");
+				File.WriteAllText(surveyFile, new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData.ToXmlString());
+				string picture = Path.Combine(dir, "shelf.jpg");
+				File.WriteAllBytes(picture, new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 });
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				ObneVan engine = UILogic.Instance.ObneVan;
+				Pump(() => engine.FirstQuesInCurrPage != null && ShowsText(form, "Which brand?"));
+				string error;
+				Assert.True(engine.AttachFileToSubject(picture, true, "the shelf", "shelf.jpg", false, out error), error);
+
+				// The interviewer answers and goes on past the last question: the interview is submitted.
+				ToolStripItem next = ((ToolStrip)form.Controls.Find("toolStrip1", true)[0]).Items["btnNext"];
+				Typed(form, "Brand A");
+				next.PerformClick();
+				Pump(() => ShowsText(form, "How many facings?"));
+				Typed(form, "4");
+				next.PerformClick();
+				Pump(() => ResultsDAL.DAL.GetAttachments().Rows.Count > 0);
+				Assert.Equal(1, ResultsDAL.DAL.GetAttachments().Rows.Count);
+
+				Assert.True(UILogic.Instance.SyncResults(true));
+				Assert.Equal(0, ResultsDAL.DAL.GetAttachments().Rows.Count);
+				SignIn(mServer.Password, out user);
+				DBMainWire.ResultFilterWire filter = new DBMainWire.ResultFilterWire();
+				filter.SurveyID = surveyID;
+				DBMainWire.ResultAttachmentWireEx[] uploaded = DBMain.Service.GetResultAttachments(filter, false, null);
+				Assert.Single(uploaded);
+				Assert.Equal("shelf.jpg", uploaded[0].Name);
+				Assert.Equal(File.ReadAllBytes(picture), uploaded[0].Data);
 			}
 			finally
 			{

@@ -4866,7 +4866,7 @@ namespace SurveyToGo.ExecuteEngines
         {
             try
             {
-                mUserLogic.OnLoadForm();
+                if (mUserLogic != null) mUserLogic.OnLoadForm();
             }
             catch (Exception e)
             {

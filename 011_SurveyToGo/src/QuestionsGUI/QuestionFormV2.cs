@@ -424,6 +424,12 @@ namespace SurveyToGo.QuestionsGUI
 			{
 				mObneVan.Reset(inResetSubject, inAssigning, inTask);
 			}
+			// The subject's pictures and recordings are collected from here on (a stored subject's
+			// own are loaded).
+			if (mObneVan.Survey.AcceptMultimedia)
+			{
+				MuMeHolder.MultiMedia.StartCollecting(mObneVan.CurrentSubject.ID);
+			}
 
 			menuSaveForMe.Checked = mObneVan.CurrentSubject.SavedForSurveyor;
             btnNote.Enabled		= !mObneVan.Survey.HideYellowNote;
@@ -2276,6 +2282,11 @@ namespace SurveyToGo.QuestionsGUI
                 timerAutoSave.Enabled = false;
             mObneVan.SubjectEnded(eEndReason.Canceled);
             LeaveForm();
+            // A subject never stored drops its captured files; a stored one keeps those it saved.
+            if (mObneVan.Survey.AcceptMultimedia)
+            {
+                if (mObneVan.CurrentSubject.ID < 1) MuMeHolder.MultiMedia.CancelCollecting(); else MuMeHolder.MultiMedia.StopCollecting();
+            }
             mClosing=true;
             if(ControlDialogResult != null)
                 ControlDialogResult(inFromCode? DialogResult.Abort : DialogResult.Cancel);
@@ -2327,6 +2338,10 @@ namespace SurveyToGo.QuestionsGUI
                 // the subject ID used for the quotas below.
                 bool lWasFilteredOut = mObneVan.CurrentSubject.WasFilteredOut;
 				int lSubjectID = mObneVan.RecordCurrentSubjectAnswers(true, inCompleted, false, false);
+				if (mObneVan.Survey.AcceptMultimedia)
+				{
+					MuMeHolder.MultiMedia.SaveCollection(lSubjectID, mObneVan.Survey.ID, false);
+				}
 				try
 				{
                     // A filtered-out subject still updates quotas, but with an empty bucket list,

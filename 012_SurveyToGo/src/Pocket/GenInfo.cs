@@ -1083,11 +1083,15 @@ namespace SurveyToGo.Pocket
             }
         }
 
+        /// <summary>
+        /// Full, so the survey folder's index (read by an XmlTextReader, which takes a relative
+        /// "c:/..." for a URL) is found off Windows too.
+        /// </summary>
         public static string FilesPath
         {
             get
             {
-                return kDataPath;
+                return Path.GetFullPath(kDataPath);
             }
         }
 

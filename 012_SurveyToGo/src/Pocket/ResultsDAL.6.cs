@@ -640,24 +640,47 @@ namespace SurveyToGo.Pocket
         }
 
         /// <summary>
-        /// Always true; nothing is deleted.
+        /// Deletes the attachment rows of the subjects (their files stay), inside trans when one is given.
         /// </summary>
         public bool DeleteAttachmentsBySubjectIDs(int[] inSubjectID, SqlCeTransaction trans)
         {
-            return true;
-        }
-
-        public bool ChangeSubjectIDAndMark(int[] inOldSubjectIDs, int[] inNewSubjectIDs)
-        {
+            SqlCeConnection lCon = DBConnection.OpenAndLockConnection();
+            try
+            {
+                foreach (int lID in inSubjectID)
+                {
+                    Execute(lCon, trans, string.Format(kSqlCmdFmtDelSubjectAttachmentsBySubject, lID));
+                }
+            }
+            finally
+            {
+                DBConnection.CloseAndUnlockConnection(lCon);
+            }
             return true;
         }
 
         /// <summary>
-        /// Returns null, not an empty table.
+        /// Moves the attachments of each old subject ID to the new one at the same place and marks
+        /// them for upload. The IDs go through their negatives first, so an old ID that equals
+        /// another pair's new ID is not moved twice.
         /// </summary>
+        public bool ChangeSubjectIDAndMark(int[] inOldSubjectIDs, int[] inNewSubjectIDs)
+        {
+            List<string> lStatements = new List<string>();
+            for (int i = 0; i < inOldSubjectIDs.Length; i++)
+            {
+                lStatements.Add(string.Format(kSqlCmdFmtUpdSubjectAttachmentsMarked, inOldSubjectIDs[i], -inNewSubjectIDs[i]));
+            }
+            for (int i = 0; i < inNewSubjectIDs.Length; i++)
+            {
+                lStatements.Add(string.Format(kSqlCmdFmtUpdSubjectAttachmentsMarked, -inNewSubjectIDs[i], inNewSubjectIDs[i]));
+            }
+            return ExecuteInTransaction(lStatements.ToArray());
+        }
+
         public DataTable GetSubjectAttachments(int inSubjectID)
         {
-            return null;
+            return SelectAttachments(string.Format(kSqlCmdFmtSelSubjectAttachmentsBySubject, inSubjectID), null);
         }
 
         public int GetReadyToSendAttachmentsCount(Guid inSurveyorID)
@@ -665,9 +688,10 @@ namespace SurveyToGo.Pocket
             return 0;
         }
 
+        /// <summary>The surveyor's uploaded attachments whose header the server took (their data still to send).</summary>
         public DataTable GetServerAttachments(Guid inSurveyorID)
         {
-            return null;
+            return SelectAttachments(kSqlCmdSelSubjectAttachmentsServer, inSurveyorID);
         }
 
         public DataTable GetAttachmentsBySurveyorID(Guid inSurveyorID, bool inWithEmpty)
@@ -675,41 +699,99 @@ namespace SurveyToGo.Pocket
             return null;
         }
 
+        /// <summary>The surveyor's attachments of uploaded results that the server has not taken yet.</summary>
         public DataTable GetMarkedAttachments(Guid inSurveyorID)
         {
-            return null;
+            return SelectAttachments(kSqlCmdSelSubjectAttachmentsMarked, inSurveyorID);
         }
                
         public DataTable GetAttachments()
         {
-            return null;
+            return SelectAttachments(kSqlCmdSelSubjectAttachments, null);
         }
 
+        /// <summary>The attachments table's columns, with no rows.</summary>
         public DataTable GetEmptyAttachTable()
         {
-            return null;
+            return SelectAttachments(kSqlCmdSelSubjectAttachmentsEmpty, null);
         }
 
         public bool DeleteAttachments(int[] inAttachmentIDs)
         {
-            return true;
+            if (inAttachmentIDs == null || inAttachmentIDs.Length == 0)
+            {
+                return true;
+            }
+            return ExecuteInTransaction(string.Format(kSqlCmdFmtDelSubjectAttachmentsByIDs,
+                string.Join(",", Array.ConvertAll(inAttachmentIDs, lID => lID.ToString()))));
         }
 
         /// <summary>
-        /// Always true; nothing from inTable is written.
+        /// Inserts the rows of inTable into the attachments table (the store numbers their IDs), inside
+        /// trans when one is given.
         /// </summary>
         public bool AddAttachments(DataTable inTable, SqlCeTransaction trans)
         {
+            SqlCeConnection lCon = DBConnection.OpenAndLockConnection();
+            try
+            {
+                foreach (DataRow lRow in inTable.Rows)
+                {
+                    if (lRow.RowState != DataRowState.Deleted)
+                    {
+                        InsertRow(lCon, trans, kTblSubjectAttachments, lRow, eMultimediaFilePropsEx.ID.ToString());
+                    }
+                }
+            }
+            finally
+            {
+                DBConnection.CloseAndUnlockConnection(lCon);
+            }
             return true;
         }
 
         public bool UpdateAttachmentServerID(List<MultimediaItem> inPics)
         {
-            return true;
+            return ExecuteInTransaction(inPics.ConvertAll(lPic => string.Format(kSqlCmdFmtUpdSubjectAttachmentsServerID, lPic.ID, lPic.ServerID)).ToArray());
         }
 
         public void UpdateAttachmentBytesTransfered(MultimediaItem[] itemsToSave)
         {
+            ExecuteInTransaction(Array.ConvertAll(itemsToSave, lPic => string.Format(kSqlCmdFmtUpdSubjectAttachmentsByteTransfered, lPic.ID, lPic.BytesTransfered)));
+        }
+
+        private const string kTblSubjectAttachments = "SubjectAttachments";
+
+        /// <summary>
+        /// The attachment rows that inSql selects; with a surveyor, only the rows of that surveyor.
+        /// </summary>
+        private static DataTable SelectAttachments(string inSql, Guid? inSurveyorID)
+        {
+            DataTable lTable = new DataTable(kTblSubjectAttachments);
+            SqlCeConnection lCon = DBConnection.OpenAndLockConnection();
+            SqlCeCommand lCmd = null;
+            try
+            {
+                lCmd = DBConnection.GetSqlCommand(lCon);
+                lCmd.CommandText = inSql;
+                new SqlCeDataAdapter(lCmd).Fill(lTable);
+            }
+            finally
+            {
+                if (lCmd != null) lCmd.Dispose();
+                DBConnection.CloseAndUnlockConnection(lCon);
+            }
+            if (inSurveyorID.HasValue)
+            {
+                foreach (DataRow lRow in lTable.Select())
+                {
+                    if (!inSurveyorID.Value.Equals(lRow[eMultimediaFilePropsEx.SurveyorID.ToString()]))
+                    {
+                        lTable.Rows.Remove(lRow);
+                    }
+                }
+            }
+            return lTable;
         }
 
         #endregion

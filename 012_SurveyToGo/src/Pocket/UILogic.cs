@@ -587,8 +587,8 @@ namespace SurveyToGo.Pocket
 
         /// <summary>
         /// Uploads the surveyor's sendable results, pack by pack, and keeps each uploaded pack in the
-        /// archive (with the server's IDs) in place of the results. Stops at the first pack that the
-        /// server does not take, whose error is shown unless inSilent.
+        /// archive (with the server's IDs) in place of the results; then the attachments of the uploaded
+        /// results. Stops at the first pack that the server does not take, whose error is shown unless inSilent.
         /// </summary>
         public bool SyncResults(bool inSilent)
         {
@@ -616,6 +616,9 @@ namespace SurveyToGo.Pocket
                             MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     }
                 }
+                // The attachments of the uploaded results (marked by the upload, under the server's
+                // subject IDs) follow: the small ones whole, the big ones header first, then in parts.
+                retVal = UploadMgr.UploadSmallAttachments() && UploadMgr.UploadBigAttachments() && retVal;
             }
             finally
             {

@@ -85,6 +85,18 @@ namespace SurveyToGo.Pocket.Forms
         #region static Methods
         public static void ShowAddAttach(Form inParent, ObneVan inSurvey)
         {
+            using (AddAttachment tAdd = new AddAttachment(inSurvey, inSurvey.PCProps))
+            using (Form tWindow = new Form())
+            {
+                tWindow.Text = inSurvey.Survey.mName;
+                tWindow.StartPosition = FormStartPosition.CenterParent;
+                tWindow.ShowInTaskbar = false;
+                tWindow.ClientSize = tAdd.Size;
+                tAdd.Dock = DockStyle.Fill;
+                tWindow.Controls.Add(tAdd);
+                tWindow.ShowDialog(inParent);
+                tWindow.Controls.Remove(tAdd);
+            }
         }
         #endregion
 

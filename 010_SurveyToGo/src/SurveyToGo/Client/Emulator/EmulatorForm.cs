@@ -59,6 +59,16 @@ namespace SurveyToGo.Client.Emulator
             {
                 components.Dispose();
             }
+            // The question form is the client's one shared form (QuestionFormV2.Form): it is let go,
+            // not disposed, so a later emulator window can show it again.
+            if (disposing && mQuestionForm != null)
+            {
+                mQuestionForm.ControlDialogResult -= new QuestionFormV2.DialogResultDelegate(mQuestionForm_ControlDialogResult);
+                mQuestionForm.QuestionHasAttachments -= new QuestionFormV2.QuestionHasAttachmentsDelegate(mQuestionForm_QuestionHasAttachments);
+                mQuestionForm.OnNoteClick -= new EventHandler(btnNote_Click);
+                mQuestionForm.OnShowAttachments -= new EventHandler(btnShowAttachments_Click);
+                device1.ClearAllControls();
+            }
             base.Dispose(disposing);
         }
 
@@ -278,6 +288,7 @@ namespace SurveyToGo.Client.Emulator
 
             // The client's local results store is opened (or made) once, when the emulator starts.
             ResultsDAL.DAL.Start();
+            MuMeHolder.MultiMedia.Init();
             AttachmentMgr.Manager.Init(new AttachmentMgr.EmulatorDoMessageDelegate(AddMessage));
             UILogic.Instance.ObneVan.EmulatorDoMessage += new ExecuteEngine.EmulatorDoMessageDelegate(AddMessage);
         }
