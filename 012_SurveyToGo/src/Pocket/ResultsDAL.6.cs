@@ -848,8 +848,18 @@ namespace SurveyToGo.Pocket
             return null;
         }
 
+        /// <summary>Deletes the quota rows of the subjects, inside inTrans when one is given.</summary>
         public bool DeleteSubjectsBuckets(int[] inSubjectIds, SqlCeTransaction inTrans)
         {
+            SqlCeConnection lCon = DBConnection.OpenAndLockConnection();
+            try
+            {
+                Execute(lCon, inTrans, string.Format(kSQLCmdFmtDelBucketSubjectsIDs, string.Join(",", Array.ConvertAll(inSubjectIds, lID => lID.ToString()))));
+            }
+            finally
+            {
+                DBConnection.CloseAndUnlockConnection(lCon);
+            }
             return true;
         }
 
@@ -887,7 +897,8 @@ namespace SurveyToGo.Pocket
         }
 
         /// <summary>
-        /// Always returns false, with outInfos null and outError empty.
+        /// How many of the subjects each bucket of each survey counts. False, with outInfos null and the
+        /// error in outError, when the store cannot be read.
         /// </summary>
         public bool GetBucketInfo(int[] inSubjectIDs, out BucketInfo[] outInfos, out string outError)
         {
@@ -895,6 +906,33 @@ namespace SurveyToGo.Pocket
             bool res = false;
             outInfos = null;
             List<BucketInfo> lItems = new List<BucketInfo>();            
+            SqlCeConnection lCon = DBConnection.OpenAndLockConnection();
+            SqlCeDataReader lReader = null;
+            try
+            {
+                SqlCeCommand lCmd = DBConnection.GetSqlCommand(lCon);
+                lCmd.CommandText = string.Format(kSQLCmdFmtGetBucketInfo, string.Join(",", Array.ConvertAll(inSubjectIDs, lID => lID.ToString())));
+                lReader = DBConnection.ExecuteReader(lCmd);
+                while (lReader.Read())
+                {
+                    BucketInfo lInfo = new BucketInfo();
+                    lInfo.SurveyID = new Guid(lReader["SurveyID"].ToString());
+                    lInfo.BucketID = Convert.ToInt32(lReader["BucketID"]);
+                    lInfo.Count = lReader.GetInt32(2);
+                    lItems.Add(lInfo);
+                }
+                outInfos = lItems.ToArray();
+                res = true;
+            }
+            catch (Exception e)
+            {
+                outError = e.Message;
+            }
+            finally
+            {
+                if (lReader != null) lReader.Close();
+                DBConnection.CloseAndUnlockConnection(lCon);
+            }
             return res;
         }
 
