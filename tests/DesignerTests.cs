@@ -308,6 +308,37 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void TheTreesStartQuestionInEmulatorStartsTheEmulatorProgram()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			TreeViewSurvey tree = control.TreeViewSurvey;
+			tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+			Designer.Pump();
+			ContextMenuStrip menu = tree.ContextMenuStrip;
+			menu.Show(tree, 5, 5);
+			Designer.Pump();
+			// The emulator is looked for in ..\Emulator\ from the designer's folder; a missing one says so.
+			List<string> seen = Designer.Answering(() => menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Start Question in Emulator").PerformClick(), dialog =>
+			{
+				dialog.Close();
+				return true;
+			});
+			menu.Close();
+			System.Diagnostics.Process emulator = Designer.Part<System.Diagnostics.Process>(SurveyToGo.Emulator.PCEmulatorProxy.Instance, "pEmulator");
+			try
+			{
+				Assert.Empty(seen);
+				Assert.NotNull(emulator);
+				Assert.Equal("EmulatorShell.PC.exe", Path.GetFileName(emulator.StartInfo.FileName));
+				Assert.False(emulator.HasExited);
+			}
+			finally
+			{
+				SurveyToGo.Emulator.PCEmulatorProxy.Instance.Kill();
+			}
+		}
+
+		[Fact]
 		public void TheExportWizardOpensOnTheStoredSurvey()
 		{
 			MainFormControl control = NewSurveyWithAChapter();
