@@ -1,4 +1,7 @@
 using System;
+using System.Data;
+using ALVATRA;
+using EVVAVEL.OperatorConsole;
 using System.Web.Services.Protocols;
 using SO.WebServices;
 using SOServices.Services.SOMain;
@@ -85,6 +88,49 @@ namespace SurveyToGo.Tests
 			Assert.True(service.GetClientProjects(clientID, out projects, out error));
 			Assert.Equal(projectID, Assert.Single(projects).ID);
 			Assert.Equal(0x3F, service.GetProjectAccess(projectID));
+		}
+			[Fact]
+		public void ARefreshedProjectAnswersQueriesWithTheCountsOfItsUploadedResults()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			ASProjectData project = TransformerTests.NewCubeProject(mServer, out provider, out manager);
+			string error;
+			Assert.True(manager.AddExistingSurveyToProject(project.ProjectID, new[] { TransformerTests.SurveyWithResults(provider) }, -1, true, out error), error);
+			Assert.True(provider.RefreshProjectData(project.ProjectID, out error), error);
+
+			// Two interviews were uploaded: the execution cube counts them, within the dates and outside them.
+			Assert.Equal(2, provider.Queries.GetProjectExecutionCount(project.ProjectID, new GeneralSearchParams(), out error));
+			Assert.Equal(0, provider.Queries.GetProjectExecutionCount(project.ProjectID, new GeneralSearchParams(new DateTime(2026, 4, 1), new DateTime(2026, 5, 1)), out error));
+
+			// The answers grouped by question: each question answered twice; filtered on a choice's code, once.
+			SimpleGroupingQueryDescriptor grouped = new SimpleGroupingQueryDescriptor();
+			grouped.ProjectID = project.ProjectID;
+			grouped.CubeType = eCubeType.Answers;
+			grouped.NoMeasurements = true;
+			grouped.AddRowCount = true;
+			grouped.GroupByKnownCols = new int[] { (int)eSOAnswerDataCubeKnownColumns.Question };
+			grouped.SortColumns = new SortColumn[] { new SortColumn { KnownColumn = (int)eSOAnswerDataCubeKnownColumns.Question, Measurement = -1, Fact = -1, SortAsc = true } };
+			DataTable questions = provider.Queries.GetDataQuery(grouped, false, out error).Tables[0];
+			Assert.Equal(new[] { 2, 2 }, Array.ConvertAll(questions.Select(), r => (int)r["Count"]));
+			grouped.FilterInfos = new FilterInfoCube[] { new FilterInfoCube { Column = -1, KnownColumn = (int)eSOAnswerDataCubeKnownColumns.Code, Values = new[] { "10" } } };
+			Assert.Equal(1, (int)Assert.Single(provider.Queries.GetDataQuery(grouped, false, out error).Tables[0].Select())["Count"]);
+
+			// Counted per month up to March 2026: both in the last of two periods.
+			QueryDescriptor periods = new QueryDescriptor();
+			periods.ProjectID = project.ProjectID;
+			periods.CubeType = eCubeType.ExecutionCube;
+			periods.MainCol = (int)eSOExecutionCubeKnownColumns.SurveyorName;
+			periods.ReportInterval = eReportInterval.Monthly;
+			periods.NumOfPeriods = 2;
+			periods.CurrDay = 20260331;
+			DataRow surveyor = Assert.Single(provider.Queries.GetDataQuery(periods, false, out error).Tables[0].Select());
+			Assert.Equal(new object[] { 0, 2 }, new[] { surveyor["P_1_CNT"], surveyor["P_2_CNT"] });
+
+			// An expression takes only what the server reads: a format with a name of its own is refused.
+			grouped.Expressions = new ExpressionDef[] { new ExpressionDef { ColumnName = "X", ExpFormat = "sqlite_version()", ExpParts = new ExpresionColumn[0] } };
+			Assert.Null(provider.Queries.GetDataQuery(grouped, false, out error));
+			Assert.Contains("expression", error);
 		}
 	}
 }

@@ -66,16 +66,16 @@ namespace SurveyToGo.Tests
 		/// verbs hand one to 049: ASProjectData makes the project, ASProjectManager its cubes and
 		/// transaction.
 		/// </summary>
-		private ASProjectData NewCubeProject(out ALVATRAProvider outProvider, out ASProjectManager outManager)
+		internal static ASProjectData NewCubeProject(ServerFixture inServer, out ALVATRAProvider outProvider, out ASProjectManager outManager)
 		{
 			bool failed;
 			string error;
 			outProvider = ALVATRAProvider.GetAPI();
-			outProvider.URL = mServer.URLBase;
+			outProvider.URL = inServer.URLBase;
 			outProvider.UseIE = false;
-			outProvider.Organization = mServer.Organization;
-			outProvider.UserName = mServer.UserName;
-			outProvider.Password = mServer.Password;
+			outProvider.Organization = inServer.Organization;
+			outProvider.UserName = inServer.UserName;
+			outProvider.Password = inServer.Password;
 			Assert.True(outProvider.Login("TransformerTests", out error, out failed), error);
 			string name = "Cubes " + Guid.NewGuid().ToString("N");
 			SOClient client;
@@ -105,7 +105,7 @@ namespace SurveyToGo.Tests
 		{
 			ALVATRAProvider provider;
 			ASProjectManager manager;
-			ASProjectData project = NewCubeProject(out provider, out manager);
+			ASProjectData project = NewCubeProject(mServer, out provider, out manager);
 
 			string error, sql;
 			SOCube[] cubes;
@@ -135,7 +135,7 @@ namespace SurveyToGo.Tests
 		{
 			ALVATRAProvider provider;
 			ASProjectManager manager;
-			ASProjectData project = NewCubeProject(out provider, out manager);
+			ASProjectData project = NewCubeProject(mServer, out provider, out manager);
 			string error;
 			SOCube[] cubes;
 			Assert.True(provider.GetProjectCubes(project.ProjectID, out cubes, out error), error);
@@ -151,7 +151,7 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>A survey on the survey server with a choice question and a text question, and two interviews uploaded for it.</summary>
-		private Guid SurveyWithResults(ALVATRAProvider inProvider)
+		internal static Guid SurveyWithResults(ALVATRAProvider inProvider)
 		{
 			SurveyToGo.ClientInterface.Surveys.ISurvey made = inProvider.STGAPI.RootFolder.CreateFolder("Refresh " + Guid.NewGuid().ToString("N")).CreateSurvey("Shop audit");
 			ISurveyStoreSurvey stored = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(made.ID);
@@ -204,7 +204,7 @@ namespace SurveyToGo.Tests
 		{
 			ALVATRAProvider provider;
 			ASProjectManager manager;
-			ASProjectData project = NewCubeProject(out provider, out manager);
+			ASProjectData project = NewCubeProject(mServer, out provider, out manager);
 			string error;
 			Assert.True(manager.AddExistingSurveyToProject(project.ProjectID, new[] { SurveyWithResults(provider) }, -1, true, out error), error);
 
