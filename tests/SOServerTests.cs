@@ -93,11 +93,9 @@ namespace SurveyToGo.Tests
 		public void ARefreshedProjectAnswersQueriesWithTheCountsOfItsUploadedResults()
 		{
 			ALVATRAProvider provider;
-			ASProjectManager manager;
-			ASProjectData project = TransformerTests.NewCubeProject(mServer, out provider, out manager);
+			int[] subjects;
+			ASProjectData project = RefreshedProject(out provider, out subjects);
 			string error;
-			Assert.True(manager.AddExistingSurveyToProject(project.ProjectID, new[] { TransformerTests.SurveyWithResults(provider) }, -1, true, out error), error);
-			Assert.True(provider.RefreshProjectData(project.ProjectID, out error), error);
 
 			// Two interviews were uploaded: the execution cube counts them, within the dates and outside them.
 			Assert.Equal(2, provider.Queries.GetProjectExecutionCount(project.ProjectID, new GeneralSearchParams(), out error));
@@ -131,6 +129,58 @@ namespace SurveyToGo.Tests
 			grouped.Expressions = new ExpressionDef[] { new ExpressionDef { ColumnName = "X", ExpFormat = "sqlite_version()", ExpParts = new ExpresionColumn[0] } };
 			Assert.Null(provider.Queries.GetDataQuery(grouped, false, out error));
 			Assert.Contains("expression", error);
+		}
+			/// <summary>A project with its cubes refreshed from two uploaded interviews; its subjects' IDs in outSubjects.</summary>
+		private ASProjectData RefreshedProject(out ALVATRAProvider outProvider, out int[] outSubjects)
+		{
+			ASProjectManager manager;
+			ASProjectData project = TransformerTests.NewCubeProject(mServer, out outProvider, out manager);
+			string error;
+			Assert.True(manager.AddExistingSurveyToProject(project.ProjectID, new[] { TransformerTests.SurveyWithResults(outProvider) }, -1, true, out error), error);
+			Assert.True(outProvider.RefreshProjectData(project.ProjectID, out error), error);
+			SimpleQueryDescriptor subjects = new SimpleQueryDescriptor();
+			subjects.ProjectID = project.ProjectID;
+			subjects.CubeType = eCubeType.ExecutionCube;
+			subjects.NoMeasurements = true;
+			subjects.BasicDimensionColumns = new int[] { (int)eSOExecutionCubeKnownColumns.SubjectID };
+			outSubjects = Array.ConvertAll(outProvider.Queries.GetDataQuery(subjects, false, out error).Tables[0].Select(), r => (int)r[0]);
+			return project;
+		}
+
+		[Fact]
+		public void UnmergedSubjectsLeaveTheProjectsReportsAndViewedMarksAreKept()
+		{
+			ALVATRAProvider provider;
+			int[] subjects;
+			ASProjectData project = RefreshedProject(out provider, out subjects);
+			string error;
+			Assert.Equal(2, subjects.Length);
+			Assert.True(provider.UnMergeSubjects(project.ProjectID, new[] { subjects[0] }, 1, "Recreate Project", out error), error);
+			Assert.Equal(1, provider.Queries.GetProjectExecutionCount(project.ProjectID, new GeneralSearchParams(), out error));
+
+			Assert.True(provider.ReportSubjectViewed(new[] { subjects[1] }, eSubjectViewedAction.Handled, eSOProjectAccessType.Reviewer, project.ProjectID, 0, "called the shop", out error), error);
+			SOSubjectViewedDetails[] marks;
+			Assert.True(provider.GetSubjectViewedDetails(subjects[1], project.ProjectID, out marks, out error), error);
+			Assert.Equal((int)eSubjectViewedAction.Handled, Assert.Single(marks).Action);
+		}
+
+		[Fact]
+		public void AProjectsReportHasALinkToItsFileAndTheOrganisationsLogoIsKept()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			ASProjectData project = TransformerTests.NewCubeProject(mServer, out provider, out manager);
+			string error, link;
+			SOReport report;
+			byte[] data = { 1, 2, 3, 4 };
+			Assert.True(provider.AddReport("Weekly", "weekly.xls", "", true, project.ProjectID, false, eSOReportInterval.Week, eSOReportType.Regular, data, 0, 0, "", out report, out error), error);
+			Assert.True(provider.GetReportLink(report, out link, out error), error);
+			Assert.Equal(data, System.IO.File.ReadAllBytes(new Uri(link).LocalPath));
+
+			byte[] logo;
+			Assert.True(provider.SetOrgLogo(data, false, out error), error);
+			Assert.True(provider.GetOrgLogo(out logo, out error), error);
+			Assert.Equal(data, logo);
 		}
 	}
 }
