@@ -38,5 +38,7 @@ namespace SurveyToGo.Logic
         Not_Qualified=26,
         Scheduled=27,
         Done=28,
+        Movable=29,
+        HoldMovable=30,
     }
 }

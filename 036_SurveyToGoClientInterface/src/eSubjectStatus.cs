@@ -34,6 +34,8 @@ namespace SurveyToGo.ClientInterface
 		SecondPass = 25,
 		Not_Qualified = 26,
 		Scheduled = 27,
-		Done = 28
+		Done = 28,
+		Movable = 29,
+		HoldMovable = 30
 	}
 }

@@ -19,6 +19,7 @@ namespace EVVAVEL.OperatorConsole
 		private Guid mProjectID;
 		private DataTable mRows;
 		private ALVATRAProvider mAPI;
+		private SurveyToGo.ClientAPI.APIProvider mSTGAPI;
 		private bool mAllowMoveFromReport;
 		private ComboBox ddlStatus = new ComboBox { Width = 300, DropDownStyle = ComboBoxStyle.DropDownList };
 		private TextBox txtReason = new TextBox { Width = 300, Height = 60, Multiline = true };
@@ -29,6 +30,25 @@ namespace EVVAVEL.OperatorConsole
 			mRows = inRows;
 			mAPI = inAPI;
 			mAllowMoveFromReport = inAllowMoveFromReport;
+			Build((SurveyToGo.ClientAPI.APIProvider)inAPI.STGAPI);
+		}
+
+		/// <summary>
+		/// Folder mode (no project): the subjects of the rows, through the client API alone; results
+		/// already moved to the reports may be moved out.
+		/// </summary>
+		public ChangeSubjectStatusDlg(DataTable inRows, SurveyToGo.ClientAPI.APIProvider inAPI)
+		{
+			mProjectID = Guid.Empty;
+			mRows = inRows;
+			mAllowMoveFromReport = true;
+			Build(inAPI);
+		}
+
+		private void Build(SurveyToGo.ClientAPI.APIProvider inSTGAPI)
+		{
+			mSTGAPI = inSTGAPI;
+			DataTable inRows = mRows;
 			Text = string.Format("Change Status ({0} subjects)", inRows.Rows.Count);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = MinimizeBox = false;
@@ -40,7 +60,7 @@ namespace EVVAVEL.OperatorConsole
 			btnOK.Click += new EventHandler(btnOK_Click);
 			foreach (eSubjectStatus status in Enum.GetValues(typeof(eSubjectStatus)))
 			{
-				ddlStatus.Items.Add(new ObjectString<eSubjectStatus>(status, OperationGridV2.GetStatusString(inAPI.STGAPI, status)));
+				ddlStatus.Items.Add(new ObjectString<eSubjectStatus>(status, OperationGridV2.GetStatusString(mSTGAPI, status)));
 			}
 			ddlStatus.SelectedIndex = 0;
 			panel.Controls.AddRange(new Control[] { new Label { Text = "New status:", AutoSize = true }, ddlStatus,
@@ -71,10 +91,10 @@ namespace EVVAVEL.OperatorConsole
 				MessageBox.Show(this, "None of the selected subjects can be moved out of the reports.", Text);
 				return;
 			}
-			ISurveyFilter surveyFilter = (ISurveyFilter)mAPI.STGAPI.CreateFilter(eFilterType.eftSurvey);
-			IResultFilter resultFilter = (IResultFilter)mAPI.STGAPI.CreateFilter(eFilterType.eftResults);
+			ISurveyFilter surveyFilter = (ISurveyFilter)mSTGAPI.CreateFilter(eFilterType.eftSurvey);
+			IResultFilter resultFilter = (IResultFilter)mSTGAPI.CreateFilter(eFilterType.eftResults);
 			resultFilter.SubjectIDs = changeable;
-			int changed = ((SurveyToGo.ClientAPI.APIProvider)mAPI.STGAPI).SetSubjectStatus(surveyFilter, resultFilter, (int)status, txtReason.Text, false);
+			int changed = mSTGAPI.SetSubjectStatus(surveyFilter, resultFilter, (int)status, txtReason.Text, false);
 			if (changed < 0)
 			{
 				MessageBox.Show(this, "Could not change the status.", "SurveyToGo Management Console Error");

@@ -138,6 +138,26 @@ namespace EVVAVEL.OperatorConsole
 			panel.MyInit(StaticUtils.ALVATRA, grid, GenUtils.GetFullRowSelectionMode(), GenUtils.GetGroupByMode());
 		}
 
+		/// <summary>A project's collected data: the project's filter panel above the results grid.</summary>
+		public void OpenProjectOperationTab(ALVATRA.SOProject inProject)
+		{
+			TabManager.TabData data = NewTabData(TabManager.eTabType.OperationNode, TabManager.eTabParamNames.ProjectID, inProject.ID);
+			if (ShowOpenTab(data))
+			{
+				return;
+			}
+			ProjectOperationControlPanel panel = new ProjectOperationControlPanel();
+			OperationGridV2 grid = new OperationGridV2();
+			Panel host = new Panel();
+			panel.Dock = DockStyle.Top;
+			grid.Dock = DockStyle.Fill;
+			host.Controls.Add(grid);
+			host.Controls.Add(panel);
+			ShowTab(inProject.ProjectName + " Operations", new ControlTab(host, data));
+			panel.MyInit(StaticUtils.ALVATRA, inProject, grid, GenUtils.GetFullRowSelectionMode(), GenUtils.GetGroupByMode(),
+				Operations.CommonSettings.IncludeInactiveSurveys, null, Guid.Empty);
+		}
+
 		public void OpenBillingTab(string inOrgID, string inOrgName, bool inIsLocalOrg, bool inShowOrgName, bool inShowBalance)
 		{
 			TabManager.TabData data = NewTabData(TabManager.eTabType.Billing, TabManager.eTabParamNames.OrgID, inOrgID);

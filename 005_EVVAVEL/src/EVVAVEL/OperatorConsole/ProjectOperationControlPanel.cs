@@ -226,7 +226,7 @@ namespace EVVAVEL.OperatorConsole
                 }
                 else
                 {
-                    isEnabled = (mSTGAPI.GetItemAccessForMeCached(mSurveyID) & (ItemAccess.Supervisor)) != 0;
+                    isEnabled = (mSTGAPI.GetItemAccessForMeCached(mSurveyID) & (eSTGAccessType.Admin)) != 0;
                 }
             }
             chkQAResponsible.Visible = isEnabled;

@@ -18,6 +18,21 @@ namespace EVVAVEL.OperatorConsole.UI
 	{
 		private SOProject mProject;
 
+		private enum eVerbs
+		{
+			Operation = 2
+		}
+
+		private static readonly SnappyNodeVerb[] sVerbCollection = CreateVerbs();
+
+		private static SnappyNodeVerb[] CreateVerbs()
+		{
+			SnappyNodeVerb[] verbs = new SnappyNodeVerb[1];
+			verbs[0].ID = (int)eVerbs.Operation;
+			verbs[0].Name = "Operations Console...";
+			return verbs;
+		}
+
 		public ProjectNode(SOProject inProject)
 		{
 			mProject = inProject;
@@ -65,16 +80,32 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override SnappyNodeVerb[] GetVerbs()
 		{
-			return null;
+			return sVerbCollection;
 		}
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			return new Hashtable();
+			Hashtable ht = new Hashtable();
+			ht.Add((int)eVerbs.Operation, true);
+			return ht;
 		}
 
 		public override void DoVerb(int inID)
 		{
+			try
+			{
+				switch ((eVerbs)inID)
+				{
+					case eVerbs.Operation:
+						// The project's collected data: the filter panel above the results grid.
+						GlobalTabCreatorCommon.Instance.OpenProjectOperationTab(mProject);
+						break;
+				}
+			}
+			catch (Exception excp)
+			{
+				MessageBox.Show("Exception occurred in Project Node::DoVerb()\n" + excp.Message + "\n", "SurveyToGo Management Console Error");
+			}
 		}
 	}
 }
