@@ -26,6 +26,7 @@ namespace EVVAVEL.OperatorConsole
         private SurveysCache mSurveyCache = new SurveysCache();
         private eSubjectExecutionDateColumns mDefaultSortColumn = eSubjectExecutionDateColumns.None;
         private bool mShowInGroup;
+        private OpGridColumn[] mColumns = new OpGridColumn[0];
 
         public event EventHandler DataHasChange;
 
@@ -37,6 +38,8 @@ namespace EVVAVEL.OperatorConsole
             mGrid.AllowUserToAddRows = false;
             mGrid.AllowUserToDeleteRows = false;
             mGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            // The grid makes its columns once it is bound (when shown): then they take the column list's titles and order.
+            mGrid.DataBindingComplete += delegate { ApplyColumns(mColumns); };
             Controls.Add(mGrid);
         }
 
@@ -105,6 +108,9 @@ namespace EVVAVEL.OperatorConsole
             {
                 mData = inData;
                 mGrid.DataSource = new DataView(inData);
+                SOProject project = inProject as SOProject;
+                mColumns = OpGridColumnMgr.Instance.GetGridColumns(project != null ? project.ID : Guid.Empty, false, inMode);
+                ApplyColumns(mColumns);
                 ApplySort();
                 return true;
             }
@@ -112,6 +118,36 @@ namespace EVVAVEL.OperatorConsole
             {
                 outErrors = ex.Message;
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Shows the data's columns that the column list names (by their type), under the list's titles and in
+        /// its order; the others are hidden. Data with none of the listed columns is shown whole.
+        /// </summary>
+        private void ApplyColumns(OpGridColumn[] inColumns)
+        {
+            List<DataGridViewColumn> shown = new List<DataGridViewColumn>();
+            foreach (OpGridColumn column in inColumns)
+            {
+                DataGridViewColumn gridColumn = mGrid.Columns[column.ColumnType.ToString()];
+                if (gridColumn != null && !shown.Contains(gridColumn))
+                {
+                    gridColumn.HeaderText = string.IsNullOrEmpty(column.ColumnName) ? column.ColumnType.ToString() : column.ColumnName;
+                    shown.Add(gridColumn);
+                }
+            }
+            if (shown.Count == 0)
+            {
+                return;
+            }
+            foreach (DataGridViewColumn gridColumn in mGrid.Columns)
+            {
+                gridColumn.Visible = shown.Contains(gridColumn);
+            }
+            for (int i = 0; i < shown.Count; i++)
+            {
+                shown[i].DisplayIndex = i;
             }
         }
 
