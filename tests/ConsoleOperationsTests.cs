@@ -96,6 +96,7 @@ namespace SurveyToGo.Tests
 				if (column.ColumnType == eOpGridColumnType.UploadTime)
 					column.ColumnName = "Uploaded";
 			}
+			columns = columns.OrderBy(c => c.ColumnType == eOpGridColumnType.UploadTime ? 0 : 1).ToArray();
 			OpGridColumnMgr.Instance.SetGridColumns(project.ID, false, eOpGridMode.Project, columns);
 
 			using (Form form = new Form())
@@ -124,7 +125,7 @@ namespace SurveyToGo.Tests
 				DataGridView rows = grid.Controls.OfType<DataGridView>().Single();
 				Assert.Equal(2, rows.Rows.Count);
 				string[] shown = rows.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Select(c => c.HeaderText).ToArray();
-				Assert.Equal(new[] { "Observation ID", "Uploaded" }, shown);
+				Assert.Equal(new[] { "Uploaded", "Observation ID" }, shown);
 			}
 			OpGridColumnMgr.Instance.ClearGridColumns(project.ID, false, eOpGridMode.Project);
 		}

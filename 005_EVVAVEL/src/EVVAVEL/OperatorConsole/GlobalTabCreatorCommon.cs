@@ -146,6 +146,9 @@ namespace EVVAVEL.OperatorConsole
 			{
 				return;
 			}
+			// The panel's "Edit Columns..." link edits the project's grid columns.
+			GenUtils.EditColumns -= OpGridColumnsDlg.EditColumns;
+			GenUtils.EditColumns += OpGridColumnsDlg.EditColumns;
 			ProjectOperationControlPanel panel = new ProjectOperationControlPanel();
 			OperationGridV2 grid = new OperationGridV2();
 			Panel host = new Panel();

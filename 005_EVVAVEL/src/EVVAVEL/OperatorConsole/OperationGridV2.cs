@@ -26,7 +26,6 @@ namespace EVVAVEL.OperatorConsole
         private SurveysCache mSurveyCache = new SurveysCache();
         private eSubjectExecutionDateColumns mDefaultSortColumn = eSubjectExecutionDateColumns.None;
         private bool mShowInGroup;
-        private OpGridColumn[] mColumns = new OpGridColumn[0];
 
         public event EventHandler DataHasChange;
 
@@ -38,8 +37,6 @@ namespace EVVAVEL.OperatorConsole
             mGrid.AllowUserToAddRows = false;
             mGrid.AllowUserToDeleteRows = false;
             mGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            // The grid makes its columns once it is bound (when shown): then they take the column list's titles and order.
-            mGrid.DataBindingComplete += delegate { ApplyColumns(mColumns); };
             Controls.Add(mGrid);
         }
 
@@ -107,10 +104,9 @@ namespace EVVAVEL.OperatorConsole
             try
             {
                 mData = inData;
-                mGrid.DataSource = new DataView(inData);
                 SOProject project = inProject as SOProject;
-                mColumns = OpGridColumnMgr.Instance.GetGridColumns(project != null ? project.ID : Guid.Empty, false, inMode);
-                ApplyColumns(mColumns);
+                SetColumns(inData, OpGridColumnMgr.Instance.GetGridColumns(project != null ? project.ID : Guid.Empty, false, inMode));
+                mGrid.DataSource = new DataView(inData);
                 ApplySort();
                 return true;
             }
@@ -123,32 +119,27 @@ namespace EVVAVEL.OperatorConsole
 
         /// <summary>
         /// Shows the data's columns that the column list names (by their type), under the list's titles and in
-        /// its order; the others are hidden. Data with none of the listed columns is shown whole.
+        /// its order. Data with none of the listed columns is shown whole.
         /// </summary>
-        private void ApplyColumns(OpGridColumn[] inColumns)
+        private void SetColumns(DataTable inData, OpGridColumn[] inColumns)
         {
-            List<DataGridViewColumn> shown = new List<DataGridViewColumn>();
+            mGrid.DataSource = null;
+            mGrid.Columns.Clear();
             foreach (OpGridColumn column in inColumns)
             {
-                DataGridViewColumn gridColumn = mGrid.Columns[column.ColumnType.ToString()];
-                if (gridColumn != null && !shown.Contains(gridColumn))
+                string name = column.ColumnType.ToString();
+                if (inData.Columns.Contains(name) && !mGrid.Columns.Contains(name))
                 {
-                    gridColumn.HeaderText = string.IsNullOrEmpty(column.ColumnName) ? column.ColumnType.ToString() : column.ColumnName;
-                    shown.Add(gridColumn);
+                    DataGridViewColumn gridColumn = inData.Columns[name].DataType == typeof(bool)
+                        ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    gridColumn.Name = name;
+                    gridColumn.DataPropertyName = name;
+                    gridColumn.HeaderText = string.IsNullOrEmpty(column.ColumnName) ? name : column.ColumnName;
+                    gridColumn.SortMode = DataGridViewColumnSortMode.Automatic;
+                    mGrid.Columns.Add(gridColumn);
                 }
             }
-            if (shown.Count == 0)
-            {
-                return;
-            }
-            foreach (DataGridViewColumn gridColumn in mGrid.Columns)
-            {
-                gridColumn.Visible = shown.Contains(gridColumn);
-            }
-            for (int i = 0; i < shown.Count; i++)
-            {
-                shown[i].DisplayIndex = i;
-            }
+            mGrid.AutoGenerateColumns = mGrid.Columns.Count == 0;
         }
 
         private void ApplySort()
