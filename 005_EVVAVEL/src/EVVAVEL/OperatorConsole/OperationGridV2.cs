@@ -104,6 +104,8 @@ namespace EVVAVEL.OperatorConsole
             try
             {
                 mData = inData;
+                SOProject project = inProject as SOProject;
+                SetColumns(inData, OpGridColumnMgr.Instance.GetGridColumns(project != null ? project.ID : Guid.Empty, false, inMode));
                 mGrid.DataSource = new DataView(inData);
                 ApplySort();
                 return true;
@@ -113,6 +115,31 @@ namespace EVVAVEL.OperatorConsole
                 outErrors = ex.Message;
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Shows the data's columns that the column list names (by their type), under the list's titles and in
+        /// its order. Data with none of the listed columns is shown whole.
+        /// </summary>
+        private void SetColumns(DataTable inData, OpGridColumn[] inColumns)
+        {
+            mGrid.DataSource = null;
+            mGrid.Columns.Clear();
+            foreach (OpGridColumn column in inColumns)
+            {
+                string name = column.ColumnType.ToString();
+                if (inData.Columns.Contains(name) && !mGrid.Columns.Contains(name))
+                {
+                    DataGridViewColumn gridColumn = inData.Columns[name].DataType == typeof(bool)
+                        ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    gridColumn.Name = name;
+                    gridColumn.DataPropertyName = name;
+                    gridColumn.HeaderText = string.IsNullOrEmpty(column.ColumnName) ? name : column.ColumnName;
+                    gridColumn.SortMode = DataGridViewColumnSortMode.Automatic;
+                    mGrid.Columns.Add(gridColumn);
+                }
+            }
+            mGrid.AutoGenerateColumns = mGrid.Columns.Count == 0;
         }
 
         private void ApplySort()
