@@ -140,6 +140,34 @@ namespace STGServer.Services
 				"@org", account.OrgID)));
 		}
 
+		/// <summary>The organisation's own users (no external reference number), or with inAllUsers its clients' users too.</summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetUsers", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public User[] GetUsers(bool inAllUsers)
+		{
+			Account account = Auth();
+			if (account == null)
+				return null;
+			return ToUsers(ServerStore.Run(connection => ServerStore.Query(connection, kUsers +
+				"WHERE u.OrgID = @org AND (@all = 1 OR u.ExtRefNum = '') ORDER BY u.UserName", "@org", account.OrgID, "@all", inAllUsers ? 1 : 0)));
+		}
+
+		/// <summary>The organisation's own groups (no external reference number), or with inAllGroups its clients' groups too.</summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetGroups", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public Group[] GetGroups(bool inAllGroups)
+		{
+			Account account = Auth();
+			if (account == null)
+				return null;
+			return ToGroups(ServerStore.Run(connection => ServerStore.Query(connection, kGroups +
+				"WHERE g.OrgID = @org AND (@all = 1 OR g.ExtRefNum = '') ORDER BY g.GroupName", "@org", account.OrgID, "@all", inAllGroups ? 1 : 0)));
+		}
+
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetUsersByID", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]

@@ -155,22 +155,22 @@ namespace EVVAVEL.OperatorConsole.UI
           switch (this.AssignedSurveysListViewType)
           {
               case eAssignedSurveysListViewType.User:
-                  AssignUsers = ((IUserListFactory)this.mUserNode.STGApiConn.CreateListFactory(eListFactoryType.User)).CreateEmptyList();
-                  AssignGroups = ((IGroupListFactory)this.mUserNode.STGApiConn.CreateListFactory(eListFactoryType.Group)).CreateEmptyList();
+                  AssignUsers = ((IUserListFactory)this.mUserNode.STGApiConn.CreateListFactory(eListFactoryType.UserList)).CreateEmptyList();
+                  AssignGroups = ((IGroupListFactory)this.mUserNode.STGApiConn.CreateListFactory(eListFactoryType.GroupList)).CreateEmptyList();
                   AssignUsers.Add(this.mUserNode.GetIUser);
                   // The node refresh happens before the unassign calls below, so it may still
                   // reflect the old assignments.
                   this.mUserNode.RefreshNode();   
                   break;
               case eAssignedSurveysListViewType.Group:
-                  AssignUsers = ((IUserListFactory)this.mGroupNode.STGApiConn.CreateListFactory(eListFactoryType.User)).CreateEmptyList();
-                  AssignGroups = ((IGroupListFactory)this.mGroupNode.STGApiConn.CreateListFactory(eListFactoryType.Group)).CreateEmptyList();
+                  AssignUsers = ((IUserListFactory)this.mGroupNode.STGApiConn.CreateListFactory(eListFactoryType.UserList)).CreateEmptyList();
+                  AssignGroups = ((IGroupListFactory)this.mGroupNode.STGApiConn.CreateListFactory(eListFactoryType.GroupList)).CreateEmptyList();
                   AssignGroups.Add(this.mGroupNode.GetIGroup);
                   this.mGroupNode.RefreshNode();
                   break;
               case eAssignedSurveysListViewType.ClientGroup:
-                  AssignUsers = ((IUserListFactory)this.mClientGroupNode.STGApiConn.CreateListFactory(eListFactoryType.User)).CreateEmptyList();
-                  AssignGroups = ((IGroupListFactory)this.mClientGroupNode.STGApiConn.CreateListFactory(eListFactoryType.Group)).CreateEmptyList();
+                  AssignUsers = ((IUserListFactory)this.mClientGroupNode.STGApiConn.CreateListFactory(eListFactoryType.UserList)).CreateEmptyList();
+                  AssignGroups = ((IGroupListFactory)this.mClientGroupNode.STGApiConn.CreateListFactory(eListFactoryType.GroupList)).CreateEmptyList();
                   AssignGroups.Add(this.mClientGroupNode.GetIGroup);
                   this.mClientGroupNode.RefreshNode();
                   break;

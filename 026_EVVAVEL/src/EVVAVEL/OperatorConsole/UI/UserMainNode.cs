@@ -138,7 +138,7 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override eSnappyShowMode ShowMode
 		{
-			get{ return eSnappyShowMode.TextImage; }
+			get{ return eSnappyShowMode.eList; }
 		}
 
 		public override bool LeaveCustomGUI()
@@ -218,12 +218,12 @@ namespace EVVAVEL.OperatorConsole.UI
 			bool retVal = false;
 			// Surveyor groups accept only NewSurveyor and all other groups only NewUser, matching
 			// the item offered by NewMenuItem; any other combination returns false.
-			if((inAction == eNewMenuItems.NewUser) && (mUsersType != eUserGroupType.ugSurveyor))
+			if((inAction == eNewMenuItems.User) && (mUsersType != eUserGroupType.Surveyor))
 			{
 				CreateNewUser();
 				retVal = true;
 			}
-			else if((inAction == eNewMenuItems.NewSurveyor) && (mUsersType == eUserGroupType.ugSurveyor))
+			else if((inAction == eNewMenuItems.SurveyorUser) && (mUsersType == eUserGroupType.Surveyor))
 			{
 				CreateNewUser();
 				retVal = true;
@@ -236,10 +236,10 @@ namespace EVVAVEL.OperatorConsole.UI
 			get
 			{
 				eNewMenuItems retVal;
-				retVal = eNewMenuItems.NewUser;
-				if(mUsersType == eUserGroupType.ugSurveyor)
+				retVal = eNewMenuItems.User;
+				if(mUsersType == eUserGroupType.Surveyor)
 				{
-					retVal = eNewMenuItems.NewSurveyor;
+					retVal = eNewMenuItems.SurveyorUser;
 				}
 				return retVal;
 			}
@@ -270,7 +270,7 @@ namespace EVVAVEL.OperatorConsole.UI
 			// itself is not used here.
 			if(NewUserDlg.CreateNewUserOrSurvyeorUser(
 				Form.ActiveForm,
-				(mUsersType == eUserGroupType.ugSurveyor),
+				(mUsersType == eUserGroupType.Surveyor),
 				out newUser))
 			{
 				// The user collection is changed so mark it for refresh

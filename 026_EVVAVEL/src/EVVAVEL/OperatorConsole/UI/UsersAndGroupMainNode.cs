@@ -31,13 +31,30 @@ namespace EVVAVEL.OperatorConsole.UI
 		public override SnappyNode[] CreateInitialList()
 		{
 			List<SnappyNode> nodes = new List<SnappyNode>();
-
+			nodes.Add(new UserMainNode("Users", eUserGroupType.Organization));
+			try
+			{
+				string lErrors;
+				SurveyToGo.ClientInterface.Security.IGroups lGroups = STGApiConn.UserManager.GetGroups(eUserGroupType.Organization, out lErrors);
+				if (lGroups != null)
+				{
+					List<SnappyNode> lGroupNodes = new List<SnappyNode>();
+					foreach (SurveyToGo.ClientInterface.Security.IGroup lGroup in lGroups)
+						lGroupNodes.Add(new GroupNode(lGroup));
+					lGroupNodes.Sort();
+					nodes.AddRange(lGroupNodes);
+				}
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show("Exception occurred in UsersAndGroupMainNode::CreateInitialList()\n" + e.Message + "\n", "SurveyToGo Management Console Error");
+			}
 			return nodes.ToArray();
 		}
 
 		public override bool HasChildren()
 		{
-			return false;
+			return true;
 		}
 
 		public override eSnappyShowMode ShowMode
