@@ -31,6 +31,12 @@ namespace SurveyToGo.SMC.UI
 			get { return mSurvey; }
 		}
 
+		/// <summary>The survey's default instance (null when it has none).</summary>
+		public SurveyToGo.ClientInterface.Instances.IInstance Instance
+		{
+			get { return mSurvey.GetDefaultInstance(); }
+		}
+
 		public override string ID
 		{
 			get { return mSurvey.ID.ToString(); }
@@ -50,7 +56,15 @@ namespace SurveyToGo.SMC.UI
 
 		public override eSnappyShowMode ShowMode
 		{
-			get { return eSnappyShowMode.eList; }
+			get { return eSnappyShowMode.eCustom; }
+		}
+
+		/// <summary>The right pane: the survey's results per surveyor.</summary>
+		public override void ShowCustomGUI(Panel inPanel)
+		{
+			SurveyToGo.SMC.SurveyManager.SurveyorsStatsListView lStats = new SurveyToGo.SMC.SurveyManager.SurveyorsStatsListView(this);
+			inPanel.Controls.Add(lStats);
+			lStats.Init();
 		}
 
 		public override bool LeaveCustomGUI()
