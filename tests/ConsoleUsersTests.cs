@@ -60,5 +60,28 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void SurveyorsListsTheUsersMarkedAsSurveyors()
+		{
+			OCMainForm form = Start();
+			try
+			{
+				string errors;
+				IUser user = StaticUtils.STGAPI.UserManager.AddUser("users-test-later-surveyor", "pw", string.Empty, string.Empty, false, out errors);
+				Assert.True(StaticUtils.STGAPI.UserManager.UpdateUserIsSurveyor(user.ID, user.ExtRefNum, true));
+				OrganizationNode root = (OrganizationNode)form.Tree.RootNode;
+				root.Expand();
+				SurveyorsMainNode surveyors = root.Nodes.OfType<SurveyorsMainNode>().Single();
+				surveyors.Expand();
+				string[] names = surveyors.Nodes.OfType<UserNode>().Select(n => n.Text).ToArray();
+				Assert.Contains("users-test-later-surveyor", names);
+				Assert.DoesNotContain(mServer.UserName, names);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }

@@ -223,7 +223,7 @@ namespace EVVAVEL.OperatorConsole.UI
 				CreateNewUser();
 				retVal = true;
 			}
-			else if((inAction == eNewMenuItems.SurveyorUser) && (mUsersType == eUserGroupType.Surveyor))
+			else if((inAction == eNewMenuItems.Surveyor) && (mUsersType == eUserGroupType.Surveyor))
 			{
 				CreateNewUser();
 				retVal = true;
@@ -239,7 +239,7 @@ namespace EVVAVEL.OperatorConsole.UI
 				retVal = eNewMenuItems.User;
 				if(mUsersType == eUserGroupType.Surveyor)
 				{
-					retVal = eNewMenuItems.SurveyorUser;
+					retVal = eNewMenuItems.Surveyor;
 				}
 				return retVal;
 			}
