@@ -19,5 +19,46 @@ namespace EVVAVEL.OperatorConsole
 			// controls (TaskProjectList, OrgTaskFilter, TaskReviewer) and the task dialogs.
 			GlobalTabCreatorCommon.NotInBuild("The organization tasks tab (TasksOrgWideTab)");
 		}
+
+		/// <summary>A project's collected data: its surveys, to view (tabulate) or export one.</summary>
+		public void OpenTabulationDataTab(System.Guid inProjectID, string inProjectName)
+		{
+			TabControls.CollectedDataTab control = new TabControls.CollectedDataTab();
+			ALVATRA.SOSurvey[] surveys;
+			string error;
+			if (!StaticUtils.ALVATRA.GetSOSurveysByProjectID(inProjectID, out surveys, out error))
+			{
+				System.Windows.Forms.MessageBox.Show("Could not read the project's surveys.\n" + error, "SurveyToGo Management Console Error");
+				return;
+			}
+			System.Guid[] surveyIDs = new System.Guid[surveys == null ? 0 : surveys.Length];
+			for (int i = 0; i < surveyIDs.Length; i++)
+			{
+				surveyIDs[i] = surveys[i].STGSurveyID;
+			}
+			control.Init(inProjectID, inProjectName, surveyIDs);
+			ShowTab("Collected Data - " + inProjectName, control);
+		}
+
+		/// <summary>The tabulation of a survey's collected data.</summary>
+		public void OpenViewSurveyDataTab(System.Guid inSurveyID, string inSurveyName)
+		{
+			TabControls.ViewSurveyTabulationDataTab control = new TabControls.ViewSurveyTabulationDataTab();
+			control.Init(inSurveyID, inSurveyName);
+			ShowTab("Tabulation - " + inSurveyName, control);
+		}
+
+		/// <summary>Shows the control's tab, or the tab already open for the same data.</summary>
+		private void ShowTab(string inTitle, TabManager.IInnerTab inControl)
+		{
+			TabManager tabs = GlobalTabCreatorCommon.Instance.TabManager;
+			Lorbenix.CoolTabControl.FATabStripItem open = tabs == null ? null : tabs.FindTab(inControl.GetTabData());
+			if (open != null)
+			{
+				tabs.TabStrip.SelectedTab = open;
+				return;
+			}
+			GlobalTabCreatorCommon.Instance.ShowTab(inTitle, inControl);
+		}
 	}
 }

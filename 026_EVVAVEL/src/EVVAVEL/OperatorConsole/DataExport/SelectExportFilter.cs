@@ -146,7 +146,7 @@ namespace EVVAVEL.OperatorConsole.DataExport
                 outExportInfo = ExportHelper.CreateExportInfo
                     (mSurvey.ID,
                      String.Empty, storingPath, string.Empty,
-                     ExportHelper.eExportProvider.XML,
+                     ExportHelper.eExportProvider.DataTable,
                      String.Empty, String.Empty, string.Empty, false,
                      filters.ToArray(),
                      false, false, false, string.Empty, false, string.Empty, false, false, false, (int[])null,

@@ -100,7 +100,7 @@ namespace EVVAVEL.OperatorConsole.TabControls
             // helpLink1
             // 
             this.helpLink1.AutoSize = true;
-            this.helpLink1.HelpParam = CommonControls.eHelpCommands.COLLECTED_DATA;
+            this.helpLink1.HelpParam = CommonControls.eHelpCommands.WhyAreMySurveysNotHere;
             this.helpLink1.Location = new System.Drawing.Point(8, 131);
             this.helpLink1.Name = "helpLink1";
             this.helpLink1.Size = new System.Drawing.Size(209, 17);

@@ -63,14 +63,14 @@ namespace EVVAVEL.OperatorConsole.TabControls
 
                     // Only Export Results or Export Survey reach here. Quick View is routed away
                     // by btnExport_Click, so anything but radioResults exports the survey.
-                    ActionTypes action = ActionTypes.ExportSurveyResults;
+                    ActionTypes action = ActionTypes.eetResult;
                     if (radioResults.Checked)
                     {
-                        action = ActionTypes.ExportSurveyResults;
+                        action = ActionTypes.eetResult;
                     }
                     else
                     {
-                        action = ActionTypes.ExportSurvey;
+                        action = ActionTypes.eetSurvey;
                     }
 
                     // Show dialog, if returns OK then execute

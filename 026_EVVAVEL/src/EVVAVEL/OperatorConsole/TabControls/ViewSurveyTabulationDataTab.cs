@@ -15,7 +15,7 @@ using SurveyToGo.ExportWizard;
 using EVVAVEL.OperatorConsole.DataExport;
 using EVVAVEL.OperatorConsole.Tabulation.Logic;
 using EVVAVEL.OperatorConsole.Tabulation.UI;
-using EVVAVEL.OperatorConsole.TabManager;
+using static EVVAVEL.OperatorConsole.TabManager;
 
 
 namespace EVVAVEL.OperatorConsole.TabControls

@@ -40,6 +40,7 @@ namespace EVVAVEL.OperatorConsole.UI
 		{
 			List<SnappyNode> nodes = new List<SnappyNode>();
 			nodes.Add(new ProjectSurveysMainNode(mProject.ID));
+			nodes.Add(new TabulationDataNode(mProject, this));
 			return nodes.ToArray();
 		}
 

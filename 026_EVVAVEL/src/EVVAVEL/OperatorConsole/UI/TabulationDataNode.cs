@@ -66,10 +66,10 @@ namespace EVVAVEL.OperatorConsole.UI
                 }
 
                 // Create a filter
-                ISurveyFilter lSurveyFilter = (ISurveyFilter)SnappyTree.TreeApiConn.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.SURVEY);
+                ISurveyFilter lSurveyFilter = (ISurveyFilter)SnappyTree.TreeApiConn.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
                 // Only non-deleted surveys are loaded, even when the server lists deleted ones for
                 // the project.
-                lSurveyFilter.Deleted = SurveyToGo.ClientInterface.eFilter.FALSE;
+                lSurveyFilter.Deleted = SurveyToGo.ClientInterface.eFilter.No;
                 lSurveyFilter.SurveyIDs = lSurveyIDs.ToArray();
 
                 // Load the surveys from the database
@@ -93,7 +93,7 @@ namespace EVVAVEL.OperatorConsole.UI
 		{
 			get
 			{
-				return eSnappyShowMode.TabMode;
+				return eSnappyShowMode.eCustom;
 			}
 		}
 	

@@ -20,7 +20,7 @@ namespace EVVAVEL.OperatorConsole.Tabulation.Logic
             {
                 switch (inQuestion.QuestionType)
 	                   {
-                        case SurveyToGo.ClientInterface.eQuestionType.MultipleChoice:
+                        case SurveyToGo.ClientInterface.eQuestionType.MultiAnswer:
                         {
                             outQuestionFormat = new QuestionFormat();
                              outQuestionFormat.Text = inQuestion.Text;
@@ -35,7 +35,7 @@ namespace EVVAVEL.OperatorConsole.Tabulation.Logic
                              bRes = true;
                              break;
                         }
-                        case SurveyToGo.ClientInterface.eQuestionType.ListBox:
+                        case SurveyToGo.ClientInterface.eQuestionType.SingleAnswer:
                         {
                             List<AnswerFormat> loAnswers;
 		                      // This stays an empty list when the question has no answers, so the
