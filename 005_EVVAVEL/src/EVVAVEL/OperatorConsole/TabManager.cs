@@ -9,7 +9,7 @@ namespace EVVAVEL.OperatorConsole
 	/// Keeps the console's right pane tabs: each tab hosts one inner tab control and the data
 	/// (type and parameters) that names it, so an open tab is found again instead of opened twice.
 	/// </summary>
-	public class TabManager
+	public partial class TabManager
 	{
 		public enum eTabType
 		{
