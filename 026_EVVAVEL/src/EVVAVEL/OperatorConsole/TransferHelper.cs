@@ -359,7 +359,7 @@ namespace EVVAVEL.OperatorConsole
             {
                 SOProjectSurveyor surveyor = SOProjectSurveyor.CreateProjectSurveyor(inProject);
                 surveyor.User = tmpUsersDic[id];
-                surveyor.Type = eSOProjectSurveyorType.Default;
+                surveyor.Type = eSOProjectSurveyorType.Production;
                 retVal.Add(surveyor);
             }
 
@@ -367,7 +367,7 @@ namespace EVVAVEL.OperatorConsole
             {
                 SOProjectSurveyor surveyor = SOProjectSurveyor.CreateProjectSurveyor(inProject);
                 surveyor.Group = tmpGroupsDic[id];
-                surveyor.Type = eSOProjectSurveyorType.Default;
+                surveyor.Type = eSOProjectSurveyorType.Production;
                 retVal.Add(surveyor);
             }
 
@@ -531,7 +531,7 @@ namespace EVVAVEL.OperatorConsole
             try
             {
                 string path = inFolder.FullPath;
-                ISurveyFilter filter = mSTGAPI.CreateFilter(eFilterType.SurveyFilter) as ISurveyFilter;
+                ISurveyFilter filter = mSTGAPI.CreateFilter(eFilterType.eftSurvey) as ISurveyFilter;
                 filter.Deleted = eFilter.No;
                 // Subfolders are walked before this folder's own surveys are added, so the list is
                 // filled depth first. Deleted surveys are filtered out.
@@ -752,7 +752,7 @@ namespace EVVAVEL.OperatorConsole
                 {
                     // The project type is set after creation and then saved, and both calls must
                     // succeed for a true result.
-                    mASProjectData.Project.ProjectType = eProjectType.SO_File;
+                    mASProjectData.Project.ProjectType = eProjectType.Simple;
                     retVal = mASProjectData.SaveProjectData(out outError);
                 }
             }

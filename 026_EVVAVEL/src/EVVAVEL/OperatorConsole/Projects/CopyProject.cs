@@ -428,7 +428,7 @@ namespace EVVAVEL.OperatorConsole.Projects
         {
             // Hiding the panel leaves its checkboxes in their designer default (checked), and
             // SaveACopy still passes their Checked values for online projects.
-            if (mOrigProject.ProjectType == eProjectType.PROJECT_TYPE_ONLINE)
+            if (mOrigProject.ProjectType == eProjectType.Simple)
             {
                 pnlFullProject.Visible = false;
             }

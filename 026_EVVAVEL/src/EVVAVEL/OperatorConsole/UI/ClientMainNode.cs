@@ -67,18 +67,39 @@ namespace EVVAVEL.OperatorConsole.UI
 			SnappyTree.IWasRefreshed(this);
 		}
 
+		private const int kTransferHelperVerb = 2;
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[1];
+
+		static ClientMainNode()
+		{
+			sVerbCollection[0].ID = kTransferHelperVerb;
+			sVerbCollection[0].Name = "Transfer Helper...";
+		}
+
 		public override SnappyNodeVerb[] GetVerbs()
 		{
-			return null;
+			return sVerbCollection;
 		}
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			return new Hashtable();
+			Hashtable verbs = new Hashtable();
+			verbs.Add(kTransferHelperVerb, true);
+			return verbs;
 		}
 
+		/// <summary>The transfer helper: surveyors from the surveys' assignments, and simple projects made of a client's surveys.</summary>
 		public override void DoVerb(int inID)
 		{
+			if (inID == kTransferHelperVerb)
+			{
+				using (TransferHelper dlg = new TransferHelper())
+				{
+					dlg.Init(ALVATRAConn);
+					dlg.ShowDialog();
+				}
+				RefreshNode();
+			}
 		}
 	}
 }

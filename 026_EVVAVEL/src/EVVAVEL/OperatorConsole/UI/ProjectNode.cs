@@ -12,7 +12,8 @@ using SurveyToGo.SMC.UI;
 namespace EVVAVEL.OperatorConsole.UI
 {
 	/// <summary>
-	/// One project: its surveys.
+	/// One project: its surveys and its collected data (tabulation); its verbs copy it, edit its
+	/// settings and add dummy data.
 	/// </summary>
 	public class ProjectNode : SnappyNode
 	{
@@ -64,18 +65,136 @@ namespace EVVAVEL.OperatorConsole.UI
 			SnappyTree.IWasRefreshed(this);
 		}
 
+		private enum eVerbs
+		{
+			CopyProject = 2,
+			ProjectSettings = 3,
+			AddDummyData = 4
+		}
+
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[3];
+
+		static ProjectNode()
+		{
+			sVerbCollection[0].ID = (int)eVerbs.CopyProject;
+			sVerbCollection[0].Name = "Copy Project...";
+			sVerbCollection[1].ID = (int)eVerbs.ProjectSettings;
+			sVerbCollection[1].Name = "Project Settings...";
+			sVerbCollection[2].ID = (int)eVerbs.AddDummyData;
+			sVerbCollection[2].Name = "Add Dummy Data...";
+		}
+
 		public override SnappyNodeVerb[] GetVerbs()
 		{
-			return null;
+			return sVerbCollection;
 		}
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			return new Hashtable();
+			Hashtable verbs = new Hashtable();
+			foreach (SnappyNodeVerb verb in sVerbCollection)
+			{
+				verbs.Add(verb.ID, true);
+			}
+			return verbs;
 		}
 
 		public override void DoVerb(int inID)
 		{
+			try
+			{
+				switch ((eVerbs)inID)
+				{
+					case eVerbs.CopyProject:
+						VerbCopyProject();
+						break;
+					case eVerbs.ProjectSettings:
+						VerbProjectSettings();
+						break;
+					case eVerbs.AddDummyData:
+						new AddDummyData(ALVATRAConn, mProject.ID).ShowDialog();
+						break;
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Exception occurred in ProjectNode::DoVerb()\n" + ex.Message + "\n", "SurveyToGo Management Console Error");
+			}
+		}
+
+		/// <summary>Copies the project (to its client or another) and shows the copy under its client's projects.</summary>
+		private void VerbCopyProject()
+		{
+			ClientNode client = FindClientNode();
+			if (client == null)
+			{
+				return;
+			}
+			using (Projects.CopyProject dlg = new Projects.CopyProject())
+			{
+				dlg.Init(ALVATRAConn, mProject, client.Client);
+				if (dlg.ShowDialog() == DialogResult.OK && Parent is SnappyNode)
+				{
+					((SnappyNode)Parent).RefreshNode();
+				}
+			}
+		}
+
+		private ClientNode FindClientNode()
+		{
+			TreeNode node = Parent;
+			while (node != null && !(node is ClientNode))
+			{
+				node = node.Parent;
+			}
+			return (ClientNode)node;
+		}
+
+		/// <summary>The project's settings (its data transaction's schedule and test options), saved on OK.</summary>
+		private void VerbProjectSettings()
+		{
+			ASProjectManager manager = new ASProjectManager(ALVATRAConn);
+			ASProjectData data = new ASProjectData(mProject.ID, manager);
+			if (data.Project == null || data.CurrSOTransaction == null)
+			{
+				MessageBox.Show("Could not read the project's settings.", "SurveyToGo Management Console Error");
+				return;
+			}
+			using (Form dlg = new Form())
+			{
+				ProjectSettings settings = new ProjectSettings();
+				settings.Init(data.CurrSOTransaction, manager, data.Project);
+				settings.Dock = DockStyle.Fill;
+				Button ok = new Button();
+				ok.Text = "OK";
+				ok.DialogResult = DialogResult.OK;
+				Button cancel = new Button();
+				cancel.Text = "Cancel";
+				cancel.DialogResult = DialogResult.Cancel;
+				FlowLayoutPanel buttons = new FlowLayoutPanel();
+				buttons.FlowDirection = FlowDirection.RightToLeft;
+				buttons.Dock = DockStyle.Bottom;
+				buttons.Height = 34;
+				buttons.Controls.Add(cancel);
+				buttons.Controls.Add(ok);
+				dlg.Text = "Project Settings - " + mProject.ProjectName;
+				dlg.ClientSize = new System.Drawing.Size(settings.Width, settings.Height + buttons.Height);
+				dlg.Controls.Add(settings);
+				dlg.Controls.Add(buttons);
+				dlg.AcceptButton = ok;
+				dlg.CancelButton = cancel;
+				dlg.StartPosition = FormStartPosition.CenterParent;
+				if (dlg.ShowDialog() != DialogResult.OK)
+				{
+					return;
+				}
+				settings.UpdateSettings();
+				string error;
+				if (!manager.UpdateTransaction(data.CurrSOTransaction, out error) || !data.SaveProjectData(out error))
+				{
+					MessageBox.Show("Could not save the project's settings.\n" + error, "SurveyToGo Management Console Error");
+				}
+			}
 		}
 	}
 }
