@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ALVATRA;
+using EVVAVEL.OperatorConsole.UserControls;
 
 
 namespace CommonControls.Sample_Creator
