@@ -141,6 +141,20 @@ namespace STGServer.Services
 		}
 
 		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetGroupsByQuery", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public Group[] GetGroupsByQuery(UserGroupQueryData inQueryData)
+		{
+			Account account = Auth();
+			if (account == null)
+				return null;
+			// As GetUsersByQuery: the surveyors' groups.
+			return ToGroups(ServerStore.Run(connection => ServerStore.Query(connection, kGroups +
+				"WHERE g.OrgID = @org AND g.IsSurveyor = 1 ORDER BY g.GroupName", "@org", account.OrgID)));
+		}
+
+		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetUsersByID", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		[CompressExtension(true)]
