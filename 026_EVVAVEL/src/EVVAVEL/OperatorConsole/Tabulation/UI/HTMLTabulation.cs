@@ -83,7 +83,7 @@ namespace EVVAVEL.OperatorConsole.Tabulation.UI
             grid.ReadOnly = true;
             grid.AllowUserToAddRows = false;
             grid.AllowUserToDeleteRows = false;
-            grid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders;
+            grid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.EnableResizing;
             grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             XmlNodeList rows = inTable.SelectNodes("tr");
             if (rows.Count > 0)
@@ -103,6 +103,8 @@ namespace EVVAVEL.OperatorConsole.Tabulation.UI
                     }
                     int index = grid.Rows.Add(values);
                     grid.Rows[index].HeaderCell.Value = cells.Count > 0 ? cells[0].InnerText : string.Empty;
+                    // The answers' texts are the row headers: wide enough for the longest.
+                    grid.RowHeadersWidth = Math.Max(grid.RowHeadersWidth, TextRenderer.MeasureText(cells.Count > 0 ? cells[0].InnerText : string.Empty, grid.Font).Width + 30);
                 }
             }
             grid.Size = new Size(Math.Max(300, Width - 40), 60 + 23 * Math.Max(1, rows.Count));
