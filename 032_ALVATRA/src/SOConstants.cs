@@ -56,7 +56,8 @@ namespace ALVATRA
         /// Both uses a sentinel value of 255, not a bit combination, so test it with equality and
         /// not a mask.
         /// </summary>
-        Both = 255,        
+        Both = 255,
+        Unknown = 256,
     }
     #endregion
 

@@ -16,7 +16,7 @@ namespace SurveyToGo.ClientInterface
     /// User, Group and Both are plain ordinals, not flags, so Both cannot be built by OR-ing User
     /// and Group.
     /// </summary>
-    public enum eUserGroup { User, Group, Both };
+    public enum eUserGroup { User, Group, Both, Undefined };
     /// <summary>
     /// These values are bit flags. AllOrg (3) is Organization | Surveyor, and All (7) is all three
     /// bits. Test membership with a bitwise AND rather than ==, because a combined value never

@@ -2598,24 +2598,83 @@ namespace STGServer.Services
 			return CALUsage(inAuthClientType);
 		}
 
-		/// <summary>The licensed features of the caller's organisation (of an external reference): the stand-in licenses none.</summary>
+		/// <summary>The features of an organisation as its managing organisation set them (Organization Features).</summary>
+		private static FeatureItemWire[] ReadFeatures(SqliteConnection inConnection, string inOrgID)
+		{
+			ServerStore.Execute(inConnection, kFeaturesTable);
+			List<FeatureItemWire> features = new List<FeatureItemWire>();
+			foreach (DataRow row in ServerStore.Query(inConnection, "SELECT OrgID, ExtRefNum, FeatureID, Accessible FROM OrgFeatures WHERE OrgID = @org ORDER BY ExtRefNum, FeatureID", "@org", inOrgID).Rows)
+			{
+				FeatureItemWire feature = new FeatureItemWire();
+				feature.OrgID = (string)row["OrgID"];
+				feature.ExtRefNum = (string)row["ExtRefNum"];
+				feature.FeatureID = Convert.ToInt32(row["FeatureID"]);
+				feature.Accessible = Convert.ToInt64(row["Accessible"]) != 0;
+				features.Add(feature);
+			}
+			return features.ToArray();
+		}
+
+		private const string kFeaturesTable = "CREATE TABLE IF NOT EXISTS OrgFeatures (OrgID TEXT NOT NULL, ExtRefNum TEXT NOT NULL, FeatureID INTEGER NOT NULL, " +
+			"Accessible INTEGER NOT NULL, PRIMARY KEY (OrgID, ExtRefNum, FeatureID))";
+
+		/// <summary>True when the organisation is the caller's own or one that the caller's organisation manages.</summary>
+		private static bool IsOwnOrManaged(SqliteConnection inConnection, Account inAccount, string inOrgID)
+		{
+			return string.Equals(inOrgID, inAccount.OrgID, StringComparison.OrdinalIgnoreCase) ||
+				ServerStore.Scalar(inConnection, "SELECT OrgID FROM OrgProps WHERE OrgID = @id AND ParentOrgID = @org", "@id", inOrgID, "@org", inAccount.OrgID) != null;
+		}
+
+		/// <summary>The features of the caller's organisation (those of one external reference and the organisation-wide ones).</summary>
 		[WebMethod]
 		[SoapDocumentMethod(kAction + "GetFeatures", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		[CompressExtension(true)]
 		public FeatureItemWire[] GetFeatures(string inExtRefNum)
 		{
-			return Auth() == null ? null : new FeatureItemWire[0];
+			Account account = Auth();
+			if (account == null)
+				return null;
+			FeatureItemWire[] features = ServerStore.Run(connection => ReadFeatures(connection, account.OrgID));
+			return string.IsNullOrEmpty(inExtRefNum) ? features
+				: Array.FindAll(features, f => f.ExtRefNum == string.Empty || string.Equals(f.ExtRefNum, inExtRefNum, StringComparison.OrdinalIgnoreCase));
 		}
 
-		/// <summary>The licensed features of an organisation: the stand-in licenses none.</summary>
+		/// <summary>The features of an organisation: the caller's own or one it manages.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(kAction + "GetOrgFeatures", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		[CompressExtension(true)]
 		public FeatureItemWire[] GetOrgFeatures(string inOrgID)
 		{
-			return Auth() == null ? null : new FeatureItemWire[0];
+			Account account = Auth();
+			if (account == null)
+				return null;
+			return ServerStore.Run(connection => IsOwnOrManaged(connection, account, inOrgID) ? ReadFeatures(connection, inOrgID) : null);
+		}
+
+		/// <summary>Sets the features of an organisation that the caller's organisation manages (not its own).</summary>
+		[WebMethod]
+		[SoapDocumentMethod(kAction + "UpdateOrgFeatures", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public bool UpdateOrgFeatures(FeatureItemWire[] inFeatures, string inOrgID)
+		{
+			Account account = Auth();
+			if (account == null)
+				return false;
+			string error = ServerStore.Run(connection =>
+			{
+				if (string.Equals(inOrgID, account.OrgID, StringComparison.OrdinalIgnoreCase) || !IsOwnOrManaged(connection, account, inOrgID))
+					return "The organization is not one that yours manages.";
+				ServerStore.Execute(connection, kFeaturesTable);
+				foreach (FeatureItemWire feature in inFeatures ?? new FeatureItemWire[0])
+					ServerStore.Execute(connection, "INSERT OR REPLACE INTO OrgFeatures (OrgID, ExtRefNum, FeatureID, Accessible) VALUES (@org, @ext, @id, @on)",
+						"@org", inOrgID, "@ext", feature.ExtRefNum ?? string.Empty, "@id", feature.FeatureID, "@on", feature.Accessible ? 1 : 0);
+				return null;
+			});
+			AuthInfoHeaderValue.ErrorMessage = error;
+			return error == null;
 		}
 
 		#endregion

@@ -169,8 +169,32 @@ namespace STGServer.Services
 			List<object> args = new List<object>();
 			string where = Where(account, inFilter, args);
 			DataSet tasks = new DataSet();
-			tasks.Tables.Add(ServerStore.Run(connection => ReadTasks(connection, where, args)));
+			tasks.Tables.Add(ServerStore.Run(connection => AddProjects(connection, account, ReadTasks(connection, where, args))));
 			return tasks;
+		}
+
+		/// <summary>
+		/// Adds, after the task record's columns, the project of each task (the console gives a project's
+		/// tasks the project's ID as their ExtRefNum) and its name from the SO server's projects.
+		/// </summary>
+		private static DataTable AddProjects(SqliteConnection inConnection, Account inAccount, DataTable ioTasks)
+		{
+			ioTasks.Columns.Add("ProjectId", typeof(string));
+			ioTasks.Columns.Add("ProjectName", typeof(string));
+			bool soProjects = ServerStore.Scalar(inConnection, "SELECT name FROM sqlite_master WHERE type = 'table' AND name = 'SOItems'") != null;
+			foreach (DataRow row in ioTasks.Rows)
+			{
+				Guid project;
+				string extRefNum = row["ExtRefNum"] as string;
+				if (string.IsNullOrEmpty(extRefNum) || !Guid.TryParse(extRefNum, out project))
+					continue;
+				row["ProjectId"] = project.ToString();
+				if (soProjects)
+					row["ProjectName"] = ServerStore.Scalar(inConnection, "SELECT Name FROM SOItems WHERE Kind = 'Project' AND ID = @id AND OrgID = @org",
+						"@id", project.ToString(), "@org", inAccount.OrgID) ?? DBNull.Value;
+			}
+			ioTasks.AcceptChanges();
+			return ioTasks;
 		}
 
 		/// <summary>

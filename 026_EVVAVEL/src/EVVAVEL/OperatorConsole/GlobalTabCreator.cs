@@ -15,9 +15,16 @@ namespace EVVAVEL.OperatorConsole
 		/// <summary>The tasks of the whole organization.</summary>
 		public void OpenOrgTasksTab()
 		{
-			// Its control, TasksOrgWideTab, is not in the build yet (README): it needs the task grid and filter
-			// controls (TaskProjectList, OrgTaskFilter, TaskReviewer) and the task dialogs.
-			GlobalTabCreatorCommon.NotInBuild("The organization tasks tab (TasksOrgWideTab)");
+			TabManager.TabData data = new TabManager.TabData();
+			data.TabType = TabManager.eTabType.TasksOrgWide;
+			TabManager tabs = GlobalTabCreatorCommon.Instance.TabManager;
+			Lorbenix.CoolTabControl.FATabStripItem open = tabs == null ? null : tabs.FindTab(data);
+			if (open != null)
+			{
+				tabs.TabStrip.SelectedTab = open;
+				return;
+			}
+			GlobalTabCreatorCommon.Instance.ShowTab("Organization Tasks", new TabControls.TasksOrgWideTab());
 		}
 	}
 }

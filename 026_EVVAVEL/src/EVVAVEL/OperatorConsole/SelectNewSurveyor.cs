@@ -99,7 +99,7 @@ namespace EVVAVEL.OperatorConsole
                        mClient, null, 
                        mSurveyors.ToArray(),
                        SurveyToGo.ClientInterface.eUserGroup.Undefined,
-                       SurveyToGo.ClientInterface.eUserGroupType.Users,
+                       SurveyToGo.ClientInterface.eUserGroupType.Organization,
                        SurveyToGo.ClientInterface.eUserGroup.Undefined ,
                        SurveyToGo.ClientInterface.eUserGroupType.Surveyor, true);
 
@@ -115,7 +115,7 @@ namespace EVVAVEL.OperatorConsole
                 }
                 else
                 {
-                    surveyorType = eSOProjectSurveyorType.ProdAndTest;
+                    surveyorType = eSOProjectSurveyorType.Both;
                 }
                 // With no project IDs nothing is inserted, so new users never reach the list and
                 // both outputs stay false and null.

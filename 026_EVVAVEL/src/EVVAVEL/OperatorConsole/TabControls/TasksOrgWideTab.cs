@@ -8,7 +8,7 @@ using SurveyToGo.ClientInterface.Tasks;
 using SurveyToGo.ClientInterface.Security;
 
 using EVVAVEL.OperatorConsole.Tasks;
-using EVVAVEL.OperatorConsole.TabManager;
+using static EVVAVEL.OperatorConsole.TabManager;
 
 namespace EVVAVEL.OperatorConsole.TabControls
 {
@@ -316,7 +316,7 @@ namespace EVVAVEL.OperatorConsole.TabControls
                 }
                 // Only the selected tasks' IDs go into the filter, so the reassignment is limited
                 // to those rows.
-                ITaskFilter filter = (ITaskFilter)(object)StaticUtils.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.Task);
+                ITaskFilter filter = (ITaskFilter)(object)StaticUtils.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftTaskFilter);
                 filter.TaskIDs = taskIds.ToArray();
                 if (StaticUtils.STGAPI.TaskManager.SetTasksSurveyor(filter, surveyor.ID, msg))
                 {
