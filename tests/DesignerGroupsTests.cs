@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ using SurveyToGo.SurveyModel;
 using SurveyToGo.WebServices;
 using Xunit;
 using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
+using WSAssigner = SurveyToGo.WebServices.Services.Assigner;
 
 namespace SurveyToGo.Tests
 {
@@ -200,6 +202,64 @@ namespace SurveyToGo.Tests
 			SurveyScale scale = Assert.Single(engine.Survey.SurveyScales.Cast<SurveyScale>());
 			Assert.Equal(new decimal[] { 1, 2, 3, 4, 5 }, scale.Answers.Cast<Answer>().Select(a => a.Coding).ToArray());
 			Assert.Equal(new decimal[] { 100, 75, 50, 25, 0 }, scale.Answers.Cast<Answer>().Select(a => a.Score).ToArray());
+		}
+	}
+
+	/// <summary>The designer's screens that work on the survey's instance in the server stand-in.</summary>
+	[Collection("WinForms")]
+	public class DesignerServerGroupsTests : IClassFixture<ServerFixture>, IDisposable
+	{
+		private readonly MainForm mForm;
+
+		public DesignerServerGroupsTests(ServerFixture inServer)
+		{
+			mForm = Designer.Start(inServer);
+		}
+
+		public void Dispose()
+		{
+			mForm.Dispose();
+		}
+
+		[Fact]
+		public void ANotificationComposedIsKeptAndSentToTheSubjectsNotNotified()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Designer.SaveToServer(mForm, "Notify " + Guid.NewGuid().ToString("N").Substring(0, 6));
+			decimal instance = control.SurveyEngine.InstanceID;
+			WSAssigner.AssignedSubject subject = new WSAssigner.AssignedSubject();
+			subject.StoreID = "Email";
+			subject.SubStoreID = string.Empty;
+			subject.UserUnique = "bob@example.com";
+			subject.UserName = "Bob";
+			Assert.True(Assigner.Service.AssignSubjects(instance, new[] { subject }));
+
+			List<string> seen = Designer.Answering(() => Designer.Click(mForm, "Survey Tools", "Notify Subjects..."), dialog =>
+			{
+				if (dialog is SurveyToGo.Builder.Notify.NotifyForm)
+				{
+					Designer.Part<TextBox>(dialog, "textBoxSubject").Text = "Your survey";
+					dialog.BeginInvoke((Action)delegate
+					{
+						Designer.Part<Button>(dialog, "buttonNotify").PerformClick();
+						Designer.Part<Button>(dialog, "buttonOK").PerformClick();
+					});
+				}
+				else if (dialog is SurveyToGo.Builder.Notify.NotifiedSubjectsForm)
+				{
+					Assert.Equal(1, Designer.All(dialog).OfType<ListView>().Single().Items.Count);
+					dialog.AcceptButton.PerformClick();
+				}
+				else
+					dialog.Close();
+				return true;
+			});
+
+			Assert.Contains(seen, text => text.Contains("being proccessed"));
+			Assert.Equal(1, Assigner.Service.GetInstanceExecutes(instance).Single().NotifyCount);
+			NotifyInfos kept = new NotifyInfos(instance);
+			kept.LoadFromDataSet(Assigner.Service.GetInstanceNotifyInfos(instance));
+			Assert.Equal("Your survey", kept[0].Subject);
 		}
 	}
 }

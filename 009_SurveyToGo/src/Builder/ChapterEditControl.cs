@@ -248,6 +248,21 @@ namespace SurveyToGo.Builder
             }
         }
 
+        /// <summary>
+        /// A chapter holds no field values of its own (the fields' values are the questions'): the
+        /// link adds a user-defined field to the survey, as the survey properties' link does.
+        /// </summary>
+        private void linkUDFs_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (mSurveyEngine == null || mSurveyEngine.SurveyStore == null)
+            {
+                MessageBox.Show(this, "Save the survey to the server first: its user-defined fields are kept there.", "SurveyToGo");
+                return;
+            }
+            using (SurveyToGo.UserDefinedFields.GUI.UDFForm lForm = new SurveyToGo.UserDefinedFields.GUI.UDFForm(null, null, mSurveyEngine.SurveyStore))
+                lForm.ShowDialog(this);
+        }
+
         public void InitOptions()
         {
             AutoComplete = OptionsMgr.AutoComplete;
@@ -1046,6 +1061,7 @@ namespace SurveyToGo.Builder
             this.linkUDFs.TabIndex = 16;
             this.linkUDFs.TabStop = true;
             this.linkUDFs.Text = "Edit user-defined fields";
+            this.linkUDFs.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkUDFs_LinkClicked);
             // 
             // chkCountNotAnswered
             // 

@@ -12,6 +12,7 @@ namespace SurveyToGo.Builder
 		private ToolStripMenuItem mnuSurveyTools;
 		private ToolStripMenuItem mnuToolsRecover;
 		private ToolStripMenuItem mnuToolsOptions;
+		private ToolStripMenuItem mnuToolsNotifyTemplates;
 
 		private void InitSurveyToolsMenu()
 		{
@@ -20,6 +21,9 @@ namespace SurveyToGo.Builder
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("&Fast Entry...", null, new EventHandler(this.mnuToolsFastEntry_Click)));
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Flow &Diagram...", null, new EventHandler(this.mnuToolsDiagram_Click)));
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Scores &Weight...", null, new EventHandler(this.mnuToolsScoresWeight_Click)));
+			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("&Notify Subjects...", null, new EventHandler(this.mnuToolsNotify_Click)));
+			mnuToolsNotifyTemplates = new ToolStripMenuItem("Notification &Templates...", null, new EventHandler(this.mnuToolsNotifyTemplates_Click));
+			mnuSurveyTools.DropDownItems.Add(mnuToolsNotifyTemplates);
 			mnuSurveyTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
 			mnuMain.Items.Add(mnuSurveyTools);
 			mnuToolsRecover = new ToolStripMenuItem("&Recover Auto-Backups...", null, new EventHandler(this.mnuToolsRecover_Click));
@@ -34,7 +38,7 @@ namespace SurveyToGo.Builder
 		private void mnuTools_DropDownOpening(object sender, EventArgs e)
 		{
 			foreach (ToolStripItem lItem in mnuSurveyTools.DropDownItems)
-				lItem.Enabled = (null != ActiveSurveyControl) || (lItem == mnuToolsRecover) || (lItem == mnuToolsOptions);
+				lItem.Enabled = (null != ActiveSurveyControl) || (lItem == mnuToolsRecover) || (lItem == mnuToolsOptions) || (lItem == mnuToolsNotifyTemplates);
 		}
 
 		private SurveyEngine ActiveEngine_
@@ -101,6 +105,28 @@ namespace SurveyToGo.Builder
 			if (null == ActiveEngine_)
 				return;
 			using (ScoresWeightDialog lDlg = new ScoresWeightDialog(ActiveEngine_, ActiveEngine_.Survey.Scores.GetNonQAScores()))
+				lDlg.ShowDialog(this);
+		}
+
+		/// <summary>
+		/// Notifying works on the survey's instance on the server: a survey not yet saved there has none.
+		/// </summary>
+		private void mnuToolsNotify_Click(object sender, EventArgs e)
+		{
+			if (null == ActiveEngine_)
+				return;
+			if (null == ActiveEngine_.InstanceStore || ActiveEngine_.InstanceID == -1)
+			{
+				MessageBox.Show(this, "Save the survey to the server first: the subjects are notified through its instance there.", Program.cProgramName);
+				return;
+			}
+			using (Notify.NotifyForm lDlg = new Notify.NotifyForm(ActiveEngine_, ActiveSurveyControl.Title, ActiveEngine_.Instance.InstanceName, true))
+				lDlg.ShowDialog(this);
+		}
+
+		private void mnuToolsNotifyTemplates_Click(object sender, EventArgs e)
+		{
+			using (Notify.NotifyForm lDlg = new Notify.NotifyForm(true))
 				lDlg.ShowDialog(this);
 		}
 	}

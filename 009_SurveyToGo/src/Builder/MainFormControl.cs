@@ -248,9 +248,27 @@ namespace SurveyToGo.Builder
 					using (Attachments.ManageSurveyLogos lDlg = new Attachments.ManageSurveyLogos(mSurveyEngine))
 						lDlg.ShowDialog(FindForm());
 					break;
+				case PropsAction.EditAttachments:
+					AddSurveyAttachment();
+					break;
 				case PropsAction.EditSurveyScales:
 					AnswerScales.AnswerScalesEditor.EditAnswerScales(FindForm(), mSurveyEngine);
 					break;
+			}
+		}
+
+		/// <summary>
+		/// The properties panel's "Attachments...": a picture of the server's attachments (or one
+		/// uploaded from a file there) is added to the survey, for its questions to show.
+		/// </summary>
+		private void AddSurveyAttachment()
+		{
+			Attachment lAttach;
+			SrvAttachHeader lHeader;
+			if (CreateSurveyAttachmentLink.Show(FindForm(), mSurveyEngine.Survey, null, eSurveyAttachmentType.Picture, null, null, out lAttach, out lHeader))
+			{
+				mSurveyEngine.AddAttachment(lAttach);
+				mSurveyEngine.DoSurveyAttachmentsChanged();
 			}
 		}
 

@@ -785,6 +785,8 @@ namespace STGServer.Services
 		/// one when its InstanceID is -1 or unknown, which gets the server's ID. Returns the ID, -1
 		/// when nothing was stored.
 		/// </summary>
+		private const string kNotifyInfosTable = "NotifyInfos";
+
 		public static decimal SetInstance(Account inAccount, Guid inSurveyID, DataSet inInstance)
 		{
 			if (inInstance == null || !inInstance.Tables.Contains(kInstancesTable) || inInstance.Tables[kInstancesTable].Rows.Count == 0
@@ -812,6 +814,12 @@ namespace STGServer.Services
 				row[kInstanceIDColumn] = Convert.ChangeType(id, table.Columns[kInstanceIDColumn].DataType);
 				if (table.Columns.Contains("SurveyID"))
 					row["SurveyID"] = Convert.ChangeType(table.Columns["SurveyID"].DataType == typeof(Guid) ? (object)inSurveyID : inSurveyID.ToString(), table.Columns["SurveyID"].DataType);
+				// The instance's notification mails (NotifyInfos) come with it, or stay as stored.
+				DataSet kept = (stored == null) ? null : ReadDataSet((string)stored["Data"]);
+				if (inInstance.Tables.Contains(kNotifyInfosTable))
+					data.Tables.Add(inInstance.Tables[kNotifyInfosTable].Copy());
+				else if (kept != null && kept.Tables.Contains(kNotifyInfosTable))
+					data.Tables.Add(kept.Tables[kNotifyInfosTable].Copy());
 				data.AcceptChanges();
 				ServerStore.Execute(connection, "UPDATE Instances SET Data = @data WHERE InstanceID = @id", "@data", WriteDataSet(data), "@id", (long)id);
 				return id;
