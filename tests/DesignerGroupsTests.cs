@@ -261,5 +261,25 @@ namespace SurveyToGo.Tests
 			kept.LoadFromDataSet(Assigner.Service.GetInstanceNotifyInfos(instance));
 			Assert.Equal("Your survey", kept[0].Subject);
 		}
+
+		[Fact]
+		public void ThePropertiesAttachmentsLinkAddsAPictureOfTheServerToTheSurvey()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+			SrvAttachHeader picture = SurveyToGo.Builder.Attachments.SrvAttachMgr.CreateNewMgr().CreateFromFile("Shop", file, "Shelf " + Guid.NewGuid().ToString("N").Substring(0, 6), eSurveyAttachmentType.Picture);
+			LinkLabel link = Designer.All(control).OfType<LinkLabel>().Single(l => l.Text == "Attachments...");
+
+			Designer.Answering(() => typeof(LinkLabel).GetMethod("OnLinkClicked", Designer.kPrivate).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) }), dialog =>
+			{
+				ListBox list = Designer.All(dialog).OfType<ListBox>().Single();
+				list.SelectedItem = list.Items.Cast<SrvAttachHeader>().Single(h => h.AttachID == picture.AttachID);
+				dialog.AcceptButton.PerformClick();
+				return true;
+			});
+
+			Assert.Contains(control.SurveyEngine.Survey.Attachments.Cast<Attachment>(), a => a.AttachID == picture.AttachID);
+		}
 	}
 }
