@@ -281,5 +281,24 @@ namespace SurveyToGo.Tests
 
 			Assert.Contains(control.SurveyEngine.Survey.Attachments.Cast<Attachment>(), a => a.AttachID == picture.AttachID);
 		}
+
+		[Fact]
+		public void TheChapterEditorsUserDefinedFieldsLinkAddsAFieldToTheSurveyOnTheServer()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Designer.SaveToServer(mForm, "Fields " + Guid.NewGuid().ToString("N").Substring(0, 6));
+			control.SurveyEngine.AddNewChapter(false);
+			Designer.Pump();
+			LinkLabel link = Designer.All(control).OfType<LinkLabel>().Single(l => l.Text == "Edit user-defined fields");
+
+			Designer.Answering(() => typeof(LinkLabel).GetMethod("OnLinkClicked", Designer.kPrivate).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) }), dialog =>
+			{
+				Designer.Part<TextBox>(dialog, "txtName").Text = "Region";
+				dialog.AcceptButton.PerformClick();
+				return true;
+			});
+
+			Assert.Contains(new SurveyToGo.UserDefinedFields.UDFManager(null).GetDescriptors(false, false, control.SurveyEngine.SurveyID, -1), d => d.Name == "Region");
+		}
 	}
 }

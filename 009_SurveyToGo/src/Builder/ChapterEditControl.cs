@@ -260,7 +260,8 @@ namespace SurveyToGo.Builder
                 return;
             }
             using (SurveyToGo.UserDefinedFields.GUI.UDFForm lForm = new SurveyToGo.UserDefinedFields.GUI.UDFForm(null, null, mSurveyEngine.SurveyStore))
-                lForm.ShowDialog(this);
+                if (lForm.ShowDialog(this) == DialogResult.OK)
+                    new SurveyToGo.UserDefinedFields.UDFManager(null).SetUDF(new SurveyToGo.UserDefinedFields.UDFDescriptor[] { lForm.Descriptor });
         }
 
         public void InitOptions()

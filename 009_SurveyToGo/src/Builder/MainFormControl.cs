@@ -230,7 +230,8 @@ namespace SurveyToGo.Builder
 				case PropsAction.EditUDFs:
 					if (null != mSurveyEngine.SurveyStore)
 						using (SurveyToGo.UserDefinedFields.GUI.UDFForm lForm = new SurveyToGo.UserDefinedFields.GUI.UDFForm(null, null, mSurveyEngine.SurveyStore))
-							lForm.ShowDialog(this);
+							if (lForm.ShowDialog(this) == DialogResult.OK)
+								new SurveyToGo.UserDefinedFields.UDFManager(null).SetUDF(new SurveyToGo.UserDefinedFields.UDFDescriptor[] { lForm.Descriptor });
 					break;
 				case PropsAction.EditDefaultQuota:
 					mContainer.ShowQuotaEditor(mUIKey);
