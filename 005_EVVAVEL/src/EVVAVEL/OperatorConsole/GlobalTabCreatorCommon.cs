@@ -138,10 +138,11 @@ namespace EVVAVEL.OperatorConsole
 			panel.MyInit(StaticUtils.ALVATRA, grid, GenUtils.GetFullRowSelectionMode(), GenUtils.GetGroupByMode());
 		}
 
-		/// <summary>A project's collected data: the project's filter panel above the results grid.</summary>
+		/// <summary>A project's collected data: the operations panel (the project's filter panel above the results grid).</summary>
 		public void OpenProjectOperationTab(ALVATRA.SOProject inProject)
 		{
 			TabManager.TabData data = NewTabData(TabManager.eTabType.OperationNode, TabManager.eTabParamNames.ProjectID, inProject.ID);
+			data.AddParam(TabManager.eTabParamNames.ClientName, inProject.ProjectName);
 			if (ShowOpenTab(data))
 			{
 				return;
@@ -149,16 +150,9 @@ namespace EVVAVEL.OperatorConsole
 			// The panel's "Edit Columns..." link edits the project's grid columns.
 			GenUtils.EditColumns -= OpGridColumnsDlg.EditColumns;
 			GenUtils.EditColumns += OpGridColumnsDlg.EditColumns;
-			ProjectOperationControlPanel panel = new ProjectOperationControlPanel();
-			OperationGridV2 grid = new OperationGridV2();
-			Panel host = new Panel();
-			panel.Dock = DockStyle.Top;
-			grid.Dock = DockStyle.Fill;
-			host.Controls.Add(grid);
-			host.Controls.Add(panel);
-			ShowTab(inProject.ProjectName + " Operations", new ControlTab(host, data));
-			panel.MyInit(StaticUtils.ALVATRA, inProject, grid, GenUtils.GetFullRowSelectionMode(), GenUtils.GetGroupByMode(),
-				Operations.CommonSettings.IncludeInactiveSurveys, null, Guid.Empty);
+			OperationsPanel panel = new OperationsPanel();
+			ShowTab(inProject.ProjectName + " Operations", panel);
+			panel.MyInit(StaticUtils.ALVATRA, inProject, inProject.ProjectName, null, OperationsPanel.eFlags.IsProjectTab);
 		}
 
 		public void OpenBillingTab(string inOrgID, string inOrgName, bool inIsLocalOrg, bool inShowOrgName, bool inShowBalance)

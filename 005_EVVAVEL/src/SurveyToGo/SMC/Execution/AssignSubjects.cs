@@ -12,6 +12,9 @@ using System.Drawing.Imaging;
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ControlLib;
 using SurveyToGo.ClientInterface.FileSystem;
+using SurveyToGo.ClientInterface.Base;
+using SurveyToGo.ClientInterface.Misc;
+using SurveyToGo.ServerClientEnums;
 
 namespace SurveyToGo.SMC.Execution
 {
@@ -141,7 +144,7 @@ namespace SurveyToGo.SMC.Execution
 		{
 			List<IUser> lUsers = new List<IUser>();
 			string lErr;
-			mUsers = mAPI.UserManager.GetUsers(eUserGroupType.ePocket, out lErr);
+			mUsers = mAPI.UserManager.GetUsers(eUserGroupType.Surveyor, out lErr);
 			if (mUsers != null)
 			{
 				foreach (IUser lUser in mUsers)
@@ -153,7 +156,7 @@ namespace SurveyToGo.SMC.Execution
 			cmbUser.Items.Add(new ObjectString<IUser>(null, "<NONE>"));
 			cmbUser.Items.AddRange(lUsersOS);
 			List<IGroup> lGroups = new List<IGroup>();
-			mGroups = mAPI.UserManager.GetGroups(eUserGroupType.ePocket, out lErr);
+			mGroups = mAPI.UserManager.GetGroups(eUserGroupType.Surveyor, out lErr);
 			if (mGroups != null)
 			{
 				foreach (IGroup lGroup in mGroups)
@@ -191,7 +194,7 @@ namespace SurveyToGo.SMC.Execution
 		/// </summary>
 		private void LoadFolderData()
 		{
-			ISurveyFilter lFilter = (ISurveyFilter)mAPI.CreateFilter(eFilterType.Surveys);
+			ISurveyFilter lFilter = (ISurveyFilter)mAPI.CreateFilter(eFilterType.eftSurvey);
 			lFilter.FolderIDs = new int[] { mFolder.ID };
 			lFilter.Sealed = mOnlySealed ? eFilter.Yes : eFilter.No;
 			ISurveys lSurveys = mAPI.FindSurveys(lFilter);
@@ -219,7 +222,7 @@ namespace SurveyToGo.SMC.Execution
 				{
 					// Only each survey's default instance is used. With mOnlySealed set, an
 					// instance must be active on all pockets or on SMC to be listed.
-					if ((!mOnlySealed) || ((lInstance.ActiveOn & eActiveOn.AllPockets) != 0 || (lInstance.ActiveOn & eActiveOn.SMC) != 0))
+					if ((!mOnlySealed) || ((lInstance.ActiveOn & eDeploymentPlatforms.Pocket) != 0 || (lInstance.ActiveOn & eDeploymentPlatforms.Windows) != 0))
 					{
 						mInstanceIDToSurvey.Add(lInstance.ID, lSurvey);
 						mInstanceNames.Add(new ObjectString<decimal>(lInstance.ID, lSurvey.Name));
@@ -268,7 +271,7 @@ namespace SurveyToGo.SMC.Execution
 			DateTime ldtHistory = DateTime.MaxValue;
 			foreach (IInstanceAssignment lInstanceAssign in mInstanceAssignmentsByID.Values)
 			{
-				lTable = lInstanceAssign.GetExecuteData(lbHistory, ldtHistory, eExecuteSubjectType.eSubject, mSelectedStore.Store, null, null);
+				lTable = lInstanceAssign.GetExecuteData(lbHistory, ldtHistory, eExecuteSubjectType.Subjects, mSelectedStore.Store, null, null);
 				if ((lTable != null) && (lTable.Rows.Count > 0))
 				{
 					mTables.Add(lInstanceAssign.Instance.ID, lTable);
@@ -434,34 +437,34 @@ namespace SurveyToGo.SMC.Execution
 			else
 			{
 				Dictionary<eNotificationMailType, List<INotificationMail>> dic = new Dictionary<eNotificationMailType, List<INotificationMail>>();
-				dic[eNotificationMailType.Field_Download] = new List<INotificationMail>();
-				dic[eNotificationMailType.Field_Send] = new List<INotificationMail>();
-				dic[eNotificationMailType.Field_Verfify] = new List<INotificationMail>();
-				dic[eNotificationMailType.Field_Reject] = new List<INotificationMail>();
+				dic[eNotificationMailType.Unspecified] = new List<INotificationMail>();
+				dic[eNotificationMailType.Regular] = new List<INotificationMail>();
+				dic[eNotificationMailType.Reminder] = new List<INotificationMail>();
+				dic[eNotificationMailType.StartedReminder] = new List<INotificationMail>();
 				INotificationMail lNotificationMail = null;
 				INotificationMails lNotificationMails = null;
 				foreach (IInstance lInstance in mInstancesByID.Values)
 				{
 					lNotificationMails = lInstance.GetNotificationMails();
-					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.Field_Download);
+					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.Unspecified);
 					if (lNotificationMail != null)
 					{
-						dic[eNotificationMailType.Field_Download].Add(lNotificationMail);
+						dic[eNotificationMailType.Unspecified].Add(lNotificationMail);
 					}
-					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.Field_Send);
+					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.Regular);
 					if (lNotificationMail != null)
 					{
-						dic[eNotificationMailType.Field_Send].Add(lNotificationMail);
+						dic[eNotificationMailType.Regular].Add(lNotificationMail);
 					}
-					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.Field_Verfify);
+					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.Reminder);
 					if (lNotificationMail != null)
 					{
-						dic[eNotificationMailType.Field_Verfify].Add(lNotificationMail);
+						dic[eNotificationMailType.Reminder].Add(lNotificationMail);
 					}
-					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.Field_Reject);
+					lNotificationMail = lNotificationMails.GetByType(eNotificationMailType.StartedReminder);
 					if (lNotificationMail != null)
 					{
-						dic[eNotificationMailType.Field_Reject].Add(lNotificationMail);
+						dic[eNotificationMailType.StartedReminder].Add(lNotificationMail);
 					}
 				}
 				NotifySubjectsForm.ShowNotify(this, dic, mInstancesByID.Count);
@@ -830,7 +833,7 @@ namespace SurveyToGo.SMC.Execution
 				DataTable lTable;
 				bool lbHistory = false;
 				DateTime ldtHistory = DateTime.MaxValue;
-				lTable = mInstanceAssignmentsByID[inInstanceID].GetExecuteData(lbHistory, ldtHistory, eExecuteSubjectType.eSubject, mSelectedStore.Store, inUserUnique, null);
+				lTable = mInstanceAssignmentsByID[inInstanceID].GetExecuteData(lbHistory, ldtHistory, eExecuteSubjectType.Subjects, mSelectedStore.Store, inUserUnique, null);
 				lSubjInfo.Refresh(lTable.Select());
 			}
 		}
@@ -1086,7 +1089,7 @@ namespace SurveyToGo.SMC.Execution
 			// A subject is assigned only when it has no current subject assignment.
 			if (!ioInfo.HasSubjectAssignment)
 			{
-				IStoreSubjectList lSubjects = ((IStoreSubjectListFactory)mAPI.CreateListFactory(eListFactoryType.eStoreSubject)).CreateEmptyList();
+				IStoreSubjectList lSubjects = ((IStoreSubjectListFactory)mAPI.CreateListFactory(eListFactoryType.StoreSubjectsList)).CreateEmptyList();
 				lSubjects.Add(mSelectedStore.Store.StoreProviderInstance.ID.ToString(), mSelectedStore.Store.ID, inUserUnique, inSubjectName);
 				inInstanceAssign.AssignStoreSubjects(lSubjects);
 				RefreshSubjectInfo(inUserUnique, inInstanceAssign.Instance.ID);
@@ -1159,7 +1162,7 @@ namespace SurveyToGo.SMC.Execution
 				// user's does.
 				if (ioInfo.HasSubjectAssignment && inUser == null)
 				{
-					IStoreSubjectList lSubjects = ((IStoreSubjectListFactory)mAPI.CreateListFactory(eListFactoryType.eStoreSubject)).CreateEmptyList();
+					IStoreSubjectList lSubjects = ((IStoreSubjectListFactory)mAPI.CreateListFactory(eListFactoryType.StoreSubjectsList)).CreateEmptyList();
 					lSubjects.Add(mSelectedStore.Store.StoreProviderInstance.ID.ToString(), mSelectedStore.Store.ID, inUserUnique);
 					inInstanceAssign.UnAssignStoreSubjects(lSubjects);
 				}
@@ -1245,7 +1248,7 @@ namespace SurveyToGo.SMC.Execution
 				decimal lInstanceID = (decimal)dgvExecuteInfo.Columns[mSelectedContextColumn].Tag;
 				ISurvey lSurvey = mInstanceIDToSurvey[lInstanceID];
 				OperationsForm lOperationForm = new OperationsForm();
-				IResultFilter lFilter = (IResultFilter)mAPI.CreateFilter(eFilterType.Results);
+				IResultFilter lFilter = (IResultFilter)mAPI.CreateFilter(eFilterType.eftResults);
 				string lTitle = string.Format("SMC {0} - ", (mFolder == null ? ("Survey: " + lSurvey.Name) : "Folder: " + mFolder.Name));
 				if (inUser)
 				{

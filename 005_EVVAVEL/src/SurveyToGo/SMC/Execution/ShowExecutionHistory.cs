@@ -151,7 +151,7 @@ namespace SurveyToGo.SMC.Execution
             {
                 instance = survey.GetDefaultInstance();
                 if (instance != null)
-                    if (mOnlySealed == false || (instance.ActiveOn & eActive.CATI) != 0 || (instance.ActiveOn & eActive.CAPI) != 0 )
+                    if (mOnlySealed == false || (instance.ActiveOn & eDeploymentPlatforms.Windows) != 0 || (instance.ActiveOn & eDeploymentPlatforms.Pocket) != 0 )
                     {
                         // Dictionary.Add throws on a repeated key, so default-instance IDs must be
                         // unique across the loaded surveys.
