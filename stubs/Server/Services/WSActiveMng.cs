@@ -1,6 +1,7 @@
 // Stand-in for the remote server: the ActiveMng service (WSActiveMng.asmx), the server-side plug-in
-// DLLs (subject store providers) that an organisation may use. The stand-in runs no plug-ins, so both
-// lists are empty.
+// DLLs (subject store providers) that an organisation may use. The stand-in runs no plug-ins: none is
+// available to add, and the one active provider is the organisation's own subject stores (ID 1, whose
+// sub-stores WSAssigner.GetSubStores lists).
 using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
@@ -42,7 +43,17 @@ namespace STGServer.Services
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		public ActiveDll[] GetAcitve()
 		{
-			return Auth() ? new ActiveDll[0] : null;
+			if (!Auth())
+				return null;
+			ActiveDll stores = new ActiveDll();
+			stores.ID = kSubjectStores;
+			stores.Name = "Subject Stores";
+			stores.Description = "The organisation's subject stores";
+			stores.InitValues = new string[0];
+			return new ActiveDll[] { stores };
 		}
+
+		/// <summary>The ID of the active provider of the organisation's own subject stores.</summary>
+		private const int kSubjectStores = 1;
 	}
 }

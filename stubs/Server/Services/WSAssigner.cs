@@ -626,31 +626,60 @@ namespace STGServer.Services
 			DataTable rows = ServerStore.Run(connection => Executes(connection, account, where, args));
 			DataSet result = new DataSet("Executes");
 			DataTable table = result.Tables.Add(kExecutesTable);
+			// The layout the console's execution views read (AssignSubjects by position: 0 the ticket,
+			// 4 the progress, 10 the history flag, 11 the surveyor's user ID; ShowExecutionHistory by
+			// name): Status is the execute's progress (0 not started, 1 completed, 2 partial), ResultID
+			// its result (-1 none), SubjectType 1 for a subject-store subject, 2 for a surveyor's.
 			table.Columns.Add("Ticket", typeof(string));
 			table.Columns.Add("InstanceID", typeof(decimal));
-			table.Columns.Add("AllowType", typeof(int));
-			table.Columns.Add("SubjStoreID", typeof(string));
-			table.Columns.Add("SubSubjStoreID", typeof(string));
-			table.Columns.Add("UserUnique", typeof(string));
+			table.Columns.Add("SubjectType", typeof(int));
 			table.Columns.Add("UserName", typeof(string));
-			table.Columns.Add("UserID", typeof(string));
-			table.Columns.Add("SubjectID", typeof(int));
-			table.Columns.Add("Completed", typeof(int));
+			table.Columns.Add("Status", typeof(int));
+			table.Columns.Add("ResultID", typeof(int));
+			table.Columns.Add("UserUnique", typeof(string));
+			table.Columns.Add("StoreUnique", typeof(string));
+			table.Columns.Add("SubjectUnique", typeof(string));
 			table.Columns.Add("Date", typeof(DateTime));
+			table.Columns.Add("History", typeof(int));
+			table.Columns.Add("UserID", typeof(string));
+			table.Columns.Add("AllowType", typeof(int));
 			table.Columns.Add("NotifyCount", typeof(int));
 			table.Columns.Add("MailOpen", typeof(bool));
 			table.Columns.Add("AddResults", typeof(bool));
 			table.Columns.Add("InModifyMode", typeof(bool));
 			table.Columns.Add("OverQuota", typeof(bool));
-			table.Columns.Add("History", typeof(bool));
 			foreach (DataRow row in rows.Rows)
 			{
 				if (!TypeMatches(row, inType) || (!inIncludeAnonymous && ((string)row["SubjStoreID"]).IndexOf(kAnonymous, StringComparison.OrdinalIgnoreCase) >= 0))
 					continue;
 				ExecuteInfo execute = ToExecute(row);
-				table.Rows.Add(execute.Ticket, execute.InstanceID, execute.AllowType, execute.SubjStoreID, execute.SubSubjStoreID, execute.UserUnique, execute.UserName,
-					execute.UserID, execute.SubjectID, execute.Completed, execute.Date, execute.NotifyCount, execute.MailOpen, execute.AddResults, execute.InModifyMode,
-					execute.OverQuota, Convert.ToInt64(row["History"]) != 0);
+				int subjectType = execute.UserID.Length > 0 ? 2 : TypeMatches(row, 1) ? 1 : 0;
+				table.Rows.Add(execute.Ticket, execute.InstanceID, subjectType, execute.UserName, execute.Completed, execute.SubjectID, execute.UserUnique,
+					execute.SubjStoreID, execute.SubSubjStoreID, execute.Date, Convert.ToInt64(row["History"]) != 0 ? 1 : 0, execute.UserID,
+					execute.AllowType, execute.NotifyCount, execute.MailOpen, execute.AddResults, execute.InModifyMode, execute.OverQuota);
+			}
+			if (inIncludeCurrent)
+			{
+				// A store subject assigned to a surveyor that the surveyor has not taken yet is listed as
+				// the surveyor's row, with no ticket or result.
+				List<object> assignArgs = new List<object>();
+				string assignWhere = "IsUser = 1 AND UserUnique <> ''";
+				FilterIn(ref assignWhere, assignArgs, "InstanceID", inInstanceIDs, id => (long)id);
+				Filter(ref assignWhere, assignArgs, "SubjStoreID", inStoreID);
+				Filter(ref assignWhere, assignArgs, "SubSubjStoreID", inSubStoreID);
+				Filter(ref assignWhere, assignArgs, "UserUnique", inUserUnique);
+				Filter(ref assignWhere, assignArgs, "GroupID", inUserID);
+				foreach (SurveyorSubjectAssigningRecord record in ServerStore.Run(connection => Records(connection, account, assignWhere, assignArgs)))
+				{
+					int store;
+					if ((inType == 1 && !int.TryParse(record.SubjStoreID, out store)) || (!inIncludeAnonymous && record.SubjStoreID.IndexOf(kAnonymous, StringComparison.OrdinalIgnoreCase) >= 0))
+						continue;
+					if (table.Select(string.Format("InstanceID = {0} AND UserID = '{1}' AND StoreUnique = '{2}' AND SubjectUnique = '{3}' AND UserUnique = '{4}'", record.InstanceID,
+						record.GroupID.Replace("'", "''"), record.SubjStoreID.Replace("'", "''"), record.SubSubjStoreID.Replace("'", "''"), record.UserUnique.Replace("'", "''"))).Length > 0)
+						continue;
+					table.Rows.Add(string.Empty, record.InstanceID, 2, record.SubjectName, 0, -1, record.UserUnique, record.SubjStoreID, record.SubSubjStoreID, DateTime.MinValue, 0,
+						record.GroupID, 0, 0, false, false, false, false);
+				}
 			}
 			return result;
 		}

@@ -140,6 +140,20 @@ namespace STGServer.Services
 				"@org", account.OrgID)));
 		}
 
+		/// <summary>The groups of a query: the one query type there is, the surveyors' groups.</summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetGroupsByQuery", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public Group[] GetGroupsByQuery(UserGroupQueryData inQueryData)
+		{
+			Account account = Auth();
+			if (account == null)
+				return null;
+			return ToGroups(ServerStore.Run(connection => ServerStore.Query(connection, kGroups +
+				"WHERE g.OrgID = @org AND g.IsSurveyor = 1 ORDER BY g.GroupName", "@org", account.OrgID)));
+		}
+
 		/// <summary>The organisation's own users (no external reference number), or with inAllUsers its clients' users too.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetUsers", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]

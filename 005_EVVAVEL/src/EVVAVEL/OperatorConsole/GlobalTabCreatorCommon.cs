@@ -155,6 +155,40 @@ namespace EVVAVEL.OperatorConsole
 			panel.MyInit(StaticUtils.ALVATRA, inProject, inProject.ProjectName, null, OperationsPanel.eFlags.IsProjectTab);
 		}
 
+		/// <summary>A survey folder's collected data: the operations panel over the folder's surveys, its Assign button opening the subjects' assigning.</summary>
+		public void OpenFolderOperationTab(SurveyToGo.ClientInterface.FileSystem.IFolder inFolder)
+		{
+			OpenFolderOperationTab(inFolder.ID, Guid.Empty, inFolder.Name, OperationsPanel.eFlags.IsFolderTab);
+		}
+
+		/// <summary>A folder survey's collected data: the operations panel over the survey, its Assign button opening the subjects' assigning.</summary>
+		public void OpenFolderSurveyOperationTab(SurveyToGo.ClientInterface.Surveys.ISurvey inSurvey)
+		{
+			OpenFolderOperationTab(-1, inSurvey.ID, inSurvey.Name, OperationsPanel.eFlags.IsFolderSurveyTab);
+		}
+
+		private void OpenFolderOperationTab(int inFolderID, Guid inSurveyID, string inName, OperationsPanel.eFlags inFlags)
+		{
+			TabManager.TabData data;
+			if (inFlags == OperationsPanel.eFlags.IsFolderTab)
+			{
+				data = NewTabData(TabManager.eTabType.FolderOperation, TabManager.eTabParamNames.FolderID, inFolderID);
+				data.AddParam(TabManager.eTabParamNames.FolderName, inName);
+			}
+			else
+			{
+				data = NewTabData(TabManager.eTabType.FolderSurveyOperation, TabManager.eTabParamNames.SurveyID, inSurveyID);
+				data.AddParam(TabManager.eTabParamNames.SurveyName, inName);
+			}
+			if (ShowOpenTab(data))
+			{
+				return;
+			}
+			OperationsPanel panel = new OperationsPanel();
+			ShowTab(inName + " Operations", panel);
+			panel.MyInit((SurveyToGo.ClientAPI.APIProvider)StaticUtils.STGAPI, inFolderID, inSurveyID, null, inFlags | OperationsPanel.eFlags.ShowAssign, inName);
+		}
+
 		public void OpenBillingTab(string inOrgID, string inOrgName, bool inIsLocalOrg, bool inShowOrgName, bool inShowBalance)
 		{
 			TabManager.TabData data = NewTabData(TabManager.eTabType.Billing, TabManager.eTabParamNames.OrgID, inOrgID);

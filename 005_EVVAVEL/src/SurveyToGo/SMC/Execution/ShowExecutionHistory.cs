@@ -442,7 +442,7 @@ namespace SurveyToGo.SMC.Execution
                     string userUnique = row[eExecutionStaticColumns.UserUnique.ToString()].ToString();
                     string storeUnique = row[eExecutionStaticColumns.StoreUnique.ToString()].ToString();
                     string subjectUnique = row[eExecutionStaticColumns.SubjectUnique.ToString()].ToString();
-                    ISubject subject = mAPI.GetSubject(userUnique , storeUnique , subjectUnique);
+                    ISubject subject = mAPI.GetSubject(storeUnique, subjectUnique, userUnique);
                     // Properties are shown only for store subjects. Other subject types do
                     // nothing.
                     if (subject != null && subject.Type == eSubjectType.Store)

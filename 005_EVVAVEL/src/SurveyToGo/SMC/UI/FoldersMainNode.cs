@@ -77,18 +77,30 @@ namespace SurveyToGo.SMC.UI
 			SnappyTree.IWasRefreshed(this);
 		}
 
+		private const int kOperationVerb = 2;
+
 		public override SnappyNodeVerb[] GetVerbs()
 		{
-			return null;
+			SnappyNodeVerb[] verbs = new SnappyNodeVerb[1];
+			verbs[0].ID = kOperationVerb;
+			verbs[0].Name = "Operations Console...";
+			return verbs;
 		}
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			return new Hashtable();
+			Hashtable ht = new Hashtable();
+			ht.Add(kOperationVerb, true);
+			return ht;
 		}
 
+		/// <summary>"Operations Console...": the folder's collected data, with the subjects' assigning.</summary>
 		public override void DoVerb(int inID)
 		{
+			if (inID == kOperationVerb)
+			{
+				EVVAVEL.OperatorConsole.GlobalTabCreatorCommon.Instance.OpenFolderOperationTab(mFolder);
+			}
 		}
 	}
 }

@@ -1,0 +1,114 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using ALVATRA;
+using EVVAVEL.OperatorConsole;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface.FileSystem;
+using SurveyToGo.ClientInterface.Instances;
+using SurveyToGo.ClientInterface.Security;
+using SurveyToGo.ClientInterface.Subjects;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.SMC.Execution;
+using SurveyToGo.WebServices;
+using Xunit;
+using SubjStoreWire = SurveyToGo.WebServices.Services.STGSubjStore;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>The console's subject assigning and execution history against the server stand-ins.</summary>
+	public class ConsoleExecutionTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public ConsoleExecutionTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		private static T Find<T>(Control inParent, string inName) where T : Control
+		{
+			return (T)inParent.Controls.Find(inName, true).Single();
+		}
+
+		[Fact]
+		public void SubjectsAssignedToASurveyorShowInTheGridAndTheSubjectsHistory()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.URL = mServer.URLBase;
+			provider.UseIE = false;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleExecutionTests", out error, out failed), error);
+			StaticUtils.ALVATRA = provider;
+			StaticUtils.STGAPI = (APIProvider)provider.STGAPI;
+
+			// A subject store with two shops, as the console's store editor makes it.
+			STGSubjStore.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null));
+			STGSubjStore.Init(new SubjStoreWire.UserInfo(mServer.Organization, mServer.UserName, mServer.Password, ""), SubjStoreWire.eAuthClientType.STGCI, "ConsoleExecutionTests", "ConsoleExecutionTests");
+			const string item = "<Item name=\"{0}\" codeName=\"{1}\" notify=\"0\" type=\"0\" isTag=\"{2}\" isName=\"{3}\" />";
+			string storeName = "Exec shops " + Guid.NewGuid().ToString("N");
+			int storeID;
+			Assert.True(STGSubjStore.Service.CreateNewSubStoreWithReturnAndError(storeName, 1, "", 0, "", "<Items>" + string.Format(item, "Code", "Code", "True", "False") + string.Format(item, "Shop", "Shop", "False", "True") + "</Items>", null, out storeID, out error), error);
+			DataSet rows = STGSubjStore.Service.GetDataForSubjectTop(storeID, -1, "");
+			rows.Tables[0].Rows.Add("S1", "First shop");
+			rows.Tables[0].Rows.Add("S2", "Second shop");
+			Assert.True(STGSubjStore.Service.SetData(storeID, rows, null, null));
+
+			IUser surveyor = StaticUtils.STGAPI.UserManager.AddUser("exec-surveyor-" + storeID, "pw", string.Empty, string.Empty, true, out error);
+			Assert.NotNull(surveyor);
+			IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Exec " + Guid.NewGuid().ToString("N"));
+			ISurvey survey = folder.CreateSurvey("Shop visit");
+			Assert.NotNull(survey.GetDefaultInstance());
+
+			using (AssignSubjects form = new AssignSubjects())
+			{
+				form.Init(StaticUtils.STGAPI, survey);
+				form.Show();
+				TreeView stores = Find<TreeView>(form, "tvwStores");
+				StoreTreeViewNode store = stores.Nodes[0].Nodes.OfType<StoreTreeViewNode>().SingleOrDefault(n => n.Text == storeName);
+				Assert.True(store != null, string.Join(";", stores.Nodes[0].Nodes.OfType<TreeNode>().Select(n => n.Text)));
+				stores.SelectedNode = store;
+				Application.DoEvents();
+				Assert.Equal(2, store.SubjectsTable.Rows.Count);
+
+				// Assign Surveyor, the surveyor chosen, Override, then a double click on S1's survey cell.
+				ComboBox action = Find<ComboBox>(form, "cmbAction");
+				action.SelectedIndex = action.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == "Assign Surveyor");
+				ComboBox user = Find<ComboBox>(form, "cmbUser");
+				user.SelectedIndex = user.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == surveyor.Name);
+				ComboBox mode = Find<ComboBox>(form, "cmbAssignMode");
+				mode.SelectedIndex = 2;
+				DataGridView grid = Find<DataGridView>(form, "dgvExecuteInfo");
+				Assert.Equal(2, grid.RowCount);
+				int row = Enumerable.Range(0, 2).Single(r => (string)store.SubjectsTable.Rows[r][store.UniqueColIdx] == "S1");
+				typeof(AssignSubjects).GetMethod("dgvExecuteInfo_CellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(0, row) });
+				Assert.Equal(surveyor.Name, grid.Rows[row].Cells[0].Value.ToString());
+				Assert.Equal(string.Empty, grid.Rows[1 - row].Cells[0].Value.ToString());
+			}
+
+			// On the server: one execute of S1, taken by the surveyor.
+			IInstanceAssignment assignment = survey.GetDefaultInstance().GetInstanceAssignments();
+			DataTable executes = assignment.GetExecuteData(false, DateTime.MaxValue, SurveyToGo.ServerClientEnums.eExecuteSubjectType.UserSubjects, null, "S1", surveyor);
+			Assert.Single(executes.Rows);
+
+			// S1's history shows that execute.
+			using (ShowExecutionHistory history = new ShowExecutionHistory())
+			{
+				ISubjectStore subjectStore = null;
+				foreach (ISubjectStoreProviderInstance provider2 in StaticUtils.STGAPI.GetSubjectStoreProviderInstances())
+					foreach (ISubjectStore s in provider2.GetSubStores())
+						if (s.Name == storeName)
+							subjectStore = s;
+				history.Init(StaticUtils.STGAPI, survey, null, subjectStore, "S1", "First shop");
+				history.Show();
+				Assert.Equal("Row count: 1", history.Controls.OfType<StatusStrip>().Single().Items["stsStatusLabel"].Text);
+			}
+		}
+	}
+}
