@@ -67,6 +67,8 @@ namespace SurveyToGo.SMC.Execution
 		public AssignSubjects()
 		{
 			InitializeComponent();
+			// Mono's grid shows no row template's menu: the grid itself carries it (its Opening handler checks the row).
+			dgvExecuteInfo.ContextMenuStrip = ctmRow;
 			// Items are added in display order and index 0 is Nothing, so a fresh dialog does
 			// nothing on double-click.
 			cmbAction.Items.Add(new ObjectString<eActionType>(eActionType.Nothing, "Nothing"));

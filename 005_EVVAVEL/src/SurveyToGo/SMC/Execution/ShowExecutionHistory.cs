@@ -45,6 +45,8 @@ namespace SurveyToGo.SMC.Execution
         public ShowExecutionHistory()
         {
             InitializeComponent();
+            // Mono's grid shows no row template's menu: the grid itself carries it (its Opening handler checks the row).
+            dgvExecuteInfo.ContextMenuStrip = ctmRow;
             // The list order here sets the order of the status filter box and the values behind
             // the Status combo column.
             mStatus.Add(new ObjectString<int>((int)eStatus.NotStarted, "Not Started"));
