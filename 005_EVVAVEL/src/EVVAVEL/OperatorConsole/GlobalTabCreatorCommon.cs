@@ -138,10 +138,11 @@ namespace EVVAVEL.OperatorConsole
 			panel.MyInit(StaticUtils.ALVATRA, grid, GenUtils.GetFullRowSelectionMode(), GenUtils.GetGroupByMode());
 		}
 
-		/// <summary>A project's collected data: the project's filter panel above the results grid.</summary>
+		/// <summary>A project's collected data: the operations panel (the project's filter panel above the results grid).</summary>
 		public void OpenProjectOperationTab(ALVATRA.SOProject inProject)
 		{
 			TabManager.TabData data = NewTabData(TabManager.eTabType.OperationNode, TabManager.eTabParamNames.ProjectID, inProject.ID);
+			data.AddParam(TabManager.eTabParamNames.ClientName, inProject.ProjectName);
 			if (ShowOpenTab(data))
 			{
 				return;
@@ -149,16 +150,43 @@ namespace EVVAVEL.OperatorConsole
 			// The panel's "Edit Columns..." link edits the project's grid columns.
 			GenUtils.EditColumns -= OpGridColumnsDlg.EditColumns;
 			GenUtils.EditColumns += OpGridColumnsDlg.EditColumns;
-			ProjectOperationControlPanel panel = new ProjectOperationControlPanel();
-			OperationGridV2 grid = new OperationGridV2();
-			Panel host = new Panel();
-			panel.Dock = DockStyle.Top;
-			grid.Dock = DockStyle.Fill;
-			host.Controls.Add(grid);
-			host.Controls.Add(panel);
-			ShowTab(inProject.ProjectName + " Operations", new ControlTab(host, data));
-			panel.MyInit(StaticUtils.ALVATRA, inProject, grid, GenUtils.GetFullRowSelectionMode(), GenUtils.GetGroupByMode(),
-				Operations.CommonSettings.IncludeInactiveSurveys, null, Guid.Empty);
+			OperationsPanel panel = new OperationsPanel();
+			ShowTab(inProject.ProjectName + " Operations", panel);
+			panel.MyInit(StaticUtils.ALVATRA, inProject, inProject.ProjectName, null, OperationsPanel.eFlags.IsProjectTab);
+		}
+
+		/// <summary>A survey folder's collected data: the operations panel over the folder's surveys, its Assign button opening the subjects' assigning.</summary>
+		public void OpenFolderOperationTab(SurveyToGo.ClientInterface.FileSystem.IFolder inFolder)
+		{
+			OpenFolderOperationTab(inFolder.ID, Guid.Empty, inFolder.Name, OperationsPanel.eFlags.IsFolderTab);
+		}
+
+		/// <summary>A folder survey's collected data: the operations panel over the survey, its Assign button opening the subjects' assigning.</summary>
+		public void OpenFolderSurveyOperationTab(SurveyToGo.ClientInterface.Surveys.ISurvey inSurvey)
+		{
+			OpenFolderOperationTab(-1, inSurvey.ID, inSurvey.Name, OperationsPanel.eFlags.IsFolderSurveyTab);
+		}
+
+		private void OpenFolderOperationTab(int inFolderID, Guid inSurveyID, string inName, OperationsPanel.eFlags inFlags)
+		{
+			TabManager.TabData data;
+			if (inFlags == OperationsPanel.eFlags.IsFolderTab)
+			{
+				data = NewTabData(TabManager.eTabType.FolderOperation, TabManager.eTabParamNames.FolderID, inFolderID);
+				data.AddParam(TabManager.eTabParamNames.FolderName, inName);
+			}
+			else
+			{
+				data = NewTabData(TabManager.eTabType.FolderSurveyOperation, TabManager.eTabParamNames.SurveyID, inSurveyID);
+				data.AddParam(TabManager.eTabParamNames.SurveyName, inName);
+			}
+			if (ShowOpenTab(data))
+			{
+				return;
+			}
+			OperationsPanel panel = new OperationsPanel();
+			ShowTab(inName + " Operations", panel);
+			panel.MyInit((SurveyToGo.ClientAPI.APIProvider)StaticUtils.STGAPI, inFolderID, inSurveyID, null, inFlags | OperationsPanel.eFlags.ShowAssign, inName);
 		}
 
 		public void OpenBillingTab(string inOrgID, string inOrgName, bool inIsLocalOrg, bool inShowOrgName, bool inShowBalance)

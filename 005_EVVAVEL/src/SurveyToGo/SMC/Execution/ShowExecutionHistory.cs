@@ -45,6 +45,8 @@ namespace SurveyToGo.SMC.Execution
         public ShowExecutionHistory()
         {
             InitializeComponent();
+            // Mono's grid shows no row template's menu: the grid itself carries it (its Opening handler checks the row).
+            dgvExecuteInfo.ContextMenuStrip = ctmRow;
             // The list order here sets the order of the status filter box and the values behind
             // the Status combo column.
             mStatus.Add(new ObjectString<int>((int)eStatus.NotStarted, "Not Started"));
@@ -151,7 +153,7 @@ namespace SurveyToGo.SMC.Execution
             {
                 instance = survey.GetDefaultInstance();
                 if (instance != null)
-                    if (mOnlySealed == false || (instance.ActiveOn & eActive.CATI) != 0 || (instance.ActiveOn & eActive.CAPI) != 0 )
+                    if (mOnlySealed == false || (instance.ActiveOn & eDeploymentPlatforms.Windows) != 0 || (instance.ActiveOn & eDeploymentPlatforms.Pocket) != 0 )
                     {
                         // Dictionary.Add throws on a repeated key, so default-instance IDs must be
                         // unique across the loaded surveys.
@@ -442,7 +444,7 @@ namespace SurveyToGo.SMC.Execution
                     string userUnique = row[eExecutionStaticColumns.UserUnique.ToString()].ToString();
                     string storeUnique = row[eExecutionStaticColumns.StoreUnique.ToString()].ToString();
                     string subjectUnique = row[eExecutionStaticColumns.SubjectUnique.ToString()].ToString();
-                    ISubject subject = mAPI.GetSubject(userUnique , storeUnique , subjectUnique);
+                    ISubject subject = mAPI.GetSubject(storeUnique, subjectUnique, userUnique);
                     // Properties are shown only for store subjects. Other subject types do
                     // nothing.
                     if (subject != null && subject.Type == eSubjectType.Store)
