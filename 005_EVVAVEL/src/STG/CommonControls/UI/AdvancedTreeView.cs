@@ -89,7 +89,8 @@ namespace STG.CommonControls.UI
 		PaymentInfo,
 		ProjectSample,
 		PaymentData,
-		ProjectsMain
+		ProjectsMain,
+		LocationsNodeID
 	}
 	#endregion
 

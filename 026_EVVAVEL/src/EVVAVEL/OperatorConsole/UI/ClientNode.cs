@@ -68,7 +68,9 @@ namespace EVVAVEL.OperatorConsole.UI
 		public override SnappyNode[] CreateInitialList()
 		{
 			List<SnappyNode> nodes = new List<SnappyNode>();
-			nodes.Add(new ProjectsMainNode(mClient.ClientId));
+			ProjectsMainNode lProjects = new ProjectsMainNode(mClient.ClientId);
+			nodes.Add(lProjects);
+			nodes.Add(new LocationsMainNode(mClient, lProjects));
 			return nodes.ToArray();
 		}
 

@@ -87,8 +87,8 @@ namespace EVVAVEL.OperatorConsole.UI
         {
             Text = "Locations";
 
-            ImageIndex = (int)MainForm.eImageList.Location;
-            SelectedImageIndex = (int)MainForm.eImageList.Location;
+            ImageIndex = (int)eImageID.LocationMain;
+            SelectedImageIndex = (int)eImageID.LocationMain;
             mClient = inClient;
             mProjectMainNode = inProjectMainNode;
         }
@@ -143,7 +143,7 @@ namespace EVVAVEL.OperatorConsole.UI
         /// </summary>
         public override eSnappyShowMode ShowMode
         {
-            get { return eSnappyShowMode.eShowNodeNameAndSubNodes; }
+            get { return eSnappyShowMode.eList; }
         }
 
         /// <summary>
