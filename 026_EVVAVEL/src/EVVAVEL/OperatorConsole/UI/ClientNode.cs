@@ -71,6 +71,7 @@ namespace EVVAVEL.OperatorConsole.UI
 			ProjectsMainNode lProjects = new ProjectsMainNode(mClient.ClientId);
 			nodes.Add(lProjects);
 			nodes.Add(new LocationsMainNode(mClient, lProjects));
+			nodes.Add(new ClientUsersAndGroupNode(mClient));
 			return nodes.ToArray();
 		}
 

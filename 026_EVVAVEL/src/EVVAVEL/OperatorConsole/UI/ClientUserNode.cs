@@ -166,7 +166,7 @@ namespace EVVAVEL.OperatorConsole.UI
 		{
 			get
 			{
-				return eSnappyShowMode.TakeRightPane;
+				return eSnappyShowMode.eCustom;
 			}
 		}
 

@@ -136,5 +136,31 @@ namespace EVVAVEL.OperatorConsole.UI
 				return lDlg.mChanged;
 			}
 		}
+
+		/// <summary>
+		/// Shows a client user's properties (titled with the client, the client's location lists listed);
+		/// true when a change was saved.
+		/// </summary>
+		public static bool EditCustomerUser(Form inOwner, IUser inUser, ALVATRA.SOClient inClient, ALVATRA.SOLocation[] inLocations)
+		{
+			using (UserPropsDlg lDlg = new UserPropsDlg(inUser, StaticUtils.STGAPI.UserManager))
+			{
+				lDlg.Text = inClient.ClientName + " - " + lDlg.Text;
+				ListBox lstLocations = new ListBox();
+				lstLocations.Name = "lstLocations";
+				lstLocations.Items.AddRange(inLocations);
+				lDlg.ClientSize = new Size(lDlg.ClientSize.Width, lDlg.ClientSize.Height + 90);
+				Label lLabel = new Label();
+				lLabel.Text = "Client locations:";
+				lLabel.Location = new Point(10, 233);
+				lLabel.Size = new Size(110, 20);
+				lstLocations.Location = new Point(125, 230);
+				lstLocations.Size = new Size(195, 80);
+				lDlg.Controls.Add(lLabel);
+				lDlg.Controls.Add(lstLocations);
+				lDlg.ShowDialog(inOwner);
+				return lDlg.mChanged;
+			}
+		}
 	}
 }
