@@ -68,7 +68,10 @@ namespace EVVAVEL.OperatorConsole.UI
 		public override SnappyNode[] CreateInitialList()
 		{
 			List<SnappyNode> nodes = new List<SnappyNode>();
-			nodes.Add(new ProjectsMainNode(mClient.ClientId));
+			ProjectsMainNode lProjects = new ProjectsMainNode(mClient.ClientId);
+			nodes.Add(lProjects);
+			nodes.Add(new LocationsMainNode(mClient, lProjects));
+			nodes.Add(new ClientUsersAndGroupNode(mClient));
 			return nodes.ToArray();
 		}
 
