@@ -36,8 +36,8 @@ namespace SurveyToGo
                 {
                     AssignedSubject lAssignedSubject = new AssignedSubject();
 
-                    lAssignedSubject.StoreID = eSpeicalSubjStoreID.Anonymous.ToString();
-                    lAssignedSubject.SubStoreID = eSpeicalSubjStoreID.Anonymous.ToString();
+                    lAssignedSubject.StoreID = eSpeicalSubjStoreID.STGAnonymous.ToString();
+                    lAssignedSubject.SubStoreID = eSpeicalSubjStoreID.STGAnonymous.ToString();
                     lAssignedSubject.UserName = "Anonymous";
                     lAssignedSubject.UserUnique = string.Empty;
 
@@ -147,8 +147,8 @@ namespace SurveyToGo
                 {
                     get
                     {
-                        return mSurveyingRecord.SubjStoreID == eSpeicalSubjStoreID.Anonymous.ToString()
-                            && mSurveyingRecord.SubSubjStoreID == eSpeicalSubjStoreID.Anonymous.ToString();
+                        return mSurveyingRecord.SubjStoreID == eSpeicalSubjStoreID.STGAnonymous.ToString()
+                            && mSurveyingRecord.SubSubjStoreID == eSpeicalSubjStoreID.STGAnonymous.ToString();
                     }
                 }
 

@@ -10,5 +10,6 @@ namespace SurveyToGo.Logic
         Production=2,
         Closed=3,
         Phone=4,
+        NotSet=5,
     }
 }

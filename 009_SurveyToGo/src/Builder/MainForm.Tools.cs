@@ -20,6 +20,8 @@ namespace SurveyToGo.Builder
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("&Fast Entry...", null, new EventHandler(this.mnuToolsFastEntry_Click)));
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Flow &Diagram...", null, new EventHandler(this.mnuToolsDiagram_Click)));
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Scores &Weight...", null, new EventHandler(this.mnuToolsScoresWeight_Click)));
+			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Assign Su&bjects...", null, new EventHandler(this.mnuToolsAssignSubjects_Click)));
+			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Assign Sur&veyors...", null, new EventHandler(this.mnuToolsAssignSurveyors_Click)));
 			mnuSurveyTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
 			mnuMain.Items.Add(mnuSurveyTools);
 			mnuToolsRecover = new ToolStripMenuItem("&Recover Auto-Backups...", null, new EventHandler(this.mnuToolsRecover_Click));
@@ -94,6 +96,68 @@ namespace SurveyToGo.Builder
 		{
 			using (Options.OptionsForm lDlg = new Options.OptionsForm())
 				lDlg.ShowDialog(this);
+		}
+
+		/// <summary>
+		/// Assigning works on the survey's run on the server: a survey not yet in the server store
+		/// has none.
+		/// </summary>
+		private bool HasServerInstance_()
+		{
+			if ((null != ActiveEngine_) && (ActiveEngine_.InstanceID > 0))
+				return true;
+			MessageBox.Show(this, "Save the survey to the server first: subjects and surveyors are assigned to its run there.", Program.cProgramName);
+			return false;
+		}
+
+		private void mnuToolsAssignSubjects_Click(object sender, EventArgs e)
+		{
+			if (!HasServerInstance_())
+				return;
+			using (Assigning.AssignerDlg lDlg = new Assigning.AssignerDlg(ActiveEngine_.Survey.mName, ActiveEngine_))
+				lDlg.ShowDialog(this);
+		}
+
+		/// <summary>
+		/// The surveyors of the organisation beside the subjects each is assigned; OK sends the
+		/// changes, Modify picks the selected surveyor's subjects from the stores.
+		/// </summary>
+		private void mnuToolsAssignSurveyors_Click(object sender, EventArgs e)
+		{
+			if (!HasServerInstance_())
+				return;
+			SurveyEngine lEngine = ActiveEngine_;
+			using (Form lDlg = new Form())
+			{
+				Surveyors.SurveyorsSubjectsControl lControl = new Surveyors.SurveyorsSubjectsControl();
+				lControl.Dock = DockStyle.Fill;
+				Panel lButtons = new Panel();
+				lButtons.Dock = DockStyle.Bottom;
+				lButtons.Height = 36;
+				Button lModify = new Button();
+				lModify.Text = "&Modify...";
+				lModify.Location = new System.Drawing.Point(8, 6);
+				lModify.Click += delegate { lControl.ModifySelectedAssignment(); };
+				Button lOK = new Button();
+				lOK.Text = "&OK";
+				lOK.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+				lOK.Location = new System.Drawing.Point(496, 6);
+				lOK.Click += delegate { if (lControl.CommitChanges()) lDlg.DialogResult = DialogResult.OK; };
+				Button lCancel = new Button();
+				lCancel.Text = "&Cancel";
+				lCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+				lCancel.Location = new System.Drawing.Point(576, 6);
+				lCancel.DialogResult = DialogResult.Cancel;
+				lButtons.Controls.AddRange(new Control[] { lModify, lOK, lCancel });
+				lDlg.Controls.Add(lControl);
+				lDlg.Controls.Add(lButtons);
+				lDlg.CancelButton = lCancel;
+				lDlg.ClientSize = new System.Drawing.Size(660, 456);
+				lDlg.StartPosition = FormStartPosition.CenterParent;
+				lDlg.Text = "Assigning Surveyors - Survey: " + lEngine.Survey.mName;
+				lDlg.Shown += delegate { lControl.Init(lEngine); };
+				lDlg.ShowDialog(this);
+			}
 		}
 
 		private void mnuToolsScoresWeight_Click(object sender, EventArgs e)

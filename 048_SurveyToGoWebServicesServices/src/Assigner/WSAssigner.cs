@@ -987,6 +987,17 @@ namespace SurveyToGo.WebServices.Services.Assigner {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("UserLoginInfoHeaderValue")]
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://STG_WebServices/GetAvailableSubStores", RequestNamespace="http://STG_WebServices/", ResponseNamespace="http://STG_WebServices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
+        public STGSubStore[] GetAvailableSubStores(decimal inInstanceID) {
+            object[] results = this.Invoke("GetAvailableSubStores", new object[] {
+                        inInstanceID});
+            return ((STGSubStore[])(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("UserLoginInfoHeaderValue")]
+        [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://STG_WebServices/GetSubStores", RequestNamespace="http://STG_WebServices/", ResponseNamespace="http://STG_WebServices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
         public STGSubStore[] GetSubStores(int inStoreID) {

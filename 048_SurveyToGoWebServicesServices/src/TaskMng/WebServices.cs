@@ -823,6 +823,9 @@ namespace SurveyToGo.WebServices.Services.Assigner {
         
         /// <remarks/>
         STG_LINK,
+        
+        /// <remarks/>
+        STGLinkStatus,
     }
 }
 namespace SurveyToGo.WebServices.Services.Billing {

@@ -887,6 +887,28 @@ namespace STGServer.Services
 		}
 
 		/// <summary>
+		/// The subject stores whose subjects can be assigned to an instance: the organisation's own
+		/// stores, as the sub-stores of the built-in store provider 0 (the stand-in has no other
+		/// store providers). Null when it is no instance of the organisation.
+		/// </summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetAvailableSubStores", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		[CompressExtension(true)]
+		public STGSubStore[] GetAvailableSubStores(decimal inInstanceID)
+		{
+			Account account = Auth();
+			if (account == null)
+				return null;
+			if (!ServerStore.Run(connection => InstanceExists(connection, account, inInstanceID)))
+			{
+				Done(kNoInstance);
+				return null;
+			}
+			return GetSubStores(0);
+		}
+
+		/// <summary>
 		/// The subject stores of a survey's results (their SubjStoreID and SubSubjStoreID), each with
 		/// the rows of the subjects given for it (none when no subjects are given).
 		/// </summary>

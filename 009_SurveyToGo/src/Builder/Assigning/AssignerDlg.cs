@@ -388,10 +388,10 @@ namespace SurveyToGo.Builder.Assigning
 				{
 					// A null result is how the service signals failure; the auth header flags tell
 					// which message to show.
-					if (AuthInfoHeader.NotAuthorized)
+					if (SurveyToGo.WebServices.Assigner.AuthInfoHeader.NotAuthorized)
 						errorMessage = "You are not authorized to retrieve free subjects list";
-					else if (AuthInfoHeader.NotLoggedin)
-						errorMessage = AuthInfoHeader.ErrorMessage;
+					else if (SurveyToGo.WebServices.Assigner.AuthInfoHeader.NotLoggedin)
+						errorMessage = SurveyToGo.WebServices.Assigner.AuthInfoHeader.ErrorMessage;
 					else
 						errorMessage = "Error while retrieving subjects list";
 				}

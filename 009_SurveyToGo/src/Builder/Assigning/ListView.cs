@@ -291,7 +291,7 @@ namespace SurveyToGo.Builder.Assigning
         int count = 0;
         foreach (DataColumn col in mSubjectsTable.Columns)
         {
-          if ((col.ColumnName == eExtraColNames.STGDate.ToString()) || (col.ColumnName == eExtraColNames.STGLinkStatus.ToString()))
+          if ((col.ColumnName == eExtraColNames.STG_Date.ToString()) || (col.ColumnName == eExtraColNames.STGLinkStatus.ToString()))
           {
             break;
           }

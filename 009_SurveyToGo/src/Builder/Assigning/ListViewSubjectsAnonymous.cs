@@ -70,17 +70,17 @@ namespace SurveyToGo.Builder.Assigning
 				// A null result means the service refused or failed; AuthInfoHeader is read
 				// afterwards to pick which message to show.
 				mExecutes = SurveyToGo.WebServices.Assigner.Service.GetInstanceFreeSubjects(mEngine.InstanceID,
-					SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.INSTANCE_DOESNT_CARE.ToString(),1);				 
+					SurveyToGo.ServerClientEnums.eSpeicalSubjStoreID.STGAnonymous.ToString(),1);				 
 
 				if(mExecutes == null)
 				{
-					if(AuthInfoHeader.NotAuthorized)
+					if(SurveyToGo.WebServices.Assigner.AuthInfoHeader.NotAuthorized)
 					{
 						msg = "You are not authorized to retrieve anonymous execute list";
 					}
-					else if(AuthInfoHeader.NotLoggedin)
+					else if(SurveyToGo.WebServices.Assigner.AuthInfoHeader.NotLoggedin)
 					{
-						msg = AuthInfoHeader.ErrorMessage;
+						msg = SurveyToGo.WebServices.Assigner.AuthInfoHeader.ErrorMessage;
 					}
 					else
 					{

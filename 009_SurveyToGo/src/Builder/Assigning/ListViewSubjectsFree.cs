@@ -34,8 +34,8 @@ namespace SurveyToGo.Builder.Assigning
         // The free store is identified by the enum name as a string and by its numeric value.
         mExecutes = WebServices.Assigner.Service.GetInstanceFreeSubjects (
           mEngine.InstanceID,
-          ServerClientEnums.eSpeicalSubjStoreID.FreeSubjStoreID.ToString(),
-          (int)ServerClientEnums.eSpeicalSubjStoreID.FreeSubjStoreID);
+          ServerClientEnums.eSpeicalSubjStoreID.STGFree.ToString(),
+          (int)ServerClientEnums.eSpeicalSubjStoreID.STGFree);
         if (mExecutes == null)
         {
           if (WebServices.Assigner.AuthInfoHeader.NotAuthorized)

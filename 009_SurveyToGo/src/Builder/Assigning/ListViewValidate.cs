@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
+using SurveyToGo.Builder.Notify;
 
 namespace SurveyToGo.Builder.Assigning
 {

@@ -192,5 +192,17 @@ namespace SurveyToGo.Builder.Surveyors
 
 		}
 
+		/// <summary>Sends the changed assignments of every surveyor to the server.</summary>
+		public bool CommitChanges()
+		{
+			return listViewSurveyors.CommitChangesNew();
+		}
+
+		/// <summary>Picks the selected surveyor's subjects from the subject stores.</summary>
+		public void ModifySelectedAssignment()
+		{
+			listViewSurveyors.ModifySelectedAssignment();
+		}
+
 	}
 }
