@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -200,6 +201,122 @@ namespace SurveyToGo.Tests
 			SurveyScale scale = Assert.Single(engine.Survey.SurveyScales.Cast<SurveyScale>());
 			Assert.Equal(new decimal[] { 1, 2, 3, 4, 5 }, scale.Answers.Cast<Answer>().Select(a => a.Coding).ToArray());
 			Assert.Equal(new decimal[] { 100, 75, 50, 25, 0 }, scale.Answers.Cast<Answer>().Select(a => a.Score).ToArray());
+		}
+	}
+	/// <summary>
+	/// Assigning subjects and surveyors to a survey's run on the server stand-in, from the main
+	/// window's Survey Tools menu.
+	/// </summary>
+	[Collection("WinForms")]
+	public class DesignerAssigningTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public DesignerAssigningTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		/// <summary>A subject store of the organisation with three shops, made as the console makes one.</summary>
+		private static int NewStore()
+		{
+			const string item = "<Item name=\"{0}\" codeName=\"{1}\" notify=\"0\" type=\"0\" isTag=\"{2}\" isName=\"{3}\" />";
+			string fields = string.Format(item, "Code", "Code", "True", "False") + string.Format(item, "Shop name", "ShopName", "False", "True");
+			int storeID;
+			string errors;
+			Assert.True(STGSubjStore.Service.CreateNewSubStoreWithReturnAndError("Shops " + Guid.NewGuid().ToString("N"), 1, "", 0, "", "<Items>" + fields + "</Items>", null, out storeID, out errors));
+			System.Data.DataSet store = STGSubjStore.Service.GetDataForSubjectTop(storeID, -1, "");
+			store.Tables[0].Rows.Add("S1", "Corner shop");
+			store.Tables[0].Rows.Add("S2", "Market hall");
+			store.Tables[0].Rows.Add("S3", "Station kiosk");
+			Assert.True(STGSubjStore.Service.SetData(storeID, store, null, null));
+			return storeID;
+		}
+
+		private static decimal SavedSurvey(MainForm inForm)
+		{
+			Designer.NewSurvey(inForm);
+			Designer.SaveToServer(inForm, "Assigning " + Guid.NewGuid().ToString("N"));
+			Assert.True(inForm.ActiveSurveyControl.SurveyEngine.InstanceID > 0);
+			return inForm.ActiveSurveyControl.SurveyEngine.InstanceID;
+		}
+
+		[Fact]
+		public void StoreSubjectsTickedInTheAssignerAreAssignedToTheRun()
+		{
+			MainForm form = Designer.Start(mServer);
+			try
+			{
+				int storeID = NewStore();
+				decimal instance = SavedSurvey(form);
+				List<string> seen = Designer.Answering(() => Designer.Click(form, "Survey Tools", "Assign Subjects..."), dialog =>
+				{
+					if (dialog is SurveyToGo.Builder.Assigning.AssignerDlg)
+					{
+						SurveyToGo.Builder.Assigning.TreeViewSubStores tree = Designer.All(dialog).OfType<SurveyToGo.Builder.Assigning.TreeViewSubStores>().Single();
+						tree.SelectedNode = tree.Nodes.Cast<SurveyToGo.Builder.Assigning.SubStoreNode>().Single(n => n.SubStore.SubStoreID == storeID.ToString());
+						ListView list = tree.SelectedNode.ListView;
+						Assert.Equal(3, list.Items.Count);
+						list.Items[0].Checked = true;
+						list.Items[2].Checked = true;
+						Button ok = Designer.Part<Button>(dialog, "buttonOK");
+						dialog.BeginInvoke((Action)ok.PerformClick);
+					}
+					else
+						dialog.DialogResult = DialogResult.Yes;
+					return true;
+				});
+				Assert.Contains(seen, s => s.Contains("This will commit"));
+
+				System.Data.DataTable assigned = Assigner.Service.GetStoreSubjects(instance, "0", storeID.ToString(), true).Tables[0];
+				Assert.Equal(new[] { "S1", "S3" }, assigned.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Code"]).OrderBy(c => c).ToArray());
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ASurveyorTickedInTheSurveyorsDialogIsAssignedToTheRun()
+		{
+			MainForm form = Designer.Start(mServer);
+			try
+			{
+				SurveyToGo.WebServices.Services.STGUsersStore.User added;
+				string surveyorID = STGUsersStore.Service.AddClientUser(Program.User.OrgID, "Surveyor " + Guid.NewGuid().ToString("N"), "pw", "", "", true, out added);
+				decimal instance = SavedSurvey(form);
+				List<string> seen = Designer.Answering(() => Designer.Click(form, "Survey Tools", "Assign Surveyors..."), dialog =>
+				{
+					SurveyToGo.Builder.Surveyors.SurveyorsSubjectsControl control = Designer.All(dialog).OfType<SurveyToGo.Builder.Surveyors.SurveyorsSubjectsControl>().SingleOrDefault();
+					if (control == null)
+					{
+						dialog.DialogResult = DialogResult.OK;
+						return true;
+					}
+					SurveyToGo.Builder.Surveyors.SurveyorItem surveyor = Designer.Part<ListView>(control, "listViewSurveyors").Items
+						.Cast<SurveyToGo.Builder.Surveyors.SurveyorItem>().SingleOrDefault(i => i.UserID == surveyorID);
+					if (surveyor == null)
+						return false;
+					// The surveyor's subjects load once their list is shown.
+					surveyor.Selected = true;
+					ListView subjects = surveyor.ListViewSubjects;
+					if (Designer.Part<Timer>(subjects, "timerInitSubjects").Enabled || subjects.Items.Count == 0)
+						return false;
+					subjects.Items[0].Checked = true;
+					Button ok = Designer.All(dialog).OfType<Button>().Single(b => b.Text == "&OK");
+					dialog.BeginInvoke((Action)ok.PerformClick);
+					return true;
+				});
+
+				Assert.Contains(seen, s => s.Contains("modified successfuly"));
+				SurveyToGo.WebServices.Services.Assigner.SurveyorAssigningRecord record = Assigner.Service.GetSurveyorAssigingFromVIEW(instance).Single(r => r.GroupID == surveyorID);
+				Assert.True(record.IsAssigned);
+			}
+			finally
+			{
+				form.Close();
+			}
 		}
 	}
 }

@@ -140,12 +140,10 @@ namespace SurveyToGo.Builder
 				lModify.Click += delegate { lControl.ModifySelectedAssignment(); };
 				Button lOK = new Button();
 				lOK.Text = "&OK";
-				lOK.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 				lOK.Location = new System.Drawing.Point(496, 6);
 				lOK.Click += delegate { if (lControl.CommitChanges()) lDlg.DialogResult = DialogResult.OK; };
 				Button lCancel = new Button();
 				lCancel.Text = "&Cancel";
-				lCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 				lCancel.Location = new System.Drawing.Point(576, 6);
 				lCancel.DialogResult = DialogResult.Cancel;
 				lButtons.Controls.AddRange(new Control[] { lModify, lOK, lCancel });

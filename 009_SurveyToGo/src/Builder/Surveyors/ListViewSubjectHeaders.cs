@@ -165,7 +165,8 @@ namespace SurveyToGo.Builder.Surveyors
 				labelLoading.BringToFront();
 			}
 
-			InitSubjects();
+			// Loading waits for the handle (timerInitSubjects_Tick): Invoke in the callback needs it.
+			timerInitSubjects.Enabled = true;
 		}
 
 		protected void InitSubjects()
