@@ -529,6 +529,8 @@ namespace STGServer.Services
 				data.Columns.Add(SurveyToGo.ServerClientEnums.eExtraColNames.STG_Date.ToString(), typeof(DateTime));
 				data.Columns.Add(SurveyToGo.ServerClientEnums.eExtraColNames.STG_Status.ToString(), typeof(int));
 				data.Columns.Add(SurveyToGo.ServerClientEnums.eExtraColNames.STG_MailOpen.ToString(), typeof(bool));
+				// Whether the subject's link was sent to it (a notification counted).
+				data.Columns.Add(eExtraColNames.STG_Sent.ToString(), typeof(bool));
 				Dictionary<string, DataRow> executes = new Dictionary<string, DataRow>();
 				foreach (DataRow execute in Executes(connection, account, "History = 0 AND InstanceID = @instance AND SubjStoreID = @store AND SubSubjStoreID = @substore",
 					new List<object> { "@instance", (long)inInstanceID, "@store", inStoreID ?? string.Empty, "@substore", inSubStoreID ?? string.Empty }).Rows)
@@ -544,6 +546,7 @@ namespace STGServer.Services
 						row[SurveyToGo.ServerClientEnums.eExtraColNames.STG_Date.ToString()] = new DateTime(Convert.ToInt64(execute["Date"]));
 						row[SurveyToGo.ServerClientEnums.eExtraColNames.STG_Status.ToString()] = Convert.ToInt32(execute["Completed"]);
 						row[SurveyToGo.ServerClientEnums.eExtraColNames.STG_MailOpen.ToString()] = Convert.ToInt64(execute["MailOpen"]) != 0;
+						row[eExtraColNames.STG_Sent.ToString()] = Convert.ToInt32(execute["NotifyCount"]) > 0;
 					}
 					else if (inOnlyAssigned)
 						data.Rows.Remove(row);
@@ -553,6 +556,7 @@ namespace STGServer.Services
 						row[SurveyToGo.ServerClientEnums.eExtraColNames.STG_Notifys.ToString()] = 0;
 						row[SurveyToGo.ServerClientEnums.eExtraColNames.STG_Status.ToString()] = 0;
 						row[SurveyToGo.ServerClientEnums.eExtraColNames.STG_MailOpen.ToString()] = false;
+						row[eExtraColNames.STG_Sent.ToString()] = false;
 					}
 				}
 				data.AcceptChanges();
