@@ -55,6 +55,12 @@ namespace EVVAVEL.OperatorConsole
 			ShowTab("Tabulation - " + inSurveyName, control);
 		}
 
+		/// <summary>A project's samples: the list of its samples, and new ones made through the sample wizard.</summary>
+		public void OpenProjectSampleTab(ALVATRA.SOProject inProject)
+		{
+			ShowTab("Samples - " + inProject.ProjectName, new ProjectSampleTab(inProject));
+		}
+
 		/// <summary>Shows the control's tab, or the tab already open for the same data.</summary>
 		private void ShowTab(string inTitle, TabManager.IInnerTab inControl)
 		{

@@ -227,9 +227,9 @@ namespace EVVAVEL.OperatorConsole
 
             // A false return is treated as an internal failure. On a true return, flag decides
             // whether the wizard's errmsg is shown instead of registering the sample.
-            if (SampleCreatorWizard.CreateSample(this.ParentForm,mProject,ref flag,ref outDT,ref outData,ref inOutfo,
-                ref tableName,ref fname,ref useAllRows,ref statfmt, ref errmsg,
-                ref errorlvl,ref urn_rowid, ref si_rowId))
+            if (SampleCreatorWizard.CreateSample(this.ParentForm,mProject,out flag,out outDT,out outData,out inOutfo,
+                out tableName,out fname,out useAllRows,out statfmt, out errmsg,
+                out errorlvl,out urn_rowid, out si_rowId))
             {
                 if (flag == true)
                 {

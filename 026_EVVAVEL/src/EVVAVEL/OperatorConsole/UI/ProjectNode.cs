@@ -70,10 +70,11 @@ namespace EVVAVEL.OperatorConsole.UI
 			Operation = 1,
 			CopyProject = 2,
 			ProjectSettings = 3,
-			AddDummyData = 4
+			AddDummyData = 4,
+			Samples = 5
 		}
 
-		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[4];
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[5];
 
 		static ProjectNode()
 		{
@@ -85,6 +86,8 @@ namespace EVVAVEL.OperatorConsole.UI
 			sVerbCollection[2].Name = "Add Dummy Data...";
 			sVerbCollection[3].ID = (int)eVerbs.Operation;
 			sVerbCollection[3].Name = "Operations Console...";
+			sVerbCollection[4].ID = (int)eVerbs.Samples;
+			sVerbCollection[4].Name = "Project Samples...";
 		}
 
 		public override SnappyNodeVerb[] GetVerbs()
@@ -120,6 +123,9 @@ namespace EVVAVEL.OperatorConsole.UI
 						break;
 					case eVerbs.AddDummyData:
 						new AddDummyData(ALVATRAConn, mProject.ID).ShowDialog();
+						break;
+					case eVerbs.Samples:
+						GlobalTabCreator.Instance.OpenProjectSampleTab(mProject);
 						break;
 				}
 			}
