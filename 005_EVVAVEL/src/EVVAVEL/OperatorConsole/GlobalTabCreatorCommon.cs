@@ -189,6 +189,32 @@ namespace EVVAVEL.OperatorConsole
 			panel.MyInit((SurveyToGo.ClientAPI.APIProvider)StaticUtils.STGAPI, inFolderID, inSurveyID, null, inFlags | OperationsPanel.eFlags.ShowAssign, inName);
 		}
 
+		/// <summary>A project's quotas: its surveys to pick from, above the picked survey's quota editor.</summary>
+		public void OpenEditQuotasTab(Guid inProjectID, string inProjectName)
+		{
+			TabManager.TabData data = NewTabData(TabManager.eTabType.eEditQuotasTab, TabManager.eTabParamNames.eProjectID, inProjectID);
+			data.AddParam(TabManager.eTabParamNames.eProjectName, inProjectName);
+			if (ShowOpenTab(data))
+			{
+				return;
+			}
+			ALVATRA.SOSurvey[] surveys;
+			string error;
+			if (!StaticUtils.ALVATRA.GetSOSurveysByProjectID(inProjectID, out surveys, out error))
+			{
+				MessageBox.Show("Could not read the project's surveys.\n" + error, "SurveyToGo Management Console Error");
+				return;
+			}
+			Guid[] surveyIDs = new Guid[surveys == null ? 0 : surveys.Length];
+			for (int i = 0; i < surveyIDs.Length; i++)
+			{
+				surveyIDs[i] = surveys[i].STGSurveyID;
+			}
+			TabControls.EditQuotasTab control = new TabControls.EditQuotasTab();
+			control.Init(inProjectID, inProjectName, surveyIDs);
+			ShowTab("Quotas - " + inProjectName, control);
+		}
+
 		public void OpenBillingTab(string inOrgID, string inOrgName, bool inIsLocalOrg, bool inShowOrgName, bool inShowBalance)
 		{
 			TabManager.TabData data = NewTabData(TabManager.eTabType.Billing, TabManager.eTabParamNames.OrgID, inOrgID);

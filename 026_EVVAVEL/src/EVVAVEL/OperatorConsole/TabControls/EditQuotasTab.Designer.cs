@@ -120,7 +120,7 @@ namespace EVVAVEL.OperatorConsole.TabControls
 			// helpLink1
 			// 
 			this.helpLink1.AutoSize = true;
-			this.helpLink1.HelpParam = CommonControls.eHelpCommands.eHelpQuotaCreation;
+			this.helpLink1.HelpParam = CommonControls.eHelpCommands.HowToAddNewQuotasToASurvey;
 			this.helpLink1.Location = new System.Drawing.Point(3, 9);
 			this.helpLink1.Name = "helpLink1";
 			this.helpLink1.Size = new System.Drawing.Size(263, 17);

@@ -4,9 +4,8 @@ using CommonControls;
 using CommonControls.Quotas;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Surveys;
-using SurveyToGo.ClientInterface.Managers;
-using EVVAVEL.OperatorConsole.TabManager;
-using EVVAVEL.OperatorConsole.StaticUtils;
+using static EVVAVEL.OperatorConsole.TabManager;
+using static EVVAVEL.OperatorConsole.StaticUtils;
 using SurveyToGo.SMC;
 
 namespace EVVAVEL.OperatorConsole.TabControls

@@ -71,10 +71,11 @@ namespace EVVAVEL.OperatorConsole.UI
 			CopyProject = 2,
 			ProjectSettings = 3,
 			AddDummyData = 4,
-			Samples = 5
+			Samples = 5,
+			EditQuotas = 6
 		}
 
-		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[5];
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[6];
 
 		static ProjectNode()
 		{
@@ -88,6 +89,8 @@ namespace EVVAVEL.OperatorConsole.UI
 			sVerbCollection[3].Name = "Operations Console...";
 			sVerbCollection[4].ID = (int)eVerbs.Samples;
 			sVerbCollection[4].Name = "Project Samples...";
+			sVerbCollection[5].ID = (int)eVerbs.EditQuotas;
+			sVerbCollection[5].Name = "Edit Quotas...";
 		}
 
 		public override SnappyNodeVerb[] GetVerbs()
@@ -126,6 +129,9 @@ namespace EVVAVEL.OperatorConsole.UI
 						break;
 					case eVerbs.Samples:
 						GlobalTabCreator.Instance.OpenProjectSampleTab(mProject);
+						break;
+					case eVerbs.EditQuotas:
+						GlobalTabCreatorCommon.Instance.OpenEditQuotasTab(mProject.ID, mProject.ProjectName);
 						break;
 				}
 			}
