@@ -93,6 +93,63 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void AProjectsEditQuotasVerbShowsThePickedSurveysBucketsInTheQuotasTab()
+		{
+			OCMainForm form = Start();
+			try
+			{
+				ISurvey survey = StaticUtils.STGAPI.RootFolder.CreateFolder("Quotas " + Guid.NewGuid().ToString("N")).CreateSurvey("Project quota survey");
+				Survey content = new Survey();
+				content.ID = survey.ID;
+				content.mName = "Project quota survey";
+				BucketName women = content.BucketNames.AddNew();
+				women.BucketID = 1;
+				women.Name = "Women";
+				women.DefaultQuota = 15;
+				new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner()).GetSurveyByID(survey.ID).SurveyData = content;
+
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				Guid clientID = Guid.NewGuid(), projectID = Guid.NewGuid();
+				SOClientWire client;
+				Assert.True(service.InsertClient(clientID, "Quotas client " + clientID, "", 0, "", "", out client, out error), error);
+				SOProjectWire projectWire;
+				Assert.True(service.InsertProject(projectID, "Quotas project", new string[0], "", "", clientID, 0, "", 0, out projectWire, out error), error);
+				SOSurveyWire soSurvey;
+				Assert.True(service.InsertSOSurvey(survey.ID, 1, 0, projectID, 0, out soSurvey, out error), error);
+
+				SOProject[] projects;
+				Assert.True(StaticUtils.ALVATRA.GetProjectsByProjectIDs(new[] { projectID }, out projects, out error), error);
+				ProjectNode node = new ProjectNode(projects[0]);
+				node.DoVerb(node.GetVerbs().First(v => v.Name == "Edit Quotas...").ID);
+				EVVAVEL.OperatorConsole.TabControls.EditQuotasTab tab = FindTab(form);
+				Assert.NotNull(tab);
+
+				ListView surveys = tab.Controls.Find("ucSelectSurvey", true).Single().Controls.OfType<ListView>().Single();
+				surveys.Items.Cast<ListViewItem>().Single(i => i.Text == "Project quota survey").Selected = true;
+				Application.DoEvents();
+				QuotasEditor editor = tab.Controls.Find("dgQuotasEditor", true).OfType<QuotasEditor>().Single();
+				DataRow row = editor.GetDatatable().Rows.Cast<DataRow>().Single(r => (string)r[eQuotasProgressColumnNames.BucketName.ToString()] == "Women");
+				Assert.Equal(15, (int)row[eQuotasProgressColumnNames.CountTarget.ToString()]);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		private static EVVAVEL.OperatorConsole.TabControls.EditQuotasTab FindTab(Control inParent)
+		{
+			foreach (Control child in inParent.Controls)
+			{
+				EVVAVEL.OperatorConsole.TabControls.EditQuotasTab found = child as EVVAVEL.OperatorConsole.TabControls.EditQuotasTab ?? FindTab(child);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
 		public void AClientsUsersNodeListsTheUsersOfThatClientOnly()
 		{
 			OCMainForm form = Start();
