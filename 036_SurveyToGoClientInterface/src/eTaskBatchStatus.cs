@@ -11,6 +11,8 @@ namespace SurveyToGo.ClientInterface
 		Completed = 2,
 		Pending = 3,
 		Error = 4,
-		Finished = 5
+		Finished = 5,
+		// A batch its surveyor has taken to the device (the batch filter's default status).
+		Downloaded = 6
 	}
 }

@@ -23,7 +23,7 @@ namespace EVVAVEL.OperatorConsole.Tasks
         }
 
         public ITaskBatchesFilter GetFilter() {
-            ITaskBatchesFilter filter = (ITaskBatchesFilter) StaticUtils.STGAPI.CreateFilter(eFilterType.TaskBatches);
+            ITaskBatchesFilter filter = (ITaskBatchesFilter) StaticUtils.STGAPI.CreateFilter(eFilterType.eftTaskBatchFilter);
 
             List<eTaskBatchStatus> liStatus = new List<eTaskBatchStatus>();
 
