@@ -1127,7 +1127,7 @@ namespace EVVAVEL.OperatorConsole.Tasks
                 // requested.
                 SurveyToGo.ClientInterface.Tasks.ITaskBatchesFilter fltr
                     = (SurveyToGo.ClientInterface.Tasks.ITaskBatchesFilter)
-                    StaticUtils.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.TaskBatches);
+                    StaticUtils.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftTaskBatchFilter);
 
                 fltr.ExtRefNums = new string[] { this.mProject.ID.ToString() };
 
@@ -1179,8 +1179,8 @@ namespace EVVAVEL.OperatorConsole.Tasks
                 {
                     SurveyToGo.ClientInterface.Surveys.ISurveyFilter fltr =
                        (SurveyToGo.ClientInterface.Surveys.ISurveyFilter)mProv.CreateFilter(
-                       SurveyToGo.ClientInterface.Base.eFilterType.Survey);
-                    fltr.Deleted = SurveyToGo.ClientInterface.eFilter.False;
+                       SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+                    fltr.Deleted = SurveyToGo.ClientInterface.eFilter.No;
                     fltr.SurveyIDs = ids;
                     surveys = mProv.FindSurveys(fltr);
                 }
