@@ -348,7 +348,7 @@ namespace EVVAVEL.OperatorConsole.TabControls
 							selectedTasksIDs.Add((int)dr[eTaskExecutionStaticColumns.TaskID.ToString()]);
 						}
 
-						ITaskFilter tf = (ITaskFilter)(StaticUtils.STGAPI.CreateFilter(eFilterType.Task));
+						ITaskFilter tf = (ITaskFilter)(StaticUtils.STGAPI.CreateFilter(eFilterType.eftTaskFilter));
 						tf.TaskIDs = selectedTasksIDs.ToArray();
 
 						if (StaticUtils.STGAPI.TaskManager.SetTasksSurveyor(tf, newSurveyor.ID, repositoryName))

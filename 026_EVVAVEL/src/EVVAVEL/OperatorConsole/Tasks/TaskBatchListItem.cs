@@ -3,7 +3,7 @@ using SurveyToGo.ClientInterface.Tasks;
 namespace EVVAVEL.OperatorConsole.Tasks
 {
 	/// <summary>A task batch in a list or combo, shown by its name.</summary>
-	public class TaskBatchListItem
+	public class TaskBatchListItem : System.IComparable
 	{
 		private ITaskBatch mTaskBatch;
 
@@ -15,6 +15,12 @@ namespace EVVAVEL.OperatorConsole.Tasks
 		public ITaskBatch TaskBatch
 		{
 			get { return mTaskBatch; }
+		}
+
+		/// <summary>Lists sort by the shown name.</summary>
+		public int CompareTo(object inOther)
+		{
+			return string.Compare(ToString(), inOther == null ? null : inOther.ToString(), System.StringComparison.CurrentCultureIgnoreCase);
 		}
 
 		public override string ToString()

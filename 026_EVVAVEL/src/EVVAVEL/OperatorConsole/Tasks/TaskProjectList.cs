@@ -172,6 +172,17 @@ namespace EVVAVEL.OperatorConsole.Tasks
 			return rows.ToArray();
 		}
 
+		/// <summary>The batch of the first selected task, or -1 when none is selected or the data has no batch.</summary>
+		public int GetSelectedBatchID()
+		{
+			DataRow[] rows = GetGridSelectedRows();
+			if (rows.Length == 0 || !rows[0].Table.Columns.Contains("BatchID") || rows[0]["BatchID"] == DBNull.Value)
+			{
+				return -1;
+			}
+			return Convert.ToInt32(rows[0]["BatchID"]);
+		}
+
 		/// <summary>The selected tasks as a table of their own (what the change dialogs list).</summary>
 		public DataTable GetSelectedAsDataTable()
 		{
