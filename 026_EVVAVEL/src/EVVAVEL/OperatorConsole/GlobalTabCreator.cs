@@ -61,6 +61,12 @@ namespace EVVAVEL.OperatorConsole
 			ShowTab("Samples - " + inProject.ProjectName, new ProjectSampleTab(inProject));
 		}
 
+		/// <summary>A project's tasks: its batches' tasks, new batches (CreateBatchForm) and changes to the tasks.</summary>
+		public void OpenProjectTasksTab(ALVATRA.SOProject inProject, ALVATRA.SOClient inClient)
+		{
+			ShowTab("Tasks - " + inProject.ProjectName, new TabControls.TasksForProjectsTab(inProject, inClient, -1));
+		}
+
 		/// <summary>Shows the control's tab, or the tab already open for the same data.</summary>
 		private void ShowTab(string inTitle, TabManager.IInnerTab inControl)
 		{

@@ -71,10 +71,11 @@ namespace EVVAVEL.OperatorConsole.UI
 			CopyProject = 2,
 			ProjectSettings = 3,
 			AddDummyData = 4,
-			Samples = 5
+			Samples = 5,
+			Tasks = 6
 		}
 
-		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[5];
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[6];
 
 		static ProjectNode()
 		{
@@ -88,6 +89,8 @@ namespace EVVAVEL.OperatorConsole.UI
 			sVerbCollection[3].Name = "Operations Console...";
 			sVerbCollection[4].ID = (int)eVerbs.Samples;
 			sVerbCollection[4].Name = "Project Samples...";
+			sVerbCollection[5].ID = (int)eVerbs.Tasks;
+			sVerbCollection[5].Name = "Project Tasks...";
 		}
 
 		public override SnappyNodeVerb[] GetVerbs()
@@ -126,6 +129,10 @@ namespace EVVAVEL.OperatorConsole.UI
 						break;
 					case eVerbs.Samples:
 						GlobalTabCreator.Instance.OpenProjectSampleTab(mProject);
+						break;
+					case eVerbs.Tasks:
+						ClientNode client = FindClientNode();
+						GlobalTabCreator.Instance.OpenProjectTasksTab(mProject, client == null ? null : client.Client);
 						break;
 				}
 			}
