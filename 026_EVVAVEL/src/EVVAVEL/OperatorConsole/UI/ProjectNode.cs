@@ -72,10 +72,11 @@ namespace EVVAVEL.OperatorConsole.UI
 			ProjectSettings = 3,
 			AddDummyData = 4,
 			Samples = 5,
-			EditQuotas = 6
+			EditQuotas = 6,
+			Tasks = 7
 		}
 
-		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[6];
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[7];
 
 		static ProjectNode()
 		{
@@ -91,6 +92,8 @@ namespace EVVAVEL.OperatorConsole.UI
 			sVerbCollection[4].Name = "Project Samples...";
 			sVerbCollection[5].ID = (int)eVerbs.EditQuotas;
 			sVerbCollection[5].Name = "Edit Quotas...";
+			sVerbCollection[6].ID = (int)eVerbs.Tasks;
+			sVerbCollection[6].Name = "Project Tasks...";
 		}
 
 		public override SnappyNodeVerb[] GetVerbs()
@@ -132,6 +135,10 @@ namespace EVVAVEL.OperatorConsole.UI
 						break;
 					case eVerbs.EditQuotas:
 						GlobalTabCreatorCommon.Instance.OpenEditQuotasTab(mProject.ID, mProject.ProjectName);
+						break;
+					case eVerbs.Tasks:
+						ClientNode client = FindClientNode();
+						GlobalTabCreator.Instance.OpenProjectTasksTab(mProject, client == null ? null : client.Client);
 						break;
 				}
 			}
