@@ -545,12 +545,15 @@ namespace SurveyToGo.Builder
 			((MainFormControl)tabSurveys.SelectedTab.Controls[0]).ShowPCProps();
 		}
 
+		/// <summary>
+		/// The help pages are not shipped with the suite: a page Help/&lt;topic&gt;.htm beside the program is
+		/// opened when there is one (as the console's HelpHelper looks for them).
+		/// </summary>
 		public void ShowFloatingHelp(eDesignerHelp inHelpTopic)
 		{
-			string lText = (eDesignerHelp.LearnHowToSetupQuotas == inHelpTopic)
-				? "Quotas limit how many interviews are collected: set the default quota here, or a quota per surveyor when assigning the survey."
-				: "Scripts and rules are written in the survey's script language, chosen in the survey's properties; the platforms the survey runs on must support it.";
-			MessageBox.Show(this, lText, Program.cProgramName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			string lPage = System.IO.Path.Combine(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help"), inHelpTopic + ".htm");
+			if (System.IO.File.Exists(lPage))
+				DoWebCommand(new Uri(lPage).AbsoluteUri);
 		}
 
 		public void DoWebCommand(string inCommand)
