@@ -33,6 +33,73 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void AFoldersListShowsWhatTheServerHoldsAndAllSurveysBelowIt()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.URL = mServer.URLBase;
+			provider.UseIE = false;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleExecutionTests", out error, out failed), error);
+			APIProvider api = (APIProvider)provider.STGAPI;
+			// The organisation shows its survey folders in the console's tree.
+			SurveyToGo.ClientInterface.IOrgProps props = api.OrganizationManager.GetOrgProps(api.LocalUser.OrgID);
+			props.FolderViewMode = true;
+			Assert.True(props.Save());
+			IFolder folder = api.RootFolder.CreateFolder("Listed");
+			folder.CreateFolder("Deeper").CreateSurvey("Deep");
+			ISurvey top = folder.CreateSurvey("Top");
+
+			EVVAVEL.OperatorConsole.Operations.CommonSettings.ShowAllSurveysNode = true;
+			OCMainForm form = Program.Login(provider);
+			try
+			{
+				form.Show();
+				STG.CommonControls.UI.SnappyNode root = form.Tree.RootNode;
+				root.Expand();
+				STG.CommonControls.UI.SnappyNode surveys = root.Nodes.OfType<EVVAVEL.OperatorConsole.UI.TALTALORFoldersMainNode>().Single();
+				surveys.Expand();
+				SurveyToGo.SMC.UI.FoldersMainNode listed = surveys.Nodes.OfType<SurveyToGo.SMC.UI.FoldersMainNode>().Single(n => n.Text == "Listed");
+				form.Tree.SelectedNode = listed;
+				Application.DoEvents();
+				SurveyToGo.SMC.SurveyManager.SurveyFolderListView list = FindList(form);
+				Assert.Equal(new[] { "All Surveys", "Deeper", "Listed" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.Equal("Top", list.Items[2].SubItems[1].Text);
+
+				// All Surveys: the folder's surveys and those below it, each with its folder, counts and mode.
+				form.Tree.SelectedNode = listed.Nodes.OfType<SurveyToGo.SMC.UI.SurveyFolderAllNode>().Single();
+				Application.DoEvents();
+				list = FindList(form);
+				Assert.Equal(new[] { "Listed/Top", "Deeper/Deep" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + "/" + i.SubItems[1].Text));
+				int completed = list.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Completed").Index;
+				int mode = list.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Mode").Index;
+				Assert.Equal("0", list.Items[0].SubItems[completed].Text);
+				Assert.Equal(top.Mode.ToString(), list.Items[0].SubItems[mode].Text);
+			}
+			finally
+			{
+				EVVAVEL.OperatorConsole.Operations.CommonSettings.ShowAllSurveysNode = false;
+				form.Close();
+			}
+		}
+
+		private static SurveyToGo.SMC.SurveyManager.SurveyFolderListView FindList(Control inParent)
+		{
+			foreach (Control child in inParent.Controls)
+			{
+				SurveyToGo.SMC.SurveyManager.SurveyFolderListView found = child as SurveyToGo.SMC.SurveyManager.SurveyFolderListView ?? FindList(child);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		[Fact]
 		public void SubjectsAssignedToASurveyorShowInTheGridAndTheSubjectsHistory()
 		{
 			ALVATRAProvider provider = ALVATRAProvider.GetAPI();

@@ -94,6 +94,38 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void ASettingSavedInTheSettingsReachesCommonSettingsAndComesBackWhenLoaded()
+		{
+			// The settings as the console keeps them (Properties.Settings, internal) and as its Settings... grid edits them.
+			System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(Program).Assembly
+				.GetType("EVVAVEL.OperatorConsole.Properties.Settings").GetProperty("Default").GetValue(null);
+			TALTALORSettings edited = new TALTALORSettings();
+			bool shown = edited.ShowAllFolderSurveyNode;
+			EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags statuses = edited.ProjectSubjectStatusFilter;
+			try
+			{
+				edited.ShowAllFolderSurveyNode = !shown;
+				edited.ProjectSubjectStatusFilter = EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags.ObservationGood | EVVAVEL.OperatorConsole.Operations.eSurveyStatusFlags.PendingReview;
+				settings.Save();
+				Assert.Equal(!shown, EVVAVEL.OperatorConsole.Operations.CommonSettings.ShowAllSurveysNode);
+				Assert.Equal(new[] { SurveyToGo.ClientInterface.eSubjectStatus.ObservationGood, SurveyToGo.ClientInterface.eSubjectStatus.PendingReview },
+					EVVAVEL.OperatorConsole.Operations.CommonSettings.ProjectSubjectStatusFilter);
+
+				// Loaded again, as on the next start: the stored values go into CommonSettings.
+				EVVAVEL.OperatorConsole.Operations.CommonSettings.ShowAllSurveysNode = shown;
+				settings.Reload();
+				Assert.Equal(!shown, edited.ShowAllFolderSurveyNode);
+				Assert.Equal(!shown, EVVAVEL.OperatorConsole.Operations.CommonSettings.ShowAllSurveysNode);
+			}
+			finally
+			{
+				edited.ShowAllFolderSurveyNode = shown;
+				edited.ProjectSubjectStatusFilter = statuses;
+				settings.Save();
+			}
+		}
+
+		[Fact]
 		public void AStatusReadByItsNumberGetsItsColour()
 		{
 			// The stored numbers are the same in the client interface and the survey logic.

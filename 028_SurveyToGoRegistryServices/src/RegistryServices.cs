@@ -96,7 +96,9 @@ namespace SurveyToGo.RegistryServices
 				BrandID,
 				PositionFormat,
 				ShowClearButton,
-				Borderless
+				Borderless,
+				// The console's STG web site address (its STGWebURL setting).
+				STG_WebUrl
 		}
 		
 		public enum eCommonPaths

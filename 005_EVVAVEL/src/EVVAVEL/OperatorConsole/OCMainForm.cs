@@ -64,6 +64,9 @@ namespace EVVAVEL.OperatorConsole
 			mTabsButton.CheckOnClick = true;
 			mTabsButton.CheckedChanged += new EventHandler(mTabsButton_CheckedChanged);
 			mToolStrip.Items.Add(mTabsButton);
+			ToolStripButton lSettingsButton = new ToolStripButton("Settings...");
+			lSettingsButton.Click += new EventHandler(mSettingsButton_Click);
+			mToolStrip.Items.Add(lSettingsButton);
 
 			mSplit = new SplitContainer();
 			mSplit.Dock = DockStyle.Fill;
@@ -100,6 +103,37 @@ namespace EVVAVEL.OperatorConsole
 				TreeNode selected = mTree.SelectedNode;
 				mTree.SelectedNode = null;
 				mTree.SelectedNode = selected;
+			}
+		}
+
+		/// <summary>"Settings...": the console's settings (TALTALORSettings) in a property grid; OK saves them, Cancel drops the changes.</summary>
+		private void mSettingsButton_Click(object sender, EventArgs e)
+		{
+			using (Form lDialog = new Form())
+			{
+				lDialog.Text = "Settings";
+				lDialog.Size = new Size(520, 560);
+				lDialog.StartPosition = FormStartPosition.CenterParent;
+				PropertyGrid lGrid = new PropertyGrid();
+				lGrid.Dock = DockStyle.Fill;
+				lGrid.SelectedObject = new TALTALORSettings();
+				Button lOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+				Button lCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+				Panel lButtons = new Panel { Height = 30, Dock = DockStyle.Bottom };
+				lButtons.Controls.Add(lOK);
+				lButtons.Controls.Add(lCancel);
+				lDialog.Controls.Add(lGrid);
+				lDialog.Controls.Add(lButtons);
+				lDialog.AcceptButton = lOK;
+				lDialog.CancelButton = lCancel;
+				if (lDialog.ShowDialog(this) == DialogResult.OK)
+				{
+					Properties.Settings.Default.Save();
+				}
+				else
+				{
+					Properties.Settings.Default.Reload();
+				}
 			}
 		}
 

@@ -15,6 +15,8 @@ namespace EVVAVEL.OperatorConsole
 		public static int Main(string[] args)
 		{
 			Application.EnableVisualStyles();
+			// The user's stored settings into CommonSettings (their first read loads them, which does the same).
+			Properties.Settings.Default.SetSettings();
 			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
 			provider.UseIE = false;
 			for (int i = 0; i + 1 < args.Length; i += 2)

@@ -34,7 +34,6 @@ namespace SurveyToGo.SMC.SurveyManager
 				Columns.Clear();
 				Columns.Add("Folder",80,HorizontalAlignment.Left);
 				Columns.Add("Survey",80,HorizontalAlignment.Left);
-				Columns.Add("Mode",80,HorizontalAlignment.Left);
 				// Details columns are added only when counts are shown; items must be built with
 				// the same flag so subitems line up.
 				if (mShowDetails)
@@ -44,6 +43,8 @@ namespace SurveyToGo.SMC.SurveyManager
 					Columns.Add("In Progress",80,HorizontalAlignment.Left);
 					Columns.Add("Not Started",80,HorizontalAlignment.Left);
 				}
+				// After the counts, as the items add their subitems.
+				Columns.Add("Mode",80,HorizontalAlignment.Left);
 				Columns.Add("Description",180,HorizontalAlignment.Left);
 
 				SmallImageList = mListImageList;

@@ -37,6 +37,73 @@ namespace SurveyToGo.SMC.UI
 			get { return mSurvey.GetDefaultInstance(); }
 		}
 
+		public string NodeName
+		{
+			get { return Text; }
+		}
+
+		/// <summary>The name of the folder that holds the survey.</summary>
+		public string Folder
+		{
+			get { return mSurvey.Parent != null ? mSurvey.Parent.Name : string.Empty; }
+		}
+
+		public string SurveyMode
+		{
+			get { return mSurvey.Mode.ToString(); }
+		}
+
+		public string Description
+		{
+			get { return mSurvey.Description; }
+		}
+
+		// The default instance's counts (completed, filtered, in progress, not started), read once a
+		// node; the counts last read for each survey, so that a refreshed list tells which changed.
+		private const int kCompleted = 0, kFiltered = 1, kInProgress = 2, kNotStarted = 3;
+		private static Dictionary<Guid, int[]> sLastCounts = new Dictionary<Guid, int[]>();
+		private int[] mCounts;
+		private int[] mPreviousCounts;
+
+		private int[] Counts
+		{
+			get
+			{
+				if (mCounts == null)
+				{
+					SurveyToGo.ClientInterface.Instances.IInstance lInstance = Instance;
+					if (lInstance == null)
+					{
+						return null;
+					}
+					SurveyToGo.ClientInterface.Instances.IInstanceStatistics lStats = lInstance.GetStatistics();
+					mCounts = new int[] { lStats.CompletedTotal, lStats.FilteredTotal, lStats.InProgressTotal, lStats.NotStartedTotal };
+					sLastCounts.TryGetValue(mSurvey.ID, out mPreviousCounts);
+					sLastCounts[mSurvey.ID] = mCounts;
+				}
+				return mCounts;
+			}
+		}
+
+		private string CountText(int inIndex)
+		{
+			return Counts == null ? string.Empty : Counts[inIndex].ToString();
+		}
+
+		private bool CountChanged(int inIndex)
+		{
+			return Counts != null && mPreviousCounts != null && mPreviousCounts[inIndex] != mCounts[inIndex];
+		}
+
+		public string Completed { get { return CountText(kCompleted); } }
+		public string Filtered { get { return CountText(kFiltered); } }
+		public string InProgress { get { return CountText(kInProgress); } }
+		public string NotStarted { get { return CountText(kNotStarted); } }
+		public bool IsCompletedChanged { get { return CountChanged(kCompleted); } }
+		public bool IsFilteredChanged { get { return CountChanged(kFiltered); } }
+		public bool IsInProgressChanged { get { return CountChanged(kInProgress); } }
+		public bool IsNotStartedChanged { get { return CountChanged(kNotStarted); } }
+
 		public override string ID
 		{
 			get { return mSurvey.ID.ToString(); }

@@ -36,6 +36,11 @@ namespace SurveyToGo.SMC.UI
 			get { return mFolder; }
 		}
 
+		public string NodeName
+		{
+			get { return Text; }
+		}
+
 		public override string ID
 		{
 			get { return mFolder.ID.ToString(); }
@@ -44,6 +49,11 @@ namespace SurveyToGo.SMC.UI
 		public override SnappyNode[] CreateInitialList()
 		{
 			List<SnappyNode> nodes = new List<SnappyNode>();
+			// The settings' "Show All folder survey node": the surveys of this folder and of those below it.
+			if (EVVAVEL.OperatorConsole.Operations.CommonSettings.ShowAllSurveysNode)
+			{
+				nodes.Add(new SurveyFolderAllNode(mFolder));
+			}
 			IFolders folders = mFolder.GetFolders();
 			for (int i = 0; i < folders.Count; i++)
 			{
@@ -64,7 +74,16 @@ namespace SurveyToGo.SMC.UI
 
 		public override eSnappyShowMode ShowMode
 		{
-			get { return eSnappyShowMode.eList; }
+			get { return eSnappyShowMode.eCustom; }
+		}
+
+		/// <summary>The right pane: the folder's list (its sub folders and surveys).</summary>
+		public override void ShowCustomGUI(Panel inPanel)
+		{
+			SurveyToGo.SMC.SurveyManager.SurveyFolderListView lList = new SurveyToGo.SMC.SurveyManager.SurveyFolderListView(SnappyTree.ImageList, SnappyTree, false);
+			inPanel.Controls.Add(lList);
+			lList.Init();
+			lList.Fill(Nodes);
 		}
 
 		public override bool LeaveCustomGUI()

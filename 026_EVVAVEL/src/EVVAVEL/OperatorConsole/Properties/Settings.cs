@@ -24,8 +24,15 @@ namespace EVVAVEL.OperatorConsole.Properties
             SetSettings();
         }
 
+        // Under Mono, setting a value after Upgrade() (which reloads the values) loads them again
+        // and raises SettingsLoaded inside this handler, without end; the inner call is skipped.
+        private bool mInUpgrade;
+
         void Settings_SettingsLoaded(object sender, SettingsLoadedEventArgs e)
         {
+            if (mInUpgrade)
+                return;
+            mInUpgrade = true;
             try
             {
                 // ShouldUpgradeSettings defaults to True, so it reads true on the first load after
@@ -42,6 +49,7 @@ namespace EVVAVEL.OperatorConsole.Properties
             {
                 //not critical if the upgrade does not work, so carry on
             }
+            mInUpgrade = false;
 
             // Runs whether or not the upgrade succeeded, so CommonSettings is always filled from
             // whatever values loaded.
@@ -58,7 +66,7 @@ namespace EVVAVEL.OperatorConsole.Properties
             {
                 RegServices.SetMailNotifValue(eWebPropsRegNames.STG_WebUrl.ToString(), STGWebURL);
 
-                // Default follows the current UI culture; otherwise only TurnedOn enables it. The
+                // Default follows the current UI culture; otherwise only Yes enables it. The
                 // language choice below follows the same rule.
                 if (RTLSetting == eTriStateSetting.Default)
                 {
@@ -66,7 +74,7 @@ namespace EVVAVEL.OperatorConsole.Properties
                 }
                 else
                 {
-                    CommonSettings.LayoutRTL = (RTLSetting == eTriStateSetting.TurnedOn);
+                    CommonSettings.LayoutRTL = (RTLSetting == eTriStateSetting.Yes);
                 }
 
                 if (LangSetting == eTriStateSetting.Default)
@@ -75,7 +83,7 @@ namespace EVVAVEL.OperatorConsole.Properties
                 }
                 else
                 {
-                    CommonSettings.UseHebrew = (LangSetting == eTriStateSetting.TurnedOn);
+                    CommonSettings.UseHebrew = (LangSetting == eTriStateSetting.Yes);
                 }
 
                 CommonSettings.BuyingEnabled = SurveyToGo.Builder.Register.RegisterUser.ShowRegisterOption();
