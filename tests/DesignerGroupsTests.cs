@@ -419,3 +419,140 @@ namespace SurveyToGo.Tests
 		}
 	}
 }
+
+namespace SurveyToGo.Tests
+{
+	using SurveyToGo.Builder.Panels;
+	using SurveyToGo.Builder.Samples;
+	using SamplerWire = SurveyToGo.WebServices.Services.Sampler;
+	using STGNode = SurveyToGo.Builder.Samples.STGNode;
+
+	/// <summary>Samples (quota trees) on the server stand-in, from the main window's Survey Tools menu.</summary>
+	[Collection("WinForms")]
+	public class DesignerSamplesTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public DesignerSamplesTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		/// <summary>A subject store of the organisation whose fields are the samples' descriptors.</summary>
+		private static void NewStore()
+		{
+			const string item = "<Item name=\"{0}\" codeName=\"{0}\" notify=\"0\" type=\"{1}\" isTag=\"{2}\" isName=\"False\" />";
+			int storeID;
+			string errors;
+			Assert.True(STGSubjStore.Service.CreateNewSubStoreWithReturnAndError("People " + Guid.NewGuid().ToString("N"), 0, "", 0, "",
+				"<Items>" + string.Format(item, "Code", 0, "True") + string.Format(item, "Age", 1, "False") + "</Items>", null, out storeID, out errors));
+		}
+
+		[Fact]
+		public void ASampleBuiltSavedAndAssignedSetsTheSurveysQuotas()
+		{
+			MainForm form = Designer.Start(mServer);
+			try
+			{
+				NewStore();
+				MainFormControl control = Designer.NewSurvey(form);
+				Designer.SaveToServer(form, "Samples " + Guid.NewGuid().ToString("N"));
+				decimal instance = control.SurveyEngine.InstanceID;
+				string name = "Ages " + Guid.NewGuid().ToString("N").Substring(0, 6);
+				List<string> seen = Designer.Answering(() => Designer.Click(form, "Survey Tools", "Samples..."), dialog =>
+				{
+					if (!(dialog is SamplesForm))
+					{
+						dialog.DialogResult = DialogResult.OK;
+						return true;
+					}
+					dialog.BeginInvoke((Action)delegate
+					{
+						Designer.Part<TextBox>(dialog, "txtName").Text = name;
+						Designer.Part<NumericUpDown>(dialog, "numSize").Value = 200;
+						Designer.Part<Button>(dialog, "btnNew").PerformClick();
+						TreeView tree = Designer.Part<TreeView>(dialog, "treeSample");
+						foreach (string[] node in new[] { new[] { "<", "40" }, new[] { ">=", "60" } })
+						{
+							tree.SelectedNode = tree.Nodes[0];
+							ComboBox descriptors = Designer.Part<ComboBox>(dialog, "comboDescriptor");
+							descriptors.SelectedItem = descriptors.Items.Cast<object>().Single(d => d.ToString() == "Age");
+							ComboBox operators = Designer.Part<ComboBox>(dialog, "comboOperator");
+							operators.SelectedItem = operators.Items.Cast<object>().Single(o => o.ToString() == node[0]);
+							Designer.Part<TextBox>(dialog, "txtValue1").Text = "30";
+							Designer.Part<NumericUpDown>(dialog, "numPercent").Value = decimal.Parse(node[1]);
+							Designer.Part<Button>(dialog, "btnAddNode").PerformClick();
+						}
+						Designer.Part<Button>(dialog, "btnSave").PerformClick();
+						Designer.Part<Button>(dialog, "btnAssign").PerformClick();
+						dialog.Close();
+					});
+					return true;
+				});
+
+				Assert.Contains(seen, s => s.Contains("quotas were set"));
+				SamplerWire.SamplesInfo[] samples = Sampler.Service.GetSamples();
+				SamplerWire.SamplesInfo saved = samples.Single(s => s.Name == name && s.InstanceID <= 0);
+				SamplerWire.SamplesInfo assigned = samples.Single(s => s.InstanceID == instance);
+				Assert.Equal(saved.ID, assigned.ParentID);
+				Assert.Equal(200, assigned.Size);
+				SamplerWire.SampleNodeInfo[] nodes = Sampler.Service.GetSampleTreeById(assigned.ID).Root.Childerns;
+				Assert.Equal(new[] { "Age < 30", "Age >= 30" }, nodes.Select(n => n.Descriptor + " " + n.Operator + " " + n.Value1).ToArray());
+				UserLogic.Creator.BucketData[] buckets = control.SurveyEngine.GetBucketData().OrderBy(b => b.GetID()).ToArray();
+				Assert.Equal(new[] { 80, 120 }, buckets.Select(b => b.DefaultQuota).ToArray());
+				Assert.Equal(buckets.Select(b => b.GetID()).ToArray(), nodes.Select(n => n.BucketId).ToArray());
+				Assert.Contains("SubjectProp(\"Age\") < 30", buckets[0].Expression);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		/// <summary>
+		/// What SamplesManager cannot convert or assign is refused and leaves the server and the
+		/// survey as they were; descriptors are found by name whatever its case.
+		/// </summary>
+		[Fact]
+		public void SamplesThatCannotBeConvertedOrAssignedAreRefused()
+		{
+			MainForm form = Designer.Start(mServer);
+			try
+			{
+				NewStore();
+				MainFormControl control = Designer.NewSurvey(form);
+				Designer.SaveToServer(form, "Samples " + Guid.NewGuid().ToString("N"));
+				SamplesManager manager = new SamplesManager();
+				Assert.Equal(9, manager.LoadOperators().Select(o => o.ToString()).Distinct().Count());
+				Assert.Equal("Age", manager.GetDescriptorByName("aGE").name);
+				Assert.Null(manager.GetDescriptorByName("Height"));
+				int count = Sampler.Service.GetSamples().Length;
+
+				STGSample noCriteria = new STGSample(100, new STGNode("No criteria", 100));
+				noCriteria.Root.AddChild(new STGNode("All", 100));
+				string errors;
+				Assert.False(manager.SaveSample(noCriteria, out errors));
+				Assert.Equal(count, Sampler.Service.GetSamples().Length);
+
+				STGSample uneven = new STGSample(100, new STGNode("Uneven", 100));
+				uneven.Name = "Uneven";
+				uneven.Root.AddChild(new STGNode("Young", 40, manager.GetDescriptorByName("Age"), Operator.Types[2], new object[] { "30" }));
+				uneven.Root.AddChild(new STGNode("Old", 40, manager.GetDescriptorByName("Age"), Operator.Types[1], new object[] { "30" }));
+				Assert.True(manager.SaveSample(uneven, out errors));
+				SamplerWire.SamplesInfo saved = Sampler.Service.GetSamples().Last();
+				STGSample loaded = manager.LoadSample(saved.ID, out errors);
+				Assert.False(manager.AssignSample(control.SurveyEngine, loaded, control.SurveyEngine.InstanceID));
+				Assert.DoesNotContain(Sampler.Service.GetSamples(), s => s.InstanceID == control.SurveyEngine.InstanceID);
+				Assert.Empty(control.SurveyEngine.UserLogic.GetBuckets());
+
+				Assert.True(manager.DeleteSample(saved.ID, out errors));
+				Assert.Null(manager.LoadSample(saved.ID, out errors));
+				Assert.False(manager.DeleteSample(saved.ID, out errors));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+	}
+}

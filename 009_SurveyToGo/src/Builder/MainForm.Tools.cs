@@ -26,6 +26,7 @@ namespace SurveyToGo.Builder
 			mnuSurveyTools.DropDownItems.Add(mnuToolsNotifyTemplates);
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Assign Su&bjects...", null, new EventHandler(this.mnuToolsAssignSubjects_Click)));
 			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Assign Sur&veyors...", null, new EventHandler(this.mnuToolsAssignSurveyors_Click)));
+			mnuSurveyTools.DropDownItems.Add(new ToolStripMenuItem("Sa&mples...", null, new EventHandler(this.mnuToolsSamples_Click)));
 			mnuSurveyTools.DropDownOpening += new EventHandler(this.mnuTools_DropDownOpening);
 			mnuMain.Items.Add(mnuSurveyTools);
 			mnuToolsRecover = new ToolStripMenuItem("&Recover Auto-Backups...", null, new EventHandler(this.mnuToolsRecover_Click));
@@ -160,6 +161,17 @@ namespace SurveyToGo.Builder
 				lDlg.Shown += delegate { lControl.Init(lEngine); };
 				lDlg.ShowDialog(this);
 			}
+		}
+
+		/// <summary>
+		/// The server's samples; one assigned to the survey sets its quotas.
+		/// </summary>
+		private void mnuToolsSamples_Click(object sender, EventArgs e)
+		{
+			if (null == ActiveEngine_)
+				return;
+			using (Panels.SamplesForm lDlg = new Panels.SamplesForm(ActiveEngine_))
+				lDlg.ShowDialog(this);
 		}
 
 		private void mnuToolsScoresWeight_Click(object sender, EventArgs e)

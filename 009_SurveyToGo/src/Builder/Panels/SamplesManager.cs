@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using static SurveyToGo.WebServices.Sampler;
 using SurveyToGo.WebServices.Services.Sampler;
+using SurveyToGo.WebServices.Services.STGSubjStore;
+using STGSubjStore = SurveyToGo.WebServices.STGSubjStore;
 using SurveyToGo.SubjectStore.SubjStoreInterface;
 using SurveyToGo.SurveyModel;
 using SurveyToGo.Builder.Samples;
@@ -229,8 +231,21 @@ namespace SurveyToGo.Builder.Panels
             {
                 if (inSample.Validate())
                 {
-                    new STGSample(-1, inSample.SampleSize, inSample.ID, instanceId, inSample.Name, 
+                    // The instance's copy of the sample: its leaves become the survey's quota
+                    // buckets, and the copy, with their bucket IDs, is kept on the server.
+                    STGSample instanceSample = new STGSample(-1, inSample.SampleSize, inSample.ID, instanceId, inSample.Name, 
                         DateTime.Now, DateTime.Now, new STGNode(inSample.Name, 100));
+                    foreach (STGNode child in inSample.Root.Children)
+                    {
+                        STGNode copy = new STGNode();
+                        CopySTGSampleNodes(child, copy);
+                        instanceSample.Root.Children.Add(copy);
+                    }
+                    if (instanceSample.Validate() && instanceSample.FillBucketData(inSurveyEngine))
+                    {
+                        SampleTree sampleInfo = ConvertStgSample(instanceSample);
+                        retVal = sampleInfo != null && Service.InsertSampleTree(sampleInfo) > 0;
+                    }
                 }
             }
             catch (Exception ex)
@@ -340,6 +355,7 @@ namespace SurveyToGo.Builder.Panels
                 stgSample = new SampleTree();
                 stgSample.Header = new SamplesInfo();                
                 stgSample.Header.ID = inSTGSample.ID;
+                stgSample.Header.Name = inSTGSample.Name;
                 stgSample.Header.Size = inSTGSample.SampleSize;
                 stgSample.Header.ParentID = inSTGSample.ParentID;
                 stgSample.Header.InstanceID = inSTGSample.InstanceId;
@@ -353,6 +369,7 @@ namespace SurveyToGo.Builder.Panels
                     valueReaded = ConvertSTGNode(inSTGSample.Root.Children[i], Info);
                     Childrens.Add(Info);
                 }
+                stgSample.Root = new SampleNodeInfo();
                 stgSample.Root.Childerns = Childrens.ToArray();
                 if (valueReaded)
                 {
@@ -428,25 +445,39 @@ namespace SurveyToGo.Builder.Panels
         }
 
         /// <summary>
-        /// A fixed list of three descriptors, rebuilt on every call, so the objects returned are
-        /// never shared between calls.
+        /// The descriptors are the fields of the organisation's subject stores (a field in more
+        /// than one store once), read again on every call; null when the server cannot be read.
         /// </summary>
         private HeaderItemWarper[] GetHeaderItems()
         {
-            HeaderItemWarper[] retVal = new HeaderItemWarper[3];
-            retVal[0] = new HeaderItemWarper();
-            retVal[0].name = "Age";
-            retVal[0].type = FieldType.String;
-
-            retVal[1] = new HeaderItemWarper();
-            retVal[1].name = "Gender";
-            retVal[1].type = FieldType.Number;
-
-            retVal[2] = new HeaderItemWarper();
-            retVal[2].name = "Incoming";
-            retVal[2].type = FieldType.Number;
-
-            return retVal;
+            List<HeaderItemWarper> retVal = new List<HeaderItemWarper>();
+            try
+            {
+                foreach (StoreDesc store in STGSubjStore.Service.GetStores())
+                {
+                    string header, errors;
+                    if (STGSubjStore.Service.GetHeaders(store.storeID, out header, out errors))
+                    {
+                        foreach (HeaderItem item in HeaderItem.ToArray(header))
+                        {
+                            if (!retVal.Exists(w => string.Compare(w.name, item.name, true) == 0))
+                            {
+                                HeaderItemWarper warper = new HeaderItemWarper();
+                                warper.name = item.name;
+                                warper.codeName = item.codeName;
+                                warper.type = item.type;
+                                retVal.Add(warper);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+                return null;
+            }
+            return retVal.ToArray();
         }
 
         #endregion //Private

@@ -81,7 +81,7 @@ namespace SurveyToGo.Builder.Samples
       get
       {
         if ( sTypes == null ) {
-          Operator[] ops = new Operator[11];
+          Operator[] ops = new Operator[kOperators.Length];
           int idx = 0;
           // The slots are filled in kOperators order, which is the order the indexers rely on.
           foreach ( OpDef op in kOperators ) {

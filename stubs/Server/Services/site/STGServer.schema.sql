@@ -397,3 +397,17 @@ CREATE TABLE BucketTargets (
 	ExceedAction INTEGER NOT NULL,
 	PRIMARY KEY (SurveyID, InstanceID, UserID, BucketID)
 );
+-- Sampler service: the samples of an organisation (a quota tree each; Tree is its root node, the
+-- suite's SampleNodeInfo as XML). A sample assigned to a survey's instance is a copy of it with
+-- ParentID the sample's ID and InstanceID the instance's. Dates as ticks.
+CREATE TABLE Samples (
+	SampleID INTEGER PRIMARY KEY AUTOINCREMENT,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	Name TEXT NOT NULL,
+	Size INTEGER NOT NULL,
+	ParentID INTEGER NOT NULL,
+	InstanceID INTEGER NOT NULL,
+	DateCreated INTEGER NOT NULL,
+	LastModify INTEGER NOT NULL,
+	Tree TEXT NOT NULL
+);
