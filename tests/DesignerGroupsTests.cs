@@ -498,6 +498,7 @@ namespace SurveyToGo.Tests
 				Assert.Equal(200, assigned.Size);
 				SamplerWire.SampleNodeInfo[] nodes = Sampler.Service.GetSampleTreeById(assigned.ID).Root.Childerns;
 				Assert.Equal(new[] { "Age < 30", "Age >= 30" }, nodes.Select(n => n.Descriptor + " " + n.Operator + " " + n.Value1).ToArray());
+				// The sample's leaves are the survey's quota buckets.
 				UserLogic.Creator.BucketData[] buckets = control.SurveyEngine.GetBucketData().OrderBy(b => b.GetID()).ToArray();
 				Assert.Equal(new[] { 80, 120 }, buckets.Select(b => b.DefaultQuota).ToArray());
 				Assert.Equal(buckets.Select(b => b.GetID()).ToArray(), nodes.Select(n => n.BucketId).ToArray());

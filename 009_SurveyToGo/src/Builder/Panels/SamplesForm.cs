@@ -132,11 +132,11 @@ namespace SurveyToGo.Builder.Panels
             txtValue2.Size = new Size(82, 20);
             btnAddNode.Text = "&Add Node";
             btnAddNode.Location = new Point(590, 242);
-            btnAddNode.Size = new Size(82, 23);
+            btnAddNode.Size = new Size(80, 23);
             btnAddNode.Click += new EventHandler(btnAddNode_Click);
             btnRemoveNode.Text = "&Remove Node";
-            btnRemoveNode.Location = new Point(678, 242);
-            btnRemoveNode.Size = new Size(82, 23);
+            btnRemoveNode.Location = new Point(674, 242);
+            btnRemoveNode.Size = new Size(92, 23);
             btnRemoveNode.Click += new EventHandler(btnRemoveNode_Click);
 
             btnSave.Text = "&Save";
