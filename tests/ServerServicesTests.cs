@@ -114,7 +114,12 @@ namespace SurveyToGo.Tests
 		{
 			TaskMng.BaseInit(new STDLocalWSKeeper(), Settings());
 			TaskMng.Init(new TaskMngWire.UserInfo(mServer.Organization, mServer.UserName, mServer.Password, ""), TaskMngWire.eAuthClientType.STGCI, "ServerServicesTests", "ServerServicesTests");
-			int batch = new Random().Next(1000, 1000000);
+			TaskBatches made = new TaskBatches();
+			made.Add(new TaskBatch());
+			DataSet sentBatch = new DataSet();
+			made.SaveToDataSet(sentBatch, DataRowState.Added);
+			Assert.True(made.LoadFromDataSet(TaskMng.Service.UpdateTasks(sentBatch)));
+			int batch = made[0].BatchID;
 			Task task = new Task();
 			task.BatchID = batch;
 			task.Name = "Visit " + batch;
@@ -155,7 +160,7 @@ namespace SurveyToGo.Tests
 			batches.Mask = TaskMngWire.eTaskBatchFilterMask.ID;
 			batches.BatchIDs = new[] { batch };
 			DataTable info = TaskMng.Service.GetTaskBatchesInfo(batches).Tables[0];
-			Assert.Equal(1, info.Rows[0]["Tasks"]);
+			Assert.Equal(1, info.Rows[0]["Total"]);
 			string error;
 			DataTable users = TaskMng.Service.GetUsersForTasks(new[] { mServer.UserName, "nobody-" + batch }, out error);
 			Assert.Equal(mUserID, users.Rows[0]["UserID"]);

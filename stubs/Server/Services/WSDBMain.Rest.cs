@@ -3431,7 +3431,11 @@ namespace STGServer.Services
 			return locations;
 		}
 
-		/// <summary>The live results at a location (their LocationID) of the surveys given, as their Subjects rows.</summary>
+		/// <summary>
+		/// The locations of a location store (a project's LocationID) where tasks can be opened: the store's
+		/// view, its static columns (eSubjectStoreViewStaticColumn: LocationID, LocationName) before its
+		/// fields, with the number of live results of the surveys given at each location.
+		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(kAction + "GetTaskLocationInfo", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
@@ -3445,27 +3449,50 @@ namespace STGServer.Services
 				outErrors = AuthInfoHeaderValue.ErrorMessage;
 				return null;
 			}
-			DataSet found = new DataSet("TaskLocationInfo");
-			foreach (Guid survey in inSurveyIDs ?? new Guid[0])
+			SurveyToGo.SubjectStore.SubjStoreInterface.HeaderItem[] header;
+			string storeName;
+			DataTable data = LoadStore(account, inLocationID, out header, out storeName);
+			if (data == null || data.PrimaryKey.Length == 0)
 			{
-				ResultFilterWire filter = new ResultFilterWire();
-				filter.SurveyID = survey;
-				filter.Mask = eResultFilterMask.LocationIDs;
-				filter.LocationIDs = new[] { inLocationID };
-				DataSet results = Storage.FindResults(account, filter, true);
-				if (results == null)
-				{
-					Fail(outErrors = kNoSurvey);
-					continue;
-				}
-				if (results.Tables.Contains(kSubjectsTable))
-				{
-					DataSet subjects = new DataSet("TaskLocationInfo");
-					subjects.Tables.Add(results.Tables[kSubjectsTable].Copy());
-					found.Merge(subjects, false, MissingSchemaAction.Add);
-				}
+				Fail(outErrors = kNoStore);
+				return null;
 			}
-			return found;
+			SurveyToGo.SubjectStore.SubjStoreInterface.HeaderItem nameField = Array.Find(header, item => item.isName);
+			DataTable points = new DataTable("TaskLocationInfo");
+			points.Columns.Add("LocationID", typeof(int));
+			points.Columns.Add("LocationName", typeof(string));
+			foreach (DataColumn column in data.Columns)
+				if (!points.Columns.Contains(column.ColumnName))
+					points.Columns.Add(column.ColumnName, column.DataType);
+			points.Columns.Add("Results", typeof(int));
+			foreach (DataRow row in data.Rows)
+			{
+				int id;
+				if (!int.TryParse(Convert.ToString(row[data.PrimaryKey[0]]), out id))
+					continue;
+				DataRow point = points.NewRow();
+				foreach (DataColumn column in data.Columns)
+					if (column.ColumnName != "LocationID" && column.ColumnName != "LocationName")
+						point[column.ColumnName] = row[column];
+				point["LocationID"] = id;
+				point["LocationName"] = nameField == null ? id.ToString() : Convert.ToString(row[nameField.codeName]);
+				int results = 0;
+				foreach (Guid survey in inSurveyIDs ?? new Guid[0])
+				{
+					ResultFilterWire filter = new ResultFilterWire();
+					filter.SurveyID = survey;
+					filter.Mask = eResultFilterMask.LocationIDs;
+					filter.LocationIDs = new[] { id };
+					DataSet found = Storage.FindResults(account, filter, true);
+					if (found != null && found.Tables.Contains(kSubjectsTable))
+						results += found.Tables[kSubjectsTable].Rows.Count;
+				}
+				point["Results"] = results;
+				points.Rows.Add(point);
+			}
+			DataSet info = new DataSet("TaskLocationInfo");
+			info.Tables.Add(points);
+			return info;
 		}
 
 		/// <summary>The scores of a result (its SubjectScores rows).</summary>

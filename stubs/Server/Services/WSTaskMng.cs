@@ -2,7 +2,9 @@
 // changes the tasks of an organisation, with the SOAP actions, namespaces, headers and wire types of
 // the suite's proxy SurveyToGo.WebServices.Services.TaskMng.WSTaskMng, and only the web methods the
 // suite calls. The "Tasks" tables it takes and returns are those of the suite's own task record
-// (SurveyToGo.Logic.Tasks); every change of a task is kept in its history.
+// (SurveyToGo.Logic.Tasks); every change of a task is kept in its history. Task batches are kept as
+// the suite's batch record (SurveyToGo.Logic.TaskBatches), sent in a "TaskBatches" table through
+// UpdateTasks and answered, with their task counts, by GetTaskBatchesInfo.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -157,6 +159,103 @@ namespace STGServer.Services
 				"@id", inTaskID, "@date", DateTime.UtcNow.Ticks, "@name", inAccount.UserName, "@comment", inComment ?? string.Empty);
 		}
 
+		private const string kBatchesTable = "CREATE TABLE IF NOT EXISTS TaskBatches (BatchID INTEGER PRIMARY KEY AUTOINCREMENT, OrgID TEXT NOT NULL, " +
+			"Assigner TEXT, CreationDate INTEGER, Status INTEGER, Behavior INTEGER, Version INTEGER, Name TEXT, Description TEXT, UpdateDate INTEGER, " +
+			"CompleteDate INTEGER, Flags INTEGER, ExtRefID TEXT, LocationStoreID INTEGER)";
+
+		/// <summary>An empty "TaskBatches" table with the columns of the suite's batch record.</summary>
+		private static DataTable NewBatchesTable()
+		{
+			DataSet batches = new DataSet();
+			new TaskBatches().SaveToDataSet(batches, DataRowState.Added);
+			DataTable table = batches.Tables[0];
+			batches.Tables.Remove(table);
+			return table;
+		}
+
+		/// <summary>
+		/// The caller's batches that pass the where clause (on "b", the batch), as the batch record
+		/// followed by its assigner's and status's names and the number of its tasks, in all and by status.
+		/// </summary>
+		private static DataTable ReadBatches(SqliteConnection inConnection, string inWhere, List<object> inArgs)
+		{
+			ServerStore.Execute(inConnection, kBatchesTable);
+			DataTable batches = NewBatchesTable();
+			batches.Columns.Add("AssignerName", typeof(string));
+			batches.Columns.Add("StatusName", typeof(string));
+			batches.Columns.Add("Total", typeof(int));
+			StringBuilder counts = new StringBuilder("COUNT(t.TaskID) AS Total");
+			foreach (eTaskStatus status in Enum.GetValues(typeof(eTaskStatus)))
+			{
+				batches.Columns.Add(status.ToString(), typeof(int));
+				counts.AppendFormat(", COALESCE(SUM(CASE WHEN t.Status = {0} THEN 1 ELSE 0 END), 0) AS {1}", (int)status, status);
+			}
+			foreach (DataRow stored in ServerStore.Query(inConnection, "SELECT b.*, " + counts + " FROM TaskBatches b LEFT JOIN Tasks t ON t.BatchID = b.BatchID AND t.OrgID = b.OrgID " +
+				"WHERE " + inWhere + " GROUP BY b.BatchID ORDER BY b.BatchID", inArgs.ToArray()).Rows)
+			{
+				DataRow row = batches.NewRow();
+				foreach (DataColumn column in batches.Columns)
+					if (stored.Table.Columns.Contains(column.ColumnName))
+						row[column] = FromStore(stored[column.ColumnName], column.DataType);
+				row["AssignerName"] = row["Assigner"];
+				row["StatusName"] = ((eTaskBatchStatus)(int)row["Status"]).ToString();
+				batches.Rows.Add(row);
+			}
+			batches.AcceptChanges();
+			return batches;
+		}
+
+		/// <summary>
+		/// Stores the batch records sent: one with no ID (below 1) is a new batch of the caller's
+		/// organisation, any other replaces the caller's batch of that ID (its version counted up).
+		/// Answers the batches as stored; null when one is no batch of the caller's organisation.
+		/// </summary>
+		private static DataTable StoreBatches(SqliteConnection inConnection, Account inAccount, DataTable inBatches)
+		{
+			ServerStore.Execute(inConnection, kBatchesTable);
+			DataTable answer = null;
+			using (SqliteTransaction transaction = inConnection.BeginTransaction())
+			{
+				foreach (DataRow row in inBatches.Rows)
+				{
+					if (row.RowState == DataRowState.Deleted)
+						continue;
+					long id = row["BatchID"] == DBNull.Value ? -1 : Convert.ToInt64(row["BatchID"]);
+					List<object> args = new List<object> { "@org", inAccount.OrgID, "@now", DateTime.Now.Ticks };
+					List<string> columns = new List<string>();
+					foreach (string name in new[] { "Status", "Behavior", "Name", "Description", "CompleteDate", "Flags", "ExtRefID", "LocationStoreID" })
+					{
+						columns.Add(name);
+						args.Add("@" + name);
+						args.Add(row.Table.Columns.Contains(name) ? ToStore(row[name]) : null);
+					}
+					if (id > 0)
+					{
+						args.Add("@id");
+						args.Add(id);
+						if (ServerStore.Execute(inConnection, "UPDATE TaskBatches SET " + string.Join(", ", columns.ConvertAll(c => c + " = @" + c).ToArray()) +
+							", UpdateDate = @now, Version = Version + 1 WHERE BatchID = @id AND OrgID = @org", args.ToArray()) == 0)
+							return null;
+					}
+					else
+					{
+						args.AddRange(new object[] { "@assigner", row["Assigner"] is string && (string)row["Assigner"] != string.Empty ? row["Assigner"] : inAccount.UserName,
+							"@created", row["CreationDate"] is DateTime ? ((DateTime)row["CreationDate"]).Ticks : DateTime.Now.Ticks });
+						ServerStore.Execute(inConnection, "INSERT INTO TaskBatches (OrgID, Assigner, CreationDate, UpdateDate, Version, " + string.Join(", ", columns.ToArray()) +
+							") VALUES (@org, @assigner, @created, @now, 1, " + string.Join(", ", columns.ConvertAll(c => "@" + c).ToArray()) + ")", args.ToArray());
+						id = ServerStore.LastID(inConnection);
+					}
+					DataTable stored = ReadBatches(inConnection, "b.BatchID = @id", new List<object> { "@id", id });
+					if (answer == null)
+						answer = stored;
+					else
+						answer.Merge(stored);
+				}
+				transaction.Commit();
+			}
+			return answer ?? NewBatchesTable();
+		}
+
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetTasks", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
@@ -175,12 +274,17 @@ namespace STGServer.Services
 
 		/// <summary>
 		/// Adds, after the task record's columns, the project of each task (the console gives a project's
-		/// tasks the project's ID as their ExtRefNum) and its name from the SO server's projects.
+		/// tasks the project's ID as their ExtRefNum) and its name from the SO server's projects, and the
+		/// name of its batch.
 		/// </summary>
 		private static DataTable AddProjects(SqliteConnection inConnection, Account inAccount, DataTable ioTasks)
 		{
 			ioTasks.Columns.Add("ProjectId", typeof(string));
 			ioTasks.Columns.Add("ProjectName", typeof(string));
+			ioTasks.Columns.Add("BatchName", typeof(string));
+			ServerStore.Execute(inConnection, kBatchesTable);
+			foreach (DataRow row in ioTasks.Rows)
+				row["BatchName"] = ServerStore.Scalar(inConnection, "SELECT Name FROM TaskBatches WHERE BatchID = @id AND OrgID = @org", "@id", row["BatchID"], "@org", inAccount.OrgID) ?? DBNull.Value;
 			bool soProjects = ServerStore.Scalar(inConnection, "SELECT name FROM sqlite_master WHERE type = 'table' AND name = 'SOItems'") != null;
 			foreach (DataRow row in ioTasks.Rows)
 			{
@@ -197,10 +301,7 @@ namespace STGServer.Services
 			return ioTasks;
 		}
 
-		/// <summary>
-		/// The batches of the caller's tasks (a batch being the tasks of one BatchID), one row each.
-		/// The stand-in keeps no names or creation dates of batches, so filters on those fail.
-		/// </summary>
+		/// <summary>The caller's batches that the filter (or none) selects, with their task counts.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetTaskBatchesInfo", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
@@ -210,44 +311,22 @@ namespace STGServer.Services
 			Account account = Auth();
 			if (account == null)
 				return null;
-			TaskFilterWire tasks = new TaskFilterWire();
+			StringBuilder where = new StringBuilder("b.OrgID = @org");
+			List<object> args = new List<object> { "@org", account.OrgID };
 			if (inFilter != null)
 			{
-				if ((inFilter.Mask & (eTaskBatchFilterMask.Name | eTaskBatchFilterMask.CreateDate)) != 0)
-				{
-					AuthInfoHeaderValue.ErrorMessage = "The server keeps no names or creation dates of task batches.";
-					return null;
-				}
 				eTaskBatchFilterMask mask = inFilter.Mask;
-				tasks.Mask = ((mask & eTaskBatchFilterMask.ID) != 0 ? eTaskFilterMask.Batch : 0) | ((mask & eTaskBatchFilterMask.Status) != 0 ? eTaskFilterMask.Status : 0)
-					| ((mask & eTaskBatchFilterMask.User) != 0 ? eTaskFilterMask.User : 0) | ((mask & eTaskBatchFilterMask.CompleteDate) != 0 ? eTaskFilterMask.CompleteDate : 0)
-					| ((mask & eTaskBatchFilterMask.ExtRefNum) != 0 ? eTaskFilterMask.ExtRefNum : 0) | ((mask & eTaskBatchFilterMask.LocationStoreID) != 0 ? eTaskFilterMask.LocationStoreID : 0);
-				tasks.BatchIDs = inFilter.BatchIDs;
-				tasks.Statuses = inFilter.Statuses;
-				tasks.Users = inFilter.Users;
-				tasks.CompleteDateStart = inFilter.CompleteDateStart;
-				tasks.CompleteDateEnd = inFilter.CompleteDateEnd;
-				tasks.ExtRefNums = inFilter.ExtRefNums;
-				tasks.LocationStoreIDs = inFilter.LocationStoreIDs;
+				if ((mask & eTaskBatchFilterMask.ID) != 0) In(where, args, "b.BatchID", inFilter.BatchIDs);
+				if ((mask & eTaskBatchFilterMask.Status) != 0) In(where, args, "b.Status", inFilter.Statuses);
+				if ((mask & eTaskBatchFilterMask.User) != 0) In(where, args, "b.Assigner", inFilter.Users);
+				if ((mask & eTaskBatchFilterMask.CompleteDate) != 0) Between(where, args, "b.CompleteDate", inFilter.CompleteDateStart, inFilter.CompleteDateEnd);
+				if ((mask & eTaskBatchFilterMask.CreateDate) != 0) Between(where, args, "b.CreationDate", inFilter.CreateDateStart, inFilter.CreateDateEnd);
+				if ((mask & eTaskBatchFilterMask.Name) != 0) In(where, args, "b.Name", inFilter.Names);
+				if ((mask & eTaskBatchFilterMask.ExtRefNum) != 0) In(where, args, "b.ExtRefID", inFilter.ExtRefNums);
+				if ((mask & eTaskBatchFilterMask.LocationStoreID) != 0) In(where, args, "b.LocationStoreID", inFilter.LocationStoreIDs);
 			}
-			List<object> args = new List<object>();
-			args.Add("@completed");
-			args.Add(kCompleted);
-			string where = Where(account, tasks, args);
-			DataTable batches = ServerStore.Run(connection => ServerStore.Query(connection,
-				"SELECT BatchID, COUNT(*) AS Tasks, SUM(CASE WHEN Status = @completed THEN 1 ELSE 0 END) AS CompletedTasks, MIN(DueDate) AS FirstDueDate, MAX(DueDate) AS LastDueDate " +
-				"FROM Tasks WHERE " + where + " GROUP BY BatchID ORDER BY BatchID", args.ToArray()));
-			DataTable info = new DataTable("TaskBatches");
-			info.Columns.Add("BatchID", typeof(int));
-			info.Columns.Add("Tasks", typeof(int));
-			info.Columns.Add("CompletedTasks", typeof(int));
-			info.Columns.Add("FirstDueDate", typeof(DateTime));
-			info.Columns.Add("LastDueDate", typeof(DateTime));
-			foreach (DataRow row in batches.Rows)
-				info.Rows.Add(Convert.ToInt32(row["BatchID"]), Convert.ToInt32(row["Tasks"]), Convert.ToInt32(row["CompletedTasks"]),
-					FromStore(row["FirstDueDate"], typeof(DateTime)), FromStore(row["LastDueDate"], typeof(DateTime)));
 			DataSet result = new DataSet();
-			result.Tables.Add(info);
+			result.Tables.Add(ServerStore.Run(connection => ReadBatches(connection, where.ToString(), args)));
 			return result;
 		}
 
@@ -283,7 +362,8 @@ namespace STGServer.Services
 		/// Stores the tasks of the "Tasks" table sent: a row with no ID (below 1) is a new task, any
 		/// other replaces the caller's task of that ID. Comments added on the client are joined to the
 		/// task's comments. Answers the tasks as stored, in the order sent; null when one is no task
-		/// of the caller's organisation.
+		/// of the caller's organisation. A "TaskBatches" table sent is stored first (StoreBatches) and
+		/// answered too.
 		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "UpdateTasks", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -295,6 +375,19 @@ namespace STGServer.Services
 			if (account == null)
 				return null;
 			DataTable template = NewTasksTable();
+			DataSet result = new DataSet();
+			if (inTasks != null && inTasks.Tables.Contains(TaskBatches.sTableName))
+			{
+				DataTable batches = ServerStore.Run(connection => StoreBatches(connection, account, inTasks.Tables[TaskBatches.sTableName]));
+				if (batches == null)
+				{
+					AuthInfoHeaderValue.ErrorMessage = "No such task batch in the organization.";
+					return null;
+				}
+				result.Tables.Add(batches);
+				if (!inTasks.Tables.Contains(template.TableName))
+					return result;
+			}
 			if (inTasks == null || !inTasks.Tables.Contains(template.TableName))
 			{
 				AuthInfoHeaderValue.ErrorMessage = "No tasks were sent.";
@@ -369,12 +462,14 @@ namespace STGServer.Services
 				AuthInfoHeaderValue.ErrorMessage = "No such task in the organization.";
 				return null;
 			}
-			DataSet result = new DataSet();
 			result.Tables.Add(stored);
 			return result;
 		}
 
-		/// <summary>Changes the fields that the update's mask names on every task of the caller that the filter selects.</summary>
+		/// <summary>
+		/// Changes the fields that the update's mask names on every task of the caller that the filter
+		/// selects; its Comment is the comments added on the client (the task record's AppendCommentText).
+		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "UpdateTasksByFilter", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
@@ -418,7 +513,7 @@ namespace STGServer.Services
 					{
 						string comments = (string)task["CommentText"];
 						if ((mask & eTaskInfoUpdateMask.Comment) != 0)
-							comments = AddComment(comments, account, inUpdateInfo.Comment);
+							comments = inUpdateInfo.Comment + comments;
 						comments = AddComment(comments, account, inComment);
 						List<object> args = new List<object>(values);
 						args.AddRange(new object[] { "@comments", comments, "@id", task["TaskID"] });

@@ -20,5 +20,11 @@ namespace EVVAVEL.OperatorConsole
 			filter.TaskIDs = ids.ToArray();
 			return filter;
 		}
+
+		/// <summary>The name of a task status (eTaskStatus), as the task grids show it.</summary>
+		public static string GetTaskStatusString(int inStatus)
+		{
+			return ((SurveyToGo.ClientInterface.eTaskStatus)inStatus).ToString();
+		}
 	}
 }

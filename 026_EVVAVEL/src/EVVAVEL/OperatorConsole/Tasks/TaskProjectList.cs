@@ -5,12 +5,14 @@ using System.Windows.Forms;
 using SurveyToGo.ClientInterface;
 using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.ClientInterface.Tasks;
 
 namespace EVVAVEL.OperatorConsole.Tasks
 {
 	/// <summary>
 	/// The task tabs' grid: the task table the server returns, one row per task (its status by name),
-	/// with the selected rows handed to the tab's change buttons.
+	/// with the selected rows handed to the tab's change buttons. Beside it, the task viewer shows the
+	/// one task selected (read through the tasks cache), whose edits its Save button sends.
 	/// </summary>
 	public class TaskProjectList : UserControl
 	{
@@ -20,6 +22,11 @@ namespace EVVAVEL.OperatorConsole.Tasks
 		private TaskReviewer.TaskReViewerMode mMode;
 		private int mLastSelectedIndex = -1;
 		private bool mShowInGroup;
+		private SplitContainer mSplit = new SplitContainer();
+		private TaskViewer mViewer = new TaskViewer();
+		private Button mSaveTask = new Button();
+		private ALVATRA.SOProject mProject;
+		private ITask mShownTask;
 
 		public new event EventHandler SelectionChanged;
 		public event EventHandler DataHasChange;
@@ -35,7 +42,93 @@ namespace EVVAVEL.OperatorConsole.Tasks
 			mGrid.SelectionChanged += new EventHandler(Grid_SelectionChanged);
 			mMenu.Items.Add("Refresh", null, delegate { OnDataHasChange(); });
 			mMenu.Items.Add("Export...", null, delegate { Export(); });
-			Controls.Add(mGrid);
+			mSaveTask.Text = "Save Task";
+			mSaveTask.SetBounds(mViewer.Left + 8, mViewer.Bottom + 4, 90, 23);
+			mSaveTask.Click += delegate { SaveShownTask(); };
+			mSplit.Dock = DockStyle.Fill;
+			mSplit.FixedPanel = FixedPanel.Panel2;
+			mSplit.Panel1.Controls.Add(mGrid);
+			mSplit.Panel2.AutoScroll = true;
+			mSplit.Panel2.Controls.AddRange(new Control[] { mViewer, mSaveTask });
+			Controls.Add(mSplit);
+			ShowTask(null);
+		}
+
+		/// <summary>The task shown in the viewer (null when not exactly one task is selected).</summary>
+		public ITask ShownTask
+		{
+			get { return mShownTask; }
+		}
+
+		public TaskViewer Viewer
+		{
+			get { return mViewer; }
+		}
+
+		private void ShowTask(ITask inTask)
+		{
+			mShownTask = inTask;
+			if (inTask != null)
+			{
+				mViewer.InitTask(inTask, mProject);
+			}
+			mViewer.Visible = mSaveTask.Visible = inTask != null;
+			if (inTask != null && mSplit.Panel2Collapsed)
+			{
+				mSplit.Panel2Collapsed = false;
+				int gridWidth = mSplit.Width - mViewer.Width - 24;
+				if (gridWidth > mSplit.Panel1MinSize)
+				{
+					mSplit.SplitterDistance = gridWidth;
+				}
+			}
+			else if (inTask == null)
+			{
+				mSplit.Panel2Collapsed = true;
+			}
+		}
+
+		/// <summary>Shows the task of the one selected row in the viewer.</summary>
+		private void ShowSelectedTask()
+		{
+			DataRow[] rows = GetGridSelectedRows();
+			ITask task = null;
+			if (rows.Length == 1 && rows[0].Table.Columns.Contains(eTaskExecutionStaticColumns.TaskID.ToString()))
+			{
+				int id = Convert.ToInt32(rows[0][eTaskExecutionStaticColumns.TaskID.ToString()]);
+				if (mShownTask != null && mShownTask.ID == id)
+				{
+					return;
+				}
+				try
+				{
+					task = TasksCache.Instance.GetTaskByID(id);
+				}
+				catch (Exception)
+				{
+					// The task is no longer on the server (the indexer of an empty answer throws).
+				}
+			}
+			ShowTask(task);
+		}
+
+		/// <summary>Sends the viewer's changes of the shown task (name, external IDs, comments), then reloads the tasks.</summary>
+		public bool SaveShownTask()
+		{
+			if (mShownTask == null || !mShownTask.IsDirty)
+			{
+				return true;
+			}
+			int id = mShownTask.ID;
+			if (!mShownTask.SaveUpdateInfo(string.Empty))
+			{
+				MessageBox.Show(this, "The task could not be saved.", "Save Task");
+				return false;
+			}
+			TasksCache.Instance.RefreshTask(id);
+			mShownTask = null;
+			OnDataHasChange();
+			return true;
 		}
 
 		public bool ShowContextMenu
@@ -70,12 +163,16 @@ namespace EVVAVEL.OperatorConsole.Tasks
 		public void SetData(ALVATRA.SOProject inProject, DataTable inData, object inBatches, ISurveys inSurveys, IUser[] inSurveyors, TaskReviewer.TaskReViewerMode inMode)
 		{
 			mMode = inMode;
+			mProject = inProject;
 			mData = inData;
+			TasksCache.Instance.ClearCahce();
+			mShownTask = null;
 			mGrid.DataSource = inData == null ? null : inData.DefaultView;
 			if (inData != null)
 			{
 				ApplySort();
 			}
+			ShowSelectedTask();
 			OnSelectionChanged();
 		}
 
@@ -125,6 +222,7 @@ namespace EVVAVEL.OperatorConsole.Tasks
 			{
 				mLastSelectedIndex = mGrid.SelectedRows[mGrid.SelectedRows.Count - 1].Index;
 			}
+			ShowSelectedTask();
 			OnSelectionChanged();
 		}
 
