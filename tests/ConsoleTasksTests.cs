@@ -1,18 +1,23 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ALVATRA;
 using EVVAVEL.OperatorConsole;
 using EVVAVEL.OperatorConsole.TabControls;
 using EVVAVEL.OperatorConsole.Tasks;
+using SOServices.Services.SOMain;
 using SurveyToGo.ClientInterface;
+using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.ClientInterface.Tasks;
+using SurveyToGo.Storing.WebService;
 using Xunit;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
 
 namespace SurveyToGo.Tests
 {
-	/// <summary>The organisation's tasks tab, as the console's verb opens it, against the server stand-ins.</summary>
+	/// <summary>The organisation's and a project's tasks tabs, as the console's verbs open them, against the server stand-ins.</summary>
 	public class ConsoleTasksTests : IClassFixture<ServerFixture>
 	{
 		private readonly ServerFixture mServer;
@@ -34,6 +39,196 @@ namespace SurveyToGo.Tests
 					return found;
 			}
 			return null;
+		}
+
+		private OCMainForm Login()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			provider.URL = mServer.URLBase;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			OCMainForm form = Program.Login(provider);
+			Assert.NotNull(form);
+			form.Show();
+			return form;
+		}
+
+		/// <summary>A project on a location store of two shops, with one survey.</summary>
+		private static SOProject ProjectOnShops(out ISurvey outSurvey)
+		{
+			const string item = "<Item name=\"{0}\" codeName=\"{0}\" notify=\"0\" type=\"0\" isTag=\"{1}\" isName=\"{2}\" />";
+			string error;
+			int storeID;
+			Assert.True(StaticUtils.STGAPI.STGSubjStoreService.CreateNewSubStoreWithReturnAndError("Shops " + Guid.NewGuid().ToString("N"), 1, "", 0, "",
+				"<Items>" + string.Format(item, "Code", "True", "False") + string.Format(item, "ShopName", "False", "True") + "</Items>", null, out storeID, out error), error);
+			DataSet shops = StaticUtils.STGAPI.STGSubjStoreService.GetDataForSubjectTop(storeID, -1, "");
+			shops.Tables[0].Rows.Add("1", "Main street");
+			shops.Tables[0].Rows.Add("2", "Harbour");
+			Assert.True(StaticUtils.STGAPI.STGSubjStoreService.SetData(storeID, shops, null, null));
+			SO_Services service = new global::SO.WebServices.SOMain().Service;
+			SOClientWire client;
+			Guid clientID = Guid.NewGuid();
+			Assert.True(service.InsertClient(clientID, "Tasks client " + clientID, "", 0, "", "", out client, out error), error);
+			SOProjectWire project;
+			Assert.True(service.InsertProject(Guid.NewGuid(), "Shop visits", new string[0], "", "", clientID, storeID, "", 0, out project, out error), error);
+			outSurvey = StaticUtils.STGAPI.RootFolder.CreateFolder("Tasks " + Guid.NewGuid().ToString("N")).CreateSurvey("Shop audit");
+			StaticUtils.ALVATRA.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { outSurvey.ID }, out error);
+			SOProject[] projects;
+			Assert.True(StaticUtils.ALVATRA.GetProjectsByProjectIDs(new Guid[] { project.ID }, out projects, out error), error);
+			return projects.Single();
+		}
+
+		/// <summary>
+		/// Runs inDrive on the dialog of type T once it shows; whatever is still open after 30 seconds
+		/// (the dialog or a message it raised) is closed, so a test never waits on a modal window.
+		/// </summary>
+		private static Timer Drive<T>(Form inMain, Action<T> inDrive) where T : Form
+		{
+			Timer timer = new Timer { Interval = 200 };
+			DateTime start = DateTime.Now;
+			bool done = false;
+			timer.Tick += delegate
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+				if (dialog != null && !done)
+				{
+					done = true;
+					inDrive(dialog);
+				}
+				else if (DateTime.Now - start > TimeSpan.FromSeconds(30))
+				{
+					timer.Stop();
+					foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != inMain).ToArray())
+						open.Close();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		[Fact]
+		public void ABatchMadeWithTheProjectsNewTaskWizardIsKeptWithItsTasks()
+		{
+			OCMainForm form = Login();
+			try
+			{
+				ISurvey survey;
+				SOProject project = ProjectOnShops(out survey);
+				GlobalTabCreator.Instance.OpenProjectTasksTab(project, null);
+				TasksForProjectsTab tab = Find<TasksForProjectsTab>(form, t => true);
+				string name = "Batch " + Guid.NewGuid().ToString("N");
+				Timer timer = Drive<CreateBatchForm>(form, wizard =>
+				{
+					wizard.GetType().GetMethod("lnkNewBatch_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, new object[] { null, null });
+					Find<TextBox>(wizard, t => t.Name == "txtBatchName").Text = name;
+					Button next = Find<Button>(wizard, b => b.Name == "btnNext");
+					next.PerformClick();
+					next.PerformClick();
+					next.PerformClick();
+					DataGridView points = Find<DataGridView>(wizard, g => g is SurveyToGo.ControlLib.TasksOpening);
+					points.Rows[1].Cells[0].Value = true;
+					Find<Button>(wizard, b => b.Name == "btnFinish").PerformClick();
+				});
+				Find<Button>(tab, b => b.Text == "New Task").PerformClick();
+				timer.Stop();
+
+				// A tab opened anew gets the batch and its one task from the server.
+				using (Form again = new Form())
+				{
+					again.Controls.Add(new TasksForProjectsTab(project, null, -1) { Dock = DockStyle.Fill });
+					again.Show();
+					DataGridView grid = Find<DataGridView>(again, g => true);
+					DataRowView task = grid.Rows.Cast<DataGridViewRow>().Select(r => (DataRowView)r.DataBoundItem).Single();
+					Assert.Equal(name, task["BatchName"]);
+					Assert.Equal("Harbour", task["LocationText"]);
+				}
+				ITaskBatchesFilter filter = (ITaskBatchesFilter)StaticUtils.STGAPI.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftTaskBatchFilter);
+				filter.ExtRefNums = new[] { project.ID.ToString() };
+				DataRow batch = StaticUtils.STGAPI.TaskManager.GetTaskBatchesInfo(filter).Rows.Cast<DataRow>().Single();
+				Assert.Equal(name, batch["Name"]);
+				Assert.Equal(1, batch["New"]);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ASelectedTaskShowsInTheViewerWhichSavesItAndOpensItsObservation()
+		{
+			OCMainForm form = Login();
+			try
+			{
+				ISurvey survey;
+				SOProject project = ProjectOnShops(out survey);
+				TaskCreateParams create = new TaskCreateParams();
+				create.ExtRefNum = project.ID.ToString();
+				create.LocationStoreID = project.LocationID;
+				create.LocationID = 1;
+				create.LocationText = "Main street";
+				create.DueDate = DateTime.Today.AddDays(3);
+				int taskID = StaticUtils.STGAPI.TaskManager.CreateNewTask(create, true).ID;
+
+				// The field client's result for the task completes it.
+				SurveyToGo.Logic.Surveyors surveyors = new SurveyToGo.Logic.Surveyors();
+				SurveyToGo.Logic.Surveyor surveyor = new SurveyToGo.Logic.Surveyor("Ann", "", "ann");
+				surveyor.ID = Guid.NewGuid();
+				surveyors.Add(surveyor);
+				SurveyToGo.Logic.Subjects subjects = new SurveyToGo.Logic.Subjects();
+				SurveyToGo.Logic.Subject subject = new SurveyToGo.Logic.Subject(1, survey.ID, surveyor.ID);
+				subject.Completed = true;
+				subject.TaskID = taskID;
+				subject.LocationID = 1;
+				subjects.Add(subject);
+				DataSet results = new DataSet("SurveyResult");
+				surveyors.SaveToDataSet(ref results);
+				subjects.SaveToDataSet(ref results);
+				DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+				execute.AddResults = true;
+				execute.Completed = 1;
+				WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+				int subjectID = ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(results, execute).Single();
+
+				using (Form host = new Form())
+				{
+					host.Size = new System.Drawing.Size(1400, 800);
+					host.Controls.Add(new TasksForProjectsTab(project, null, -1) { Dock = DockStyle.Fill });
+					host.Show();
+					TaskProjectList list = Find<TaskProjectList>(host, l => true);
+					DataGridView grid = Find<DataGridView>(list, g => true);
+					grid.ClearSelection();
+					grid.Rows[0].Selected = true;
+					Assert.Equal(taskID, list.ShownTask.ID);
+					Assert.Equal(subjectID.ToString(), Find<TextBox>(list.Viewer, t => t.Name == "txtSubjectID").Text);
+					Assert.Equal("Completed", Find<TextBox>(list.Viewer, t => t.Name == "txtStatus").Text);
+
+					Find<TextBox>(list.Viewer, t => t.Name == "txtTaskName").Text = "Audit main street";
+					Find<TextBox>(list.Viewer, t => t.Name == "txtNewComment").Text = "Bring the checklist";
+					Find<Button>(list.Viewer, b => b.Text == "Add").PerformClick();
+					Find<Button>(list, b => b.Text == "Save Task").PerformClick();
+					ITask saved = StaticUtils.STGAPI.TaskManager.GetTaskByID(taskID);
+					Assert.Equal("Audit main street", saved.Name);
+					Assert.Contains("Bring the checklist", saved.GetFullTaskCommentAsString());
+
+					grid.ClearSelection();
+					grid.Rows[0].Selected = true;
+					Find<LinkLabel>(list.Viewer, l => l.Name == "lnkReviewSurbject").GetType()
+						.GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(Find<LinkLabel>(list.Viewer, l => l.Name == "lnkReviewSurbject"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
+					ObservationControl observation = Application.OpenForms.OfType<ObservationControl>().Single();
+					ListView details = Find<ListView>(observation, l => true);
+					Assert.Equal(subjectID.ToString(), details.Items[0].SubItems[1].Text);
+					Assert.Equal("Main street", details.Items.Cast<ListViewItem>().Single(i => i.Text == "Location").SubItems[1].Text);
+					observation.Close();
+				}
+			}
+			finally
+			{
+				form.Close();
+			}
 		}
 
 		[Fact]

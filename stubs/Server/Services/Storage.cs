@@ -336,7 +336,7 @@ namespace STGServer.Services
 		/// <summary>
 		/// Stores uploaded results: each row of the Subjects table gets a new server subject ID,
 		/// which replaces the client's ID in every table that has a SubjectID column, and the upload
-		/// time (UploadTime). Returns the
+		/// time (UploadTime); a result collected for a task (its TaskID) completes that task. Returns the
 		/// new IDs in the order of the Subjects rows; empty when nothing was stored.
 		/// </summary>
 		public static int[] AddResults(Account inAccount, Guid inSurveyID, DataSet inResults, out string outError)
@@ -370,6 +370,11 @@ namespace STGServer.Services
 							"@id", inSurveyID.ToString(), "@org", inAccount.OrgID, "@upload", upload, "@now", now.Ticks);
 						newIDs[i] = (int)ServerStore.LastID(connection);
 						map[Convert.ToString(subjects.Rows[i][kSubjectIDColumn])] = newIDs[i];
+						// A result collected for a task completes the task and becomes its subject (of the result's survey).
+						int task;
+						if (subjects.Columns.Contains("TaskID") && int.TryParse(Convert.ToString(subjects.Rows[i]["TaskID"]), out task) && task > 0)
+							ServerStore.Execute(connection, "UPDATE Tasks SET SubjectID = @subject, SurveyID = @survey, Status = @completed, CompleteDate = @now, RecordUpdateDate = @utc WHERE TaskID = @task AND OrgID = @org",
+								"@subject", newIDs[i], "@survey", inSurveyID.ToString(), "@completed", (int)SurveyToGo.Logic.eTaskStatus.Completed, "@now", now.Ticks, "@utc", DateTime.UtcNow.Ticks, "@task", task, "@org", inAccount.OrgID);
 					}
 					DataSet stored = inResults.Copy();
 					foreach (DataTable table in stored.Tables)

@@ -59,6 +59,10 @@ namespace EVVAVEL.OperatorConsole
 
 		private void AddDetail(string inField, object inValue)
 		{
+			if (inValue is DateTime && (DateTime)inValue == DateTime.MinValue)
+			{
+				inValue = null;
+			}
 			lstDetails.Items.Add(new ListViewItem(new string[] { inField, inValue == null ? string.Empty : inValue.ToString() }));
 		}
 
@@ -112,31 +116,15 @@ namespace EVVAVEL.OperatorConsole
 			base.OnFormClosing(e);
 		}
 
-		/// <summary>The name of a location of the project's location store, or its ID when the store does not name it.</summary>
+		/// <summary>The name of a location of the task's location store, or its ID when the store does not name it.</summary>
 		private static string GetLocationName(int inLocationStoreID, int inLocationID)
 		{
 			if (inLocationID <= 0)
 			{
 				return string.Empty;
 			}
-			DataSet locations = inLocationStoreID > 0 ? StaticUtils.STGAPI.GetLocationsData(inLocationStoreID) : null;
-			if (locations != null && locations.Tables.Count > 0)
-			{
-				DataTable table = locations.Tables[0];
-				string idColumn = eSubjectStoreViewStaticColumn.LocationID.ToString();
-				string nameColumn = eSubjectStoreViewStaticColumn.LocationName.ToString();
-				if (table.Columns.Contains(idColumn) && table.Columns.Contains(nameColumn))
-				{
-					foreach (DataRow row in table.Rows)
-					{
-						if (row[idColumn].ToString() == inLocationID.ToString())
-						{
-							return row[nameColumn].ToString();
-						}
-					}
-				}
-			}
-			return inLocationID.ToString();
+			DataTable names = inLocationStoreID > 0 ? StaticUtils.STGAPI.GetLocationsNameAndIDs(new ILocationInfo[] { new LocationInfoImpl(inLocationStoreID, new int[] { inLocationID }) }) : null;
+			return names != null && names.Rows.Count > 0 ? Convert.ToString(names.Rows[0]["Name"]) : inLocationID.ToString();
 		}
 
 		/// <summary>
