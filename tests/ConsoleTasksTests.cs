@@ -232,6 +232,48 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void TheOrganisationsTasksVerbShowsOnceItsManagingOrganisationTurnsTasksOn()
+		{
+			// The managing organisation that the stand-in seeds with the first one (its settings file).
+			System.Xml.XmlDocument settings = new System.Xml.XmlDocument();
+			settings.Load(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ServerFixture).Assembly.Location), "server", "site", "STGServer.settings.xml"));
+			System.Xml.XmlElement manager = (System.Xml.XmlElement)settings.SelectSingleNode("/STGServer/ManagingOrganization");
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			provider.URL = mServer.URLBase;
+			provider.Organization = manager.GetAttribute("Name");
+			provider.UserName = manager.GetAttribute("User");
+			provider.Password = manager.GetAttribute("Password");
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleTasksTests", out error, out failed), error);
+			StaticUtils.ALVATRA = provider;
+			StaticUtils.STGAPI = (SurveyToGo.ClientAPI.APIProvider)provider.STGAPI;
+			Assert.True(StaticUtils.STGAPI.LocalUser.IsSuperUser);
+			string orgID = StaticUtils.STGAPI.DBMainService.GetManagedOrgsWithNames().Single(o => o.OrgName == mServer.Organization).OrgID;
+			using (EVVAVEL.OperatorConsole.UI.FeatureEditor features = new EVVAVEL.OperatorConsole.UI.FeatureEditor(provider, orgID, mServer.Organization))
+			{
+				features.Show();
+				CheckedListBox list = Find<CheckedListBox>(features, l => true);
+				list.SetItemChecked(list.Items.IndexOf(eSOFeature.Tasks), true);
+				Find<Button>(features, b => b.Text == "Save").PerformClick();
+				Assert.Equal(DialogResult.OK, features.DialogResult);
+			}
+
+			OCMainForm form = Login();
+			try
+			{
+				STG.CommonControls.UI.SnappyNode root = (STG.CommonControls.UI.SnappyNode)form.Tree.Nodes[0];
+				int orgTasks = root.GetVerbs().Single(v => v.Name == "Organization Tasks...").ID;
+				Assert.Equal(true, root.GetVisibleVerbs()[orgTasks]);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void AProjectsTasksShowInTheOrganisationsTabWithTheirProjectAndTheirStatusChanges()
 		{
 			ALVATRAProvider provider = ALVATRAProvider.GetAPI();

@@ -2347,7 +2347,7 @@ namespace STGServer.Services
 			return props;
 		}
 
-		private static void WriteOrgProps(SqliteConnection inConnection, string inOrgID, string inParentOrgID, OrgPropsWire inProps)
+		internal static void WriteOrgProps(SqliteConnection inConnection, string inOrgID, string inParentOrgID, OrgPropsWire inProps)
 		{
 			System.IO.StringWriter text = new System.IO.StringWriter();
 			new System.Xml.Serialization.XmlSerializer(typeof(OrgPropsWire)).Serialize(text, inProps);

@@ -368,7 +368,8 @@ namespace STGServer.Services
 		/// A user's standard rights (eStdUserRights) in the caller's organisation. The stand-in keeps no
 		/// rights per user: the organisation's first user (the one made at first start or with the
 		/// organisation) is its administrator with the rights inside the organisation; other users have
-		/// none. Managing other organisations and buying are given to no one.
+		/// none. Managing organisations is given to the administrator of an organisation that manages
+		/// others (OrgProps.ParentOrgID); buying to no one.
 		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetAgregatedSecurityRights", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -379,13 +380,14 @@ namespace STGServer.Services
 			if (account == null)
 				return 0;
 			object first = ServerStore.Run(connection => ServerStore.Scalar(connection, "SELECT UserID FROM Users WHERE OrgID = @org ORDER BY rowid LIMIT 1", "@org", account.OrgID));
+			bool manages = ServerStore.Run(connection => ServerStore.Scalar(connection, "SELECT OrgID FROM OrgProps WHERE ParentOrgID = @org LIMIT 1", "@org", account.OrgID) != null);
 			if (first == null || !string.Equals((string)first, inUserID, StringComparison.OrdinalIgnoreCase))
 				return 0;
 			eStdUserRights all = eStdUserRights.esurNone;
 			foreach (eStdUserRights right in Enum.GetValues(typeof(eStdUserRights)))
 				if (right < eStdUserRights.esurLast)
 					all |= right;
-			return (uint)(all & ~(eStdUserRights.esurCanManageOrgs | eStdUserRights.esurCanBuy | eStdUserRights.esurExternalAuth));
+			return (uint)(all & ~((manages ? eStdUserRights.esurNone : eStdUserRights.esurCanManageOrgs) | eStdUserRights.esurCanBuy | eStdUserRights.esurExternalAuth));
 		}
 	}
 }
