@@ -82,7 +82,8 @@ namespace SurveyToGo.Tests
 
 		/// <summary>
 		/// Runs inDrive on the dialog of type T once it shows; whatever is still open after 30 seconds
-		/// (the dialog or a message it raised) is closed, so a test never waits on a modal window.
+		/// (the dialog or a message it raised) but the main form is closed, so a test never waits on a
+		/// modal window.
 		/// </summary>
 		private static Timer Drive<T>(Form inMain, Action<T> inDrive) where T : Form
 		{
@@ -160,6 +161,8 @@ namespace SurveyToGo.Tests
 		public void ASelectedTaskShowsInTheViewerWhichSavesItAndOpensItsObservation()
 		{
 			OCMainForm form = Login();
+			// Closes a message the viewer may raise, should a step fail.
+			Timer watchdog = Drive<ObservationControl>(form, o => { });
 			try
 			{
 				ISurvey survey;
@@ -227,6 +230,7 @@ namespace SurveyToGo.Tests
 			}
 			finally
 			{
+				watchdog.Stop();
 				form.Close();
 			}
 		}
@@ -251,6 +255,7 @@ namespace SurveyToGo.Tests
 			StaticUtils.STGAPI = (SurveyToGo.ClientAPI.APIProvider)provider.STGAPI;
 			Assert.True(StaticUtils.STGAPI.LocalUser.IsSuperUser);
 			string orgID = StaticUtils.STGAPI.DBMainService.GetManagedOrgsWithNames().Single(o => o.OrgName == mServer.Organization).OrgID;
+			Timer watchdog = Drive<EVVAVEL.OperatorConsole.UI.FeatureEditor>(null, f => { });
 			using (EVVAVEL.OperatorConsole.UI.FeatureEditor features = new EVVAVEL.OperatorConsole.UI.FeatureEditor(provider, orgID, mServer.Organization))
 			{
 				features.Show();
@@ -259,6 +264,7 @@ namespace SurveyToGo.Tests
 				Find<Button>(features, b => b.Text == "Save").PerformClick();
 				Assert.Equal(DialogResult.OK, features.DialogResult);
 			}
+			watchdog.Stop();
 
 			OCMainForm form = Login();
 			try
