@@ -1,9 +1,11 @@
 // Stand-in for the remote server: the Billing service (WSBilling.asmx), with the SOAP actions,
 // namespaces, headers and wire types of the suite's proxy
 // SurveyToGo.WebServices.Services.Billing.WSBilling, and only the web methods the suite calls.
-// The stand-in keeps no billing account: every organisation has no credit and has used nothing,
-// and nothing can be bought, granted or transferred.
+// The stand-in keeps no billing account: every organisation has no credit, and nothing can be
+// bought, granted or transferred. What it has used is counted from its store: one interview for
+// each result uploaded to its surveys.
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Web.Services;
 using System.Web.Services.Description;
@@ -59,14 +61,55 @@ namespace STGServer.Services
 			return 0;
 		}
 
-		/// <summary>The month's usage: none, so no table.</summary>
+		/// <summary>The results uploaded to the organisation's surveys between two dates (SurveyID, SurveyName, SubjectID, Date), oldest first.</summary>
+		private static DataTable UsedResults(Account inAccount, DateTime inStart, DateTime inEnd)
+		{
+			return ServerStore.Run(connection =>
+			{
+				Dictionary<string, string> names = new Dictionary<string, string>();
+				foreach (DataRow survey in ServerStore.Query(connection, "SELECT SurveyID, InfoXml FROM Surveys WHERE OrgID = @org ORDER BY Deleted DESC", "@org", inAccount.OrgID).Rows)
+				{
+					DataTable info = Storage.ReadDataSet((string)survey["InfoXml"]).Tables["Surveys"];
+					names[(string)survey["SurveyID"]] = info != null && info.Columns.Contains("SurveyName") && info.Rows.Count == 1 ? Convert.ToString(info.Rows[0]["SurveyName"]) : "";
+				}
+				DataTable used = new DataTable("AccountUsage");
+				used.Columns.Add("SurveyID", typeof(string));
+				used.Columns.Add("SurveyName", typeof(string));
+				used.Columns.Add("SubjectID", typeof(int));
+				used.Columns.Add("Date", typeof(DateTime));
+				foreach (DataRow result in ServerStore.Query(connection, "SELECT SurveyID, SubjectID, TimeAdded FROM Results WHERE OrgID = @org AND TimeAdded >= @start AND TimeAdded < @end ORDER BY TimeAdded",
+					"@org", inAccount.OrgID, "@start", inStart.Ticks, "@end", inEnd.Ticks).Rows)
+				{
+					string name;
+					names.TryGetValue((string)result["SurveyID"], out name);
+					used.Rows.Add(result["SurveyID"], name ?? "", Convert.ToInt32(result["SubjectID"]), new DateTime((long)result["TimeAdded"]));
+				}
+				return used;
+			});
+		}
+
+		/// <summary>The month's usage: a row for each result uploaded in it (one interview used), in the columns the monthly usage report reads.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetDetailedAccountBalanace", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		[CompressExtension(true)]
 		public DataSet GetDetailedAccountBalanace(string inOrgID, int inYear, int inMonth, out string outErrors)
 		{
-			return Auth(inOrgID, out outErrors) == null ? null : new DataSet("AccountBalance");
+			Account account = Auth(inOrgID, out outErrors);
+			if (account == null)
+				return null;
+			DateTime start = new DateTime(inYear, inMonth, 1);
+			DataTable used = UsedResults(account, start, start.AddMonths(1));
+			used.Columns.Add("Results", typeof(int)).DefaultValue = 1;
+			used.Columns.Add("Comment", typeof(string));
+			foreach (DataRow row in used.Rows)
+			{
+				row["Results"] = 1;
+				row["Comment"] = "Result uploaded";
+			}
+			DataSet usage = new DataSet("AccountBalance");
+			usage.Tables.Add(used);
+			return usage;
 		}
 
 		[WebMethod]
@@ -76,7 +119,31 @@ namespace STGServer.Services
 		public GroupedBillingInfoWire[] GetAccountReportForPeriod(string inOrgID, DateTime inFromDate, DateTime inToDate, out int outPeriodStartBalance, out int outPeriodEndBalance, out int outCurrentBalance, out string outErrors)
 		{
 			outPeriodStartBalance = outPeriodEndBalance = outCurrentBalance = 0;
-			return Auth(inOrgID, out outErrors) == null ? null : new GroupedBillingInfoWire[0];
+			Account account = Auth(inOrgID, out outErrors);
+			if (account == null)
+				return null;
+			// The interviews used, by survey and month; the balances stay 0 (no credit).
+			List<GroupedBillingInfoWire> used = new List<GroupedBillingInfoWire>();
+			Dictionary<string, GroupedBillingInfoWire> groups = new Dictionary<string, GroupedBillingInfoWire>();
+			foreach (DataRow row in UsedResults(account, inFromDate, inToDate).Rows)
+			{
+				int yearMonth = ((DateTime)row["Date"]).Year * 100 + ((DateTime)row["Date"]).Month;
+				string key = row["SurveyID"] + "/" + yearMonth;
+				GroupedBillingInfoWire group;
+				if (!groups.TryGetValue(key, out group))
+				{
+					group = new GroupedBillingInfoWire();
+					group.Action = eBillingAccountAction.SurveyUsed;
+					group.YearMonth = yearMonth;
+					group.SurveyID = new Guid((string)row["SurveyID"]);
+					group.SurveyName = (string)row["SurveyName"];
+					group.Comment = group.RefOrgId = "";
+					groups[key] = group;
+					used.Add(group);
+				}
+				group.ResultValue++;
+			}
+			return used.ToArray();
 		}
 
 		[WebMethod]

@@ -314,13 +314,18 @@ namespace EVVAVEL.OperatorConsole
 
 		public void OpenMonthlyUsageReportTab(string inOrgID, string inOrgName)
 		{
-			// Its control, MonthlyUsageReport, is not in the build yet (README).
-			NotInBuild("The monthly usage report (MonthlyUsageReport)");
+			TabManager.TabData data = NewTabData(TabManager.eTabType.MonthlyUsageReport, TabManager.eTabParamNames.OrgID, inOrgID);
+			data.AddParam(TabManager.eTabParamNames.OrgName, inOrgName);
+			if (!ShowOpenTab(data))
+			{
+				ShowTab("Monthly Usage - " + inOrgName, new MonthlyUsageReport(StaticUtils.STGAPI.GetAccountManager()));
+			}
 		}
 
 		public void OpenUsageByPeriodReport(string inOrgID, string inOrgName)
 		{
 			TabManager.TabData data = NewTabData(TabManager.eTabType.UsageByPeriod, TabManager.eTabParamNames.OrgID, inOrgID);
+			data.AddParam(TabManager.eTabParamNames.OrgName, inOrgName);
 			if (!ShowOpenTab(data))
 			{
 				ShowTab("Usage By Period - " + inOrgName, new UsageByPeriodReport(StaticUtils.STGAPI.GetAccountManager()));

@@ -47,6 +47,7 @@ namespace EVVAVEL.OperatorConsole
 			}
 			StaticUtils.ALVATRA = inProvider;
 			StaticUtils.STGAPI = (SurveyToGo.ClientAPI.APIProvider)inProvider.STGAPI;
+			StaticUtils.FillProjectCaches(inProvider);
 			return new OCMainForm(inProvider);
 		}
 	}

@@ -1,0 +1,146 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALVATRA;
+using EVVAVEL.OperatorConsole;
+using EVVAVEL.OperatorConsole.UI;
+using STG.CommonControls.UI;
+using SOServices.Services.SOMain;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface.FileSystem;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.Logic;
+using SurveyToGo.Storing.WebService;
+using Xunit;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>The console's account, usage and payment views against the server stand-ins.</summary>
+	public class ConsoleBillingTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public ConsoleBillingTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		private ALVATRAProvider Provider()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			provider.URL = mServer.URLBase;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			return provider;
+		}
+
+		/// <summary>A survey of a client's project with inCount interviews uploaded to it; its ID.</summary>
+		private Guid UploadInterviews(string inSurveyName, int inCount)
+		{
+			ALVATRAProvider provider = Provider();
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleBillingTests", out error, out failed), error);
+			StaticUtils.ALVATRA = provider;
+			StaticUtils.STGAPI = (APIProvider)provider.STGAPI;
+			SO_Services service = new global::SO.WebServices.SOMain().Service;
+			SOClientWire client;
+			Guid clientID = Guid.NewGuid();
+			Assert.True(service.InsertClient(clientID, "Acme " + inSurveyName, "", 0, "", "", out client, out error), error);
+			SOProjectWire project;
+			Assert.True(service.InsertProject(Guid.NewGuid(), "Audits", new string[0], "", "", clientID, 0, "", 0, out project, out error), error);
+			ISurvey survey = StaticUtils.STGAPI.RootFolder.CreateFolder("Billing " + Guid.NewGuid().ToString("N")).CreateSurvey(inSurveyName);
+			provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
+
+			Surveyors surveyors = new Surveyors();
+			Surveyor surveyor = new Surveyor("Ann", "", "ann");
+			surveyor.ID = Guid.NewGuid();
+			surveyors.Add(surveyor);
+			Subjects subjects = new Subjects();
+			for (int i = 1; i <= inCount; i++)
+			{
+				Subject subject = new Subject(i, survey.ID, surveyor.ID);
+				subject.Completed = true;
+				subjects.Add(subject);
+			}
+			DataSet data = new DataSet("SurveyResult");
+			surveyors.SaveToDataSet(ref data);
+			subjects.SaveToDataSet(ref data);
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 1;
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			Assert.Equal(inCount, ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(data, execute).Length);
+			return survey.ID;
+		}
+
+		/// <summary>Starts the console as Program does and opens the tab of the account node's report of type T.</summary>
+		private static Control OpenAccountReport<T>(OCMainForm inForm) where T : SnappyNode
+		{
+			OrganizationNode root = (OrganizationNode)inForm.Tree.RootNode;
+			root.Expand();
+			BillingNode billing = root.Nodes.OfType<BillingNode>().Single();
+			billing.Expand();
+			billing.Nodes.OfType<T>().Single().ShowCustomTab();
+			Application.DoEvents();
+			return (Control)FindTabs(inForm).SelectedTab.Tag;
+		}
+
+		private static TabControl FindTabs(Control inControl)
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				TabControl found = child as TabControl ?? FindTabs(child);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void TheMonthlyUsageSummaryCountsTheMonthsUploadedInterviewsUnderTheirProject()
+		{
+			UploadInterviews("Store visit", 3);
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				MonthlyUsageReport report = Assert.IsType<MonthlyUsageReport>(OpenAccountReport<MonthlyReport>(form));
+				// The report's rows as its Excel export writes them: one a result, under the survey's project and client.
+				DataTable rows = (DataTable)typeof(MonthlyUsageReport).GetField("mExportData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(report);
+				DataRow[] visits = rows.Select("SurveyName = 'Store visit'");
+				Assert.Equal(3, visits.Length);
+				Assert.All(visits, r => Assert.Equal(new object[] { "1", "Audits", "Acme Store visit" }, new[] { r["Results"], r["ProjectName"], r["ClientName"] }));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void TheUsageByPeriodReportListsTheInterviewsUsedPerSurvey()
+		{
+			UploadInterviews("Shelf check", 2);
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				Control report = OpenAccountReport<EVVAVEL.OperatorConsole.UI.UsageByPeriodReport>(form);
+				DataGridView grid = report.Controls.Find("dataGridView1", true).OfType<DataGridView>().First();
+				DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => "Shelf check".Equals(r.Cells["Survey name"].Value));
+				Assert.Equal("2", row.Cells["Interviews used"].Value);
+				Assert.Equal("Audits", row.Cells["Project name"].Value);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+	}
+}
