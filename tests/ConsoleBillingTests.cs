@@ -1,9 +1,11 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ALVATRA;
+using Mono.Data.Sqlite;
 using EVVAVEL.OperatorConsole;
 using EVVAVEL.OperatorConsole.UI;
 using STG.CommonControls.UI;
@@ -136,6 +138,39 @@ namespace SurveyToGo.Tests
 				DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => "Shelf check".Equals(r.Cells["Survey name"].Value));
 				Assert.Equal("2", row.Cells["Interviews used"].Value);
 				Assert.Equal("Audits", row.Cells["Project name"].Value);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ThePaymentsNodeOpensThePaymentSchemesThePaymentEntryAndTheMonthlyPaymentsReport()
+		{
+			// The organisation's managing organisation turned its Surveyor Payments feature (11) on.
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(mServer.DataFolder, "STGServer.db")))
+			{
+				connection.Open();
+				using (SqliteCommand command = new SqliteCommand("CREATE TABLE IF NOT EXISTS OrgFeatures (OrgID TEXT NOT NULL, ExtRefNum TEXT NOT NULL, FeatureID INTEGER NOT NULL, " +
+					"Accessible INTEGER NOT NULL, PRIMARY KEY (OrgID, ExtRefNum, FeatureID)); INSERT OR REPLACE INTO OrgFeatures SELECT OrgID, '', 11, 1 FROM Orgs", connection))
+					command.ExecuteNonQuery();
+			}
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				OrganizationNode root = (OrganizationNode)form.Tree.RootNode;
+				root.Expand();
+				PaymentMainNode payments = root.Nodes.OfType<PaymentMainNode>().Single();
+				payments.Expand();
+				Type[] shown = payments.Nodes.Cast<SnappyNode>().Select(node =>
+				{
+					node.ShowCustomTab();
+					Application.DoEvents();
+					return ((Control)FindTabs(form).SelectedTab.Tag).Controls[0].GetType();
+				}).ToArray();
+				Assert.Equal(new[] { typeof(PaymentInfoEditor), typeof(AddPaymentData), typeof(PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl) }, shown);
 			}
 			finally
 			{

@@ -332,6 +332,17 @@ namespace EVVAVEL.OperatorConsole
 			}
 		}
 
+		/// <summary>A payments view of the organisation in its tab (once); inInit loads it once it is in the tab.</summary>
+		public void OpenPaymentTab(TabManager.eTabType inType, string inTitle, Control inControl, MethodInvoker inInit)
+		{
+			TabManager.TabData data = NewTabData(inType, TabManager.eTabParamNames.OrgID, StaticUtils.STGAPI.LocalUser.OrgID);
+			if (!ShowOpenTab(data))
+			{
+				ShowTab(inTitle, new ControlTab(inControl, data));
+				inInit();
+			}
+		}
+
 		/// <summary>Tells the user that a tab's control is not in this build (the README names each).</summary>
 		public static void NotInBuild(string inTab)
 		{

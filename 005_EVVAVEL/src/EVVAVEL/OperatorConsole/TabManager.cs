@@ -33,7 +33,10 @@ namespace EVVAVEL.OperatorConsole
 			Billing,
 			UsageByPeriod,
 			MonthlyUsageReport,
-			eEditQuotasTab
+			eEditQuotasTab,
+			PaymentInfos,
+			PaymentData,
+			MonthlyPayments
 		}
 
 		public enum eTabParamNames

@@ -31,13 +31,15 @@ namespace EVVAVEL.OperatorConsole.UI
 		public override SnappyNode[] CreateInitialList()
 		{
 			List<SnappyNode> nodes = new List<SnappyNode>();
-
+			nodes.Add(new PaymentInfoNode());
+			nodes.Add(new PaymentDataNode());
+			nodes.Add(new TotalMonthlyPaymentsNode());
 			return nodes.ToArray();
 		}
 
 		public override bool HasChildren()
 		{
-			return false;
+			return true;
 		}
 
 		public override eSnappyShowMode ShowMode
@@ -67,6 +69,84 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override void DoVerb(int inID)
 		{
+		}
+	}
+
+	/// <summary>The organisation's payment schemes (PaymentInfoEditor): add, edit and delete them.</summary>
+	public class PaymentInfoNode : BillingNodesBase
+	{
+		public PaymentInfoNode()
+		{
+			Text = "Payment Schemes";
+			ImageIndex = SelectedImageIndex = (int)eImageID.Payment;
+		}
+
+		public override string ID
+		{
+			get { return eConstantNodesID.PaymentInfo.ToString(); }
+		}
+
+		public override void ShowCustomTab()
+		{
+			PaymentInfoEditor editor = new PaymentInfoEditor();
+			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.PaymentInfos, Text, editor, editor.MyInit);
+		}
+
+		protected override bool KnowTab(TabManager.eTabType inType, object inKey)
+		{
+			return inType == TabManager.eTabType.PaymentInfos;
+		}
+	}
+
+	/// <summary>A payment to a surveyor for a result, entered by hand (AddPaymentData).</summary>
+	public class PaymentDataNode : BillingNodesBase
+	{
+		public PaymentDataNode()
+		{
+			Text = "Add Payment Data";
+			ImageIndex = SelectedImageIndex = (int)eImageID.Payment;
+		}
+
+		public override string ID
+		{
+			get { return eConstantNodesID.PaymentData.ToString(); }
+		}
+
+		public override void ShowCustomTab()
+		{
+			AddPaymentData control = new AddPaymentData();
+			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.PaymentData, Text, control, delegate { control.MyInit(ALVATRAConn); });
+		}
+
+		protected override bool KnowTab(TabManager.eTabType inType, object inKey)
+		{
+			return inType == TabManager.eTabType.PaymentData;
+		}
+	}
+
+	/// <summary>The month's payments of the organisation, per surveyor (MonthlyPaymentsForOrgPerUserReportControl).</summary>
+	public class TotalMonthlyPaymentsNode : BillingNodesBase
+	{
+		public TotalMonthlyPaymentsNode()
+		{
+			Text = "Monthly Payments Report";
+			ImageIndex = SelectedImageIndex = (int)eImageID.Report;
+		}
+
+		public override string ID
+		{
+			get { return eConstantNodesID.TotalMonthlyPayments.ToString(); }
+		}
+
+		public override void ShowCustomTab()
+		{
+			PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl report = new PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl();
+			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.MonthlyPayments, Text, report, report.MyInit);
+		}
+
+		protected override bool KnowTab(TabManager.eTabType inType, object inKey)
+		{
+			return inType == TabManager.eTabType.MonthlyPayments;
 		}
 	}
 }
