@@ -138,6 +138,7 @@ namespace SurveyToGo.Tests
 				DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => "Shelf check".Equals(r.Cells["Survey name"].Value));
 				Assert.Equal("2", row.Cells["Interviews used"].Value);
 				Assert.Equal("Audits", row.Cells["Project name"].Value);
+				Assert.False(grid.Columns["ProjectID"].Visible);
 			}
 			finally
 			{

@@ -3,7 +3,7 @@
 // SurveyToGo.WebServices.Services.Billing.WSBilling, and only the web methods the suite calls.
 // The stand-in keeps no billing account: every organisation has no credit, and nothing can be
 // bought, granted or transferred. What it has used is counted from its store: one interview for
-// each result uploaded to its surveys.
+// each result uploaded to its surveys, and the attachments of those results; it sends no SMS.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -171,7 +171,45 @@ namespace STGServer.Services
 		[CompressExtension(true)]
 		public DataSet GetResultAttachmentSummary(string inOrgID, DateTime inStart, DateTime inEnd, eResultAttachmentSummaryGroup inGroupType, Guid[] inSurveyIDs, out string outError)
 		{
-			return Auth(inOrgID, out outError) == null ? null : new DataSet("ResultAttachmentSummary");
+			Account account = Auth(inOrgID, out outError);
+			if (account == null)
+				return null;
+			// The attachments added to the organisation's results, by month (yyyyMM), and by survey or type when asked.
+			DataTable summary = new DataTable("ResultAttachmentSummary");
+			summary.Columns.Add("CreationMonth", typeof(int));
+			if (inGroupType == eResultAttachmentSummaryGroup.ByMonthSurvey)
+				summary.Columns.Add("SurveyID", typeof(string));
+			if (inGroupType == eResultAttachmentSummaryGroup.ByMonthType)
+				summary.Columns.Add("Type", typeof(int));
+			summary.Columns.Add("Attachments", typeof(int));
+			summary.Columns.Add("Size", typeof(long));
+			foreach (DataRow row in ServerStore.Run(connection => ServerStore.Query(connection,
+				"SELECT SurveyID, Type, TimeAdded, Size FROM ResultAttachments WHERE OrgID = @org AND TimeAdded >= @start AND TimeAdded <= @end ORDER BY TimeAdded",
+				"@org", account.OrgID, "@start", inStart.Ticks, "@end", inEnd.Ticks)).Rows)
+			{
+				if (inSurveyIDs != null && inSurveyIDs.Length > 0 && Array.IndexOf(inSurveyIDs, new Guid((string)row["SurveyID"])) < 0)
+					continue;
+				DateTime added = new DateTime((long)row["TimeAdded"]);
+				string filter = "CreationMonth = " + (added.Year * 100 + added.Month) +
+					(summary.Columns.Contains("SurveyID") ? " AND SurveyID = '" + row["SurveyID"] + "'" : "") +
+					(summary.Columns.Contains("Type") ? " AND Type = " + row["Type"] : "");
+				DataRow[] found = summary.Select(filter);
+				DataRow group = found.Length > 0 ? found[0] : summary.Rows.Add(added.Year * 100 + added.Month);
+				if (found.Length == 0)
+				{
+					if (summary.Columns.Contains("SurveyID"))
+						group["SurveyID"] = row["SurveyID"];
+					if (summary.Columns.Contains("Type"))
+						group["Type"] = Convert.ToInt32(row["Type"]);
+					group["Attachments"] = 0;
+					group["Size"] = 0L;
+				}
+				group["Attachments"] = (int)group["Attachments"] + 1;
+				group["Size"] = (long)group["Size"] + Convert.ToInt64(row["Size"]);
+			}
+			DataSet data = new DataSet("ResultAttachmentSummary");
+			data.Tables.Add(summary);
+			return data;
 		}
 
 		/// <summary>The bytes the organisation stores; no storage is bought, so both limits are 0.</summary>

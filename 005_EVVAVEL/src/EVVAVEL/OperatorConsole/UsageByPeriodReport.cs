@@ -52,6 +52,8 @@ namespace EVVAVEL.OperatorConsole
             mMgr = inMgr;
 
             InitializeComponent();
+            // The grid makes its columns only once it is in the tab, after ShowReport below: hide the helper columns then.
+            dataGridView1.DataBindingComplete += delegate { FixGrid1(); };
 
             // The tables must exist before ShowReport, because FillDataTables clears them rather
             // than creating them.
