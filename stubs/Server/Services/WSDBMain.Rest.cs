@@ -868,6 +868,8 @@ namespace STGServer.Services
 			attachment.ImageUrl = (string)inRow["Link"];
 			attachment.ResultCreated = new DateTime((long)inRow["TimeAdded"]);
 			attachment.Data = inNoData ? null : inRow["Data"] as byte[];
+			// Without its data, the client reads it in parts (GetResultAttachmentPart).
+			attachment.DataTooBig = inNoData;
 			if (inSubject != null)
 			{
 				DataTable subjects = inSubject.Table;

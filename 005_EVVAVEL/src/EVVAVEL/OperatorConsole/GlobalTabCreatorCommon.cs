@@ -245,14 +245,25 @@ namespace EVVAVEL.OperatorConsole
 			ShowTab("Purchase Interviews", new ControlTab(browser, data));
 		}
 
-		/// <summary>The results' attachments by month (the last 12 months).</summary>
+		/// <summary>The results' attachments by month (the last 12 months); a month's row, double-clicked, archives its attachments (ArchiveAttachments).</summary>
 		public void OpenResultAttachmentReportTab(string inOrgID, string inOrgName)
 		{
-			OpenMonthsReport(TabManager.eTabType.ResultAttachmentReport, inOrgID, "Result Attachment Usage - " + inOrgName,
+			DataGridView grid = OpenMonthsReport(TabManager.eTabType.ResultAttachmentReport, inOrgID, "Result Attachment Usage - " + inOrgName,
 				delegate(IAccountManager inAccount, MonthYear inStart, MonthYear inEnd, out string outError)
 				{
 					return inAccount.GetResultAttachmentSummaryByMonth(inStart, inEnd, null, out outError);
 				});
+			if (grid != null)
+			{
+				grid.CellDoubleClick += delegate(object sender, DataGridViewCellEventArgs e)
+				{
+					int month = e.RowIndex < 0 ? 0 : Convert.ToInt32(grid.Rows[e.RowIndex].Cells[eSMSUsageSummaryColumns.CreationMonth.ToString()].Value);
+					if (month > 0)
+					{
+						UI.ArchiveAttachments.Archive(grid.FindForm(), new DateTime(month / 100, month % 100, 1), null, inOrgName);
+					}
+				};
+			}
 		}
 
 		/// <summary>The SMS messages sent by month (the last 12 months).</summary>
@@ -267,19 +278,20 @@ namespace EVVAVEL.OperatorConsole
 
 		private delegate DataTable MonthsReport(IAccountManager inAccount, MonthYear inStart, MonthYear inEnd, out string outError);
 
-		private void OpenMonthsReport(TabManager.eTabType inType, string inOrgID, string inTitle, MonthsReport inReport)
+		/// <summary>The report's grid in a new tab; null when its tab was open already or the report failed.</summary>
+		private DataGridView OpenMonthsReport(TabManager.eTabType inType, string inOrgID, string inTitle, MonthsReport inReport)
 		{
 			TabManager.TabData data = NewTabData(inType, TabManager.eTabParamNames.OrgID, inOrgID);
 			if (ShowOpenTab(data))
 			{
-				return;
+				return null;
 			}
 			string error;
 			DataTable table = inReport(StaticUtils.STGAPI.GetAccountManager(), new MonthYear(DateTime.Today.AddMonths(-11)), new MonthYear(DateTime.Today), out error);
 			if (table == null && !string.IsNullOrEmpty(error))
 			{
 				MessageBox.Show("Could not read the report.\n" + error, "SurveyToGo Management Console Error");
-				return;
+				return null;
 			}
 			DataGridView grid = new DataGridView();
 			grid.ReadOnly = true;
@@ -287,6 +299,7 @@ namespace EVVAVEL.OperatorConsole
 			// No table and no error: nothing was used in these months.
 			grid.DataSource = table ?? new DataTable();
 			ShowTab(inTitle, new ControlTab(grid, data));
+			return grid;
 		}
 
 		/// <summary>The organization's storage: used, allowed, and the largest file allowed.</summary>
