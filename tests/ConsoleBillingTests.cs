@@ -178,5 +178,26 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void AHelpLinkOpensTheFloatingHelpOnlyForAPageShippedBesideTheProgram()
+		{
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help");
+			string page = Path.Combine(folder, CommonControls.eHelpCommands.WhyAreMySurveysNotHere + ".htm");
+			Assert.False(CommonControls.FloatingHelpForm.ShowHelp(CommonControls.eHelpCommands.WhyAreMySurveysNotHere, Guid.Empty));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(page, "<html><body>Only the project's surveys are listed.</body></html>");
+			try
+			{
+				Assert.True(CommonControls.FloatingHelpForm.ShowHelp(CommonControls.eHelpCommands.WhyAreMySurveysNotHere, Guid.Empty));
+				Form help = Application.OpenForms.OfType<CommonControls.FloatingHelpForm>().Single();
+				Assert.True(help.Visible);
+				help.Close();
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
 	}
 }
