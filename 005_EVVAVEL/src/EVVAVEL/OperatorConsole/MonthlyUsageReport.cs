@@ -27,6 +27,8 @@ namespace EVVAVEL.OperatorConsole
         public event EventHandler MonthlyUsageReport_Close;
         
         private System.Data.DataTable mExportData;
+        // The report last shown: Export HTML saves it (Mono's browser, with no engine, gives no DocumentText back).
+        private string mHtml = string.Empty;
 
         public event EventHandler CloseTab;
 
@@ -367,7 +369,7 @@ namespace EVVAVEL.OperatorConsole
             // before allow navigation with new text -> we need to turn on the flag 
             // this flag will be closed on DocumentCompleted event
             this.wbAccount.AllowNavigation = true;
-            this.wbAccount.DocumentText = html;
+            this.wbAccount.DocumentText = mHtml = html;
         }
 
         /// <summary>
@@ -748,7 +750,7 @@ namespace EVVAVEL.OperatorConsole
 
                 // Encoding.UTF8 writes a byte-order mark at the start of the file.
                 System.IO.StreamWriter sw = new System.IO.StreamWriter(System.IO.File.Open(fileName, System.IO.FileMode.OpenOrCreate), System.Text.Encoding.UTF8);
-                sw.Write(this.wbAccount.DocumentText.ToCharArray());
+                sw.Write(mHtml.ToCharArray());
                 sw.Close();
 
                 EVVAVEL.OperatorConsole.StaticUtils.OpenSavedFile(fileName);
