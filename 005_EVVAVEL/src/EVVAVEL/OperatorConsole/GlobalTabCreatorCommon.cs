@@ -345,14 +345,13 @@ namespace EVVAVEL.OperatorConsole
 			}
 		}
 
-		/// <summary>A payments view of the organisation in its tab (once); inInit loads it once it is in the tab.</summary>
-		public void OpenPaymentTab(TabManager.eTabType inType, string inTitle, Control inControl, MethodInvoker inInit)
+		/// <summary>A payments view of the organisation in its tab, made (and loaded) by inCreate when the tab is not open yet.</summary>
+		public void OpenPaymentTab(TabManager.eTabType inType, string inTitle, Func<Control> inCreate)
 		{
 			TabManager.TabData data = NewTabData(inType, TabManager.eTabParamNames.OrgID, StaticUtils.STGAPI.LocalUser.OrgID);
 			if (!ShowOpenTab(data))
 			{
-				ShowTab(inTitle, new ControlTab(inControl, data));
-				inInit();
+				ShowTab(inTitle, new ControlTab(inCreate(), data));
 			}
 		}
 

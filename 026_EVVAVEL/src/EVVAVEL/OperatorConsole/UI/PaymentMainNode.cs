@@ -88,8 +88,12 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override void ShowCustomTab()
 		{
-			PaymentInfoEditor editor = new PaymentInfoEditor();
-			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.PaymentInfos, Text, editor, editor.MyInit);
+			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.PaymentInfos, Text, delegate
+			{
+				PaymentInfoEditor editor = new PaymentInfoEditor();
+				editor.MyInit();
+				return editor;
+			});
 		}
 
 		protected override bool KnowTab(TabManager.eTabType inType, object inKey)
@@ -114,8 +118,12 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override void ShowCustomTab()
 		{
-			AddPaymentData control = new AddPaymentData();
-			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.PaymentData, Text, control, delegate { control.MyInit(ALVATRAConn); });
+			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.PaymentData, Text, delegate
+			{
+				AddPaymentData control = new AddPaymentData();
+				control.MyInit(ALVATRAConn);
+				return control;
+			});
 		}
 
 		protected override bool KnowTab(TabManager.eTabType inType, object inKey)
@@ -140,8 +148,12 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override void ShowCustomTab()
 		{
-			PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl report = new PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl();
-			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.MonthlyPayments, Text, report, report.MyInit);
+			GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.MonthlyPayments, Text, delegate
+			{
+				PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl report = new PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl();
+				report.MyInit();
+				return report;
+			});
 		}
 
 		protected override bool KnowTab(TabManager.eTabType inType, object inKey)
