@@ -44,6 +44,12 @@ namespace SurveyToGo.Tests
 		/// <summary>A survey of a client's project with inCount interviews uploaded to it; its ID.</summary>
 		private Guid UploadInterviews(string inSurveyName, int inCount)
 		{
+			int[] subjectIDs;
+			return UploadInterviews(inSurveyName, inCount, out subjectIDs);
+		}
+
+		private Guid UploadInterviews(string inSurveyName, int inCount, out int[] outSubjectIDs)
+		{
 			ALVATRAProvider provider = Provider();
 			string error;
 			bool failed;
@@ -77,7 +83,8 @@ namespace SurveyToGo.Tests
 			execute.AddResults = true;
 			execute.Completed = 1;
 			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
-			Assert.Equal(inCount, ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(data, execute).Length);
+			outSubjectIDs = ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(data, execute);
+			Assert.Equal(inCount, outSubjectIDs.Length);
 			return survey.ID;
 		}
 
@@ -197,6 +204,32 @@ namespace SurveyToGo.Tests
 			finally
 			{
 				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void TheResultAttachmentUsageReportSumsTheMonthsAttachments()
+		{
+			int[] subjects;
+			Guid survey = UploadInterviews("Photo audit", 2, out subjects);
+			DBMainWire.ResultAttachmentWire[] attachments = subjects.Select(id => new DBMainWire.ResultAttachmentWire
+			{
+				SurveyID = survey, SubjectID = id, Name = "shelf.jpg", IsComplete = true, Data = new byte[] { 1, 2, 3 }
+			}).ToArray();
+			bool limitPassed;
+			Assert.All(SurveyToGo.WebServices.DBMain.Service.AddResultsAttachments(attachments, out limitPassed), id => Assert.True(id > 0));
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				DataGridView grid = (DataGridView)OpenAccountReport<ResultAttachmentReport>(form).Controls[0];
+				DataGridViewRow month = grid.Rows.Cast<DataGridViewRow>().Single();
+				Assert.Equal(DateTime.Now.Year * 100 + DateTime.Now.Month, month.Cells["CreationMonth"].Value);
+				Assert.Equal(new object[] { 2, 6L }, new[] { month.Cells["Attachments"].Value, month.Cells["Size"].Value });
+			}
+			finally
+			{
+				form.Close();
 			}
 		}
 	}
