@@ -1,0 +1,236 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALVATRA;
+using Mono.Data.Sqlite;
+using EVVAVEL.OperatorConsole;
+using EVVAVEL.OperatorConsole.UI;
+using STG.CommonControls.UI;
+using SOServices.Services.SOMain;
+using SurveyToGo.ClientAPI;
+using SurveyToGo.ClientInterface.FileSystem;
+using SurveyToGo.ClientInterface.Surveys;
+using SurveyToGo.Logic;
+using SurveyToGo.Storing.WebService;
+using Xunit;
+using DBMainWire = SurveyToGo.WebServices.Services.DBMain;
+
+namespace SurveyToGo.Tests
+{
+	/// <summary>The console's account, usage and payment views against the server stand-ins.</summary>
+	public class ConsoleBillingTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture mServer;
+
+		public ConsoleBillingTests(ServerFixture inServer)
+		{
+			mServer = inServer;
+		}
+
+		private ALVATRAProvider Provider()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			provider.URL = mServer.URLBase;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			return provider;
+		}
+
+		/// <summary>A survey of a client's project with inCount interviews uploaded to it; its ID.</summary>
+		private Guid UploadInterviews(string inSurveyName, int inCount)
+		{
+			int[] subjectIDs;
+			return UploadInterviews(inSurveyName, inCount, out subjectIDs);
+		}
+
+		private Guid UploadInterviews(string inSurveyName, int inCount, out int[] outSubjectIDs)
+		{
+			ALVATRAProvider provider = Provider();
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleBillingTests", out error, out failed), error);
+			StaticUtils.ALVATRA = provider;
+			StaticUtils.STGAPI = (APIProvider)provider.STGAPI;
+			SO_Services service = new global::SO.WebServices.SOMain().Service;
+			SOClientWire client;
+			Guid clientID = Guid.NewGuid();
+			Assert.True(service.InsertClient(clientID, "Acme " + inSurveyName, "", 0, "", "", out client, out error), error);
+			SOProjectWire project;
+			Assert.True(service.InsertProject(Guid.NewGuid(), "Audits", new string[0], "", "", clientID, 0, "", 0, out project, out error), error);
+			ISurvey survey = StaticUtils.STGAPI.RootFolder.CreateFolder("Billing " + Guid.NewGuid().ToString("N")).CreateSurvey(inSurveyName);
+			provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
+
+			Surveyors surveyors = new Surveyors();
+			Surveyor surveyor = new Surveyor("Ann", "", "ann");
+			surveyor.ID = Guid.NewGuid();
+			surveyors.Add(surveyor);
+			Subjects subjects = new Subjects();
+			for (int i = 1; i <= inCount; i++)
+			{
+				Subject subject = new Subject(i, survey.ID, surveyor.ID);
+				subject.Completed = true;
+				subjects.Add(subject);
+			}
+			DataSet data = new DataSet("SurveyResult");
+			surveyors.SaveToDataSet(ref data);
+			subjects.SaveToDataSet(ref data);
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 1;
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			outSubjectIDs = ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(data, execute);
+			Assert.Equal(inCount, outSubjectIDs.Length);
+			return survey.ID;
+		}
+
+		/// <summary>Starts the console as Program does and opens the tab of the account node's report of type T.</summary>
+		private static Control OpenAccountReport<T>(OCMainForm inForm) where T : SnappyNode
+		{
+			OrganizationNode root = (OrganizationNode)inForm.Tree.RootNode;
+			root.Expand();
+			BillingNode billing = root.Nodes.OfType<BillingNode>().Single();
+			billing.Expand();
+			billing.Nodes.OfType<T>().Single().ShowCustomTab();
+			Application.DoEvents();
+			return (Control)FindTabs(inForm).SelectedTab.Tag;
+		}
+
+		private static TabControl FindTabs(Control inControl)
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				TabControl found = child as TabControl ?? FindTabs(child);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void TheMonthlyUsageSummaryCountsTheMonthsUploadedInterviewsUnderTheirProject()
+		{
+			UploadInterviews("Store visit", 3);
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				MonthlyUsageReport report = Assert.IsType<MonthlyUsageReport>(OpenAccountReport<MonthlyReport>(form));
+				// The report's rows as its Excel export writes them: one a result, under the survey's project and client.
+				DataTable rows = (DataTable)typeof(MonthlyUsageReport).GetField("mExportData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(report);
+				DataRow[] visits = rows.Select("SurveyName = 'Store visit'");
+				Assert.Equal(3, visits.Length);
+				Assert.All(visits, r => Assert.Equal(new object[] { "1", "Audits", "Acme Store visit" }, new[] { r["Results"], r["ProjectName"], r["ClientName"] }));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void TheUsageByPeriodReportListsTheInterviewsUsedPerSurvey()
+		{
+			UploadInterviews("Shelf check", 2);
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				Control report = OpenAccountReport<EVVAVEL.OperatorConsole.UI.UsageByPeriodReport>(form);
+				DataGridView grid = report.Controls.Find("dataGridView1", true).OfType<DataGridView>().First();
+				DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => "Shelf check".Equals(r.Cells["Survey name"].Value));
+				Assert.Equal("2", row.Cells["Interviews used"].Value);
+				Assert.Equal("Audits", row.Cells["Project name"].Value);
+				Assert.False(grid.Columns["ProjectID"].Visible);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ThePaymentsNodeOpensThePaymentSchemesThePaymentEntryAndTheMonthlyPaymentsReport()
+		{
+			// The organisation's managing organisation turned its Surveyor Payments feature (11) on.
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(mServer.DataFolder, "STGServer.db")))
+			{
+				connection.Open();
+				using (SqliteCommand command = new SqliteCommand("CREATE TABLE IF NOT EXISTS OrgFeatures (OrgID TEXT NOT NULL, ExtRefNum TEXT NOT NULL, FeatureID INTEGER NOT NULL, " +
+					"Accessible INTEGER NOT NULL, PRIMARY KEY (OrgID, ExtRefNum, FeatureID)); INSERT OR REPLACE INTO OrgFeatures SELECT OrgID, '', 11, 1 FROM Orgs", connection))
+					command.ExecuteNonQuery();
+			}
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				OrganizationNode root = (OrganizationNode)form.Tree.RootNode;
+				root.Expand();
+				PaymentMainNode payments = root.Nodes.OfType<PaymentMainNode>().Single();
+				payments.Expand();
+				Type[] shown = payments.Nodes.Cast<SnappyNode>().Select(node =>
+				{
+					node.ShowCustomTab();
+					Application.DoEvents();
+					return ((Control)FindTabs(form).SelectedTab.Tag).Controls[0].GetType();
+				}).ToArray();
+				Assert.Equal(new[] { typeof(PaymentInfoEditor), typeof(AddPaymentData), typeof(PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl) }, shown);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void AHelpLinkOpensTheFloatingHelpOnlyForAPageShippedBesideTheProgram()
+		{
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help");
+			string page = Path.Combine(folder, CommonControls.eHelpCommands.WhyAreMySurveysNotHere + ".htm");
+			Assert.False(CommonControls.FloatingHelpForm.ShowHelp(CommonControls.eHelpCommands.WhyAreMySurveysNotHere, Guid.Empty));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(page, "<html><body>Only the project's surveys are listed.</body></html>");
+			try
+			{
+				Assert.True(CommonControls.FloatingHelpForm.ShowHelp(CommonControls.eHelpCommands.WhyAreMySurveysNotHere, Guid.Empty));
+				Form help = Application.OpenForms.OfType<CommonControls.FloatingHelpForm>().Single();
+				Assert.True(help.Visible);
+				help.Close();
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void TheResultAttachmentUsageReportSumsTheMonthsAttachments()
+		{
+			int[] subjects;
+			Guid survey = UploadInterviews("Photo audit", 2, out subjects);
+			DBMainWire.ResultAttachmentWire[] attachments = subjects.Select(id => new DBMainWire.ResultAttachmentWire
+			{
+				SurveyID = survey, SubjectID = id, Name = "shelf.jpg", IsComplete = true, Data = new byte[] { 1, 2, 3 }
+			}).ToArray();
+			bool limitPassed;
+			Assert.All(SurveyToGo.WebServices.DBMain.Service.AddResultsAttachments(attachments, out limitPassed), id => Assert.True(id > 0));
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				DataGridView grid = (DataGridView)OpenAccountReport<ResultAttachmentReport>(form).Controls[0];
+				DataGridViewRow month = grid.Rows.Cast<DataGridViewRow>().Single();
+				Assert.Equal(DateTime.Now.Year * 100 + DateTime.Now.Month, month.Cells["CreationMonth"].Value);
+				Assert.Equal(new object[] { 2, 6L }, new[] { month.Cells["Attachments"].Value, month.Cells["Size"].Value });
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+	}
+}
