@@ -73,10 +73,11 @@ namespace EVVAVEL.OperatorConsole.UI
 			AddDummyData = 4,
 			Samples = 5,
 			EditQuotas = 6,
-			Tasks = 7
+			Tasks = 7,
+			Rights = 8
 		}
 
-		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[7];
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[8];
 
 		static ProjectNode()
 		{
@@ -94,6 +95,8 @@ namespace EVVAVEL.OperatorConsole.UI
 			sVerbCollection[5].Name = "Edit Quotas...";
 			sVerbCollection[6].ID = (int)eVerbs.Tasks;
 			sVerbCollection[6].Name = "Project Tasks...";
+			sVerbCollection[7].ID = (int)eVerbs.Rights;
+			sVerbCollection[7].Name = "Project Rights...";
 		}
 
 		public override SnappyNodeVerb[] GetVerbs()
@@ -139,6 +142,10 @@ namespace EVVAVEL.OperatorConsole.UI
 					case eVerbs.Tasks:
 						ClientNode client = FindClientNode();
 						GlobalTabCreator.Instance.OpenProjectTasksTab(mProject, client == null ? null : client.Client);
+						break;
+					case eVerbs.Rights:
+						ClientNode owner = FindClientNode();
+						Projects.ManageProjectRightsDlg.EditProjectRights(TreeView, mProject, owner == null ? null : owner.Client);
 						break;
 				}
 			}

@@ -36,13 +36,31 @@ namespace EVVAVEL.OperatorConsole.UI
 		public override SnappyNode[] CreateInitialList()
 		{
 			List<SnappyNode> nodes = new List<SnappyNode>();
-
+			// The project's surveys (as the tabulation node finds them) whose mode is this node's.
+			SOSurvey[] soSurveys;
+			string error;
+			if (!ALVATRAConn.GetSOSurveysByProjectID(mProjectID, out soSurveys, out error) || soSurveys.Length == 0)
+			{
+				return nodes.ToArray();
+			}
+			ISurveyFilter filter = (ISurveyFilter)SnappyTree.TreeApiConn.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurvey);
+			filter.Deleted = eFilter.No;
+			filter.SurveyIDs = Array.ConvertAll(soSurveys, s => s.STGSurveyID);
+			foreach (ISurvey survey in SnappyTree.TreeApiConn.FindSurveys(filter))
+			{
+				ProjectSurveysMainNode.eProjectSurveysModeNodes mode = survey.Mode == eSrvMode.Draft ? ProjectSurveysMainNode.eProjectSurveysModeNodes.Draft
+					: survey.Mode == eSrvMode.Closed ? ProjectSurveysMainNode.eProjectSurveysModeNodes.Closed : ProjectSurveysMainNode.eProjectSurveysModeNodes.Active;
+				if (mode == mMode)
+				{
+					nodes.Add(new SurveyNode(survey));
+				}
+			}
 			return nodes.ToArray();
 		}
 
 		public override bool HasChildren()
 		{
-			return false;
+			return true;
 		}
 
 		public override eSnappyShowMode ShowMode

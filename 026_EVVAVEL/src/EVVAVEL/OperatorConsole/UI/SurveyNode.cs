@@ -63,18 +63,54 @@ namespace EVVAVEL.OperatorConsole.UI
 			SnappyTree.IWasRefreshed(this);
 		}
 
+		private enum eVerbs
+		{
+			Rights = 1,
+			ImportResults = 2
+		}
+
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[2];
+
+		static SurveyNode()
+		{
+			sVerbCollection[0].ID = (int)eVerbs.Rights;
+			sVerbCollection[0].Name = "Survey Rights...";
+			sVerbCollection[1].ID = (int)eVerbs.ImportResults;
+			sVerbCollection[1].Name = "Import Results...";
+		}
+
 		public override SnappyNodeVerb[] GetVerbs()
 		{
-			return null;
+			return sVerbCollection;
 		}
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			return new Hashtable();
+			Hashtable verbs = new Hashtable();
+			foreach (SnappyNodeVerb verb in sVerbCollection)
+			{
+				verbs.Add(verb.ID, true);
+			}
+			return verbs;
 		}
 
 		public override void DoVerb(int inID)
 		{
+			try
+			{
+				if ((eVerbs)inID == eVerbs.Rights)
+				{
+					Projects.ManageProjectRightsDlg.EditSurveyRights(TreeView, mSurvey);
+				}
+				else if ((eVerbs)inID == eVerbs.ImportResults)
+				{
+					ImportResults.DoImport(TreeView, mSurvey);
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Exception occurred in SurveyNode::DoVerb()\n" + ex.Message + "\n", "SurveyToGo Management Console Error");
+			}
 		}
 	}
 }
