@@ -157,5 +157,68 @@ namespace SurveyToGo.Tests
 				Assert.Equal(new[] { "North", "South" }, root.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
 			}
 		}
+
+		[Fact]
+		public void AProjectsSurveyListedUnderItsModeOpensWithTheRightsTheServerHolds()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			provider.URL = mServer.URLBase;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			EVVAVEL.OperatorConsole.OCMainForm form = Program.Login(provider);
+			form.Show();
+			try
+			{
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(service.InsertClient(clientID, "Rights client " + clientID, "", 0, "", "", out client, out error), error);
+				SurveyToGo.ClientInterface.FileSystem.IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Rights " + Guid.NewGuid().ToString("N"));
+				ISurvey survey = folder.CreateSurvey("Rights survey");
+				SOProject project;
+				Assert.True(provider.AddProject(clientID, folder, "Rights project", new string[0], "", "", 0, "", 0, out project, out error), error);
+				provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
+
+				// The survey is listed under its own mode only, as the tree shows the client's project.
+				System.Windows.Forms.TreeNode node = form.Tree.RootNode;
+				foreach (string text in new[] { "Clients", "Rights client " + clientID, "Projects", "Rights project", "Surveys" })
+				{
+					node.Expand();
+					node = node.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == text);
+				}
+				node.Expand();
+				foreach (System.Windows.Forms.TreeNode mode in node.Nodes)
+					mode.Expand();
+				string[] listed = node.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => m.Text + "/" + n.Text)).ToArray();
+				string expected = survey.Mode == SurveyToGo.ClientInterface.eSrvMode.Draft ? "Draft" : survey.Mode == SurveyToGo.ClientInterface.eSrvMode.Closed ? "Closed" : "Active";
+				Assert.Equal(new[] { expected + "/Rights survey" }, listed);
+				EVVAVEL.OperatorConsole.UI.SurveyNode surveyNode = node.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.OfType<EVVAVEL.OperatorConsole.UI.SurveyNode>()).Single();
+
+				SOUserOrGroup manager = new SOUserOrGroup();
+				manager.IsUser = true;
+				manager.User = StaticUtils.STGAPI.UserManager.GetUsers(SurveyToGo.ClientInterface.eUserGroupType.AllOrg, out error).Cast<SurveyToGo.ClientInterface.Security.IUser>().First(u => u.Name == mServer.UserName);
+				manager.AccessType = eSOProjectAccessType.Manager;
+				manager.Added = true;
+				Assert.True(provider.SetItemUsers(survey.ID, new[] { manager }, out error), error);
+
+				// The survey's rights verb shows the server's rights in their buckets.
+				string[] managers = null;
+				Designer.Answering(() => surveyNode.DoVerb(surveyNode.GetVerbs().First(v => v.Name == "Survey Rights...").ID), dialog =>
+				{
+					System.Windows.Forms.ListBox list = dialog.Controls.Find("bucketManagers", true).Single().Controls.OfType<System.Windows.Forms.ListBox>().Single();
+					managers = list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+					((System.Windows.Forms.Button)dialog.Controls.Find("btnCancel", true).Single()).PerformClick();
+					return true;
+				});
+				Assert.Equal(new[] { mServer.UserName }, managers);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }
