@@ -158,10 +158,10 @@ namespace SurveyToGo.Tests
 			}
 		}
 
-		[Fact]
-		public void AProjectsSurveyListedUnderItsModeOpensWithTheRightsTheServerHolds()
+		/// <summary>The console started as its Program starts it, logged in to the stand-ins.</summary>
+		private EVVAVEL.OperatorConsole.OCMainForm StartConsole(out ALVATRAProvider outProvider)
 		{
-			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			ALVATRAProvider provider = outProvider = ALVATRAProvider.GetAPI();
 			provider.UseIE = false;
 			provider.URL = mServer.URLBase;
 			provider.Organization = mServer.Organization;
@@ -169,6 +169,38 @@ namespace SurveyToGo.Tests
 			provider.Password = mServer.Password;
 			EVVAVEL.OperatorConsole.OCMainForm form = Program.Login(provider);
 			form.Show();
+			return form;
+		}
+
+		/// <summary>The tree's node reached from the organisation through the given texts, each expanded.</summary>
+		private static System.Windows.Forms.TreeNode Open(EVVAVEL.OperatorConsole.OCMainForm inForm, params string[] inTexts)
+		{
+			System.Windows.Forms.TreeNode node = inForm.Tree.RootNode;
+			foreach (string text in inTexts)
+			{
+				node.Expand();
+				node = node.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == text);
+			}
+			node.Expand();
+			return node;
+		}
+
+		private static SOUserOrGroup UserRight(string inName, eSOProjectAccessType inAccess)
+		{
+			string error;
+			SOUserOrGroup right = new SOUserOrGroup();
+			right.IsUser = true;
+			right.User = StaticUtils.STGAPI.UserManager.GetUsers(SurveyToGo.ClientInterface.eUserGroupType.AllOrg, out error).Cast<SurveyToGo.ClientInterface.Security.IUser>().First(u => u.Name == inName);
+			right.AccessType = inAccess;
+			right.Added = true;
+			return right;
+		}
+
+		[Fact]
+		public void AProjectsSurveyListedUnderItsModeOpensWithTheRightsTheServerHolds()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
 			try
 			{
 				string error;
@@ -183,13 +215,7 @@ namespace SurveyToGo.Tests
 				provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
 
 				// The survey is listed under its own mode only, as the tree shows the client's project.
-				System.Windows.Forms.TreeNode node = form.Tree.RootNode;
-				foreach (string text in new[] { "Clients", "Rights client " + clientID, "Projects", "Rights project", "Surveys" })
-				{
-					node.Expand();
-					node = node.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == text);
-				}
-				node.Expand();
+				System.Windows.Forms.TreeNode node = Open(form, "Clients", "Rights client " + clientID, "Projects", "Rights project", "Surveys");
 				foreach (System.Windows.Forms.TreeNode mode in node.Nodes)
 					mode.Expand();
 				string[] listed = node.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => m.Text + "/" + n.Text)).ToArray();
@@ -197,11 +223,7 @@ namespace SurveyToGo.Tests
 				Assert.Equal(new[] { expected + "/Rights survey" }, listed);
 				EVVAVEL.OperatorConsole.UI.SurveyNode surveyNode = node.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.OfType<EVVAVEL.OperatorConsole.UI.SurveyNode>()).Single();
 
-				SOUserOrGroup manager = new SOUserOrGroup();
-				manager.IsUser = true;
-				manager.User = StaticUtils.STGAPI.UserManager.GetUsers(SurveyToGo.ClientInterface.eUserGroupType.AllOrg, out error).Cast<SurveyToGo.ClientInterface.Security.IUser>().First(u => u.Name == mServer.UserName);
-				manager.AccessType = eSOProjectAccessType.Manager;
-				manager.Added = true;
+				SOUserOrGroup manager = UserRight(mServer.UserName, eSOProjectAccessType.Manager);
 				Assert.True(provider.SetItemUsers(survey.ID, new[] { manager }, out error), error);
 
 				// The survey's rights verb shows the server's rights in their buckets.
@@ -214,6 +236,49 @@ namespace SurveyToGo.Tests
 					return true;
 				});
 				Assert.Equal(new[] { mServer.UserName }, managers);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void AProjectCopiedThroughItsVerbIsListedUnderItsClientWithItsRights()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(service.InsertClient(clientID, "Copy client " + clientID, "", 0, "", "", out client, out error), error);
+				SOProject project;
+				SurveyToGo.ClientInterface.FileSystem.IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Copy " + Guid.NewGuid().ToString("N"));
+				Assert.True(provider.AddProject(clientID, folder, "Original", new string[0], "", "", 0, "", 0, out project, out error), error);
+				Assert.True(provider.SetProjectUsers(project.ID, new[] { UserRight(mServer.UserName, eSOProjectAccessType.Reader) }, false, out error), error);
+
+				EVVAVEL.OperatorConsole.UI.ProjectNode node = (EVVAVEL.OperatorConsole.UI.ProjectNode)Open(form, "Clients", "Copy client " + clientID, "Projects", "Original");
+				System.Collections.Generic.List<string> seen = Designer.Answering(() => node.DoVerb(node.GetVerbs().First(v => v.Name == "Copy Project...").ID), dialog =>
+				{
+					if (dialog is EVVAVEL.OperatorConsole.Projects.CopyProject)
+					{
+						dialog.Controls.Find("txtProjectName", true).Single().Text = "Copy of original";
+						System.Windows.Forms.Button create = (System.Windows.Forms.Button)dialog.Controls.Find("btnCreateCopy", true).Single();
+						dialog.BeginInvoke((Action)create.PerformClick);
+						return true;
+					}
+					dialog.Close();
+					return true;
+				});
+				Assert.Contains("Finished copying project successfully", string.Join("|", seen));
+
+				EVVAVEL.OperatorConsole.UI.ProjectNode copy = (EVVAVEL.OperatorConsole.UI.ProjectNode)Open(form, "Clients", "Copy client " + clientID, "Projects", "Copy of original");
+				SOUserOrGroup[] rights;
+				Assert.True(provider.GetItemUsers(copy.Project.ID, false, out rights, out error), error);
+				Assert.Equal(new[] { mServer.UserName + ":" + eSOProjectAccessType.Reader }, rights.Select(r => r.User.Name + ":" + r.AccessType).ToArray());
 			}
 			finally
 			{
