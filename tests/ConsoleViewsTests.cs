@@ -285,5 +285,53 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void TheTransferHelperMakesASimpleProjectOfAClientFromAnUnboundSurvey()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(service.InsertClient(clientID, "Transfer client " + clientID, "", 0, "", "", out client, out error), error);
+				string folderName = "Transfer " + Guid.NewGuid().ToString("N");
+				StaticUtils.STGAPI.RootFolder.CreateFolder(folderName).CreateSurvey("Unbound survey");
+
+				System.Windows.Forms.TreeNode clients = Open(form, "Clients");
+				System.Collections.Generic.List<string> seen = Designer.Answering(() => ((STG.CommonControls.UI.SnappyNode)clients).DoVerb(((STG.CommonControls.UI.SnappyNode)clients).GetVerbs().First(v => v.Name == "Transfer Helper...").ID), dialog =>
+				{
+					if (dialog is EVVAVEL.OperatorConsole.TransferHelper)
+					{
+						System.Windows.Forms.TabControl tabs = (System.Windows.Forms.TabControl)dialog.Controls.Find("tabControl1", true).Single();
+						tabs.SelectedTab = (System.Windows.Forms.TabPage)dialog.Controls.Find("tabSimpleProjects", true).Single();
+						((System.Windows.Forms.Button)dialog.Controls.Find("btnSimpleLoadLists", true).Single()).PerformClick();
+						System.Windows.Forms.CheckedListBox surveys = (System.Windows.Forms.CheckedListBox)dialog.Controls.Find("lstSimpleSurveys", true).Single();
+						surveys.SetItemChecked(surveys.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains(folderName)), true);
+						System.Windows.Forms.ComboBox clientList = (System.Windows.Forms.ComboBox)dialog.Controls.Find("ddlSimpleClients", true).Single();
+						clientList.SelectedItem = clientList.Items.OfType<SOClient>().Single(c => c.ClientId == clientID);
+						dialog.Controls.Find("txtSimpleProject", true).Single().Text = "Simple project";
+						System.Windows.Forms.Button update = (System.Windows.Forms.Button)dialog.Controls.Find("btnSimpleUpdate", true).Single();
+						dialog.BeginInvoke((Action)delegate { update.PerformClick(); dialog.Close(); });
+						return true;
+					}
+					dialog.Close();
+					return true;
+				});
+				Assert.Contains("Finish Update", string.Join("|", seen));
+
+				System.Windows.Forms.TreeNode surveys = Open(form, "Clients", "Transfer client " + clientID, "Projects", "Simple project", "Surveys");
+				foreach (System.Windows.Forms.TreeNode mode in surveys.Nodes)
+					mode.Expand();
+				Assert.Equal(new[] { "Unbound survey" }, surveys.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.Cast<System.Windows.Forms.TreeNode>()).Select(n => n.Text).ToArray());
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }
