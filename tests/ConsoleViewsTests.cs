@@ -157,5 +157,181 @@ namespace SurveyToGo.Tests
 				Assert.Equal(new[] { "North", "South" }, root.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
 			}
 		}
+
+		/// <summary>The console started as its Program starts it, logged in to the stand-ins.</summary>
+		private EVVAVEL.OperatorConsole.OCMainForm StartConsole(out ALVATRAProvider outProvider)
+		{
+			ALVATRAProvider provider = outProvider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			provider.URL = mServer.URLBase;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			EVVAVEL.OperatorConsole.OCMainForm form = Program.Login(provider);
+			form.Show();
+			return form;
+		}
+
+		/// <summary>The tree's node reached from the organisation through the given texts, each expanded.</summary>
+		private static System.Windows.Forms.TreeNode Open(EVVAVEL.OperatorConsole.OCMainForm inForm, params string[] inTexts)
+		{
+			System.Windows.Forms.TreeNode node = inForm.Tree.RootNode;
+			foreach (string text in inTexts)
+			{
+				node.Expand();
+				node = node.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == text);
+			}
+			node.Expand();
+			return node;
+		}
+
+		private static SOUserOrGroup UserRight(string inName, eSOProjectAccessType inAccess)
+		{
+			string error;
+			SOUserOrGroup right = new SOUserOrGroup();
+			right.IsUser = true;
+			right.User = StaticUtils.STGAPI.UserManager.GetUsers(SurveyToGo.ClientInterface.eUserGroupType.AllOrg, out error).Cast<SurveyToGo.ClientInterface.Security.IUser>().First(u => u.Name == inName);
+			right.AccessType = inAccess;
+			right.Added = true;
+			return right;
+		}
+
+		[Fact]
+		public void AProjectsSurveyListedUnderItsModeOpensWithTheRightsTheServerHolds()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(service.InsertClient(clientID, "Rights client " + clientID, "", 0, "", "", out client, out error), error);
+				SurveyToGo.ClientInterface.FileSystem.IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Rights " + Guid.NewGuid().ToString("N"));
+				ISurvey survey = folder.CreateSurvey("Rights survey");
+				SOProject project;
+				Assert.True(provider.AddProject(clientID, folder, "Rights project", new string[0], "", "", 0, "", 0, out project, out error), error);
+				provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
+
+				// The survey is listed under its own mode only, as the tree shows the client's project.
+				System.Windows.Forms.TreeNode node = Open(form, "Clients", "Rights client " + clientID, "Projects", "Rights project", "Surveys");
+				foreach (System.Windows.Forms.TreeNode mode in node.Nodes)
+					mode.Expand();
+				string[] listed = node.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => m.Text + "/" + n.Text)).ToArray();
+				string expected = survey.Mode == SurveyToGo.ClientInterface.eSrvMode.Draft ? "Draft" : survey.Mode == SurveyToGo.ClientInterface.eSrvMode.Closed ? "Closed" : "Active";
+				Assert.Equal(new[] { expected + "/Rights survey" }, listed);
+				EVVAVEL.OperatorConsole.UI.SurveyNode surveyNode = node.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.OfType<EVVAVEL.OperatorConsole.UI.SurveyNode>()).Single();
+
+				SOUserOrGroup manager = UserRight(mServer.UserName, eSOProjectAccessType.Manager);
+				Assert.True(provider.SetItemUsers(survey.ID, new[] { manager }, out error), error);
+
+				// The survey's rights verb shows the server's rights in their buckets.
+				string[] managers = null;
+				Designer.Answering(() => surveyNode.DoVerb(surveyNode.GetVerbs().First(v => v.Name == "Survey Rights...").ID), dialog =>
+				{
+					System.Windows.Forms.ListBox list = dialog.Controls.Find("bucketManagers", true).Single().Controls.OfType<System.Windows.Forms.ListBox>().Single();
+					managers = list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+					((System.Windows.Forms.Button)dialog.Controls.Find("btnCancel", true).Single()).PerformClick();
+					return true;
+				});
+				Assert.Equal(new[] { mServer.UserName }, managers);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void AProjectCopiedThroughItsVerbIsListedUnderItsClientWithItsRights()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(service.InsertClient(clientID, "Copy client " + clientID, "", 0, "", "", out client, out error), error);
+				SOProject project;
+				SurveyToGo.ClientInterface.FileSystem.IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Copy " + Guid.NewGuid().ToString("N"));
+				Assert.True(provider.AddProject(clientID, folder, "Original", new string[0], "", "", 0, "", 0, out project, out error), error);
+				Assert.True(provider.SetProjectUsers(project.ID, new[] { UserRight(mServer.UserName, eSOProjectAccessType.Reader) }, false, out error), error);
+
+				EVVAVEL.OperatorConsole.UI.ProjectNode node = (EVVAVEL.OperatorConsole.UI.ProjectNode)Open(form, "Clients", "Copy client " + clientID, "Projects", "Original");
+				System.Collections.Generic.List<string> seen = Designer.Answering(() => node.DoVerb(node.GetVerbs().First(v => v.Name == "Copy Project...").ID), dialog =>
+				{
+					if (dialog is EVVAVEL.OperatorConsole.Projects.CopyProject)
+					{
+						dialog.Controls.Find("txtProjectName", true).Single().Text = "Copy of original";
+						System.Windows.Forms.Button create = (System.Windows.Forms.Button)dialog.Controls.Find("btnCreateCopy", true).Single();
+						dialog.BeginInvoke((Action)create.PerformClick);
+						return true;
+					}
+					dialog.Close();
+					return true;
+				});
+				Assert.Contains("Finished copying project successfully", string.Join("|", seen));
+
+				EVVAVEL.OperatorConsole.UI.ProjectNode copy = (EVVAVEL.OperatorConsole.UI.ProjectNode)Open(form, "Clients", "Copy client " + clientID, "Projects", "Copy of original");
+				SOUserOrGroup[] rights;
+				Assert.True(provider.GetItemUsers(copy.Project.ID, false, out rights, out error), error);
+				Assert.Equal(new[] { mServer.UserName + ":" + eSOProjectAccessType.Reader }, rights.Select(r => r.User.Name + ":" + r.AccessType).ToArray());
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void TheTransferHelperMakesASimpleProjectOfAClientFromAnUnboundSurvey()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(service.InsertClient(clientID, "Transfer client " + clientID, "", 0, "", "", out client, out error), error);
+				string folderName = "Transfer " + Guid.NewGuid().ToString("N");
+				StaticUtils.STGAPI.RootFolder.CreateFolder(folderName).CreateSurvey("Unbound survey");
+
+				System.Windows.Forms.TreeNode clients = Open(form, "Clients");
+				System.Collections.Generic.List<string> seen = Designer.Answering(() => ((STG.CommonControls.UI.SnappyNode)clients).DoVerb(((STG.CommonControls.UI.SnappyNode)clients).GetVerbs().First(v => v.Name == "Transfer Helper...").ID), dialog =>
+				{
+					if (dialog is EVVAVEL.OperatorConsole.TransferHelper)
+					{
+						System.Windows.Forms.TabControl tabs = (System.Windows.Forms.TabControl)dialog.Controls.Find("tabControl1", true).Single();
+						tabs.SelectedTab = (System.Windows.Forms.TabPage)dialog.Controls.Find("tabSimpleProjects", true).Single();
+						((System.Windows.Forms.Button)dialog.Controls.Find("btnSimpleLoadLists", true).Single()).PerformClick();
+						System.Windows.Forms.CheckedListBox surveys = (System.Windows.Forms.CheckedListBox)dialog.Controls.Find("lstSimpleSurveys", true).Single();
+						surveys.SetItemChecked(surveys.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains(folderName)), true);
+						System.Windows.Forms.ComboBox clientList = (System.Windows.Forms.ComboBox)dialog.Controls.Find("ddlSimpleClients", true).Single();
+						clientList.SelectedItem = clientList.Items.OfType<SOClient>().Single(c => c.ClientId == clientID);
+						dialog.Controls.Find("txtSimpleProject", true).Single().Text = "Simple project";
+						System.Windows.Forms.Button update = (System.Windows.Forms.Button)dialog.Controls.Find("btnSimpleUpdate", true).Single();
+						dialog.BeginInvoke((Action)delegate { update.PerformClick(); dialog.Close(); });
+						return true;
+					}
+					dialog.Close();
+					return true;
+				});
+				Assert.Contains("Finish Update", string.Join("|", seen));
+
+				System.Windows.Forms.TreeNode surveys = Open(form, "Clients", "Transfer client " + clientID, "Projects", "Simple project", "Surveys");
+				foreach (System.Windows.Forms.TreeNode mode in surveys.Nodes)
+					mode.Expand();
+				Assert.Equal(new[] { "Unbound survey" }, surveys.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(m => m.Nodes.Cast<System.Windows.Forms.TreeNode>()).Select(n => n.Text).ToArray());
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }
