@@ -345,10 +345,14 @@ namespace EVVAVEL.OperatorConsole
 			}
 		}
 
-		/// <summary>A payments view of the organisation in its tab, made (and loaded) by inCreate when the tab is not open yet.</summary>
-		public void OpenPaymentTab(TabManager.eTabType inType, string inTitle, Func<Control> inCreate)
+		/// <summary>A payments view of the organisation (or of the survey inSurveyID) in its tab, made (and loaded) by inCreate when the tab is not open yet.</summary>
+		public void OpenPaymentTab(TabManager.eTabType inType, string inTitle, Func<Control> inCreate, Guid? inSurveyID = null)
 		{
 			TabManager.TabData data = NewTabData(inType, TabManager.eTabParamNames.OrgID, StaticUtils.STGAPI.LocalUser.OrgID);
+			if (inSurveyID.HasValue)
+			{
+				data.AddParam(TabManager.eTabParamNames.SurveyID, inSurveyID.Value);
+			}
 			if (!ShowOpenTab(data))
 			{
 				ShowTab(inTitle, new ControlTab(inCreate(), data));

@@ -36,7 +36,8 @@ namespace EVVAVEL.OperatorConsole
 			eEditQuotasTab,
 			PaymentInfos,
 			PaymentData,
-			MonthlyPayments
+			MonthlyPayments,
+			SurveyPayments
 		}
 
 		public enum eTabParamNames

@@ -66,10 +66,13 @@ namespace EVVAVEL.OperatorConsole.UI
 		private enum eVerbs
 		{
 			Rights = 1,
-			ImportResults = 2
+			ImportResults = 2,
+			PaymentScheme = 3,
+			NewPaymentScheme = 4,
+			PaymentsReport = 5
 		}
 
-		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[2];
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[5];
 
 		static SurveyNode()
 		{
@@ -77,6 +80,12 @@ namespace EVVAVEL.OperatorConsole.UI
 			sVerbCollection[0].Name = "Survey Rights...";
 			sVerbCollection[1].ID = (int)eVerbs.ImportResults;
 			sVerbCollection[1].Name = "Import Results...";
+			sVerbCollection[2].ID = (int)eVerbs.PaymentScheme;
+			sVerbCollection[2].Name = "Payment Scheme...";
+			sVerbCollection[3].ID = (int)eVerbs.NewPaymentScheme;
+			sVerbCollection[3].Name = "New Payment Scheme...";
+			sVerbCollection[4].ID = (int)eVerbs.PaymentsReport;
+			sVerbCollection[4].Name = "Payments Report...";
 		}
 
 		public override SnappyNodeVerb[] GetVerbs()
@@ -94,6 +103,21 @@ namespace EVVAVEL.OperatorConsole.UI
 			return verbs;
 		}
 
+		/// <summary>A survey's payment view in a dialog, closed when the view raises its Close event (through inOnClose).</summary>
+		private void ShowPaymentDialog(string inTitle, Control inControl, Action<EventHandler> inOnClose)
+		{
+			using (Form dlg = new Form())
+			{
+				dlg.Text = inTitle;
+				dlg.ClientSize = inControl.Size;
+				inControl.Dock = DockStyle.Fill;
+				dlg.Controls.Add(inControl);
+				dlg.StartPosition = FormStartPosition.CenterParent;
+				inOnClose(delegate { dlg.DialogResult = DialogResult.OK; });
+				dlg.ShowDialog(TreeView == null ? null : TreeView.FindForm());
+			}
+		}
+
 		public override void DoVerb(int inID)
 		{
 			try
@@ -105,6 +129,27 @@ namespace EVVAVEL.OperatorConsole.UI
 				else if ((eVerbs)inID == eVerbs.ImportResults)
 				{
 					ImportResults.DoImport(TreeView, mSurvey);
+				}
+				else if ((eVerbs)inID == eVerbs.PaymentScheme)
+				{
+					PaymentInfoToSurveyAttacher attacher = new PaymentInfoToSurveyAttacher();
+					attacher.MyInit(mSurvey.ID);
+					ShowPaymentDialog("Payment Scheme - " + mSurvey.Name, attacher, handler => attacher.Close += handler);
+				}
+				else if ((eVerbs)inID == eVerbs.NewPaymentScheme)
+				{
+					PaymentInfoCreator creator = new PaymentInfoCreator();
+					creator.Survey = mSurvey;
+					ShowPaymentDialog("New Payment Scheme - " + mSurvey.Name, creator, handler => creator.Close += handler);
+				}
+				else if ((eVerbs)inID == eVerbs.PaymentsReport)
+				{
+					GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.SurveyPayments, "Payments - " + mSurvey.Name, delegate
+					{
+						PaymentsUI.PaymentsForSurveyPerUserReportControl report = new PaymentsUI.PaymentsForSurveyPerUserReportControl();
+						report.MyInit(mSurvey.ID);
+						return report;
+					}, mSurvey.ID);
 				}
 			}
 			catch (Exception ex)
