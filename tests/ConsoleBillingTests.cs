@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -48,7 +49,7 @@ namespace SurveyToGo.Tests
 			return UploadInterviews(inSurveyName, inCount, out subjectIDs);
 		}
 
-		private Guid UploadInterviews(string inSurveyName, int inCount, out int[] outSubjectIDs)
+		private Guid UploadInterviews(string inSurveyName, int inCount, out int[] outSubjectIDs, string inSurveyorUserID = "ann")
 		{
 			ALVATRAProvider provider = Provider();
 			string error;
@@ -66,7 +67,7 @@ namespace SurveyToGo.Tests
 			provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
 
 			Surveyors surveyors = new Surveyors();
-			Surveyor surveyor = new Surveyor("Ann", "", "ann");
+			Surveyor surveyor = new Surveyor("Ann", "", inSurveyorUserID);
 			surveyor.ID = Guid.NewGuid();
 			surveyors.Add(surveyor);
 			Subjects subjects = new Subjects();
@@ -153,10 +154,9 @@ namespace SurveyToGo.Tests
 			}
 		}
 
-		[Fact]
-		public void ThePaymentsNodeOpensThePaymentSchemesThePaymentEntryAndTheMonthlyPaymentsReport()
+		/// <summary>The organisation's managing organisation turns its Surveyor Payments feature (11) on.</summary>
+		private void TurnPaymentsOn()
 		{
-			// The organisation's managing organisation turned its Surveyor Payments feature (11) on.
 			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(mServer.DataFolder, "STGServer.db")))
 			{
 				connection.Open();
@@ -164,21 +164,181 @@ namespace SurveyToGo.Tests
 					"Accessible INTEGER NOT NULL, PRIMARY KEY (OrgID, ExtRefNum, FeatureID)); INSERT OR REPLACE INTO OrgFeatures SELECT OrgID, '', 11, 1 FROM Orgs", connection))
 					command.ExecuteNonQuery();
 			}
+		}
+
+		/// <summary>The views of the Payments node's entries, each opened in its tab.</summary>
+		private static Control[] OpenPaymentViews(OCMainForm inForm)
+		{
+			OrganizationNode root = (OrganizationNode)inForm.Tree.RootNode;
+			root.Expand();
+			PaymentMainNode payments = root.Nodes.OfType<PaymentMainNode>().Single();
+			payments.Expand();
+			return payments.Nodes.Cast<SnappyNode>().Select(node =>
+			{
+				node.ShowCustomTab();
+				Application.DoEvents();
+				return ((Control)FindTabs(inForm).SelectedTab.Tag).Controls[0];
+			}).ToArray();
+		}
+
+		private static T Find<T>(Control inParent, string inName) where T : Control
+		{
+			return inParent.Controls.Find(inName, true).OfType<T>().Single();
+		}
+
+		/// <summary>Brings the tab of a view to the front, as a click on it does; the view.</summary>
+		private static T Front<T>(OCMainForm inForm, Control inView) where T : Control
+		{
+			TabControl tabs = FindTabs(inForm);
+			tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(tab => ((Control)tab.Tag).Controls[0] == inView);
+			Application.DoEvents();
+			return (T)inView;
+		}
+
+		private static Button ButtonText(Control inParent, string inText)
+		{
+			foreach (Control child in inParent.Controls)
+			{
+				Button found = child is Button && child.Text == inText ? (Button)child : ButtonText(child, inText);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		private static object Field(object inControl, string inName)
+		{
+			return inControl.GetType().GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inControl);
+		}
+
+		[Fact]
+		public void ThePaymentsNodeOpensThePaymentSchemesThePaymentEntryAndTheMonthlyPaymentsReport()
+		{
+			TurnPaymentsOn();
 			OCMainForm form = Program.Login(Provider());
 			form.Show();
 			try
 			{
-				OrganizationNode root = (OrganizationNode)form.Tree.RootNode;
-				root.Expand();
-				PaymentMainNode payments = root.Nodes.OfType<PaymentMainNode>().Single();
-				payments.Expand();
-				Type[] shown = payments.Nodes.Cast<SnappyNode>().Select(node =>
-				{
-					node.ShowCustomTab();
-					Application.DoEvents();
-					return ((Control)FindTabs(form).SelectedTab.Tag).Controls[0].GetType();
-				}).ToArray();
+				Type[] shown = OpenPaymentViews(form).Select(view => view.GetType()).ToArray();
 				Assert.Equal(new[] { typeof(PaymentInfoEditor), typeof(AddPaymentData), typeof(PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl) }, shown);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void APaymentSchemeSavedInTheEditorIsListedByTheServerUntilItIsRemoved()
+		{
+			TurnPaymentsOn();
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				PaymentInfoEditor editor = Front<PaymentInfoEditor>(form, OpenPaymentViews(form)[0]);
+				ButtonText(editor, "New").PerformClick();
+				PaymentInfoDetailsControl details = (PaymentInfoDetailsControl)Field(editor, "mControl");
+				details.PaymentInfoName = "Evening shift";
+				details.BasePay = 12.5m;
+				string name = null;
+				List<string> seen = Designer.Answering(() => Find<Button>(editor, "btnSave").PerformClick(), dialog => { dialog.Close(); return true; });
+				Assert.Contains("Payment template successfully saved.", string.Join("|", seen));
+				string error;
+				Assert.Equal(12.5m, StaticUtils.STGAPI.PaymentsMgr.GetOrgPaymentInfos(out error).Single(i => i.PaymentInfoName == "Evening shift").BasePay);
+
+				Designer.Answering(() => ButtonText(editor, "Remove").PerformClick(),
+					dialog => { name = dialog.Text; dialog.DialogResult = DialogResult.Yes; return true; });
+				Assert.Equal("Deleting Payment Program", name);
+				Assert.DoesNotContain(StaticUtils.STGAPI.PaymentsMgr.GetOrgPaymentInfos(out error), i => i.PaymentInfoName == "Evening shift");
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ASurveysNewSchemeIsAttachedToItAndItsPaymentsReportPaysEachResultByIt()
+		{
+			UploadInterviews("Price check", 2);
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				TreeNode surveys = form.Tree.RootNode;
+				foreach (string text in new[] { "Clients", "Acme Price check", "Projects", "Audits", "Surveys" })
+				{
+					surveys.Expand();
+					surveys = surveys.Nodes.Cast<TreeNode>().Single(n => n.Text == text);
+				}
+				surveys.Expand();
+				SurveyNode survey = surveys.Nodes.Cast<TreeNode>().SelectMany(mode => { mode.Expand(); return mode.Nodes.OfType<SurveyNode>(); }).Single();
+				Action<string> verb = name => survey.DoVerb(survey.GetVerbs().First(v => v.Name == name).ID);
+
+				// A scheme of 10 a result, a 10% bonus and 2 for travel, made from the survey and attached to it.
+				Designer.Answering(() => verb("New Payment Scheme..."), dialog =>
+				{
+					PaymentInfoDetailsControl details = Find<PaymentInfoDetailsControl>(dialog, "uclPaymentInfo");
+					details.PaymentInfoName = "Per visit";
+					details.BasePay = 10m;
+					details.BonusType = SurveyToGo.ClientInterface.ePaymentInfoBonusType.Percentage;
+					details.BonusValue = 10m;
+					details.TravelValue = 2m;
+					dialog.BeginInvoke((Action)Find<Button>(dialog, "btnAdd").PerformClick);
+					return true;
+				});
+				string attached = null;
+				Designer.Answering(() => verb("Payment Scheme..."), dialog =>
+				{
+					attached = Find<PaymentInfoBrowser>(dialog, "uclPaymentInfoBrowser").SelectedPaymentInfo.PaymentInfoName;
+					dialog.Close();
+					return true;
+				});
+				Assert.Equal("Per visit", attached);
+
+				verb("Payments Report...");
+				Application.DoEvents();
+				PaymentsUI.PaymentsForSurveyPerUserReportControl report = (PaymentsUI.PaymentsForSurveyPerUserReportControl)((Control)FindTabs(form).SelectedTab.Tag).Controls[0];
+				SurveyToGo.ClientInterface.IPaymentDataReport[] rows = (SurveyToGo.ClientInterface.IPaymentDataReport[])Field(report, "mExportData");
+				Assert.Equal(2, rows.Length);
+				Assert.All(rows, r => Assert.Equal(new[] { 10m, 1m, 2m, 13m }, new[] { r.BasePay, r.BonusValue, r.TravelValue, r.TotalAmount }));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void APaymentAddedForASurveyorsResultIsInTheMonthlyPaymentsReport()
+		{
+			TurnPaymentsOn();
+			ALVATRAProvider provider = Provider();
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleBillingTests", out error, out failed), error);
+			string userName = "pay-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			SurveyToGo.ClientInterface.Security.IUser user = provider.STGAPI.UserManager.AddUser(userName, "pw", string.Empty, string.Empty, true, out error);
+			int[] subjects;
+			UploadInterviews("Door to door", 1, out subjects, user.ID);
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				Control[] views = OpenPaymentViews(form);
+				AddPaymentData entry = Front<AddPaymentData>(form, views[1]);
+				ComboBox users = Find<ComboBox>(entry, "cbUsers");
+				users.SelectedItem = users.Items.Cast<object>().Single(u => u.ToString() == userName);
+				Find<TextBox>(entry, "tbSubjectID").Text = subjects[0].ToString();
+				Find<TextBox>(entry, "tbAmount").Text = "7.50";
+				List<string> seen = Designer.Answering(() => Find<Button>(entry, "btnAddPaymentData").PerformClick(), dialog => { dialog.Close(); return true; });
+				Assert.Contains("Successfully added a Custom Payment.", string.Join("|", seen));
+
+				PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl report = Front<PaymentsUI.MonthlyPaymentsForOrgPerUserReportControl>(form, views[2]);
+				Find<Button>(report, "btnShowReport").PerformClick();
+				SurveyToGo.ClientInterface.IPaymentDataReport row = ((SurveyToGo.ClientInterface.IPaymentDataReport[])Field(report, "mExportData")).Single(r => r.UserName == userName);
+				Assert.Equal(new object[] { subjects[0], 7.5m, 7.5m }, new object[] { row.SubjectID, row.MiscPay, row.TotalAmount });
 			}
 			finally
 			{
