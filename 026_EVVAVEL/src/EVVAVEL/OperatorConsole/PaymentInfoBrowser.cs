@@ -38,6 +38,8 @@ namespace EVVAVEL.OperatorConsole
             lstPaymentInfos = new ListBox();
             uclDetails = new PaymentInfoDetailsControl();
             split.Dock = DockStyle.Fill;
+            split.Size = new System.Drawing.Size(442, 331);
+            split.FixedPanel = FixedPanel.Panel1;
             split.SplitterDistance = 160;
             lstPaymentInfos.Dock = DockStyle.Fill;
             lstPaymentInfos.IntegralHeight = false;
