@@ -129,5 +129,44 @@ namespace SurveyToGo.Tests
 			}
 			OpGridColumnMgr.Instance.ClearGridColumns(project.ID, false, eOpGridMode.Project);
 		}
+
+		[Fact]
+		public void AFolderSurveysNodeCountsItsUploadedResultsPerSurveyor()
+		{
+			ALVATRAProvider provider;
+			SOProject project = ProjectWithResults(out provider, "Shop A", "Shop B");
+			SurveyToGo.ClientInterface.IOrgProps props = StaticUtils.STGAPI.OrganizationManager.GetOrgProps(StaticUtils.STGAPI.LocalUser.OrgID);
+			props.FolderViewMode = true;
+			Assert.True(props.Save());
+			SOSurvey[] surveys;
+			string error;
+			Assert.True(provider.GetSOSurveysByProjectID(project.ID, out surveys, out error), error);
+
+			// The organisation's folders, as the console shows them in the folder view.
+			OCMainForm form = Program.Login(provider);
+			form.Show();
+			try
+			{
+				TreeNode folders = form.Tree.RootNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "Surveys");
+				folders.Expand();
+				TreeNode survey = null;
+				foreach (TreeNode folder in folders.Nodes)
+				{
+					folder.Expand();
+					survey = survey ?? folder.Nodes.OfType<SurveyToGo.SMC.UI.FolderSurveyNode>().SingleOrDefault(n => n.Survey.ID == surveys.Single().STGSurveyID);
+				}
+				Designer.Answering(() => form.Tree.SelectedNode = survey, dialog => { dialog.Close(); return true; });
+				Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+				all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(x => all(x)));
+				ListView stats = all(form).OfType<SurveyToGo.SMC.SurveyManager.SurveyorsStatsListView>().Single();
+				Assert.Equal(new[] { "Ann=2" }, stats.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text).ToArray());
+			}
+			finally
+			{
+				form.Close();
+				props.FolderViewMode = false;
+				props.Save();
+			}
+		}
 	}
 }

@@ -458,10 +458,14 @@ namespace STGServer.Services
 				return null;
 			DataSet found = new DataSet("SubjectData");
 			ResultFilterWire filter = inResultFilter ?? new ResultFilterWire();
+			Dictionary<string, string> surveyorNames = new Dictionary<string, string>();
 			foreach (DataRow survey in Storage.FindSurveys(account, inSurveyFilter).Tables[eTableNames.SurveyInfo.ToString()].Rows)
 			{
 				filter.SurveyID = (Guid)survey[eColumnNames.SurveyID.ToString()];
 				DataSet results = Storage.FindResults(account, filter, true);
+				if (results != null && results.Tables.Contains("Surveyors"))
+					foreach (DataRow surveyor in results.Tables["Surveyors"].Rows)
+						surveyorNames[Convert.ToString(surveyor["SurveyorID"])] = Convert.ToString(surveyor["SurveyorName"]);
 				if (results != null && results.Tables.Contains(kSubjectsTable))
 				{
 					DataSet subjects = new DataSet("SubjectData");
@@ -476,6 +480,14 @@ namespace STGServer.Services
 			data.Columns.Add("SubjectID_Int", typeof(int));
 			foreach (DataRow row in data.Rows)
 				row["SubjectID_Int"] = Convert.ToInt32(row[kSubjectIDColumn]);
+			// The surveyor's name: fourth, where the console's per-surveyor count reads it (SurveyorsStatsListView),
+			// and by name for the operations grid's Surveyor column (eOpGridColumnType.SurveyorName).
+			data.Columns.Add("SurveyorName", typeof(string)).SetOrdinal(Math.Min(3, data.Columns.Count - 1));
+			foreach (DataRow row in data.Rows)
+			{
+				string name;
+				row["SurveyorName"] = data.Columns.Contains("SurveyorID") && surveyorNames.TryGetValue(Convert.ToString(row["SurveyorID"]), out name) ? name : string.Empty;
+			}
 			return found;
 		}
 
