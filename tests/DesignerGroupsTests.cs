@@ -70,47 +70,6 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
-		public void FastEntryTurnsMarkedTextIntoAQuestionWithItsAnswers()
-		{
-			SurveyEngine engine = NewSurvey();
-			Question count;
-			Shelf(engine, out count);
-			int before = engine.Survey.Questions.Count;
-			using (SurveyToGo.Builder.FastEnter.FastEnterForm form = new SurveyToGo.Builder.FastEnter.FastEnterForm(engine))
-			{
-				form.Show();
-				TextBox source = Field<TextBox>(form, "txtSource");
-				source.Text = "5. Where do you shop?\r\n1. Market\r\n2. Corner shop";
-				source.Select(0, source.Lines[0].Length);
-				Field<Button>(form, "btnQuestion").PerformClick();
-				source.Select(source.Lines[0].Length + 2, source.Text.Length - source.Lines[0].Length - 2);
-				Field<Button>(form, "btnAnswers").PerformClick();
-				Field<Button>(form, "btnAdd").PerformClick();
-			}
-			Assert.Equal(before + 1, engine.Survey.Questions.Count);
-			Question added = engine.Survey.Questions.Cast<Question>().Single(q => q.mText == "Where do you shop?");
-			Assert.Equal(new[] { "Market", "Corner shop" }, added.Answers.Cast<Answer>().Select(a => a.Text).ToArray());
-		}
-
-		[Fact]
-		public void TheRuleBuilderWritesTheRuleOnTheChosenQuestion()
-		{
-			SurveyEngine engine = NewSurvey();
-			Question count;
-			Question brand = Shelf(engine, out count);
-			using (SurveyToGo.Builder.RuleBuilder.RuleBuilderForm form = new SurveyToGo.Builder.RuleBuilder.RuleBuilderForm())
-			{
-				form.Init(brand);
-				form.Show();
-				object control = Field<object>(form, "ruleBuilderControl1");
-				ComboBox questions = Field<ComboBox>(control, "comboQuestions");
-				Assert.Equal(2, questions.Items.Count);
-				questions.SelectedIndex = 1;
-				Assert.Equal("NotAnswered(2)", form.Rule);
-			}
-		}
-
-		[Fact]
 		public void TheFlowDiagramDrawsEveryQuestionAndTheWayOn()
 		{
 			SurveyEngine engine = NewSurvey();
@@ -222,6 +181,59 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void FastEntryTurnsMarkedTextIntoAQuestionWithItsAnswers()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Designer.Click(mForm, "Survey", "Add Chapter");
+			Designer.Part<Button>(control.NavBar, "btnNewQuestion").PerformClick();
+			Designer.Pump();
+			Designer.Answering(() => Designer.Click(mForm, "Survey Tools", "Fast Entry..."), dialog =>
+			{
+				TextBox source = Designer.Part<TextBox>(dialog, "txtSource");
+				source.Text = "5. Where do you shop?\r\n1. Market\r\n2. Corner shop";
+				source.Select(0, source.Lines[0].Length);
+				Designer.Part<Button>(dialog, "btnQuestion").PerformClick();
+				source.Select(source.Lines[0].Length + 2, source.Text.Length - source.Lines[0].Length - 2);
+				Designer.Part<Button>(dialog, "btnAnswers").PerformClick();
+				Designer.Part<Button>(dialog, "btnAdd").PerformClick();
+				dialog.Close();
+				return true;
+			});
+			Designer.Pump();
+			Question added = control.SurveyEngine.Survey.Questions.Cast<Question>().Single(q => q.mText == "Where do you shop?");
+			Assert.Equal(new[] { "Market", "Corner shop" }, added.Answers.Cast<Answer>().Select(a => a.Text).ToArray());
+			// the editor shows the question entered, with its answers
+			Assert.Same(added, control.QuesEditControl.Question);
+			Assert.Equal(2, Designer.Part<ListView>(control.QuesEditControl, "listViewAnswers").Items.Count);
+		}
+
+		[Fact]
+		public void TheRuleBuilderWritesTheRuleOnTheAnswerChosen()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Designer.Click(mForm, "Survey", "Add Chapter");
+			Button addQuestion = Designer.Part<Button>(control.NavBar, "btnNewQuestion");
+			addQuestion.PerformClick();
+			Designer.Pump();
+			Designer.Part<ComboBox>(control.QuesEditControl, "comboBoxNewAnswer").Text = "Acme";
+			Designer.Part<Button>(control.QuesEditControl, "buttonAddAnswer").PerformClick();
+			Answer acme = control.SurveyEngine.CurrQuestion.Answers.Cast<Answer>().Single();
+			addQuestion.PerformClick();
+			Designer.Pump();
+			SurveyToGo.CodeEditing.CodeEditor rule = Designer.Part<SurveyToGo.CodeEditing.CodeEditor>(control.QuesEditControl, "cdeEntranceRule");
+			Designer.Answering(() => typeof(QuesEditBase).GetMethod("cdeEntranceRule_AuxLink", Designer.kPrivate).Invoke(control.QuesEditControl, new object[] { rule, EventArgs.Empty }), dialog =>
+			{
+				object builder = Designer.Part<object>(dialog, "ruleBuilderControl1");
+				Designer.Part<ComboBox>(builder, "comboQuestions").SelectedIndex = 1;
+				// "Was:" the answer expected
+				Designer.Part<ComboBox>(Designer.Part<object>(builder, "rulesSelector1"), "comboRules").SelectedIndex = 2;
+				dialog.AcceptButton.PerformClick();
+				return true;
+			});
+			Assert.Equal("Equals(1, " + acme.Coding + ")", rule.Code);
+		}
+
+		[Fact]
 		public void ANotificationComposedIsKeptAndSentToTheSubjectsNotNotified()
 		{
 			MainFormControl control = Designer.NewSurvey(mForm);
@@ -280,6 +292,78 @@ namespace SurveyToGo.Tests
 			});
 
 			Assert.Contains(control.SurveyEngine.Survey.Attachments.Cast<Attachment>(), a => a.AttachID == picture.AttachID);
+		}
+
+		[Fact]
+		public void ALogoOfTheServerPickedInTheLogosDialogBecomesTheSurveysLogo()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+			SrvAttachHeader logo = SurveyToGo.Builder.Attachments.SrvAttachMgr.CreateNewMgr().CreateFromFile("Shop", file, "Logo " + Guid.NewGuid().ToString("N").Substring(0, 6), eSurveyAttachmentType.Logo);
+			LinkLabel link = Designer.All(control).OfType<LinkLabel>().Single(l => l.Text == "Logos...");
+
+			Designer.Answering(() => typeof(LinkLabel).GetMethod("OnLinkClicked", Designer.kPrivate).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) }), dialog =>
+			{
+				if (dialog is SurveyToGo.Builder.Attachments.ManageSurveyLogos)
+					dialog.BeginInvoke((Action)delegate
+					{
+						Designer.Part<Button>(dialog, "btnLogoExisting").PerformClick();
+						Designer.Part<Button>(dialog, "btnOK").PerformClick();
+					});
+				else
+				{
+					ListBox list = Designer.All(dialog).OfType<ListBox>().Single();
+					list.SelectedItem = list.Items.Cast<SrvAttachHeader>().Single(h => h.AttachID == logo.AttachID);
+					dialog.AcceptButton.PerformClick();
+				}
+				return true;
+			});
+
+			Assert.Contains(control.SurveyEngine.Survey.Attachments.Cast<Attachment>(), a => a.AttachID == logo.AttachID && a.Type == eSurveyAttachmentType.Logo);
+		}
+
+		[Fact]
+		public void AnImageChosenInAnAnswersImagePropertiesIsKeptOnTheAnswer()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			string file = System.IO.Path.GetTempFileName();
+			using (System.Drawing.Bitmap red = new System.Drawing.Bitmap(8, 8))
+				red.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			SrvAttachHeader picture = SurveyToGo.Builder.Attachments.SrvAttachMgr.CreateNewMgr().CreateFromFile("Shop", file, "Red " + Guid.NewGuid().ToString("N").Substring(0, 6), eSurveyAttachmentType.Picture);
+			control.SurveyEngine.AddAttachment(new Attachment(control.SurveyEngine.Survey, picture, file, string.Empty));
+			Designer.Click(mForm, "Survey", "Add Chapter");
+			Designer.Part<Button>(control.NavBar, "btnNewQuestion").PerformClick();
+			Designer.Pump();
+			QuesEditBase editor = control.QuesEditControl;
+			ComboBox type = Designer.Part<ComboBox>(editor, "comboQuesType");
+			type.SelectedItem = type.Items.Cast<object>().Single(t => t.ToString() == "Multiple selection");
+			Designer.Part<ComboBox>(editor, "comboBoxNewAnswer").Text = "Acme";
+			Designer.Part<Button>(editor, "buttonAddAnswer").PerformClick();
+			Answer acme = editor.Question.Answers.Cast<Answer>().Single();
+
+			Designer.Answering(() => Designer.Part<Button>(editor, "btnAnswerProps").PerformClick(), dialog =>
+			{
+				if (dialog is AnswerPropertiesDlg)
+				{
+					LinkLabel images = Designer.Part<LinkLabel>(dialog, "lnkImageProperties");
+					Assert.True(images.Enabled);
+					dialog.BeginInvoke((Action)delegate
+					{
+						typeof(LinkLabel).GetMethod("OnLinkClicked", Designer.kPrivate).Invoke(images, new object[] { new LinkLabelLinkClickedEventArgs(images.Links[0]) });
+						dialog.AcceptButton.PerformClick();
+					});
+				}
+				else
+				{
+					PropertyGrid grid = Designer.All(dialog).OfType<PropertyGrid>().Single();
+					System.ComponentModel.TypeDescriptor.GetProperties(grid.SelectedObject)["Image"].SetValue(grid.SelectedObject, control.SurveyEngine.SurveyAttachedImages.GetByID(picture.AttachID));
+					Designer.All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+				}
+				return true;
+			});
+
+			Assert.Equal(picture.AttachID.ToString(), acme.ImageId);
 		}
 
 		[Fact]

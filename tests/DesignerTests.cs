@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using SurveyToGo.RegistryServices;
 using SurveyToGo.Builder;
 using SurveyToGo.CodeEditing;
+using SurveyToGo.ControlLib;
 using SurveyToGo.ExportWizard;
 using SurveyToGo.Logic;
 using SurveyToGo.Storing.GUI;
@@ -207,11 +208,15 @@ namespace SurveyToGo.Tests
 			Assert.Same(question, editor.Question);
 			Assert.True(editor.Visible);
 
+			Designer.Part<HtmlEditorControl>(editor, "textBoxQuestion").SourceTextBox.Text = "Which brand?";
+			Assert.Equal("Which brand?", question.mText);
 			int before = question.Answers.Count;
-			Designer.Part<ComboBox>(editor, "comboBoxNewAnswer").Text = "Acme";
+			ComboBox newAnswer = Designer.Part<ComboBox>(editor, "comboBoxNewAnswer");
+			newAnswer.Text = "Acme";
 			Designer.Part<Button>(editor, "buttonAddAnswer").PerformClick();
 			Assert.Equal(before + 1, question.Answers.Count);
 			Assert.Contains(Designer.Part<ListView>(editor, "listViewAnswers").Items.Cast<ListViewItem>(), i => i.Text.Contains("Acme"));
+			Assert.Equal(string.Empty, newAnswer.Text);
 		}
 
 		[Fact]

@@ -1001,11 +1001,28 @@ namespace SurveyToGo.Logic
 
         public void SetTranslatedText(Question inQuestion, string inText, eSurveyTextSubType inSubType)
         {
+            if (!SurveyTexts.IsTextStored(mCurrentLanguageID, eSurveyTextItemType.Question))
+            {
+                switch (inSubType)
+                {
+                    case eSurveyTextSubType.PlainText: inQuestion.mText = inText; break;
+                    case eSurveyTextSubType.HTML: inQuestion.TextHTML = inText; break;
+                    case eSurveyTextSubType.Rtf: inQuestion.RTFText = inText; break;
+                    case eSurveyTextSubType.Description: inQuestion.Instructions = inText; break;
+                    case eSurveyTextSubType.LowerText: inQuestion.mLowerText = inText; break;
+                    case eSurveyTextSubType.UpperText: inQuestion.mUpperText = inText; break;
+                    case eSurveyTextSubType.IrrelevantColumn: inQuestion.IrrelevantColText = inText; break;
+                    case eSurveyTextSubType.TotalText: inQuestion.TotalGlobalMax = inText; break;
+                    case eSurveyTextSubType.RemainText: inQuestion.RemainGlobalMaxText = inText; break;
+                }
+                return;
+            }
             SetTranslation(inQuestion.ID, -1, eSurveyTextItemType.Question, inText, inSubType);
         }
 
         /// <summary>
-        /// In the default language the chapter keeps the text itself (name, text, HTML, RTF).
+        /// In the default language the chapter keeps the text itself (name, text, HTML, RTF), as
+        /// questions, answers and topics keep theirs.
         /// </summary>
         public void SetTranslatedText(Chapter inChapter, string inText, eSurveyTextSubType inSubType)
         {
@@ -1025,11 +1042,23 @@ namespace SurveyToGo.Logic
 
         public void SetTranslatedText(Answer inAnswer, string inText, eSurveyTextSubType inSubType)
         {
+            if (!SurveyTexts.IsTextStored(mCurrentLanguageID, GetAnswerTextType(inAnswer)))
+            {
+                if (inSubType == eSurveyTextSubType.PlainText) inAnswer.Text = inText;
+                else if (inSubType == eSurveyTextSubType.HTML) inAnswer.HTMLText = inText;
+                return;
+            }
             SetTranslation(inAnswer.ID, inAnswer.QuestionID, GetAnswerTextType(inAnswer), inText, inSubType);
         }
 
         public void SetTranslatedText(Topic inTopic, string inText, eSurveyTextSubType inSubType)
         {
+            if (!SurveyTexts.IsTextStored(mCurrentLanguageID, eSurveyTextItemType.Topic))
+            {
+                if (inSubType == eSurveyTextSubType.PlainText) inTopic.Text = inText;
+                else if (inSubType == eSurveyTextSubType.HTML) inTopic.HTMLText = inText;
+                return;
+            }
             SetTranslation(inTopic.ID, inTopic.QuestionID, eSurveyTextItemType.Topic, inText, inSubType);
         }
 

@@ -501,5 +501,14 @@ namespace SurveyToGo.SurveyProperties
 			this.ResumeLayout(false);
 		}
 		#endregion
+
+		/// <summary>
+		/// Turns to the page of the survey's quota list, where each quota's default target is set
+		/// (the host's quota editor, IDesignerContainer.ShowQuotaEditor).
+		/// </summary>
+		public void ShowQuotas()
+		{
+			this.tabControl1.SelectedTab = (TabPage)this.bucketListView1.Parent;
+		}
 	}
 }

@@ -84,8 +84,15 @@ namespace SurveyToGo.Builder
 		{
 			if (null == ActiveEngine_)
 				return;
-			using (FastEnter.FastEnterForm lDlg = new FastEnter.FastEnterForm(ActiveEngine_))
+			SurveyEngine lEngine = ActiveEngine_;
+			using (FastEnter.FastEnterForm lDlg = new FastEnter.FastEnterForm(lEngine))
 				lDlg.ShowDialog(this);
+			// The entered questions get their texts and answers after the tree and the editor have
+			// shown them new: both show them again from the survey.
+			SurveyToGo.Logic.Question lLast = lEngine.CurrQuestion;
+			ActiveSurveyControl.TreeViewSurvey.Rebuild(false);
+			if (null != lLast && lEngine.GotoSurvey())
+				lEngine.GotoQuestion(lLast);
 		}
 
 		private void mnuToolsDiagram_Click(object sender, EventArgs e)

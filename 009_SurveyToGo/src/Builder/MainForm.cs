@@ -537,12 +537,15 @@ namespace SurveyToGo.Builder
 		}
 
 		/// <summary>
-		/// The default quotas are set on the survey's properties (its Quotas page).
+		/// The default quotas are set on the survey's properties, in its quota list (the buckets'
+		/// default quotas).
 		/// </summary>
 		public void ShowQuotaEditor(Guid inUIKey)
 		{
 			BringToFront(inUIKey);
-			((MainFormControl)tabSurveys.SelectedTab.Controls[0]).ShowPCProps();
+			MainFormControl lControl = (MainFormControl)tabSurveys.SelectedTab.Controls[0];
+			lControl.ShowPCProps();
+			lControl.SurveyProperties.ShowQuotas();
 		}
 
 		/// <summary>

@@ -579,6 +579,7 @@ namespace SurveyToGo.Builder
 
                 this.comboBoxNewAnswer.Validate();
                 (this.comboBoxNewAnswer).SelectedIndex = -1;
+                this.comboBoxNewAnswer.Text = String.Empty;
                 this.comboBoxNewAnswer.Focus();
 
                 itemToAdd.Selected = true;

@@ -45,13 +45,14 @@ namespace SurveyToGo.Builder.RuleBuilder
         }
 
         /// <summary>
-        /// The code of the chosen answer, or the value typed.
+        /// The code of the chosen answer, or the value typed (also read once the dialog is closed,
+        /// when no control of it is visible any more).
         /// </summary>
         public string Answer
         {
             get
             {
-                if (comboAnswers.Visible && comboAnswers.SelectedItem != null)
+                if (comboAnswers.SelectedItem != null)
                     return ((AnswerItem)comboAnswers.SelectedItem).Coding;
                 return txtValue.Text;
             }

@@ -158,6 +158,7 @@ namespace SurveyToGo.Builder.RuleBuilder
 					InitStringEqualsRules();
 					break;
 
+				case eQuestionType.eqtAmerican:
 				case eQuestionType.eqtMultiSelect:
 				case eQuestionType.eqtMassiveMultiSelect:
 					InitSkipped();
