@@ -89,18 +89,23 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
-		public void TheOptionsDialogKeepsTheAutoBackupInterval()
+		public void TheOptionsDialogKeepsTheAutoBackupIntervalAndTheQuestionsSettings()
 		{
+			bool showShortIDs;
 			using (SurveyToGo.Builder.Options.OptionsForm form = new SurveyToGo.Builder.Options.OptionsForm())
 			{
 				TabControl pages = form.Controls.OfType<TabControl>().Single();
 				object general = pages.TabPages[0].Controls[0];
 				Field<NumericUpDown>(general, "UpDownAutoBackup").Value = 7;
+				CheckBox shortIDs = Field<CheckBox>(pages.TabPages[1].Controls[0], "chkShowShortID");
+				shortIDs.Checked = !shortIDs.Checked;
+				showShortIDs = shortIDs.Checked;
 				Button ok = form.Controls.OfType<Panel>().Single().Controls.OfType<Button>().First(b => b.Text == "OK");
 				form.Show();
 				ok.PerformClick();
 			}
 			Assert.Equal(7m, OptionsMgr.AutoBackupInterval);
+			Assert.Equal(showShortIDs, OptionsMgr.ShowShortID);
 		}
 
 		[Fact]
@@ -364,6 +369,24 @@ namespace SurveyToGo.Tests
 			});
 
 			Assert.Equal(picture.AttachID.ToString(), acme.ImageId);
+		}
+
+		[Fact]
+		public void DefaultQuotasTurnsToTheSurveysQuotaList()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			Designer.SaveToServer(mForm, "Quotas " + Guid.NewGuid().ToString("N").Substring(0, 6));
+			SurveyToGo.SurveyProperties.SurveyPropertiesControl props = control.SurveyProperties;
+			Designer.Answering(() => Designer.Part<CheckBox>(props, "chkUseGlobal").Checked = true, dialog =>
+			{
+				dialog.DialogResult = DialogResult.Yes;
+				return true;
+			});
+			TabControl pages = Designer.Part<TabControl>(props, "tabControl1");
+			Button defaultQuotas = Designer.Part<Button>(props, "btnEditDefaultQuotas");
+			pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Contains(defaultQuotas));
+			defaultQuotas.PerformClick();
+			Assert.Same(Designer.Part<Control>(props, "bucketListView1").Parent, pages.SelectedTab);
 		}
 
 		[Fact]

@@ -87,10 +87,9 @@ namespace SurveyToGo.Builder
 			SurveyEngine lEngine = ActiveEngine_;
 			using (FastEnter.FastEnterForm lDlg = new FastEnter.FastEnterForm(lEngine))
 				lDlg.ShowDialog(this);
-			// The entered questions get their texts and answers after the tree and the editor have
-			// shown them new: both show them again from the survey.
+			// The entered questions get their texts and answers after the editor has shown the last
+			// one new: it shows it again from the survey.
 			SurveyToGo.Logic.Question lLast = lEngine.CurrQuestion;
-			ActiveSurveyControl.TreeViewSurvey.Rebuild(false);
 			if (null != lLast && lEngine.GotoSurvey())
 				lEngine.GotoQuestion(lLast);
 		}

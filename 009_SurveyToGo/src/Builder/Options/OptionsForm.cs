@@ -35,7 +35,9 @@ namespace SurveyToGo.Builder.Options
             StartPosition = FormStartPosition.CenterParent;
             Text = "Options";
 
-            mPanels = new OptionPanelBase[] { new OptionPanelGeneral(), new OptionPanelQuestions(), new TALTALOROptionPanel() };
+            // TALTALOROptionPanel holds the Questions page's settings again: saved after it, it
+            // would store them back as they were loaded.
+            mPanels = new OptionPanelBase[] { new OptionPanelGeneral(), new OptionPanelQuestions() };
             foreach (OptionPanelBase lPanel in mPanels)
             {
                 TabPage lPage = new TabPage(lPanel.PageName);
