@@ -85,8 +85,14 @@ namespace SurveyToGo.Builder
 		{
 			if (null == ActiveEngine_)
 				return;
-			using (FastEnter.FastEnterForm lDlg = new FastEnter.FastEnterForm(ActiveEngine_))
+			SurveyEngine lEngine = ActiveEngine_;
+			using (FastEnter.FastEnterForm lDlg = new FastEnter.FastEnterForm(lEngine))
 				lDlg.ShowDialog(this);
+			// The entered questions get their texts and answers after the editor has shown the last
+			// one new: it shows it again from the survey.
+			SurveyToGo.Logic.Question lLast = lEngine.CurrQuestion;
+			if (null != lLast && lEngine.GotoSurvey())
+				lEngine.GotoQuestion(lLast);
 		}
 
 		private void mnuToolsDiagram_Click(object sender, EventArgs e)
