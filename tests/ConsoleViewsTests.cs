@@ -197,6 +197,33 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void TheFavoritesNodeShowsTheFavoriteTabsTheSettingsKeep()
+		{
+			TALTALORFavorites.TALTALORFavoritesData saved = new TALTALORFavorites.TALTALORFavoritesData();
+			saved.Tabs = new TALTALORFavorites.FavoriteTab[0];
+			saved.AddTab("admin", "My quotas", new TabManager.TabData { TabType = TabManager.eTabType.eEditQuotasTab }, null);
+			System.IO.StringWriter xml = new System.IO.StringWriter();
+			new System.Xml.Serialization.XmlSerializer(typeof(TALTALORFavorites.TALTALORFavoritesData)).Serialize(xml, saved);
+			System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(OCMainForm).Assembly.GetType("EVVAVEL.OperatorConsole.Properties.Settings").GetProperty("Default").GetValue(null);
+			settings["FavoriteTabs"] = xml.ToString();
+			ALVATRAProvider provider;
+			OCMainForm form = StartConsole(out provider);
+			try
+			{
+				form.Tree.SelectedNode = Open(form, "Favorites");
+				Func<System.Windows.Forms.Control, System.Collections.Generic.IEnumerable<System.Windows.Forms.Control>> all = null;
+				all = c => new[] { c }.Concat(c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => all(x)));
+				EVVAVEL.OperatorConsole.Favorites.FavoritesTable table = all(form).OfType<EVVAVEL.OperatorConsole.Favorites.FavoritesTable>().Single();
+				Assert.Equal(new[] { "My quotas" }, all(table).OfType<EVVAVEL.OperatorConsole.Favorites.FavoriteBox>().Select(b => b.Controls.OfType<System.Windows.Forms.Label>().Single().Text).ToArray());
+			}
+			finally
+			{
+				form.Close();
+				settings["FavoriteTabs"] = string.Empty;
+			}
+		}
+
+		[Fact]
 		public void AProjectsSurveyListedUnderItsModeOpensWithTheRightsTheServerHolds()
 		{
 			ALVATRAProvider provider;

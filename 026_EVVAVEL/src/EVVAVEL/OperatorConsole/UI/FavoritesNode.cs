@@ -42,7 +42,17 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override eSnappyShowMode ShowMode
 		{
-			get { return eSnappyShowMode.eList; }
+			get { return eSnappyShowMode.eCustom; }
+		}
+
+		/// <summary>The right pane: the user's favourite tabs (FavoritesTable), as the settings' FavoriteTabs keep them.</summary>
+		public override void ShowCustomGUI(Panel inPanel)
+		{
+			Favorites.FavoritesTable lTable = new Favorites.FavoritesTable();
+			lTable.Dock = DockStyle.Fill;
+			inPanel.Controls.Add(lTable);
+			string lSaved = Properties.Settings.Default.FavoriteTabs;
+			lTable.SetFavorites(string.IsNullOrEmpty(lSaved) ? null : ((TALTALORFavorites.TALTALORFavoritesData)new System.Xml.Serialization.XmlSerializer(typeof(TALTALORFavorites.TALTALORFavoritesData)).Deserialize(new System.IO.StringReader(lSaved))).Tabs);
 		}
 
 		public override bool LeaveCustomGUI()
