@@ -15,6 +15,9 @@ namespace EVVAVEL.OperatorConsole
 		public static int Main(string[] args)
 		{
 			Application.EnableVisualStyles();
+			// An error a window's event leaves unhandled shows the exception dialog (Ignore/Abort), as WinForms does with no
+			// handler; Mono, which counts no session here as interactive, would print it and close the console instead.
+			Application.ThreadException += (sender, e) => { if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort) Application.Exit(); };
 			// The user's stored settings into CommonSettings (their first read loads them, which does the same).
 			Properties.Settings.Default.SetSettings();
 			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
