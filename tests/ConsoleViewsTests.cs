@@ -197,24 +197,25 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
-		public void TheFavoritesNodeShowsTheFavoriteTabsTheSettingsKeep()
+		public void ATabAddedToFavoritesIsShownByTheFavoritesNode()
 		{
-			TALTALORFavorites.TALTALORFavoritesData saved = new TALTALORFavorites.TALTALORFavoritesData();
-			saved.Tabs = new TALTALORFavorites.FavoriteTab[0];
-			saved.AddTab("admin", "My quotas", new TabManager.TabData { TabType = TabManager.eTabType.eEditQuotasTab }, null);
-			System.IO.StringWriter xml = new System.IO.StringWriter();
-			new System.Xml.Serialization.XmlSerializer(typeof(TALTALORFavorites.TALTALORFavoritesData)).Serialize(xml, saved);
-			System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(OCMainForm).Assembly.GetType("EVVAVEL.OperatorConsole.Properties.Settings").GetProperty("Default").GetValue(null);
-			settings["FavoriteTabs"] = xml.ToString();
 			ALVATRAProvider provider;
 			OCMainForm form = StartConsole(out provider);
+			System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(OCMainForm).Assembly.GetType("EVVAVEL.OperatorConsole.Properties.Settings").GetProperty("Default").GetValue(null);
 			try
 			{
-				form.Tree.SelectedNode = Open(form, "Favorites");
+				settings["FavoriteTabs"] = string.Empty;
+				GlobalTabCreatorCommon.Instance.OpenPaymentTab(TabManager.eTabType.PaymentInfos, "Payment Schemes", () => new System.Windows.Forms.Label());
 				Func<System.Windows.Forms.Control, System.Collections.Generic.IEnumerable<System.Windows.Forms.Control>> all = null;
 				all = c => new[] { c }.Concat(c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => all(x)));
+				System.Windows.Forms.ToolStrip toolbar = all(form).OfType<System.Windows.Forms.ToolStrip>().First();
+				toolbar.Items.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text == "Add To Favorites").PerformClick();
+
+				// Back to the panels: the Favorites node's pane lists the tab.
+				((System.Windows.Forms.ToolStripButton)toolbar.Items.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text == "Tabs")).Checked = false;
+				form.Tree.SelectedNode = Open(form, "Favorites");
 				EVVAVEL.OperatorConsole.Favorites.FavoritesTable table = all(form).OfType<EVVAVEL.OperatorConsole.Favorites.FavoritesTable>().Single();
-				Assert.Equal(new[] { "My quotas" }, all(table).OfType<EVVAVEL.OperatorConsole.Favorites.FavoriteBox>().Select(b => b.Controls.OfType<System.Windows.Forms.Label>().Single().Text).ToArray());
+				Assert.Equal(new[] { "Payment Schemes" }, all(table).OfType<EVVAVEL.OperatorConsole.Favorites.FavoriteBox>().Select(b => b.Controls.OfType<System.Windows.Forms.Label>().Single().Text).ToArray());
 			}
 			finally
 			{

@@ -67,6 +67,10 @@ namespace EVVAVEL.OperatorConsole
 			ToolStripButton lSettingsButton = new ToolStripButton("Settings...");
 			lSettingsButton.Click += new EventHandler(mSettingsButton_Click);
 			mToolStrip.Items.Add(lSettingsButton);
+			// The favourites' hint (FavoritesTable) names this button: it keeps the selected tab in the settings' FavoriteTabs.
+			ToolStripButton lFavoritesButton = new ToolStripButton("Add To Favorites");
+			lFavoritesButton.Click += new EventHandler(mFavoritesButton_Click);
+			mToolStrip.Items.Add(lFavoritesButton);
 
 			mSplit = new SplitContainer();
 			mSplit.Dock = DockStyle.Fill;
@@ -104,6 +108,31 @@ namespace EVVAVEL.OperatorConsole
 				mTree.SelectedNode = null;
 				mTree.SelectedNode = selected;
 			}
+		}
+
+		/// <summary>"Add To Favorites": the selected tab (its title, data and picture) joins the user's favourites (the Favorites node).</summary>
+		private void mFavoritesButton_Click(object sender, EventArgs e)
+		{
+			FATabStripItem lTab = mTabStrip.SelectedTab as FATabStripItem;
+			TabManager.IInnerTab lInner = mTabManager.GetInnerTab(lTab);
+			if (lInner == null)
+			{
+				return;
+			}
+			System.Xml.Serialization.XmlSerializer lSerializer = new System.Xml.Serialization.XmlSerializer(typeof(TALTALORFavorites.TALTALORFavoritesData));
+			string lSaved = Properties.Settings.Default.FavoriteTabs;
+			TALTALORFavorites.TALTALORFavoritesData lData = string.IsNullOrEmpty(lSaved) ? new TALTALORFavorites.TALTALORFavoritesData { Tabs = new TALTALORFavorites.FavoriteTab[0] } : (TALTALORFavorites.TALTALORFavoritesData)lSerializer.Deserialize(new System.IO.StringReader(lSaved));
+			System.IO.MemoryStream lImage = new System.IO.MemoryStream();
+			using (Bitmap lPicture = new Bitmap(Math.Max(lTab.Width, 1), Math.Max(lTab.Height, 1)))
+			{
+				lTab.DrawToBitmap(lPicture, new Rectangle(Point.Empty, lPicture.Size));
+				lPicture.Save(lImage, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			lData.AddTab(mProvider.LocalUser.Name, lTab.Text, lInner.GetTabData(), lImage.ToArray());
+			System.IO.StringWriter lWriter = new System.IO.StringWriter();
+			lSerializer.Serialize(lWriter, lData);
+			Properties.Settings.Default.FavoriteTabs = lWriter.ToString();
+			Properties.Settings.Default.Save();
 		}
 
 		/// <summary>"Settings...": the console's settings (TALTALORSettings) in a property grid; OK saves them, Cancel drops the changes.</summary>
