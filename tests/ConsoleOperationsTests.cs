@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ALVATRA;
 using EVVAVEL.OperatorConsole;
@@ -50,6 +51,21 @@ namespace SurveyToGo.Tests
 			IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Ops " + Guid.NewGuid().ToString("N"));
 			ISurvey survey = folder.CreateSurvey("Store visit");
 			provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
+			// One free-text question, whose answer is the interview's name.
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			Survey design = new Survey();
+			design.ID = survey.ID;
+			design.mName = survey.Name;
+			Chapter chapter = design.RootChapter.Chapters.AddNew();
+			chapter.ID = design.GetNextChapterID();
+			chapter.Name = "Visit";
+			design.UpdateChapterIndices();
+			Question remarks = design.Questions.AddNew(eQuestionType.eqtFreeText);
+			remarks.ID = design.GetNextQuesID();
+			remarks.ChapterID = chapter.ID;
+			remarks.mText = "Remarks";
+			remarks.VariableName = "REMARKS";
+			store.GetSurveyByID(survey.ID).SurveyData = design;
 
 			Surveyors surveyors = new Surveyors();
 			Subjects subjects = new Subjects();
@@ -63,6 +79,7 @@ namespace SurveyToGo.Tests
 				subject.mName = name;
 				subject.Completed = true;
 				subject.Status = eSubjectStatus.PendingReview;
+				subject.SubjectAnswers.AddNew().Init(remarks.ID, id, name, "", "", false, -1, -1);
 				subjects.Add(subject);
 			}
 			DataSet data = new DataSet("SurveyResult");
@@ -71,7 +88,6 @@ namespace SurveyToGo.Tests
 			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
 			execute.AddResults = true;
 			execute.Completed = 1;
-			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
 			Assert.Equal(inInterviews.Length, ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(data, execute).Length);
 			SOProject[] projects;
 			Assert.True(provider.GetProjectsByProjectIDs(new Guid[] { project.ID }, out projects, out error), error);
@@ -81,6 +97,154 @@ namespace SurveyToGo.Tests
 		private static T Find<T>(Control inParent, string inName) where T : Control
 		{
 			return (T)inParent.Controls.Find(inName, true).Single();
+		}
+
+		/// <summary>The project's operations panel (as the Operations Console verb opens it) with all its results shown, in a shown form.</summary>
+		private OperationGridV2 ShownResults(Form inHost, params string[] inInterviews)
+		{
+			ALVATRAProvider provider;
+			SOProject project = ProjectWithResults(out provider, inInterviews);
+			OperationsPanel panel = new OperationsPanel();
+			panel.Dock = DockStyle.Fill;
+			inHost.Size = new System.Drawing.Size(1000, 700);
+			inHost.Controls.Add(panel);
+			inHost.Show();
+			panel.MyInit(provider, project, "Ops client", null, OperationsPanel.eFlags.IsProjectTab);
+			Find<CheckBox>(panel, "chkFilterDate1").Checked = false;
+			Find<CheckBox>(panel, "chkFilterDate2").Checked = false;
+			Find<CheckBox>(panel, "chkSelectAll").Checked = true;
+			panel.RelaodData(false);
+			Application.DoEvents();
+			OperationGridV2 grid = Find<OperationGridV2>(panel, "gridControl");
+			DataGridView rows = grid.Controls.OfType<DataGridView>().Single();
+			rows.CurrentCell = rows.Rows[0].Cells[0];
+			return grid;
+		}
+
+		/// <summary>Runs inDrive on the modal dialog T once it shows; closes every other window after 30 s, so no test waits on one.</summary>
+		private static Timer Drive<T>(Form inMain, Action<T> inDrive) where T : Form
+		{
+			Timer timer = new Timer { Interval = 200 };
+			DateTime start = DateTime.Now;
+			bool done = false;
+			timer.Tick += delegate
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+				if (dialog != null && !done)
+				{
+					done = true;
+					inDrive(dialog);
+				}
+				else if (DateTime.Now - start > TimeSpan.FromSeconds(30))
+				{
+					timer.Stop();
+					foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != inMain).ToArray())
+						open.Close();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		[Fact]
+		public void ADoubleClickedResultRowOpensItsObservationWithItsAnswersInTheQuestionViewer()
+		{
+			using (Form host = new Form())
+			{
+				OperationGridV2 grid = ShownResults(host, "Shop A");
+				DataGridView rows = grid.Controls.OfType<DataGridView>().Single();
+				typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows, new object[] { new DataGridViewCellEventArgs(0, 0) });
+				ObservationControl observation = Application.OpenForms.OfType<ObservationControl>().Single();
+				try
+				{
+					ListView answers = observation.Controls.Find("lstResults", true).OfType<ListView>().Single();
+					ListViewItem remarks = answers.Items.Cast<ListViewItem>().Single(i => i.Text.Contains("Remarks"));
+					Assert.Equal("Shop A", remarks.SubItems[1].Text);
+					observation.Controls.OfType<TabControl>().Single().SelectedIndex = 1;
+					remarks.Selected = true;
+					Application.DoEvents();
+					// The selected answer's own viewer (free text, read only) below the list.
+					RichTextBox text = observation.Controls.Find("txtText", true).OfType<RichTextBox>().Single();
+					Assert.Equal("Shop A", text.Text);
+					Assert.True(text.ReadOnly);
+				}
+				finally
+				{
+					observation.Close();
+				}
+			}
+		}
+
+		[Fact]
+		public void AResultRowsMailDetailsListTheMessagesSentAboutItsSubject()
+		{
+			using (Form host = new Form())
+			{
+				OperationGridV2 grid = ShownResults(host, "Shop A");
+				int subjectID = Convert.ToInt32(grid.SelectedRows.Single()["SubjectID"]);
+				DBMainWire.MessageWire message = new DBMainWire.MessageWire();
+				message.SubjectID = subjectID;
+				message.To = "owner@shop-a.example";
+				message.Subject = "Your visit";
+				message.Method = DBMainWire.eSendMethod.Subject;
+				string error;
+				Assert.True(SurveyToGo.WebServices.DBMain.Service.SendMessage(message, null, out error), error);
+
+				string[] shown = null;
+				Timer timer = Drive<CommonControls.Operations.ShowMailDetailForm>(host, form =>
+				{
+					shown = form.Controls.OfType<ListView>().Single().Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray();
+					form.Close();
+				});
+				try
+				{
+					grid.ShowMailDetails();
+				}
+				finally
+				{
+					timer.Stop();
+				}
+				Assert.Equal("owner@shop-a.example", shown[0]);
+				Assert.Equal("Your visit", shown[1]);
+				Assert.Equal("Subject", shown[3]);
+			}
+		}
+
+		[Fact]
+		public void ClearAnswersListsTheSurveysQuestionsAndClearsThePickedOnesInTheSelectedResults()
+		{
+			using (Form host = new Form())
+			{
+				OperationGridV2 grid = ShownResults(host, "Shop A");
+				DataRow row = grid.SelectedRows.Single();
+				System.Collections.Generic.List<SurveyToGo.ClientInterface.Results.QuestionIterationInfo> picked = null;
+				Timer timer = Drive<CommonControls.Operations.ClearAnswers>(host, dialog =>
+				{
+					SurveyViewer questions = dialog.Controls.OfType<SurveyViewer>().Single();
+					ListView list = questions.Controls.Find("lstResults", true).OfType<ListView>().Single();
+					list.Items.Cast<ListViewItem>().Single(i => i.Text.Contains("Remarks")).Checked = true;
+					questions.GetSelectedItems(out picked);
+					dialog.Close();
+				});
+				try
+				{
+					grid.ClearAnswersOfSelected();
+				}
+				finally
+				{
+					timer.Stop();
+				}
+				Assert.Equal("Remarks", picked.Single().Question.Text);
+
+				Guid surveyID = new Guid(Convert.ToString(row["SurveyID"]));
+				string error;
+				Assert.True(grid.MakeQuestionChanges(surveyID, picked.ToArray(), SurveyToGo.ClientInterface.Results.eQuestionChanges.Clear, out error), error);
+				SurveysCache fresh = new SurveysCache();
+				fresh.Init(StaticUtils.STGAPI, null, 1);
+				SurveyToGo.ClientInterface.Results.IResult result;
+				Assert.True(fresh.GetResultByID(surveyID, Convert.ToInt32(row["SubjectID"]), out result, out error), error);
+				Assert.True(string.IsNullOrEmpty(result.Answers[0].StringResponse));
+			}
 		}
 
 		[Fact]

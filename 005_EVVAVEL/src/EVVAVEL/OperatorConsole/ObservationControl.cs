@@ -16,7 +16,9 @@ namespace EVVAVEL.OperatorConsole
 	{
 		private TabControl tabPages = new TabControl();
 		private ListView lstDetails = new ListView();
-		private ListView lstAnswers = new ListView();
+		private QuestionViewer qvAnswers = new QuestionViewer();
+		private Panel pAnswer = new Panel();
+		private Operations.qBase mAnswerViewer;
 		private IResult mResult;
 
 		private ObservationControl(ALVATRA.SOProject inProject, IResult inResult, string inLocationName)
@@ -28,17 +30,22 @@ namespace EVVAVEL.OperatorConsole
 			StartPosition = FormStartPosition.CenterParent;
 			ShowInTaskbar = false;
 
-			lstDetails.View = lstAnswers.View = View.Details;
-			lstDetails.FullRowSelect = lstAnswers.FullRowSelect = true;
-			lstDetails.Dock = lstAnswers.Dock = DockStyle.Fill;
+			lstDetails.View = View.Details;
+			lstDetails.FullRowSelect = true;
+			lstDetails.Dock = qvAnswers.Dock = pAnswer.Dock = DockStyle.Fill;
 			lstDetails.Columns.Add("Field", 160);
 			lstDetails.Columns.Add("Value", 440);
-			lstAnswers.Columns.Add("Question", 360);
-			lstAnswers.Columns.Add("Answer", 240);
 			TabPage details = new TabPage("Details");
 			details.Controls.Add(lstDetails);
 			TabPage answers = new TabPage("Answers");
-			answers.Controls.Add(lstAnswers);
+			SplitContainer split = new SplitContainer();
+			split.Dock = DockStyle.Fill;
+			split.Orientation = Orientation.Horizontal;
+			split.SplitterDistance = 260;
+			split.Panel1.Controls.Add(qvAnswers);
+			split.Panel2.Controls.Add(pAnswer);
+			answers.Controls.Add(split);
+			qvAnswers.ListViewSelectedIndexChange += ShowAnswer;
 			tabPages.TabPages.Add(details);
 			tabPages.TabPages.Add(answers);
 			tabPages.Dock = DockStyle.Fill;
@@ -81,28 +88,54 @@ namespace EVVAVEL.OperatorConsole
 			AddDetail("Reviewer comment", mResult.ReviewerComment);
 		}
 
-		/// <summary>One row for each answered question, with the answer as the reviewer reads it.</summary>
+		/// <summary>The survey's chapters and questions with the subject's answers (QuestionViewer).</summary>
 		private void FillAnswers()
 		{
-			IResultAnswers answers = mResult.Answers;
-			for (int i = 0; answers != null && i < answers.Count; i++)
+			if (mResult.Survey != null)
 			{
-				IResultAnswer answer = answers[i];
-				if (answer == null || answer.Question == null || !answer.Answered)
-				{
-					continue;
-				}
-				string text;
-				try
-				{
-					text = answer.GetAnswerAsReviewText();
-				}
-				catch (Exception e)
-				{
-					text = e.Message;
-				}
-				lstAnswers.Items.Add(new ListViewItem(new string[] { answer.Question.GetQuestionText(eSTGTextType.Review, answer.IterationId), text }));
+				qvAnswers.Init(mResult.Survey, mResult);
 			}
+		}
+
+		/// <summary>The viewer of the selected answer below the list (read only): its text, its selections or its attachments.</summary>
+		private void ShowAnswer(Operations.GenericAnswerListViewItem inItem)
+		{
+			if (mAnswerViewer != null)
+			{
+				pAnswer.Controls.Remove(mAnswerViewer);
+				mAnswerViewer.Dispose();
+				mAnswerViewer = null;
+			}
+			if (inItem.Question == null || inItem.Answer == null)
+			{
+				return;
+			}
+			switch (inItem.Question.QuestionType)
+			{
+				case eQuestionType.MultiAnswer:
+				case eQuestionType.MultiAnswerWithinCategories:
+					mAnswerViewer = new Operations.qMultiSelect(true);
+					break;
+				case eQuestionType.Image:
+				case eQuestionType.Video:
+				case eQuestionType.Audio:
+					mAnswerViewer = new Operations.qMultimedia();
+					break;
+				case eQuestionType.Open:
+				case eQuestionType.OpenEndedMultiple:
+				case eQuestionType.Comment:
+				case eQuestionType.Numeric:
+				case eQuestionType.Phone:
+				case eQuestionType.Email:
+				case eQuestionType.Barcode:
+					mAnswerViewer = new Operations.qFreeText();
+					break;
+				default:
+					return;
+			}
+			mAnswerViewer.Dock = DockStyle.Fill;
+			pAnswer.Controls.Add(mAnswerViewer);
+			mAnswerViewer.Init(mResult, inItem.Answer, false, inItem.TopicIdx, false);
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)

@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using ALVATRA;
 using SurveyToGo.ClientAPI;
 using SurveyToGo.ClientInterface;
+using SurveyToGo.ClientInterface.Results;
+using SurveyToGo.ClientInterface.Surveys;
 
 namespace EVVAVEL.OperatorConsole
 {
@@ -26,6 +28,7 @@ namespace EVVAVEL.OperatorConsole
         private SurveysCache mSurveyCache = new SurveysCache();
         private eSubjectExecutionDateColumns mDefaultSortColumn = eSubjectExecutionDateColumns.None;
         private bool mShowInGroup;
+        private SOProject mProject;
 
         public event EventHandler DataHasChange;
 
@@ -37,6 +40,7 @@ namespace EVVAVEL.OperatorConsole
             mGrid.AllowUserToAddRows = false;
             mGrid.AllowUserToDeleteRows = false;
             mGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            mGrid.CellDoubleClick += delegate(object sender, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) ReviewObservation(); };
             Controls.Add(mGrid);
         }
 
@@ -104,7 +108,7 @@ namespace EVVAVEL.OperatorConsole
             try
             {
                 mData = inData;
-                SOProject project = inProject as SOProject;
+                SOProject project = mProject = inProject as SOProject;
                 SetColumns(inData, OpGridColumnMgr.Instance.GetGridColumns(project != null ? project.ID : Guid.Empty, false, inMode));
                 mGrid.DataSource = new DataView(inData);
                 ApplySort();
@@ -232,8 +236,105 @@ namespace EVVAVEL.OperatorConsole
         private ContextMenuStrip CreateContextMenu()
         {
             ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Add("Review Observation...", null, delegate { ReviewObservation(); });
+            menu.Items.Add("Mail Details...", null, delegate { ShowMailDetails(); });
+            menu.Items.Add("Clear Answers...", null, delegate { ClearAnswersOfSelected(); });
             menu.Items.Add("Export...", null, delegate { Export(); });
             return menu;
+        }
+
+        /// <summary>The current row's subject: its ID, survey and location store (the project's when the row names none).</summary>
+        private bool GetCurrentSubject(out int outSubjectID, out Guid outSurveyID, out int outLocationStoreID)
+        {
+            DataRowView view = mGrid.CurrentRow == null ? null : mGrid.CurrentRow.DataBoundItem as DataRowView;
+            outSubjectID = view != null && view.Row.Table.Columns.Contains("SubjectID") ? Convert.ToInt32(view.Row["SubjectID"]) : -1;
+            outSurveyID = outSubjectID >= 0 && view.Row.Table.Columns.Contains("SurveyID") ? new Guid(Convert.ToString(view.Row["SurveyID"])) : Guid.Empty;
+            outLocationStoreID = outSubjectID >= 0 && view.Row.Table.Columns.Contains("LocationStoreID") && !(view.Row["LocationStoreID"] is DBNull)
+                ? Convert.ToInt32(view.Row["LocationStoreID"]) : (mProject != null ? mProject.LocationID : -1);
+            return outSubjectID >= 0;
+        }
+
+        /// <summary>Opens the current row's subject (its details and answers) in the observation viewer.</summary>
+        public ObservationControl ReviewObservation()
+        {
+            int subjectID, locationStoreID;
+            Guid surveyID;
+            return GetCurrentSubject(out subjectID, out surveyID, out locationStoreID)
+                ? ObservationControl.ShowObservation(FindForm(), mProject, subjectID, surveyID, locationStoreID) : null;
+        }
+
+        /// <summary>
+        /// Picks questions of the current row's survey (ClearAnswers) and clears them, sets them NULL or keeps them
+        /// out of the score in each selected subject of that survey.
+        /// </summary>
+        public void ClearAnswersOfSelected()
+        {
+            int subjectID, locationStoreID;
+            Guid surveyID;
+            ISurvey survey;
+            string errors;
+            if (!GetCurrentSubject(out subjectID, out surveyID, out locationStoreID))
+            {
+                return;
+            }
+            if (!mSurveyCache.GetSurveyByID(surveyID, out survey, out errors))
+            {
+                MessageBox.Show(this, errors, "Clear Answers");
+                return;
+            }
+            using (CommonControls.Operations.ClearAnswers dlg = new CommonControls.Operations.ClearAnswers())
+            {
+                dlg.Init(StaticUtils.STGAPI, survey);
+                if (dlg.ShowDialog(FindForm()) == DialogResult.OK)
+                {
+                    eQuestionChanges changes = dlg.Action == CommonControls.Operations.ClearAnswers.eActionType.ClearAnswer ? eQuestionChanges.Clear
+                        : dlg.Action == CommonControls.Operations.ClearAnswers.eActionType.DoNotScore ? eQuestionChanges.DoNotScore : eQuestionChanges.SetNULL;
+                    if (!MakeQuestionChanges(surveyID, dlg.Questions, changes, out errors))
+                    {
+                        MessageBox.Show(this, errors, "Clear Answers");
+                    }
+                }
+            }
+        }
+
+        /// <summary>Makes the changes in the selected subjects of the survey and updates them on the server.</summary>
+        public bool MakeQuestionChanges(Guid inSurveyID, QuestionIterationInfo[] inQuestions, eQuestionChanges inChanges, out string outErrors)
+        {
+            outErrors = string.Empty;
+            foreach (DataRow row in SelectedRows)
+            {
+                IResult result;
+                if (!row.Table.Columns.Contains("SurveyID") || new Guid(Convert.ToString(row["SurveyID"])) != inSurveyID)
+                {
+                    continue;
+                }
+                if (!mSurveyCache.GetResultByID(inSurveyID, Convert.ToInt32(row["SubjectID"]), out result, out outErrors)
+                    || result == null)
+                {
+                    return false;
+                }
+                result.MakeQuestionChanges(inQuestions, inChanges);
+                if (!result.Update(inChanges.ToString() + " answers", out outErrors))
+                {
+                    return false;
+                }
+            }
+            if (DataHasChange != null)
+            {
+                DataHasChange(this, EventArgs.Empty);
+            }
+            return true;
+        }
+
+        /// <summary>Lists the mails and SMS that the server sent about the current row's subject.</summary>
+        public void ShowMailDetails()
+        {
+            int subjectID, locationStoreID;
+            Guid surveyID;
+            if (GetCurrentSubject(out subjectID, out surveyID, out locationStoreID))
+            {
+                CommonControls.Operations.ShowMailDetailForm.Show(StaticUtils.STGAPI.GetSubjectMailData(subjectID), subjectID);
+            }
         }
     }
 }

@@ -17,7 +17,7 @@ namespace EVVAVEL.OperatorConsole.Operations
         protected IQuestion mQuestion;
         protected IResultAttachments mAttachments;
         protected bool mAllowEdit;
-        /// <summary>Set while the viewer fills its controls, so those changes do not count as edits.</summary>
+        /// <summary>Set by a viewer that only browses: the user's changes are undone (qMultiSelect).</summary>
         protected bool mIgnoreAnswerChanges;
         /// <summary>Set when the answer is to be removed on save.</summary>
         protected bool mClearResultAnswer;
@@ -37,15 +37,8 @@ namespace EVVAVEL.OperatorConsole.Operations
             mAttachments = inResult != null ? inResult.ResultAttachments : null;
             mAllowEdit = inAllowEdit;
             mTopicIdx = inTopicIdx;
-            mIgnoreAnswerChanges = true;
-            try
-            {
-                DoInitData(inShowErrors);
-            }
-            finally
-            {
-                mIgnoreAnswerChanges = false;
-            }
+            DoInitData(inShowErrors);
+            // Filling the controls raised their change events; those are no edits.
             mIsDirty = false;
         }
 
@@ -81,16 +74,13 @@ namespace EVVAVEL.OperatorConsole.Operations
         {
         }
 
-        /// <summary>Marks the answer edited (not while the viewer fills itself).</summary>
+        /// <summary>Marks the answer edited.</summary>
         protected void SetDirty()
         {
-            if (!mIgnoreAnswerChanges)
+            mIsDirty = true;
+            if (Dirty != null)
             {
-                mIsDirty = true;
-                if (Dirty != null)
-                {
-                    Dirty(this, EventArgs.Empty);
-                }
+                Dirty(this, EventArgs.Empty);
             }
         }
 
