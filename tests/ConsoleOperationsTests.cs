@@ -167,6 +167,9 @@ namespace SurveyToGo.Tests
 					RichTextBox text = observation.Controls.Find("txtText", true).OfType<RichTextBox>().Single();
 					Assert.Equal("Shop A", text.Text);
 					Assert.True(text.ReadOnly);
+					// Its Viewed page lists the view just marked in the project (SubjectViewedItem).
+					ListViewItem mark = ((ListView)observation.Controls.OfType<TabControl>().Single().TabPages[2].Controls[0]).Items.Cast<ListViewItem>().Last();
+					Assert.Equal("Viewed", mark.SubItems[2].Text);
 				}
 				finally
 				{

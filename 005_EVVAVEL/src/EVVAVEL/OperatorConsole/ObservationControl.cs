@@ -16,6 +16,7 @@ namespace EVVAVEL.OperatorConsole
 	{
 		private TabControl tabPages = new TabControl();
 		private ListView lstDetails = new ListView();
+		private ListView lstViewed = new ListView();
 		private QuestionViewer qvAnswers = new QuestionViewer();
 		private Panel pAnswer = new Panel();
 		private Operations.qBase mAnswerViewer;
@@ -46,13 +47,24 @@ namespace EVVAVEL.OperatorConsole
 			split.Panel2.Controls.Add(pAnswer);
 			answers.Controls.Add(split);
 			qvAnswers.ListViewSelectedIndexChange += ShowAnswer;
+			lstViewed.View = View.Details;
+			lstViewed.FullRowSelect = true;
+			lstViewed.Dock = DockStyle.Fill;
+			lstViewed.Columns.Add("Date", 140);
+			lstViewed.Columns.Add("User", 120);
+			lstViewed.Columns.Add("Action", 100);
+			lstViewed.Columns.Add("Comment", 240);
+			TabPage viewed = new TabPage("Viewed");
+			viewed.Controls.Add(lstViewed);
 			tabPages.TabPages.Add(details);
 			tabPages.TabPages.Add(answers);
+			tabPages.TabPages.Add(viewed);
 			tabPages.Dock = DockStyle.Fill;
 			Controls.Add(tabPages);
 
 			FillDetails(inLocationName);
 			FillAnswers();
+			FillViewed(inProject);
 
 			Size saved = GenUtils.GetWindowSize(eWindow.SO_ObservationControlSize);
 			if (!saved.IsEmpty)
@@ -94,6 +106,21 @@ namespace EVVAVEL.OperatorConsole
 			if (mResult.Survey != null)
 			{
 				qvAnswers.Init(mResult.Survey, mResult);
+			}
+		}
+
+		/// <summary>Who viewed, printed or handled the subject in the project, and when (the SO server's marks).</summary>
+		private void FillViewed(ALVATRA.SOProject inProject)
+		{
+			ALVATRA.SOSubjectViewedDetails[] marks;
+			string errors;
+			if (inProject != null && StaticUtils.ALVATRA != null
+				&& StaticUtils.ALVATRA.GetSubjectViewedDetails(mResult.ID, inProject.ID, out marks, out errors) && marks != null)
+			{
+				foreach (ALVATRA.SOSubjectViewedDetails mark in marks)
+				{
+					lstViewed.Items.Add(new SubjectViewedItem(mark));
+				}
 			}
 		}
 
@@ -174,6 +201,12 @@ namespace EVVAVEL.OperatorConsole
 			{
 				MessageBox.Show(inOwner, string.Format("Observation {0} could not be loaded.\n{1}", inSubjectID, errors), "Review Observation");
 				return null;
+			}
+			if (inProject != null && StaticUtils.ALVATRA != null)
+			{
+				// The reviewer's view of the subject is marked in the project.
+				StaticUtils.ALVATRA.ReportSubjectViewed(new int[] { inSubjectID }, ALVATRA.eSubjectViewedAction.Viewed, ALVATRA.eSOProjectAccessType.Reviewer,
+					inProject.ID, 0, string.Empty, out errors);
 			}
 			ObservationControl form = new ObservationControl(inProject, result, GetLocationName(inLocationStoreID, result.LocationID));
 			form.Show(inOwner);
