@@ -169,6 +169,7 @@ namespace SurveyToGo.Tests
 					Assert.True(text.ReadOnly);
 					// Its Viewed page lists the view just marked in the project (SubjectViewedItem).
 					ListViewItem mark = ((ListView)observation.Controls.OfType<TabControl>().Single().TabPages[2].Controls[0]).Items.Cast<ListViewItem>().Last();
+					Assert.Equal("admin", mark.SubItems[1].Text);
 					Assert.Equal("Viewed", mark.SubItems[2].Text);
 				}
 				finally

@@ -218,6 +218,12 @@ namespace SOServer.Services
 			return Do(out outErrors, (account, connection) => null);
 		}
 
+		/// <summary>A mark's user as the SO names its users, "organisation/user" (ALVATRA shows the part after the last '/').</summary>
+		private static string ViewerID(Account inAccount)
+		{
+			return inAccount.OrgName + "/" + inAccount.UserName;
+		}
+
 		/// <summary>Runs inWork over the viewed marks of each subject of the project, storing what it leaves (removing the subject's item when none are left).</summary>
 		private bool ChangeViewed(Guid inProjectID, int[] inSubjectIDs, out string outErrors, Action<Account, List<SubjectViewedDetailsWire>> inWork)
 		{
@@ -244,7 +250,7 @@ namespace SOServer.Services
 		public bool InsSubjectViewed(int[] inSubjectIDs, int inUserRole, bool inIsInternal, int inAction, Guid inProjectID, int inFlags, string inComment, out string outErrors)
 		{
 			return ChangeViewed(inProjectID, inSubjectIDs, out outErrors, (account, marks) =>
-				marks.Add(new SubjectViewedDetailsWire { UserID = account.UserID, Action = inAction, DateViewed = DateTime.Now, Comment = inComment ?? string.Empty }));
+				marks.Add(new SubjectViewedDetailsWire { UserID = ViewerID(account), Action = inAction, DateViewed = DateTime.Now, Comment = inComment ?? string.Empty }));
 		}
 
 		/// <summary>Puts the comment on the caller's last mark of each subject (a mark with no action when it has none).</summary>
@@ -253,9 +259,9 @@ namespace SOServer.Services
 		{
 			return ChangeViewed(inProjectID, inSubjectIDs, out outErrors, (account, marks) =>
 			{
-				SubjectViewedDetailsWire mine = marks.FindLast(m => m.UserID == account.UserID);
+				SubjectViewedDetailsWire mine = marks.FindLast(m => m.UserID == ViewerID(account));
 				if (mine == null)
-					marks.Add(new SubjectViewedDetailsWire { UserID = account.UserID, Action = 0, DateViewed = DateTime.Now, Comment = inComment ?? string.Empty });
+					marks.Add(new SubjectViewedDetailsWire { UserID = ViewerID(account), Action = 0, DateViewed = DateTime.Now, Comment = inComment ?? string.Empty });
 				else
 					mine.Comment = inComment ?? string.Empty;
 			});
