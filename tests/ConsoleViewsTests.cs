@@ -315,6 +315,49 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void ARuleAddedThroughTheProjectRulesVerbIsSavedOnTheServer()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				string error;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(new global::SO.WebServices.SOMain().Service.InsertClient(clientID, "Rules client " + clientID, "", 0, "", "", out client, out error), error);
+				SOProject project;
+				SurveyToGo.ClientInterface.FileSystem.IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Rules " + Guid.NewGuid().ToString("N"));
+				Assert.True(provider.AddProject(clientID, folder, "Ruled", new string[0], "", "", 0, "", 0, out project, out error), error);
+
+				// New rule in the verb's editor, named, its template code checked, then OK.
+				EVVAVEL.OperatorConsole.UI.ProjectNode node = (EVVAVEL.OperatorConsole.UI.ProjectNode)Open(form, "Clients", "Rules client " + clientID, "Projects", "Ruled");
+				System.Collections.Generic.List<string> seen = Designer.Answering(() => node.DoVerb(node.GetVerbs().First(v => v.Name == "Project Rules...").ID), dialog =>
+				{
+					if (dialog.Controls.Find("txtName", true).Length == 0)
+					{
+						dialog.Close();
+						return true;
+					}
+					Func<string, System.Windows.Forms.Button> button = text => Designer.All(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
+					button("New").PerformClick();
+					dialog.Controls.Find("txtName", true).Single().Text = "Late visit";
+					dialog.BeginInvoke((Action)button("OK").PerformClick);
+					return true;
+				});
+				Assert.Equal(new[] { "Form: Project Rules - Ruled" }, seen.ToArray());
+
+				SOProjectRule[] rules;
+				Assert.True(provider.GetProjectRules(project.ID, out rules, out error), error);
+				Assert.Equal(new[] { "Late visit:True" }, rules.Select(r => r.RuleName + ":" + r.IsActive).ToArray());
+				Assert.Contains("ioRuleResult = eRuleResult.NoAction;", EVVAVEL.RuleLogic.Creator.EventRuleUnit.CreateUnit(rules[0].RuleData).RuleCode);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void TheTransferHelperMakesASimpleProjectOfAClientFromAnUnboundSurvey()
 		{
 			ALVATRAProvider provider;

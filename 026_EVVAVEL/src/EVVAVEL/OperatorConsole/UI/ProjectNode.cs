@@ -74,10 +74,11 @@ namespace EVVAVEL.OperatorConsole.UI
 			Samples = 5,
 			EditQuotas = 6,
 			Tasks = 7,
-			Rights = 8
+			Rights = 8,
+			Rules = 9
 		}
 
-		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[8];
+		private static SnappyNodeVerb[] sVerbCollection = new SnappyNodeVerb[9];
 
 		static ProjectNode()
 		{
@@ -97,6 +98,8 @@ namespace EVVAVEL.OperatorConsole.UI
 			sVerbCollection[6].Name = "Project Tasks...";
 			sVerbCollection[7].ID = (int)eVerbs.Rights;
 			sVerbCollection[7].Name = "Project Rights...";
+			sVerbCollection[8].ID = (int)eVerbs.Rules;
+			sVerbCollection[8].Name = "Project Rules...";
 		}
 
 		public override SnappyNodeVerb[] GetVerbs()
@@ -147,6 +150,9 @@ namespace EVVAVEL.OperatorConsole.UI
 						ClientNode owner = FindClientNode();
 						Projects.ManageProjectRightsDlg.EditProjectRights(TreeView, mProject, owner == null ? null : owner.Client);
 						break;
+					case eVerbs.Rules:
+						VerbProjectRules();
+						break;
 				}
 			}
 			catch (Exception ex)
@@ -193,14 +199,63 @@ namespace EVVAVEL.OperatorConsole.UI
 				MessageBox.Show("Could not read the project's settings.", "SurveyToGo Management Console Error");
 				return;
 			}
+			ProjectSettings settings = new ProjectSettings();
+			settings.Init(data.CurrSOTransaction, manager, data.Project);
+			ShowWithOKCancel(settings, "Project Settings - " + mProject.ProjectName, delegate
+			{
+				settings.UpdateSettings();
+				string error;
+				if (!manager.UpdateTransaction(data.CurrSOTransaction, out error) || !data.SaveProjectData(out error))
+				{
+					MessageBox.Show("Could not save the project's settings.\n" + error, "SurveyToGo Management Console Error");
+				}
+				return true;
+			});
+		}
+
+		/// <summary>The project's rules (RulesEditor), read from the server and saved back on OK.</summary>
+		private void VerbProjectRules()
+		{
+			SOProjectRule[] rules;
+			string error;
+			if (!ALVATRAConn.GetProjectRules(mProject.ID, out rules, out error))
+			{
+				MessageBox.Show("Could not read the project's rules.\n" + error, "SurveyToGo Management Console Error");
+				return;
+			}
+			Rules.RulesEditor editor = new Rules.RulesEditor();
+			editor.Size = new System.Drawing.Size(800, 600);
+			editor.Init(ALVATRAConn, mProject, rules);
+			ShowWithOKCancel(editor, "Project Rules - " + mProject.ProjectName, delegate
+			{
+				SOProjectRule[] edited = editor.GetRules();
+				if (edited == null)
+				{
+					return false;
+				}
+				if (!ALVATRAConn.SetProjectRules(mProject.ID, edited, out error))
+				{
+					MessageBox.Show("Could not save the project's rules.\n" + error, "SurveyToGo Management Console Error");
+				}
+				return true;
+			});
+		}
+
+		/// <summary>Shows the control in a plain dialog with OK and Cancel; OK runs inOnOK, which closes the dialog unless it returns false.</summary>
+		private static void ShowWithOKCancel(Control inControl, string inTitle, Func<bool> inOnOK)
+		{
 			using (Form dlg = new Form())
 			{
-				ProjectSettings settings = new ProjectSettings();
-				settings.Init(data.CurrSOTransaction, manager, data.Project);
-				settings.Dock = DockStyle.Fill;
+				inControl.Dock = DockStyle.Fill;
 				Button ok = new Button();
 				ok.Text = "OK";
-				ok.DialogResult = DialogResult.OK;
+				ok.Click += delegate
+				{
+					if (inOnOK())
+					{
+						dlg.DialogResult = DialogResult.OK;
+					}
+				};
 				Button cancel = new Button();
 				cancel.Text = "Cancel";
 				cancel.DialogResult = DialogResult.Cancel;
@@ -210,23 +265,14 @@ namespace EVVAVEL.OperatorConsole.UI
 				buttons.Height = 34;
 				buttons.Controls.Add(cancel);
 				buttons.Controls.Add(ok);
-				dlg.Text = "Project Settings - " + mProject.ProjectName;
-				dlg.ClientSize = new System.Drawing.Size(settings.Width, settings.Height + buttons.Height);
-				dlg.Controls.Add(settings);
+				dlg.Text = inTitle;
+				dlg.ClientSize = new System.Drawing.Size(inControl.Width, inControl.Height + buttons.Height);
+				dlg.Controls.Add(inControl);
 				dlg.Controls.Add(buttons);
 				dlg.AcceptButton = ok;
 				dlg.CancelButton = cancel;
 				dlg.StartPosition = FormStartPosition.CenterParent;
-				if (dlg.ShowDialog() != DialogResult.OK)
-				{
-					return;
-				}
-				settings.UpdateSettings();
-				string error;
-				if (!manager.UpdateTransaction(data.CurrSOTransaction, out error) || !data.SaveProjectData(out error))
-				{
-					MessageBox.Show("Could not save the project's settings.\n" + error, "SurveyToGo Management Console Error");
-				}
+				dlg.ShowDialog();
 			}
 		}
 	}
