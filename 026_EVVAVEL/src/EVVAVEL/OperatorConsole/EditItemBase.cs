@@ -41,6 +41,8 @@ namespace EVVAVEL.OperatorConsole
             mBtnDown = new Button();
             mContent = new Panel();
             mSplit.Dock = DockStyle.Fill;
+            // The list keeps its width when the editor is sized; the item's editor takes the rest.
+            mSplit.FixedPanel = FixedPanel.Panel1;
             mSplit.SplitterDistance = 180;
             mList.Dock = DockStyle.Fill;
             mList.IntegralHeight = false;
