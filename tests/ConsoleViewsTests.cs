@@ -335,7 +335,10 @@ namespace SurveyToGo.Tests
 				{
 					if (dialog.Controls.Find("txtName", true).Length == 0)
 					{
+						// A message (the rule refused): closed with the rules dialog, so none stays open.
 						dialog.Close();
+						foreach (System.Windows.Forms.Form rulesDialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal && f != dialog).ToArray())
+							rulesDialog.BeginInvoke((Action)rulesDialog.Close);
 						return true;
 					}
 					Func<string, System.Windows.Forms.Button> button = text => Designer.All(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
