@@ -83,5 +83,41 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void TheNewButtonWithUsersSelectedMakesAUser()
+		{
+			OCMainForm form = Start();
+			try
+			{
+				OrganizationNode root = (OrganizationNode)form.Tree.RootNode;
+				root.Expand();
+				UsersAndGroupMainNode usersAndGroups = root.Nodes.OfType<UsersAndGroupMainNode>().Single();
+				usersAndGroups.Expand();
+				UserMainNode users = usersAndGroups.Nodes.OfType<UserMainNode>().Single();
+				form.Tree.SelectedNode = users;
+				ToolStripItem newButton = form.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("New"));
+				Assert.Equal("New User", newButton.Text);
+
+				// The button opens the new user dialog, as the node's own menu does; its user is listed once made.
+				System.Collections.Generic.List<string> seen = Designer.Answering(newButton.PerformClick, dialog =>
+				{
+					dialog.Controls.Find("txtName", true).Single().Text = "users-test-new-button";
+					dialog.Controls.Find("txtPassword", true).Single().Text = "pw";
+					dialog.Controls.Find("txtConfirm", true).Single().Text = "pw";
+					Button ok = (Button)dialog.Controls.Find("btnOK", true).Single();
+					dialog.BeginInvoke((System.Action)ok.PerformClick);
+					return true;
+				});
+				Assert.Equal(new[] { "NewUserDlg: New User" }, seen);
+				users = usersAndGroups.Nodes.OfType<UserMainNode>().Single();
+				users.Expand();
+				Assert.Contains("users-test-new-button", users.Nodes.OfType<UserNode>().Select(n => n.Text));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }

@@ -58,6 +58,7 @@ namespace EVVAVEL.OperatorConsole
 
 			mToolStrip = new ToolStrip();
 			mNewButton = new ToolStripButton("New");
+			mNewButton.Click += new EventHandler(mNewButton_Click);
 			mToolStrip.Items.Add(mNewButton);
 			// The right pane shows either the selected node's list or view (panels) or the open tabs.
 			mTabsButton = new ToolStripButton("Tabs");
@@ -107,6 +108,16 @@ namespace EVVAVEL.OperatorConsole
 				TreeNode selected = mTree.SelectedNode;
 				mTree.SelectedNode = null;
 				mTree.SelectedNode = selected;
+			}
+		}
+
+		/// <summary>"New …": the selected node makes the item the button names (NewItemManager), as its own menu does.</summary>
+		private void mNewButton_Click(object sender, EventArgs e)
+		{
+			SnappyNode lNode = mTree.SelectedSnappy;
+			if (lNode != null && NewItemManager.Instance.CurrentItem.HasValue)
+			{
+				lNode.DoNewAction(NewItemManager.Instance.CurrentItem.Value);
 			}
 		}
 

@@ -111,6 +111,12 @@ namespace STG.CommonControls.UI
 		{
 		}
 
+		/// <summary>The main "New" button's action: this node creates the item, or else the nearest node above it that does.</summary>
+		public bool DoNewAction(eNewMenuItems inItem)
+		{
+			return InnerDoNewAction(inItem) || (Parent != null && Parent.DoNewAction(inItem));
+		}
+
 		/// <summary>The item the main "New" button creates while this node is selected.</summary>
 		public eNewMenuItems? GetDefaultNewItem()
 		{
