@@ -1531,14 +1531,14 @@ namespace EVVAVEL.OperatorConsole
         }
 
         /// <summary>
-        /// Only the first project transaction is used. On failure, outTransaction is a new empty
-        /// object rather than null, and exceptions are not caught here.
+        /// Only the first project transaction is used. On failure, outTransaction is null (the
+        /// callers check for it), and exceptions are not caught here.
         /// </summary>
         public bool GetProjectTransaction(Guid inProjectID, out ALVATRA.SOTransaction outTransaction, out string outErrorMessage)
         {
             bool ret = false;
             outErrorMessage = string.Empty;
-            outTransaction = new ALVATRA.SOTransaction();
+            outTransaction = null;
             ALVATRA.SOTransaction[] trans = null;
             if (WebServiceTransformer.Globals.ALVATRA.GetProjectTransactions(inProjectID, out trans, out outErrorMessage))
             {
