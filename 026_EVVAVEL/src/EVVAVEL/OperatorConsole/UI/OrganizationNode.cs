@@ -336,7 +336,7 @@ namespace EVVAVEL.OperatorConsole.UI
 
 					case (eVerbs.Operation):
 					{
-						// In a right pane mode other than DataGrid or Ask, this verb does nothing.
+						// In a right pane mode other than Panels or Tabs, this verb does nothing.
 						if (SnappyTree.RightPaneMode == SnappyTreeView.eRightPaneMode.Panels)
 						{
 							OrganizationOperations orgOps = new OrganizationOperations();
