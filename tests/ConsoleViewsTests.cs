@@ -407,5 +407,82 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void TwoSubjectsAppendedToAStoreFromACsvAreReadBack()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "append-" + Guid.NewGuid().ToString("N") + ".csv");
+			try
+			{
+				// A store of shops with one subject, then a CSV of two more.
+				const string item = "<Item name=\"{0}\" codeName=\"{0}\" notify=\"0\" type=\"0\" isTag=\"{1}\" isName=\"{2}\" />";
+				string storeName = "Appended " + Guid.NewGuid().ToString("N");
+				int storeID;
+				string error;
+				Assert.True(StaticUtils.STGAPI.STGSubjStoreService.CreateNewSubStoreWithReturnAndError(storeName, 1, "", 0, "", "<Items>" + string.Format(item, "Code", "True", "False") + string.Format(item, "Shop", "False", "True") + "</Items>", null, out storeID, out error), error);
+				DataSet rows = StaticUtils.STGAPI.STGSubjStoreService.GetDataForSubjectTop(storeID, -1, "");
+				rows.Tables[0].Rows.Add("S1", "First shop");
+				Assert.True(StaticUtils.STGAPI.STGSubjStoreService.SetData(storeID, rows, null, null));
+				System.IO.File.WriteAllText(csv, "Code,Shop\nS2,Second shop\nS3,Third shop\n");
+
+				// The store node's "Append/Merge to Store..." with the CSV picked, then Add.
+				((STG.CommonControls.UI.SnappyNode)Open(form, "Additional Data Lists")).RefreshNode();
+				STG.CommonControls.UI.SnappyNode store = (STG.CommonControls.UI.SnappyNode)Open(form, "Additional Data Lists", storeName + " (" + storeID + ")");
+				System.Collections.Generic.List<string> seen = Designer.Answering(() => store.DoVerb(store.GetVerbs().First(v => v.Name == "Append/Merge to Store...").ID), dialog =>
+				{
+					if (dialog is SurveyToGo.SMC.SubjectStore.AddToStore)
+					{
+						((SurveyToGo.ControlLib.FilePath)dialog.Controls.Find("filePath1", true).Single()).FullFilePath = csv;
+						System.Windows.Forms.Button add = (System.Windows.Forms.Button)dialog.Controls.Find("btnOK", true).Single();
+						dialog.BeginInvoke((Action)add.PerformClick);
+						return true;
+					}
+					dialog.Close();
+					return true;
+				});
+				Assert.Contains("Append/Merge to Store: Success!", string.Join("|", seen));
+
+				DataTable back = StaticUtils.STGAPI.STGSubjStoreService.GetDataForSubjectTop(storeID, 0, "").Tables[0];
+				Assert.Equal(new[] { "S1:First shop", "S2:Second shop", "S3:Third shop" }, back.Rows.Cast<DataRow>().Select(r => r["Code"] + ":" + r["Shop"]).OrderBy(r => r).ToArray());
+			}
+			finally
+			{
+				System.IO.File.Delete(csv);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ProjectSettingsOfAProjectWithoutATransactionSayTheyCannotBeRead()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				// A project as the Transfer Helper makes it: no data transaction.
+				string error;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(new global::SO.WebServices.SOMain().Service.InsertClient(clientID, "Settings client " + clientID, "", 0, "", "", out client, out error), error);
+				SOProject project;
+				SurveyToGo.ClientInterface.FileSystem.IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Settings " + Guid.NewGuid().ToString("N"));
+				Assert.True(provider.AddProject(clientID, folder, "Unscheduled", new string[0], "", "", 0, "", 0, out project, out error), error);
+
+				EVVAVEL.OperatorConsole.UI.ProjectNode node = (EVVAVEL.OperatorConsole.UI.ProjectNode)Open(form, "Clients", "Settings client " + clientID, "Projects", "Unscheduled");
+				System.Collections.Generic.List<string> seen = Designer.Answering(() => node.DoVerb(node.GetVerbs().First(v => v.Name == "Project Settings...").ID), dialog =>
+				{
+					dialog.Close();
+					return true;
+				});
+				Assert.Equal(1, seen.Count);
+				Assert.EndsWith(": Could not read the project's settings.", seen[0]);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }
