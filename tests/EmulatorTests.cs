@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -323,6 +325,66 @@ namespace SurveyToGo.Tests
 				}
 				Environment.CurrentDirectory = oldDir;
 			}
+		}
+
+		/// <summary>
+		/// A survey's logo, a picture kept on the server, shows at the top of the emulator's screen: the
+		/// client keeps it among its attachments and hands that file to the picture loader.
+		/// </summary>
+		[Fact]
+		public void ASurveysLogoFromTheServerShowsOnTheScreen()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(StoreSurvey(out instanceID).ID).SurveyData;
+				string picture = Path.Combine(dir, "logo.png");
+				using (Bitmap bitmap = new Bitmap(120, 40))
+				{
+					bitmap.Save(picture, ImageFormat.Png);
+				}
+				SrvAttachHeader logo = SurveyToGo.Builder.Attachments.SrvAttachMgr.CreateNewMgr().CreateFromFile(survey.mName, picture, "Logo " + Guid.NewGuid().ToString("N"), eSurveyAttachmentType.PCLogo);
+				survey.Attachments.Add(new Attachment(survey, logo, logo.Name, string.Empty));
+				string surveyFile = Path.Combine(dir, "logo.srv");
+				File.WriteAllText(surveyFile, survey.ToXmlString());
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				Pump(() => ShowsText(form, "Which brand?"));
+				Assert.Equal(40, Logo(form).Height);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		private static SurveyToGo.ControlLib.Pocket.ImageLogo Logo(Control inControl)
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				SurveyToGo.ControlLib.Pocket.ImageLogo logo = child as SurveyToGo.ControlLib.Pocket.ImageLogo ?? Logo(child);
+				if (logo != null)
+				{
+					return logo;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>Assigns an instance to the user, as the designer's assigning does.</summary>

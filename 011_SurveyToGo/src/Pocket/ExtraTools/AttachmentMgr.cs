@@ -14,7 +14,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 		#region Member Variables
 		private const string kSearchAttachIDFormat = "{0}_*.atc*";
 		private const string kNewFileNameFormat = "{0}_{1}.atc{2}";
-		private const string kDefAttachPath = @"PCEmulator\Attachments";
+		private static readonly string kDefAttachPath = Path.Combine("PCEmulator", "Attachments");
 		private const string kAttachHeaderKeyFormat = @"{0}_{1}";
 
 		private class AttachInfo
