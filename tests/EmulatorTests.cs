@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using SurveyToGo.Client.Emulator;
@@ -406,10 +407,42 @@ namespace SurveyToGo.Tests
 			Assert.True(Assigner.Service.UpdateSurveyorSubjectAssigings(new[] { record }));
 		}
 
+		[DllImport("libX11")]
+		private static extern IntPtr XOpenDisplay(string inName);
+		[DllImport("libX11")]
+		private static extern IntPtr XDefaultRootWindow(IntPtr inDisplay);
+		[DllImport("libX11")]
+		private static extern int XQueryTree(IntPtr inDisplay, IntPtr inWindow, out IntPtr outRoot, out IntPtr outParent, out IntPtr outChildren, out int outCount);
+		[DllImport("libX11")]
+		private static extern int XFetchName(IntPtr inDisplay, IntPtr inWindow, out IntPtr outName);
+		[DllImport("libX11")]
+		private static extern int XCloseDisplay(IntPtr inDisplay);
+
+		/// <summary>Whether inWindow or a window under it has the title inName (a window's Text under Mono).</summary>
+		private static bool HasWindowNamed(IntPtr inDisplay, IntPtr inWindow, string inName)
+		{
+			IntPtr root, parent, children, name;
+			int count;
+			if (XFetchName(inDisplay, inWindow, out name) != 0 && Marshal.PtrToStringAnsi(name) == inName)
+			{
+				return true;
+			}
+			XQueryTree(inDisplay, inWindow, out root, out parent, out children, out count);
+			for (int i = 0; i < count; i++)
+			{
+				if (HasWindowNamed(inDisplay, Marshal.ReadIntPtr(children, i * IntPtr.Size), inName))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>
 		/// The designer's "run in emulator" (PreviewControlPC): under Mono the proxy finds no emulator
 		/// window (window messages do not cross processes) and starts the emulator program placed in
-		/// ..\Emulator beside the designer's folder.
+		/// ..\Emulator beside the designer's folder, which opens the PC emulator's helper window, the one
+		/// the proxy looks for.
 		/// </summary>
 		[Fact]
 		public void TheDesignersProxyStartsTheEmulatorProgram()
@@ -428,6 +461,10 @@ namespace SurveyToGo.Tests
 			{
 				Assert.True(Array.Exists(Directory.GetDirectories("/proc"), process =>
 					File.Exists(Path.Combine(process, "cmdline")) && File.ReadAllText(Path.Combine(process, "cmdline")).Contains("EmulatorShell.PC.exe")));
+				IntPtr display = XOpenDisplay(null);
+				Pump(() => HasWindowNamed(display, XDefaultRootWindow(display), "STG_PCEMU_HELPER_WINDOW"));
+				Assert.True(HasWindowNamed(display, XDefaultRootWindow(display), "STG_PCEMU_HELPER_WINDOW"));
+				XCloseDisplay(display);
 			}
 			finally
 			{

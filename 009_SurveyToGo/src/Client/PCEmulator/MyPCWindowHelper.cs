@@ -10,7 +10,7 @@ namespace SurveyToGo.Client.PCEmulator
 {
 
     // A class to communicate with the PC emulator
-    internal class MyPCWindowHelper : System.Windows.Forms.Form {
+    public class MyPCWindowHelper : System.Windows.Forms.Form {
 
         //Window to be used by PC emulator to send messages back to the designer
         public const string kEmuWindowName = "STG_PCEMU_HELPER_WINDOW";
@@ -49,6 +49,9 @@ namespace SurveyToGo.Client.PCEmulator
         // Standard Win32 defs
         private const int WM_USER = 0x400;
         private const int WM_COPYDATA = 0x004A;
+        // Mono's WinForms sends its own messages from WM_USER up (WM_MOUSE_ENTER is WM_USER+1), and
+        // no other process's messages reach this window there.
+        static readonly bool sIsMono = Type.GetType("Mono.Runtime") != null;
 
         protected struct COPYDATASTRUCT
         {
@@ -126,14 +129,14 @@ namespace SurveyToGo.Client.PCEmulator
             MessageData md;
 
             //Check if it is the right message
-            if (m.Msg >= WM_USER)
+            if (m.Msg >= WM_USER && !sIsMono)
             {
                 md = new MessageData();
                 // LParam is narrowed to int, so on 64-bit only the low 32 bits are kept.
                 md.LParam = (int)m.LParam;
                 md.WParam = m.WParam;
-                // Any message at or above WM_USER is handed to Handler as an eMessages value of
-                // Msg minus WM_USER, so out-of-range messages reach Handler too. Handler must be
+                // Any message at or above WM_USER is handed to Handler (not under Mono) as an eMessages
+                // value of Msg minus WM_USER, so out-of-range messages reach Handler too. Handler must be
                 // set first or this throws.
                 Handler((eMessages)(uint)(m.Msg-WM_USER), md);
             }

@@ -6,6 +6,7 @@ using System.Drawing;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using SurveyToGo.Client.Emulator;
+using SurveyToGo.Client.PCEmulator;
 using SurveyToGo.WebServices;
 
 
@@ -18,7 +19,10 @@ namespace SurveyToGo.Client.Emulator
     public class MyProxyServer
     {
         private static MyProxyServer sProxy;
-        private MyWindowHelper mHelper;
+        // Started as EmulatorShell.PC.exe (the designer's PCEmulatorProxy starts that), the program is the PC emulator:
+        // its helper window is the PC one (MyPCWindowHelper), which that proxy finds and sends its messages to.
+        private static readonly bool sIsPCEmulator = string.Equals(Path.GetFileName(Application.ExecutablePath), "EmulatorShell.PC.exe", StringComparison.OrdinalIgnoreCase);
+        private Form mHelper;
         private EmulatorForm mForm;
         private IntPtr mClientWindow;
         private bool mHasWaitingChanges;
@@ -84,11 +88,22 @@ namespace SurveyToGo.Client.Emulator
 
         private MyProxyServer()
         {
-            mHelper = new MyWindowHelper();
             mForm = new EmulatorForm();
 
-            mHelper.Handler = new MyWindowHelper.DoMessageHandler(DoMessage);
-            mHelper.Text = "STG_EMU_HELPER_WINDOW";
+            if (sIsPCEmulator)
+            {
+                MyPCWindowHelper pcHelper = new MyPCWindowHelper();
+                pcHelper.Handler = new MyPCWindowHelper.DoMessageHandler(DoPCMessage);
+                pcHelper.Text = MyPCWindowHelper.kEmuWindowName;
+                mHelper = pcHelper;
+            }
+            else
+            {
+                MyWindowHelper helper = new MyWindowHelper();
+                helper.Handler = new MyWindowHelper.DoMessageHandler(DoMessage);
+                helper.Text = "STG_EMU_HELPER_WINDOW";
+                mHelper = helper;
+            }
             // Disposing the form also closes the helper window. The helper is the window passed to
             // Application.Run, so this ends the message loop and the process.
             mForm.Disposed += new EventHandler(mForm_Disposed);
@@ -172,6 +187,29 @@ namespace SurveyToGo.Client.Emulator
                     mHasWaitingChanges = true;
                     break;
             }
+        }
+
+        /// <summary>
+        /// The PC emulator's messages: the same kinds and connection data, the survey's file in the PC form's
+        /// SurveyFullPath.
+        /// </summary>
+        private void DoPCMessage(MyPCWindowHelper.eMessages inMessageType, MyPCWindowHelper.MessageData inMessage)
+        {
+            MyWindowHelper.MessageData message = new MyWindowHelper.MessageData();
+            message.LParam = inMessage.LParam;
+            message.WParam = inMessage.WParam;
+            message.Data = inMessage.Data;
+            if (inMessageType == MyPCWindowHelper.eMessages.EmuStartSurvey)
+            {
+                PCEmulator.LoadSurveyData pcData = DecodeMessageData<PCEmulator.LoadSurveyData>(inMessage.Data);
+                LoadSurveyData loadSurveyData = new LoadSurveyData();
+                loadSurveyData.FullSurveyPath = pcData.SurveyFullPath;
+                loadSurveyData.CurrLangID = pcData.CurrLangID;
+                loadSurveyData.QuestionIdx = pcData.QuestionIdx;
+                loadSurveyData.InstanceId = pcData.InstanceId;
+                message.Data = LoadSurveyData.SerializeToString(loadSurveyData);
+            }
+            DoMessage((MyWindowHelper.eMessages)inMessageType, message);
         }
 
         /// <summary>
