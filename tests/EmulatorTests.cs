@@ -1,6 +1,9 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using SurveyToGo.Client.Emulator;
@@ -325,6 +328,66 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		/// <summary>
+		/// A survey's logo, a picture kept on the server, shows at the top of the emulator's screen: the
+		/// client keeps it among its attachments and hands that file to the picture loader.
+		/// </summary>
+		[Fact]
+		public void ASurveysLogoFromTheServerShowsOnTheScreen()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(StoreSurvey(out instanceID).ID).SurveyData;
+				string picture = Path.Combine(dir, "logo.png");
+				using (Bitmap bitmap = new Bitmap(120, 40))
+				{
+					bitmap.Save(picture, ImageFormat.Png);
+				}
+				SrvAttachHeader logo = SurveyToGo.Builder.Attachments.SrvAttachMgr.CreateNewMgr().CreateFromFile(survey.mName, picture, "Logo " + Guid.NewGuid().ToString("N"), eSurveyAttachmentType.PCLogo);
+				survey.Attachments.Add(new Attachment(survey, logo, logo.Name, string.Empty));
+				string surveyFile = Path.Combine(dir, "logo.srv");
+				File.WriteAllText(surveyFile, survey.ToXmlString());
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				Pump(() => ShowsText(form, "Which brand?"));
+				Assert.Equal(40, Logo(form).Height);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		private static SurveyToGo.ControlLib.Pocket.ImageLogo Logo(Control inControl)
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				SurveyToGo.ControlLib.Pocket.ImageLogo logo = child as SurveyToGo.ControlLib.Pocket.ImageLogo ?? Logo(child);
+				if (logo != null)
+				{
+					return logo;
+				}
+			}
+			return null;
+		}
+
 		/// <summary>Assigns an instance to the user, as the designer's assigning does.</summary>
 		private void Assign(decimal inInstanceID, DBMainWire.User inUser)
 		{
@@ -344,10 +407,42 @@ namespace SurveyToGo.Tests
 			Assert.True(Assigner.Service.UpdateSurveyorSubjectAssigings(new[] { record }));
 		}
 
+		[DllImport("libX11")]
+		private static extern IntPtr XOpenDisplay(string inName);
+		[DllImport("libX11")]
+		private static extern IntPtr XDefaultRootWindow(IntPtr inDisplay);
+		[DllImport("libX11")]
+		private static extern int XQueryTree(IntPtr inDisplay, IntPtr inWindow, out IntPtr outRoot, out IntPtr outParent, out IntPtr outChildren, out int outCount);
+		[DllImport("libX11")]
+		private static extern int XFetchName(IntPtr inDisplay, IntPtr inWindow, out IntPtr outName);
+		[DllImport("libX11")]
+		private static extern int XCloseDisplay(IntPtr inDisplay);
+
+		/// <summary>Whether inWindow or a window under it has the title inName (a window's Text under Mono).</summary>
+		private static bool HasWindowNamed(IntPtr inDisplay, IntPtr inWindow, string inName)
+		{
+			IntPtr root, parent, children, name;
+			int count;
+			if (XFetchName(inDisplay, inWindow, out name) != 0 && Marshal.PtrToStringAnsi(name) == inName)
+			{
+				return true;
+			}
+			XQueryTree(inDisplay, inWindow, out root, out parent, out children, out count);
+			for (int i = 0; i < count; i++)
+			{
+				if (HasWindowNamed(inDisplay, Marshal.ReadIntPtr(children, i * IntPtr.Size), inName))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>
 		/// The designer's "run in emulator" (PreviewControlPC): under Mono the proxy finds no emulator
 		/// window (window messages do not cross processes) and starts the emulator program placed in
-		/// ..\Emulator beside the designer's folder.
+		/// ..\Emulator beside the designer's folder, which opens the PC emulator's helper window, the one
+		/// the proxy looks for.
 		/// </summary>
 		[Fact]
 		public void TheDesignersProxyStartsTheEmulatorProgram()
@@ -366,6 +461,10 @@ namespace SurveyToGo.Tests
 			{
 				Assert.True(Array.Exists(Directory.GetDirectories("/proc"), process =>
 					File.Exists(Path.Combine(process, "cmdline")) && File.ReadAllText(Path.Combine(process, "cmdline")).Contains("EmulatorShell.PC.exe")));
+				IntPtr display = XOpenDisplay(null);
+				Pump(() => HasWindowNamed(display, XDefaultRootWindow(display), "STG_PCEMU_HELPER_WINDOW"));
+				Assert.True(HasWindowNamed(display, XDefaultRootWindow(display), "STG_PCEMU_HELPER_WINDOW"));
+				XCloseDisplay(display);
 			}
 			finally
 			{
