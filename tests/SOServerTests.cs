@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using ALVATRA;
 using EVVAVEL.OperatorConsole;
 using System.Web.Services.Protocols;
@@ -147,6 +148,105 @@ namespace SurveyToGo.Tests
 			return project;
 		}
 
+		/// <summary>
+		/// A project with a hierarchy of regions (its one item in outRegion) and a custom field Brand (in the group
+		/// Products) bound to its choice question, its cubes refreshed from two interviews of the round outRound:
+		/// at shop 1 of a location store (region 1) answering Alpha, and at shop 2 (region 2) answering Beta.
+		/// </summary>
+		private ASProjectData LocatedProject(out ALVATRAProvider outProvider, out int outRegion, out string outRound)
+		{
+			ASProjectManager manager;
+			string error;
+			SOHierarchy regions = null;
+			ASProjectData project = TransformerTests.NewCubeProject(mServer, out outProvider, out manager, (provider, made) =>
+			{
+				SO_Services service = new SOMain().Service;
+				HierarchyWire hierarchy;
+				Assert.True(service.AddHierarchy(made.Project.ClientID, "Regions", "", out hierarchy, out error), error);
+				hierarchy.Items = new[] { new HierarchyItem { ID = 1, ParentId = -1, IsOrdered = true, Name = "Region", LocationValueCol = "Region" } };
+				Assert.True(service.UpdateHierarchy(hierarchy, out error), error);
+				Assert.True(provider.GetHierarchy(hierarchy.ID, true, out regions, out error), error);
+				made.Hierarchies.Add(regions);
+				made.CustomFields.Add(new SOProjectCustomFields { Name = "Brand", Bind = "qu_001", Group = "Products" });
+			});
+			outRegion = regions.Items[0].ID;
+
+			const string item = "<Item name=\"{0}\" codeName=\"{0}\" notify=\"0\" type=\"{1}\" isTag=\"{2}\" isName=\"{3}\" isNum=\"{4}\" />";
+			string fields = string.Format(item, "ShopID", 1, true, false, false) + string.Format(item, "ShopName", 0, false, true, false)
+				+ string.Format(item, "ShopNo", 0, false, false, true) + string.Format(item, "Region", 1, false, false, false);
+			int store;
+			SurveyToGo.ClientAPI.APIProvider api = (SurveyToGo.ClientAPI.APIProvider)outProvider.STGAPI;
+			Assert.True(api.STGSubjStoreService.CreateNewSubStoreWithReturnAndError("Shops " + Guid.NewGuid().ToString("N"),
+				(int)SurveyToGo.ClientInterface.eStoreType.Locations, "", 0, "", "<Items>" + fields + "</Items>", null, out store, out error), error);
+			DataSet shops = api.STGSubjStoreService.GetDataForSubjectTop(store, -1, "");
+			shops.Tables[0].Rows.Add(1, "Shop One", "S-1", 1);
+			shops.Tables[0].Rows.Add(2, "Shop Two", "S-2", 2);
+			Assert.True(api.STGSubjStoreService.SetData(store, shops, null, null));
+			string roundName = outRound = "Spring " + Guid.NewGuid().ToString("N");
+			int round = api.AddRound(roundName, "").ID;
+
+			Guid survey = TransformerTests.SurveyWithResults(outProvider, subject =>
+			{
+				subject.LocationStoreID = store;
+				subject.LocationID = subject.ID;
+				subject.RoundID = round;
+			});
+			Assert.True(manager.AddExistingSurveyToProject(project.ProjectID, new[] { survey }, -1, true, out error), error);
+			Assert.True(outProvider.RefreshProjectData(project.ProjectID, out error), error);
+			return project;
+		}
+
+		[Fact]
+		public void ARefreshedProjectsExecutionsNameTheirLocationsAndRound()
+		{
+			ALVATRAProvider provider;
+			int region;
+			string round, error;
+			ASProjectData project = LocatedProject(out provider, out region, out round);
+			DataTable executions = provider.Queries.GetProjectExecutionDetailed(project.ProjectID, new GeneralSearchParams(), (Queries.SOHieararchyValueItemQuery[])null, null, out error);
+			Assert.True(executions != null, error);
+			Assert.Equal(new[] { "Shop One S-1 1 " + round, "Shop Two S-2 2 " + round },
+				executions.Select().Select(r => r["LocationName"] + " " + r["LocationNum"] + " " + r["Region"] + " " + r["RoundName"]).OrderBy(s => s).ToArray());
+		}
+
+		[Fact]
+		public void AProjectsExecutionsAreCountedByACustomFieldItsGroupAndAHierarchyItem()
+		{
+			ALVATRAProvider provider;
+			int region;
+			string round, error;
+			ASProjectData project = LocatedProject(out provider, out region, out round);
+			GeneralSearchParams alpha = new GeneralSearchParams(), beta = new GeneralSearchParams();
+			alpha.CustomFieldValues = new[] { new Queries.SOCustomFieldValueItemQuery { Name = "Brand", Value = "Alpha" } };
+			beta.CustomFieldValues = new[] { new Queries.SOCustomFieldValueItemQuery { Name = "Products", IsGroup = true, Value = "Beta" } };
+			Queries.SOHieararchyValueItemQuery[] first = { new Queries.SOHieararchyValueItemQuery { ItemID = region, ValueID = 1 } };
+
+			Assert.Equal(1, provider.Queries.GetProjectExecutionCount(project.ProjectID, alpha, (Queries.SOHieararchyValueItemQuery[])null, null, out error));
+			Assert.Equal(1, provider.Queries.GetProjectExecutionCount(project.ProjectID, beta, (Queries.SOHieararchyValueItemQuery[])null, null, out error));
+			Assert.Equal(1, provider.Queries.GetProjectExecutionCount(project.ProjectID, new GeneralSearchParams(), first, null, out error));
+			Assert.Equal(1, provider.Queries.GetProjectExecutionCount(project.ProjectID, alpha, first, null, out error));
+			Assert.Equal(0, provider.Queries.GetProjectExecutionCount(project.ProjectID, beta, first, null, out error));
+		}
+
+		[Fact]
+		public void AProjectsExecutionsAreGroupedByAHierarchyItemAndByACustomField()
+		{
+			ALVATRAProvider provider;
+			int region, periods;
+			string round, error, series, seriesName, tableBreak, tableBreakName;
+			ASProjectData project = LocatedProject(out provider, out region, out round);
+
+			// Counted per month in March 2026, one row per region.
+			DataTable regions = provider.Queries.GetProjectExcutionPeriods(project.ProjectID, new GeneralSearchParams(new DateTime(2026, 3, 1), new DateTime(2026, 3, 31)), eSOReportInterval.Month,
+				new GroupItem { GroupByHierarchy = region }, (Queries.SOHieararchyValueItemQuery[])null, true, out series, out seriesName, out tableBreak, out tableBreakName, out periods, out error);
+			Assert.True(regions != null, error);
+			Assert.Equal(new[] { "1: 1", "2: 1" }, regions.Select().Select(r => r["Region"] + ": " + r["P_1_CNT"]).OrderBy(s => s).ToArray());
+
+			string[] names, values;
+			Assert.True(provider.Queries.GetProjectCustomFieldValues(project.ProjectID, "Brand", false, -1, out names, out values, out error), error);
+			Assert.Equal(new[] { "Alpha", "Beta" }, values.OrderBy(v => v).ToArray());
+		}
+
 		[Fact]
 		public void UnmergedSubjectsLeaveTheProjectsReportsAndViewedMarksAreKept()
 		{
@@ -181,6 +281,25 @@ namespace SurveyToGo.Tests
 			Assert.True(provider.SetOrgLogo(data, false, out error), error);
 			Assert.True(provider.GetOrgLogo(out logo, out error), error);
 			Assert.Equal(data, logo);
+		}
+
+		[Fact]
+		public void TheOrganisationsWebReportsAddressIsTheOneItsPropertiesKeep()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.URL = mServer.URLBase;
+			provider.UseIE = false;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			string error;
+			bool failed;
+			Assert.True(provider.Login("SOServerTests", out error, out failed), error);
+			SurveyToGo.ClientAPI.APIProvider api = (SurveyToGo.ClientAPI.APIProvider)provider.STGAPI;
+			SurveyToGo.WebServices.Services.DBMain.OrgPropsWire props = api.DBMainService.GetOrgProps(api.LocalUser.OrgID);
+			props.WebReportsURL = "http://127.0.0.1/reports/" + Guid.NewGuid().ToString("N");
+			Assert.True(api.DBMainService.UpdateOrgProps(props));
+			Assert.Equal(props.WebReportsURL, provider.GetOrgWebReportURL(out error));
 		}
 	}
 }

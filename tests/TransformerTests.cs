@@ -64,9 +64,9 @@ namespace SurveyToGo.Tests
 		/// <summary>
 		/// Signs in to the SO server as the console does and makes a project the way its project
 		/// verbs hand one to 049: ASProjectData makes the project, ASProjectManager its cubes and
-		/// transaction.
+		/// transaction. inBeforeCubes adds to the project (e.g. its hierarchies, custom fields) before its cubes are made.
 		/// </summary>
-		internal static ASProjectData NewCubeProject(ServerFixture inServer, out ALVATRAProvider outProvider, out ASProjectManager outManager)
+		internal static ASProjectData NewCubeProject(ServerFixture inServer, out ALVATRAProvider outProvider, out ASProjectManager outManager, Action<ALVATRAProvider, ASProjectData> inBeforeCubes = null)
 		{
 			bool failed;
 			string error;
@@ -86,6 +86,8 @@ namespace SurveyToGo.Tests
 			Assert.True(project.CreateNewProject(client.ClientId, "Shop visits " + name, out error), error);
 			project.CurrSOTransaction.ProjectID = project.ProjectID;
 			project.CurrSOTransaction.Name = project.ProjectName;
+			if (inBeforeCubes != null)
+				inBeforeCubes(outProvider, project);
 			Assert.True(outManager.CreateNewProject(project, out error), error);
 			return project;
 		}
@@ -151,8 +153,8 @@ namespace SurveyToGo.Tests
 			Assert.Equal(0, CountRows("Cube_" + cubes[1].ID));
 		}
 
-		/// <summary>A survey on the survey server with a choice question and a text question, and two interviews uploaded for it.</summary>
-		internal static Guid SurveyWithResults(ALVATRAProvider inProvider)
+		/// <summary>A survey on the survey server with a choice question (short ID qu_001) and a text question, and two interviews uploaded for it (inEach sets more of each).</summary>
+		internal static Guid SurveyWithResults(ALVATRAProvider inProvider, Action<Logic.Subject> inEach = null)
 		{
 			SurveyToGo.ClientInterface.Surveys.ISurvey made = inProvider.STGAPI.RootFolder.CreateFolder("Refresh " + Guid.NewGuid().ToString("N")).CreateSurvey("Shop audit");
 			ISurveyStoreSurvey stored = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(made.ID);
@@ -188,6 +190,8 @@ namespace SurveyToGo.Tests
 				subject.Status = Logic.eSubjectStatus.PendingReview;
 				subject.SubjectAnswers.AddNew().Init(brand.ID, i, i.ToString(), "", "", false, -1, -1);
 				subject.SubjectAnswers.AddNew().Init(remarks.ID, i, "Shelf " + i, "", "", false, -1, -1);
+				if (inEach != null)
+					inEach(subject);
 				subjects.Add(subject);
 			}
 			DataSet results = new DataSet("SurveyResult");

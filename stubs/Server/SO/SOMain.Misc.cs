@@ -3,6 +3,7 @@
 // for the project), a subject's row of a hierarchy, report links and paths (the stored report's file,
 // written under the server's data folder), the organisation's and clients' logos (kept as they are
 // given), the subjects' viewed marks, and the child items that name a project's new objects (its reports).
+// The organisation's web reports address is the one its properties (on the survey server) keep.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,6 +15,7 @@ using Mono.Data.Sqlite;
 using SOServices.Services.SOMain;
 using SOWS.Data;
 using STGServer.Services;
+using OrgPropsWire = SurveyToGo.WebServices.Services.DBMain.OrgPropsWire;
 
 namespace SOServer.Services
 {
@@ -143,11 +145,19 @@ namespace SOServer.Services
 			return GetReportLink(inReportID, out outUpdatedReportFileURL, out outErrorMessage);
 		}
 
+		/// <summary>The address of the organisation's web reports site, as its properties (the survey server's UpdateOrgProps) keep it.</summary>
 		[WebMethod, SoapHeader(kLogin), SoapHeader(kAuth, Direction = SoapHeaderDirection.Out)]
 		public string GetOrgWebReportURL(out string outErrors)
 		{
-			Do(out outErrors, (account, connection) => "This server has no web report site.");
-			return null;
+			string url = null;
+			Do(out outErrors, (account, connection) =>
+			{
+				string data = (string)ServerStore.Scalar(connection, "SELECT Data FROM OrgProps WHERE OrgID = @id", "@id", account.OrgID);
+				if (data != null)
+					url = ((OrgPropsWire)new XmlSerializer(typeof(OrgPropsWire)).Deserialize(new StringReader(data))).WebReportsURL;
+				return string.IsNullOrEmpty(url) ? "The organization has no web reports address." : null;
+			});
+			return url;
 		}
 
 		/// <summary>Keeps a logo (its image as given) as the object inID of a kind, or removes it when no image is given.</summary>

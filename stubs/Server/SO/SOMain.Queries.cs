@@ -5,7 +5,9 @@
 // known type the dimension with that KnownType, a measurement or fact its place in the definition. Every
 // name in the SQL comes from the stored definition; the client's values are parameters; an expression's
 // format is read token by token and only aggregates, operators, numbers and quoted values (made parameters)
-// are taken from it. Hierarchy and custom-field grouping, and self joins, are not kept by this server.
+// are taken from it. A hierarchy filter or grouping names a hierarchy item, whose dimension holds the
+// codes of its locations (SummaryFormats.cs); a custom-field one names a field (its dimension) or a group
+// of fields (their dimensions; a filter keeps a row when one of them passes). Self joins are not kept by this server.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -127,11 +129,28 @@ namespace SOServer.Services
 				return null;
 			}
 
+			/// <summary>The dimension of a hierarchy item's locations.</summary>
+			public Dimension HierarchyColumn(int inItemID)
+			{
+				Dimension dimension = DimensionBy(d => d.HierarchyItemID == inItemID && d.HierarchyItemType == 0);
+				if (dimension == null)
+					Fail(string.Format("The cube {0} has no column of the hierarchy item {1}.", Cube.Name, inItemID));
+				return dimension;
+			}
+
+			/// <summary>The dimensions of a custom field (by its name), or of each field of a group (inField empty).</summary>
+			public List<Dimension> CustomFields(string inField, string inGroup)
+			{
+				List<Dimension> fields = new List<Dimension>(Array.FindAll(Settings.Dimensions ?? new Dimension[0],
+					d => d.IsCustomField && (string.IsNullOrEmpty(inField) ? d.Group == inGroup : d.Name == inField)));
+				if (fields.Count == 0)
+					Fail(string.Format("The cube {0} has no custom field {1}.", Cube.Name, string.IsNullOrEmpty(inField) ? inGroup : inField));
+				return fields;
+			}
+
 			/// <summary>The column a filter names.</summary>
 			public CubeColumn FilterColumn(FilterInfoCube inFilter)
 			{
-				if (!string.IsNullOrEmpty(inFilter.CustomFieldName) || !string.IsNullOrEmpty(inFilter.GroupName))
-					return Fail("Custom field filters are not kept by this server.");
 				if (inFilter.IsMeasurement)
 					return Measurement(inFilter.KnownColumn);
 				if (inFilter.Column >= 0)
@@ -191,8 +210,17 @@ namespace SOServer.Services
 				else if (!CubeSettings.DeSerializeCubeSettings(query.Cube.Properties, out query.Settings, out error) || query.Settings == null)
 					query.Error = "The cube's definition is not readable: " + error;
 			}
-			if (query.Error == null && inQuery.FilerHierarchies != null && inQuery.FilerHierarchies.Length > 0)
-				query.Error = "Hierarchy filters are not kept by this server.";
+			// A hierarchy filter keeps the rows whose location has one of the codes at the item.
+			foreach (FilterHierarchy filter in inQuery.FilerHierarchies ?? new FilterHierarchy[0])
+			{
+				Dimension item = query.Error == null ? query.HierarchyColumn(filter.Column) : null;
+				if (item == null)
+					break;
+				List<string> values = new List<string>();
+				foreach (string value in filter.Values != null && filter.Values.Length > 0 ? filter.Values : new[] { filter.Value })
+					values.Add(query.Param(value));
+				query.Where.Add(string.Format("CAST({0} AS TEXT) IN ({1})", Quote(item), string.Join(", ", values.ToArray())));
+			}
 			if (query.Error == null)
 				AddFilters(inConnection, inOrgID, query, inQuery.FilterInfos);
 			return query;
@@ -224,27 +252,34 @@ namespace SOServer.Services
 					ioQuery.Error = "Expression filters are not kept by this server.";
 					return;
 				}
-				CubeColumn column = ioQuery.FilterColumn(filter);
-				if (column == null)
+				List<CubeColumn> columns = string.IsNullOrEmpty(filter.CustomFieldName) && string.IsNullOrEmpty(filter.GroupName) ? new List<CubeColumn> { ioQuery.FilterColumn(filter) }
+					: ioQuery.CustomFields(filter.CustomFieldName, filter.GroupName).ConvertAll(field => (CubeColumn)field);
+				if (ioQuery.Error != null)
 					return;
-				string name = Quote(column);
-				List<string> parts = new List<string>();
-				if (filter.UseMask)
-					parts.Add(string.Format("({0} & {1}) {2} 0", name, ioQuery.Param(filter.Mask), filter.IsNot ? "=" : "<>"));
-				if (filter.Values != null && filter.Values.Length > 0)
+				List<string> conditions = new List<string>();
+				foreach (CubeColumn column in columns)
 				{
-					List<string> values = new List<string>();
-					foreach (string value in filter.Values)
-						values.Add(ioQuery.Param(value));
-					parts.Add(string.Format("CAST({0} AS TEXT) {1}IN ({2})", name, filter.IsNot ? "NOT " : string.Empty, string.Join(", ", values.ToArray())));
+					string name = Quote(column);
+					List<string> parts = new List<string>();
+					if (filter.UseMask)
+						parts.Add(string.Format("({0} & {1}) {2} 0", name, ioQuery.Param(filter.Mask), filter.IsNot ? "=" : "<>"));
+					if (filter.Values != null && filter.Values.Length > 0)
+					{
+						List<string> values = new List<string>();
+						foreach (string value in filter.Values)
+							values.Add(ioQuery.Param(value));
+						parts.Add(string.Format("CAST({0} AS TEXT) {1}IN ({2})", name, filter.IsNot ? "NOT " : string.Empty, string.Join(", ", values.ToArray())));
+					}
+					string condition = parts.Count > 0 ? "(" + string.Join(" AND ", parts.ToArray()) + ")" : null;
+					if (filter.TakeNulls)
+						condition = condition == null ? name + " IS NULL" : string.Format("({0} OR {1} IS NULL)", condition, name);
+					else if (filter.IgnoreNulls)
+						condition = condition == null ? name + " IS NOT NULL" : string.Format("({0} AND {1} IS NOT NULL)", condition, name);
+					if (condition != null)
+						conditions.Add(condition);
 				}
-				string condition = parts.Count > 0 ? "(" + string.Join(" AND ", parts.ToArray()) + ")" : null;
-				if (filter.TakeNulls)
-					condition = condition == null ? name + " IS NULL" : string.Format("({0} OR {1} IS NULL)", condition, name);
-				else if (filter.IgnoreNulls)
-					condition = condition == null ? name + " IS NOT NULL" : string.Format("({0} AND {1} IS NOT NULL)", condition, name);
-				if (condition != null)
-					ioQuery.Where.Add(condition);
+				if (conditions.Count > 0)
+					ioQuery.Where.Add("(" + string.Join(" OR ", conditions.ToArray()) + ")");
 			}
 		}
 
@@ -609,9 +644,10 @@ namespace SOServer.Services
 		}
 
 		/// <summary>
-		/// The rows of the project's cube that pass the filters and dates, grouped by the known columns: the
-		/// grouped columns, the measurements by their calculation unless NoMeasurements, the expressions, and
-		/// the number of rows of each group ("Count", unless a measurement has the name) unless NoMeasurements without AddRowCount.
+		/// The rows of the project's cube that pass the filters and dates, grouped by the known columns, then the
+		/// hierarchy items and custom fields (each field of a group): the grouped columns, the measurements by
+		/// their calculation unless NoMeasurements, the expressions, and the number of rows of each group
+		/// ("Count", unless a measurement has the name) unless NoMeasurements without AddRowCount.
 		/// </summary>
 		[WebMethod, SoapHeader(kLogin), SoapHeader(kAuth, Direction = SoapHeaderDirection.Out)]
 		[CompressExtension(true)]
@@ -622,17 +658,24 @@ namespace SOServer.Services
 				CubeQuery query = OpenCube(connection, account.OrgID, inQuery, parameters);
 				if (query.Error != null)
 					return Failed(query.Error);
-				if (inQuery.UseQuerySourceSelfJoin || (inQuery.GroupByHierarchyCols != null && inQuery.GroupByHierarchyCols.Length > 0)
-					|| (inQuery.GroupByCustomFields != null && inQuery.GroupByCustomFields.Length > 0) || (inQuery.GroupByJoinCol != null && inQuery.GroupByJoinCol.Length > 0))
-					return Failed("Grouping by hierarchies, custom fields or joins is not kept by this server.");
+				if (inQuery.UseQuerySourceSelfJoin || (inQuery.GroupByJoinCol != null && inQuery.GroupByJoinCol.Length > 0))
+					return Failed("Self joins are not kept by this server.");
 				AddDateRange(query, inQuery);
 				List<OutColumn> columns = new List<OutColumn>();
 				List<string> groupBy = new List<string>();
+				List<Dimension> grouped = new List<Dimension>();
 				foreach (int known in inQuery.GroupByKnownCols ?? new int[0])
+					grouped.Add(query.KnownColumn(known));
+				foreach (int item in inQuery.GroupByHierarchyCols ?? new int[0])
+					grouped.Add(query.HierarchyColumn(item));
+				foreach (string field in inQuery.GroupByCustomFields ?? new string[0])
+					grouped.AddRange(query.CustomFields(field, null));
+				foreach (string group in inQuery.GroupByCustomFieldGroups ?? new string[0])
+					grouped.AddRange(query.CustomFields(null, group));
+				if (query.Error != null)
+					return Failed(query.Error);
+				foreach (Dimension dimension in grouped)
 				{
-					Dimension dimension = query.KnownColumn(known);
-					if (dimension == null)
-						return Failed(query.Error);
 					columns.Add(new OutColumn(Quote(dimension), FixName(dimension.Name), TypeOf(dimension.Type)));
 					groupBy.Add(Quote(dimension));
 				}
@@ -674,7 +717,7 @@ namespace SOServer.Services
 
 		/// <summary>
 		/// The rows of the project's cube that pass the filters, counted per period: one row per value of the
-		/// main known column (and the group-by known columns), with P_1_CNT .. P_n_CNT (the periods of the report
+		/// main column (a custom field, hierarchy item or known column) and the group-by known columns, with P_1_CNT .. P_n_CNT (the periods of the report
 		/// interval up to the current day, or the listed rounds) and, when asked, the row count of all of them ("Count").
 		/// </summary>
 		[WebMethod, SoapHeader(kLogin), SoapHeader(kAuth, Direction = SoapHeaderDirection.Out)]
@@ -686,8 +729,6 @@ namespace SOServer.Services
 				CubeQuery query = OpenCube(connection, account.OrgID, inQuery, parameters);
 				if (query.Error != null)
 					return Failed(query.Error);
-				if (!string.IsNullOrEmpty(inQuery.MainColCustom))
-					return Failed("Grouping by custom fields is not kept by this server.");
 				bool byRounds = inQuery.ReportInterval == eReportInterval.Rounds || (inQuery.RoundIDs != null && inQuery.RoundIDs.Length > 0);
 				Dimension time = query.KnownType(byRounds ? kRoundKnownType : kSubmitDayKnownType);
 				if (time == null)
@@ -698,16 +739,16 @@ namespace SOServer.Services
 					return Failed("The query names no current day.");
 
 				List<OutColumn> columns = new List<OutColumn>();
-				List<int> keys = new List<int> { inQuery.MainCol };
-				keys.AddRange(inQuery.GroupByCols ?? new int[0]);
-				foreach (int known in keys)
-				{
-					Dimension dimension = query.KnownColumn(known);
-					if (dimension == null)
-						return Failed(query.Error);
+				// The main column: a custom field, else a hierarchy item (numbered from 1), else a known column.
+				List<Dimension> keys = !string.IsNullOrEmpty(inQuery.MainColCustom) ? query.CustomFields(inQuery.MainColCustom, null)
+					: new List<Dimension> { inQuery.MainColHierarchy > 0 ? query.HierarchyColumn(inQuery.MainColHierarchy) : query.KnownColumn(inQuery.MainCol) };
+				foreach (int known in inQuery.GroupByCols ?? new int[0])
+					keys.Add(query.KnownColumn(known));
+				if (query.Error != null)
+					return Failed(query.Error);
+				foreach (Dimension dimension in keys)
 					if (!columns.Exists(c => c.SQL == Quote(dimension)))
 						columns.Add(new OutColumn(Quote(dimension), FixName(dimension.Name), TypeOf(dimension.Type)));
-				}
 				List<OutColumn> read = new List<OutColumn>(columns);
 				read.Add(new OutColumn(Quote(time), "Time", typeof(string)));
 				DataTable rows = Run(connection, Select(query, read, null, string.Empty, 0), parameters, read).Tables[0];

@@ -137,7 +137,7 @@ namespace SOServer.Services
 							subjects.Add(Convert.ToInt32(subject["SubjectID"]));
 				foreach (GroupSummaryFormatInfoCollection formats in collections)
 				{
-					SummaryFormats runner = new SummaryFormats(formats, survey, results);
+					SummaryFormats runner = new SummaryFormats(inAccount, formats, survey, results);
 					foreach (CubeRun run in cubes.Values)
 						foreach (GroupSummaryFormatInfo format in run.Formats)
 							if (formats.mFormatInfos != null && Array.IndexOf(formats.mFormatInfos, format) >= 0)

@@ -3,14 +3,19 @@
 // (the main server stand-in's results DataSet: Subjects, SubjectAnswers, SubjectScores, Surveyors) and
 // the survey itself (022's Survey), giving the rows of the cube's table, each a column name -> value.
 // Calculations: ExecutionCount (a row per subject), SimpleText (a row per answer), ScoresEx (a row per
-// score). The others give no rows. Values the stand-in doesn't hold (location names, hierarchy items,
-// user defined fields) give the column's default value.
+// score). The others give no rows. A subject's location values (its name, number, a hierarchy item's
+// field) come from its row in its location store, its round's name from the survey server's rounds;
+// values the stand-in doesn't hold (scenarios' shared IDs, user defined fields) give the column's
+// default value.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.IO;
+using STGServer.Services;
 using SurveyToGo.Logic;
 using SurveyToGo.Plugins;
+using SurveyToGo.SubjectStore.SubjStoreInterface;
 
 namespace SOServer.Services
 {
@@ -19,9 +24,13 @@ namespace SOServer.Services
 		private readonly GroupSummaryFormatInfoCollection mFormats;
 		private readonly Survey mSurvey;
 		private readonly DataSet mResults;
+		private readonly Account mAccount;
+		/// <summary>The location stores read so far (their rows, their fields), by ID.</summary>
+		private readonly Dictionary<int, Tuple<DataTable, HeaderItem[]>> mStores = new Dictionary<int, Tuple<DataTable, HeaderItem[]>>();
 
-		public SummaryFormats(GroupSummaryFormatInfoCollection inFormats, Survey inSurvey, DataSet inResults)
+		public SummaryFormats(Account inAccount, GroupSummaryFormatInfoCollection inFormats, Survey inSurvey, DataSet inResults)
 		{
+			mAccount = inAccount;
 			mFormats = inFormats;
 			mSurvey = inSurvey;
 			mResults = inResults;
@@ -178,6 +187,10 @@ namespace SOServer.Services
 				case eSpecialValue.VisitEndTime: return Value(inSubject, "VisitEnd") ?? Value(inSubject, "SubmitTime");
 				case eSpecialValue.LocationID: return Value(inSubject, "LocationID");
 				case eSpecialValue.LocationStoreID: return Value(inSubject, "LocationStoreID");
+				case eSpecialValue.LocationName: return LocationField(inSubject, field => field.isName);
+				case eSpecialValue.LocationNum: return LocationField(inSubject, field => field.isNum);
+				case eSpecialValue.LocationItemString:
+				case eSpecialValue.LocationItemInt: return LocationField(inSubject, field => string.Equals(field.codeName, inField.Param, StringComparison.OrdinalIgnoreCase));
 				case eSpecialValue.RootScore:
 					foreach (DataRow score in RowsOf("SubjectScores", subjectID))
 						if (ChapterOf(score["ChapterID"]) == mSurvey.RootChapter)
@@ -188,6 +201,9 @@ namespace SOServer.Services
 				case eSpecialValue.SubjectName: return Value(inSubject, "Name");
 				case eSpecialValue.SubjectUnique: return Value(inSubject, "UserUnique");
 				case eSpecialValue.RoundID: return Value(inSubject, "RoundID");
+				case eSpecialValue.RoundName:
+					return Value(inSubject, "RoundID") == null ? null : ServerStore.Run(connection => ServerStore.Scalar(connection,
+						"SELECT Name FROM Rounds WHERE RoundID = @id AND OrgID = @org", "@id", Value(inSubject, "RoundID"), "@org", mAccount.OrgID));
 				case eSpecialValue.ScenarioID: return Value(inSubject, "ScenarioID");
 				case eSpecialValue.ScenarioName: return Value(inSubject, "FreeScenarioName");
 				case eSpecialValue.ExtRefNum: return Value(inSubject, "ExtRefNum");
@@ -200,6 +216,31 @@ namespace SOServer.Services
 				case eSpecialValue.aspvSyncDate: return DateTime.Now;
 				default: return null;
 			}
+		}
+
+		/// <summary>A field (the first of its store's fields that inWhich picks) of the subject's location: its row (its tag field the ID) in its location store; null when it has none.</summary>
+		private object LocationField(DataRow inSubject, Predicate<HeaderItem> inWhich)
+		{
+			object store = Value(inSubject, "LocationStoreID"), location = Value(inSubject, "LocationID");
+			if (store == null || location == null)
+				return null;
+			int storeID = Convert.ToInt32(store);
+			Tuple<DataTable, HeaderItem[]> loaded;
+			if (!mStores.TryGetValue(storeID, out loaded))
+			{
+				DataTable stored = ServerStore.Run(connection => ServerStore.Query(connection, "SELECT Header, Data FROM SubjStores WHERE StoreID = @id AND OrgID = @org AND Deleted = 0",
+					"@id", storeID, "@org", mAccount.OrgID));
+				DataSet rows = new DataSet();
+				if (stored.Rows.Count == 1 && ((string)stored.Rows[0]["Data"]).Length > 0)
+					rows.ReadXml(new StringReader((string)stored.Rows[0]["Data"]));
+				mStores[storeID] = loaded = Tuple.Create(rows.Tables.Count > 0 ? rows.Tables[0] : null, stored.Rows.Count == 1 ? HeaderItem.ToArray((string)stored.Rows[0]["Header"]) : new HeaderItem[0]);
+			}
+			HeaderItem tag = Array.Find(loaded.Item2, field => field.isTag), wanted = Array.Find(loaded.Item2, inWhich);
+			if (loaded.Item1 != null && tag != null && wanted != null)
+				foreach (DataRow row in loaded.Item1.Rows)
+					if (Convert.ToString(Value(row, tag.codeName), CultureInfo.InvariantCulture) == Convert.ToString(location, CultureInfo.InvariantCulture))
+						return Value(row, wanted.codeName);
+			return null;
 		}
 
 		private string SurveyorName(object inSurveyorID)
