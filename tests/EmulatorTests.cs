@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Threading;
@@ -6,9 +7,11 @@ using System.Windows.Forms;
 using SurveyToGo.Client.Emulator;
 using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
+using SurveyToGo.Pocket.ExtraTools;
 using SurveyToGo.ExecuteEngines;
 using SurveyToGo.Storing;
 using SurveyToGo.Storing.WebService;
+using SurveyToGo.UserLogic.Creator;
 using SurveyToGo.WebServices;
 using Xunit;
 using AssignerWire = SurveyToGo.WebServices.Services.Assigner;
@@ -250,6 +253,120 @@ namespace SurveyToGo.Tests
 				Assign(instanceID, user);
 				Assert.True(UILogic.Instance.SyncSurveys(true));
 				Assert.Contains(UILogic.Instance.StoreSurveys, survey => survey.ID == surveyID);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>
+		/// An interview not yet uploaded stays on the device through Sync Surveys (whose package
+		/// names no server results to replace), and the next Sync Results uploads it.
+		/// </summary>
+		[Fact]
+		public void SyncSurveysKeepsAnInterviewNotYetUploaded()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = MakeDataFolder();
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData;
+
+				form = new EmulatorForm();
+				form.Init(connection);
+				Assert.True(UILogic.Instance.SetCurrentSurvey(survey));
+				ObneVan engine = UILogic.Instance.ObneVan;
+				engine.PagingMode = ePagingMode.ForceToOneQuesInPage;
+				engine.Reset(true, null, null);
+				engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
+				engine.SetSubjectAnswerData(Shown(engine).mIdx, "Brand A", null, null);
+				engine.RecordCurrentSubjectAnswers(true, true, false, true);
+
+				Assert.True(UILogic.Instance.SyncSurveys(true));
+				Assert.Equal(1, ResultsDAL.DAL.GetSubjectsCount(true, surveyID, Guid.Empty, null, null, true));
+				Assert.True(UILogic.Instance.SyncResults(true));
+				SignIn(mServer.Password, out user);
+				Assert.Equal(1, DBMain.Service.GetResultsCount(surveyID));
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>
+		/// Quotas on the device: an interview submitted on the emulator's screen counts in the bucket
+		/// its answers put it in; with the bucket's target (1) reached, the next interview that falls
+		/// in it is cancelled and not kept.
+		/// </summary>
+		[Fact]
+		public void AnInterviewCountsInItsQuotaAndAFullQuotaCancelsTheNext()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+				// The designer's quota: shelves of more than 5 facings (question 2).
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData;
+				UserLogicCreator creator = new UserLogicCreator();
+				creator.Create();
+				BucketName big = survey.BucketNames.AddNew();
+				big.BucketID = creator.AddBucket("Big shelves", "Answer(2) > 5", 1, "", true);
+				big.Name = "Big shelves";
+				string[] errors;
+				SurveyLogic logic = creator.Save(out errors);
+				survey.ULAssembly = logic.compiledAssembly;
+				survey.ULClassName = logic.mainClassName;
+				survey.DoNotPromptAnyMsgOnCancel = true;
+				string surveyFile = Path.Combine(dir, "quota.srv");
+				File.WriteAllText(surveyFile, survey.ToXmlString());
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				// The emulator's Quota Targets: the bucket's target is 1.
+				BucketMgr.Manager.UpdateBucketTarget(new Dictionary<int, int> { { big.BucketID, 1 } });
+
+				ToolStripItem next = ((ToolStrip)form.Controls.Find("toolStrip1", true)[0]).Items["btnNext"];
+				TextBoxBase messages = (TextBoxBase)form.Controls.Find("txtMessages", true)[0];
+				string[] ends = { "Interview ended: OK", "Interview ended: Abort" };
+				foreach (string end in ends)
+				{
+					Pump(() => ShowsText(form, "Which brand?"));
+					Typed(form, "Brand A");
+					next.PerformClick();
+					Pump(() => ShowsText(form, "How many facings?"));
+					Typed(form, "8");
+					next.PerformClick();
+					Pump(() => messages.Text.Contains(end));
+					Assert.Contains(end, messages.Text);
+					Assert.Equal(1, UILogic.GetBucketCount(surveyID, big.BucketID, -1));
+					Assert.Equal(1, ResultsDAL.DAL.GetSubjectsCount(true, surveyID, Guid.Empty, null, null, null));
+				}
 			}
 			finally
 			{

@@ -792,7 +792,7 @@ namespace SurveyToGo.Pocket
                     UpdateSubjectRow(aConnection, aTrans, aRow);
                     foreach (string aTable in new string[] { kMainSubjectAnswersTable, kMainSubjectScoresTable, kMainSubjectLocationsTable })
                     {
-                        Execute(aConnection, aTrans, string.Format("DELETE FROM {0} WHERE SubjectID = {1}", aTable, aSubjectID));
+                        Execute(aConnection, aTrans, string.Format("DELETE FROM {0} WHERE SubjectID = ?", aTable), aSubjectID);
                     }
                 }
                 InsertChildRows(aConnection, aTrans, aDS, kMainSubjectAnswersTable, kMainSubjectAnswersTable, null, aSubjectID);
@@ -901,11 +901,16 @@ namespace SurveyToGo.Pocket
             return aRetVal;
         }
 
-        private static int Execute(SqlCeConnection inConnection, SqlCeTransaction inTrans, string inSql)
+        /// <summary>Runs inSql, whose "?" take inValues in their order.</summary>
+        private static int Execute(SqlCeConnection inConnection, SqlCeTransaction inTrans, string inSql, params object[] inValues)
         {
             SqlCeCommand aSqlCmd = DBConnection.GetSqlCommand(inConnection);
             aSqlCmd.Transaction = inTrans;
             aSqlCmd.CommandText = inSql;
+            for (int i = 0; i < inValues.Length; i++)
+            {
+                aSqlCmd.Parameters.Add(DBConnection.GetParameter("@p" + i, inValues[i]));
+            }
             int aRetVal = DBConnection.ExecuteNonQuery(aSqlCmd);
             aSqlCmd.Dispose();
             return aRetVal;
@@ -913,6 +918,12 @@ namespace SurveyToGo.Pocket
 
         /// <summary>Runs the statements in one transaction; false (nothing changed) when one fails.</summary>
         private static bool ExecuteInTransaction(params string[] inStatements)
+        {
+            return ExecuteInTransaction(new List<object>(), inStatements);
+        }
+
+        /// <summary>As ExecuteInTransaction, each statement's "?" taking inValues in their order.</summary>
+        private static bool ExecuteInTransaction(List<object> inValues, params string[] inStatements)
         {
             bool aRetVal = false;
             SqlCeConnection aConnection = null;
@@ -923,7 +934,7 @@ namespace SurveyToGo.Pocket
                 aTrans = DBConnection.BeginTransaction(aConnection);
                 foreach (string aSql in inStatements)
                 {
-                    Execute(aConnection, aTrans, aSql);
+                    Execute(aConnection, aTrans, aSql, inValues.ToArray());
                 }
                 aRetVal = true;
             }

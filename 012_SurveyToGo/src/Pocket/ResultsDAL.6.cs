@@ -843,9 +843,24 @@ namespace SurveyToGo.Pocket
         #endregion
         #region buckets
 
+        /// <summary>The quota rows (BucketSubjects) of the subjects.</summary>
         public DataTable GetBucketsDataTableForSubjects(int[] inSubjectIDs)
         {
-            return null;
+            DataTable lTable = new DataTable("BucketSubjects");
+            SqlCeConnection lCon = DBConnection.OpenAndLockConnection();
+            SqlCeCommand lCmd = null;
+            try
+            {
+                lCmd = DBConnection.GetSqlCommand(lCon);
+                lCmd.CommandText = string.Format(kSqlCmdFmtSelBucketSubjects, DBUtils.GetIntArrAsString(inSubjectIDs));
+                new SqlCeDataAdapter(lCmd).Fill(lTable);
+            }
+            finally
+            {
+                if (lCmd != null) lCmd.Dispose();
+                DBConnection.CloseAndUnlockConnection(lCon);
+            }
+            return lTable;
         }
 
         /// <summary>Deletes the quota rows of the subjects, inside inTrans when one is given.</summary>
@@ -863,19 +878,74 @@ namespace SurveyToGo.Pocket
             return true;
         }
 
+        /// <summary>
+        /// How many of the user's subjects the survey's bucket holds, but inIgnoreMeSubjectID (-1:
+        /// none left out); 0 when the store cannot be read.
+        /// </summary>
         public int GetBucketCount(int inBucketId, Guid inSurveyId, string inUserID, int inIgnoreMeSubjectID)
         {
-            return 0;
+            int lCount = 0;
+            SqlCeConnection lCon = DBConnection.OpenAndLockConnection();
+            try
+            {
+                mCmdSelBucketSubjectCount.Parameters["@SurveyID"].Value = inSurveyId;
+                mCmdSelBucketSubjectCount.Parameters["@UserID"].Value = inUserID;
+                mCmdSelBucketSubjectCount.Parameters["@BucketID"].Value = inBucketId;
+                mCmdSelBucketSubjectCount.Parameters["@SubjectID"].Value = inIgnoreMeSubjectID;
+                mCmdSelBucketSubjectCount.Parameters["@SubjectID2"].Value = inIgnoreMeSubjectID;
+                lCount = Convert.ToInt32(DBConnection.ExecuteScaler(mCmdSelBucketSubjectCount));
+            }
+            catch (Exception e)
+            {
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                DBConnection.CloseAndUnlockConnection(lCon);
+            }
+            return lCount;
         }
 
+        /// <summary>The subject's buckets become the given ones (none: it is in no bucket).</summary>
         public bool SetBucketsForSubject(BucketSubject[] inSubjectBuckets, int inSubjectId)
         {
-            return true;
+            return WriteSubjectBuckets(inSubjectBuckets, new int[] { inSubjectId });
         }
 
+        /// <summary>Adds the quota rows (the subjects kept in a file before the store had them).</summary>
         public bool WriteAllSubjectBuckets(BucketSubject[] inSubjectBuckets)
         {
-            return true;
+            return WriteSubjectBuckets(inSubjectBuckets, new int[0]);
+        }
+
+        /// <summary>
+        /// Writes the quota rows in place of those of inReplacedSubjectIds, in one transaction;
+        /// false (nothing changed) when one fails.
+        /// </summary>
+        private bool WriteSubjectBuckets(BucketSubject[] inSubjectBuckets, int[] inReplacedSubjectIds)
+        {
+            bool lRes = false;
+            SqlCeConnection lCon = null;
+            SqlCeTransaction lTrans = null;
+            try
+            {
+                lCon = DBConnection.OpenAndLockConnection();
+                lTrans = DBConnection.BeginTransaction(lCon);
+                if (inReplacedSubjectIds.Length > 0)
+                    DeleteSubjectsBuckets(inReplacedSubjectIds, lTrans);
+                lRes = Array.TrueForAll(inSubjectBuckets, lBucket => WriteBucketSubject(lBucket, lTrans));
+            }
+            catch (Exception e)
+            {
+                lRes = false;
+                Logger.AddExceptionTraceHard(e);
+            }
+            finally
+            {
+                if (lTrans != null) DBConnection.CloseTransaction(lTrans, lRes);
+                if (lCon != null) DBConnection.CloseAndUnlockConnection(lCon);
+            }
+            return lRes;
         }
 
         /// <summary>

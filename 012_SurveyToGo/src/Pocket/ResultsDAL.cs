@@ -863,11 +863,13 @@ namespace SurveyToGo.Pocket
                 }
             }
 
-            // The interviewers' adapter that GetResults fills from, over the store's one connection.
+            // The interviewers' adapter that GetResults fills from and the quota commands, over the
+            // store's one connection.
             if (File.Exists(dbPath))
             {
                 SqlCeConnection aConnection = DBConnection.OpenAndLockConnection();
                 mDbaSurveyors = new SqlCeDataAdapter(kSqlCmdSelSurveyors, aConnection);
+                CreateBucketSubjectCommands(aConnection);
                 DBConnection.CloseAndUnlockConnection(aConnection);
             }
 

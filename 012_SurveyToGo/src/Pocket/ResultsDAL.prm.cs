@@ -301,26 +301,38 @@ namespace SurveyToGo.Pocket
         }
 
         /// <summary>
-        /// Deletes the results that pass the filters (Guid.Empty, null and -1 filter nothing) with
-        /// their answers, scores and locations, in one transaction.
+        /// Deletes the results that pass the filters (Guid.Empty, null and -1 filter nothing; an
+        /// empty ID list passes none) with their answers, scores and locations, in one transaction.
         /// </summary>
         private bool DeleteResults(Guid inSurveyID, Guid inSurveyorID, bool inOnlyMarked, int[] inSubjID, int[] inParentIDS, int[] inServerIDS, int inMinSubjectIdOffset, int inMaxSubjectIdOffset)
         {
-            string filter = GetResultsFilter(inSurveyID, inSurveyorID, inOnlyMarked ? true : (bool?)null, null, null, null);
-            if (inSubjID != null)
-                filter += string.Format(" AND (SubjectID in ({0}))", inSubjID.Length > 0 ? DBUtils.GetIntArrAsString(inSubjID) : "-1");
-            if (inParentIDS != null)
-                filter += string.Format(" AND (ParentSubjectID in ({0}))", inParentIDS.Length > 0 ? DBUtils.GetIntArrAsString(inParentIDS) : "-1");
-            if (inServerIDS != null)
-                filter += string.Format(" AND (ServerID in ({0}))", inServerIDS.Length > 0 ? DBUtils.GetIntArrAsString(inServerIDS) : "-1");
+            if ((inSubjID != null && inSubjID.Length == 0) || (inParentIDS != null && inParentIDS.Length == 0) || (inServerIDS != null && inServerIDS.Length == 0))
+                return true;
+            List<object> values = new List<object>();
+            string filter = GetResultsFilter(inSurveyID, inSurveyorID, inOnlyMarked ? true : (bool?)null, null, null, null)
+                + InFilter("SubjectID", inSubjID, values) + InFilter("ParentSubjectID", inParentIDS, values) + InFilter("ServerID", inServerIDS, values);
             if (inMinSubjectIdOffset != -1 && inMaxSubjectIdOffset != -1)
-                filter += string.Format(" AND (SubjectID >= {0}) AND (SubjectID <= {1})", inMinSubjectIdOffset, inMaxSubjectIdOffset);
+            {
+                filter += " AND (SubjectID >= ?) AND (SubjectID <= ?)";
+                values.Add(inMinSubjectIdOffset);
+                values.Add(inMaxSubjectIdOffset);
+            }
 
-            return ExecuteInTransaction(
+            return ExecuteInTransaction(values,
                 string.Format("DELETE FROM {0} WHERE SubjectID in ({1})", kMainSubjectAnswersTable, kSqlCmdSelSubjectIDs + filter),
                 string.Format("DELETE FROM {0} WHERE SubjectID in ({1})", kMainSubjectScoresTable, kSqlCmdSelSubjectIDs + filter),
                 string.Format("DELETE FROM {0} WHERE SubjectID in ({1})", kMainSubjectLocationsTable, kSqlCmdSelSubjectIDs + filter),
                 "DELETE FROM " + kMainSubjectsTable + filter);
+        }
+
+        /// <summary>" AND (inColumn in (?, ...))" with the IDs added to ioValues; empty for null.</summary>
+        private static string InFilter(string inColumn, int[] inIDs, List<object> ioValues)
+        {
+            if (inIDs == null)
+                return string.Empty;
+            foreach (int id in inIDs)
+                ioValues.Add(id);
+            return string.Format(" AND ({0} in ({1}))", inColumn, string.Join(", ", Array.ConvertAll(inIDs, id => "?")));
         }
 
         /// <summary>

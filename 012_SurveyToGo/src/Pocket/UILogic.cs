@@ -604,6 +604,8 @@ namespace SurveyToGo.Pocket
                     int[] serverIDs;
                     bool noCredits;
                     string error;
+                    // The results go with their quota rows, so the server counts them in their buckets.
+                    results.Tables.Add(BucketMgr.Manager.GetBucketsDataTableForSubjects(subjectIDs));
                     retVal = UploadMgr.DoUploadDataToServer(results, subjectIDs, out serverIDs, out noCredits, out error);
                     if (retVal)
                     {

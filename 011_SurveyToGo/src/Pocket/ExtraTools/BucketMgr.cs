@@ -20,7 +20,6 @@ namespace SurveyToGo.Pocket.ExtraTools
 
 		protected Logic.Buckets mBuckets                = null;
         private EventHandler mBucketsReloaded           = null;
-        private Logic.BucketSubjects mBucketSubjects   = null;
         
 		#endregion
 
@@ -288,19 +287,7 @@ namespace SurveyToGo.Pocket.ExtraTools
         public DataTable GetBucketsDataTableForSubjects(int[] inSubjectIDs)
         {
             //send data to save
-            if (mBucketSubjects == null)
-            {
-                // With nothing pending, an empty collection is saved. Tables[0] relies on
-                // SaveToDataSet creating at least one table.
-                mBucketSubjects = new Logic.BucketSubjects();
-            }
-
-            DataSet ds = new DataSet();
-            mBucketSubjects.SaveToDataSet(ref ds);
-
-            // Cleared after saving, so each pending set is handed out once.
-            mBucketSubjects = null;
-            return ds.Tables[0];
+            return DAL.GetBucketsDataTableForSubjects(inSubjectIDs);
         }
 
         public void DeleteSubjectsBuckets(int[] inSubjectIds, bool increaseTempBucketCount)
@@ -388,13 +375,8 @@ namespace SurveyToGo.Pocket.ExtraTools
 
         public void UpdateBucketsForSubject(Logic.BucketSubject[] subjectBuckets, int inSubjectId)
         {
-            // Replaces any earlier pending set; GetBucketsDataTableForSubjects reads it back.
-            mBucketSubjects = new Logic.BucketSubjects();
-
-            foreach (Logic.BucketSubject subj in subjectBuckets)
-            {
-                mBucketSubjects.Add(subj);
-            }
+            // Replaces the subject's earlier buckets in the store, where GetBucketCount counts them.
+            DAL.SetBucketsForSubject(subjectBuckets, inSubjectId);
         }
         
 		#endregion
