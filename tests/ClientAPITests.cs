@@ -4,8 +4,10 @@ using SurveyToGo.ClientAPI;
 using SurveyToGo.ClientInterface.FileSystem;
 using SurveyToGo.ClientInterface.Misc;
 using SurveyToGo.ClientInterface.Results;
+using SurveyToGo.ClientInterface.Security;
 using SurveyToGo.ClientInterface.Surveys;
 using SurveyToGo.Logic;
+using SurveyToGo.ServerClientEnums;
 using SurveyToGo.Storing;
 using SurveyToGo.Storing.WebService;
 using Xunit;
@@ -155,6 +157,27 @@ namespace SurveyToGo.Tests
 			IResultFilter byID = (IResultFilter)api.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftResults);
 			byID.SubjectIDs = new int[] { subjectIDs[0] };
 			Assert.Equal(1, reloaded.GetResults(byID).Count);
+		}
+
+		[Fact]
+		public void AUsersRightsAreItsOwnTogetherWithItsGroups()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			Assert.True(api.LocalUser.IsAdmin);
+			string errors;
+			IUser user = api.UserManager.AddUser("rights-" + Guid.NewGuid().ToString("N"), "pw", string.Empty, string.Empty, false, out errors);
+			IGroup group = api.UserManager.AddGroup("Rights group " + Guid.NewGuid().ToString("N"), string.Empty, string.Empty, false);
+			Assert.True(api.UserManager.AddUserToGroup(user.ID, group.ID, out errors), errors);
+			Assert.Equal(eStdUserRights.esurNone, user.GetRights(true));
+
+			// Buying is sold to no one: that right is not kept.
+			Assert.True(user.SetOwnRights(eStdUserRights.esurCreateSurvey | eStdUserRights.esurCanBuy));
+			Assert.True(group.SetRights(eStdUserRights.esurAssign));
+			Assert.Equal(eStdUserRights.esurCreateSurvey, user.GetOwnRights());
+			Assert.Equal(eStdUserRights.esurAssign, group.GetRights());
+			Assert.Equal(eStdUserRights.esurAssign, user.GetRights(false));
+			Assert.Equal(eStdUserRights.esurCreateSurvey | eStdUserRights.esurAssign, user.GetRights(true));
+			Assert.True(api.UserManager.GetUserByID(user.ID).CanCreateSurvey);
 		}
 	}
 }

@@ -154,6 +154,60 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		/// <summary>The rows of an Ongoing Usage pane: action, debit and comment each.</summary>
+		private static string[] UsageRows(Control inPane, string inSurveyName)
+		{
+			ListView list = inPane.Controls.OfType<ListView>().Single();
+			return list.Items.Cast<ListViewItem>().Where(i => i.SubItems[4].Text.EndsWith(inSurveyName))
+				.Select(i => i.SubItems[1].Text + "/" + i.SubItems[3].Text + "/" + i.SubItems[4].Text).ToArray();
+		}
+
+		[Fact]
+		public void TheOngoingUsageListsEachUploadedInterviewAlsoToTheManagingOrganisation()
+		{
+			UploadInterviews("Ongoing visit", 2);
+			string[] expected = { "Used/1/Result uploaded: Ongoing visit", "Used/1/Result uploaded: Ongoing visit" };
+			OCMainForm form = Program.Login(Provider());
+			form.Show();
+			try
+			{
+				Assert.Equal(expected, UsageRows(Assert.IsType<BillingRightPaneControl>(OpenAccountReport<UsageReport>(form)), "Ongoing visit"));
+				// No SMS is sent: the SMS usage summary has its month column and no month.
+				DataGridView sms = (DataGridView)OpenAccountReport<SMSUsageReport>(form).Controls[0];
+				Assert.True(sms.Columns.Contains("CreationMonth"));
+				Assert.Empty(sms.Rows.Cast<DataGridViewRow>());
+			}
+			finally
+			{
+				form.Close();
+			}
+
+			// The administrator of the organisation that manages this one sees its usage under it.
+			System.Xml.XmlDocument settings = new System.Xml.XmlDocument();
+			settings.Load(Path.Combine(Path.GetDirectoryName(typeof(ServerFixture).Assembly.Location), "server", "site", "STGServer.settings.xml"));
+			System.Xml.XmlElement manager = (System.Xml.XmlElement)settings.SelectSingleNode("/STGServer/ManagingOrganization");
+			ALVATRAProvider provider = Provider();
+			provider.Organization = manager.GetAttribute("Name");
+			provider.UserName = manager.GetAttribute("User");
+			provider.Password = manager.GetAttribute("Password");
+			form = Program.Login(provider);
+			form.Show();
+			try
+			{
+				OrganizationNode root = (OrganizationNode)form.Tree.RootNode;
+				root.Expand();
+				ManagedOrgsMainNode managed = root.Nodes.OfType<ManagedOrgsMainNode>().Single();
+				managed.Expand();
+				managed.Nodes.OfType<ManagedOrgsNode>().Single(n => n.Text == mServer.Organization).ShowCustomTab();
+				Application.DoEvents();
+				Assert.Equal(expected, UsageRows((Control)FindTabs(form).SelectedTab.Tag, "Ongoing visit"));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
 		/// <summary>The organisation's managing organisation turns its Surveyor Payments feature (11) on.</summary>
 		private void TurnPaymentsOn()
 		{

@@ -271,6 +271,74 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		/// <summary>
+		/// In a project's rights a user moved from the readers to the reviewers: the server keeps
+		/// the other users' rights, on the project and on its survey that takes the project's rights.
+		/// </summary>
+		[Fact]
+		public void MovingOneUsersProjectRightKeepsTheOthersRights()
+		{
+			ALVATRAProvider provider;
+			EVVAVEL.OperatorConsole.OCMainForm form = StartConsole(out provider);
+			try
+			{
+				string error;
+				SO_Services service = new global::SO.WebServices.SOMain().Service;
+				SOClientWire client;
+				Guid clientID = Guid.NewGuid();
+				Assert.True(service.InsertClient(clientID, "Moving client " + clientID, "", 0, "", "", out client, out error), error);
+				SurveyToGo.ClientInterface.FileSystem.IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Moving " + Guid.NewGuid().ToString("N"));
+				ISurvey survey = folder.CreateSurvey("Moving survey");
+				SOProject project;
+				Assert.True(provider.AddProject(clientID, folder, "Moving project", new string[0], "", "", 0, "", 0, out project, out error), error);
+				provider.AttachSurveysToProject(project.ID, null, null, 1, 0, null, new Guid[] { survey.ID }, out error);
+				string mia = "mia-" + Guid.NewGuid().ToString("N");
+				Assert.NotNull(StaticUtils.STGAPI.UserManager.AddUser(mia, "pw", string.Empty, string.Empty, false, out error));
+				Assert.True(provider.SetProjectUsers(project.ID, new[] { UserRight(mia, eSOProjectAccessType.Manager), UserRight(mServer.UserName, eSOProjectAccessType.Reader) }, false, out error), error);
+
+				EVVAVEL.OperatorConsole.UI.ProjectNode node = (EVVAVEL.OperatorConsole.UI.ProjectNode)Open(form, "Clients", "Moving client " + clientID, "Projects", "Moving project");
+				int step = 0;
+				Designer.Answering(() => node.DoVerb(node.GetVerbs().First(v => v.Name == "Project Rights...").ID), dialog =>
+				{
+					if (dialog is EVVAVEL.OperatorConsole.Projects.ManageProjectRightsDlg)
+					{
+						// Reviewers' Add..., then, once the user is among the reviewers, OK.
+						System.Windows.Forms.Control reviewers = dialog.Controls.Find("bucketReviewers", true).Single();
+						bool added = reviewers.Controls.OfType<System.Windows.Forms.ListBox>().Single().Items.Cast<object>().Any(i => i.ToString() == mServer.UserName);
+						System.Windows.Forms.Button button = step == 0 ? reviewers.Controls.OfType<System.Windows.Forms.Panel>().Single().Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Add...")
+							: step == 3 && added ? (System.Windows.Forms.Button)dialog.Controls.Find("btnOK", true).Single() : null;
+						if (button != null)
+						{
+							step++;
+							dialog.BeginInvoke((Action)button.PerformClick);
+						}
+						return step == 4;
+					}
+					if (step == 1)
+					{
+						// The picker: the user ticked.
+						System.Windows.Forms.CheckedListBox picks = dialog.Controls.OfType<System.Windows.Forms.CheckedListBox>().Single();
+						picks.SetItemChecked(picks.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == mServer.UserName), true);
+					}
+					// The picker's Add, "already part of Readers: move?" Yes, and "changed" closed.
+					dialog.DialogResult = step++ == 1 ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Yes;
+					return true;
+				});
+
+				foreach (Guid item in new[] { project.ID, survey.ID })
+				{
+					SOUserOrGroup[] rights;
+					Assert.True(provider.GetItemUsers(item, false, out rights, out error), error);
+					Assert.Equal(new[] { mServer.UserName + ":" + eSOProjectAccessType.Reviewer, mia + ":" + eSOProjectAccessType.Manager },
+						rights.Select(r => r.User.Name + ":" + r.AccessType).OrderBy(r => r).ToArray());
+				}
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
 		[Fact]
 		public void AProjectCopiedThroughItsVerbIsListedUnderItsClientWithItsRights()
 		{

@@ -326,6 +326,52 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>Assigns an instance to the user, as the designer's assigning does.</summary>
+		/// <summary>
+		/// The client's survey sync (its package download) is listed by the client API as the
+		/// surveyor's latest sync, with the survey it brought.
+		/// </summary>
+		[Fact]
+		public void ASurveySyncIsListedAsTheSurveyorsLatestSync()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = MakeDataFolder();
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+				Assign(instanceID, user);
+				form = new EmulatorForm();
+				form.Init(connection);
+				Assert.True(UILogic.Instance.SyncSurveys(true));
+
+				SurveyToGo.ClientAPI.APIProvider api = (SurveyToGo.ClientAPI.APIProvider)SurveyToGo.ClientAPI.APIProvider.GetAPI();
+				api.UserName = mServer.UserName;
+				api.Password = mServer.Password;
+				api.Organization = mServer.Organization;
+				api.URL = mServer.URLBase;
+				api.Login("EmulatorTests");
+				SurveyToGo.ClientInterface.ISurveyorSyncFilter filter = (SurveyToGo.ClientInterface.ISurveyorSyncFilter)api.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftSurveyorSync);
+				filter.UserID = user.UserID;
+				filter.LatestSync = true;
+				SurveyToGo.ClientInterface.ISurveyorSyncs syncs = api.GetSurveyorsSync(filter);
+				Assert.Equal(1, syncs.Count);
+				Assert.Equal(user.UserID, syncs[0].UserId);
+				Assert.True(syncs[0].Completed);
+				Assert.Contains(surveyID.ToString(), syncs[0].SyncData);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
 		private void Assign(decimal inInstanceID, DBMainWire.User inUser)
 		{
 			Assigner.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null));

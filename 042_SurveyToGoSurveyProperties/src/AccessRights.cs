@@ -59,17 +59,14 @@ namespace SurveyToGo.SurveyProperties
 		}
 
 		/// <summary>
-		/// Stores the list on the server: every group or user with a right has an entry, the
-		/// others none.
+		/// Stores the list on the server: every group or user with its rights, one left with none
+		/// sent with no access, the server's mark for an entry to remove.
 		/// </summary>
 		public void CommitChanges()
 		{
 			List<AccessRecord> records = new List<AccessRecord>();
 			foreach (AccessGroup group in mGroups)
-			{
-				if (group.Access != 0)
-					records.Add(group.ToRecord(mSurveyID));
-			}
+				records.Add(group.ToRecord(mSurveyID));
 
 			if (!Security.Service.SetItemAccessGroups(mSurveyID, records.ToArray()))
 				ThrowServiceError("Could not store the access list");

@@ -1,7 +1,7 @@
 // Stand-in for the remote server: its own storage, a SQLite file in the data folder that the host
 // names (the site's App_Data when it names none). At first start the tables come from the schema
-// file beside the .asmx files, and one organisation and one user from the settings file there (with
-// the organisation that manages it, when the file names one).
+// file beside the .asmx files, and one organisation and one user, its administrator with the rights
+// stored, from the settings file there (with the organisation that manages it, when the file names one).
 using System;
 using System.Data;
 using System.IO;
@@ -128,9 +128,9 @@ namespace STGServer.Services
 			string orgID = Guid.NewGuid().ToString();
 			Execute(inConnection, "INSERT INTO Orgs (OrgID, Name, EnglishName) VALUES (@id, @name, @english)",
 				"@id", orgID, "@name", org.GetAttribute("Name"), "@english", org.GetAttribute("EnglishName"));
-			Execute(inConnection, "INSERT INTO Users (UserID, OrgID, UserName, Password, ExtRefNum) VALUES (@id, @org, @name, @pass, @ext)",
+			Execute(inConnection, "INSERT INTO Users (UserID, OrgID, UserName, Password, ExtRefNum, Rights) VALUES (@id, @org, @name, @pass, @ext, @rights)",
 				"@id", Guid.NewGuid().ToString(), "@org", orgID, "@name", user.GetAttribute("Name"),
-				"@pass", user.GetAttribute("Password"), "@ext", user.GetAttribute("ExtRefNum"));
+				"@pass", user.GetAttribute("Password"), "@ext", user.GetAttribute("ExtRefNum"), "@rights", WSSecurity.AdminRights(false));
 			// The organisation that manages the first one (sets its features), with its administrator,
 			// as AddOrgWithPropsMail makes a managed organisation.
 			XmlElement manager = (XmlElement)settings.SelectSingleNode("/STGServer/ManagingOrganization");
@@ -139,8 +139,8 @@ namespace STGServer.Services
 				string managerID = Guid.NewGuid().ToString();
 				Execute(inConnection, "INSERT INTO Orgs (OrgID, Name, EnglishName) VALUES (@id, @name, @english)",
 					"@id", managerID, "@name", manager.GetAttribute("Name"), "@english", manager.GetAttribute("EnglishName"));
-				Execute(inConnection, "INSERT INTO Users (UserID, OrgID, UserName, Password) VALUES (@id, @org, @name, @pass)",
-					"@id", Guid.NewGuid().ToString(), "@org", managerID, "@name", manager.GetAttribute("User"), "@pass", manager.GetAttribute("Password"));
+				Execute(inConnection, "INSERT INTO Users (UserID, OrgID, UserName, Password, Rights) VALUES (@id, @org, @name, @pass, @rights)",
+					"@id", Guid.NewGuid().ToString(), "@org", managerID, "@name", manager.GetAttribute("User"), "@pass", manager.GetAttribute("Password"), "@rights", WSSecurity.AdminRights(true));
 				SurveyToGo.WebServices.Services.DBMain.OrgPropsWire props = new SurveyToGo.WebServices.Services.DBMain.OrgPropsWire();
 				props.OrgID = orgID;
 				props.OrgName = org.GetAttribute("Name");

@@ -1202,13 +1202,13 @@ namespace STGServer.Services
 		#endregion
 
 		/// <summary>The bytes an organisation's surveys and results take in the storage.</summary>
-		public static long GetStoredBytes(Account inAccount)
+		public static long GetStoredBytes(string inOrgID)
 		{
 			return ServerStore.Run(connection =>
 				Convert.ToInt64(ServerStore.Scalar(connection,
-					"SELECT IFNULL(SUM(LENGTH(InfoXml) + IFNULL(LENGTH(SurveyXml), 0)), 0) FROM Surveys WHERE OrgID = @org", "@org", inAccount.OrgID))
+					"SELECT IFNULL(SUM(LENGTH(InfoXml) + IFNULL(LENGTH(SurveyXml), 0)), 0) FROM Surveys WHERE OrgID = @org", "@org", inOrgID))
 				+ Convert.ToInt64(ServerStore.Scalar(connection,
-					"SELECT IFNULL(SUM(LENGTH(Data)), 0) FROM Uploads WHERE SurveyID IN (SELECT SurveyID FROM Surveys WHERE OrgID = @org)", "@org", inAccount.OrgID)));
+					"SELECT IFNULL(SUM(LENGTH(Data)), 0) FROM Uploads WHERE SurveyID IN (SELECT SurveyID FROM Surveys WHERE OrgID = @org)", "@org", inOrgID)));
 		}
 
 		public static DataSet ReadDataSet(string inXml)

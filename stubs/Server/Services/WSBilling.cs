@@ -37,15 +37,15 @@ namespace STGServer.Services
 			return account;
 		}
 
-		/// <summary>Auth, and the organisation asked about must be the caller's own.</summary>
+		/// <summary>Auth, and the organisation asked about must be the caller's own or one that it manages.</summary>
 		private Account Auth(string inOrgID, out string outError)
 		{
 			Account account = Auth();
 			outError = AuthInfoHeaderValue.ErrorMessage;
-			if (account != null && !string.Equals(inOrgID, account.OrgID, StringComparison.OrdinalIgnoreCase))
+			if (account != null && !ServerStore.Run(connection => WSDBMain.IsOwnOrManaged(connection, account, inOrgID)))
 			{
 				AuthInfoHeaderValue.NotAuthorized = true;
-				AuthInfoHeaderValue.ErrorMessage = outError = "Not the organization of the signed-in user.";
+				AuthInfoHeaderValue.ErrorMessage = outError = "Not the organization of the signed-in user or one it manages.";
 				return null;
 			}
 			return account;
@@ -62,12 +62,12 @@ namespace STGServer.Services
 		}
 
 		/// <summary>The results uploaded to the organisation's surveys between two dates (SurveyID, SurveyName, SubjectID, Date), oldest first.</summary>
-		private static DataTable UsedResults(Account inAccount, DateTime inStart, DateTime inEnd)
+		private static DataTable UsedResults(string inOrgID, DateTime inStart, DateTime inEnd)
 		{
 			return ServerStore.Run(connection =>
 			{
 				Dictionary<string, string> names = new Dictionary<string, string>();
-				foreach (DataRow survey in ServerStore.Query(connection, "SELECT SurveyID, InfoXml FROM Surveys WHERE OrgID = @org ORDER BY Deleted DESC", "@org", inAccount.OrgID).Rows)
+				foreach (DataRow survey in ServerStore.Query(connection, "SELECT SurveyID, InfoXml FROM Surveys WHERE OrgID = @org ORDER BY Deleted DESC", "@org", inOrgID).Rows)
 				{
 					DataTable info = Storage.ReadDataSet((string)survey["InfoXml"]).Tables["Surveys"];
 					names[(string)survey["SurveyID"]] = info != null && info.Columns.Contains("SurveyName") && info.Rows.Count == 1 ? Convert.ToString(info.Rows[0]["SurveyName"]) : "";
@@ -78,7 +78,7 @@ namespace STGServer.Services
 				used.Columns.Add("SubjectID", typeof(int));
 				used.Columns.Add("Date", typeof(DateTime));
 				foreach (DataRow result in ServerStore.Query(connection, "SELECT SurveyID, SubjectID, TimeAdded FROM Results WHERE OrgID = @org AND TimeAdded >= @start AND TimeAdded < @end ORDER BY TimeAdded",
-					"@org", inAccount.OrgID, "@start", inStart.Ticks, "@end", inEnd.Ticks).Rows)
+					"@org", inOrgID, "@start", inStart.Ticks, "@end", inEnd.Ticks).Rows)
 				{
 					string name;
 					names.TryGetValue((string)result["SurveyID"], out name);
@@ -95,11 +95,10 @@ namespace STGServer.Services
 		[CompressExtension(true)]
 		public DataSet GetDetailedAccountBalanace(string inOrgID, int inYear, int inMonth, out string outErrors)
 		{
-			Account account = Auth(inOrgID, out outErrors);
-			if (account == null)
+			if (Auth(inOrgID, out outErrors) == null)
 				return null;
 			DateTime start = new DateTime(inYear, inMonth, 1);
-			DataTable used = UsedResults(account, start, start.AddMonths(1));
+			DataTable used = UsedResults(inOrgID, start, start.AddMonths(1));
 			used.Columns.Add("Results", typeof(int)).DefaultValue = 1;
 			used.Columns.Add("Comment", typeof(string));
 			foreach (DataRow row in used.Rows)
@@ -119,13 +118,12 @@ namespace STGServer.Services
 		public GroupedBillingInfoWire[] GetAccountReportForPeriod(string inOrgID, DateTime inFromDate, DateTime inToDate, out int outPeriodStartBalance, out int outPeriodEndBalance, out int outCurrentBalance, out string outErrors)
 		{
 			outPeriodStartBalance = outPeriodEndBalance = outCurrentBalance = 0;
-			Account account = Auth(inOrgID, out outErrors);
-			if (account == null)
+			if (Auth(inOrgID, out outErrors) == null)
 				return null;
 			// The interviews used, by survey and month; the balances stay 0 (no credit).
 			List<GroupedBillingInfoWire> used = new List<GroupedBillingInfoWire>();
 			Dictionary<string, GroupedBillingInfoWire> groups = new Dictionary<string, GroupedBillingInfoWire>();
-			foreach (DataRow row in UsedResults(account, inFromDate, inToDate).Rows)
+			foreach (DataRow row in UsedResults(inOrgID, inFromDate, inToDate).Rows)
 			{
 				int yearMonth = ((DateTime)row["Date"]).Year * 100 + ((DateTime)row["Date"]).Month;
 				string key = row["SurveyID"] + "/" + yearMonth;
@@ -146,6 +144,7 @@ namespace STGServer.Services
 			return used.ToArray();
 		}
 
+		/// <summary>The period's usage, newest first: one interview used (a debit of 1) for each result uploaded; the balances stay 0 (no credit).</summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetAccountUsagePeriodWithBalance", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
@@ -153,7 +152,22 @@ namespace STGServer.Services
 		public BillingInfoWire[] GetAccountUsagePeriodWithBalance(string inOrgID, DateTime inFromDate, DateTime inToDate, out int outPeriodStartBalance, out int outCurrentBalance, out string outErrors)
 		{
 			outPeriodStartBalance = outCurrentBalance = 0;
-			return Auth(inOrgID, out outErrors) == null ? null : new BillingInfoWire[0];
+			if (Auth(inOrgID, out outErrors) == null)
+				return null;
+			List<BillingInfoWire> used = new List<BillingInfoWire>();
+			foreach (DataRow row in UsedResults(inOrgID, inFromDate, inToDate).Rows)
+			{
+				BillingInfoWire info = new BillingInfoWire();
+				info.TransID = (int)row["SubjectID"];
+				info.Date = (DateTime)row["Date"];
+				info.Action = eBillingAccountAction.SurveyUsed;
+				info.ResultValue = -1;
+				info.Comment = "Result uploaded: " + row["SurveyName"];
+				info.SurveyID = new Guid((string)row["SurveyID"]);
+				info.RefOrgId = info.UserID = "";
+				used.Insert(0, info);
+			}
+			return used.ToArray();
 		}
 
 		[WebMethod]
@@ -162,7 +176,16 @@ namespace STGServer.Services
 		[CompressExtension(true)]
 		public DataSet GetSMSUseSummary(string inOrgID, DateTime inStart, DateTime inEnd, eSMSUseSummaryGroup inGroupType, Guid[] inSurveyIDs, out string outError)
 		{
-			return Auth(inOrgID, out outError) == null ? null : new DataSet("SMSUseSummary");
+			if (Auth(inOrgID, out outError) == null)
+				return null;
+			// The messages sent, by month (yyyyMM), and by survey when asked: none, as no SMS is sent.
+			DataSet summary = new DataSet("SMSUseSummary");
+			DataTable table = summary.Tables.Add("SMSUseSummary");
+			table.Columns.Add("CreationMonth", typeof(int));
+			if (inGroupType == eSMSUseSummaryGroup.ByMonthSurvey)
+				table.Columns.Add("SurveyID", typeof(string));
+			table.Columns.Add("Messages", typeof(int));
+			return summary;
 		}
 
 		[WebMethod]
@@ -171,8 +194,7 @@ namespace STGServer.Services
 		[CompressExtension(true)]
 		public DataSet GetResultAttachmentSummary(string inOrgID, DateTime inStart, DateTime inEnd, eResultAttachmentSummaryGroup inGroupType, Guid[] inSurveyIDs, out string outError)
 		{
-			Account account = Auth(inOrgID, out outError);
-			if (account == null)
+			if (Auth(inOrgID, out outError) == null)
 				return null;
 			// The attachments added to the organisation's results, by month (yyyyMM), and by survey or type when asked.
 			DataTable summary = new DataTable("ResultAttachmentSummary");
@@ -185,7 +207,7 @@ namespace STGServer.Services
 			summary.Columns.Add("Size", typeof(long));
 			foreach (DataRow row in ServerStore.Run(connection => ServerStore.Query(connection,
 				"SELECT SurveyID, Type, TimeAdded, Size FROM ResultAttachments WHERE OrgID = @org AND TimeAdded >= @start AND TimeAdded <= @end ORDER BY TimeAdded",
-				"@org", account.OrgID, "@start", inStart.Ticks, "@end", inEnd.Ticks)).Rows)
+				"@org", inOrgID, "@start", inStart.Ticks, "@end", inEnd.Ticks)).Rows)
 			{
 				if (inSurveyIDs != null && inSurveyIDs.Length > 0 && Array.IndexOf(inSurveyIDs, new Guid((string)row["SurveyID"])) < 0)
 					continue;
@@ -220,8 +242,7 @@ namespace STGServer.Services
 		public long GetOrgStorageUsage(Guid inOrgID, out int outMaxSizePerFileMB, out int outMaxStorageMB, out string outError)
 		{
 			outMaxSizePerFileMB = outMaxStorageMB = 0;
-			Account account = Auth(inOrgID.ToString(), out outError);
-			return account == null ? 0 : Storage.GetStoredBytes(account);
+			return Auth(inOrgID.ToString(), out outError) == null ? 0 : Storage.GetStoredBytes(inOrgID.ToString());
 		}
 
 		[WebMethod]

@@ -26,7 +26,8 @@ namespace STGServer.Services
 		/// The surveys of the instances assigned to the caller (as a user or through one of its
 		/// groups) that the client lacks or holds in an older version, in the tables of the suite's
 		/// survey DataSet; the client's surveys that are no longer assigned, to remove; and the
-		/// transfer (cookie, blocks, items) that follows.
+		/// transfer (cookie, blocks, items) that follows. The download is recorded as the surveyor's
+		/// sync (GetSurveyorsSync), complete as it has no blocks to follow.
 		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetSurveyorPackageByVerBlocks", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -52,6 +53,7 @@ namespace STGServer.Services
 
 			DataSet package = new DataSet("Package");
 			List<Guid> assignedIDs = new List<Guid>();
+			List<string> sent = new List<string>();
 			foreach (DataRow row in assigned.Rows)
 			{
 				Guid surveyID = new Guid((string)row["SurveyID"]);
@@ -60,8 +62,10 @@ namespace STGServer.Services
 				if (clientVersions.TryGetValue(surveyID, out version) && version >= Convert.ToInt32(row["Version"]))
 					continue;
 				string xml = Storage.GetSurveyXml(account, surveyID, true);
-				if (xml != null)
-					package.Merge(Storage.ReadDataSet(xml), false, MissingSchemaAction.Add);
+				if (xml == null)
+					continue;
+				package.Merge(Storage.ReadDataSet(xml), false, MissingSchemaAction.Add);
+				sent.Add(surveyID.ToString());
 			}
 
 			List<ItemRemovingInfo> remove = new List<ItemRemovingInfo>();
@@ -80,6 +84,9 @@ namespace STGServer.Services
 				sTransfers[ioCookie] = new List<TransferItemPart>();
 			ioNumOfBlocks = 0;
 			ioNumOfItems = 0;
+			string cookie = ioCookie;
+			ServerStore.Run(connection => ServerStore.Execute(connection, "INSERT INTO SurveyorSyncs (OrgID, UserID, SyncDate, Ticket, BlockCount, Completed, SyncData) " +
+				"VALUES (@org, @user, @date, @ticket, 0, 1, @data)", "@org", account.OrgID, "@user", account.UserID, "@date", DateTime.Now.Ticks, "@ticket", cookie, "@data", string.Join(",", sent)));
 			return package;
 		}
 

@@ -1908,7 +1908,7 @@ namespace STGServer.Services
 			return id;
 		}
 
-		/// <summary>The stored properties of an instance for a client type (none yet: no tables), and, with inIncludeInstance, the instance's own row.</summary>
+		/// <summary>The properties of an instance that SetClientInstanceProps stored for the client types asked (their tables merged), and, with inIncludeInstance, the instance's own row.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(kAction + "GetInstanceAndClientProps", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out), SoapHeader("UserLoginInfoHeaderValue")]
@@ -2474,8 +2474,8 @@ namespace STGServer.Services
 				{
 					ServerStore.Execute(connection, "INSERT INTO Orgs (OrgID, Name, EnglishName) VALUES (@id, @name, @english)", "@id", orgID, "@name", inOrgName,
 						"@english", string.IsNullOrEmpty(props.OrgEnglishName) ? inOrgName : props.OrgEnglishName);
-					ServerStore.Execute(connection, "INSERT INTO Users (UserID, OrgID, UserName, Password) VALUES (@id, @org, @name, @pass)",
-						"@id", Guid.NewGuid().ToString(), "@org", orgID, "@name", inAdminUserName, "@pass", inAdminPassword);
+					ServerStore.Execute(connection, "INSERT INTO Users (UserID, OrgID, UserName, Password, Rights) VALUES (@id, @org, @name, @pass, @rights)",
+						"@id", Guid.NewGuid().ToString(), "@org", orgID, "@name", inAdminUserName, "@pass", inAdminPassword, "@rights", WSSecurity.AdminRights(false));
 					props.OrgID = orgID;
 					props.OrgName = inOrgName;
 					props.ParentOrg = account.OrgID;
@@ -2633,7 +2633,7 @@ namespace STGServer.Services
 			"Accessible INTEGER NOT NULL, PRIMARY KEY (OrgID, ExtRefNum, FeatureID))";
 
 		/// <summary>True when the organisation is the caller's own or one that the caller's organisation manages.</summary>
-		private static bool IsOwnOrManaged(SqliteConnection inConnection, Account inAccount, string inOrgID)
+		internal static bool IsOwnOrManaged(SqliteConnection inConnection, Account inAccount, string inOrgID)
 		{
 			return string.Equals(inOrgID, inAccount.OrgID, StringComparison.OrdinalIgnoreCase) ||
 				ServerStore.Scalar(inConnection, "SELECT OrgID FROM OrgProps WHERE OrgID = @id AND ParentOrgID = @org", "@id", inOrgID, "@org", inAccount.OrgID) != null;
@@ -3530,17 +3530,45 @@ namespace STGServer.Services
 			return scores;
 		}
 
-		/// <summary>The synchronisations of surveyors: the stand-in serves no surveyor packages, so none has synchronised.</summary>
+		/// <summary>
+		/// The synchronisations of the organisation's surveyors (their package downloads, as WSClients
+		/// records them), newest first, of those the filter's mask names: a user, a date range, each
+		/// user's latest sync or the others, complete or not.
+		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(kAction + "GetSurveyorsSync", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		public SurveyorSyncWire[] GetSurveyorsSync(SurveyorSyncFilterWire inFilter, out string outErrors)
 		{
 			outErrors = string.Empty;
-			if (Auth() != null)
-				return new SurveyorSyncWire[0];
-			outErrors = AuthInfoHeaderValue.ErrorMessage;
-			return null;
+			Account account = Auth();
+			if (account == null)
+			{
+				outErrors = AuthInfoHeaderValue.ErrorMessage;
+				return null;
+			}
+			SurveyorSyncFilterWire filter = inFilter ?? new SurveyorSyncFilterWire();
+			List<SurveyorSyncWire> syncs = new List<SurveyorSyncWire>();
+			foreach (DataRow row in ServerStore.Run(connection => ServerStore.Query(connection,
+				"SELECT s.UserID, s.SyncDate, s.Ticket, s.BlockCount, s.Completed, s.SyncData, " +
+				"s.SyncID = (SELECT MAX(l.SyncID) FROM SurveyorSyncs l WHERE l.UserID = s.UserID AND l.OrgID = s.OrgID) AS Latest " +
+				"FROM SurveyorSyncs s WHERE s.OrgID = @org ORDER BY s.SyncID DESC", "@org", account.OrgID)).Rows)
+			{
+				SurveyorSyncWire sync = new SurveyorSyncWire();
+				sync.UserID = (string)row["UserID"];
+				sync.OrgID = account.OrgID;
+				sync.SyncDate = new DateTime((long)row["SyncDate"]);
+				sync.Ticket = (string)row["Ticket"];
+				sync.BlockCount = Convert.ToInt32(row["BlockCount"]);
+				sync.Completed = Convert.ToInt64(row["Completed"]) == 1;
+				sync.SyncData = (string)row["SyncData"];
+				if (((filter.Mask & eSurveySyncFilterMask.SSF_UserID_Mask) == 0 || string.Equals(sync.UserID, filter.UserID, StringComparison.OrdinalIgnoreCase))
+					&& ((filter.Mask & eSurveySyncFilterMask.SSF_DateRange_Mask) == 0 || (sync.SyncDate >= filter.RangeStart && (filter.RangeEnd == DateTime.MinValue || sync.SyncDate <= filter.RangeEnd)))
+					&& ((filter.Mask & eSurveySyncFilterMask.SSF_LatestSync_Mask) == 0 || (Convert.ToInt64(row["Latest"]) == 1) == filter.LatestSync)
+					&& ((filter.Mask & eSurveySyncFilterMask.SSF_Completed_Mask) == 0 || sync.Completed == filter.Completed))
+					syncs.Add(sync);
+			}
+			return syncs.ToArray();
 		}
 
 		#endregion

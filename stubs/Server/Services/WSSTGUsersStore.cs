@@ -89,8 +89,8 @@ namespace STGServer.Services
 				using (SqliteTransaction transaction = connection.BeginTransaction())
 				{
 					ServerStore.Execute(connection, "INSERT INTO Orgs (OrgID, Name, EnglishName) VALUES (@id, @name, @name)", "@id", orgID, "@name", inOrgName);
-					ServerStore.Execute(connection, "INSERT INTO Users (UserID, OrgID, UserName, Password) VALUES (@id, @org, @name, @pass)",
-						"@id", Guid.NewGuid().ToString(), "@org", orgID, "@name", inAdminUserName, "@pass", inAdminPassword);
+					ServerStore.Execute(connection, "INSERT INTO Users (UserID, OrgID, UserName, Password, Rights) VALUES (@id, @org, @name, @pass, @rights)",
+						"@id", Guid.NewGuid().ToString(), "@org", orgID, "@name", inAdminUserName, "@pass", inAdminPassword, "@rights", WSSecurity.AdminRights(false));
 					transaction.Commit();
 				}
 				return true;

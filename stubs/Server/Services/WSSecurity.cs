@@ -20,9 +20,10 @@ namespace STGServer.Services
 	public class WSSecurity : WebService
 	{
 		public const string Namespace = "http://STG_WebServices/";
-		/// <summary>The access types of eSTGAccessType: all rights, and an entry to remove.</summary>
+		/// <summary>The access types of eSTGAccessType: all rights, and an entry to remove (Deleted, as 004 marks it; none, as 032's lists and 042 send it).</summary>
 		public const int AdminAccess = 0x003F;
 		public const int DeletedAccess = 0x8000;
+		public const int NoAccess = 0;
 		private const string kUsers = "SELECT u.UserID, u.UserName, u.OrgID, o.EnglishName, u.ExtRefNum, u.ExtRefID FROM Users u JOIN Orgs o ON o.OrgID = u.OrgID ";
 		private const string kGroups = "SELECT g.GroupID, g.GroupName, g.OrgID FROM Groups g ";
 
@@ -110,7 +111,7 @@ namespace STGServer.Services
 			return rights;
 		}
 
-		/// <summary>Stores one entry of an item's access list (removes it for the Deleted type); false when it names no user or group of the organisation.</summary>
+		/// <summary>Stores one entry of an item's access list (removes it for the Deleted type or no access); false when it names no user or group of the organisation.</summary>
 		private static bool PutEntry(SqliteConnection inConnection, string inOrgID, Guid inItemID, AccessRecord inRecord)
 		{
 			if (inRecord == null || inRecord.GroupID == null || ServerStore.Scalar(inConnection, inRecord.IsUser ?
@@ -119,7 +120,7 @@ namespace STGServer.Services
 				return false;
 			ServerStore.Execute(inConnection, "DELETE FROM Access WHERE ItemID = @item AND GroupID = @id AND IsUser = @user",
 				"@item", inItemID.ToString(), "@id", inRecord.GroupID, "@user", inRecord.IsUser ? 1 : 0);
-			if (inRecord.AccessType != DeletedAccess)
+			if (inRecord.AccessType != DeletedAccess && inRecord.AccessType != NoAccess)
 				ServerStore.Execute(inConnection, "INSERT INTO Access (ItemID, OrgID, GroupID, IsUser, AccessType) VALUES (@item, @org, @id, @user, @type)",
 					"@item", inItemID.ToString(), "@org", inOrgID, "@id", inRecord.GroupID, "@user", inRecord.IsUser ? 1 : 0, "@type", (int)inRecord.AccessType);
 			return true;
@@ -285,7 +286,7 @@ namespace STGServer.Services
 			return true;
 		}
 
-		/// <summary>Replaces the item's whole access list with the entries sent.</summary>
+		/// <summary>Applies the entries sent to the item's access list (each one set, or removed by its mark); the entries not sent stay.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "SetItemAccessGroups", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
@@ -299,7 +300,6 @@ namespace STGServer.Services
 			{
 				using (SqliteTransaction transaction = connection.BeginTransaction())
 				{
-					ServerStore.Execute(connection, "DELETE FROM Access WHERE ItemID = @item AND OrgID = @org", "@item", inItemID.ToString(), "@org", account.OrgID);
 					foreach (AccessRecord entry in inAccessRecords ?? new AccessRecord[0])
 						if (!PutEntry(connection, account.OrgID, inItemID, entry))
 							return false;
@@ -365,29 +365,83 @@ namespace STGServer.Services
 		}
 
 		/// <summary>
-		/// A user's standard rights (eStdUserRights) in the caller's organisation. The stand-in keeps no
-		/// rights per user: the organisation's first user (the one made at first start or with the
-		/// organisation) is its administrator with the rights inside the organisation; other users have
-		/// none. Managing organisations is given to the administrator of an organisation that manages
-		/// others (OrgProps.ParentOrgID); buying to no one.
+		/// The rights an organisation's administrator (its first user, made at first start or with the
+		/// organisation) is stored with: every right inside the organisation, managing organisations
+		/// when it manages others; buying for no one.
+		/// </summary>
+		public static long AdminRights(bool inManagesOrgs)
+		{
+			eStdUserRights all = eStdUserRights.esurNone;
+			foreach (eStdUserRights right in Enum.GetValues(typeof(eStdUserRights)))
+				if (right < eStdUserRights.esurLast)
+					all |= right;
+			return (long)(all & ~((inManagesOrgs ? eStdUserRights.esurNone : eStdUserRights.esurCanManageOrgs) | eStdUserRights.esurCanBuy | eStdUserRights.esurExternalAuth));
+		}
+
+		/// <summary>Auth, and the organisation asked about must be the caller's own or one that it manages.</summary>
+		private Account AuthOwnOrManaged(string inOrgID)
+		{
+			Account account = Auth();
+			if (account != null && !ServerStore.Run(connection => WSDBMain.IsOwnOrManaged(connection, account, inOrgID)))
+			{
+				AuthInfoHeaderValue.NotAuthorized = true;
+				AuthInfoHeaderValue.ErrorMessage = "Not the organization of the signed-in user or one it manages.";
+				return null;
+			}
+			return account;
+		}
+
+		/// <summary>
+		/// Keeps the own standard rights (eStdUserRights) of a user (inIsUser) or group of the
+		/// organisation; buying is sold to no one, so that right is not kept. inExternal: the same
+		/// rights as a raw number (036's IUser/IGroup).
+		/// </summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "SetSecurityRights", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		public bool SetSecurityRights(string inGroupID, string inOrgID, uint inRights, bool inExternal, bool inIsUser)
+		{
+			if (AuthOwnOrManaged(inOrgID) == null)
+				return false;
+			bool done = ServerStore.Run(connection => ServerStore.Execute(connection,
+				(inIsUser ? "UPDATE Users SET Rights = @rights WHERE UserID = @id" : "UPDATE Groups SET Rights = @rights WHERE GroupID = @id") + " AND OrgID = @org",
+				"@rights", (long)(inRights & ~(uint)eStdUserRights.esurCanBuy), "@id", inGroupID, "@org", inOrgID) == 1);
+			if (!done)
+				AuthInfoHeaderValue.ErrorMessage = "No such user or group in the organization.";
+			return done;
+		}
+
+		/// <summary>The own standard rights of a user (inIsUser) or group of the organisation, as last set; 0 for none.</summary>
+		[WebMethod]
+		[SoapDocumentMethod(Namespace + "GetSecurityRights", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
+		public uint GetSecurityRights(string inGroupID, string inOrgID, bool inExternal, bool inIsUser)
+		{
+			if (AuthOwnOrManaged(inOrgID) == null)
+				return 0;
+			return Convert.ToUInt32(ServerStore.Run(connection => ServerStore.Scalar(connection,
+				inIsUser ? "SELECT Rights FROM Users WHERE UserID = @id AND OrgID = @org" : "SELECT Rights FROM Groups WHERE GroupID = @id AND OrgID = @org",
+				"@id", inGroupID, "@org", inOrgID)) ?? 0);
+		}
+
+		/// <summary>
+		/// A user's standard rights: those of the user's groups together with, when inGetUserRights,
+		/// the user's own (a user of the organisation asked, the caller's own or one it manages).
 		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetAgregatedSecurityRights", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		public uint GetAgregatedSecurityRights(string inUserID, string inOrgID, bool inExternal, bool inGetUserRights)
 		{
-			Account account = Auth();
-			if (account == null)
+			if (AuthOwnOrManaged(inOrgID) == null)
 				return 0;
-			object first = ServerStore.Run(connection => ServerStore.Scalar(connection, "SELECT UserID FROM Users WHERE OrgID = @org ORDER BY rowid LIMIT 1", "@org", account.OrgID));
-			bool manages = ServerStore.Run(connection => ServerStore.Scalar(connection, "SELECT OrgID FROM OrgProps WHERE ParentOrgID = @org LIMIT 1", "@org", account.OrgID) != null);
-			if (first == null || !string.Equals((string)first, inUserID, StringComparison.OrdinalIgnoreCase))
-				return 0;
-			eStdUserRights all = eStdUserRights.esurNone;
-			foreach (eStdUserRights right in Enum.GetValues(typeof(eStdUserRights)))
-				if (right < eStdUserRights.esurLast)
-					all |= right;
-			return (uint)(all & ~((manages ? eStdUserRights.esurNone : eStdUserRights.esurCanManageOrgs) | eStdUserRights.esurCanBuy | eStdUserRights.esurExternalAuth));
+			uint rights = 0;
+			foreach (DataRow row in ServerStore.Run(connection => ServerStore.Query(connection,
+				"SELECT g.Rights FROM Groups g JOIN GroupUsers m ON m.GroupID = g.GroupID JOIN Users u ON u.UserID = m.UserID WHERE u.UserID = @user AND u.OrgID = @org " +
+				"UNION ALL SELECT Rights FROM Users WHERE UserID = @user AND OrgID = @org AND @own = 1",
+				"@user", inUserID, "@org", inOrgID, "@own", inGetUserRights ? 1 : 0)).Rows)
+				rights |= Convert.ToUInt32(row["Rights"]);
+			return rights;
 		}
 	}
 }

@@ -81,17 +81,19 @@ CREATE TABLE UDFValues (
 	PRIMARY KEY (UDFID, SurveyID, TypeID)
 );
 -- Users and groups of the Security and UsersStore services: the surveyor flag and external ID of a
--- user, groups, their members, and the access list of an item (GroupID holds a user's ID when
--- IsUser is 1, else a group's).
+-- user, the own standard rights (eStdUserRights) of a user and of a group, groups, their members,
+-- and the access list of an item (GroupID holds a user's ID when IsUser is 1, else a group's).
 ALTER TABLE Users ADD COLUMN IsSurveyor INTEGER NOT NULL DEFAULT 0;
 ALTER TABLE Users ADD COLUMN ExtRefID TEXT NOT NULL DEFAULT '';
+ALTER TABLE Users ADD COLUMN Rights INTEGER NOT NULL DEFAULT 0;
 CREATE TABLE Groups (
 	GroupID INTEGER PRIMARY KEY AUTOINCREMENT,
 	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
 	GroupName TEXT NOT NULL,
 	ExtRefNum TEXT NOT NULL DEFAULT '',
 	ExtRefID TEXT NOT NULL DEFAULT '',
-	IsSurveyor INTEGER NOT NULL DEFAULT 0
+	IsSurveyor INTEGER NOT NULL DEFAULT 0,
+	Rights INTEGER NOT NULL DEFAULT 0
 );
 CREATE TABLE GroupUsers (
 	GroupID INTEGER NOT NULL REFERENCES Groups(GroupID),
@@ -410,4 +412,16 @@ CREATE TABLE Samples (
 	DateCreated INTEGER NOT NULL,
 	LastModify INTEGER NOT NULL,
 	Tree TEXT NOT NULL
+);
+-- The surveyors' package downloads (GetSurveyorPackageByVerBlocks): Ticket is the transfer's cookie,
+-- SyncData the IDs of the surveys sent. Dates as ticks.
+CREATE TABLE SurveyorSyncs (
+	SyncID INTEGER PRIMARY KEY AUTOINCREMENT,
+	OrgID TEXT NOT NULL REFERENCES Orgs(OrgID),
+	UserID TEXT NOT NULL,
+	SyncDate INTEGER NOT NULL,
+	Ticket TEXT NOT NULL,
+	BlockCount INTEGER NOT NULL,
+	Completed INTEGER NOT NULL,
+	SyncData TEXT NOT NULL
 );
