@@ -69,7 +69,7 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
-		/// Stores a survey (a brand choice coded 10/20/30 and a remark) on the server stand-in through
+		/// Stores a survey (a brand choice coded 10/20/30, the full shelves (a multiple selection) and a remark) on the server stand-in through
 		/// 039, as the designer does, with two uploaded interviews.
 		/// </summary>
 		private Guid StoreSurveyWithResults()
@@ -102,6 +102,20 @@ namespace SurveyToGo.Tests
 				answer.Text = text;
 				answer.Coding = brand.Answers.Count * 10;
 			}
+			Question shelf = survey.Questions.AddNew(eQuestionType.eqtMultiSelect);
+			shelf.ID = survey.GetNextQuesID();
+			shelf.ChapterID = intro.ID;
+			shelf.mText = "Which shelves are full?";
+			shelf.VariableName = "SHELF";
+			shelf.CodeAnsSepartly = true;
+			foreach (string text in new string[] { "Top", "Middle", "Bottom" })
+			{
+				Answer answer = shelf.Answers.AddNew();
+				answer.ID = shelf.Answers.Count;
+				answer.Index = shelf.Answers.Count - 1;
+				answer.Text = text;
+				answer.VariableName = "SHELF_" + text;
+			}
 			Question remarks = survey.Questions.AddNew(eQuestionType.eqtFreeText);
 			remarks.ID = survey.GetNextQuesID();
 			remarks.ChapterID = intro.ID;
@@ -126,7 +140,7 @@ namespace SurveyToGo.Tests
 			Surveyor surveyor = new Surveyor("Ann", "", "ann");
 			surveyor.ID = Guid.NewGuid();
 			surveyors.Add(surveyor);
-			string[,] answers = { { "Shop A", "2", "Clean shelf" }, { "Shop B", "3", "Empty" } };
+			string[,] answers = { { "Shop A", "2", "Clean shelf", "1,3," }, { "Shop B", "3", "Empty", "2," } };
 			for (int i = 0; i < 2; i++)
 			{
 				Subject subject = new Subject(i + 1, survey.ID, surveyor.ID);
@@ -135,6 +149,7 @@ namespace SurveyToGo.Tests
 				subject.SubmitTime = DateTime.Now;
 				subject.Status = eSubjectStatus.PendingReview;
 				subject.SubjectAnswers.AddNew().Init(brand.ID, i + 1, answers[i, 1], "", "", false, -1, -1);
+				subject.SubjectAnswers.AddNew().Init(shelf.ID, i + 1, answers[i, 3], "", "", false, -1, -1);
 				subject.SubjectAnswers.AddNew().Init(remarks.ID, i + 1, answers[i, 2], "", "", false, -1, -1);
 				subjects.Add(subject);
 			}
@@ -180,6 +195,27 @@ namespace SurveyToGo.Tests
 			Assert.Equal("Ann", sheet.Rows[0]["Srvyr"]);
 			Assert.Equal(new string[] { "20", "30" }, new string[] { (string)sheet.Rows[0]["BRAND"], (string)sheet.Rows[1]["BRAND"] });
 			Assert.Equal(new string[] { "Clean shelf", "Empty" }, new string[] { (string)sheet.Rows[0]["REMARKS"], (string)sheet.Rows[1]["REMARKS"] });
+		}
+
+		[Fact]
+		public void ImportOfAnExportedSheetBringsBackTheMultipleSelections()
+		{
+			Guid surveyID = StoreSurveyWithResults();
+			string file = Path.Combine(mFolder, "results.xlsx");
+			string again = Path.Combine(mFolder, "again.xlsx");
+			string output;
+
+			Assert.True(Run(out output, Login(mServer.Password, "Export", "SurveyID=" + surveyID, "Provider=Excel2007", "OutputPath=" + file)) == 0, output);
+			Assert.True(Run(out output, Login(mServer.Password, "Import", "SurveyID=" + surveyID, "ImportFile=" + file)) == 0, output);
+			Assert.True(Run(out output, Login(mServer.Password, "Export", "SurveyID=" + surveyID, "Provider=Excel2007", "OutputPath=" + again)) == 0, output);
+
+			DataTable sheet = WorkbookWrap.ReadAsDataSet(again, true).Tables[0];
+			Assert.Equal(4, sheet.Rows.Count);
+			foreach (DataRow row in sheet.Rows)
+			{
+				string shelves = row["SHELF_Top"] + " " + row["SHELF_Middle"] + " " + row["SHELF_Bottom"];
+				Assert.Equal((string)row["BRAND"] == "20" ? "1 0 1" : "0 1 0", shelves);
+			}
 		}
 
 		[Fact]
