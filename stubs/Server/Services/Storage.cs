@@ -414,7 +414,23 @@ namespace STGServer.Services
 			DataSet all = new DataSet("Results");
 			foreach (DataRow upload in ServerStore.Query(connection,
 				"SELECT Data FROM Uploads WHERE SurveyID = @id ORDER BY UploadID", "@id", inSurveyID.ToString()).Rows)
-				all.Merge(ReadDataSet((string)upload["Data"]), false, MissingSchemaAction.Add);
+			{
+				DataSet data = ReadDataSet((string)upload["Data"]);
+				// The clients send some columns under other types (QAScore: decimal from the field client, double from the others): they are taken in the type merged first.
+				foreach (DataTable table in data.Tables)
+					foreach (DataColumn column in new List<DataColumn>(System.Linq.Enumerable.Cast<DataColumn>(table.Columns)))
+					{
+						DataColumn merged = all.Tables.Contains(table.TableName) ? all.Tables[table.TableName].Columns[column.ColumnName] : null;
+						if (merged == null || merged.DataType == column.DataType)
+							continue;
+						DataColumn typed = table.Columns.Add(column.ColumnName + "_", merged.DataType);
+						foreach (DataRow row in table.Rows)
+							row[typed] = row[column];
+						table.Columns.Remove(column);
+						typed.ColumnName = merged.ColumnName;
+					}
+				all.Merge(data, false, MissingSchemaAction.Add);
+			}
 			HashSet<string> live = new HashSet<string>();
 			foreach (DataRow row in ServerStore.Query(connection,
 				"SELECT SubjectID FROM Results WHERE SurveyID = @id AND Deleted = 0", "@id", inSurveyID.ToString()).Rows)
