@@ -3,7 +3,10 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using SPSGWrap;
+using SurveyToGo.Client.Emulator;
+using SurveyToGo.ExecuteEngines;
 using SurveyToGo.Logic;
+using SurveyToGo.Pocket;
 using SurveyToGo.Storing;
 using SurveyToGo.Storing.WebService;
 using SurveyToGo.WebServices;
@@ -16,6 +19,7 @@ namespace SurveyToGo.Tests
 	/// The command-line program (025, out/STGCmdLine.exe) started as a user starts it, as a child
 	/// process under the same Mono, against the server stand-in: help, login, export.
 	/// </summary>
+	[Collection("WinForms")]
 	public class CmdLineTests : IClassFixture<ServerFixture>, IDisposable
 	{
 		private readonly ServerFixture mServer;
@@ -70,9 +74,9 @@ namespace SurveyToGo.Tests
 
 		/// <summary>
 		/// Stores a survey (a brand choice coded 10/20/30, the full shelves (a multiple selection) and a remark) on the server stand-in through
-		/// 039, as the designer does, with two uploaded interviews.
+		/// 039, as the designer does, with two uploaded interviews (none when inWithResults is false).
 		/// </summary>
-		private Guid StoreSurveyWithResults()
+		private Guid StoreSurveyWithResults(bool inWithResults = true)
 		{
 			DBMain.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null));
 			DBMain.Init(new DBMainWire.UserInfo(mServer.Organization, mServer.UserName, mServer.Password, ""), DBMainWire.eAuthClientType.Login, "CmdLineTests", "CmdLineTests");
@@ -134,6 +138,8 @@ namespace SurveyToGo.Tests
 			instances.Add(instance);
 			instances.SaveToDataSet(ref instanceData);
 			instanceStore.Data = instanceData;
+			if (!inWithResults)
+				return stored.ID;
 
 			Surveyors surveyors = new Surveyors();
 			Subjects subjects = new Subjects();
@@ -197,10 +203,38 @@ namespace SurveyToGo.Tests
 			Assert.Equal(new string[] { "Clean shelf", "Empty" }, new string[] { (string)sheet.Rows[0]["REMARKS"], (string)sheet.Rows[1]["REMARKS"] });
 		}
 
+		/// <summary>
+		/// Interviews run in the field client (the emulator, signed in as the designer's user) and sent by
+		/// its Sync Results; their sheet, imported, comes back with the same shelves.
+		/// </summary>
 		[Fact]
 		public void ImportOfAnExportedSheetBringsBackTheMultipleSelections()
 		{
-			Guid surveyID = StoreSurveyWithResults();
+			Guid surveyID = StoreSurveyWithResults(false);
+			string oldDir = Environment.CurrentDirectory;
+			EmulatorForm form = new EmulatorForm();
+			try
+			{
+				Environment.CurrentDirectory = EmulatorTests.MakeDataFolder();
+				form.Init(ConnectionMessageData.CreateFrom());
+				Assert.True(UILogic.Instance.SetCurrentSurvey(new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData));
+				// Answers by index (brand Beta / Gamma, shelves Top and Bottom / Middle), as the question pages set them.
+				foreach (string[] interview in new[] { new[] { "1", "0,2,", "Clean shelf" }, new[] { "2", "1,", "Empty" } })
+				{
+					ObneVan engine = UILogic.Instance.ObneVan;
+					engine.Reset(true, null, null);
+					engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
+					for (int i = 0; i < interview.Length; i++)
+						engine.SetSubjectAnswerData(i, interview[i], null, null);
+					engine.RecordCurrentSubjectAnswers(true, true, false, true);
+				}
+				Assert.True(UILogic.Instance.SyncResults(true));
+			}
+			finally
+			{
+				form.Dispose();
+				Environment.CurrentDirectory = oldDir;
+			}
 			string file = Path.Combine(mFolder, "results.xlsx");
 			string again = Path.Combine(mFolder, "again.xlsx");
 			string output;

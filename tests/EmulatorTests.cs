@@ -144,7 +144,7 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>The device's data folder (one per process: the client's store is a singleton).</summary>
-		private static string MakeDataFolder()
+		internal static string MakeDataFolder()
 		{
 			string dir = FieldClientTests.DeviceFolder();
 			Directory.CreateDirectory(Path.Combine(dir, GenInfo.DataPath, ResultsDAL.kDbDirName));
