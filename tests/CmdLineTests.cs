@@ -3,7 +3,10 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using SPSGWrap;
+using SurveyToGo.Client.Emulator;
+using SurveyToGo.ExecuteEngines;
 using SurveyToGo.Logic;
+using SurveyToGo.Pocket;
 using SurveyToGo.Storing;
 using SurveyToGo.Storing.WebService;
 using SurveyToGo.WebServices;
@@ -16,6 +19,7 @@ namespace SurveyToGo.Tests
 	/// The command-line program (025, out/STGCmdLine.exe) started as a user starts it, as a child
 	/// process under the same Mono, against the server stand-in: help, login, export.
 	/// </summary>
+	[Collection("WinForms")]
 	public class CmdLineTests : IClassFixture<ServerFixture>, IDisposable
 	{
 		private readonly ServerFixture mServer;
@@ -69,10 +73,10 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
-		/// Stores a survey (a brand choice coded 10/20/30 and a remark) on the server stand-in through
-		/// 039, as the designer does, with two uploaded interviews.
+		/// Stores a survey (a brand choice coded 10/20/30, the full shelves (a multiple selection) and a remark) on the server stand-in through
+		/// 039, as the designer does, with two uploaded interviews (none when inWithResults is false).
 		/// </summary>
-		private Guid StoreSurveyWithResults()
+		private Guid StoreSurveyWithResults(bool inWithResults = true)
 		{
 			DBMain.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null));
 			DBMain.Init(new DBMainWire.UserInfo(mServer.Organization, mServer.UserName, mServer.Password, ""), DBMainWire.eAuthClientType.Login, "CmdLineTests", "CmdLineTests");
@@ -102,6 +106,20 @@ namespace SurveyToGo.Tests
 				answer.Text = text;
 				answer.Coding = brand.Answers.Count * 10;
 			}
+			Question shelf = survey.Questions.AddNew(eQuestionType.eqtMultiSelect);
+			shelf.ID = survey.GetNextQuesID();
+			shelf.ChapterID = intro.ID;
+			shelf.mText = "Which shelves are full?";
+			shelf.VariableName = "SHELF";
+			shelf.CodeAnsSepartly = true;
+			foreach (string text in new string[] { "Top", "Middle", "Bottom" })
+			{
+				Answer answer = shelf.Answers.AddNew();
+				answer.ID = shelf.Answers.Count;
+				answer.Index = shelf.Answers.Count - 1;
+				answer.Text = text;
+				answer.VariableName = "SHELF_" + text;
+			}
 			Question remarks = survey.Questions.AddNew(eQuestionType.eqtFreeText);
 			remarks.ID = survey.GetNextQuesID();
 			remarks.ChapterID = intro.ID;
@@ -120,13 +138,15 @@ namespace SurveyToGo.Tests
 			instances.Add(instance);
 			instances.SaveToDataSet(ref instanceData);
 			instanceStore.Data = instanceData;
+			if (!inWithResults)
+				return stored.ID;
 
 			Surveyors surveyors = new Surveyors();
 			Subjects subjects = new Subjects();
 			Surveyor surveyor = new Surveyor("Ann", "", "ann");
 			surveyor.ID = Guid.NewGuid();
 			surveyors.Add(surveyor);
-			string[,] answers = { { "Shop A", "2", "Clean shelf" }, { "Shop B", "3", "Empty" } };
+			string[,] answers = { { "Shop A", "2", "Clean shelf", "1,3," }, { "Shop B", "3", "Empty", "2," } };
 			for (int i = 0; i < 2; i++)
 			{
 				Subject subject = new Subject(i + 1, survey.ID, surveyor.ID);
@@ -135,6 +155,7 @@ namespace SurveyToGo.Tests
 				subject.SubmitTime = DateTime.Now;
 				subject.Status = eSubjectStatus.PendingReview;
 				subject.SubjectAnswers.AddNew().Init(brand.ID, i + 1, answers[i, 1], "", "", false, -1, -1);
+				subject.SubjectAnswers.AddNew().Init(shelf.ID, i + 1, answers[i, 3], "", "", false, -1, -1);
 				subject.SubjectAnswers.AddNew().Init(remarks.ID, i + 1, answers[i, 2], "", "", false, -1, -1);
 				subjects.Add(subject);
 			}
@@ -180,6 +201,55 @@ namespace SurveyToGo.Tests
 			Assert.Equal("Ann", sheet.Rows[0]["Srvyr"]);
 			Assert.Equal(new string[] { "20", "30" }, new string[] { (string)sheet.Rows[0]["BRAND"], (string)sheet.Rows[1]["BRAND"] });
 			Assert.Equal(new string[] { "Clean shelf", "Empty" }, new string[] { (string)sheet.Rows[0]["REMARKS"], (string)sheet.Rows[1]["REMARKS"] });
+		}
+
+		/// <summary>
+		/// Interviews run in the field client (the emulator, signed in as the designer's user) and sent by
+		/// its Sync Results; their sheet, imported, comes back with the same shelves.
+		/// </summary>
+		[Fact]
+		public void ImportOfAnExportedSheetBringsBackTheMultipleSelections()
+		{
+			Guid surveyID = StoreSurveyWithResults(false);
+			string oldDir = Environment.CurrentDirectory;
+			EmulatorForm form = new EmulatorForm();
+			try
+			{
+				Environment.CurrentDirectory = EmulatorTests.MakeDataFolder();
+				form.Init(ConnectionMessageData.CreateFrom());
+				Assert.True(UILogic.Instance.SetCurrentSurvey(new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData));
+				// Answers by index (brand Beta / Gamma, shelves Top and Bottom / Middle), as the question pages set them.
+				foreach (string[] interview in new[] { new[] { "1", "0,2,", "Clean shelf" }, new[] { "2", "1,", "Empty" } })
+				{
+					ObneVan engine = UILogic.Instance.ObneVan;
+					engine.Reset(true, null, null);
+					engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
+					for (int i = 0; i < interview.Length; i++)
+						engine.SetSubjectAnswerData(i, interview[i], null, null);
+					engine.RecordCurrentSubjectAnswers(true, true, false, true);
+				}
+				Assert.True(UILogic.Instance.SyncResults(true));
+			}
+			finally
+			{
+				form.Dispose();
+				Environment.CurrentDirectory = oldDir;
+			}
+			string file = Path.Combine(mFolder, "results.xlsx");
+			string again = Path.Combine(mFolder, "again.xlsx");
+			string output;
+
+			Assert.True(Run(out output, Login(mServer.Password, "Export", "SurveyID=" + surveyID, "Provider=Excel2007", "OutputPath=" + file)) == 0, output);
+			Assert.True(Run(out output, Login(mServer.Password, "Import", "SurveyID=" + surveyID, "ImportFile=" + file)) == 0, output);
+			Assert.True(Run(out output, Login(mServer.Password, "Export", "SurveyID=" + surveyID, "Provider=Excel2007", "OutputPath=" + again)) == 0, output);
+
+			DataTable sheet = WorkbookWrap.ReadAsDataSet(again, true).Tables[0];
+			Assert.Equal(4, sheet.Rows.Count);
+			foreach (DataRow row in sheet.Rows)
+			{
+				string shelves = row["SHELF_Top"] + " " + row["SHELF_Middle"] + " " + row["SHELF_Bottom"];
+				Assert.Equal((string)row["BRAND"] == "20" ? "1 0 1" : "0 1 0", shelves);
+			}
 		}
 
 		[Fact]
