@@ -303,13 +303,46 @@ namespace SurveyToGo.Tests
 			AssertTheSurveyCameBack(opened);
 		}
 
+		/// <summary>
+		/// Close Survey with the focus in a new chapter's name: the first of three, the last of two, then the
+		/// only one; the survey left is shown with its title, then none.
+		/// </summary>
 		[Fact]
-		public void ClosingTheOnlySurveyWithTheFocusInsideItLeavesAnEmptyWindow()
+		public void ClosingASurveyWithTheFocusInsideItShowsTheOtherOrNone()
 		{
-			MainFormControl control = NewSurveyWithAChapter();
-			Designer.Part<TextBox>(control.ChapterEditControl, "textBoxName").Focus();
-			Designer.Click(mForm, "File", "Close Survey");
+			MainFormControl[] surveys = new MainFormControl[3];
+			for (int i = 0; i < surveys.Length; i++)
+			{
+				surveys[i] = Designer.NewSurvey(mForm);
+				Designer.Click(mForm, "Survey", "Add Chapter");
+			}
+			MainFormControl kept = surveys[1];
+			kept.SurveyEngine.Survey.mName = "Shelf";
+			kept.SurveyEngine.DoSurveyChanged();
+			TabControl tabs = mForm.Controls.OfType<TabControl>().Single();
+			foreach (int shown in new[] { 0, 1, 0 })
+			{
+				tabs.SelectedIndex = shown;
+				Designer.Pump();
+				TextBox chapterName = Designer.Part<TextBox>(mForm.ActiveSurveyControl.ChapterEditControl, "textBoxName");
+				chapterName.Focus();
+				chapterName.Text = "Shelf";
+				Designer.Click(mForm, "File", "Close Survey");
+				if (tabs.TabCount > 0)
+				{
+					Assert.Same(kept, mForm.ActiveSurveyControl);
+					Assert.True(kept.Visible);
+					Assert.Equal(Program.cProgramName + " - " + kept.Title, mForm.Text);
+					// and its dialogs open
+					Assert.Single(Designer.Answering(() => Designer.Click(mForm, "Survey", "Languages..."), dialog =>
+					{
+						dialog.Close();
+						return true;
+					}));
+				}
+			}
 			Assert.Null(mForm.ActiveSurveyControl);
+			Assert.Equal(Program.cProgramName, mForm.Text);
 			Assert.False(mForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Survey").Enabled);
 		}
 

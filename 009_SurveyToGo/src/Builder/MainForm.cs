@@ -147,11 +147,19 @@ namespace SurveyToGo.Builder
 
 		private void CloseSurveyTab(TabPage inPage)
 		{
-			// The focus leaves the survey first, so the tab control is not left pointing at a
-			// removed page.
-			this.ActiveControl = null;
-			tabSurveys.Focus();
-			((MainFormControl)inPage.Controls[0]).SurveyEngine.Close();
+			// Another survey is shown first, and the survey goes before its page: removing the shown page
+			// (not the last), Mono's tab control neither shows the next one nor tells of it, and a focus
+			// still inside a removed page moves to the tab control while it points at that page (moving
+			// the focus away first does not hold: the chapter editor takes it back as it validates).
+			if (inPage == tabSurveys.SelectedTab && tabSurveys.TabCount > 1)
+				tabSurveys.SelectedIndex = (0 == tabSurveys.SelectedIndex) ? 1 : tabSurveys.SelectedIndex - 1;
+			MainFormControl lControl = (MainFormControl)inPage.Controls[0];
+			lControl.SurveyEngine.Close();
+			// Mono's web browsers all fail once one is disposed, save those made already (as a window's
+			// disabling makes them): the window is disabled and enabled again before the survey's go.
+			Enabled = false;
+			Enabled = true;
+			lControl.Dispose();
 			tabSurveys.TabPages.Remove(inPage);
 			inPage.Dispose();
 			UpdateToolBarAndMenu();
