@@ -346,6 +346,43 @@ namespace SurveyToGo.Tests
 			Assert.False(mForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Survey").Enabled);
 		}
 
+		/// <summary>
+		/// The info bar's last language entry opens New Language: picking a culture, then the "(Select
+		/// Language)" placeholder, and OK asks for a language and adds none.
+		/// </summary>
+		[Fact]
+		public void PickingTheNewLanguagePlaceholderAddsNoLanguage()
+		{
+			MainFormControl control = Designer.NewSurvey(mForm);
+			int languages = control.SurveyEngine.Survey.SurveyLanguages.Count;
+			ComboBox infoBarLanguages = Designer.Part<ComboBox>(Designer.Part<SurveyInfoBarControl>(control, "mInfoBar"), "ddlLanguage");
+			List<string> seen = Designer.Answering(() => infoBarLanguages.SelectedIndex = infoBarLanguages.Items.Count - 1, dialog =>
+			{
+				if (!(dialog is NewLanguage))
+				{
+					dialog.Close();
+					return true;
+				}
+				dialog.BeginInvoke((Action)delegate
+				{
+					try
+					{
+						ComboBox cultures = Designer.Part<ComboBox>(dialog, "ddlLanguages");
+						cultures.SelectedItem = cultures.Items.OfType<System.Globalization.CultureInfo>().First(c => c.Name == "fr");
+						cultures.SelectedIndex = cultures.Items.IndexOf("(Select Language)");
+						Designer.Part<Button>(dialog, "btnOK").PerformClick();
+					}
+					finally
+					{
+						dialog.Close();
+					}
+				});
+				return true;
+			});
+			Assert.Equal(new[] { "NewLanguage: New Language", "MessageBoxForm: Please select the language from the list" }, seen);
+			Assert.Equal(languages, control.SurveyEngine.Survey.SurveyLanguages.Count);
+		}
+
 		[Fact]
 		public void PrintPreviewShowsTheSurvey()
 		{

@@ -169,7 +169,11 @@ namespace SurveyToGo.Builder {
             CultureInfo[] allc = CultureInfo.GetCultures(CultureTypes.NeutralCultures | CultureTypes.SpecificCultures);
 
             foreach (CultureInfo c in allc) {
-                this.ddlLanguages.Items.Add(c);
+                // The invariant culture (no name: a blank entry, no language) is left out, so the
+                // sorted list puts the placeholder first.
+                if (c.Name.Length > 0) {
+                    this.ddlLanguages.Items.Add(c);
+                }
             }
 
             // Handlers treat index 0 as the placeholder and any index above 0 as a CultureInfo.
