@@ -28,6 +28,9 @@ namespace SurveyToGo.Builder
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			// An error a window's event leaves unhandled shows the exception dialog (Ignore/Abort), as WinForms does with no
+			// handler; Mono, which counts no session here as interactive, would print it and close the designer instead.
+			Application.ThreadException += (sender, e) => { if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort) Application.Exit(); };
 
 			// An unregistered copy does not start.
 			if (!RegisterForm.DoRegister(null))
