@@ -210,6 +210,8 @@ namespace SurveyToGo.Tests
 			// the editor shows the question entered, with its answers
 			Assert.Same(added, control.QuesEditControl.Question);
 			Assert.Equal(2, Designer.Part<ListView>(control.QuesEditControl, "listViewAnswers").Items.Count);
+			// and the tree shows its text
+			Assert.EndsWith("Where do you shop?", control.TreeViewSurvey.SelectedNode.Text);
 		}
 
 		[Fact]

@@ -182,6 +182,8 @@ namespace SurveyToGo.Builder.FastEnter
 			{
 				lQuestion = inEngine.AddNewQuestion(lQuestionMask.QuestionType);
 				lQuestionMask.WriteToQuestion(lQuestion);
+				// Told as the question editor tells a changed text: the tree labels the new question with it.
+				inEngine.DoQuesDataChanged(lQuestion);
 			}
 
 			//Chapters
