@@ -547,6 +547,18 @@ namespace SurveyToGo.Tests
 			mServer = inServer;
 		}
 
+		/// <summary>The field client's engine on one subject, whose row in the subject store is Subject.</summary>
+		private class Interview : SurveyToGo.ExecuteEngines.ExecuteEngine
+		{
+			public System.Data.DataRow Subject;
+			protected override string GetEEString(SurveyToGo.ExecuteEngines.eExecuteEngineStrings inString) { return inString.ToString(); }
+			protected override bool ShouldUseHTML() { return false; }
+			protected override void DoNavigate(SurveyToGo.ExecuteEngines.IdxChangeEventArgs inNavParams) { }
+			protected override int GetBucketCount(int bucketId, int inIgnoreSubjectID) { return 0; }
+			public override System.Data.DataRow GetSubjectRow() { return Subject; }
+			public bool CountsIn(int inBucketID) { return UserLogic.CalcBucket(inBucketID) == 1; }
+		}
+
 		/// <summary>A subject store of the organisation whose fields are the samples' descriptors.</summary>
 		private static void NewStore()
 		{
@@ -554,9 +566,13 @@ namespace SurveyToGo.Tests
 			int storeID;
 			string errors;
 			Assert.True(STGSubjStore.Service.CreateNewSubStoreWithReturnAndError("People " + Guid.NewGuid().ToString("N"), 0, "", 0, "",
-				"<Items>" + string.Format(item, "Code", 0, "True") + string.Format(item, "Age", 1, "False") + "</Items>", null, out storeID, out errors));
+				"<Items>" + string.Format(item, "Code", 0, "True") + string.Format(item, "Age", 1, "False") + string.Format(item, "City", 0, "False") + "</Items>", null, out storeID, out errors));
 		}
 
+		/// <summary>
+		/// A sample on a text field (City = Paris, split by age, and elsewhere) built, saved and assigned: its
+		/// leaves become the survey's quota buckets, and each subject counts in the one of its city and age.
+		/// </summary>
 		[Fact]
 		public void ASampleBuiltSavedAndAssignedSetsTheSurveysQuotas()
 		{
@@ -567,7 +583,7 @@ namespace SurveyToGo.Tests
 				MainFormControl control = Designer.NewSurvey(form);
 				Designer.SaveToServer(form, "Samples " + Guid.NewGuid().ToString("N"));
 				decimal instance = control.SurveyEngine.InstanceID;
-				string name = "Ages " + Guid.NewGuid().ToString("N").Substring(0, 6);
+				string name = "Cities " + Guid.NewGuid().ToString("N").Substring(0, 6);
 				List<string> seen = Designer.Answering(() => Designer.Click(form, "Survey Tools", "Samples..."), dialog =>
 				{
 					if (!(dialog is SamplesForm))
@@ -581,15 +597,16 @@ namespace SurveyToGo.Tests
 						Designer.Part<NumericUpDown>(dialog, "numSize").Value = 200;
 						Designer.Part<Button>(dialog, "btnNew").PerformClick();
 						TreeView tree = Designer.Part<TreeView>(dialog, "treeSample");
-						foreach (string[] node in new[] { new[] { "<", "40" }, new[] { ">=", "60" } })
+						// Paris (60%) split by age, and elsewhere (40%)
+						foreach (string[] node in new[] { new[] { "City", "==", "Paris", "60" }, new[] { "City", "!=", "Paris", "40" }, new[] { "Age", "<", "30", "50" }, new[] { "Age", ">=", "30", "50" } })
 						{
-							tree.SelectedNode = tree.Nodes[0];
+							tree.SelectedNode = (node[0] == "Age") ? tree.Nodes[0].Nodes[0] : tree.Nodes[0];
 							ComboBox descriptors = Designer.Part<ComboBox>(dialog, "comboDescriptor");
-							descriptors.SelectedItem = descriptors.Items.Cast<object>().Single(d => d.ToString() == "Age");
+							descriptors.SelectedItem = descriptors.Items.Cast<object>().Single(d => d.ToString() == node[0]);
 							ComboBox operators = Designer.Part<ComboBox>(dialog, "comboOperator");
-							operators.SelectedItem = operators.Items.Cast<object>().Single(o => o.ToString() == node[0]);
-							Designer.Part<TextBox>(dialog, "txtValue1").Text = "30";
-							Designer.Part<NumericUpDown>(dialog, "numPercent").Value = decimal.Parse(node[1]);
+							operators.SelectedItem = operators.Items.Cast<object>().Single(o => o.ToString() == node[1]);
+							Designer.Part<TextBox>(dialog, "txtValue1").Text = node[2];
+							Designer.Part<NumericUpDown>(dialog, "numPercent").Value = decimal.Parse(node[3]);
 							Designer.Part<Button>(dialog, "btnAddNode").PerformClick();
 						}
 						Designer.Part<Button>(dialog, "btnSave").PerformClick();
@@ -606,12 +623,21 @@ namespace SurveyToGo.Tests
 				Assert.Equal(saved.ID, assigned.ParentID);
 				Assert.Equal(200, assigned.Size);
 				SamplerWire.SampleNodeInfo[] nodes = Sampler.Service.GetSampleTreeById(assigned.ID).Root.Childerns;
-				Assert.Equal(new[] { "Age < 30", "Age >= 30" }, nodes.Select(n => n.Descriptor + " " + n.Operator + " " + n.Value1).ToArray());
+				Assert.Equal(new[] { "City == Paris", "City != Paris" }, nodes.Select(n => n.Descriptor + " " + n.Operator + " " + n.Value1).ToArray());
 				// The sample's leaves are the survey's quota buckets.
 				UserLogic.Creator.BucketData[] buckets = control.SurveyEngine.GetBucketData().OrderBy(b => b.GetID()).ToArray();
-				Assert.Equal(new[] { 80, 120 }, buckets.Select(b => b.DefaultQuota).ToArray());
-				Assert.Equal(buckets.Select(b => b.GetID()).ToArray(), nodes.Select(n => n.BucketId).ToArray());
-				Assert.Contains("SubjectProp(\"Age\") < 30", buckets[0].Expression);
+				Assert.Equal(new[] { 60, 60, 80 }, buckets.Select(b => b.DefaultQuota).ToArray());
+				Assert.Equal(buckets.Select(b => b.GetID()).ToArray(), nodes[0].Childerns.Concat(nodes.Skip(1)).Select(n => n.BucketId).ToArray());
+				Interview interview = new Interview();
+				Assert.True(interview.Init(control.SurveyEngine.GetSurveyForEmulator(), new Surveyor(), null, null, null, 0, "1.0"));
+				System.Data.DataTable subjects = new System.Data.DataTable();
+				subjects.Columns.Add("City", typeof(string));
+				subjects.Columns.Add("Age", typeof(int));
+				foreach (object[] subject in new[] { new object[] { "Paris", 25, 0 }, new object[] { "Paris", 40, 1 }, new object[] { "London", 25, 2 } })
+				{
+					interview.Subject = subjects.Rows.Add(subject[0], subject[1]);
+					Assert.Equal(new[] { buckets[(int)subject[2]] }, buckets.Where(b => interview.CountsIn(b.GetID())));
+				}
 			}
 			finally
 			{

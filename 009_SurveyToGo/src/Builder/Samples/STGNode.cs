@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 
 
@@ -236,7 +237,7 @@ namespace SurveyToGo.Builder.Samples
                 {
                     if (expression != string.Empty)
                     {
-                        aBucketData = new BucketData(this.Name, expression, this.RealCount, false, string.Empty);
+                        aBucketData = new BucketData(this.Name, ToBucketRule(expression), this.RealCount, false, string.Empty);
                         // A non-null result from CheckBucket means the expression was rejected,
                         // and no bucket is added for it.
                         string[] d = inSurveyEngine.UserLogic.CheckBucket(aBucketData.Expression);
@@ -269,6 +270,17 @@ namespace SurveyToGo.Builder.Samples
             }
 
             return retVal;
+        }
+
+        /// <summary>
+        /// The bucket rule (C#, as the survey's logic compiles it) of an expression CreateBucketExpression
+        /// builds: a quoted value becomes a string and AND becomes &amp;&amp;. For example
+        /// SubjectProp("City") == 'Paris' AND SubjectProp("Age") &lt; 30 gives
+        /// SubjectProp("City") == @"Paris" &amp;&amp; SubjectProp("Age") &lt; 30.
+        /// </summary>
+        private static string ToBucketRule(string inExpression)
+        {
+            return Regex.Replace(inExpression, "'([^']*)'| AND ", m => (m.Value == " AND ") ? " && " : "@\"" + m.Groups[1].Value.Replace("\"", "\"\"") + "\"");
         }
 
         /// <summary>
