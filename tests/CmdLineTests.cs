@@ -212,10 +212,11 @@ namespace SurveyToGo.Tests
 		{
 			Guid surveyID = StoreSurveyWithResults(false);
 			string oldDir = Environment.CurrentDirectory;
+			// The device's store opens under the current folder as the form starts.
+			Environment.CurrentDirectory = EmulatorTests.MakeDataFolder();
 			EmulatorForm form = new EmulatorForm();
 			try
 			{
-				Environment.CurrentDirectory = EmulatorTests.MakeDataFolder();
 				form.Init(ConnectionMessageData.CreateFrom());
 				Assert.True(UILogic.Instance.SetCurrentSurvey(new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData));
 				// Answers by index (brand Beta / Gamma, shelves Top and Bottom / Middle), as the question pages set them.
