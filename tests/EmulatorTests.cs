@@ -446,8 +446,8 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
-		/// A survey's logo, a picture kept on the server, shows at the top of the emulator's screen: the
-		/// client keeps it among its attachments and hands that file to the picture loader.
+		/// A survey's logo as the designer's Logos... sets it (a Logo picture kept on the server) shows at the
+		/// top of the emulator's screen: the client keeps it among its attachments and hands that file to the picture loader.
 		/// </summary>
 		[Fact]
 		public void ASurveysLogoFromTheServerShowsOnTheScreen()
@@ -467,7 +467,7 @@ namespace SurveyToGo.Tests
 				{
 					bitmap.Save(picture, ImageFormat.Png);
 				}
-				SrvAttachHeader logo = SurveyToGo.Builder.Attachments.SrvAttachMgr.CreateNewMgr().CreateFromFile(survey.mName, picture, "Logo " + Guid.NewGuid().ToString("N"), eSurveyAttachmentType.PCLogo);
+				SrvAttachHeader logo = SurveyToGo.Builder.Attachments.SrvAttachMgr.CreateNewMgr().CreateFromFile(survey.mName, picture, "Logo " + Guid.NewGuid().ToString("N"), eSurveyAttachmentType.Logo);
 				survey.Attachments.Add(new Attachment(survey, logo, logo.Name, string.Empty));
 				string surveyFile = Path.Combine(dir, "logo.srv");
 				File.WriteAllText(surveyFile, survey.ToXmlString());

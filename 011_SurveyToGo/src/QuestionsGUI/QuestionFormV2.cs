@@ -468,8 +468,8 @@ namespace SurveyToGo.QuestionsGUI
 			Cursor.Current = Cursors.Default;
 		}
 		/// <summary>
-		/// Loads the header logo by attachment type, falling back to the named attachment. The
-		/// background image is looked up only after a main logo has loaded.
+		/// Loads the header logo by attachment type, falling back to the named attachment, then to the
+		/// survey's logo (Logos...). The background image is looked up only after a main logo has loaded.
 		/// </summary>
 		private void InitImages()
 		{
@@ -480,6 +480,11 @@ namespace SurveyToGo.QuestionsGUI
 				if ((i == -1))
 				{
 					i = mObneVan.Survey.Attachments.FindAttachment("stgLogo"); 
+				}
+				if ((i == -1))
+				{
+					// The survey's logo as the designer's Logos... sets it, when it has no PC logo of its own.
+					i = mObneVan.Survey.Attachments.FindAttachment(eSurveyAttachmentType.Logo);
 				}
 				if (i != -1)
 				{
