@@ -27,7 +27,9 @@ case "$1" in
 		export MONO_REGISTRY_PATH="$(mktemp -d)"
 		export HOME="$(mktemp -d)"
 		export TMPDIR="${TMPDIR:-/tmp}"
-		xvfb-run -a mono "$RUNNER" out/SurveyToGo.Tests.dll -noshadow -parallel none
+		# -noappdomain: the tests run in the runner's own domain; Mono 6.8 now and then aborted (free(): invalid
+		# next size, in mono_domain_free) as it unloaded the tests' domain after every test had passed.
+		xvfb-run -a mono "$RUNNER" out/SurveyToGo.Tests.dll -noshadow -noappdomain -parallel none
 		;;
 	run)
 		name="$2"; shift 2 || true
