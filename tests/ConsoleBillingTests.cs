@@ -147,6 +147,15 @@ namespace SurveyToGo.Tests
 				Assert.Equal("2", row.Cells["Interviews used"].Value);
 				Assert.Equal("Audits", row.Cells["Project name"].Value);
 				Assert.False(grid.Columns["ProjectID"].Visible);
+				// This month's balances: none before it, then a debit of one a listed interview; after it, the same.
+				int used = grid.Rows.Cast<DataGridViewRow>().Sum(r => int.Parse((string)r.Cells["Interviews used"].Value));
+				Func<string> balances = () => string.Join("/", new[] { "lblBalanceStart", "lblBalanceEnd", "lblBalanceCurr" }.Select(n => report.Controls.Find(n, true)[0].Text));
+				Assert.Equal("0/" + -used + "/" + -used, balances());
+				foreach (string picker in new[] { "dtpEnd", "dtpStart" })
+					((DateTimePicker)report.Controls.Find(picker, true)[0]).Value = DateTime.Today.AddMonths(1);
+				((Button)report.Controls.Find("btnShow", true)[0]).PerformClick();
+				Assert.Empty(grid.Rows.Cast<DataGridViewRow>());
+				Assert.Equal(-used + "/" + -used + "/" + -used, balances());
 			}
 			finally
 			{
@@ -200,7 +209,12 @@ namespace SurveyToGo.Tests
 				managed.Expand();
 				managed.Nodes.OfType<ManagedOrgsNode>().Single(n => n.Text == mServer.Organization).ShowCustomTab();
 				Application.DoEvents();
-				Assert.Equal(expected, UsageRows((Control)FindTabs(form).SelectedTab.Tag, "Ongoing visit"));
+				Control usage = (Control)FindTabs(form).SelectedTab.Tag;
+				Assert.Equal(expected, UsageRows(usage, "Ongoing visit"));
+				// The newest line's running balance is the account's balance: a debit of one for each interview listed.
+				ListViewItem[] lines = usage.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().ToArray();
+				Assert.Equal((-lines.Length).ToString(), lines[0].SubItems[5].Text);
+				Assert.Contains("Balance: " + -lines.Length, usage.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Label>()).Select(l => l.Text));
 			}
 			finally
 			{

@@ -1,9 +1,10 @@
 // Stand-in for the remote server: the Billing service (WSBilling.asmx), with the SOAP actions,
 // namespaces, headers and wire types of the suite's proxy
 // SurveyToGo.WebServices.Services.Billing.WSBilling, and only the web methods the suite calls.
-// The stand-in keeps no billing account: every organisation has no credit, and nothing can be
-// bought, granted or transferred. What it has used is counted from its store: one interview for
-// each result uploaded to its surveys, and the attachments of those results; it sends no SMS.
+// The stand-in keeps no billing account: no credit comes in, and nothing can be bought, granted or
+// transferred. What it has used is counted from its store: one interview for each result uploaded
+// to its surveys, and the attachments of those results; it sends no SMS. Its balance at any time is
+// minus the results uploaded before then (uploads are never refused for it).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -57,8 +58,14 @@ namespace STGServer.Services
 		[CompressExtension(true)]
 		public int GetAccountBalanace(string inOrgID, out string outErrors)
 		{
-			Auth(inOrgID, out outErrors);
-			return 0;
+			return Auth(inOrgID, out outErrors) == null ? 0 : BalanceAt(inOrgID, DateTime.MaxValue);
+		}
+
+		/// <summary>The organisation's balance at a time: a debit of one for each result uploaded before it, no credit.</summary>
+		private static int BalanceAt(string inOrgID, DateTime inTime)
+		{
+			return -Convert.ToInt32(ServerStore.Run(connection => ServerStore.Scalar(connection, "SELECT COUNT(*) FROM Results WHERE OrgID = @org AND TimeAdded < @time",
+				"@org", inOrgID, "@time", inTime.Ticks)));
 		}
 
 		/// <summary>The results uploaded to the organisation's surveys between two dates (SurveyID, SurveyName, SubjectID, Date), oldest first.</summary>
@@ -120,7 +127,10 @@ namespace STGServer.Services
 			outPeriodStartBalance = outPeriodEndBalance = outCurrentBalance = 0;
 			if (Auth(inOrgID, out outErrors) == null)
 				return null;
-			// The interviews used, by survey and month; the balances stay 0 (no credit).
+			// The interviews used, by survey and month, and the balances at the period's start and end and now.
+			outPeriodStartBalance = BalanceAt(inOrgID, inFromDate);
+			outPeriodEndBalance = BalanceAt(inOrgID, inToDate);
+			outCurrentBalance = BalanceAt(inOrgID, DateTime.MaxValue);
 			List<GroupedBillingInfoWire> used = new List<GroupedBillingInfoWire>();
 			Dictionary<string, GroupedBillingInfoWire> groups = new Dictionary<string, GroupedBillingInfoWire>();
 			foreach (DataRow row in UsedResults(inOrgID, inFromDate, inToDate).Rows)
@@ -144,7 +154,7 @@ namespace STGServer.Services
 			return used.ToArray();
 		}
 
-		/// <summary>The period's usage, newest first: one interview used (a debit of 1) for each result uploaded; the balances stay 0 (no credit).</summary>
+		/// <summary>The period's usage, newest first: one interview used (a debit of 1) for each result uploaded, with the balances at the period's start and now.</summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetAccountUsagePeriodWithBalance", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
@@ -154,6 +164,8 @@ namespace STGServer.Services
 			outPeriodStartBalance = outCurrentBalance = 0;
 			if (Auth(inOrgID, out outErrors) == null)
 				return null;
+			outPeriodStartBalance = BalanceAt(inOrgID, inFromDate);
+			outCurrentBalance = BalanceAt(inOrgID, DateTime.MaxValue);
 			List<BillingInfoWire> used = new List<BillingInfoWire>();
 			foreach (DataRow row in UsedResults(inOrgID, inFromDate, inToDate).Rows)
 			{
