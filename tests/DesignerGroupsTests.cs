@@ -566,12 +566,14 @@ namespace SurveyToGo.Tests
 			int storeID;
 			string errors;
 			Assert.True(STGSubjStore.Service.CreateNewSubStoreWithReturnAndError("People " + Guid.NewGuid().ToString("N"), 0, "", 0, "",
-				"<Items>" + string.Format(item, "Code", 0, "True") + string.Format(item, "Age", 1, "False") + string.Format(item, "City", 0, "False") + "</Items>", null, out storeID, out errors));
+				"<Items>" + string.Format(item, "Code", 0, "True") + string.Format(item, "Age", 1, "False") + string.Format(item, "City", 0, "False") +
+				string.Format(item, "Member", 2, "False") + string.Format(item, "Visit date", 3, "False") + "</Items>", null, out storeID, out errors));
 		}
 
 		/// <summary>
-		/// A sample on a text field (City = Paris, split by age, and elsewhere) built, saved and assigned: its
-		/// leaves become the survey's quota buckets, and each subject counts in the one of its city and age.
+		/// A sample on a text field (City = Paris, split by age, and elsewhere), null checks, a Yes/No and a date
+		/// field built, saved and assigned: its leaves become the survey's quota buckets, and each subject counts
+		/// in those whose criteria it meets.
 		/// </summary>
 		[Fact]
 		public void ASampleBuiltSavedAndAssignedSetsTheSurveysQuotas()
@@ -584,6 +586,7 @@ namespace SurveyToGo.Tests
 				Designer.SaveToServer(form, "Samples " + Guid.NewGuid().ToString("N"));
 				decimal instance = control.SurveyEngine.InstanceID;
 				string name = "Cities " + Guid.NewGuid().ToString("N").Substring(0, 6);
+				string visit = new DateTime(2026, 12, 14).ToShortDateString();
 				List<string> seen = Designer.Answering(() => Designer.Click(form, "Survey Tools", "Samples..."), dialog =>
 				{
 					if (!(dialog is SamplesForm))
@@ -597,8 +600,10 @@ namespace SurveyToGo.Tests
 						Designer.Part<NumericUpDown>(dialog, "numSize").Value = 200;
 						Designer.Part<Button>(dialog, "btnNew").PerformClick();
 						TreeView tree = Designer.Part<TreeView>(dialog, "treeSample");
-						// Paris (60%) split by age, and elsewhere (40%)
-						foreach (string[] node in new[] { new[] { "City", "==", "Paris", "60" }, new[] { "City", "!=", "Paris", "40" }, new[] { "Age", "<", "30", "50" }, new[] { "Age", ">=", "30", "50" } })
+						// Paris (40%) split by age, elsewhere (20%), and 10% each on the null checks, members and visits
+						foreach (string[] node in new[] { new[] { "City", "==", "Paris", "40" }, new[] { "City", "!=", "Paris", "20" }, new[] { "City", "Is Null", "", "10" },
+							new[] { "City", "Is Not Null", "", "10" }, new[] { "Member", "==", "True", "10" }, new[] { "Visit date", ">", visit, "10" },
+							new[] { "Age", "<", "30", "50" }, new[] { "Age", ">=", "30", "50" } })
 						{
 							tree.SelectedNode = (node[0] == "Age") ? tree.Nodes[0].Nodes[0] : tree.Nodes[0];
 							ComboBox descriptors = Designer.Part<ComboBox>(dialog, "comboDescriptor");
@@ -623,20 +628,27 @@ namespace SurveyToGo.Tests
 				Assert.Equal(saved.ID, assigned.ParentID);
 				Assert.Equal(200, assigned.Size);
 				SamplerWire.SampleNodeInfo[] nodes = Sampler.Service.GetSampleTreeById(assigned.ID).Root.Childerns;
-				Assert.Equal(new[] { "City == Paris", "City != Paris" }, nodes.Select(n => n.Descriptor + " " + n.Operator + " " + n.Value1).ToArray());
+				Assert.Equal(new[] { "City == Paris", "City != Paris", "City Is Null", "City Is Not Null", "Member == True", "Visit date > " + visit },
+					nodes.Select(n => (n.Descriptor + " " + n.Operator + " " + n.Value1).Trim()).ToArray());
 				// The sample's leaves are the survey's quota buckets.
 				UserLogic.Creator.BucketData[] buckets = control.SurveyEngine.GetBucketData().OrderBy(b => b.GetID()).ToArray();
-				Assert.Equal(new[] { 60, 60, 80 }, buckets.Select(b => b.DefaultQuota).ToArray());
+				Assert.Equal(new[] { 40, 40, 40, 20, 20, 20, 20 }, buckets.Select(b => b.DefaultQuota).ToArray());
 				Assert.Equal(buckets.Select(b => b.GetID()).ToArray(), nodes[0].Childerns.Concat(nodes.Skip(1)).Select(n => n.BucketId).ToArray());
 				Interview interview = new Interview();
 				Assert.True(interview.Init(control.SurveyEngine.GetSurveyForEmulator(), new Surveyor(), null, null, null, 0, "1.0"));
 				System.Data.DataTable subjects = new System.Data.DataTable();
 				subjects.Columns.Add("City", typeof(string));
 				subjects.Columns.Add("Age", typeof(int));
-				foreach (object[] subject in new[] { new object[] { "Paris", 25, 0 }, new object[] { "Paris", 40, 1 }, new object[] { "London", 25, 2 } })
+				subjects.Columns.Add("Member", typeof(bool));
+				subjects.Columns.Add("Visit date", typeof(DateTime));
+				// (a subject with no city, no membership or no visit date: DBNull; no city counts as elsewhere too)
+				DBNull none = DBNull.Value;
+				foreach (object[] subject in new[] { new object[] { "Paris", 25, true, new DateTime(2026, 12, 20), new[] { 0, 4, 5, 6 } },
+					new object[] { "Paris", 40, false, new DateTime(2026, 12, 14), new[] { 1, 4 } }, new object[] { "London", 25, none, none, new[] { 2, 4 } },
+					new object[] { none, 30, true, new DateTime(2026, 12, 15), new[] { 2, 3, 5, 6 } } })
 				{
-					interview.Subject = subjects.Rows.Add(subject[0], subject[1]);
-					Assert.Equal(new[] { buckets[(int)subject[2]] }, buckets.Where(b => interview.CountsIn(b.GetID())));
+					interview.Subject = subjects.Rows.Add(subject[0], subject[1], subject[2], subject[3]);
+					Assert.Equal(((int[])subject[4]).Select(i => buckets[i]), buckets.Where(b => interview.CountsIn(b.GetID())));
 				}
 			}
 			finally

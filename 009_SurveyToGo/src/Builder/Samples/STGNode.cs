@@ -274,13 +274,16 @@ namespace SurveyToGo.Builder.Samples
 
         /// <summary>
         /// The bucket rule (C#, as the survey's logic compiles it) of an expression CreateBucketExpression
-        /// builds: a quoted value becomes a string and AND becomes &amp;&amp;. For example
-        /// SubjectProp("City") == 'Paris' AND SubjectProp("Age") &lt; 30 gives
-        /// SubjectProp("City") == @"Paris" &amp;&amp; SubjectProp("Age") &lt; 30.
+        /// builds: a quoted value (text or date) becomes a string, AND becomes &amp;&amp;, a null check
+        /// after SubjectProp("...") becomes == null / != null, and a True/False operand becomes true/false.
+        /// For example SubjectProp("City") == 'Paris' AND SubjectProp("Member") Is Not Null gives
+        /// SubjectProp("City") == @"Paris" &amp;&amp; SubjectProp("Member") != null.
         /// </summary>
         private static string ToBucketRule(string inExpression)
         {
-            return Regex.Replace(inExpression, "'([^']*)'| AND ", m => (m.Value == " AND ") ? " && " : "@\"" + m.Groups[1].Value.Replace("\"", "\"\"") + "\"");
+            return Regex.Replace(inExpression, "'([^']*)'| AND |(?<=\"\\)) Is (Not )?Null|(?<=[=!]= )(True|False)(?= AND |$)", m => (m.Value == " AND ") ? " && "
+                : m.Value.StartsWith(" Is ") ? (m.Groups[2].Success ? " != null" : " == null") : m.Groups[3].Success ? m.Value.ToLowerInvariant()
+                : "@\"" + m.Groups[1].Value.Replace("\"", "\"\"") + "\"");
         }
 
         /// <summary>
