@@ -64,8 +64,7 @@ namespace STGServer.Services
 		/// <summary>The organisation's balance at a time: a debit of one for each result uploaded before it, no credit.</summary>
 		private static int BalanceAt(string inOrgID, DateTime inTime)
 		{
-			return -Convert.ToInt32(ServerStore.Run(connection => ServerStore.Scalar(connection, "SELECT COUNT(*) FROM Results WHERE OrgID = @org AND TimeAdded < @time",
-				"@org", inOrgID, "@time", inTime.Ticks)));
+			return -UsedResults(inOrgID, DateTime.MinValue, inTime).Rows.Count;
 		}
 
 		/// <summary>The results uploaded to the organisation's surveys between two dates (SurveyID, SurveyName, SubjectID, Date), oldest first.</summary>
