@@ -34,6 +34,7 @@ namespace SurveyToGo.About
 
         bool mDone = false;
         bool mCompleted = false;
+        bool mCancelled = false;
         #endregion Fields
 
         #region Constructor
@@ -102,6 +103,7 @@ namespace SurveyToGo.About
             {
                 mDone = false;
                 mCompleted = false;
+                mCancelled = false;
                 mGetMsiResult = DBMain.Service.BeginGetNewstMsi(asynCallback, DBMain.Service);
                 mAniMsgBox.ShowMessage(null, eMessageTypes.emtImport, "Downloading Software Update", false, true, true);
             }
@@ -166,7 +168,11 @@ namespace SurveyToGo.About
             }
             catch (Exception e)
             {
-                e.ToString();
+                mAniMsgBox.CloseMessage();
+                if (!mCancelled)
+                {
+                    OnError(e.Message);
+                }
             }
         }
 
@@ -213,7 +219,9 @@ namespace SurveyToGo.About
             {
                 if (!mDone)
                 {
-                    DBMain.Service.EndGetNewstMsi(mGetMsiResult);
+                    mCancelled = true;
+                    // The proxy's own Abort cancels only a synchronous call; this cancels the download.
+                    ((System.Web.Services.Protocols.WebClientAsyncResult)mGetMsiResult).Abort();
                 }
             }
             catch (Exception exc)
