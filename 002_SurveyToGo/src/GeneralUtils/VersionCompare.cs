@@ -36,12 +36,12 @@ namespace SurveyToGo.GeneralUtils
 
 					// Levels are checked from major down. For example, "1.12.0" against "1.11.5"
 					// gives 12-11>0, so Minor.
-					if (CompareItem(parsedNew, parsedCurr, 0) > 0)
-						eRes = eVersionCheck.Major;
-					else if (CompareItem(parsedNew, parsedCurr, 1) > 0)
-						eRes = eVersionCheck.Minor;
-					else if (CompareItem(parsedNew, parsedCurr, 2) > 0)
-						eRes = eVersionCheck.Build;
+					if (CompareItem(parsedNew, parsedCurr, 0) != 0)
+						eRes = CompareItem(parsedNew, parsedCurr, 0) > 0 ? eVersionCheck.Major : eVersionCheck.None;
+					else if (CompareItem(parsedNew, parsedCurr, 1) != 0)
+						eRes = CompareItem(parsedNew, parsedCurr, 1) > 0 ? eVersionCheck.Minor : eVersionCheck.None;
+					else if (CompareItem(parsedNew, parsedCurr, 2) != 0)
+						eRes = CompareItem(parsedNew, parsedCurr, 2) > 0 ? eVersionCheck.Build : eVersionCheck.None;
 					else if (CompareItem(parsedNew, parsedCurr, 3) != 0)
 						eRes = eVersionCheck.Revision;
 				}
