@@ -213,8 +213,8 @@ namespace SurveyToGo.Tests
 			using (IExportProvider provider = LoadProvider("ExcelExportProvider"))
 			{
 				string file = Path.Combine(mFolder, "missing", "export.xls");
-				Exception ex = Assert.ThrowsAny<Exception>(() => provider.ExportFromXml(null, mSurvey, WriteResultsXml(), sSubjectIDs, file, ExportProps()));
-				Assert.Contains("insert values to excel document", ex.Message);
+				Exception ex = Assert.ThrowsAny<DirectoryNotFoundException>(() => provider.ExportFromXml(null, mSurvey, WriteResultsXml(), sSubjectIDs, file, ExportProps()));
+				Assert.Contains("missing", ex.Message);
 				Assert.False(File.Exists(file));
 			}
 		}

@@ -730,10 +730,11 @@ namespace SurveyToGo.BuiltInProviders
             }
             catch (Exception exc)
             {
-				// The failure is swallowed; setup stops at the failing table, and later tables
-				// stay null in mExcelDoc.
+				// Setup stops at the failing table and the failure is passed on to the caller;
+				// later tables stay null in mExcelDoc.
 				exc.ToString();
 				SaveAndCloseDocument(tempBook);
+				throw;
             }
         }
 
