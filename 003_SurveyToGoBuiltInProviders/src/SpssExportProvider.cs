@@ -209,6 +209,8 @@ namespace SurveyToGo.BuiltInProviders
 		const string kErrMsgCaption       = "SPSS Export";
 		protected const string kLongCommentLabelFormat = "{0} ({1}) [Comment]";
 		protected const string kShortCommentLabelFormat= "{0} [Comment]";
+		protected const string kLongIntervalsLabelFormat = "{0} ({1}) [Intervals]";
+		protected const string kShortIntervalsLabelFormat= "{0} [Intervals]";
 
 		protected override void RenderQuestionTitle(Question inQues, string mColTitleFormat, int inIterationIndex)
         {
@@ -283,6 +285,10 @@ namespace SurveyToGo.BuiltInProviders
 					case eQuestionType.eqtMultiNumeric:
 					case eQuestionType.eqtStopper:
 					case eQuestionType.eqtCounters:
+						// Unsplit counters get one comment (or intervals) variable after all
+						// topics, as the rows write it, instead of one per topic.
+						bool unsplitCounters = (inQues.QuestionType == eQuestionType.eqtCounters) && inQues.ExportTopicsUnSplited;
+						String quesParamName = paramName;
 						foreach(Topic t in inQues.Topics)
 						{
 							if (t.IsActive)
@@ -291,9 +297,12 @@ namespace SurveyToGo.BuiltInProviders
 								paramName = GetTitle(t, mColTitleFormat);
 								String ParamFullName = String.Format("{0} ({1})", QText, tQuesText);
 								AddParamAndMissingVal(eVarTypes.evtNumeric, paramName, ParamFullName, inQues.MissingValue, inQues.mIdx, varPrefix);
-								AddCommentTitle(inQues, paramName, false, tQuesText, varPrefix);
+								if (!unsplitCounters)
+									AddCommentTitle(inQues, paramName, false, tQuesText, varPrefix);
 							}
 						}
+						if (unsplitCounters)
+							AddCommentTitle(inQues, quesParamName, true, String.Empty, varPrefix);
 						break;
                         
 					case eQuestionType.eqtMultiTopics:
@@ -563,6 +572,17 @@ namespace SurveyToGo.BuiltInProviders
                 paramName = String.Format(kCommentTitleFormat, inVariableName);
                 AddParamAndMissingVal(eVarTypes.evtLongString, paramName, colTitle, null, inQues.mIdx, inIterPrefix);
             }
+            else if (inQues.KeepCounterTimes && inQues.QuestionType == eQuestionType.eqtCounters)
+            {
+                // Without a comment box, the rows write the counter intervals in this place.
+                if (inShortComment)
+                    colTitle = String.Format(kShortIntervalsLabelFormat, inQues.TranslatedText);
+                else
+                    colTitle = String.Format(kLongIntervalsLabelFormat, inQues.TranslatedText, inExtraText);
+
+                paramName = String.Format(kIntervalsTitleFormat, inVariableName);
+                AddParamAndMissingVal(eVarTypes.evtHugeString, paramName, colTitle, null, inQues.mIdx, inIterPrefix);
+            }
         }
 
 		protected void AddParamAndMissingVal(eVarTypes inVarType, String inParamName, String inColTitle, String inMissingVal, int inQuesIdx, string inIterPrefix)
@@ -666,7 +686,8 @@ namespace SurveyToGo.BuiltInProviders
 		
         protected override void SetCell(Object inCellVal, Type inValType)
         {
-            if (inValType == typeof(String))
+            // Counter intervals come with no type and are written as text.
+            if (inValType == typeof(String) || inValType == null)
             {
                 // A null string cell throws here.
                 mSpssDoc.SetSubjectVarS(mCurrRow, mCurrCol, inCellVal.ToString());

@@ -181,7 +181,7 @@ namespace SurveyToGo.BuiltInProviders
                     else if (lColID >= 0) // this is a question col
                     {
                         Question lQues = inSurvey.Questions.GetQuestionByID(lColID);
-                        if (lQues != null && lQues.Exportable)
+                        if (GetIsToExport(lQues))
                         {
                             if (lQues.Chapter.GetIterationChapter() != null)
                             {
@@ -985,7 +985,7 @@ namespace SurveyToGo.BuiltInProviders
                         if (inQues.Topics.Count == 0 || inQues.ExportTopicsUnSplited)
                         {
                             lCellVal = GetSubjectAnswer(inSubjectAnswer, inIgnoreIsNull, inQues.MissingValue);
-                            if (inQues.ExportAsText)
+                            if (inQues.ExportAsText && !inQues.ExportBothWays)
                             {
                                 lCellVal = inSubjectAnswer.AdditionalText;
                             }
@@ -1103,13 +1103,14 @@ namespace SurveyToGo.BuiltInProviders
                             catch { }
                             mCurrCol++;
                             // One interval cell is written per topic, even when that topic has no
-                            // intervals, so the column count stays fixed.
-                            if (inQues.KeepCounterTimes && lSplittedIntervals != null)
+                            // intervals, so the column count stays fixed. As in the header, a
+                            // comment column takes the place of the intervals column.
+                            if (inQues.KeepCounterTimes && !inQues.ShowAddComment && !inQues.ExportTopicsUnSplited)
                             {
                                 // The dictionary is keyed by topic position i, not by the
                                 // active-topic counter. These are the same only when every topic
                                 // is active.
-                                if (lSplittedIntervals.ContainsKey(i))
+                                if (lSplittedIntervals != null && lSplittedIntervals.ContainsKey(i))
                                 {
                                     SetIntervalColumn(lSplittedIntervals[i].ToString());
                                 }
@@ -1117,7 +1118,7 @@ namespace SurveyToGo.BuiltInProviders
                             }
                             try
                             {
-                                if (!SetCommentValue(inQues, inSubjectAnswer, lCurTopic))
+                                if (inQues.ExportTopicsUnSplited || !SetCommentValue(inQues, inSubjectAnswer, lCurTopic))
                                 {
                                     mCurrCol--;
                                 }
@@ -1128,11 +1129,19 @@ namespace SurveyToGo.BuiltInProviders
                         }
                     }
 
-                    // The unsplit interval text fills the single column that follows all topics.
-                    if (lUnsplittedIntervals != null)
+                    // In unsplit mode, the single comment or intervals column follows all topics.
+                    if (inQues.ExportTopicsUnSplited)
                     {
-                        SetIntervalColumn(lUnsplittedIntervals);
-                        mCurrCol++;
+                        if (SetCommentValue(inQues, inSubjectAnswer))
+                        { mCurrCol++; }
+                        else if (inQues.KeepCounterTimes)
+                        {
+                            if (lUnsplittedIntervals != null)
+                            {
+                                SetIntervalColumn(lUnsplittedIntervals);
+                            }
+                            mCurrCol++;
+                        }
                     }
                     break;
                 case eQuestionType.eqtExpression:
@@ -1154,7 +1163,7 @@ namespace SurveyToGo.BuiltInProviders
                 case eQuestionType.eqtMultiSelect:
                 case eQuestionType.eqtRating:
                     bool lOtherAlredyRendered = false;
-                    if (inQues.ExportBothWays || inQues.CodeAnsSepartly)
+                    if (inQues.ExportBothWays || inQues.CodeAnsSepartly || AlwaysCodeAmericanSeperatly)
                     {
                         lCurTopic = 0;
                         Answer lAtNotCodedAnswers = null;
@@ -1232,7 +1241,7 @@ namespace SurveyToGo.BuiltInProviders
 
                     // render a cell for each answer
                     // first resolve the A number column
-                    if (inQues.ExportBothWays || !inQues.CodeAnsSepartly)
+                    if (inQues.ExportBothWays || !inQues.CodeAnsSepartly && !AlwaysCodeAmericanSeperatly)
                     {
 						string lOtherVarName = string.Empty;
                         bool lOtherOK = false;
@@ -1653,6 +1662,10 @@ namespace SurveyToGo.BuiltInProviders
                     // render a cell number for each topic
                     for (i = 0; i < inQues.Topics.Count; i++)
                     {
+                        if (!inQues.Topics[i].IsActive)
+                        {
+                            continue;
+                        }
                         string[] lSinglGridValues = new string[] { "Not Found", "Found", "Found With Help"};
                         try
                         {
@@ -1833,8 +1846,8 @@ namespace SurveyToGo.BuiltInProviders
 		}
 		
         /// <summary>
-        /// Writes store field cells only when both the field list and the stores exist. This is
-        /// narrower than the header, which needs only the field list.
+        /// Writes store field cells whenever the field list exists, as the header does. Without
+        /// stores, every field gets an empty value.
         /// </summary>
         private void RenderSubjectStoreFields(Subject inSubject)
 		{
@@ -1871,6 +1884,16 @@ namespace SurveyToGo.BuiltInProviders
 							RenderSubjectProp(null, lFieldPairs[i]);
 							mCurrCol++;
 						}
+					}
+                    EndSubjectStoreFields();
+				}
+				else
+				{
+                    StartSubjectStoreFields();
+					for (int i = 0; i < lFieldPairs.Length; i++)
+					{
+						RenderSubjectProp(null, lFieldPairs[i]);
+						mCurrCol++;
 					}
                     EndSubjectStoreFields();
 				}
@@ -1932,6 +1955,16 @@ namespace SurveyToGo.BuiltInProviders
                             RenderLocationProp(null, lFieldPairs[i]);
                             mCurrCol++;
                         }
+                    }
+                    EndLocationFields();
+                }
+                else
+                {
+                    StartLocationFields();
+                    for (int i = 0; i < lFieldPairs.Length; i++)
+                    {
+                        RenderLocationProp(null, lFieldPairs[i]);
+                        mCurrCol++;
                     }
                     EndLocationFields();
                 }
@@ -2469,7 +2502,7 @@ namespace SurveyToGo.BuiltInProviders
                             if (lCurrAttachment.DataTooBig || lCurrAttachment.Data == null)
                             {
                                 bool lBigAttachOk = false;
-                                using (FileStream lBigAttachmentStream = File.OpenWrite(lFullPathName))
+                                using (FileStream lBigAttachmentStream = File.Create(lFullPathName))
                                 {
                                     lBigAttachOk = GetResultAttachment(lCurrAttachment.AttachID, lBigAttachmentStream);
                                 }
