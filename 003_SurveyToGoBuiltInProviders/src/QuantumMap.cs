@@ -182,7 +182,7 @@ namespace SurveyToGo.BuiltInProviders
                                 // answers share card columns, so it is grouped under the key
                                 // "QuestionIndex - IterationNumber" instead of its own variable
                                 // name.
-                                bool lIsMultiSelectWithCode = (!String.IsNullOrEmpty(lRow[kCodeColumn].ToString()) &&
+                                bool lIsMultiSelectWithCode = (inDT.Columns.IndexOf(kCodeColumn) != -1 && !String.IsNullOrEmpty(lRow[kCodeColumn].ToString()) &&
                                     (String.Compare(lRow[kQuestionTypeColumn].ToString(), kMultiSelectTypeString) == 0 ||
                                      (String.Compare(lRow[kQuestionTypeColumn].ToString(), kAmericanTypeString) == 0)));
 
