@@ -300,14 +300,16 @@ namespace SurveyToGo.BuiltInProviders
         {
             // If the record commit fails, the cookie stays set, so the same case can be retried
             // but no new one can start.
+            bool ret = true;
             if (mCookie == inCookie)
             {
-                if (SpssThinWrapper.spssCommitCaseRecord(mHandle) == ReturnCode.SPSS_OK)
+                ret = SpssThinWrapper.spssCommitCaseRecord(mHandle) == ReturnCode.SPSS_OK;
+                if (ret)
                 {
                     mCookie = 0;
                 }
             }
-            return true;
+            return ret;
         }
 
         public bool CloseDoc()

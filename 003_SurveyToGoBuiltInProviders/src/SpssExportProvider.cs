@@ -724,7 +724,10 @@ namespace SurveyToGo.BuiltInProviders
     
         protected override void EndSubject(int inSubjectID)
         {
-			mSpssDoc.EndSubject(mCurrRow);
+			// A case that could not be written keeps the document's cookie, so no later case could
+			// start either: the export stops here instead of losing the remaining cases.
+			if (mSpssDoc.EndSubject(mCurrRow) == false)
+				throw (new Exception("Could not write case to spssfile: " + mFileName));
         }
 		
 		protected override void StartHeader(Survey inSurvey)
