@@ -379,6 +379,8 @@ namespace SurveyToGo.BuiltInProviders
 							&& (inQues.ExportBothWays || !inQues.CodeAnsSepartly))
 						{
 							paramName = GetTitle(inQues, mColTitleFormat, inIterationIndex);
+							if (Char.IsDigit(paramName, 0))
+								paramName = "V" + paramName;
 
                             // Range sets how many "_O" columns are made. A RangeMax of 5 gives
                             // Q_O1..Q_O5; a RangeMax of 0 or 1 falls back to the answer count, so
