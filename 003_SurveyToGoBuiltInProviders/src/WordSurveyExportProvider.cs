@@ -404,10 +404,12 @@ namespace SurveyToGo.BuiltInProviders
                 mXmlWriter.WriteStartElement(kTopicsRoot);
                 for (int i = 0; i < inQues.Topics.Count; i++)
                 {
+                    bool fTopicStarted = false;
                     try
                     {
                         topic = inQues.Topics[i];
                         mXmlWriter.WriteStartElement(kTopicElement);
+                        fTopicStarted = true;
                         mXmlWriter.WriteElementString(kTopicText, GetTopicText(inQues, topic, inIterationIdx));
                         mXmlWriter.WriteElementString(kTopicIdx, index.ToString());
                         mXmlWriter.WriteElementString(kTopicID, topic.ID.ToString());
@@ -427,7 +429,10 @@ namespace SurveyToGo.BuiltInProviders
                         mXmlWriter.WriteEndElement();
                     }
                     catch
-                    { }
+                    {
+                        if (fTopicStarted)
+                            mXmlWriter.WriteEndElement();
+                    }
                     index++;
                 }
                 mXmlWriter.WriteEndElement();
