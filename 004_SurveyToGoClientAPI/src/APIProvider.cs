@@ -339,7 +339,7 @@ namespace SurveyToGo.ClientAPI
                 {
                     subjids.Add(ss.SubjectID);
                     // Dictionary.Add throws on a duplicate SubjectID. The catch below then turns
-                    // that into a pass.
+                    // that into a failure.
                     statuses.Add(ss.SubjectID, ss.Status);
                 }
                 WSF.DBMain.SubjectStatusWire[] iss = DBMainService.GetSubjectStatusForVerification(subjids.ToArray());
@@ -362,8 +362,8 @@ namespace SurveyToGo.ClientAPI
             catch (Exception)
             {
                 // Any failure, whether from the server or from duplicate input, counts as
-                // verified. Only a confirmed mismatch returns false.
-                ok = true;
+                // not verified.
+                ok = false;
             }
             return ok;
         }
@@ -1463,6 +1463,10 @@ namespace SurveyToGo.ClientAPI
         }
         private WSF.Assigner.ExecuteInfo Transform(WSF.DBMain.ExecuteInfo inInfo)
         {
+                if (inInfo == null)
+                {
+                    return null;
+                }
                 return new SurveyToGo.WebServices.Services.Assigner.ExecuteInfo()
                 {
                     Ticket = inInfo.Ticket,
@@ -1811,9 +1815,8 @@ namespace SurveyToGo.ClientAPI
             {
                 SurveyToGo.WebServices.Services.DBMain.MessageWire m=new SurveyToGo.WebServices.Services.DBMain.MessageWire();
                 m.BCC = inBCC;
-                // CC is always sent empty, and inCC, inSendFromDisp and inReplyTo are not passed
-                // on.
-                m.CC = string.Empty;
+                // inSendFromDisp and inReplyTo are not passed on.
+                m.CC = inCC;
                 m.IsHTML = inBodyIsHTML;
                 m.Message = inBody;
                 m.Method = SurveyToGo.WebServices.Services.DBMain.eSendMethod.NET;
