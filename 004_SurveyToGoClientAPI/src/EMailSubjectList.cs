@@ -48,7 +48,7 @@ namespace SurveyToGo.ClientAPI
 		}
 
 		/// <summary>
-		/// Despite the parameter name, this compares the subject Name case-insensitively and
+		/// Compares the subject e-mail case-insensitively and
 		/// returns the first match, or null if none matches.
 		/// </summary>
 		public IEMailSubject this[string inEmail]
@@ -63,7 +63,7 @@ namespace SurveyToGo.ClientAPI
 				for(int i = 0; retVal == null && i < nCount; ++i)
 				{		
 					emailSubject = this.GetAt(i);
-					if(String.Compare(emailSubject.Name, inEmail, true) == 0)
+					if(String.Compare(emailSubject.EMail, inEmail, true) == 0)
 					{
 						retVal = emailSubject;
 					}
