@@ -90,7 +90,9 @@ namespace SurveyToGo.ClientAPI
 				}
 			}
 			catch
-			{}
+			{
+				mExtRefData = null;
+			}
 			return retValue;
 		}
 		/// <summary>
