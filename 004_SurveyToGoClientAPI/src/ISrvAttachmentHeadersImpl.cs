@@ -312,6 +312,7 @@ namespace SurveyToGo.ClientAPI
 							else 
 							{//otherwise increment our currLoop
 								currLoop += 1;
+								last = false;
 							}
 						}
 						// The upload counts as complete only if the server's last start point
