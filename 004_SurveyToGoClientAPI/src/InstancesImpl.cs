@@ -867,7 +867,7 @@ namespace SurveyToGo.ClientAPI
 
 		public int InProgressAssigned
 		{
-			get { return mExecSummary.NotStarted; }
+			get { return mExecSummary.Partial; }
 		}
 
 		public int NotStartedTotal
