@@ -57,8 +57,8 @@ namespace SurveyToGo.ClientAPI
 		}
 
 		/// <summary>
-		/// Always returns false, even when the service call succeeds; exceptions from the service
-		/// are swallowed.
+		/// Returns true when the service call succeeds; exceptions from the service
+		/// are swallowed and yield false.
 		/// </summary>
 		public bool ClearLogEntries (ILogFilter inLogFilter)
 		{
@@ -69,6 +69,7 @@ namespace SurveyToGo.ClientAPI
                 DateTime endDate = inLogFilter.DateEnd;
                 string userID = inLogFilter.UserID;
 				Provider.DBMainService.ClearLog(string.Empty, startDate, endDate, userID);
+				ret = true;
 			}
 			catch (Exception e)
 			{
