@@ -65,9 +65,11 @@ namespace SurveyToGo.ClientAPI
             string value = null;
             int indx = -1;
 
-            // Matches any scope (false), so a value inherited from another scope is still
-            // returned. The out flag tells the caller whether it belongs to this scope.
-            WSDMService.ProfileItemWire item = this.FindInList(mAll, inPropID, (int)inProfileType, inProfileID, false, out indx);
+            // Prefers an entry of this scope type, then matches any scope (false), so a value
+            // inherited from another scope is still returned. The out flag tells the caller whether it belongs to this scope.
+            WSDMService.ProfileItemWire item = this.FindInList(mAll, inPropID, (int)inProfileType, inProfileID, true, out indx);
+            if (item == null)
+                item = this.FindInList(mAll, inPropID, (int)inProfileType, inProfileID, false, out indx);
             if (item != null)
             {
                 value = item.Value;
@@ -134,7 +136,10 @@ namespace SurveyToGo.ClientAPI
             string value = null;
             int indx = -1;
 
-            WSDMService.ProfileItemWire item = this.FindInList(mAll, inPropID, false, out indx);
+            // As above: an entry of this scope type first, then one of any scope.
+            WSDMService.ProfileItemWire item = this.FindInList(mAll, inPropID, true, out indx);
+            if (item == null)
+                item = this.FindInList(mAll, inPropID, false, out indx);
             if (item != null)
             {
                 value = item.Value;
