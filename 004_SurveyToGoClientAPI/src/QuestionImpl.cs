@@ -843,7 +843,7 @@ namespace SurveyToGo.ClientAPI
 
 		/// <summary>
 		/// Two question wrappers are equal when question ID and survey ID match, even if they are
-		/// different instances. GetHashCode does not follow this rule.
+		/// different instances. GetHashCode follows the same rule.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
@@ -913,7 +913,10 @@ namespace SurveyToGo.ClientAPI
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			unchecked
+			{
+				return (this.mQuestionLog.ID.GetHashCode() * 397) ^ this.mQuestionLog.SurveyID.GetHashCode();
+			}
 		}
 	}
 }
