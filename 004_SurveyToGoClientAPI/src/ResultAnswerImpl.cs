@@ -255,7 +255,7 @@ namespace SurveyToGo.ClientAPI
                             // A ScoreValue of -1 means the choice is unscored: it adds nothing,
                             // but it still gets a placeholder entry (type 0, value NaN), so the
                             // bonus arrays stay aligned with the choices.
-                            if (ans.ScoreValue != -1)
+                            if ((null != ans) && (ans.ScoreValue != -1))
                             {
                                 eType = ans.BonusType;
                                 dValue = (double)ans.BonusValue;
@@ -369,14 +369,14 @@ namespace SurveyToGo.ClientAPI
                 {
                     // The new array is sized by the topic count, so a topic index at or beyond
                     // that count throws here.
-                    string[] TempTopicComments = new string[mQuestionImpl.Topics.Count];
+                    string[] TempTopicComments = new string[QuestionImpl.Topics.Count];
                     TempTopicComments[inTopic.Index] = inValue;
                     mSubjectAnswerLog.AdditonalComments = TempTopicComments;
                 }
                 else
                 {
                     List<string> TempTopicComments = new List<string>(mSubjectAnswerLog.AdditonalComments);
-                    while (TempTopicComments.Count < this.mQuestionImpl.Topics.Count)
+                    while (TempTopicComments.Count < this.QuestionImpl.Topics.Count)
                     {
                         TempTopicComments.Add(null);
                     }
