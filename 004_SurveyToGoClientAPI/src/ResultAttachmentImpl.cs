@@ -403,9 +403,8 @@ namespace SurveyToGo.ClientAPI
 				// if we've gotten here, the value has changed, so we need to update the proper field
 				ResultAttachmentUpdateWire info = GetAttachInfo();
 				info.Mask |= eResultAttachmentAnswerUpdate.ResultAttachmentAnswerUpdateFlags;
-				// Starts from the update record's own flags, not the server's, so a record created
-				// here begins at zero and only the hide bit is set in it.
-				int attachFlags = info.Flags;
+				// Starts from the server's flags, so only the hide bit differs in the update record.
+				int attachFlags = mAttach.Flags;
 				info.OldFlags = mAttach.Flags;
 				Utils.UpdateFlags(ref attachFlags, (int) eResultAttachmentFlags.HideFromReports, value);
 				info.Flags = attachFlags;
@@ -436,11 +435,10 @@ namespace SurveyToGo.ClientAPI
 		{
 			bool success = false;
 
-			// The update record is sent even when the upload fails; it may be null when nothing
-			// was edited or the attachment was deleted.
+			// The update record is sent even when the upload fails.
 			success = UploadAttachment(this.AttachID, mAttach.SurveyID, inData, Provider.DBMainService);
 
-			ResultAttachmentUpdateWire info = GetAttachmentUpdateWire();
+			ResultAttachmentUpdateWire info = GetAttachInfo();
 			info.Flags = mAttach.Flags | (int) eResultAttachmentFlags.IsDataRemoved;
 			Provider.DBMainService.UpdateResultAttachments(mAttach.SurveyID, new ResultAttachmentUpdateWire [] {info});
 			return success;
@@ -476,8 +474,8 @@ namespace SurveyToGo.ClientAPI
 							lengthOfChunk = kMaxSize;
 						}
 						thisChunk = new byte[lengthOfChunk];
-						// On a retry the stream has already moved past this chunk, so the next
-						// read is taken from further on while the offset sent stays the same.
+						// The stream is placed at the offset sent, so a retry reads the same chunk.
+						b.Position = whereLeftOff;
 						b.Read(thisChunk, 0, lengthOfChunk);
 						if (inProxy.AppendResultAttachment(inAttachID, inSurvreyID, whereLeftOff, done, thisChunk, out thisWhereLeftOff) == true)
 						{
@@ -492,6 +490,7 @@ namespace SurveyToGo.ClientAPI
 						else
 						{	// if the append failed, we should retry
 							tries++;
+							done = false;
 						}
 					}
 				}
@@ -634,9 +633,8 @@ namespace SurveyToGo.ClientAPI
 					inHandler(this, 0, this.Size);
 				}
 				bool keepGoing = true;
-				// OpenWrite does not truncate, so writing over a longer existing file leaves its
-				// old tail bytes.
-				using (System.IO.FileStream outStream = File.OpenWrite(inFileName))
+				// Create truncates any existing file before the parts are written.
+				using (System.IO.FileStream outStream = File.Create(inFileName))
 				{
 					bool end = false;
 					int part = 0;
