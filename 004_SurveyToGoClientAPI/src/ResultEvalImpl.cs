@@ -968,7 +968,7 @@ namespace SurveyToGo.ClientAPI
                 // question without an answer returns false.
                 ResultAnswerImpl _subjectAnswer = GetSubjectAnswer(inQuestionIdx, null, false);
                 if (_subjectAnswer != null)
-                    _ret = _subjectAnswer.DoNotScore;
+                    _ret = !_subjectAnswer.DoNotScore;
             }
 
             return _ret;
@@ -1098,7 +1098,7 @@ namespace SurveyToGo.ClientAPI
                 // flag.
                 ResultAnswerImpl _subjectAnswer = GetSubjectAnswer(inQuestionIdx, null, false);
                 if (_subjectAnswer != null)
-                    _subjectAnswer.DoNotScore = inIncluded;
+                    _subjectAnswer.DoNotScore = !inIncluded;
             }
         }
 
