@@ -947,7 +947,7 @@ namespace SurveyToGo.ClientAPI
 				{
 					//If this is the only filter setting being used
 					//then remove them from the mask
-					if(mWire.VisitStartStart == DateTime.MaxValue)
+					if(mWire.VisitStartEnd == DateTime.MinValue)
 					{
 						mWire.Mask &= ~(eResultFilterMask.Visit);
 					}
@@ -985,7 +985,7 @@ namespace SurveyToGo.ClientAPI
 				{
 					//If this is the only filter setting being used
 					//then remove them from the mask
-					if(mWire.VisitStartEnd == DateTime.MaxValue)
+					if(mWire.VisitStartStart == DateTime.MinValue)
 					{
 						mWire.Mask &= ~(eResultFilterMask.Visit);
 					}
@@ -1022,7 +1022,7 @@ namespace SurveyToGo.ClientAPI
 				{
 					//If this is the only filter setting being used
 					//then remove them from the mask
-					if(mWire.VisitEndStart == DateTime.MaxValue)
+					if(mWire.VisitEndEnd == DateTime.MinValue)
 					{
 						mWire.Mask &= ~(eResultFilterMask.VisitEnd);
 					}
@@ -1059,7 +1059,7 @@ namespace SurveyToGo.ClientAPI
 				{
 					//If this is the only filter setting being used
 					//then remove them from the mask
-					if(mWire.VisitEndEnd == DateTime.MaxValue)
+					if(mWire.VisitEndStart == DateTime.MinValue)
 					{
 						mWire.Mask &= ~(eResultFilterMask.VisitEnd);
 					}
@@ -1425,6 +1425,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			//Clear out the mask
 			mWire.Mask = eResultFilterMask.None;
+			mWire.Mask2 = eResultFilterMask2.None;
 
 			//Upload date range
 			mWire.UploadDateStart = DateTime.MinValue;
@@ -1545,8 +1546,15 @@ namespace SurveyToGo.ClientAPI
 				ret.VisitStartStart = mWire.VisitStartStart;
 			}
 
-			ret.ExtRefNums = mWire.ExtRefNums;
-			ret.GroupIDs = mWire.GroupIDs;
+			if((mWire.Mask & eResultFilterMask.ExtRefNum) > 0)
+			{
+				ret.ExtRefNums = mWire.ExtRefNums;
+			}
+
+			if((mWire.Mask & eResultFilterMask.GroupIDFilter) > 0)
+			{
+				ret.GroupIDs = mWire.GroupIDs;
+			}
 
 			if((mWire.Mask & eResultFilterMask.IsFiltered) > 0)
 			{
@@ -1729,6 +1737,7 @@ namespace SurveyToGo.ClientAPI
 
 				ret.HasQAScore = mWire.HasQAScore;
 				ret.HasExtRefNum = mWire.HasExtRefNum;
+				ret.SubjectDataEqualsStatus = mWire.SubjectDataEqualsStatus;
 				ret.CheckQAResponsibleList = mWire.CheckQAResponsibleList;
 			}
 			
@@ -1743,9 +1752,10 @@ namespace SurveyToGo.ClientAPI
 
 			// The clone's wire is built through GetWireFilter, so its masks already carry the
 			// location and answer bits and its arrays are the ones built there. The clone's own
-			// hashtables stay empty from construction, so Questions, GetQuestionValue and
-			// GetFilter on the clone see no question or location values.
+			// hashtables are copies of this filter's question and location values.
 			ret.mWire = this.GetWireFilter();
+			ret.mQuestionValues = (Hashtable)mQuestionValues.Clone();
+			ret.mLocationValues = (Hashtable)mLocationValues.Clone();
 			ret.mUploadPeriod = mUploadPeriod;
 			ret.mSubmitPeriod = mSubmitPeriod;
 			ret.mReviewPeriod = mReviewPeriod;
