@@ -86,6 +86,22 @@ namespace SurveyToGo.ClientAPI
 			mQAAnswersAreDirty = false;
 			mBucketsAreDirty = false;
             mAttachmentsAreDirty = false;
+			// The sent fields become the loaded record, so the getters keep returning them.
+			if(SubjectInfoHasValue(eSubjectInfoMask.SubjectData)) mSubjectLog.SubjectData = mSubjectInfo.SubjectData;
+			if(SubjectInfoHasValue(eSubjectInfoMask.ExtRefNum)) mSubjectLog.ExtRefNum = mSubjectInfo.ExtRefNum;
+			if(SubjectInfoHasValue(eSubjectInfoMask.Status)) mSubjectLog.Status = (SurveyToGo.Logic.eSubjectStatus)mSubjectInfo.SubjectStatus;
+			if(SubjectInfoHasValue(eSubjectInfoMask.ReviewerComment)) mSubjectLog.ReviewerComment = mSubjectInfo.ReviewerComment;
+			if(SubjectInfoHasValue(eSubjectInfoMask.InternalComment)) mSubjectLog.InternalComment = mSubjectInfo.InternalComment;
+			if(SubjectInfoHasValue(eSubjectInfoMask.Test)) mSubjectLog.Test = mSubjectInfo.Test;
+			if(SubjectInfoHasValue(eSubjectInfoMask.RoundID)) mSubjectLog.RoundID = mSubjectInfo.RoundID;
+			if(SubjectInfoHasValue(eSubjectInfoMask.VisitStart)) mSubjectLog.VisitStart = mSubjectInfo.VisitStart;
+			if(SubjectInfoHasValue(eSubjectInfoMask.VisitEnd)) mSubjectLog.VisitEnd = mSubjectInfo.VisitEnd;
+			if(SubjectInfoHasValue(eSubjectInfoMask.LocationID)) mSubjectLog.LocationID = mSubjectInfo.LocationID;
+			if(SubjectInfoHasValue(eSubjectInfoMask.QAScore)) mSubjectLog.QAScore = mSubjectInfo.QAScore;
+			if(SubjectInfoHasValue(eSubjectInfoMask.FreeScenarioName)) mSubjectLog.FreeScenarioName = mSubjectInfo.FreeScenarioName;
+			if(SubjectInfoHasValue(eSubjectInfoMask.SurveyorID)) mSubjectLog.mSurveyorID = mSubjectInfo.SurveyorID;
+			if(SubjectInfoHasValue(eSubjectInfoMask.QAManualCalc)) mSubjectLog.QAManualCalc = mSubjectInfo.QAManualCalc;
+			mSubjectInfo = null;
         } 
         
         internal void SetQAAnswersAreDirty()
@@ -1246,7 +1262,7 @@ namespace SurveyToGo.ClientAPI
 			{
 				// GetSubjectInfo reuses the same SubjectInfo that the property setters filled. The
 				// Scores, Answers, Attachments and BucketSubjects bits are added on top of the
-				// field bits already set. ClearDirty does not remove these bits.
+				// field bits already set. ClearDirty copies its fields into the loaded record and discards it.
 				lRetVal = GetSubjectInfo();
 				
 				if(mScoresAreDirty)
