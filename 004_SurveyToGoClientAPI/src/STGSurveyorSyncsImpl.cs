@@ -19,6 +19,7 @@ namespace SurveyToGo.ClientAPI
             :base(inObj)
         {
             mSurveyorSyncsWS = inSurveyorSyncs;
+            mSurveyorSynvCreator = new SurveyorSyncCreator(this);
         }
 
         #region ISurveyors Members
@@ -66,7 +67,7 @@ namespace SurveyToGo.ClientAPI
 
             Array src;
             if (null != mSurveyorSyncsWS) src = mSurveyorSyncsWS; else src = mSurveyorSyncs;
-            // The creator field is never assigned in the code shown.
+            // The creator field is assigned in the constructor.
             return new ArrayEnum(src, mSurveyorSynvCreator, 
                 mSurveyorSyncs);
         }
@@ -116,6 +117,11 @@ namespace SurveyToGo.ClientAPI
     /// </summary>
     class SurveyorSyncCreator : ObjectCreatorBase
     {
+        public SurveyorSyncCreator(BaseObject inObj)
+        {
+            mBaseObject = inObj;
+        }
+
         public override object Create(object inObject)
         {
             return new SurveyorSyncImpl(mBaseObject, (SurveyorSyncWire)inObject);
