@@ -104,11 +104,12 @@ namespace SurveyToGo.ClientAPI
         #region IFilter Members
 
         /// <summary>
-        /// Resets the user and date values but leaves the mask bits, including those for LatestSync
-        /// and Completed, as they were.
+        /// Resets the user and date values and clears all mask bits, including those for LatestSync
+        /// and Completed.
         /// </summary>
         public void Clear()
         {
+            mWire.Mask = 0;
             mWire.UserID = string.Empty;
             mWire.RangeStart = System.DateTime.MinValue;
             mWire.RangeEnd = System.DateTime.MinValue;
