@@ -141,6 +141,34 @@ namespace SurveyToGo.ClientAPI
                 mTaskUpdateInfo.Mask &= ~inValue;
         }
 
+        /// <summary>
+        /// Copies the pending edited fields into the record.
+        /// </summary>
+        private void ApplyTaskUpdateInfoToRecord()
+        {
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.LocationID))
+                mTaskLog.LocationID = mTaskUpdateInfo.LocationID;
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.ExtRefID))
+                mTaskLog.ExtRefID = mTaskUpdateInfo.ExtRefID;
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.FreeScenarioName))
+                mTaskLog.FreeScenarioName = mTaskUpdateInfo.FreeScenarioName;
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.InstanceID))
+            {
+                mTaskLog.InstanceID = (int)mTaskUpdateInfo.InstanceID;
+                mTaskLog.SurveyID = mTaskUpdateInfo.SuveyID;
+            }
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.UserID))
+                mTaskLog.UserID = mTaskUpdateInfo.UserID;
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.DueDate))
+                mTaskLog.DueDate = mTaskUpdateInfo.DueDate;
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.StartDate))
+                mTaskLog.StartDate = mTaskUpdateInfo.StartDate;
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.Name))
+                mTaskLog.Name = mTaskUpdateInfo.Name;
+            if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.Status))
+                mTaskLog.Status = (SurveyToGo.Logic.eTaskStatus)mTaskUpdateInfo.Status;
+        }
+
         #endregion Helpers
 
         #region ITask
@@ -549,8 +577,8 @@ namespace SurveyToGo.ClientAPI
 
         /// <summary>
         /// Applies the pending edits to this task alone by filtering on its ID, with inReason
-        /// passed to the service. On success the edits are dropped, but mTaskLog is not reloaded,
-        /// so getters fall back to the old record values. On failure the edits stay for a retry.
+        /// passed to the service. On success the edits are copied into mTaskLog and then dropped.
+        /// On failure the edits stay for a retry.
         /// </summary>
         public bool SaveUpdateInfo(string inReason)
         {
@@ -566,7 +594,10 @@ namespace SurveyToGo.ClientAPI
                 tTaskFilter.IDs = new Int32[] { ID };
 
                 if (Provider.TaskMngService.UpdateTasksByFilter(tTaskUpdateInfo, tTaskFilter, inReason))
+                {
+                    ApplyTaskUpdateInfoToRecord();
                     mTaskUpdateInfo = null;
+                }
                 else
                     retVal = false;
             }
