@@ -152,7 +152,7 @@ namespace SurveyToGo.ClientAPI
         }
 
         /// <summary>
-        /// Adding inTasks to a new DataSet throws if the table already belongs to another DataSet;
+        /// A copy of inTasks is sent, so a table that already belongs to another DataSet can be passed;
         /// any failure returns an empty DataSet.
         /// </summary>
         public DataSet UpdateTasks(DataTable inTasks)
@@ -162,7 +162,7 @@ namespace SurveyToGo.ClientAPI
             try 
             {
                 DataSet updatedTasks = new System.Data.DataSet();
-                updatedTasks.Tables.Add(inTasks);
+                updatedTasks.Tables.Add(inTasks.Copy());
                 changes = Provider.TaskMngService.UpdateTasks(updatedTasks);
             } 
             catch (System.Exception e) 
