@@ -53,7 +53,7 @@ namespace SurveyToGo.ClientAPI
 			mCreator.SetBase (this);
 		}
 		/// <summary>
-		/// Here mTasksLog stays null, so GetEnumerator would fail; the indexers and Count work from
+		/// Here mTasksLog stays null; enumeration, the indexers and Count work from
 		/// the given array.
 		/// </summary>
 		public TasksImpl (BaseObject inObj, TaskImpl [] inTasks) : base(inObj)
@@ -146,6 +146,10 @@ namespace SurveyToGo.ClientAPI
 		public IEnumerator GetEnumerator()
 		{
 			InitImpl();
+			if (mTasksLog == null)
+			{
+				return mTaskImpl.GetEnumerator();
+			}
 			return new ArrayEnum(mTasksLog, mTasksLog.Count, mCreator, mTaskImpl);
 		}
 		#endregion // ISTGEnumBase Members
