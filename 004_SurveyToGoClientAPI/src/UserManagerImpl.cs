@@ -341,15 +341,15 @@ namespace SurveyToGo.ClientAPI
         }
 
         /// <summary>
-        /// The service result is not read, so this method always returns false when no exception is
-        /// thrown.
+        /// Returns true when the service call does not throw. No error text is produced.
         /// </summary>
         public bool UpdateUserActivness(string inUserID, string inExtRefNu, bool inIsActicve)
         {
             bool ret = false;
             try
             {
-                 Provider.STGUserStoreService.UpdateUserActivness(inUserID, this.Provider.LocalUser.OrgID, inExtRefNu, inIsActicve);
+                Provider.STGUserStoreService.UpdateUserActivness(inUserID, this.Provider.LocalUser.OrgID, inExtRefNu, inIsActicve);
+                ret = true;
             }
             catch (Exception ex)
             {
