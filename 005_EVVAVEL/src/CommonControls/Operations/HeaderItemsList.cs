@@ -484,7 +484,7 @@ namespace CommonControls.Operations
 					catch ( ConstraintException ex ) 
 					{
 						string str = "Table fields integrity Check Failed!\nReason: " + ex.Message;
-						if (GetUserAgreement(str + "\nPress Yes to continue the process (Will not insert the repeating subject).\nPress No to fix the file.")) 
+						if (!GetUserAgreement(str + "\nPress Yes to continue the process (Will not insert the repeating subject).\nPress No to fix the file.")) 
 						{
 							fError = true;
 							outError = str;
