@@ -298,6 +298,10 @@ namespace EVVAVEL.OperatorConsole
         private void HeaderItemsGrid_CellContentClick( object sender, DataGridViewCellEventArgs e )
         {
             DataGridViewCheckBoxCell lCbCell = null;
+            if( e.RowIndex < 0 )
+            {
+                return;
+            }
             eHeaderItemColumns lColumn = ( eHeaderItemColumns )e.ColumnIndex;
 
             switch( lColumn )
