@@ -26,6 +26,15 @@ namespace EVVAVEL.OperatorConsole
                     return lSelectedItem.Value;
             }
             set {
+                foreach (object lEntry in cmbItems.Items)
+                {
+                    ObjectString<SOHierarchyItem> lWrapped = lEntry as ObjectString<SOHierarchyItem>;
+                    if (lWrapped != null && object.Equals(lWrapped.Value, value))
+                    {
+                        cmbItems.SelectedItem = lEntry;
+                        return;
+                    }
+                }
                 cmbItems.SelectedItem = value;
             }
         }
