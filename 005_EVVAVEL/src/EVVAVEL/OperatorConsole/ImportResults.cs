@@ -26,6 +26,7 @@ namespace EVVAVEL.OperatorConsole {
         private Label label2;
         private FilePath pathSetting;
         private ISurvey mSurvey;
+        private bool mImported;
 
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
@@ -159,8 +160,8 @@ namespace EVVAVEL.OperatorConsole {
         }
 
         /// <summary>
-        /// Returns true only if the dialog closes with DialogResult.OK. Closing with Cancel or the
-        /// window box returns false.
+        /// Returns true if the dialog closes with DialogResult.OK or an import succeeded. Closing with
+        /// Cancel or the window box without a successful import returns false.
         /// </summary>
         public static bool DoImport(IWin32Window inParent, ISurvey inSurvey) {
             ImportResults frm = new ImportResults();
@@ -168,7 +169,7 @@ namespace EVVAVEL.OperatorConsole {
             frm.mSurvey = inSurvey;
 
             bool retVal = false;
-            if (frm.ShowDialog(inParent) == DialogResult.OK) {
+            if (frm.ShowDialog(inParent) == DialogResult.OK || frm.mImported) {
                 retVal = true;
             }
 
@@ -216,6 +217,8 @@ namespace EVVAVEL.OperatorConsole {
             // Success adds nothing beyond the viewer's own status lines.
             if (result != ExportHelper.eExportResult.Success) {
                 StatusChanged("Error:\r\n" + resultData);
+            } else {
+                mImported = true;
             }
         }
 
