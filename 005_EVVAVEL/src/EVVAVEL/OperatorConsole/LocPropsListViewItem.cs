@@ -22,11 +22,11 @@ namespace EVVAVEL.OperatorConsole
         }
         
         /// <summary>
-        /// Appends subitems on every call, so each call after the constructor adds another full set
-        /// of columns.
+        /// Rebuilds the subitems on every call, so each call replaces the previous set of columns.
         /// </summary>
         public void RefreshItem()
         {
+            this.SubItems.Clear();
             this.Text = mLocProps.PropName;
             this.SubItems.Add(mLocProps.CodeName);
             this.SubItems.Add(FieldType.GetText((FieldType.eFieldType)mLocProps.PropType));
