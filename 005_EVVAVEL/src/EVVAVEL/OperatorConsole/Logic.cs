@@ -267,8 +267,9 @@ namespace EVVAVEL.OperatorConsole
         }
 
         /// <summary>
-        /// Works on a "Temp.xls" copy placed beside the source file, so any file already there with
-        /// that name is deleted. The copy is always removed afterwards. An empty file gives null.
+        /// Works on a "Temp.xls" copy placed beside the source file (a uniquely named copy when the
+        /// source itself has that name), so any file already there with that name is deleted. The
+        /// copy is always removed afterwards. An empty file gives null.
         /// </summary>
         public byte[] GetExcelFileData(bool inIsStatic, string inPath, out string outErrorMessage)
         {
@@ -276,6 +277,10 @@ namespace EVVAVEL.OperatorConsole
             outErrorMessage = string.Empty;
             string fileName = "Temp.xls";
             string filePath = Path.Combine(Path.GetDirectoryName(inPath), fileName);
+            if (string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(inPath), StringComparison.OrdinalIgnoreCase))
+            {
+                filePath = Path.Combine(Path.GetDirectoryName(inPath), "Temp_" + Guid.NewGuid().ToString("N") + ".xls");
+            }
             FileStream fs = null;
             try
             {
