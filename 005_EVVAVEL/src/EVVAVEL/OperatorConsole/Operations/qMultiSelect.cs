@@ -176,8 +176,20 @@ namespace EVVAVEL.OperatorConsole.Operations
 		#endregion
 		internal override void ClearAnswers()
 		{
-			// Only the selection is cleared; checked items stay checked.
+			// The selection and all checked items are cleared.
 			this.lstAnswers.SelectedIndex = -1;
+			mHandleEvents = false;
+			try
+			{
+				for (int i = 0; i < this.lstAnswers.Items.Count; i++)
+				{
+					this.lstAnswers.SetItemChecked(i, false);
+				}
+			}
+			finally
+			{
+				mHandleEvents = true;
+			}
 		}
 
 		#region handling UI
