@@ -128,9 +128,8 @@ namespace EVVAVEL.OperatorConsole
         /// <returns>Whether the have the same column type</returns>
         public override bool Equals(object obj)
         {
-            // Comparing a column with a bare T value matches on column type; this is what lets
-            // ExpandTo find a type with Array.IndexOf. Any other object falls back to reference
-            // equality, and GetHashCode is not overridden to match.
+            // Comparing a column with a bare T value matches on column type. Any other object
+            // falls back to reference equality, and GetHashCode is not overridden to match.
             if (obj is T)
                 return mColumnType.CompareTo(obj) == 0;
 
@@ -234,10 +233,10 @@ namespace EVVAVEL.OperatorConsole
 
             foreach (BaseGridColumn<T> col in inColumnsToAdd)
             {
-                // Array.IndexOf calls Equals on each existing column with the column type, so a
-                // match means that type is already present; only types not yet in inColumns are
+                // A match on typed-ness and on column type (or custom type for non-typed columns)
+                // means that column is already present; only columns not yet in inColumns are
                 // added.
-                if (Array.IndexOf(inColumns, col.ColumnType) == -1) //a new column
+                if (!ContainsColumn(inColumns, col)) //a new column
                 {
                     // Copy keeps the column's visibility, so added columns come through visible or
                     // hidden as they were in inColumnsToAdd.
@@ -250,6 +249,21 @@ namespace EVVAVEL.OperatorConsole
                 }
             }
             return res.ToArray();
+        }
+
+        /// <summary>
+        /// Whether the list already holds a column of the same kind as the given one
+        /// </summary>
+        private static bool ContainsColumn(BaseGridColumn<T>[] inColumns, BaseGridColumn<T> inCol)
+        {
+            foreach (BaseGridColumn<T> existing in inColumns)
+            {
+                if (existing == null || existing.NonTyped != inCol.NonTyped)
+                    continue;
+                if (inCol.NonTyped ? existing.CustomType == inCol.CustomType : existing.ColumnType.CompareTo(inCol.ColumnType) == 0)
+                    return true;
+            }
+            return false;
         }
     }
 
