@@ -324,6 +324,8 @@ namespace EVVAVEL.OperatorConsole
                         else
                             MessageBox.Show("Fail to set data.");
                     }
+                    else if (!lResult)
+                        MessageBox.Show(lMsg);
                 }
             }
             catch (Exception ex)
