@@ -165,7 +165,8 @@ namespace EVVAVEL.OperatorConsole
             {
                 try
                 {
-                    using (MemoryStream lmstImage = new MemoryStream(inAttachment.Data, false))
+                    // The bitmap reads from this stream for its whole lifetime, so it stays open.
+                    MemoryStream lmstImage = new MemoryStream(inAttachment.Data, false);
                     {
                         Bitmap image = new Bitmap(lmstImage);
                         picAttach.Image = image;
