@@ -206,7 +206,8 @@ namespace EVVAVEL.OperatorConsole.Projects
             return result;
         }
         /// <summary>
-        /// Removals are sent in one call and additions in a second, later call. Only the second
+        /// Removals are sent in one call and additions in a second, later call. If the first call
+        /// fails its errors are returned and the second call is not made; otherwise the second
         /// call's result becomes the return value, and its errors overwrite outErrors.
         /// </summary>
         private bool SaveChanges(out string outErrors)
@@ -221,10 +222,13 @@ namespace EVVAVEL.OperatorConsole.Projects
                 list.AddRange(bucketManagers.GetDeletedUsersAndGroups());
                 list.AddRange(bucketReaders.GetDeletedUsersAndGroups());
                 list.AddRange(bucketReviewers.GetDeletedUsersAndGroups());
+                bool deleted;
                 if (mSurvey != null)
-                    StaticUtils.ALVATRA.SetItemUsers(mSurvey.ID,list.ToArray(), out outErrors);
+                    deleted = StaticUtils.ALVATRA.SetItemUsers(mSurvey.ID,list.ToArray(), out outErrors);
                 else
-                    StaticUtils.ALVATRA.SetProjectUsers(mProject.ID, list.ToArray(), false, out outErrors);
+                    deleted = StaticUtils.ALVATRA.SetProjectUsers(mProject.ID, list.ToArray(), false, out outErrors);
+                if (!deleted)
+                    return false;
                 //modify-add
                 list.Clear();
                 list.AddRange(bucketAdmins.GetAddedUsersAndGroups());
@@ -298,6 +302,7 @@ namespace EVVAVEL.OperatorConsole.Projects
             }
             else
             {
+                mClosing = false;
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 MessageBox.Show("Could not save changes: " + errors, "Error");
             }
