@@ -207,7 +207,7 @@ namespace EVVAVEL.OperatorConsole
 			frmWizard.mLocHierarchy = ((hierarchies != null)&&(hierarchies.Length > 0)) ? hierarchies[0] : null;
 
 			SOProjectSampleDefinition ssd; 
-			if (StaticUtils.ALVATRA.GetProjectCurrentSampleDefintion(frmWizard.mProject.ID, out ssd, out err))
+			if ((frmWizard.mLocHierarchy != null) && StaticUtils.ALVATRA.GetProjectCurrentSampleDefintion(frmWizard.mProject.ID, out ssd, out err))
 			{
 				// The definition takes the hierarchy ID of the loaded hierarchy, and that ID is
 				// handed back as outSampleHierarhcyID.
@@ -234,7 +234,8 @@ namespace EVVAVEL.OperatorConsole
 			}
 			else
 			{
-				MessageBox.Show(err);
+				// With no location hierarchy the error text is empty, so the message names the cause.
+				MessageBox.Show(frmWizard.mLocHierarchy == null && string.IsNullOrEmpty(err) ? "The project has no location hierarchy." : err);
 			}
 			return res;
 		}
@@ -349,6 +350,11 @@ namespace EVVAVEL.OperatorConsole
 					}
 					break;
 
+				case eWizardPageIndex.DefineFile:
+					isNextValid = true;
+					outNextIndex = (int)eWizardPageIndex.DefineRequirements;
+					break;
+
 				case eWizardPageIndex.DefineRequirements:
 					if (SaveRequirements(out outErrors))
 					{
@@ -434,7 +440,7 @@ namespace EVVAVEL.OperatorConsole
 			switch (currentPage)
 			{
 				case eWizardPageIndex.SelectLocationMode :
-					iDec= 1;
+					iDec= -1;
 					break;
 				case eWizardPageIndex.DefineFile :
 					iDec = -1;
