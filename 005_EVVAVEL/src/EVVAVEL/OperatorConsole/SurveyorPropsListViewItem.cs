@@ -17,6 +17,7 @@ namespace EVVAVEL.OperatorConsole
 
         public void RefreshItem()
         {
+            SubItems.Clear();
             Text = mSurveyorProps.PropName;
             // Sub-items are appended after the name, giving columns in the order code name, field
             // type, active flag.
