@@ -184,6 +184,7 @@ namespace EVVAVEL.OperatorConsole.UI
         //========================
         bool mCloseAtEnd = false;
         bool mDoCancel = false;
+        bool mAllGood = true;
         // =======================
 
         private ArchiveAttachments()
@@ -201,14 +202,15 @@ namespace EVVAVEL.OperatorConsole.UI
             {
                 // With several parts, each finished part starts the next one from this UI-thread
                 // callback. The message and the close happen only after the last part. A part that
-                // ended badly still moves on to the next.
-                if (++mCurrIdx < mParts.Length)
+                // ended badly still moves on to the next, unless it was canceled.
+                mAllGood = mAllGood && inIsGood;
+                if (!mDoCancel && ++mCurrIdx < mParts.Length)
                 {
                     RunNext();
                     return;
                 }
 
-                MessageBox.Show("Process completed sucessfully");
+                MessageBox.Show(mAllGood ? "Process completed sucessfully" : "Process did not complete");
 
                 if (mCloseAtEnd && inIsGood)
                 {
@@ -217,7 +219,7 @@ namespace EVVAVEL.OperatorConsole.UI
             }
             else
             {
-                MessageBox.Show("Process completed sucessfully");
+                MessageBox.Show(inIsGood ? "Process completed sucessfully" : "Process did not complete");
 
                 if (mCloseAtEnd && inIsGood)
                 {
@@ -252,6 +254,11 @@ namespace EVVAVEL.OperatorConsole.UI
                 // chain.
                 if (!chkArchive.Checked || MessageBox.Show(this, "Are you sure you want to start archiving?", "SurveyToGo", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
+                    if (mCurrIdx >= mParts.Length)
+                    {
+                        mCurrIdx = 0;
+                    }
+                    mAllGood = true;
                     RunNext();
                 }
             }
@@ -576,7 +583,13 @@ namespace EVVAVEL.OperatorConsole.UI
                 aok = false;
             }
             // A cancel always ends as bad, whatever aok holds.
-            ap.Instance.ReportProgress(ArchiveProgressArgs.End(ap.Instance.mDoCancel ? false : aok));
+            try
+            {
+                ap.Instance.ReportProgress(ArchiveProgressArgs.End(ap.Instance.mDoCancel ? false : aok));
+            }
+            catch
+            {
+            }
         }
         //========================
         static DataTable CreateAttachIndexTable()
