@@ -497,7 +497,10 @@ namespace SurveyToGo.SMC.Execution
 
 		private void OnFilterChanged(object sender, FilterCheckedListBox.FilterEventArgs e)
 		{
-			SetGrid();
+			if (mSelectedStore != null)
+			{
+				SetGrid();
+			}
 		}
 
 		private void ctmRow_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -552,7 +555,10 @@ namespace SurveyToGo.SMC.Execution
 		private void tmrRefresh_Tick(object sender, EventArgs e)
 		{
 			tmrRefresh.Enabled = false;
-			LoadData();
+			if (mSelectedStore != null)
+			{
+				LoadData();
+			}
 			this.UseWaitCursor = false;
 		}
 
@@ -959,6 +965,11 @@ namespace SurveyToGo.SMC.Execution
 		/// </summary>
 		private void DoColumn(int inColIdx)
 		{
+			if (mAction == eActionType.AssignSurveyor && mUser == null)
+			{
+				MessageBox.Show(this, "Please select a user", "SurveyToGo", MessageBoxButtons.OK);
+				return;
+			}
 			if (MessageBox.Show(this, "This will affect all the subjects for this survey, are you sure?", "SurveyToGo", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				decimal lInstanceID = (decimal)dgvExecuteInfo.Columns[inColIdx].Tag;
@@ -1370,7 +1381,7 @@ namespace SurveyToGo.SMC.Execution
 						{
 							lColor = Color.LightBlue;
 						}
-						else if (lInfo.SubjectProgress == eSubjectProgress.Complete || lInfo.AllUserComplete(null))
+						else if (lInfo.SubjectProgress == eSubjectProgress.Complete || (lInfo.HasUserAssignment && lInfo.AllUserComplete(null)))
 						{
 							lColor = Color.Green;
 						}
