@@ -290,7 +290,7 @@ namespace SurveyToGo.SMC.Execution
             // is compared with all rows in mTable, including rows hidden by the row filter. With
             // no selection it returns false.
             if (dgvExecuteInfo.SelectedRows.Count != 0)
-                if (dgvExecuteInfo.SelectedRows.Count != mTable.Rows.Count)
+                if (mTable != null && dgvExecuteInfo.SelectedRows.Count != mTable.Rows.Count)
                     if( MessageBox.Show(this, inAction , "SMC", MessageBoxButtons.YesNo) == DialogResult.Yes )
                         r_ins_all = true;
             return r_ins_all;
