@@ -76,6 +76,10 @@ namespace SurveyToGo.SMC.Execution {
                 succAll = false;
                 msg = "Please choose a notifiction type.";
             }
+            if (!succAll) {
+                MessageBox.Show(this, msg, "SMC", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             // The flags are OR-ed, e.g. both boxes checked gives Unstarted | StillInProgress.
             SurveyToGo.ClientInterface.Instances.eNotificationType inNotifcationType = 0;
@@ -127,8 +131,8 @@ namespace SurveyToGo.SMC.Execution {
             else {
                 MessageBox.Show(this, "All instances were notified", "SMC");
             }
-            // Set for every outcome, so the dialog closes after the message box even when
-            // validation failed.
+            // Set for every outcome once validation has passed, so the dialog closes after the
+            // message box.
             this.DialogResult = DialogResult.OK;
         }
 
