@@ -103,7 +103,15 @@ namespace SurveyToGo.SMC.SubjectStoreManager
             {
                 // Pending edits are discarded before the table is rebound, so a reload always
                 // starts from the last accepted state.
+                DataTable oldTable = mSubjectStoreTable;
                 mSubjectStoreTable = inSubjectStoreData.Tables[0];
+                if (oldTable != null && oldTable != mSubjectStoreTable)
+                {
+                    oldTable.ColumnChanged -= new DataColumnChangeEventHandler(mSubjectStoreTable_ColumnChanged);
+                    oldTable.RowDeleted -= new DataRowChangeEventHandler(mSubjectStoreTable_RowDeleted);
+                    mSubjectStoreTable.ColumnChanged += new DataColumnChangeEventHandler(mSubjectStoreTable_ColumnChanged);
+                    mSubjectStoreTable.RowDeleted += new DataRowChangeEventHandler(mSubjectStoreTable_RowDeleted);
+                }
                 mSubjectStoreTable.RejectChanges();
 
                 // we are now at a clean state to remove filtering/sorting and create caches we need
@@ -122,6 +130,7 @@ namespace SurveyToGo.SMC.SubjectStoreManager
                 MakeColumnsInvisable();
                 // Must run after SetData, because it adds its column to and looks up rows in the
                 // grid's WorkingData.
+                mDisableBranchesColOrdinal = -1;
                 MakeDisabledBranches();
 
                 // Enable All and Disable All are shown only when MakeDisabledBranches actually
