@@ -19,10 +19,10 @@ namespace SurveyToGo.ControlLib {
 			this.components = new System.ComponentModel.Container();
 		}
 		/// <summary>
-		/// Any keystroke that is not a digit is marked handled, so the base box never inserts it.
+		/// Any keystroke that is not a digit or backspace is marked handled, so the base box never inserts it.
 		/// </summary>
 		protected override void OnKeyPress(KeyPressEventArgs e) {
-			e.Handled = !Char.IsDigit(e.KeyChar);
+			e.Handled = !Char.IsDigit(e.KeyChar) && e.KeyChar != '\b';
 			base.OnKeyPress (e);
 		}
 	}
