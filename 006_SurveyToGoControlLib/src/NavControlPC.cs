@@ -235,7 +235,7 @@ namespace SurveyToGo.ControlLib
             this.buttonForward.Visible = (mIndex < this.mCount);
             this.buttonEnd.Visible = (mIndex < this.mCount);
             this.buttonEnd.Enabled = mShowEndButton || mAfterBack;
-            this.buttonFinish.Enabled = !(buttonForward.Visible);
+            this.buttonFinish.Enabled = !(mIndex < this.mCount);
             this.panelRange.Visible = (mDisplayIdx > 0);
 
             if (mRightAligned)
