@@ -215,6 +215,7 @@ namespace NorsaVia.Controls.Pocket {
             }
             set {
                 mSelectedItemTextColor = value;
+                mSelectedItemTextBrush.Color = value;
             }
         }
         public Color SelectedItemBGColor {
@@ -223,6 +224,7 @@ namespace NorsaVia.Controls.Pocket {
             }
             set {
                 mSelectedItemBGColor = value;
+                mSelectedItemBGBrush.Color = value;
             }
         }
         #endregion Color members
@@ -315,6 +317,7 @@ namespace NorsaVia.Controls.Pocket {
             }
             set {
                 mItemTextColor = value;
+                mItemTextBrush.Color = value;
             }
         }
 
@@ -322,7 +325,7 @@ namespace NorsaVia.Controls.Pocket {
             get {
                 return mItemBGColor;
             }
-            set { mItemBGColor = value; }
+            set { mItemBGColor = value; mItemBGBrush.Color = value; }
         }
 
         public ListItem SelectedItem {
@@ -418,8 +421,13 @@ namespace NorsaVia.Controls.Pocket {
             int idx = FindItem(inItem);
             if (idx != -1) {
                 m_list.RemoveAt(idx);
-                // Removing an item leaves m_selItem unchanged, so it can point past the end or at
-                // a different item.
+                // Removing the selected item clears the selection; otherwise m_selItem keeps
+                // pointing at the same item.
+                if (idx == m_selItem) {
+                    m_selItem = -1;
+                } else if (idx < m_selItem) {
+                    m_selItem--;
+                }
                 m_scrollDirty = true;
             }
         }
@@ -681,11 +689,11 @@ namespace NorsaVia.Controls.Pocket {
 
                 // The bounds are strict, so a y value on the top edge of a row is not a hit.
                 if (y > testy && y < (testy + m_itemHeight)) {
-                    int cx = this.Width - Const.ScrollBarWidth - 2;
-                    // The checkbox area is a fixed 13 by 13 region near the right edge of the
-                    // list, 2 to 15 pixels below the row top. It does not use the drawn checkbox
-                    // position or RTL, and it is tested even when checkboxes are hidden.
-                    if ((x >= cx && x <= (cx + 13)) && (y >= testy + 2 && y <= (testy+15))) {
+                    int cx = mRTL ? (this.Width - 2 - Const.ChkBoxSpace - Const.ChkBoxSize) : Const.ChkBoxSpace;
+                    int cy = testy + Const.ChkBoxSpace + (mShowIcon ? Scaler.GetFactorY(16) : 0);
+                    // The checkbox area matches the drawn checkbox, including the bitmap offset
+                    // in RTL, and is tested only when checkboxes are shown.
+                    if (mShowCheckboxes && (x >= cx && x < (cx + Const.ChkBoxSize)) && (y >= cy && y < (cy + Const.ChkBoxSize))) {
                         ListItem li = m_list[idx];
                         mHitCheck = true;
                         // The checked state is toggled during hit testing, and ItemChecked fires
@@ -711,8 +719,8 @@ namespace NorsaVia.Controls.Pocket {
             m_fontDetails = new System.Drawing.Font(Const.FontName, Const.FontSize, FontStyle.Regular);
             m_penSep = new Pen(Const.SepLine);
 
-            // The brushes take the colours at construction, so later changes to the colour
-            // properties do not reach drawing.
+            // The brushes take the colours at construction; the colour properties update them
+            // later.
             mItemTextBrush = new SolidBrush(mItemTextColor);
             mItemBGBrush = new SolidBrush(mItemBGColor);
             mSelectedItemTextBrush = new SolidBrush(mSelectedItemTextColor);
