@@ -88,10 +88,9 @@ namespace SurveyToGo.ControlLib
         }
         graphics.FillRectangle(cellBackground, colorBoxRect);
         graphics.DrawRectangle(Pens.Black, colorBoxRect);
-        // This cast runs whatever the value is, so a null or non-Color value throws here even
-        // though the brush above falls back to the back colour.
-        Color colorValue = (Color)value;
-        if (ShowText)
+        // Only a Color value has a name to write; a null or non-Color value draws no text.
+        Color colorValue = (value is Color) ? (Color)value : Color.Empty;
+        if (ShowText && value is Color)
         {
           graphics.DrawString(colorValue.Name.ToString(),
                               cellStyle.Font,
