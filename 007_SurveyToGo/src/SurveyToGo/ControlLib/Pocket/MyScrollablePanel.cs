@@ -228,7 +228,7 @@ namespace SurveyToGo.ControlLib.Pocket
 			int lIdealSmallChange = lRealBottom / mDim + 1;
 
 			if (mScrollNeeded)
-				ScrollPos = (int) ((inPos / (double) lRealBottom) * lIdealSmallChange);
+				ScrollPos = Math.Max(ScrollMin, Math.Min(ScrollMax, (int) ((inPos / (double) lRealBottom) * lIdealSmallChange)));
 		}
 
 		public int ScrollPos
