@@ -134,7 +134,7 @@ namespace SurveyToGo.ControlLib.Pocket
 				// Turning decimals off truncates the current value toward zero. For example, 3.7
 				// becomes 3 and -3.7 becomes -3.
 				if (!mAllowDecimal && Text.IndexOf(ControlUtil.sDecimalPointSign) != -1)
-					Text = "" + ((long) decimal.Parse(Text));
+					Text = Text.Replace("-", "") == ControlUtil.sDecimalPointSign ? Text.Replace(ControlUtil.sDecimalPointSign, "") : "" + ((long) decimal.Parse(Text));
 				Invalidate();
 			}
 		}
@@ -150,7 +150,7 @@ namespace SurveyToGo.ControlLib.Pocket
 				mAllowNegative = value;
 				// Turning negatives off flips the sign, which turns -5 into 5.
 				if (!mAllowNegative && Text.IndexOf("-") != -1)
-					Text = "" + (decimal.Parse(Text) * -1);
+					Text = Text == "-" || Text == "-" + ControlUtil.sDecimalPointSign ? Text.Substring(1) : "" + (decimal.Parse(Text) * -1);
 				Invalidate();
 			}
 		}
@@ -175,6 +175,7 @@ namespace SurveyToGo.ControlLib.Pocket
 				case Keys.D7: lNumPad = 7; break;
 				case Keys.D8: lNumPad = 8; break;
 				case Keys.D9: lNumPad = 9; break;
+				case Keys.D0: PressButton(3, 1); break;
 				// Alt decimal point.
 				case Keys.Decimal: PressButton(3, 2); break;
 				case Keys.Escape:
@@ -411,7 +412,7 @@ namespace SurveyToGo.ControlLib.Pocket
 						if (text == "-")
 							text = "";
 						else
-							Text = text == "" || text == ControlUtil.sDecimalPointSign ? "-" : "" + -decimal.Parse(text);
+							Text = text == "" || text == ControlUtil.sDecimalPointSign ? "-" : text == "-" + ControlUtil.sDecimalPointSign ? ControlUtil.sDecimalPointSign : "" + -decimal.Parse(text);
 					}
 					else if (lPressed == ControlUtil.sDecimalPointSign)
 					{
