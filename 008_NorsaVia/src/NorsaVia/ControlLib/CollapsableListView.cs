@@ -145,7 +145,7 @@ namespace SurveyToGo.ControlLib
         {
             CollapsableItem cItem = null;
             bool bFound = false;
-            for (int i = mCurrSearchIndex - 1; (bFound == false && i > 0); i--)
+            for (int i = mCurrSearchIndex - 1; (bFound == false && i >= 0); i--)
             {
                 if (TextContains(mCollapsableItems[i].Text, inText) == true)
                 {
