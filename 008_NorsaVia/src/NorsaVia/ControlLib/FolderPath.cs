@@ -185,10 +185,9 @@ namespace SurveyToGo.ControlLib
 				string[] strFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
 				if (strFiles.Length == 1)
 				{
-					// The parent of the dropped item is used. A dropped file gives its folder and
-					// a dropped folder gives its parent. A drive root has no parent and leaves the
-					// box empty.
-					txtPath.Text = System.IO.Path.GetDirectoryName(strFiles[0]);
+					// A dropped folder, drive root included, is used as it is. A dropped file
+					// gives its folder.
+					txtPath.Text = System.IO.Directory.Exists(strFiles[0]) ? strFiles[0] : System.IO.Path.GetDirectoryName(strFiles[0]);
 					OnPathChanged();
 				}
 			}
