@@ -125,7 +125,7 @@ namespace SurveyToGo.ControlLib.Pocket
             {
                 if (Text != string.Empty && IsValid(Text, false, true))
 				{
-					return decimal.Parse(Text);
+					return decimal.Parse(Text, NumberStyles.Number | NumberStyles.AllowExponent);
 				}
 				return m_empty;
             }
@@ -133,9 +133,9 @@ namespace SurveyToGo.ControlLib.Pocket
 
         public bool IsEmpty()
         {
-            bool bEmpty = false;
+            bool bEmpty = true;
             if (Text != string.Empty && IsValid(Text, false, true))
-                bEmpty = true;
+                bEmpty = false;
             return bEmpty;
         }
         /// <summary>
