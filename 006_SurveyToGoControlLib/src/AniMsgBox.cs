@@ -45,10 +45,11 @@ namespace SurveyToGo.ControlLib
 		{
 			// Each call replaces mFrm, so CloseMessage and Close only reach the most recent form.
 			mFrm = new AniMsgBoxFrm();
-			mFrm.ShowMessage(inParent,inMessageType, inCaption, inOkBtn, inCancelBtn,inModal);
-
+			// The events are hooked before showing, so a modal box's OK and Cancel reach the caller.
 			mFrm.OK		+= new EventHandler(mFrm_OK);
 			mFrm.Cancel	+= new EventHandler(mFrm_Cancel);
+
+			mFrm.ShowMessage(inParent,inMessageType, inCaption, inOkBtn, inCancelBtn,inModal);
 		}
 
 		public void CloseMessage()
@@ -298,6 +299,18 @@ namespace SurveyToGo.ControlLib
 					Cancel(this,EventArgs.Empty);
 			
 				this.DialogResult = DialogResult.Cancel;
+			}
+
+			protected override void WndProc(ref Message m)
+			{
+				const int WM_SYSCOMMAND = 0x0112;
+				const int SC_CLOSE = 0xF060;
+				// Closing from the window close box counts as Cancel.
+				if (m.Msg == WM_SYSCOMMAND && ((int)m.WParam & 0xFFF0) == SC_CLOSE && Cancel != null)
+				{
+					Cancel(this, EventArgs.Empty);
+				}
+				base.WndProc(ref m);
 			}
 			public void ResetMessage()
 			{

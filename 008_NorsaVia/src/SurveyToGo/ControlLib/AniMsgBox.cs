@@ -295,6 +295,18 @@ namespace SurveyToGo.ControlLib
 				this.DialogResult = DialogResult.Cancel;
 			}
 
+			protected override void WndProc(ref Message m)
+			{
+				const int WM_SYSCOMMAND = 0x0112;
+				const int SC_CLOSE = 0xF060;
+				// Closing from the window close box counts as Cancel.
+				if (m.Msg == WM_SYSCOMMAND && ((int)m.WParam & 0xFFF0) == SC_CLOSE && Cancel != null)
+				{
+					Cancel(this, EventArgs.Empty);
+				}
+				base.WndProc(ref m);
+			}
+
 			public void ResetMessage()
 			{
 				// Defaults apply only when the caption is empty, so a caption the caller gives is
