@@ -48,10 +48,11 @@ namespace SurveyToGo.ControlLib
             else if (inCol.DataType.BaseType == typeof(Enum))
 			{
 				aColumn = new DataGridViewComboBoxColumn();
-				List<ObjectString<int>> aList = new List<ObjectString<int>>();
+				List<ObjectString<object>> aList = new List<ObjectString<object>>();
 				foreach (object aItem in Enum.GetValues(inCol.DataType))
 				{
-					aList.Add(new ObjectString<int>((int)aItem,aItem.ToString()));
+					// Each item keeps the enum value itself, matching the values held in the cells.
+					aList.Add(new ObjectString<object>(aItem,aItem.ToString()));
 				}
 				((DataGridViewComboBoxColumn)aColumn).DataSource = aList.ToArray();
                 ((DataGridViewComboBoxColumn)aColumn).DisplayMember = "String";

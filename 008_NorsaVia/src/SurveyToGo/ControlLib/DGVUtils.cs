@@ -45,12 +45,12 @@ namespace SurveyToGo.ControlLib
 			else if (inCol.DataType.BaseType == typeof(System.Enum))
 			{
 				dgvCol = new DataGridViewComboBoxColumn();
-				List<ObjectString<int>> items = new List<ObjectString<int>>();
+				List<ObjectString<object>> items = new List<ObjectString<object>>();
 
 				foreach (object item in Enum.GetValues(inCol.DataType))
 				{
-					// The cast to int throws for an enum whose underlying type is not int.
-					items.Add(new ObjectString<int>((int)item, item.ToString()));
+					// Each item keeps the enum value itself, matching the values held in the cells.
+					items.Add(new ObjectString<object>(item, item.ToString()));
 				}
 				((DataGridViewComboBoxColumn)dgvCol).DataSource = items.ToArray();
 				((DataGridViewComboBoxColumn)dgvCol).DisplayMember = "String";
