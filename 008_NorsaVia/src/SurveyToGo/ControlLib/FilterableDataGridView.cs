@@ -460,11 +460,16 @@ namespace SurveyToGo.ControlLib
 							}
 						}
 					}
+					else
+					{
+						// The workbook writer reports a failed write by returning false.
+						MessageBox.Show(this, "Could not export to file.", "Error");
+					}
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
-				
+				MessageBox.Show(this, "Could not export to file.\n\n" + ex.Message, "Error");
 			}
 
         }
@@ -504,11 +509,16 @@ namespace SurveyToGo.ControlLib
                             }
                         }
                     }
+                    else
+                    {
+                        // The workbook writer reports a failed write by returning false.
+                        MessageBox.Show(this, "Could not export to file.", "Error");
+                    }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(this, "Could not export to file.\n\n" + ex.Message, "Error");
             }
         }
 
