@@ -182,8 +182,11 @@ namespace SurveyToGo.ControlLib
 		
 		public void Sort(int inColIdx, ListSortDirection inDirection)
 		{
-			// mCompare is set only by FillGrid, so this needs data to have been filled at least
-			// once.
+			// mCompare is replaced by FillGrid; before any fill a default comparer is used.
+			if (mCompare == null)
+			{
+				mCompare = new DataRowComparer();
+			}
 			mCompare.Init(inColIdx, inDirection);
 			this.Sort(mCompare);
 		}
@@ -256,9 +259,8 @@ namespace SurveyToGo.ControlLib
 					return;
 				}
 			}
-			// Calls OnCellClick rather than the double-click handler, so a double-click on a
-			// non-group row also runs the header-click sort.
-			base.OnCellClick(e);
+			// Other double-clicks get the default behaviour.
+			base.OnCellDoubleClick(e);
 		}
 
 		protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
@@ -447,8 +449,8 @@ namespace SurveyToGo.ControlLib
 					foreach (object val in dr)
 					{
 						DataGridViewTextBoxCell textCell = new DataGridViewTextBoxCell();
-						// A null cell value throws here.
-						textCell.Value = val.ToString();
+						// A null cell value is shown as an empty string.
+						textCell.Value = val == null ? string.Empty : val.ToString();
 						row.Cells.Add(textCell);
 					}
 					// Add the row
@@ -502,7 +504,7 @@ namespace SurveyToGo.ControlLib
 					foreach (object currVal in dr)
 					{
 						DataGridViewTextBoxCell textCell = new DataGridViewTextBoxCell();
-						textCell.Value = currVal.ToString();
+						textCell.Value = currVal == null ? string.Empty : currVal.ToString();
 						row.Cells.Add(textCell);
 					}
 					// Add the data row
