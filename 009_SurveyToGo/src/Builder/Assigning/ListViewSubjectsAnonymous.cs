@@ -162,10 +162,10 @@ namespace SurveyToGo.Builder.Assigning
 
 		protected override void OnCtxtMenuPopup()
 		{
-			// New is offered only when nothing is selected; Properties stays hidden here, so
-			// EditSelected is not reachable from this menu.
+			// New is offered only when nothing is selected; Properties is offered only when
+			// exactly one item is selected.
 			mitNew.Visible = (SelectedItems.Count == 0);
-			mitProps.Visible = false;
+			mitProps.Visible = (SelectedItems.Count == 1);
 			base.OnCtxtMenuPopup();
 		}
 
