@@ -108,6 +108,10 @@ namespace SurveyToGo.Builder.Attachments
             }
             catch (Exception e)
             {
+                if (isNew && !rtnVal)
+                {
+                    inItem.AttachID = Guid.Empty;
+                }
                 System.Windows.Forms.MessageBox.Show(e.ToString());
             }
             return rtnVal;
@@ -165,7 +169,10 @@ namespace SurveyToGo.Builder.Attachments
                 cur.DoNotCopy = SrvAttachHeader.DefaultDoNotCopy(inType);
                 // The header must be saved first so that a new AttachID exists before the file
                 // data is attached under it.
-                UpdateHeader(cur);
+                if (!UpdateHeader(cur))
+                {
+                    return rtnVal;
+                }
 
                 AttachFile(inFileName, cur.Type, cur.AttachID, eClientPlatform.All);
                 rtnVal = cur;
@@ -272,6 +279,7 @@ namespace SurveyToGo.Builder.Attachments
                             }
 
                             stream = new byte[cnt];
+                            attachmentFileStream.Position = pos;
                             attachmentFileStream.Read(stream, 0, cnt);
 
                             if (DBMain.Service.AppendSurveyAttachment(DataID, inAttachID, pos, complete, stream, out ret))
