@@ -1017,6 +1017,7 @@ namespace SurveyToGo.Builder
             this.checkHideTextInPrint.Size = new System.Drawing.Size(140, 16);
             this.checkHideTextInPrint.TabIndex = 9;
             this.checkHideTextInPrint.Text = "Hide Text In Print";
+            this.checkHideTextInPrint.CheckedChanged += new System.EventHandler(this.checkHideTextInPrint_CheckedChanged);
             // 
             // checkNotPrintable
             // 
@@ -1026,6 +1027,7 @@ namespace SurveyToGo.Builder
             this.checkNotPrintable.Size = new System.Drawing.Size(118, 16);
             this.checkNotPrintable.TabIndex = 7;
             this.checkNotPrintable.Text = "Do Not Print";
+            this.checkNotPrintable.CheckedChanged += new System.EventHandler(this.checkNotPrintable_CheckedChanged);
             // 
             // chkIsRootCatscore
             // 
