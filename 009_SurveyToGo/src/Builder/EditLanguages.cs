@@ -369,6 +369,9 @@ namespace SurveyToGo.Builder {
 
         private void DeleteLang(LanguageEditItem inLang) {
             this.mDeletedLanguages.Add(inLang);
+            if (inLang.LangID == this.mDefaultLang) {
+                this.mDefaultLang = -1;
+            }
 
             int idx = this.mSelectedLangIdx;
 
@@ -516,7 +519,7 @@ namespace SurveyToGo.Builder {
         }
 
         /// <summary>
-        /// Returns true when the user chooses to stay. The dirty flag is cleared either way, so the
+        /// Returns true when the user chooses to stay. The dirty flag is cleared when the user quits, so the
         /// FormClosing that follows a cancel does not ask again.
         /// </summary>
         private bool Canceling() {
@@ -526,7 +529,9 @@ namespace SurveyToGo.Builder {
                 if (System.Windows.Forms.MessageBox.Show("There is some unsave data. Are you sure you want to quit without saving those changes.\r\nPress Yes to continue without saving.\r\nPress No to stay.", "Alert", MessageBoxButtons.YesNo) != DialogResult.Yes) {
                     retVal = true;
                 }
-                this.mLanguagesAreDirty = false;
+                else {
+                    this.mLanguagesAreDirty = false;
+                }
             }
 
             return retVal;
