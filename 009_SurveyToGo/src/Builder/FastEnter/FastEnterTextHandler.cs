@@ -33,6 +33,9 @@ namespace SurveyToGo.Builder.FastEnter
 
             foreach (Match aMatch in someMatches)
             {
+                if (aMatch.Length == 0)
+                    continue;
+
                 try
                 {
                     // Group 1 is ID and group 2 is TEXT, because named groups are numbered after
