@@ -73,9 +73,10 @@ namespace SurveyToGo.Builder.FastEnter
                             // not only a state element.
                             if( name == CurrentState )
                             {
-                                // This scan does not stop at the state's end tag, so a transition
-                                // in a later state can still match.
-                                while( reader.Read() )
+                                // This scan stops at the state's end tag, so only the state's own
+                                // transitions can match.
+                                int stateDepth = reader.Depth;
+                                while( reader.Read() && reader.Depth > stateDepth )
                                 {
                                     if( XmlNodeType.Element == reader.NodeType &&
                                       reader.Name == "transition" &&
@@ -101,6 +102,7 @@ namespace SurveyToGo.Builder.FastEnter
                                         }
                                     }
                                 }
+                                return curState;
                             }
                         }
                     }
