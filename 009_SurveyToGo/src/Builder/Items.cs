@@ -284,8 +284,8 @@ namespace SurveyToGo.Builder
 		}
 
 		/// <summary>
-		/// Writes the edited cells back to the answer. decimal.Parse throws on text that is not a
-		/// number, such as the "&lt;Empty&gt;" or "&lt;Answer's Text&gt;" labels.
+		/// Writes the edited cells back to the answer. The "&lt;Empty&gt;" and "&lt;Answer's Text&gt;"
+		/// labels map back to their coding values; other text is read with decimal.Parse.
 		/// </summary>
 		public void Commit()
 		{
@@ -298,7 +298,18 @@ namespace SurveyToGo.Builder
 			}
 			else
 			{
-				mAnswer.Coding = decimal.Parse(this.Text);
+				if (this.Text == "<Empty>")
+				{
+					mAnswer.Coding = SurveyToGo.Logic.Answer.sCodingEmptyValue;
+				}
+				else if (this.Text == "<Answer's Text>")
+				{
+					mAnswer.Coding = SurveyToGo.Logic.Answer.sCodingAnswerTextValue;
+				}
+				else
+				{
+					mAnswer.Coding = decimal.Parse(this.Text);
+				}
 			}
 		}
 
