@@ -1370,7 +1370,7 @@ namespace SurveyToGo.Builder.Notify
 
 		private void buttonPreview_Click(object sender, System.EventArgs e)
 		{
-			string bannerHtml = String.Format(kFullPreviewFormat, mTreeViewBrands.SelectedBrand.TopPane);
+			string bannerHtml = String.Format(kFullPreviewFormat, (mTreeViewBrands.SelectedBrand != null ? (object)mTreeViewBrands.SelectedBrand.TopPane : string.Empty));
 			CommitEmailInfo();
 
 			string url = string.Empty;
@@ -1481,9 +1481,16 @@ namespace SurveyToGo.Builder.Notify
 			}
 			else
 			{
-				CommitEmailInfo();
-				mNotifyByEmail.Commit();
-				CreateNotifyInfo(true, false);
+				try
+				{
+					CommitEmailInfo();
+					mNotifyByEmail.Commit();
+					CreateNotifyInfo(true, false);
+				}
+				catch (Exception exc)
+				{
+					MessageBox.Show(this, "Failed to save notification settings and contect.\n" + exc.Message, "SurveyToGo");
+				}
 			}
 
 			FillNotifyInfosCombo();
