@@ -221,6 +221,9 @@ namespace SurveyToGo.Builder
                         // For a type with no preview layout, the done screen is shown instead.
                         default:
                             Done();
+                            Visible = true;
+                            pMain.ResumeLayout();
+                            pQuestionText.ResumeLayout();
                             return;
                     }
 
@@ -316,7 +319,7 @@ namespace SurveyToGo.Builder
         {
             try
             {
-                foreach (Control ctl in pAnswers.Controls)
+                foreach (Control ctl in new System.Collections.ArrayList(pAnswers.Controls))
                 {
                     if (ctl != null)
                     {
