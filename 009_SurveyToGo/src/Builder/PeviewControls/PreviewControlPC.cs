@@ -225,8 +225,8 @@ namespace SurveyToGo.Builder.PeviewControls
 
         protected override void Dispose(bool disposing)
         {
-            // The unsubscribe runs only when components is non-null.
-            if (disposing && (components != null))
+            // The unsubscribe runs whenever disposing, even when components is null.
+            if (disposing)
             {
                 try
                 {
@@ -238,7 +238,10 @@ namespace SurveyToGo.Builder.PeviewControls
                 {
                 }
 
-                components.Dispose();
+                if (components != null)
+                {
+                    components.Dispose();
+                }
             }
 
             base.Dispose(disposing);
