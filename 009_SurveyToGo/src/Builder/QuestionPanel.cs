@@ -319,7 +319,9 @@ namespace SurveyToGo.Builder
         {
             try
             {
-                foreach( Control lControl in panelQuestionSpec.Controls)
+                Control[] lControls = new Control[panelQuestionSpec.Controls.Count];
+                panelQuestionSpec.Controls.CopyTo(lControls, 0);
+                foreach( Control lControl in lControls)
                 {
                     if (lControl != null)
                     {
@@ -470,6 +472,9 @@ namespace SurveyToGo.Builder
                         // and skips Attach.
                         default:
                             Done();
+                            panelQuesText.ResumeLayout();
+                            panelMain.ResumeLayout();
+                            this.Visible = visabilityState;
                             return;
                     }
                     // Attach hands the shared labels, panels and check boxes to the new question,
