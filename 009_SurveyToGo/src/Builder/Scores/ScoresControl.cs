@@ -611,6 +611,7 @@ namespace SurveyToGo.Builder.Scores
                     ioRow[(int)eScorePartsCol.ScoreCatIdx] = -1;
                     ioRow[(int)eScorePartsCol.ScoreCatID] = -1;
                     ioRow[(int)eScorePartsCol.QuestionIdx] = -1;
+                    ioRow[(int)eScorePartsCol.QuestionID] = id;
                     ioRow[(int)eScorePartsCol.QuestionText] = "Question does not exist!";
                     ioRow[(int)eScorePartsCol.ChapterText] = string.Empty;
                 }
@@ -636,7 +637,7 @@ namespace SurveyToGo.Builder.Scores
                 }
                 else
                 {
-                    ioRow[(int)eScorePartsCol.ScoreID] = -1;
+                    ioRow[(int)eScorePartsCol.ScoreID] = id;
                     ioRow[(int)eScorePartsCol.ScoreName] = "Score does not exist!";
                 }
 
@@ -675,11 +676,12 @@ namespace SurveyToGo.Builder.Scores
         /// <summary>
         /// Computes each row's displayed share of the score. Part rows with ScoreCatWeight &gt;= 0
         /// are grouped by ScoreCatID, and each category's CatWeight goes into the total once, the
-        /// first time it is seen. Rows with ScoreCatWeight -1 add their raw Weight to the same
-        /// total instead. Example: category A has CatWeight 60 and parts weighted 1 and 3; category
-        /// B has CatWeight 40 and one part weighted 2. The total is 100, so the part weighted 3
-        /// gets 3/4 * 60/100 = 45.00%, with 75.00% in its category, and A shows 60.00%. Returns
-        /// false on any exception, leaving the cells only partly updated.
+        /// first time it is seen. Rows with ScoreCatWeight -1, and score parts (category -1), add
+        /// their raw Weight to the same total instead. Example: category A has CatWeight 60 and
+        /// parts weighted 1 and 3; category B has CatWeight 40 and one part weighted 2. The total
+        /// is 100, so the part weighted 3 gets 3/4 * 60/100 = 45.00%, with 75.00% in its category,
+        /// and A shows 60.00%. Returns false on any exception, leaving the cells only partly
+        /// updated.
         /// </summary>
         private bool CalculateWeightPercentageColumn(DataTable ioDtScoreParts, out bool outHasGroups, out bool outHasInvisible)
         {
@@ -726,11 +728,15 @@ namespace SurveyToGo.Builder.Scores
                                 mapOfHeaderWeigts.Add(catID, weight);
                                 if (catID != -1)
                                 {
-                                    // Category -1 is put in the map, but it never adds to the
-                                    // total. Score parts arrive here with ScoreCatWeight 1 and
-                                    // category -1.
                                     columnTotal += (int)row[(int)eScorePartsCol.ScoreCatWeight];
                                 }
+                            }
+                            if (catID == -1)
+                            {
+                                // Score parts arrive here with ScoreCatWeight 1 and category -1;
+                                // each adds its own Weight to the total, as the score
+                                // calculation weighs it.
+                                columnTotal += weight;
                             }
                         }
                         else
@@ -758,7 +764,9 @@ namespace SurveyToGo.Builder.Scores
                         {
                             int catID = (int)row[(int)eScorePartsCol.ScoreCatID];
                             decimal groupWeightTotal = mapOfHeaderWeigts[catID];
-                            decimal catWeight = (int)row[(int)eScorePartsCol.ScoreCatWeight];
+                            // Category -1 (the score parts) weighs the sum of its parts, so
+                            // each score part gets its Weight over the total.
+                            decimal catWeight = (catID == -1) ? groupWeightTotal : (int)row[(int)eScorePartsCol.ScoreCatWeight];
 
                             weight = (int)row[(int)eScorePartsCol.Weight];
                             perc = (catWeight / columnTotal) * 100;
@@ -1425,7 +1433,58 @@ namespace SurveyToGo.Builder.Scores
                 // which happens at load and after each cell edit. Assigning DataSource again makes
                 // the grid redraw.
                 dt.RejectChanges();
+                ScoreItem scoreItem = lstScores.SelectedItem as ScoreItem;
+                if (scoreItem != null)
+                {
+                    mDirty = true;
+                    SyncScorePartsWithTable(scoreItem.Score, dt);
+                }
+                RefreshGrid(dt);
                 dgScoreItems.DataSource = dt;
+            }
+        }
+
+        private void SyncScorePartsWithTable(Score inScore, DataTable inTable)
+        {
+            List<ScorePart> keep = new List<ScorePart>();
+            foreach (DataRow row in inTable.Rows)
+            {
+                if (!(bool)row[(int)eScorePartsCol.IsCatGroup])
+                {
+                    ScorePart part = GetScorePartFromRow(row);
+                    if (part == null)
+                    {
+                        part = new ScorePart(inScore);
+                        part.SurveyID = mSurvey.ID;
+                        part.ScoreID = inScore.ScoreID;
+                        if (row[(int)eScorePartsCol.QuestionIdx] == System.DBNull.Value)
+                        {
+                            part.ChildID = (int)row[(int)eScorePartsCol.ScoreID];
+                            part.ScorePartType = eScorePartType.Score;
+                        }
+                        else
+                        {
+                            part.ChildID = (int)row[(int)eScorePartsCol.QuestionID];
+                            part.ScorePartType = eScorePartType.Question;
+                        }
+                        part.Weight = (int)row[(int)eScorePartsCol.Weight];
+                        inScore.ScoreParts.Add(part);
+                    }
+                    keep.Add(part);
+                }
+            }
+
+            List<ScorePart> remove = new List<ScorePart>();
+            foreach (ScorePart part in inScore.ScoreParts)
+            {
+                if (!keep.Contains(part))
+                {
+                    remove.Add(part);
+                }
+            }
+            foreach (ScorePart part in remove)
+            {
+                inScore.ScoreParts.Remove(part);
             }
         }
 
