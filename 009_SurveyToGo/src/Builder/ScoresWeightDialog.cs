@@ -120,8 +120,11 @@ namespace SurveyToGo.Builder
                          lTotalWeight += (decimal)lScorePart.Weight;
                          lTotalPartWeight += (decimal)lScorePart.Weight;
                          lQuestion = mEngine.Survey.Questions.GetQuestionByID(lScorePart.ChildID);
-                         lSortedQuestions.Add(lQuestion);
-                         lQuestions.Add(lQuestion, lScorePart.Weight);
+                         if (lQuestion != null)
+                         {
+                             lSortedQuestions.Add(lQuestion);
+                             lQuestions.Add(lQuestion, lScorePart.Weight);
+                         }
                      }
                  }
 
