@@ -216,9 +216,10 @@ namespace SurveyToGo.Builder
 			rbProduction.Checked = false;
 			rbDraft.Checked = false;
 			rbClosed.Checked = false;
-			// Handling comes back on before the target button is checked. Only the clearing above
-			// is silent, and the new selection goes through SurveyMode_Change as a click would.
-			mHandleSurveyModeChange = true;
+			// Handling comes back to the caller's setting before the target button is checked.
+			// Only the clearing above is always silent; the new selection goes through
+			// SurveyMode_Change as a click would, unless the caller had turned handling off.
+			mHandleSurveyModeChange = prevHandleSurveyModeChange;
 
 			switch(inSurveyMode)
 			{
