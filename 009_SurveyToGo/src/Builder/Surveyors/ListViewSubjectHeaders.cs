@@ -217,7 +217,14 @@ namespace SurveyToGo.Builder.Surveyors
 				else					
 					errMsg = "Error while retrieving subjects list";
 				
-				OnError(errMsg);                      
+				try
+				{
+					Invoke(new ErrorEventHandler(OnError), new object[] { errMsg });
+				}
+				catch(Exception e)
+				{
+					e.ToString();
+				}
 			}
 		}		
 
