@@ -52,7 +52,7 @@ namespace SurveyToGo.Builder
 			get { return mSelectedBrand.BrandID; }
 			set
 			{
-				mSelectedBrand.BrandID = value;
+				mSelectedBrand = new Brand() {BrandID = value};
 				// Every org is scanned, so if the ID occurs more than once the last match wins.
 				foreach(OrgNode orgNode in this.Nodes)
 				{
@@ -68,6 +68,8 @@ namespace SurveyToGo.Builder
 					if(this.SelectedNode==null) 
 						this.SelectedNode = orgNode.Nodes[0];
 				}
+				if(this.SelectedNode is BrandNode)
+					mSelectedBrand = ((BrandNode)this.SelectedNode).Brand;
 			}
 		}
 		#endregion
@@ -109,8 +111,18 @@ namespace SurveyToGo.Builder
 		{
 			SurveyToGo.WebServices.Services.DBMain.WSDBMain wsDBMain	= (SurveyToGo.WebServices.Services.DBMain.WSDBMain)result.AsyncState;
 			// This callback runs off the UI thread, so the tree is rebuilt through Invoke below.
-			// An exception from EndGetBrands is not caught here.
-			DataSet dsBrands					= wsDBMain.EndGetBrands(result);
+			// An exception from EndGetBrands is reported through OnError.
+			DataSet dsBrands					= null;
+			try
+			{
+				dsBrands						= wsDBMain.EndGetBrands(result);
+			}
+			catch (Exception ex)
+			{
+				mSelectedBrand.BrandID = -1;
+				OnError(ex.Message);
+				return;
+			}
 
 			if(dsBrands != null)
 			{
