@@ -1123,10 +1123,10 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
       bool dataPresent = drgevent.Data.GetDataPresent(typeof(TreeViewSurvey));
       base.OnDragEnter(drgevent);
 
-      // KeyState bit 8 is Ctrl and bit 1 is Shift; Ctrl copies, Shift moves, and without either
+      // KeyState bit 8 is Ctrl and bit 4 is Shift; Ctrl copies, Shift moves, and without either
       // the drag image is not shown.
       bool cntlPressed = ((drgevent.KeyState & 8) != 0);
-      bool shiftPressed = ((drgevent.KeyState & 0x1) != 0);
+      bool shiftPressed = ((drgevent.KeyState & 0x4) != 0);
 
       if(dataPresent && (cntlPressed || shiftPressed))
       {
@@ -1159,7 +1159,7 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
           drgevent.Effect = DragDropEffects.Copy;
         }
-        else if((drgevent.KeyState & 0x1) != 0) // shift
+        else if((drgevent.KeyState & 0x4) != 0) // shift
         {
           drgevent.Effect = DragDropEffects.Move;
           doCut = true;
@@ -1590,10 +1590,10 @@ protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         lUpdatedText += "...";
       }
 
-      // Only the selected question node is refreshed; other nodes showing the question keep their
-      // old text.
-      if(SelectedNode is QuestionNode && ((QuestionNode)SelectedNode).QuesDesc != lUpdatedText)
-          ((QuestionNode)SelectedNode).QuesDesc = lUpdatedText;
+      // The node showing the changed question is refreshed.
+      QuestionNode lChangedNode = GetQuesNode(inQuestion, mSurveyNode);
+      if(lChangedNode != null && lChangedNode.QuesDesc != lUpdatedText)
+          lChangedNode.QuesDesc = lUpdatedText;
     }
 
     void mSurveyEngine_QuestionAdded(Question inQuestion)
