@@ -265,7 +265,7 @@ namespace SurveyToGo.PCQuestionsGUI
             // The error label, both panels and both check boxes are dereferenced without null
             // checks. Only the rich text box may be null.
             this.mCheckEndOfList.Font = this.AnswerFont;
-            ResMgr.GetString("QuestionFormEndOfListText");
+            this.mCheckEndOfList.Text = ResMgr.GetString("QuestionFormEndOfListText");
             this.mAnswerPanel = inAnswersPanel;
 
             // Panels follow the question's RTL setting, while the rich text box and the no-answer

@@ -316,7 +316,7 @@ namespace SurveyToGo.QuestionsGUI
 			mCheckNoAnswer = inCheckNoAnswer;
 			mCheckEndOfList = inCheckEndOfList;
 			mCheckEndOfList.Font = this.AnswerFont;
-			ResMgr.GetString("QuestionFormEndOfListText");
+			mCheckEndOfList.Text = ResMgr.GetString("QuestionFormEndOfListText");
 			mQuesTextPanel = inQuesTextPanel;
 			mAnswerPanel = inAnswersPanel;
 
