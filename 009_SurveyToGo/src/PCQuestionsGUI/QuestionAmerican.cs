@@ -178,6 +178,10 @@ namespace SurveyToGo.PCQuestionsGUI
           // mLinks holds one link for every answer, including invisible ones, so index i lines up
           // with Answers. Invisible links are added with Visible set to false.
           AnswerPanel.Controls.Add((LinkLabel)mLinks[i]);
+          if (lAnswer.IsOtherSpecify)
+          {
+            lShowOtherSpecify = true;
+          }
         }
       }
       else
@@ -385,6 +389,13 @@ namespace SurveyToGo.PCQuestionsGUI
             Y += lLink.Height + 5;
             lBottomline = lLink.Bottom;
           }
+        }
+        if (inShowOtherSpecify)
+        {
+          Control lOther = mIsOtherAnswerNumeric ? (Control)mNumBoxOtherAnswer : mTextBoxOtherAnswer;
+          lOther.Top = Y;
+          Y += lOther.Height + 5;
+          lBottomline = lOther.Bottom;
         }
       }
       else
@@ -805,6 +816,9 @@ namespace SurveyToGo.PCQuestionsGUI
         catch
         {
         }
+
+        // As in the other modes, the shown other-specify text is copied back after the reset.
+        HandleOtherSpec();
 
         ErrorMsg = string.Empty;
 
