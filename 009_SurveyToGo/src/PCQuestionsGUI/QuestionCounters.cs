@@ -549,7 +549,7 @@ namespace SurveyToGo.PCQuestionsGUI
                     mMinusButtons[i].Top = mPlusButtons[i].Top = topicLabelBottom + 2;
                     
                     
-                    value = 0;
+                    value = mLogicQuestion.CountersStartAsZero ? 0 : base.LogicQuestion.InitialCounterValue;
                     noAnswer = true;
                     if (CurrSubjectAnswer.ChoicesNums.Length > topic.Index && CurrSubjectAnswer.ChoicesNums[topic.Index] != -1)
                     {
@@ -557,10 +557,12 @@ namespace SurveyToGo.PCQuestionsGUI
                         noAnswer = false;
                     }
 
-                    // Writing the stored value back can fire TextChanged while mHandleTextChange
-                    // is true. In that case the handler logs an interval and rebuilds the answer
-                    // during layout.
+                    // Writing the stored value back can fire TextChanged, so the handler is
+                    // suppressed while the text is written during layout.
+                    bool prevHandleTextChange = mHandleTextChange;
+                    mHandleTextChange = false;
                     mCounterLables[i].Text = value.ToString();
+                    mHandleTextChange = prevHandleTextChange;
 
                     if(mSmallCounter)
                     {

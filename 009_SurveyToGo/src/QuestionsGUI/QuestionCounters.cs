@@ -616,10 +616,12 @@ namespace SurveyToGo.QuestionsGUI
 					}
 					else
 					{
-						// This assignment can raise TextChanged on a number box while
-						// mHandleTextChange is true, which re-enters counterLabel_TextChanged with
-						// the shown value.
+						// This assignment can raise TextChanged on a number box, so the handler is
+						// suppressed while the text is written during layout.
+						bool prevHandleTextChange = mHandleTextChange;
+						mHandleTextChange = false;
 						mCounterLables[j].Text = resultCnt.ToString();
+						mHandleTextChange = prevHandleTextChange;
 				
 						mMinusButtons[j].Top = mPlusButtons[j].Top = top + Scaler.GetFactorY(2);
 

@@ -604,7 +604,12 @@ namespace SurveyToGo.QuestionsGUI
                     }
                     else
                     {
+                        // Suppressed so that writing the stored value during layout does not
+                        // re-enter counterLabel_TextChanged.
+                        bool tPrevHandleTextChange = mHandleTextChange;
+                        mHandleTextChange = false;
                         this.mCounterLables[i].Text = tValue.ToString();
+                        mHandleTextChange = tPrevHandleTextChange;
 
                         this.mMinusButtons[i].Top = this.mPlusButtons[i].Top = tLabelBottom + Scaler.GetFactorY(2);
 
