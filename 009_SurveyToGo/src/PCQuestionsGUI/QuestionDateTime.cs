@@ -65,7 +65,7 @@ namespace SurveyToGo.PCQuestionsGUI
 			mCalender.Bounds = new System.Drawing.Rectangle(mCheckActivatePicker.Right + SurveyToGo.ControlLib.Pocket.FontLib.PCAnswerFonts.ScaleByFont(4), SurveyToGo.ControlLib.Pocket.FontLib.PCAnswerFonts.ScaleByFont(12), SurveyToGo.ControlLib.Pocket.FontLib.PCAnswerFonts.ScaleByFont(180), SurveyToGo.ControlLib.Pocket.FontLib.PCAnswerFonts.ScaleByFont(20));
 			// Lowers the picker's minimum so MinDate can mark an unanswered value when the
 			// question starts empty.
-			mCalender.MinDate = System.DateTime.MinValue;
+			mCalender.MinDate = DateTimePicker.MinimumDateTime;
 			mCalender.Font = AnswerFont;
 
 			mCalender.ShowCheckBox = false;
