@@ -489,7 +489,7 @@ namespace SurveyToGo.PCQuestionsGUI
         }
         public override void UpdateRender()
         {
-            int Total;
+            decimal Total;
 
             if (LogicQuestion.ShowTotalNumeric)
             {
@@ -502,10 +502,9 @@ namespace SurveyToGo.PCQuestionsGUI
                     {
                         if (numBox != null)
                         {
-                            // Each box value is cut to int before summing. With decimals enabled,
-                            // 1.6 + 1.6 shows as 2, while validation sums the exact decimals
-                            // (3.2).
-                            Total += (int)numBox.Value;
+                            // Each box value is summed as a decimal, matching the exact total used
+                            // by validation.
+                            Total += (decimal)numBox.Value;
                         }
                     }
                 }
@@ -516,7 +515,7 @@ namespace SurveyToGo.PCQuestionsGUI
                 {
                     // Example: GlobalMax 100 with a total of 70 shows a remainder of 30. The
                     // remainder turns negative once the total goes over.
-                    mGlobalMax.Text += "   " + mLogicQuestion.TranslatedRemainText + " " + (mLogicQuestion.GlobalMax - Total).ToString();
+                    mGlobalMax.Text += "   " + mLogicQuestion.TranslatedRemainText + " " + ((decimal)mLogicQuestion.GlobalMax - Total).ToString();
                 }
             }
 
