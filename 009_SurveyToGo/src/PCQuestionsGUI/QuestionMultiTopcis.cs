@@ -600,7 +600,7 @@ namespace SurveyToGo.PCQuestionsGUI
                                 // ColumnCount was already raised by one for this column, so this
                                 // places the link in the last column.
                                 mTableLayoutPanel.Controls.Add(labelLink,
-                                    mTableLayoutPanel.ColumnCount, dbTableLayoutPanelRow);
+                                    mTableLayoutPanel.ColumnCount - 1, dbTableLayoutPanelRow);
                             }
                         }
                         else
@@ -634,21 +634,22 @@ namespace SurveyToGo.PCQuestionsGUI
             {
                 Topic topic = Topics[i];
 
+                mAddtionalText[topic.Index] = String.Empty;
+                // The stored arrays may be shorter than the topic count. Missing entries
+                // become empty strings, and they are indexed by topic index, not by position.
+                if (CurrSubjectAnswer.AdditionalChoices.Length > topic.Index)
+                {
+                    mAddtionalText[topic.Index] = CurrSubjectAnswer.AdditionalChoices[topic.Index];
+                }
+                mAddtionalComments[topic.Index] = String.Empty;
+                if (CurrSubjectAnswer.AdditonalComments.Length > topic.Index)
+                {
+                    mAddtionalComments[topic.Index] = CurrSubjectAnswer.AdditonalComments[topic.Index];
+                }
+
                 bool isVisible = InvisibleTopicIndices.Contains(topic.Index) == false;
                 if (isVisible)
                 {
-                    mAddtionalText[i] = String.Empty;
-                    // The stored arrays may be shorter than the topic count. Missing entries
-                    // become empty strings, and they are indexed by topic index, not by position.
-                    if (CurrSubjectAnswer.AdditionalChoices.Length > topic.Index)
-                    {
-                        mAddtionalText[i] = CurrSubjectAnswer.AdditionalChoices[topic.Index];
-                    }
-                    mAddtionalComments[i] = String.Empty;
-                    if (CurrSubjectAnswer.AdditonalComments.Length > topic.Index)
-                    {
-                        mAddtionalComments[i] = CurrSubjectAnswer.AdditonalComments[topic.Index];
-                    }
                     if (topic.NotSelectable == false)
                     {
                         if (this.mLogicQuestion.RenderCombo)
@@ -828,10 +829,14 @@ namespace SurveyToGo.PCQuestionsGUI
                         if (base.LogicQuestion.ShowAddComment &&
                             !EffectiveFlip)
                         {
-                            // The link sits 2 pixels below the combo or the last radio, and the
-                            // panel grows to include it.
+                            // The link sits 2 pixels below the label, the combo or the last radio,
+                            // and the panel grows to include it.
                             mCommentLabels[i].Width = MaxWidth - 3;
-                            if (this.LogicQuestion.RenderCombo)
+                            if (Rows[i].NotSelectable)
+                            {
+                                mCommentLabels[i].Top = labelBottom + 2;
+                            }
+                            else if (this.LogicQuestion.RenderCombo)
                             {
                                 mCommentLabels[i].Top = mCombos[i].Bottom + 2;
                             }
