@@ -135,15 +135,15 @@ namespace SurveyToGo.PCQuestionsGUI
 
       if (LogicQuestion.ShowAsCalc)
       {//keep show as calc version           
-        mNumBox.NumericPanel.Width = MaxWidth - Scaler.GetFactorX(5);
+        mPanel.Width = MaxWidth - Scaler.GetFactorX(5);
         if (RTL)
         {
-          mNumBox.NumericPanel.Left = this.AnswerPanel.Width - mNumBox.NumericPanel.Width - 5 - 25;
-          mNumBox.Left =  mNumBox.NumericPanel.Left;
+          mPanel.Left = this.AnswerPanel.Width - mPanel.Width - 5 - 25;
+          mNumBox.Left =  mPanel.Left;
           mNumBox2.Left = mNumBox.Right + 3;
           mLblMemory.Left = mNumBox2.Right + 3;
         }
-        bottom = mNumBox.NumericPanel.Bottom;
+        bottom = mPanel.Bottom;
       }
       else
       {
