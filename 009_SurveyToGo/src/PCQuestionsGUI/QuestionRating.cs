@@ -70,9 +70,9 @@ namespace SurveyToGo.PCQuestionsGUI
 
 			foreach (Answer tmp in Answers)
 			{
-				// When nothing is stored yet, this condition is false for every answer, so the
-				// list starts empty.
-				if (currList != null && Array.IndexOf(currList, tmp.ID) == -1)
+				// When nothing is stored yet, this condition is true for every answer, so the
+				// list starts with all visible answers.
+				if (currList == null || Array.IndexOf(currList, tmp.ID) == -1)
 				{
 					if (!InvisibleAnswerIndices.Contains(tmp.Index))
 						mListViewRating.AddItem(tmp.FinalText, tmp.ID, tmp.NotSelectable);
