@@ -147,9 +147,11 @@ namespace SurveyToGo.PCQuestionsGUI
 			// The slider starts at the lower bound. For a range of 1 to 10 with no stored answer,
 			// the value is 1.
 			int defaultValue = Math.Min((int)this.mLogicQuestion.RangeMin, (int)this.mLogicQuestion.RangeMax);
+			bool hasStoredAnswer = false;
 			try
 			{
-				defaultValue = (!this.CurrSubjectAnswer.IsEmpty()) ?
+				hasStoredAnswer = !this.CurrSubjectAnswer.IsEmpty();
+				defaultValue = hasStoredAnswer ?
 					this.CurrSubjectAnswer.NumAnswer : defaultValue;
 			}
 			catch (Exception ex)
@@ -158,8 +160,9 @@ namespace SurveyToGo.PCQuestionsGUI
 			}
 			this.mTrackBar.Value = defaultValue;
 			// This is called directly because the handler is detached. While mRendered is set, it
-			// stores the shown value as the answer, even when nothing was stored before.
-			answerChanged(this, EventArgs.Empty);
+			// stores the shown value as the answer, only when an answer was stored before.
+			if (hasStoredAnswer)
+				answerChanged(this, EventArgs.Empty);
 			this.mTrackBar.ValueChanged += new EventHandler(this.answerChanged);
 			UpdateCurrRateLabel();
 		}
