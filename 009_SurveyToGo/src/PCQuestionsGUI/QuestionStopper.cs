@@ -406,7 +406,7 @@ namespace SurveyToGo.PCQuestionsGUI
 
 				// Asks before wiping times only when a complete answer exists; in single mode a
 				// partly timed sequence continues without asking.
-				if ((mLogicQuestion.IsSigleStopper && this.mTopicTimed < base.Topics.Count) || 
+				if ((mLogicQuestion.IsSigleStopper && this.mTopicTimed > 0 && this.mTopicTimed < base.Topics.Count) || 
 					(base.CurrSubjectAnswer.ChoicesNums.Length != base.Topics.Count) ||
 					MessageBox.Show(resetText, resetCaption, MessageBoxButtons.YesNo, 
 					MessageBoxIcon.Question, 
