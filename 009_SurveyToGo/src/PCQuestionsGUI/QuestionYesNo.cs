@@ -116,6 +116,7 @@ namespace SurveyToGo.PCQuestionsGUI
 			// height.
 			if (LogicQuestion.ShowAddComment) 
 			{
+				mClickLabel.Top = liBottom;
 				liBottom = mClickLabel.Bottom + 5;
 			}
 			return liBottom;
