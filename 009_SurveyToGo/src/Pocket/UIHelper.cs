@@ -170,7 +170,7 @@ namespace SurveyToGo.Pocket
                 // filled in, or the text comes out transparent.
                 if (inQuestion.DisplayColor != -1)
                 {
-                    theColor = Color.FromArgb(inQuestion.DisplayColor);
+                    theColor = Color.FromArgb(inQuestion.DisplayColor | unchecked((int)0xFF000000));
                 }
                 else
                     if (inDefaultColor != Color.Empty)
@@ -291,7 +291,7 @@ namespace SurveyToGo.Pocket
                 Color theColor = Color.Black;
                 if (inAnswer.DisplayColor != -1)
                 {
-                    theColor = Color.FromArgb(inAnswer.DisplayColor);
+                    theColor = Color.FromArgb(inAnswer.DisplayColor | unchecked((int)0xFF000000));
                 }
                 else
                     if (inDefaultColor != Color.Empty)
@@ -361,7 +361,7 @@ namespace SurveyToGo.Pocket
                 Color theColor = Color.Blue;
                 if (inQuestion.InstructionsColor != -1)
                 {
-                    theColor = Color.FromArgb(inQuestion.InstructionsColor);
+                    theColor = Color.FromArgb(inQuestion.InstructionsColor | unchecked((int)0xFF000000));
                 }
                 if (inControl != null)
                 {
