@@ -19,8 +19,8 @@ namespace SurveyToGo.QuestionsGUI
     public sealed class QuestionMultiTopcis : PocketQuestion
     {
         /// <summary>
-        /// All per-topic arrays are indexed by position in Topics, not by topic Index, so hidden
-        /// topics leave null slots.
+        /// All per-topic control arrays are indexed by position in Topics, not by topic Index, so
+        /// hidden topics leave null slots; the saved text arrays are indexed by topic Index.
         /// </summary>
         private ComboBox[] mCombos;
         
@@ -224,23 +224,24 @@ namespace SurveyToGo.QuestionsGUI
             for (int i = 0; i < Topics.Count; i++)
             {
                 var aTopic = Topics[i];
-                if (InvisibleTopicIndices.Contains(aTopic.Index))
-                {
-                    continue;
-                }
 
                 // Saved extra text and comments are copied per topic and written back whole on
                 // every change, so a missing entry becomes an empty string rather than null.
-                mAddtionalText[i] = string.Empty;
+                mAddtionalText[aTopic.Index] = string.Empty;
                 if (CurrSubjectAnswer.AdditionalChoices.Length > aTopic.Index)
                 {
-                    mAddtionalText[i] = CurrSubjectAnswer.AdditionalChoices[aTopic.Index];
+                    mAddtionalText[aTopic.Index] = CurrSubjectAnswer.AdditionalChoices[aTopic.Index];
                 }
 
-                mAddtionalComment[i] = string.Empty;
+                mAddtionalComment[aTopic.Index] = string.Empty;
                 if (CurrSubjectAnswer.AdditonalComments.Length > aTopic.Index)
                 {
-                    mAddtionalComment[i] = CurrSubjectAnswer.AdditonalComments[aTopic.Index];
+                    mAddtionalComment[aTopic.Index] = CurrSubjectAnswer.AdditonalComments[aTopic.Index];
+                }
+
+                if (InvisibleTopicIndices.Contains(aTopic.Index))
+                {
+                    continue;
                 }
 
                 if (!aTopic.NotSelectable)
@@ -386,7 +387,7 @@ namespace SurveyToGo.QuestionsGUI
                             {
                                 // Without combos, mCombos[i] is null, which is why the link
                                 // position depends on the rendering mode.
-                                mCommentLabels[i].Top = mCombos[i].Bottom + Scaler.GetFactorY(2);
+                                mCommentLabels[i].Top = (mCombos[i] != null ? mCombos[i].Bottom : xStarts) + Scaler.GetFactorY(2);
                             }
                             else
                             {
@@ -518,7 +519,10 @@ namespace SurveyToGo.QuestionsGUI
             if (aSender != null)
             {
                 int index = (int)aSender.Tag;
-                answerChanged(null, EventArgs.Empty);
+                if (mLogicQuestion.RenderCombo || mLogicQuestion.RenderAsTable)
+                    answerChanged(null, EventArgs.Empty);
+                else
+                    answerChanged_Radio(null, EventArgs.Empty);
             }
         } 
     }
