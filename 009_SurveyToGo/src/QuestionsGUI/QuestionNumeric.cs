@@ -133,8 +133,8 @@ namespace SurveyToGo.QuestionsGUI
 			{
 				// In calculator mode the keypad is a separate control, so its bottom sets the
 				// panel height.
-				mNumBox.NumericPanel.Width = MaxWidth - Scaler.GetFactorX(5);
-				retVal = mNumBox.NumericPanel.Bottom;
+				mPanel.Width = MaxWidth - Scaler.GetFactorX(5);
+				retVal = mPanel.Bottom;
 			}
 			else
 			{
