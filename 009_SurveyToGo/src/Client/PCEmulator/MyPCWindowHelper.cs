@@ -111,9 +111,10 @@ namespace SurveyToGo.Client.PCEmulator
             // message uses WM_COPYDATA.
             cds.dwData = (IntPtr)(uint)inMessage;
             cds.lpData = inData;
-            // The length counts one byte past the string for its terminating null, because lpData
-            // is marshaled as a one-byte-per-char string. Example: "abc" gives cbData 4.
-            cds.cbData = inData.Length+1;
+            // The length counts the bytes lpData is marshaled to in the ANSI code page (two for a
+            // double-byte character) and one more for its terminating null. Example: "abc" gives
+            // cbData 4.
+            cds.cbData = System.Text.Encoding.Default.GetByteCount(inData)+1;
             // The string is marshaled only for the duration of the synchronous send, so the
             // receiver must copy Data before returning.
             SendMessage(inWnd, WM_COPYDATA, inWParam, ref cds);

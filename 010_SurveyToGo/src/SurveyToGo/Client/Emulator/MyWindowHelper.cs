@@ -102,8 +102,9 @@ namespace SurveyToGo.Client.Emulator
 			// receiver casts it back below.
 			cds.dwData = (IntPtr)(long)(uint)inMessage;
 			cds.lpData = inData;
-			// The extra byte counts the terminating null written by the LPStr marshaller.
-			cds.cbData = inData.Length + 1;
+			// The count is in the bytes the LPStr marshaller writes in the ANSI code page (two for a
+			// double-byte character), plus one for its terminating null.
+			cds.cbData = System.Text.Encoding.Default.GetByteCount(inData) + 1;
 			// SendMessage blocks until the target has processed the copy, which keeps the
 			// marshalled string alive while the receiver reads it.
 			SendMessage( inWnd, (uint)WM_COPYDATA, inWParam, ref cds );
