@@ -183,7 +183,8 @@ namespace SurveyToGo.Client.Emulator
                // DataTable column lookup by name ignores case when the name is unambiguous, so
                // this finds BucketID.
                int workBucketID =(int) curRow["bucketid"];
-               // A Target cell the user has emptied holds DBNull, and this cast then throws.
+               // A Target cell the user has emptied holds DBNull; that row is left out.
+               if (curRow.IsNull("Target")) continue;
                int workTarget = (int)curRow["Target"];
                // Add throws if two buckets share an ID.
                workDict.Add(workBucketID, workTarget);
