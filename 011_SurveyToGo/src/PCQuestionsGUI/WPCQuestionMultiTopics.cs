@@ -260,8 +260,9 @@ namespace SurveyToGo.PCQuestionsGUI
             }
             #endregion
             #region RenderAllCommon
-            // These arrays are sized by topic count and indexed by topic position, so Render can
-            // fill them by walking Topics.
+            // These arrays are sized by topic count. The text and comment arrays are indexed by
+            // topic Index, as stored, and the others by topic position, so Render can fill them by
+            // walking Topics.
             mAddtionalText = new string[tTopicCount];
             mAddtionalComments = new string[tTopicCount];
             mTopicLabels = new Label[remainingTopicsCount];
@@ -522,19 +523,20 @@ namespace SurveyToGo.PCQuestionsGUI
             for (int i = 0; i < Topics.Count; i++)
             {
                 var tTopic = Topics[i];
+                // Hidden topics' texts are kept too, as the arrays are written back whole.
+                mAddtionalText[tTopic.Index] = string.Empty;
+                if (CurrSubjectAnswer.AdditionalChoices.Length > tTopic.Index)
+                {
+                    mAddtionalText[tTopic.Index] = this.CurrSubjectAnswer.AdditionalChoices[tTopic.Index];
+                }
+                mAddtionalComments[tTopic.Index] = string.Empty;
+                if (CurrSubjectAnswer.AdditonalComments.Length > tTopic.Index)
+                {
+                    mAddtionalComments[tTopic.Index] = CurrSubjectAnswer.AdditonalComments[tTopic.Index];
+                }
                 #region IF NOT INVISIBLE
                 if (!InvisibleTopicIndices.Contains(tTopic.Index))
                 {
-                    mAddtionalText[i] = string.Empty;
-                    if (CurrSubjectAnswer.AdditionalChoices.Length > tTopic.Index)
-                    {
-                        mAddtionalText[i] = this.CurrSubjectAnswer.AdditionalChoices[tTopic.Index];
-                    }
-                    mAddtionalComments[i] = string.Empty;
-                    if (CurrSubjectAnswer.AdditonalComments.Length > tTopic.Index)
-                    {
-                        mAddtionalComments[i] = CurrSubjectAnswer.AdditonalComments[tTopic.Index];
-                    }
                     #region IS_SELECTABLE
                     if (tTopic.NotSelectable == false)
                     {
@@ -558,7 +560,7 @@ namespace SurveyToGo.PCQuestionsGUI
                         #region RENDER_NOT_COMBO
                         else
                         {
-                            for (int j = 0; j < mRadioArrays[i].Length; j++)
+                            for (int j = 0; mRadioArrays[i] != null && j < mRadioArrays[i].Length; j++)
                             {
                                 var TempRadio = mRadioArrays[i][j] as WrappingRadioButton;
                                 if (TempRadio != null)
@@ -702,7 +704,7 @@ namespace SurveyToGo.PCQuestionsGUI
                         mCommentLabels[i].Width = MaxWidth - 3;
                         if (mLogicQuestion.RenderCombo)
                         {
-                            mCommentLabels[i].Top = mCombos[i].Bottom + 2;
+                            mCommentLabels[i].Top = mCombos[i] != null ? mCombos[i].Bottom + 2 : tTempLebel_Bottom + 2;
                         }
                         else
                         {
@@ -727,8 +729,8 @@ namespace SurveyToGo.PCQuestionsGUI
 
         /// <summary>
         /// Rebuilds all topic choices from the combos each time one changes, rather than updating
-        /// only the sender. Also called by SetAnswerComment, with a null sender, to store an edited
-        /// comment.
+        /// only the sender. Also called by SetAnswerComment in combo mode, with a null sender, to
+        /// store an edited comment.
         /// </summary>
         private void answerChanged(object sender, System.EventArgs e)
         {
@@ -891,8 +893,7 @@ namespace SurveyToGo.PCQuestionsGUI
             var tempLabel = sender as LinkLabel;
             if (tempLabel != null)
             {
-                // The tag holds the topic Index, which is also used here as a position in
-                // mAddtionalComments.
+                // The tag holds the topic Index, by which mAddtionalComments is indexed.
                 var tempIndex = (int)tempLabel.Tag;
                 this.pcEmuSmallCommentIdx = tempIndex;
                 this.OnSmallEditClick(mAddtionalComments[tempIndex], this.RTL);
@@ -920,7 +921,10 @@ namespace SurveyToGo.PCQuestionsGUI
             {
                 mAddtionalComments[pcEmuSmallCommentIdx] = inComment;
             }
-            answerChanged(null, EventArgs.Empty);
+            if (mLogicQuestion.RenderCombo)
+                answerChanged(null, EventArgs.Empty);
+            else
+                answerChanged_Radio(null, EventArgs.Empty);
         }
     }
 
