@@ -56,8 +56,9 @@ namespace SurveyToGo.Pocket.Controls
 
         public void CloseApp()
         {
-            // Expects a viewer to exist, so ShowAttachment must have run at least once.
-            mBaseViewer.Unload();
+            // There is no viewer until ShowAttachment has run at least once.
+            if (mBaseViewer != null)
+                mBaseViewer.Unload();
         }
 
         public void Init(Survey inSurvey, IEnumerable<SurveyToGo.ExecuteEngines.ExecuteQuestion> inQuestions, bool inShowNavButtons)
@@ -104,7 +105,7 @@ namespace SurveyToGo.Pocket.Controls
             else
                 pContainer.Top = 0;
             // Fills down to 5 pixels above the bottom edge.
-            pContainer.Height = this.Bottom - pContainer.Top - 5;
+            pContainer.Height = this.ClientSize.Height - pContainer.Top - 5;
         }
 
         private void MyLogicInit(IEnumerable<SurveyToGo.ExecuteEngines.ExecuteQuestion> inList)

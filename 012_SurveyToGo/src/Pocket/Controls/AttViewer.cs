@@ -265,7 +265,7 @@ namespace SurveyToGo.Pocket.Controls
             else
             {
                 pBottomPanel.Visible = false;
-                pContainer.Height = this.Bottom - pContainer.Top;
+                pContainer.Height = this.ClientSize.Height - pContainer.Top;
             }
         }
         #endregion
