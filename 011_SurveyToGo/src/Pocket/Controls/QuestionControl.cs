@@ -320,7 +320,10 @@ namespace SurveyToGo.Pocket.Controls
                 this.checkNoAnswer, 
                 this.checkEndOfList,
                 this);
-            // A handler is added each time Render runs.
+            // Handlers from an earlier render are removed before they are added again.
+            mQuestion.Answered -= new NavigatorControl.IdxChangeEventHandler(mQuestion_Answered);
+            mQuestion.HeightChanged -= new System.EventHandler(this.mQuestion_HeightChanged);
+            mQuestion.ShowKeyboard -= new PocketQuestion.ShowKeyboardDelegate(mQuestion_ShowKeyboard);
             mQuestion.Answered += new NavigatorControl.IdxChangeEventHandler(mQuestion_Answered);
             mQuestion.HeightChanged += new System.EventHandler(this.mQuestion_HeightChanged);
             mQuestion.ShowKeyboard += new PocketQuestion.ShowKeyboardDelegate(mQuestion_ShowKeyboard);
