@@ -245,7 +245,10 @@ namespace SurveyToGo.Pocket.ControlsV2
                     if (byteArray!=null && byteArray.Length > 0)
                     {
                         MemoryStream stream = new MemoryStream(byteArray);
-                        mPicBox.Image = Image.FromStream(stream);
+                        using (Image loaded = Image.FromStream(stream))
+                        {
+                            mPicBox.Image = new Bitmap(loaded);
+                        }
                         pMainPanel.Controls.Add(mPicBox);
                         stream.Dispose();
                     }
