@@ -169,6 +169,7 @@ namespace SurveyToGo.Pocket.Forms
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackgroundImage = null;
+            this.Controls.Add(this.menuStrip1);
             this.Controls.Add(this.txtComment);
             this.Font = null;
             this.Name = "CommentForm";
