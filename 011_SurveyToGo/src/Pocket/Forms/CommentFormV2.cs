@@ -115,6 +115,7 @@ namespace SurveyToGo.Pocket.Forms
         {
             if (sForm != null)
             {
+                sForm.txtComment.Text = string.Empty;
                 sForm.txtComment.Focus();
                 sForm.txtComment.Select(sForm.txtComment.TextLength, 0);
             }
