@@ -1283,7 +1283,7 @@ namespace SurveyToGo.Pocket
         /// </summary>
         public void OnTimer(string inKey)
         {
-            CallFunction("OnPageRendered", true, inKey);
+            CallFunction("OnTimer", true, inKey);
         }
 
         /// <summary>

@@ -1070,9 +1070,8 @@ namespace SurveyToGo.Pocket
         #region OnTimer
         public void OnTimer(string inKey)
         {
-            // The timer key is passed to the OnPageRendered script function; no separate timer
-            // function is called.
-            this.CallFunction("OnPageRendered", true, inKey);
+            // The timer key is passed to the script's OnTimer function.
+            this.CallFunction("OnTimer", true, inKey);
         }
         #endregion //OnTimer
 
