@@ -65,6 +65,7 @@ namespace SurveyToGo.Pocket
             mFullPath = inFullPath;
             mSubjectID = inSubjectID;
             mSurveyID = inSurveyID;
+            mIdx = idx;
             mQuestionId = inQuestionID;
             mName = inName;
             mDesc = inDesc;
