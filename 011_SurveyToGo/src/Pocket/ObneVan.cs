@@ -2255,6 +2255,7 @@ namespace SurveyToGo.Pocket
                         FileMonitorsInfo.FileMonitorInfo tInfo = new FileMonitorsInfo.FileMonitorInfo();
                         tInfo.Key = inKey;
                         tInfo.Path = inPath;
+                        tInfo.Filter = tMonitor.Filter;
                         tInfo.Enabled = true;
                         mInfo.SetMonitor(inKey, tInfo);
                     }
