@@ -184,13 +184,15 @@ namespace SurveyToGo.Pocket
         }
 
         /// <summary>
-        /// SerialEvent is read again here; if every handler was removed after queuing, this throws
-        /// on the pool thread.
+        /// SerialEvent is read again here; if every handler was removed after queuing, nothing is
+        /// raised.
         /// </summary>
         private void CallDataRecieved(Object inState)
         {
             SerialEventArgs args = inState as SerialEventArgs;
-            SerialEvent(this, args);
+            EventHandler<SerialEventArgs> handler = SerialEvent;
+            if (handler != null)
+                handler(this, args);
         }
         #endregion
     }
