@@ -79,7 +79,7 @@ namespace SurveyToGo.Pocket
                     mListener.Close(mPort==null?string.Empty:mPort.PortName );                
 
                 // Abort the serial thread
-                if (mPort != null)
+                if (mThread != null)
                 {
                     mThread.Stop();
                     mThread = null;
@@ -242,7 +242,10 @@ namespace SurveyToGo.Pocket
 
                     // Open the file for writing (append or overwrite)
                     if (inFileName != null && inFileName.Trim() != string.Empty)
-                        mFile = new FileStream(inFileName, (inFlags & eSerialStartFlags.AppendFile) != 0 ? FileMode.Append : FileMode.Create);
+                    {
+                        mFile = new FileStream(inFileName, (inFlags & eSerialStartFlags.AppendFile) != 0 ? FileMode.OpenOrCreate : FileMode.Create);
+                        mFile.Seek(0, SeekOrigin.End);
+                    }
                     // Create the mutex
                     mFileMutex = new Mutex();
 
@@ -666,6 +669,7 @@ namespace SurveyToGo.Pocket
             private bool mReadToBuffer = false;
             private int mBufferReadData = 0;
             private bool mSyncComplete = false;
+            private readonly object mBufferLock = new object();
             #endregion
 
             // Put the data stream to capture into a thread
@@ -701,12 +705,15 @@ namespace SurveyToGo.Pocket
             // Used by reader thread to stop the buffer
             public int ClearBuffer()
             {
-                mReadToBuffer = false;
-                int readDataSize = mBufferReadData;
-                mBufferReadData = 0;
-                mData = null;
-                mMaxDataSize = 0;
-                return readDataSize;
+                lock (mBufferLock)
+                {
+                    mReadToBuffer = false;
+                    int readDataSize = mBufferReadData;
+                    mBufferReadData = 0;
+                    mData = null;
+                    mMaxDataSize = 0;
+                    return readDataSize;
+                }
             }
             public void Create(SerialPort inPort, ICOMListener inListener, FileStream inStream, Mutex inFileMutex, ManualResetEvent inReadEvent)
             {
@@ -827,6 +834,7 @@ namespace SurveyToGo.Pocket
                             }
 
                             // Are we scavenging data?
+                            lock (mBufferLock)
                             if (mReadToBuffer)
                             {
                                 if (mBufferReadData < mMaxDataSize)
@@ -850,15 +858,17 @@ namespace SurveyToGo.Pocket
                                     if (mSyncComplete)
                                     {
                                         // Copy everything to memory
-                                        int bytesToCopy = Math.Min(data - syncOffset, mMaxDataSize - mBufferReadData - syncOffset);
+                                        int bytesToCopy = Math.Min(data - syncOffset, mMaxDataSize - mBufferReadData);
                                         Array.Copy(lData, syncOffset, mData, mBufferReadData, bytesToCopy);
                                         mBufferReadData += bytesToCopy;
+                                        if (mBufferReadData >= mMaxDataSize)
+                                            mReadEvent.Set();
                                     }
                                 }
                                 else
                                 {
-                                    // Signals only on a pass after the buffer is full, and only
-                                    // when more data arrives.
+                                    // Also signals on a later pass after the buffer is full, when
+                                    // more data arrives.
                                     mReadEvent.Set();
                                 }
                             }
