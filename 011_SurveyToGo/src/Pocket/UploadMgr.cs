@@ -228,7 +228,7 @@ namespace SurveyToGo.Pocket
                             }
                             Logger.AddTrace("UploadSmallAttachments before MuMeHolder.MultiMedia.RemovePictures(pics);");
                             MuMeHolder.MultiMedia.RemovePictures(toDel.ToArray());
-                            finished = true;
+                            finished = toDel.Count > 0;
                         }
                     }
                 }

@@ -231,10 +231,11 @@ namespace SurveyToGo.Pocket
                             Logger.AddTrace("UploadSmallAttachments before MuMeHolder.MultiMedia.RemovePictures(pics);");
                             MuMeHolder.MultiMedia.RemovePictures(toRemove.ToArray());
 
-                            // Loops again to fetch the next batch of marked small items. The loop
-                            // ends when nothing marked is left, when no item yields an attachment,
-                            // or when the server reply is null or of the wrong length.
-                            turn = true;
+                            // Loops again to fetch the next batch of marked small items once one
+                            // was accepted. The loop ends when nothing marked is left, when no item
+                            // yields an attachment, when the server accepts none of the batch, or
+                            // when the server reply is null or of the wrong length.
+                            turn = toRemove.Count > 0;
 
                         }
                     }
