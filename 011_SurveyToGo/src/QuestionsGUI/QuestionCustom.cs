@@ -140,13 +140,13 @@ namespace SurveyToGo.QuestionsGUI
 		{
 			get
 			{
-				try { mCustomCode.GetWasAnsweredCorrectly(); }
+				try { return mCustomCode.GetWasAnsweredCorrectly(); }
 				catch (Exception ex)
 				{
 					Engine.DoEmulatorMessage("Error in custom question SpecificWasAnsweredCorrectly " + ex.ToString());
 					Logger.AddExceptionTrace("CustomCode::GetWasAnsweredCorrectly", ex);
 				}
-				return mCustomCode.GetWasAnsweredCorrectly();
+				return false;
 			}
 		}
 

@@ -135,14 +135,14 @@ namespace SurveyToGo.QuestionsGUI
             {
                 try
                 {
-                    mCustomCode.GetWasAnsweredCorrectly();
+                    return mCustomCode.GetWasAnsweredCorrectly();
                 }
                 catch (Exception ex)
                 {
                     Engine.DoEmulatorMessage("Error in custom question SpecificWasAnsweredCorrectly " + ex.ToString());
                     Logger.AddExceptionTrace("CustomCode::GetWasAnsweredCorrectly", ex);
                 }
-                return mCustomCode.GetWasAnsweredCorrectly();
+                return false;
             }
         }
 
