@@ -2061,7 +2061,7 @@ namespace SurveyToGo.QuestionsGUI
 			}
 			
 			// The chapter banner takes its path from the first visible question on the page.
-			if (mObneVan.Survey.ShowChapterLocation)
+			if (mObneVan.Survey.ShowChapterLocation && lLastQControl != null)
 			{
 				topBannerLabelChapter.Text = lLastQControl.PocketQuestion.Chapter.GetChapterFullPath();
 			}
