@@ -67,10 +67,19 @@ namespace SurveyToGo.Pocket.ClientCommon
             }
 
 
-            if (mConnection.State == ConnectionState.Closed)
+            try
             {
+                if (mConnection.State == ConnectionState.Closed)
+                {
 
-                mConnection.Open();
+                    mConnection.Open();
+                }
+            }
+            catch
+            {
+                openCounter--;
+                openCloseMutex.ReleaseMutex();
+                throw;
             }
             return mConnection;
         }
@@ -130,7 +139,7 @@ namespace SurveyToGo.Pocket.ClientCommon
             SqlDbType dbType = SqlDbType.Variant;
             if (value is string) dbType = SqlDbType.NVarChar;
             else if (value is Guid) dbType = SqlDbType.UniqueIdentifier;
-            else if (value is byte[]) dbType = SqlDbType.NText;
+            else if (value is byte[]) dbType = SqlDbType.Image;
             else if (value is int) dbType = SqlDbType.Int;
             else if (value is bool) dbType = SqlDbType.Bit;
             else if (value is DateTime) dbType = SqlDbType.DateTime;
