@@ -42,7 +42,7 @@ namespace SurveyToGo.Pocket.Controls
             {
                 if (File.Exists(inFileName))
                 {
-                    using (FileStream inFile = new FileStream(inFileName, FileMode.Open))
+                    using (FileStream inFile = new FileStream(inFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         byte[] htmlBytes = new byte[inFile.Length];
                         // One Read call is assumed to fill the whole buffer, and the cast limits
