@@ -110,7 +110,7 @@ namespace SurveyToGo.Pocket.Controls
 				checkEndOfList.AutoSize = true;
 				
 				scrollPanelQuesText.Controls.Add (lblQText);
-				if (mQuestion.UseRTF) 
+				if (mQuestion != null && mQuestion.UseRTF) 
 				{
 					this.InitRTFControl();
 				} 
