@@ -175,7 +175,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 					}
 					if (ds == null) 
 					{
-						throw new Exception("Could not retrieve package from server");
+						Logger.AddTrace("Could not retrieve package from server");
 					}
 					if (!bAlreadyTriedUpdate) 
 					{
@@ -217,6 +217,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 		{
 			List<int> listIDs = new List<int>();
 			List<int> listSubjectIDs = new List<int>();	
+			if (inRemovingInfos != null)
 			foreach (ItemRemovingInfo remInfo in inRemovingInfos)
 			{
 				if (remInfo.Type == eItemType.Subject)
