@@ -32,7 +32,7 @@ namespace SurveyToGo.Pocket
         private void CreateSubjScoresUpdateCmd(SqlCeDataAdapter ioAdapter, string inTableName)
         {
             ioAdapter.UpdateCommand.CommandText = string.Format
-                                               ("UPDATE {0} SET ScoreName = ?, Score = ?, IsValid = ?, Deleted = ?, WHERE (SubjectID = ? and QuestionID = ? and ChapterID = ? and ScoreID = ?)"
+                                               ("UPDATE {0} SET ScoreName = ?, Score = ?, IsValid = ?, Deleted = ? WHERE (SubjectID = ? and QuestionID = ? and ChapterID = ? and ScoreID = ?)"
                                                , inTableName
                                                );
             ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ScoreName",           SqlDbType.NVarChar, 0, "ScoreName"));
@@ -73,11 +73,10 @@ namespace SurveyToGo.Pocket
         private void CreateSubjLocationsUpdateCmd(SqlCeDataAdapter ioAdapter, string inTableName)
         {
             ioAdapter.UpdateCommand.CommandText = string.Format
-                                               ("UPDATE {0} SET Deleted = ?, Flags = ?, ValueStr = ?, ValueInt = ?, ValueDec = ?, ValueText = ?, WHERE (SubjectID = ? and [Name] = ?)"
+                                               ("UPDATE {0} SET Deleted = ?, Flags = ?, ValueStr = ?, ValueInt = ?, ValueDec = ?, ValueText = ? WHERE (SubjectID = ? and [Name] = ?)"
                                                , inTableName
                                                );
 
-            ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ScoreName",           SqlDbType.NVarChar, 0, "ScoreName"));
             ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Deleted",             SqlDbType.Bit,      1, "Deleted"));
             ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@Flags",               SqlDbType.TinyInt,  1, "Flags"));
             ioAdapter.UpdateCommand.Parameters.Add(new SqlCeParameter("@ValueStr",            SqlDbType.NVarChar, 0, "ValueStr"));
