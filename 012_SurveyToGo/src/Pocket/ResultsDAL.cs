@@ -742,6 +742,7 @@ namespace SurveyToGo.Pocket
 
                 //Create
                 SqlCeEngine engine = null;
+                bool failed = false;
 
                 try
                 {
@@ -817,10 +818,10 @@ namespace SurveyToGo.Pocket
                 {
                     Logger.AddExceptionTraceHard("DAL::Init", x);
                     x.ToString();
-                    // Any failure during creation deletes the partly built file. The next start
-                    // then sees no file and repeats the whole creation instead of trying to
-                    // upgrade a half-made schema.
-                    File.Delete(dbPath);
+                    // Any failure during creation deletes the partly built file once the
+                    // connection is released. The next start then sees no file and repeats the
+                    // whole creation instead of trying to upgrade a half-made schema.
+                    failed = true;
                 }
                 finally
                 {
@@ -828,12 +829,23 @@ namespace SurveyToGo.Pocket
                     // failure case.
                     if (conn != null)
                     {
+                        // CloseAndUnlockConnection keeps the shared connection open for reuse, so
+                        // after a failure it is closed here to let the file be deleted.
+                        if (failed)
+                        {
+                            conn.Close();
+                        }
                         DBConnection.CloseAndUnlockConnection(conn);
                     }
 
                     if (engine != null)
                     {
                         engine.Dispose();
+                    }
+
+                    if (failed)
+                    {
+                        File.Delete(dbPath);
                     }
 
 
