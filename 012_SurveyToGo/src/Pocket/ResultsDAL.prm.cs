@@ -382,6 +382,7 @@ namespace SurveyToGo.Pocket
                 if (e.Errors != null)
                 {
                     Logger.AddExceptionTraceHard("dbaSubjects_RowUpdated failed", e.Errors);
+                    return;
                 }
                 try
                 {
