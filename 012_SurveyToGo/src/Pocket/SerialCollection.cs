@@ -184,9 +184,13 @@ namespace SurveyToGo.Pocket
 		private void CallDataRecieved(object inState)
 		{
 			SerialEventArgs aArgs = inState as SerialEventArgs;
-			// SerialEvent is read again here, so a handler removed after the item was queued
-			// leaves it null and this call throws on the pool thread.
-			SerialEvent(this, aArgs);
+			// SerialEvent is read again here; a handler removed after the item was queued
+			// leaves it null and nothing is raised.
+			EventHandler<SerialEventArgs> aHandler = SerialEvent;
+			if (aHandler != null)
+			{
+				aHandler(this, aArgs);
+			}
 		}
 
 
@@ -258,7 +262,7 @@ namespace SurveyToGo.Pocket
 					mListener.Close(mPort == null ? string.Empty : mPort.PortName);
 				}
 
-				if (mPort != null)
+				if (mPort != null && mThread != null)
 				{
 					// The reader thread is joined before the mutex, file and port are disposed,
 					// since its loop uses all three.
@@ -421,8 +425,10 @@ namespace SurveyToGo.Pocket
 					if (inFileName != null&& inFileName.Trim() != string.Empty)
 					{
 						// The Append flag keeps earlier recordings; otherwise an existing file is
-						// overwritten.
-						mFile = new FileStream(inFileName, (inFlags & eSerialStartFlags.AppendFile) != 0 ? FileMode.Append : FileMode.Create);
+						// overwritten. Appending opens at the end rather than in Append mode, so
+						// ClearFile can still seek to the start and truncate.
+						mFile = new FileStream(inFileName, (inFlags & eSerialStartFlags.AppendFile) != 0 ? FileMode.OpenOrCreate : FileMode.Create);
+						mFile.Seek(0, SeekOrigin.End);
 					}
 					mFileMutex = new Mutex();
 					mReadEvent = new ManualResetEvent(false);
@@ -720,6 +726,7 @@ namespace SurveyToGo.Pocket
 			private bool mReadToBuffer;
 			private int mBufferReadData;		// if gCnt = gMaxSize we will stop reading	
 			private bool mSyncComplete;
+			private readonly object mBufferLock = new object();
 			// control parameters
 			public bool Pause = false;
 			public bool PauseFile = false;
@@ -752,12 +759,15 @@ namespace SurveyToGo.Pocket
 
 			public int ClearBuffer()
 			{
-				mReadToBuffer = false;
-				int aRes = mBufferReadData;
-				mBufferReadData = 0;
-				mData = null;
-				mMaxDataSize = 0;
-				return aRes;
+				lock (mBufferLock)
+				{
+					mReadToBuffer = false;
+					int aRes = mBufferReadData;
+					mBufferReadData = 0;
+					mData = null;
+					mMaxDataSize = 0;
+					return aRes;
+				}
 			}
 
 
@@ -813,13 +823,27 @@ namespace SurveyToGo.Pocket
 				{
 					if (!Pause)
 					{
-						aCnt = mPort.BytesToRead;
+						try
+						{
+							aCnt = mPort.BytesToRead;
+						}
+						catch (Exception)
+						{
+							break;
+						}
 						if (aCnt > 0)
 						{
 							// At most kMaxBuffer bytes are read per pass; the rest stays in the
 							// port and is taken on later passes.
 							aCnt = Math.Min(kMaxBuffer, aCnt);
-							mPort.Read(aData, 0, aCnt);
+							try
+							{
+								mPort.Read(aData, 0, aCnt);
+							}
+							catch (Exception)
+							{
+								break;
+							}
 							if (!PauseFile && mFile != null)
 							{
 								try
@@ -860,6 +884,8 @@ namespace SurveyToGo.Pocket
 								}
 							}
 
+							lock (mBufferLock)
+							{
 							if (mReadToBuffer)
 							{
 								if (mBufferReadData < mMaxDataSize)
@@ -873,6 +899,7 @@ namespace SurveyToGo.Pocket
 											if (aData[i] == mSync)
 											{
 												aStart = i;
+												mSyncComplete = true;
 												// we have to read mSync also !!!
 											}
 										}
@@ -880,20 +907,24 @@ namespace SurveyToGo.Pocket
 									if (mSyncComplete)
 									{
 										// The copy is capped at the room left in the caller's
-										// buffer. Once it is full, the next pass signals the
-										// waiting ReadBytes.
-										int aSize = Math.Min(aCnt, mMaxDataSize - mBufferReadData - aStart);
+										// buffer. Once it is full, the waiting ReadBytes is
+										// signalled.
+										int aSize = Math.Min(aCnt - aStart, mMaxDataSize - mBufferReadData);
 										Array.Copy(aData, aStart, mData, mBufferReadData, aSize);
 										mBufferReadData += aSize;
+										if (mBufferReadData >= mMaxDataSize)
+										{
+											mReadEvent.Set();
+										}
 									}
 								}
 								else
 								{
-									// The event is set only on a pass that has data, so a full
-									// buffer is reported only when more bytes arrive; otherwise
-									// ReadBytes waits for its timeout.
+									// Also signals on a later pass after the buffer is full,
+									// when more data arrives.
 									mReadEvent.Set();
 								}
+							}
 							}
 
 						}
