@@ -97,7 +97,8 @@ namespace SurveyToGo.Pocket
 
                 case Logic.eDateTimeFormat.DateAndTime:
 
-                    ioPicker.Format = DateTimePickerFormat.Long;
+                    ioPicker.Format = DateTimePickerFormat.Custom;
+                    ioPicker.CustomFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
                     break;
             }
         }

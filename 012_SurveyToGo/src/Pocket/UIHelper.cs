@@ -106,7 +106,8 @@ namespace SurveyToGo.Pocket
                     break;
                 }
                 case SurveyToGo.Logic.eDateTimeFormat.DateTime: {
-                    ioPicker.Format = DateTimePickerFormat.Long;
+                    ioPicker.Format = DateTimePickerFormat.Custom;
+                    ioPicker.CustomFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
                     break;
                 }
             }
