@@ -466,9 +466,13 @@ namespace SurveyToGo.Pocket
         {
             SyncStateChangedArgs arg = inState as SyncStateChangedArgs;
             // Runs on a thread-pool thread, so handlers must marshal to the UI thread themselves;
-            // the field is read again here, so a handler removed after queuing can leave it null
-            // by this point.
-            mOnSyncStateChanged(this, arg);
+            // the field is read again here into a local, and nothing is raised if every handler
+            // was removed after queuing.
+            EventHandler<SyncStateChangedArgs> handler = mOnSyncStateChanged;
+            if (handler != null)
+            {
+                handler(this, arg);
+            }
         }
 
         public enum eSyncState
@@ -876,7 +880,7 @@ namespace SurveyToGo.Pocket
         private bool DecTryParse(string inString, out decimal outDecimal)
         {
             bool retVal = false;
-            // With empty input the result is true and outDecimal is -1. decimal.Parse follows the
+            // With empty input the result is false and outDecimal is -1. decimal.Parse follows the
             // current culture, so a decimal comma or point must match the device setting.
             outDecimal = -1;
             try
@@ -884,8 +888,8 @@ namespace SurveyToGo.Pocket
                 if (!string.IsNullOrEmpty(inString))
                 {
                     outDecimal = decimal.Parse(inString);
+                    retVal = true;
                 }
-                retVal = true;
             }
             catch { }
 
@@ -908,9 +912,8 @@ namespace SurveyToGo.Pocket
                 GetKnownLocation(inDict, ePropKnownType.Country);
 
                 decimal lat, lng;
-                // GPS wins when both columns are mapped and both parse. Note that DecTryParse also
-                // returns true for an empty value and leaves -1 in it, so a blank cell gives the
-                // point -1,-1.
+                // GPS wins when both columns are mapped and both parse. DecTryParse returns false
+                // for an empty value, so a blank cell falls through to the address fallbacks.
                 if (((idxGPSLongitude != -1) && (idxGPSLatitude != -1)) && DecTryParse(inRow[idxGPSLongitude].ToString(), out lng) && DecTryParse(inRow[idxGPSLatitude].ToString(), out lat))
                 {
                     retVal = string.Format("http://maps.google.com/maps?q={0},{1}", lat, lng);
