@@ -370,7 +370,7 @@ namespace SurveyToGo.QuestionsGUI
 				}
 				mQuestionRTF.Visible = false;
 			}
-            mQuesTextPanel.Height = mShowQTextPanel ? Scaler.GetFactorY(this.QPanelHeightPixel) : 0;
+            mQuesTextPanel.Height = mShowQTextPanel ? this.QPanelHeightPixel : 0;
 
 			mQuesTextPanel.Visible = mShowQTextPanel;
 

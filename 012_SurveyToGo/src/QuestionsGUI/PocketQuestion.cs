@@ -495,7 +495,7 @@ namespace SurveyToGo.QuestionsGUI
             //This is the major difference with mobile
             //the panel's visible: assume question text can move out of
             //Question Text Height.
-            mQuesTextPanel.Height = mShowQTextPanel ? Scaler.GetFactorY(this.QPanelHeightPixel) : 0;
+            mQuesTextPanel.Height = mShowQTextPanel ? this.QPanelHeightPixel : 0;
             mQuesTextPanel.Visible = mShowQTextPanel;
 
             //we do the instruction second since it's based partly on the question text
