@@ -71,7 +71,7 @@ namespace SurveyToGo.QuestionsGUI
 			mCalender.Value = DateTime.Now;
 			
 			else
-			mCalender.Value = DateTime.Today;
+			mCalender.Value = DateTime.Now;
 		
 			
 			// Pressing "set now" also checks the box, which stores the value and raises
