@@ -231,7 +231,7 @@ namespace SurveyToGo.QuestionsGUI
                             mCommentLabels[i].Width = MaxWidth - Scaler.GetFactorX(3);
                             if (mLogicQuestion.RenderCombo || mLogicQuestion.RenderAsTable)
                             {
-                                mCommentLabels[i].Top = mCombos[i].Bottom + Scaler.GetFactorY(2);
+                                mCommentLabels[i].Top = newTop + Scaler.GetFactorY(2);
                             }
                             else
                             {
@@ -503,9 +503,9 @@ namespace SurveyToGo.QuestionsGUI
                         linkLab.TextAlign = this.RTL ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
                         linkLab.Click += new EventHandler(clickLabel_Click);
                         linkLab.Font = SurveyToGo.ControlLib.Pocket.FontLib.PDATopicFonts.Tahoma7BoldUnderLine;
-                        // Holds the topic Index, which clickLabel_Click uses as a position in
+                        // Holds the topic position i, which clickLabel_Click uses as a position in
                         // mAddtionalComment.
-                        linkLab.Tag = currTopic.Index;
+                        linkLab.Tag = i;
                         linkLab.Height = Scaler.GetFactorY(16);
                         linkLab.Left = 0;
                         this.mTopicPanels[i].Controls.Add(linkLab);
@@ -522,12 +522,18 @@ namespace SurveyToGo.QuestionsGUI
             if (lbl != null)
             {
                 int topicIndex = (int)lbl.Tag;
-                // Indexes by topic Index, while Render fills the array by position; the two must
-                // match or the comment goes to the wrong topic.
+                // Indexes by topic position, the same way Render fills the array.
                 mAddtionalComment[topicIndex] = SmallEdit.EditString(mAddtionalComment[topicIndex], RTL);
                 // Called with null sender so the edited comment is saved through the same rebuild
                 // as a choice change.
-                answerChanged(null, EventArgs.Empty);
+                if (mLogicQuestion.RenderCombo || mLogicQuestion.RenderAsTable)
+                {
+                    answerChanged(null, EventArgs.Empty);
+                }
+                else
+                {
+                    answerChanged_Radio(null, EventArgs.Empty);
+                }
             }
         }
 	}
