@@ -79,7 +79,7 @@ namespace SurveyToGo.QuestionsGUI
             foreach (Answer ans in Answers)
             {
                 // if they don't exist in the previous order, add them at the end in the order they are in the db
-                if (selectedAnswers != null && System.Array.IndexOf<int>(selectedAnswers, ans.ID) == -1 && !InvisibleAnswerIndices.Contains(ans.Index))
+                if ((selectedAnswers == null || System.Array.IndexOf<int>(selectedAnswers, ans.ID) == -1) && !InvisibleAnswerIndices.Contains(ans.Index))
                 {
                     mListViewRating.AddItem(ans.FinalText, ans.ID, ans.NotSelectable);
                 }
