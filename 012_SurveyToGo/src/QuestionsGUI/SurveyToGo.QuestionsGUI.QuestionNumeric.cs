@@ -118,8 +118,8 @@ namespace SurveyToGo.QuestionsGUI
 
       if (LogicQuestion.ShowAsCalc)
       {
-        mNumBox.NumericPanel.Width = this.MaxWidth - Scaler.GetFactorX(5);
-        ret = mNumBox.NumericPanel.Bottom;
+        mPanel.Width = this.MaxWidth - Scaler.GetFactorX(5);
+        ret = mPanel.Bottom;
       }
       else
       {
