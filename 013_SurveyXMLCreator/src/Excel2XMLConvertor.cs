@@ -385,7 +385,10 @@ namespace SurveyXMLCreator
 						{
 							// Non-title text marks the current section as still having content, so
 							// the next blank row or end marker closes it.
-							emptySection = false;
+							if(lastValidSectionIndex != -1)
+							{
+								emptySection = false;
+							}
 						}
 					}
 					else
@@ -519,10 +522,8 @@ namespace SurveyXMLCreator
 				// from being fetched.
 				surveyConfigXMLDoc.XmlResolver = null;
 				surveyConfigXMLDoc.LoadXml(mSurveyConfiguration);
-				// FirstChild is taken to be the XML declaration, so its sibling is the root. Only
-				// the root's inner XML is copied into "main", without the root element itself.
-				// Without a declaration, this picks the node after the root instead.
-				mXMLTextWriter.WriteRaw(surveyConfigXMLDoc.FirstChild.NextSibling.InnerXml);
+				// Only the root's inner XML is copied into "main", without the root element itself.
+				mXMLTextWriter.WriteRaw(surveyConfigXMLDoc.DocumentElement.InnerXml);
 				retVal = true;
 			}
 			catch(Exception ex)
