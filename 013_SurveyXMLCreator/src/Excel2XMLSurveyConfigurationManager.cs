@@ -28,6 +28,7 @@ namespace SurveyXMLCreator
 		public void SetConfigFile(Excel2XMLSurveyConfiguration inExcel2XMLSurveyConfiguration)
 		{
 			mExcel2XMLSurveyConfiguration = inExcel2XMLSurveyConfiguration;
+			mHashHeaders = null;
 		}
 
 		/// <summary>
@@ -38,6 +39,7 @@ namespace SurveyXMLCreator
 		public bool SetConfigFile(string inFullFileName)
 		{
 			bool retVal = false;
+			mHashHeaders = null;
 			try
 			{
 				string errorMessage = string.Empty;
