@@ -35,16 +35,19 @@ namespace SurveyToGo.ExecuteEngines
                 return this.seconds; 
             }
         }   // eo Seconds
+
+        private bool negative;
         #endregion
         #region constructors
         /// <summary>
         /// Splits decimal degrees into parts. For example, 12.5 becomes 12 degrees, 30 minutes and
-        /// 0 seconds. The sign is kept only on degrees, and minutes and seconds are always zero or
-        /// more.
+        /// 0 seconds. The sign is kept only on degrees (and also held separately, so it survives
+        /// when degrees is zero), and minutes and seconds are always zero or more.
         /// </summary>
         public DegreesMinutesSeconds(double decimalDegrees)
         {
             this.degrees = (int) decimalDegrees;
+            this.negative = decimalDegrees < 0;
             double tmp = (Math.Abs(decimalDegrees) - Math.Abs((double)this.degrees)) * 60;
             this.minutes = (int) tmp;
             this.seconds = (tmp - this.minutes) * 60;
@@ -53,6 +56,7 @@ namespace SurveyToGo.ExecuteEngines
         public DegreesMinutesSeconds(int degrees, int minutes, double seconds)
         {
             this.degrees = degrees;
+            this.negative = degrees < 0;
             this.minutes = minutes;
             this.seconds = seconds;
         }   // eo ctor
@@ -65,11 +69,11 @@ namespace SurveyToGo.ExecuteEngines
         /// </summary>
         public double ToDecimalDegrees()
         {
-            // The magnitude of the degrees is used, and the sign of degrees is then applied to the
+            // The magnitude of the degrees is used, and the stored sign is then applied to the
             // whole sum. For example, -150, 15, 27 becomes -150.2575.
             int degSign = Math.Abs(this.degrees);
             double tmp = degSign + this.minutes / 60.0 + (double) this.seconds / 3600.0;
-            return this.degrees < 0 ? -tmp : tmp;
+            return this.negative ? -tmp : tmp;
         }   // eo ToDecimalDegrees
         #endregion
 
@@ -78,8 +82,9 @@ namespace SurveyToGo.ExecuteEngines
         /// </summary>
         public override string ToString()
         {
-            // Gives, for example, "12d 30' 0"" with the seconds in the default double format.
-            return this.degrees + "d " + this.minutes + "' " + this.seconds + "\"";
+            // Gives, for example, "12d 30' 0"" with the seconds in the default double format. A
+            // negative value with zero degrees gets its sign in front, as in "-0d 30' 0"".
+            return (this.negative && this.degrees == 0 ? "-" : "") + this.degrees + "d " + this.minutes + "' " + this.seconds + "\"";
         }   // eo ToString
     }   // eoc DegreesMinutesSeconds
 }
