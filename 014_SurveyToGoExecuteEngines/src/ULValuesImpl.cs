@@ -219,20 +219,32 @@ namespace SurveyToGo.ExecuteEngines
 //"" for none
 		{
 			// Only the answers the respondent selected are looked up. An empty selection returns
-			// every answer's value, because GetAllAnsULStr treats no indices as all.
+			// no values, because GetAllAnsULStr would treat no indices as all.
 			int[] ansIdx = mEngine.UserAccesiableUserLogic.GetAnswers(inQuestionIdx);
+			if (ansIdx == null || ansIdx.Length == 0)
+			{
+				return new string[0];
+			}
 			return GetAllAnsULStr(inQuestionIdx, ansIdx);
 		}
 		public int[] GetSelectedAnsULInt(int inQuestionIdx)
 //-1 for none
 		{
 			int[] ansIdx = mEngine.UserAccesiableUserLogic.GetAnswers(inQuestionIdx);
+			if (ansIdx == null || ansIdx.Length == 0)
+			{
+				return new int[0];
+			}
 			return GetAllAnsULInt(inQuestionIdx, ansIdx);
 		}
 		public decimal[] GetSelectedAnsULDec(int inQuestionIdx)
 //-1 for none
 		{
 			int[] ansIdx = mEngine.UserAccesiableUserLogic.GetAnswers(inQuestionIdx);
+			if (ansIdx == null || ansIdx.Length == 0)
+			{
+				return new decimal[0];
+			}
 			return GetAllAnsULDec(inQuestionIdx, ansIdx);
 		}
 		public string GetAnsULStr(int inQuestionIdx, int inAnswerIdx)
@@ -494,7 +506,7 @@ namespace SurveyToGo.ExecuteEngines
 					val = i.GetAsType(DVar.eVT.Str);
 					if(val != null)
 					{
-						mStringValues.Add(val.ToString());
+						mStringValues.Add(val.ToString().ToUpper());
 					}
 				}
 				
@@ -526,7 +538,7 @@ namespace SurveyToGo.ExecuteEngines
 				bool bDecPass = false;
 				
 				// The item's string is trimmed and upper-cased before it is compared. Filter
-				// strings are kept as given, so they only match when they are already upper case.
+				// strings are upper-cased when the checker is built.
 				string strVal = string.IsNullOrEmpty(inULValueString) ? string.Empty :inULValueString.Trim().ToUpper();
 				if (mStringValues.Count > 0)
 				{
