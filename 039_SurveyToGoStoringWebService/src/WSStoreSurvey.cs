@@ -635,7 +635,9 @@ namespace SurveyToGo.Storing.WebService
                 ResultBatcher resultBatcher = new ResultBatcher();
                 resultBatcher.Init( WebServices.DBMain.Service, ID, inFilter, inRequestBlockSize, out outError );
                 outSubjectIDs = resultBatcher.SubjectIDs;
-                inProgressViewer.StatusChanged( "Starting to fetch results for export." );
+                // The progress viewer can be null (ExportInfo.Export without one).
+                if( inProgressViewer != null )
+                    inProgressViewer.StatusChanged( "Starting to fetch results for export." );
 
                 xmlWriteFile.Write( kXMLHeader );
                 xmlWriteFile.Write( "<Root>" );
@@ -655,12 +657,15 @@ namespace SurveyToGo.Storing.WebService
                     }
                     else
                         xmlWriteFile.Write( retString );
-                    inProgressViewer.ProgressMade( resultBatcher.GetCurrentCount() * 70 / resultBatcher.SubjectIDs.Length );
-                    inProgressViewer.StatusChanged( "Fetching results from server, got " + resultBatcher.GetCurrentCount() + " out of " + resultBatcher.SubjectIDs.Length );
-                    if( inProgressViewer.CancelClicked() )
+                    if( inProgressViewer != null )
                     {
-                        outError = "User canceled export process";
-                        break;
+                        inProgressViewer.ProgressMade( resultBatcher.GetCurrentCount() * 70 / resultBatcher.SubjectIDs.Length );
+                        inProgressViewer.StatusChanged( "Fetching results from server, got " + resultBatcher.GetCurrentCount() + " out of " + resultBatcher.SubjectIDs.Length );
+                        if( inProgressViewer.CancelClicked() )
+                        {
+                            outError = "User canceled export process";
+                            break;
+                        }
                     }
                 }
                 xmlWriteFile.Write( "</Root>" );

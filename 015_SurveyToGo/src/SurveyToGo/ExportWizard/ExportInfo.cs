@@ -1048,7 +1048,10 @@ namespace SurveyToGo.ExportWizard
         /// <returns></returns>
         private bool GetExportAsXml(IExportProgressViewer inProgressViewer, string inFilePath, out int[] outSubjectIDs, out string outError)
         {
-            inProgressViewer.ProgressMade(0);
+            if (inProgressViewer != null)
+            {
+                inProgressViewer.ProgressMade(0);
+            }
 
             bool lRet = false;
 
@@ -2868,8 +2871,9 @@ namespace SurveyToGo.ExportWizard
             {
                 Survey lRet = null;
 
-                // The survey is loaded once and cached. SetSurveyDefaults runs on that first load;
-                // with no survey store it runs again on every read, since mSurvey stays null.
+                // The survey is loaded once and cached. SetSurveyDefaults runs on that first load
+                // only while the settings are still new; with no survey store it runs again on
+                // every read, since mSurvey stays null.
                 if (mSurvey == null)
                 {
                     Surveys lSurveys = new Surveys();
@@ -2882,7 +2886,10 @@ namespace SurveyToGo.ExportWizard
                         mSurvey = lSurvey;
                     }
 
-                    SetSurveyDefaults();
+                    if (mNewSettings)
+                    {
+                        SetSurveyDefaults();
+                    }
                 }
 
                 lRet = mSurvey;
@@ -3232,7 +3239,10 @@ namespace SurveyToGo.ExportWizard
                             // "out_Kids.xlsx" in the same folder.
                             lChildInfo.ExportFile = Path.Combine(Path.GetDirectoryName(ExportFile), string.Format("{0}_{1}{2}", Path.GetFileNameWithoutExtension(ExportFile), lSurveyStore.Name, Path.GetExtension(ExportFile)));
 
-                            inProgressViewer.Init(lChildInfo);
+                            if (inProgressViewer != null)
+                            {
+                                inProgressViewer.Init(lChildInfo);
+                            }
 
                             outChildFailed = (!lChildInfo.Export(inProgressViewer, out lCanUseXml, out outErrors)) ? true : outChildFailed;
                         }
