@@ -584,6 +584,7 @@ namespace SurveyToGo.ExportWizard
 
         private void btnAdd_Click(object sender, System.EventArgs e)
         {
+            DuplicateItem = false;
             AddSelectedItems();
         }
 
