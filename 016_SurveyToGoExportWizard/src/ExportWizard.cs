@@ -285,9 +285,9 @@ namespace SurveyToGo.ExportWizard
 		/// <param name="inStoreName"></param>
 		public void AddStore(string inStoreName)
 		{
-			// Index 2 holds the numeric index text, so the store name is appended there, not to
-			// the store column at index 3.
-			ListViewItem.ListViewSubItem subItem = SubItems[2];
+			// Index 3 holds the store column, so the store name is appended there, not to the
+			// numeric index text at index 2.
+			ListViewItem.ListViewSubItem subItem = SubItems[3];
 			subItem.Text += ", " + inStoreName;
 		}
 	}
