@@ -285,7 +285,7 @@ namespace SurveyToGo.Resources
 		{
 			get
 			{
-				return sIsResourceRTL;
+				return Mgr != null && sIsResourceRTL;
 			}
 		}
 
@@ -293,7 +293,7 @@ namespace SurveyToGo.Resources
 		{
 			get
 			{
-				return sIsResourceHebrew;
+				return Mgr != null && sIsResourceHebrew;
 			}
 		}
 

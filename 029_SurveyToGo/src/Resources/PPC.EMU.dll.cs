@@ -7,8 +7,8 @@ namespace SurveyToGo.Resources
     {
         protected ResourceManager mRM;
         /// <summary>
-        /// The constructor sets the static RTL and Hebrew flags, so IsResourceRTL and
-        /// IsResourceHebrew are false until Mgr has been read once.
+        /// The constructor sets the static RTL and Hebrew flags; IsResourceRTL and
+        /// IsResourceHebrew read Mgr first, so it has run.
         /// </summary>
         private ResMgr()
         {
@@ -206,14 +206,14 @@ namespace SurveyToGo.Resources
 		{
 			get
 			{
-				return sIsResourceRTL;
+				return Mgr != null && sIsResourceRTL;
 			}
 		}
 		public static bool IsResourceHebrew
 		{
 			get
 			{
-				return sIsResourceHebrew;
+				return Mgr != null && sIsResourceHebrew;
 			}
 		}
 
