@@ -61,7 +61,16 @@ namespace Lorbenix.GenericLib
 
         void IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
         {
-            Type t = Type.GetType(reader.GetAttribute("type"));
+            string typeName = reader.GetAttribute("type");
+            Type t = Type.GetType(typeName);
+            // The type is written by its full name alone, which Type.GetType finds only in
+            // mscorlib and this assembly; the loaded assemblies are searched for it then.
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (t != null)
+                    break;
+                t = assembly.GetType(typeName);
+            }
             reader.ReadStartElement();
             _parameters = (ItemType)new XmlSerializer(t).Deserialize(reader);
             reader.ReadEndElement();
