@@ -30,7 +30,7 @@ namespace Lorbenix.GenericLib
             }
             catch
             {
-
+                throw;
             }
 
             return retval;
