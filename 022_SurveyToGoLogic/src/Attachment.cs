@@ -98,8 +98,8 @@ namespace SurveyToGo.Logic
 		}
 
 		/// <summary>
-		/// The setter always stores false, whatever value is given; only loading column 3 can set
-		/// it true.
+		/// The setter stores the given value; loading column 3 can also set
+		/// it.
 		/// </summary>
 		public bool Deleted
 		{
@@ -109,7 +109,7 @@ namespace SurveyToGo.Logic
 			}
 			set
 			{
-				mDeleted = false;
+				mDeleted = value;
 			}
 		}
 
