@@ -499,11 +499,12 @@ namespace SurveyToGo.BuiltInProviders
             string lRet = inVarName;
 
             // Iterated questions are looked up under the iteration prefix plus "_" plus the
-            // variable name, matching how the map names them. A negative iteration means the
-            // question is not iterated.
+            // variable name, matching how the map names them; a plain chapter inside an
+            // iteration takes the prefix of its nearest iterated chapter. A negative iteration
+            // means the question is not iterated.
             if(inQf.Iteration >= 0)
             {
-                lRet = ResultsExporter.GetIterationNameForVariableGeneral(inQf.Chapter, inQf.Iteration) + "_" + inVarName;
+                lRet = ResultsExporter.GetIterationNameForVariableGeneral(inQf.Chapter.GetIterationChapter(), inQf.Iteration) + "_" + inVarName;
             }
 
             return lRet;

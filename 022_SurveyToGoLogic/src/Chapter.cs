@@ -190,7 +190,7 @@ namespace SurveyToGo.Logic
         if (child.HasIteration)
         {
           // Each iterating child walks its whole subtree once per iteration ID, and each question
-          // comes back tagged with that ID; a child with no iteration passes -1.
+          // comes back tagged with that ID; a child with no iteration passes on the current ID.
           int[] itters = child.GetIterations();
           for (int j = 0; j < itters.Length; j++)
           {
@@ -203,7 +203,7 @@ namespace SurveyToGo.Logic
         }
         else
         {
-          foreach (QuestionInfo info in child.GetAllQuestions(-1))
+          foreach (QuestionInfo info in child.GetAllQuestions(inCurrIteration))
           {
             yield return info;
           }
