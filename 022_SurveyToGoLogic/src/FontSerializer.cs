@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 namespace SurveyToGo.Logic
 {
 	/// <summary>
@@ -188,8 +189,8 @@ namespace SurveyToGo.Logic
 		/// </summary>
 		public string ConvertToString()
 		{
-			// Size and the flags use current-culture ToString, so the text is only read back
-			// reliably by SetFromString under the same culture.
+			// Size and the flags use current-culture ToString; SetFromString takes either decimal
+			// separator, so the text is read back under any culture.
 			string		cRetVal = string.Empty;
 
 			cRetVal += Name + kSeperator;
@@ -218,7 +219,7 @@ namespace SurveyToGo.Logic
 					if(cSplits.Length>=7)
 					{
 						Name = cSplits[(int) eFontSerializerFields.Name];
-						Size = float.Parse(cSplits[(int) eFontSerializerFields.Size]);
+						Size = float.Parse(cSplits[(int) eFontSerializerFields.Size].Replace(',', '.'), CultureInfo.InvariantCulture);
 						Bold = bool.Parse(cSplits[(int) eFontSerializerFields.Bold]);
 						Italic = bool.Parse(cSplits[(int) eFontSerializerFields.Italic]);
 						Strikeout = bool.Parse(cSplits[(int) eFontSerializerFields.Strikeout]);
@@ -279,13 +280,13 @@ namespace SurveyToGo.Logic
 			string cDecoration = string.Empty;
 			if (this.Bold) 
 			{
-				// The bold and italic parts carry no trailing semicolon; when both are set they
-				// end up as "font-style: italicfont-weight: bold".
-				cFontStyle = "font-weight: bold";
+				// The bold and italic parts carry a trailing semicolon; when both are set they
+				// end up as "font-style: italic;font-weight: bold;".
+				cFontStyle = "font-weight: bold;";
 			}
 			if (this.Italic) 
 			{
-				cFontStyle2 = "font-style: italic";
+				cFontStyle2 = "font-style: italic;";
 			}
 			if (this.Underline) 
 			{
