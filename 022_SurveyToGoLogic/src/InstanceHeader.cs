@@ -69,7 +69,7 @@ namespace SurveyToGo.Logic
         }
 
         /// <summary>
-        /// Each value is cast directly, so a value of another boxed type throws
+        /// Each value but Flags is cast directly, so a value of another boxed type throws
         /// InvalidCastException to the caller. An unknown index returns false.
         /// </summary>
         internal override bool SetColumnData(int inIdx, object inData)
@@ -87,7 +87,8 @@ namespace SurveyToGo.Logic
                     case 4: Description = (string)inData; break;
                     case 5: TimeCreated = (DateTime)inData; break;
                     case 6: Active = (bool)inData; break;
-                    case 7: Flags = (uint)inData; break;
+                    // Flags is an int column (sTypes), so a loaded row holds an int.
+                    case 7: if (inData is int || inData is uint) Flags = Convert.ToUInt32(inData); break;
                     default: lRet = false; break;
                 }
             }
@@ -121,12 +122,11 @@ namespace SurveyToGo.Logic
                 };
 
         /// <summary>
-        /// Reports 7 columns although sNames and sTypes hold 8. Any loop bounded by this count
-        /// never reaches Flags at index 7.
+        /// Reports one column per entry in sNames and sTypes, Flags at index 7 included.
         /// </summary>
         internal override int GetNumOfCols()
         {
-            return 7;
+            return sNames.Length;
         }
 
         internal override string GetColumnName(int inIdx)
