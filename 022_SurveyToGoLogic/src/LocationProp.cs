@@ -142,7 +142,7 @@ namespace SurveyToGo.Logic
 		}
 
 		/// <summary>
-		/// KnownType is stored as a short and only accepts Int16 values, although sTypes reports
+		/// KnownType is stored as a short and accepts Int16 or Int32 values; sTypes reports
 		/// Int32. All indexes return true.
 		/// </summary>
 		internal override bool SetColumnData (int inIdx, object inData)
@@ -195,6 +195,10 @@ namespace SurveyToGo.Logic
 				if (inData is Int16)
 				{
 					mKnownType = (short)inData;
+				}
+				else if (inData is Int32)
+				{
+					mKnownType = (short)(int)inData;
 				}
 				break;
 			case 8:
