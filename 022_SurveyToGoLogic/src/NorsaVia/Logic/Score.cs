@@ -127,13 +127,17 @@ namespace SurveyToGo.Logic
             // later path to the same ScoreID overwrites the earlier entry. A cycle in the parts
             // would recurse without end.
             int factor;
-            foreach (ScorePart part in mScoreParts)
+            foreach (ScorePart part in ScoreParts)
             {
                 if (part.ScorePartType == eScorePartType.Score)
                 {
                     factor = inFactor * part.Weight;
-                    ioTable[part.ScoreID] = factor;
-                    CalcHierachyScores(ioTable, factor);
+                    ioTable[part.ChildID] = factor;
+                    Score child = mSurvey.Scores.GetScoreByID(part.ChildID);
+                    if (child != null)
+                    {
+                        child.CalcHierachyScores(ioTable, factor);
+                    }
                 }
             }
         }
