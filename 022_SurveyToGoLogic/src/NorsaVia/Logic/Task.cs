@@ -304,7 +304,7 @@ namespace SurveyToGo.Logic
 
             MemoryStream ms = new MemoryStream();
 
-            XmlWriter writer = System.Xml.XmlWriter.Create(ms);
+            XmlWriter writer = System.Xml.XmlWriter.Create(ms, new XmlWriterSettings { Encoding = new UTF8Encoding(false) });
 
             writer.WriteStartDocument();
             writer.WriteStartElement("Root");
