@@ -518,14 +518,15 @@ namespace SurveyToGo.Logic
 		}
 
 		/// <summary>
-		/// Replace removes every occurrence of the field text, but the count drops by one only.
+		/// Removes the first whole stored field equal to inField, and the count drops by one.
 		/// </summary>
 		public void RemoveSubjectField(string inField)
 		{
 			string lField = String.Format("{0}{1}",inField,kFieldsDelim);
-			if(mSubjectFields.IndexOf(lField) != -1)
+			int lIdx = (kFieldsDelim + mSubjectFields).IndexOf(kFieldsDelim + lField);
+			if(lIdx != -1)
 			{
-				String lNewStr = mSubjectFields.Replace(lField, String.Empty);
+				String lNewStr = mSubjectFields.Remove(lIdx, lField.Length);
 				mSubjectFields = lNewStr;
 				mNumOfFields--;
 			}
