@@ -48,12 +48,15 @@ namespace SurveyToGo.Logic
         /// </summary>
         private void Add(bool fShowTime, string inEntry)
         {
+            FileStream aStream = null;
+            bool fLocked = false;
             try
             {
                 m_mutex.WaitOne();
+                fLocked = true;
                 if (mLastEntry == DateTime.MinValue)
                     mLastEntry = DateTime.Now;
-                FileStream aStream = new FileStream(m_log, FileMode.Append, FileAccess.Write, FileShare.None);
+                aStream = new FileStream(m_log, FileMode.Append, FileAccess.Write, FileShare.None);
                 StreamWriter aTextStream = new StreamWriter(aStream);
                 DateTime now = DateTime.Now;
                 int ticks = System.Environment.TickCount;
@@ -69,11 +72,17 @@ namespace SurveyToGo.Logic
                     aTextStream.WriteLine(inEntry);
                 aTextStream.Flush();
                 aTextStream.Close();
-                m_mutex.ReleaseMutex();
             }
             catch (Exception ee)
             {
                 string blah = ee.ToString();
+            }
+            finally
+            {
+                if (aStream != null)
+                    aStream.Close();
+                if (fLocked)
+                    m_mutex.ReleaseMutex();
             }
         }
 
