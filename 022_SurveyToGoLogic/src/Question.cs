@@ -349,7 +349,7 @@ namespace SurveyToGo.Logic
 						if(this.InstructionUseUnderline)
 							ret = eQuestionFontStyle.Underline;
 						else
-							ret = eQuestionFontStyle.Default;
+							ret = eQuestionFontStyle.Regular;
 					}
 				}
 
@@ -5836,8 +5836,8 @@ namespace SurveyToGo.Logic
 		public bool IsLegalVarName(string inVarName)
 		{
 			bool bIsLegal = true;
-			// Throws on a null name when the SPSS restriction is on.
-			if (this.Survey != null && this.Survey.RestrictSPSS && inVarName.IndexOf("-") != -1)
+			// A null name is treated as legal.
+			if (this.Survey != null && this.Survey.RestrictSPSS && inVarName != null && inVarName.IndexOf("-") != -1)
 				bIsLegal = false;
 			return bIsLegal;
 		}
