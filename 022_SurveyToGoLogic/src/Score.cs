@@ -201,6 +201,7 @@ namespace SurveyToGo.Logic
         {
             List.Add(inScorePart);
             inScorePart.ScoreID = mScore.ScoreID;
+            inScorePart.SurveyID = mScore.SurveyID;
         }
         protected override string GetTableName()
         {
