@@ -179,5 +179,63 @@ namespace SurveyToGo.Tests
 			Assert.Equal(eStdUserRights.esurCreateSurvey | eStdUserRights.esurAssign, user.GetRights(true));
 			Assert.True(api.UserManager.GetUserByID(user.ID).CanCreateSurvey);
 		}
+
+		[Fact]
+		public void AnAttachmentIsHiddenAndSavedToAFileAsItIs()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = api.RootFolder.CreateFolder("Photos " + Guid.NewGuid().ToString("N")).CreateSurvey("Shelf photos");
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 1;
+			int[] subjectIDs = ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(Interviews(survey.ID, "Shop A"), execute);
+			DBMainWire.ResultAttachmentWire photo = new DBMainWire.ResultAttachmentWire();
+			photo.SubjectID = subjectIDs[0];
+			photo.SurveyID = survey.ID;
+			photo.Name = "shelf.jpg";
+			photo.MimeType = "image/jpeg";
+			photo.Flags = (int)eResultAttachmentFlags.IsSavedLocally;
+			photo.IsComplete = true;
+			photo.Data = new byte[] { 1, 2, 3, 4, 5 };
+			bool limitPassed;
+			Assert.True(api.DBMainService.AddResultsAttachments(new DBMainWire.ResultAttachmentWire[] { photo }, out limitPassed)[0] > 0);
+
+			// Hiding it from reports keeps its other flags.
+			IResult result = api.GetSurveyByID(survey.ID.ToString()).GetResults()[0];
+			result.ResultAttachments[0].HideFromReports = true;
+			string error;
+			Assert.True(result.Update("Hide", out error), error);
+			IResultAttachment saved = api.GetSurveyByID(survey.ID.ToString()).GetResults()[0].ResultAttachments[0];
+			Assert.Equal(eResultAttachmentFlags.HideFromReports | eResultAttachmentFlags.IsSavedLocally, saved.Flags);
+
+			// Saved over a longer file, the file holds the attachment's data alone.
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllBytes(file, new byte[100]);
+			Assert.True(saved.WriteToFile(file));
+			Assert.Equal(photo.Data, System.IO.File.ReadAllBytes(file));
+			System.IO.File.Delete(file);
+		}
+
+		[Fact]
+		public void ASavedReviewIsKeptAndLeavesTheResultClean()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = api.RootFolder.CreateFolder("Review " + Guid.NewGuid().ToString("N")).CreateSurvey("Store check");
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 1;
+			((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(Interviews(survey.ID, "Shop A"), execute);
+
+			// A reviewer's comment, saved: the result then has nothing left to send and shows the comment.
+			IResult result = api.GetSurveyByID(survey.ID.ToString()).GetResults()[0];
+			result.ReviewerComment = "Shelves checked";
+			string error;
+			Assert.True(result.Update("Review", out error), error);
+			Assert.False(result.IsDirty);
+			Assert.Equal("Shelves checked", result.ReviewerComment);
+			Assert.Equal("Shelves checked", api.GetSurveyByID(survey.ID.ToString()).GetResults()[0].ReviewerComment);
+		}
 	}
 }

@@ -177,5 +177,35 @@ namespace SurveyToGo.Tests
 				Assert.Equal("Row count: 1", history.Controls.OfType<StatusStrip>().Single().Items["stsStatusLabel"].Text);
 			}
 		}
+
+		[Fact]
+		public void UntickingASurveyBeforeAStoreIsChosenLeavesTheGridEmpty()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.URL = mServer.URLBase;
+			provider.UseIE = false;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			string error;
+			bool failed;
+			Assert.True(provider.Login("ConsoleExecutionTests", out error, out failed), error);
+			StaticUtils.ALVATRA = provider;
+			StaticUtils.STGAPI = (APIProvider)provider.STGAPI;
+			IFolder folder = StaticUtils.STGAPI.RootFolder.CreateFolder("Exec " + Guid.NewGuid().ToString("N"));
+			ISurvey survey = folder.CreateSurvey("Unticked visit");
+
+			using (AssignSubjects form = new AssignSubjects())
+			{
+				form.Init(StaticUtils.STGAPI, survey);
+				form.Show();
+				Application.DoEvents();
+				// No store chosen yet: the surveys list's filter change, which ticking or unticking a survey raises.
+				FilterCheckedListBox surveys = Find<FilterCheckedListBox>(form, "fclbInstances");
+				typeof(AssignSubjects).GetMethod("OnFilterChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(form, new object[] { surveys, surveys.Filter });
+				Assert.Equal(0, Find<DataGridView>(form, "dgvExecuteInfo").RowCount);
+			}
+		}
 	}
 }

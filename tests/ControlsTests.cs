@@ -366,5 +366,42 @@ namespace SurveyToGo.Tests
 				}
 			});
 		}
+
+		/// <summary>
+		/// An export whose file cannot be written (its folder is a file) tells the user so.
+		/// </summary>
+		[Fact]
+		public void FilterableGridTellsTheUserWhenTheExportFails()
+		{
+			WithGrid(delegate(Grid grid, StripCatcher catcher)
+			{
+				string notAFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+				File.WriteAllText(notAFolder, "");
+				List<string> messages = new List<string>();
+				Timer timer = new Timer();
+				timer.Interval = 100;
+				timer.Tick += delegate
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text != "Choose file").ToArray())
+					{
+						// Mono's message box draws its text itself and keeps it in msgbox_text.
+						messages.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog));
+						dialog.Close();
+					}
+				};
+				timer.Start();
+				try
+				{
+					AnswerDialogs(Path.Combine(notAFolder, "visits.xls"), grid.DoExport);
+				}
+				finally
+				{
+					timer.Stop();
+					timer.Dispose();
+					File.Delete(notAFolder);
+				}
+				Assert.Equal(new[] { "Error: Could not export to file." }, messages.ToArray());
+			});
+		}
 	}
 }

@@ -210,6 +210,8 @@ namespace SurveyToGo.Tests
 
 			Designer.Part<HtmlEditorControl>(editor, "textBoxQuestion").SourceTextBox.Text = "Which brand?";
 			Assert.Equal("Which brand?", question.mText);
+			// The edit saves the editor's fields, the instruction style among them, as shown: still not bold.
+			Assert.False(question.InstructionUseBold);
 			int before = question.Answers.Count;
 			ComboBox newAnswer = Designer.Part<ComboBox>(editor, "comboBoxNewAnswer");
 			newAnswer.Text = "Acme";
@@ -475,6 +477,98 @@ namespace SurveyToGo.Tests
 				Assert.False((bool)register.DynamicInvoke(key));
 				Assert.NotEqual(DialogResult.OK, form.DialogResult);
 			}
+		}
+
+		/// <summary>
+		/// The chapter editor's "Do Not Print" and "Hide Text In Print" boxes, ticked alone, mark the
+		/// chapter for printing.
+		/// </summary>
+		[Fact]
+		public void TheChapterEditorsPrintBoxesMarkTheChapter()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			Chapter chapter = control.SurveyEngine.Survey.RootChapter.Chapters[0];
+			Assert.False(chapter.NotPrint);
+			Designer.Part<CheckBox>(control.ChapterEditControl, "checkNotPrintable").Checked = true;
+			Designer.Part<CheckBox>(control.ChapterEditControl, "checkHideTextInPrint").Checked = true;
+			Assert.True(chapter.NotPrint);
+			Assert.True(chapter.HideTextInPrint);
+		}
+
+		/// <summary>
+		/// Languages…: a renamed language and Cancel ask whether to quit; staying (No) keeps the edit
+		/// pending, so closing the editor then asks again (Yes quits).
+		/// </summary>
+		[Fact]
+		public void TheLanguageEditorAsksAgainAfterTheUserStayedWithUnsavedEdits()
+		{
+			Designer.NewSurvey(mForm);
+			int asked = 0;
+			List<string> seen = Designer.Answering(() => Designer.Click(mForm, "Survey", "Languages..."), dialog =>
+			{
+				if (dialog is EditLanguages)
+				{
+					dialog.BeginInvoke((Action)delegate
+					{
+						Designer.Part<TextBox>(dialog, "txtLangName").Text = "Main";
+						Designer.Part<Button>(dialog, "btnCancel").PerformClick();
+						dialog.Close();
+					});
+					return true;
+				}
+				string answer = (asked++ == 0) ? "No" : "Yes";
+				Designer.All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
+				return true;
+			});
+			Assert.Equal(new[] { "EditLanguages", "MessageBoxForm", "MessageBoxForm" }, seen.Select(t => t.Split(':')[0]));
+		}
+
+		/// <summary>
+		/// Scores opens on a survey whose chapter score holds a question since deleted, and the root
+		/// score's shares follow the weights of its question and its score part (1 and 3).
+		/// </summary>
+		[Fact]
+		public void TheScoresShowAfterAScoredQuestionIsDeletedWithTheirShares()
+		{
+			MainFormControl control = NewSurveyWithAChapter();
+			SurveyEngine engine = control.SurveyEngine;
+			Designer.Part<Button>(control.NavBar, "btnNewQuestion").PerformClick();
+			Assert.Equal(2, engine.Survey.Questions.Count);
+			Question kept = engine.Survey.Questions.Cast<Question>().Single(q => q.mText == "Which brand?");
+			Question deleted = engine.Survey.Questions.Cast<Question>().Single(q => q != kept);
+			Chapter chapter = engine.Survey.RootChapter.Chapters[0];
+			engine.MakeIntoScore(chapter);
+			Score shelf = engine.Survey.Scores.GetNonQAScores().Single(s => s.Name == "Shelf");
+			Score root = engine.Survey.Scores.GetNonQAScores().Single(s => s.IsRoot);
+			foreach (KeyValuePair<int, eScorePartType> child in new[] { new KeyValuePair<int, eScorePartType>(kept.ID, eScorePartType.Question), new KeyValuePair<int, eScorePartType>(shelf.ScoreID, eScorePartType.Score) })
+			{
+				ScorePart part = new ScorePart(root);
+				part.ScoreID = root.ScoreID;
+				part.ChildID = child.Key;
+				part.ScorePartType = child.Value;
+				part.Weight = child.Value == eScorePartType.Score ? 3 : 1;
+				root.ScoreParts.Add(part);
+			}
+			engine.RemoveItems(new SurveyObject[] { deleted });
+			Designer.Pump();
+
+			List<string> seen = Designer.Answering(() => { control.ShowScores(); Designer.Pump(); }, dialog =>
+			{
+				dialog.Close();
+				return true;
+			});
+			Assert.Empty(seen);
+			Control scores = Designer.Part<Control>(control, "mScores");
+			SurveyToGo.ControlLib.UpDownListBox list = Designer.Part<SurveyToGo.ControlLib.UpDownListBox>(scores, "lstScores");
+			DataGridView grid = Designer.Part<DataGridView>(scores, "dgScoreItems");
+			list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Shelf");
+			Designer.Pump();
+			System.Data.DataTable shelfParts = (System.Data.DataTable)grid.DataSource;
+			Assert.Contains(shelfParts.Rows.Cast<System.Data.DataRow>(), r => (string)r["QuestionText"] == "Question does not exist!");
+			list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == root.Name);
+			Designer.Pump();
+			System.Data.DataTable rootParts = (System.Data.DataTable)grid.DataSource;
+			Assert.Equal(new[] { "25.00%", "75.00%" }, rootParts.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToString(r["WeightPerctg"])));
 		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -650,6 +651,324 @@ namespace SurveyToGo.Tests
 				form = new EmulatorForm();
 				form.Init(connection);
 				Assert.False(UILogic.IsLoggedin);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>
+		/// Starts the stored survey on the emulator's screen with one more question after its two,
+		/// answers those two, and waits for the added question (inText) to show.
+		/// </summary>
+		private static EmulatorForm ShowAddedQuestion(ConnectionMessageData inConnection, string inDir, eQuestionType inType, string inText, Action<Question> inSetUp)
+		{
+			decimal instanceID;
+			Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(StoreSurvey(out instanceID).ID).SurveyData;
+			Question question = survey.Questions.AddNew(inType);
+			question.ID = survey.GetNextQuesID();
+			question.ChapterID = survey.Questions[0].ChapterID;
+			question.mText = inText;
+			inSetUp(question);
+			string surveyFile = Path.Combine(inDir, "added.srv");
+			File.WriteAllText(surveyFile, survey.ToXmlString());
+
+			EmulatorForm form = new EmulatorForm();
+			form.Show();
+			form.Init(inConnection);
+			LoadSurveyData load = new LoadSurveyData();
+			load.FullSurveyPath = surveyFile;
+			load.InstanceId = instanceID;
+			form.StartSurvey(load);
+			ToolStripItem next = ((ToolStrip)form.Controls.Find("toolStrip1", true)[0]).Items["btnNext"];
+			Pump(() => ShowsText(form, "Which brand?"));
+			Typed(form, "Brand A");
+			next.PerformClick();
+			Pump(() => ShowsText(form, "How many facings?"));
+			Typed(form, "4");
+			next.PerformClick();
+			Pump(() => ShowsText(form, inText));
+			return form;
+		}
+
+		private static T Find<T>(Control inControl) where T : Control
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				T found = (child.Visible ? child as T : null) ?? Find<T>(child);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// A question of several topics answered from drop-downs, with a comment link under each
+		/// topic, where one topic is a heading (not selectable, so without a drop-down): it shows on
+		/// the emulator's screen, and a choice made in a topic's drop-down is that topic's answer.
+		/// </summary>
+		[Fact]
+		public void TopicDropDownsWithCommentsAndAHeadingTopicShow()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				form = ShowAddedQuestion(SignIn(mServer.Password, out user), dir, eQuestionType.eqtMultiTopics, "How full is each shelf?", question =>
+				{
+					question.RenderCombo = true;
+					question.ShowAddComment = true;
+					foreach (string text in new[] { "Main aisle", "Front shelf" })
+					{
+						Topic topic = question.Topics.AddNew();
+						topic.ID = question.Topics.Count;
+						topic.Index = question.Topics.Count - 1;
+						topic.Text = text;
+						topic.NotSelectable = text == "Main aisle";
+					}
+					foreach (string text in new[] { "Full", "Empty" })
+					{
+						Answer answer = question.Answers.AddNew();
+						answer.ID = question.Answers.Count;
+						answer.Index = question.Answers.Count - 1;
+						answer.Text = text;
+					}
+				});
+				ObneVan engine = UILogic.Instance.ObneVan;
+				Assert.Equal("How full is each shelf?", Shown(engine).LogicQuestion.mText);
+				Assert.True(ShowsText(form, "Front shelf"));
+
+				ComboBox front = Find<ComboBox>(form);
+				front.SelectedIndex = 1;
+				Assert.Equal(new[] { -1, 2 }, Shown(engine).CurrSubjectAnswer.ChoicesIDs);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>
+		/// A choice question shown as links: the "other" answer's link shows the box for the other
+		/// answer's text under the links (the interview waits for it), and the text typed there is
+		/// kept with the answer.
+		/// </summary>
+		[Fact]
+		public void AnOtherLinkShowsTheBoxForItsText()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				form = ShowAddedQuestion(SignIn(mServer.Password, out user), dir, eQuestionType.eqtAmerican, "Who fills the shelf?", question =>
+				{
+					question.RenderAsLinks = true;
+					foreach (string text in new[] { "The store", "Someone else" })
+					{
+						Answer answer = question.Answers.AddNew();
+						answer.ID = question.Answers.Count;
+						answer.Index = question.Answers.Count - 1;
+						answer.Text = text;
+						answer.IsOtherSpecify = text == "Someone else";
+					}
+				});
+				ObneVan engine = UILogic.Instance.ObneVan;
+				LinkLabel other = FindLink(form, "Someone else");
+				Assert.NotNull(other);
+				// The interviewer clicks the link.
+				System.Reflection.MethodInfo click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+				click.Invoke(other, new object[] { EventArgs.Empty });
+				Application.DoEvents();
+
+				Assert.Equal("Who fills the shelf?", Shown(engine).LogicQuestion.mText);
+				TextBox box = Find<TextBox>(other.Parent);
+				Assert.NotNull(box);
+				Assert.True(box.Top >= other.Bottom);
+				box.Text = "The supplier";
+				Assert.Equal(2, Shown(engine).CurrSubjectAnswer.IDAnswer);
+				Assert.Equal("The supplier", Shown(engine).CurrSubjectAnswer.AdditionalText);
+				// Clicked again, the link keeps the text its box shows.
+				click.Invoke(other, new object[] { EventArgs.Empty });
+				Assert.Equal("The supplier", Shown(engine).CurrSubjectAnswer.AdditionalText);
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		private static LinkLabel FindLink(Control inControl, string inText)
+		{
+			foreach (Control child in inControl.Controls)
+			{
+				LinkLabel link = (child.Visible && child is LinkLabel && child.Text.Contains(inText) ? (LinkLabel)child : null) ?? FindLink(child, inText);
+				if (link != null)
+				{
+					return link;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Sync Results' attachment upload ends when the server takes none of the attachments it is
+		/// sent (those of a result it does not keep, e.g. one deleted there): they stay on the device
+		/// for a later sync instead of being sent again and again.
+		/// </summary>
+		[Fact]
+		public void AnAttachmentTheServerRefusesStaysOnTheDeviceAndTheUploadEnds()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID, true).ID;
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+
+				// A picture kept with interview 4242, uploaded as result 987654, which the server has not.
+				string picture = Path.Combine(dir, "aisle.jpg");
+				File.WriteAllBytes(picture, new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 });
+				string error;
+				MuMeHolder.MultiMedia.StartCollecting(0);
+				Assert.True(MuMeHolder.MultiMedia.AddToCollection(picture, "aisle.jpg", "the aisle", 1, null, 0, -1, out error), error);
+				MuMeHolder.MultiMedia.SaveCollection(4242, surveyID, false);
+				Assert.True(MuMeHolder.MultiMedia.ChangeSubjectIDsAndMark(new[] { 4242 }, new[] { 987654 }));
+
+				bool uploaded = false;
+				Thread upload = new Thread(() => uploaded = UploadMgr.UploadSmallAttachments());
+				upload.IsBackground = true;
+				upload.Start();
+				Assert.True(upload.Join(TimeSpan.FromSeconds(30)));
+				Assert.True(uploaded);
+				Assert.Single(MuMeHolder.MultiMedia.GetSmallMarkedPictures());
+			}
+			finally
+			{
+				MuMeHolder.MultiMedia.RemoveSubjectIDs(new[] { 987654 });
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
+
+		/// <summary>
+		/// The emulator's Edit Quota Targets: a target the user empties is left as it was, and the
+		/// other targets the user sets are kept.
+		/// </summary>
+		[Fact]
+		public void QuotaTargetsKeepTheSetTargetsWhenOneIsEmptied()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData;
+				UserLogicCreator creator = new UserLogicCreator();
+				creator.Create();
+				BucketName big = survey.BucketNames.AddNew();
+				big.BucketID = creator.AddBucket("Big shelves", "Answer(2) > 5", 1, "", true);
+				big.Name = "Big shelves";
+				BucketName small = survey.BucketNames.AddNew();
+				small.BucketID = creator.AddBucket("Small shelves", "Answer(2) <= 5", 1, "", true);
+				small.Name = "Small shelves";
+				string[] errors;
+				SurveyLogic logic = creator.Save(out errors);
+				survey.ULAssembly = logic.compiledAssembly;
+				survey.ULClassName = logic.mainClassName;
+				string surveyFile = Path.Combine(dir, "targets.srv");
+				File.WriteAllText(surveyFile, survey.ToXmlString());
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				Pump(() => ShowsText(form, "Which brand?"));
+				int bigTarget = UILogic.Instance.ObneVan.Buckets.Cast<Bucket>().Single(b => b.BucketID == big.BucketID).CountTarget;
+
+				// The user empties the big bucket's target, sets the small one's to 5 and presses OK;
+				// anything else the dialog shows is closed.
+				int ticks = 0;
+				System.Windows.Forms.Timer clicker = new System.Windows.Forms.Timer();
+				clicker.Interval = 100;
+				clicker.Tick += delegate
+				{
+					ticks++;
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
+					{
+						if (dialog.Name == "QuotaTargetForm" && ticks == 3)
+						{
+							DataGridView grid = (DataGridView)dialog.Controls.Find("dataGridView1", true)[0];
+							foreach (DataGridViewRow row in grid.Rows)
+							{
+								row.Cells["Target"].Value = (int)row.Cells["BucketID"].Value == big.BucketID ? (object)DBNull.Value : 5;
+							}
+							((Button)dialog.Controls.Find("btnOK", true)[0]).PerformClick();
+						}
+						else if (dialog.Name != "QuotaTargetForm" || ticks > 30)
+						{
+							dialog.Close();
+						}
+					}
+				};
+				clicker.Start();
+				try
+				{
+					ToolStripMenuItem quotaTargets = form.MainMenuStrip.Items.Cast<ToolStripItem>().OfType<ToolStripMenuItem>()
+						.SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Name == "menuQuotaTargets");
+					quotaTargets.PerformClick();
+				}
+				finally
+				{
+					clicker.Stop();
+					clicker.Dispose();
+				}
+
+				Dictionary<int, int> targets = new Dictionary<int, int>();
+				foreach (Bucket bucket in UILogic.Instance.ObneVan.Buckets)
+				{
+					targets[bucket.BucketID] = bucket.CountTarget;
+				}
+				Assert.Equal(bigTarget, targets[big.BucketID]);
+				Assert.Equal(5, targets[small.BucketID]);
 			}
 			finally
 			{

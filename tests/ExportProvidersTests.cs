@@ -455,5 +455,66 @@ namespace SurveyToGo.Tests
 				mAttachTable = new DataTable("SubjectAttachments");
 			}
 		}
+
+		[Fact]
+		public void FlatExcelExportWithoutTextQuestionsKeepsTitlesOverTheirCells()
+		{
+			HybridDictionary props = ExportProps();
+			props[eExportOptions.FlatChapterHierarchy.ToString()] = true;
+			props[eExportOptions.DoNotExportTextQuestions.ToString()] = true;
+			props[eExportPropsKeys.ColsArray.ToString()] = new int[] { (int)SurveyXmlConstants.SpecialColValue.kExtra * ((int)eExtraColumns.SubjectNum + 1), mBrand.ID, mRemarks.ID, mFacings.ID };
+			using (IExportProvider provider = LoadProvider("ExcelExportProvider"))
+			{
+				DataTable sheet = WorkbookWrap.ReadAsDataSet(Export(provider, props), true).Tables[0];
+				Assert.Equal(3, sheet.Columns.Count);
+				Assert.Equal("FACINGS", sheet.Columns[2].ColumnName);
+				Assert.Equal(new object[] { "101", "20", "12" }, sheet.Rows[0].ItemArray);
+			}
+		}
+
+		[Fact]
+		public void ExcelExportWithAStoreFieldButNoStoresKeepsTheCellsUnderTheirTitles()
+		{
+			HybridDictionary props = ExportProps();
+			props[typeof(SubjStoreFieldPair[])] = new SubjStoreFieldPair[] { new SubjStoreFieldPair("Region", "Region") };
+			using (IExportProvider provider = LoadProvider("ExcelExportProvider"))
+			{
+				DataTable sheet = WorkbookWrap.ReadAsDataSet(Export(provider, props), true).Tables[0];
+				Assert.Equal(new string[] { "Region", "SubjectID", "BRAND" },
+					new string[] { sheet.Columns[0].ColumnName, sheet.Columns[1].ColumnName, sheet.Columns[2].ColumnName });
+				Assert.Equal(new object[] { "-", "102", "30", "4", "Empty & dusty" }, sheet.Rows[1].ItemArray);
+			}
+		}
+
+		[Fact]
+		public void FlatExportOfCountersThatKeepTheirTimesKeepsLaterCellsUnderTheirTitles()
+		{
+			Question counts = AddQuestion(mBrand.Chapter, eQuestionType.eqtCounters, "Who passed by?", "PASSED");
+			foreach (string text in new string[] { "Men", "Women" })
+			{
+				Topic topic = counts.Topics.AddNew();
+				topic.ID = counts.Topics.Count;
+				topic.Index = counts.Topics.Count - 1;
+				topic.Text = text;
+				topic.VariableName = "PASSED_" + text.ToUpper();
+			}
+			counts.KeepCounterTimes = true;
+			HybridDictionary props = ExportProps();
+			props[eExportOptions.FlatChapterHierarchy.ToString()] = true;
+			props[eExportPropsKeys.ColsArray.ToString()] = new int[] { (int)SurveyXmlConstants.SpecialColValue.kExtra * ((int)eExtraColumns.SubjectNum + 1), mBrand.ID, counts.ID, mFacings.ID, mRemarks.ID };
+			using (IExportProvider provider = LoadProvider("ExcelExportProvider"))
+			{
+				DataTable sheet = WorkbookWrap.ReadAsDataSet(Export(provider, props), true).Tables[0];
+				Assert.Equal("PASSED_MEN_T", sheet.Columns[3].ColumnName);
+				Assert.Equal("12", sheet.Rows[0]["FACINGS"]);
+				Assert.Equal("Empty & dusty", sheet.Rows[1]["REMARKS"]);
+			}
+			using (IExportProvider provider = LoadProvider("SpssExportProvider"))
+			{
+				List<Dictionary<string, object>> cases = ReadSav(Export(provider, props));
+				Assert.Equal(12.0, cases[0]["FACINGS"]);
+				Assert.Equal("Empty & dusty", cases[1]["REMARKS"]);
+			}
+		}
 	}
 }

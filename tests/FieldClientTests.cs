@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Lorbenix.GenericLib;
 using SurveyToGo.ExecuteEngines;
 using SurveyToGo.Logic;
 using SurveyToGo.Pocket;
@@ -138,6 +141,45 @@ namespace SurveyToGo.Tests
 			q.ChapterID = inChapter.ID;
 			q.mText = inText;
 			return q;
+		}
+
+		/// <summary>
+		/// A timer that a survey's script keeps: when it fires, the engine runs the script's OnTimer with
+		/// the timer's key (here the script answers the remarks with it).
+		/// </summary>
+		[Fact]
+		public void AScriptTimerRunsTheScriptsOnTimer()
+		{
+			Survey survey = new Survey();
+			survey.ID = Guid.NewGuid();
+			survey.mName = "Timed visit";
+			Chapter count = survey.RootChapter.Chapters.AddNew();
+			count.ID = survey.GetNextChapterID();
+			count.Name = "Count";
+			survey.UpdateChapterIndices();
+			AddQuestion(survey, count, eQuestionType.eqtFreeText, "Remarks");
+			SurveyToGo.UserLogic.Impl.UserLogicContents logic = new SurveyToGo.UserLogic.Impl.UserLogicContents();
+			logic.Items = new SurveyToGo.UserLogic.Impl.HData[0];
+			logic.Source = "function JSDBLInitAllScript() {}\nfunction OnPageRendered() {}\nfunction OnTimer(key) { SetAnswer(1, 'timer ' + key); }";
+			string source;
+			Assert.True(GenSerializer.SerializeObjectToString(logic, out source));
+			survey.ULSource = source;
+
+			ObneVan engine = new ObneVan();
+			Assert.True(engine.InitSurvey(survey, new Surveyor(), null, 0));
+			engine.PagingMode = ePagingMode.ForceToOneQuesInPage;
+			engine.Reset(true, null, null);
+			engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
+			engine.Timers.SetTimer("lap", 500);
+			DateTime end = DateTime.Now.AddSeconds(2);
+			while (DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			engine.Timers.RemoveTimer("lap");
+			engine.WriteToSubject(false, false);
+			Assert.Equal("timer lap", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(1).TextAnswer);
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using SurveyToGo.Logic;
 using Xunit;
 
@@ -254,6 +256,57 @@ namespace SurveyToGo.Tests
 			Assert.Equal(survey.ID, fromRow.ID);
 			Assert.True(fromRow.GlobalQuotas);
 			Assert.Equal(0, fromRow.Questions.Count);
+		}
+
+		/// <summary>
+		/// A part added to a score the survey already holds (as the designer's score editor adds one)
+		/// is saved with the survey and comes back.
+		/// </summary>
+		[Fact]
+		public void APartAddedToAScoreOfTheSurveyComesBack()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			Question rating = survey.Questions[1];
+			ScorePart part = new ScorePart(survey.RootScore);
+			part.ChildID = rating.ID;
+			part.ScorePartType = eScorePartType.Question;
+			part.Weight = 3;
+			survey.RootScore.ScoreParts.Add(part);
+
+			Survey back = new Survey();
+			back.LoadFromXml(survey.ToXmlString(), false);
+			Assert.Equal(2, back.RootScore.ScoreParts.Count);
+			Assert.NotNull(back.RootScore.ScoreParts.GetScorePart(eScorePartType.Question, rating.ID));
+		}
+
+		/// <summary>
+		/// A font of the PC properties as the designer stores it (its size written with the writer's
+		/// decimal separator, e.g. 9.75 on an English and 9,75 on a German machine) keeps its size where
+		/// it is read under either culture.
+		/// </summary>
+		[Fact]
+		public void AStoredFontKeepsItsSizeUnderAnotherCulture()
+		{
+			CultureInfo old = Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				foreach (string culture in new[] { "en-US", "de-DE" })
+				{
+					Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+					foreach (string stored in new[] { "Tahoma;9.75;True;False;False;False;3", "Tahoma;9,75;True;False;False;False;3" })
+					{
+						FontSerializer font = new FontSerializer();
+						font.SetFromString(stored);
+						Assert.Equal(9.75f, font.Size);
+						Assert.True(font.Bold);
+					}
+				}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = old;
+			}
 		}
 	}
 }
