@@ -182,7 +182,7 @@ namespace SurveyToGo.BuiltInProviders
                                 // answers share card columns, so it is grouped under the key
                                 // "QuestionIndex - IterationNumber" instead of its own variable
                                 // name.
-                                bool lIsMultiSelectWithCode = (!String.IsNullOrEmpty(lRow[kCodeColumn].ToString()) &&
+                                bool lIsMultiSelectWithCode = (inDT.Columns.IndexOf(kCodeColumn) != -1 && !String.IsNullOrEmpty(lRow[kCodeColumn].ToString()) &&
                                     (String.Compare(lRow[kQuestionTypeColumn].ToString(), kMultiSelectTypeString) == 0 ||
                                      (String.Compare(lRow[kQuestionTypeColumn].ToString(), kAmericanTypeString) == 0)));
 
@@ -499,11 +499,12 @@ namespace SurveyToGo.BuiltInProviders
             string lRet = inVarName;
 
             // Iterated questions are looked up under the iteration prefix plus "_" plus the
-            // variable name, matching how the map names them. A negative iteration means the
-            // question is not iterated.
+            // variable name, matching how the map names them; a plain chapter inside an
+            // iteration takes the prefix of its nearest iterated chapter. A negative iteration
+            // means the question is not iterated.
             if(inQf.Iteration >= 0)
             {
-                lRet = ResultsExporter.GetIterationNameForVariableGeneral(inQf.Chapter, inQf.Iteration) + "_" + inVarName;
+                lRet = ResultsExporter.GetIterationNameForVariableGeneral(inQf.Chapter.GetIterationChapter(), inQf.Iteration) + "_" + inVarName;
             }
 
             return lRet;

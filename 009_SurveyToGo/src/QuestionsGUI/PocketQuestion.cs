@@ -316,7 +316,7 @@ namespace SurveyToGo.QuestionsGUI
 			mCheckNoAnswer = inCheckNoAnswer;
 			mCheckEndOfList = inCheckEndOfList;
 			mCheckEndOfList.Font = this.AnswerFont;
-			ResMgr.GetString("QuestionFormEndOfListText");
+			mCheckEndOfList.Text = ResMgr.GetString("QuestionFormEndOfListText");
 			mQuesTextPanel = inQuesTextPanel;
 			mAnswerPanel = inAnswersPanel;
 
@@ -370,7 +370,7 @@ namespace SurveyToGo.QuestionsGUI
 				}
 				mQuestionRTF.Visible = false;
 			}
-            mQuesTextPanel.Height = mShowQTextPanel ? Scaler.GetFactorY(this.QPanelHeightPixel) : 0;
+            mQuesTextPanel.Height = mShowQTextPanel ? this.QPanelHeightPixel : 0;
 
 			mQuesTextPanel.Visible = mShowQTextPanel;
 
