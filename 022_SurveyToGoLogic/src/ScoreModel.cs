@@ -172,7 +172,7 @@ namespace SurveyToGo.Logic
             Chapter[] chapters = inSurvey.RootChapter.GetAllScoringChapters();
 
             //if there are any chapter scores build them
-            if (chapters.Length > 0)
+            if (chapters.Length > 0 && inSurvey.RootScore != null)
             {
                 foreach (Chapter chap in chapters)
                 {
@@ -495,8 +495,7 @@ namespace SurveyToGo.Logic
         }
 
         /// <summary>
-        /// Always returns false, so CalcSubjectScores always reports failure even when scores were
-        /// saved.
+        /// Returns true when the subject has answers and its scores were calculated and saved.
         /// </summary>
         private static bool CalculateScore(decimal inMinScore, decimal inMaxScore, int inRootScoreID, Subject inSubject, Questions questions, List<Score> inScoreOrder)
         {
@@ -644,6 +643,7 @@ namespace SurveyToGo.Logic
                             inSubject.SubjectScores.Add(tempSc);
                         }
                     }
+                    bRes = true;
                 }
             }
             catch
@@ -796,16 +796,22 @@ namespace SurveyToGo.Logic
                             {
                                 if (inQuestion.Topics[j].IsActive)
                                 {
-                                    sumMatrixWeight = inQuestion.Topics[j].Weight;
+                                    // As in the execute engine, an unanswered row adds its weight
+                                    // only when the question scores unanswered rows.
+                                    bool rowHasScore = inQuestion.ScoreForUnanswered;
                                     if (inQuestion.Topics[j].Index < choicesNums.Length)
                                     {
                                         choiceValue = choicesNums[inQuestion.Topics[j].Index];
                                         if (choiceValue > -1)
                                         {
-                                            sumMatrixScore = (decimal)(choiceValue * inQuestion.Topics[j].Weight);
+                                            sumMatrixScore += (decimal)(choiceValue * inQuestion.Topics[j].Weight);
+                                            rowHasScore = true;
                                         }
                                     }
-                                    sumMatrixWeight = inQuestion.Topics[j].Weight;
+                                    if (rowHasScore)
+                                    {
+                                        sumMatrixWeight += inQuestion.Topics[j].Weight;
+                                    }
                                 }
                             }
                             if (sumMatrixWeight != 0)
