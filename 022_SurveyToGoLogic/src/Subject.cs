@@ -1787,8 +1787,8 @@ namespace SurveyToGo.Logic
 
 
                 // Category columns are added in IsRoot, then ScoreID, order. A new column is added
-                // only when the category name differs from the previous row. For example,
-                // categories ordered A, A, B, A give columns A, B, A.
+                // only when the category name has no column yet. For example,
+                // categories ordered A, A, B, A give columns A, B.
                 dataViewSS.RowFilter = string.Empty;
                 dataViewSS.Sort = string.Format("{0}, {1}", eScoresDetailsColumns.IsRoot.ToString(),
                     eScoresDetailsColumns.ScoreID.ToString());
@@ -1801,7 +1801,8 @@ namespace SurveyToGo.Logic
                     int j;
                     for (j = 0; j < dataViewSS.Count; j++)
                     {
-                        if (string.Compare(actualScoreCatName, dataViewSS[j][indSSCatName].ToString()) != 0)
+                        if (string.Compare(actualScoreCatName, dataViewSS[j][indSSCatName].ToString()) != 0 &&
+                            !retVal.Columns.Contains(dataViewSS[j][indSSCatName].ToString()))
                         {
                             retVal.Columns.Add(dataViewSS[j][indSSCatName].ToString());
                             actualScoreCatName = dataViewSS[j][indSSCatName].ToString();
