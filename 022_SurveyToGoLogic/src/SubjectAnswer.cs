@@ -153,7 +153,7 @@ namespace SurveyToGo.Logic
             {
                 GenerateDataFromStringChoices();
             }
-            myCopy._mData = string.Copy(_mData);
+            myCopy._mData = (_mData == null) ? null : string.Copy(_mData);
 
             // The "other" text and the comments are turned back into text in the same way, so the
             // copy does not depend on this object's arrays.
@@ -783,6 +783,7 @@ namespace SurveyToGo.Logic
             {
                 AnswerType = eAnswerType.MultiDeimal;
                 mDecChoices = value;
+                mChoices = null;
                 mNumOfChoices = (value != null) ? value.Length : 0;
                 _mData = string.Empty;
             }
