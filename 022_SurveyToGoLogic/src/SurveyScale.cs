@@ -346,6 +346,7 @@ namespace SurveyToGo.Logic
 		{
             this.mAnswers = new Answers(this);
             this.mDataSet = inSet;
+            this.mLoaded = false;
             if (inFullLoad)
             {
                 this.Load(true);
