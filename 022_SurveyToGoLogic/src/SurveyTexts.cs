@@ -14,8 +14,8 @@ namespace SurveyToGo.Logic
 
 		/// <summary>
 		/// Maps LangID to a Hashtable of key to SurveyText, built on first lookup for that language
-		/// and not refreshed when items are added or removed, apart from AddNew turning the cache
-		/// off.
+		/// and not refreshed when items are removed; Add drops the built tables and AddNew turns the
+		/// cache off.
 		/// </summary>
 		Hashtable mTextsCache = new Hashtable ();
 
@@ -42,6 +42,7 @@ namespace SurveyToGo.Logic
 		{
 			List.Add (inText);
 			inText.SurveyID = mSurvey.ID;
+			mTextsCache.Clear ();
 		}
 
 		public SurveyText AddNew ()
