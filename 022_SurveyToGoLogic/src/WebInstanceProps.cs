@@ -807,7 +807,7 @@ namespace SurveyToGo.Logic
 		private string GetCustomButtonString(eCustomButton inButton)
 		{
 			string	result = String.Empty;
-			CustomButton	cb = mCustomButtons[(int)inButton];
+			CustomButton	cb = GetBtn(inButton);
 
 			if(cb != null && ! cb.IsEmpty)
 			{
