@@ -433,7 +433,7 @@ namespace SurveyToGo.MiniBuilder
                 foreach (string s in inTopics)
                 {
                     Topic topic = inQues.Topics.AddNew();
-                    topic.ID = tID;
+                    topic.ID = tID++;
                     topic.Text = s;
                     // Index is the topic's position in the full topic list, including topics added
                     // earlier.
@@ -652,7 +652,7 @@ namespace SurveyToGo.MiniBuilder
                 scale.InitAnswers();
             decimal curCoding = 1;
             int i = 0; 
-            int aID = 0;
+            int aID = (int)scale.NextAnswerID;
             foreach (string s in inAnswers)
             {                
                 Answer an = scale.Answers.AddNew();
