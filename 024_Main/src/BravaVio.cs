@@ -902,15 +902,15 @@ return retVal;";
 					string token = string.Empty;
 					for (; matchrule.Success; matchrule = matchrule.NextMatch())
 					{
-						token = matchrule.Groups[0].Value;
+						token = matchrule.Groups[1].Value;
 						results.Add(token);
 					}
 
 					foreach (string result in results)
 					{
-						// Strips the first three characters and the last one of each match, so
-						// matched text of the form "x[@Name]" yields the lookup name "Name".
-						token = result.Substring(3, result.Length - 4);
+						// Strips the leading "[@" and the trailing "]" of each token, so
+						// a token of the form "[@Name]" yields the lookup name "Name".
+						token = result.Substring(2, result.Length - 3);
 						int index = inSurveyXMLHandler.GetProductUDFIdxByName(token);
 						// Tokens whose name is not a product UDF are left in the rule unchanged.
 						// Known ones are replaced by that line's product UDF value.
