@@ -574,6 +574,7 @@ namespace Main
     private string mPOSNotFoundMessage = string.Empty;
     private string mCultureInfo = string.Empty;
     private bool mRTL;
+    private bool mCreateUsingIterations;
     private Dictionary<string, int> mProductUDFsDict = new Dictionary<string, int>();
     private string mPointValidationRule = string.Empty;
     private eProductListType mProductListType;
@@ -604,6 +605,7 @@ namespace Main
     public ProductUDF[] ProductUDFs { get { return mProductUDFs; } }
     public PointDescriptor[] PointDescriptors { get { return mPointDescriptors; } }
     public bool RTL { get { return mRTL; } }
+    public bool CreateUsingIterations { get { return mCreateUsingIterations; } }
     public string PointValidationRule { get { return mPointValidationRule; } }
     public eProductListType ProductListType { get { return mProductListType; } }
     public eSurveyFlags SurveyFlags { get { return mSurveyFlags; } }
@@ -915,7 +917,7 @@ namespace Main
           {
             if (inXMLNodeList.Count == 1)
             {
-              mRTL = bool.Parse(inXMLNodeList[0].InnerText);
+              mCreateUsingIterations = bool.Parse(inXMLNodeList[0].InnerText);
             }
           }
           break;
