@@ -337,6 +337,7 @@ namespace Main
 				{
 					OnDisplaySubProcessMessage(message);
 				}
+				throw new InvalidOperationException("Error in compilation while saving");
 			}
 		}
 
