@@ -282,7 +282,7 @@ namespace CmdLine
                     else
                     {
                         DateTime TestDate;
-                        if (DateTime.TryParse(inStart, out TestDate))
+                        if (DateTime.TryParse(inStart, GetParseCulture(inCulture), System.Globalization.DateTimeStyles.None, out TestDate))
                         {
                             StartDate = TestDate;
                             StartDate = DateTime.SpecifyKind(StartDate, DateTimeKind.Local);
@@ -296,7 +296,7 @@ namespace CmdLine
                             StartDate = DateTime.MinValue;
                         }
 
-                        if (DateTime.TryParse(inEnd, out TestDate))
+                        if (DateTime.TryParse(inEnd, GetParseCulture(inCulture), System.Globalization.DateTimeStyles.None, out TestDate))
                         {
                             EndDate = TestDate;
                             EndDate = DateTime.SpecifyKind(EndDate, DateTimeKind.Local);
@@ -842,6 +842,20 @@ namespace CmdLine
                 }
             }
             return inFlag;
+        }
+        private static IFormatProvider GetParseCulture(string inCulture)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(inCulture))
+                {
+                    return new System.Globalization.CultureInfo(inCulture);
+                }
+            }
+            catch
+            {
+            }
+            return System.Threading.Thread.CurrentThread.CurrentCulture;
         }
         public static string LocalDir
         {
