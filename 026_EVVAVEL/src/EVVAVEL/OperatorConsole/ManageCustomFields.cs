@@ -16,8 +16,8 @@ namespace EVVAVEL.OperatorConsole
         private ALVATRAProvider mALVATRA = null;
         private bool mFieldsAreDirty = false;
         /// <summary>
-        /// True once an existing field is selected for editing, and false after Add. The
-        /// duplicate-name check runs only while it is false.
+        /// True once an existing field is selected for editing, and false after Add. While it is
+        /// true, the duplicate-name check does not count the edited field's own name.
         /// </summary>
         private bool mUpdating = false;
         /// <summary>
@@ -133,13 +133,13 @@ namespace EVVAVEL.OperatorConsole
         }
 
         /// <summary>
-        /// Returns false only for a name that already exists (ignoring case), and only while a new
-        /// field is being created. Editing an existing field skips the check.
+        /// Returns false only for a name that already exists (ignoring case). While editing an
+        /// existing field, the field's own name is not counted.
         /// </summary>
         private bool CheckFieldName(string inFiledName, bool inShowMessageBox)
         {
             bool lRet = true;
-            if (!mUpdating && CheckIfFieldExist(inFiledName))
+            if (CheckIfFieldExist(inFiledName) && (!mUpdating || GetCustomField(inFiledName) != mCurrCustomField))
             {
                 lRet = false;
                 if (inShowMessageBox)
@@ -308,12 +308,12 @@ namespace EVVAVEL.OperatorConsole
             chkUseCode.Checked = inCustomField.UseCode;
             chkUseBigText.Checked = mCurrCustomField.UseBigText;
             txtShortID.Text = inCustomField.Bind;
-            // FindString is a case-insensitive prefix match. It returns -1 when no entry starts
-            // with the group name, leaving the combo with no selection.
+            // FindStringExact is a case-insensitive whole-name match. It returns -1 when no entry
+            // matches the group name, leaving the combo with no selection.
             cmbGroup.SelectedIndex = 0;
             if (!string.IsNullOrEmpty(inCustomField.Group))
             {
-                cmbGroup.SelectedIndex = cmbGroup.FindString(inCustomField.Group);
+                cmbGroup.SelectedIndex = cmbGroup.FindStringExact(inCustomField.Group);
             }
             ddlTranTabs.Enabled = false;
             // Free text is checked first so the radio group falls back to it when neither list
