@@ -299,7 +299,19 @@ namespace EVVAVEL.OperatorConsole.TabControls
             catch (Exception err)
             {
                 outErrorMessage = err.Message;
+                // A tab closed during the export has no handle left to show the error on.
+                if (IsHandleCreated)
+                {
+                    Invoke(new FormProgressWatcher.InvokeDelegateStr(ShowExportError), new object[] { outErrorMessage });
+                }
             }
+        }
+
+        private void ShowExportError(string inError)
+        {
+            lblProgress.Visible = false;
+            pbProgress.Visible = false;
+            MessageBox.Show(inError);
         }
 
         public void SetProgressValue(int newProgressPercent)
@@ -536,6 +548,8 @@ namespace EVVAVEL.OperatorConsole.TabControls
                             questions.RemoveAt(indQ);
                         }
 
+                        isIdle = false;
+                        strFileName = null;
                         if (!string.IsNullOrEmpty(cbOperationMode.SelectedItem.ToString()))
                         {
                             Tabulations.eOperationMode operationMode = (Tabulations.eOperationMode)Enum.Parse(typeof(Tabulations.eOperationMode), cbOperationMode.SelectedItem.ToString());                            
@@ -565,8 +579,8 @@ namespace EVVAVEL.OperatorConsole.TabControls
                             }                                                        
                         }                        
 
-                        // When the switch makes no call for this question, isIdle keeps its value
-                        // from the previous question, which is false before the first.
+                        // isIdle and strFileName are reset for each question, so when the switch
+                        // makes no call, nothing is appended and no error is shown.
                         if(isIdle)
                         {
                             // Each tabulation's output is appended as HTML, separated by two line
@@ -577,7 +591,7 @@ namespace EVVAVEL.OperatorConsole.TabControls
                             currSetPointPos += percentPos;                            
                             SetProgressValue(currSetPointPos);
                         }
-                        else
+                        else if (strFileName != null)
                         {
                             lblQuestionSelectionError.Text = "* Internal error occurred";
                             lblQuestionSelectionError.Visible = true;
