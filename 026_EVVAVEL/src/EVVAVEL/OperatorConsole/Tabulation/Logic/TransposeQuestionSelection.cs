@@ -183,7 +183,7 @@ namespace EVVAVEL.OperatorConsole.Tabulation.Logic
                 case eType.MultiSelect:
                     if (Codes.ContainsKey(inCode))
                     {
-                        Codes.Remove(inCode);
+                        isCodeRemoved = Codes.Remove(inCode);
                     }
                     break;
                 default:
