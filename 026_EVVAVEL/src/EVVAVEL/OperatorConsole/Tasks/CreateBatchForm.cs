@@ -288,7 +288,6 @@ namespace EVVAVEL.OperatorConsole.Tasks
             // btnCancel
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(706, 533);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
@@ -1606,6 +1605,7 @@ namespace EVVAVEL.OperatorConsole.Tasks
 
                 SurveyToGo.ClientInterface.Tasks.TaskCreateParams cpa =
                     new SurveyToGo.ClientInterface.Tasks.TaskCreateParams();
+                string defaultTaskName = cpa.Name;
 
                 // start the massive tasks operation
                 this.StartCreateMultiTaskOperation();
@@ -1707,6 +1707,10 @@ namespace EVVAVEL.OperatorConsole.Tasks
                         if (inDT.Columns.IndexOf(kName) != -1 && !string.IsNullOrEmpty(row[kName].ToString()))
                         {
                             cpa.Name = row[kName].ToString();
+                        }
+                        else
+                        {
+                            cpa.Name = defaultTaskName;
                         }
                         cpa.ExtRefID = -1;
                         cpa.DateTimeUtc = System.DateTime.UtcNow;
@@ -1885,6 +1889,7 @@ namespace EVVAVEL.OperatorConsole.Tasks
                     else
                     {
                         nNewIndex = 5;
+                        this.mExportMode = false;
                     }
                     bCanNext = true;
                     break;
