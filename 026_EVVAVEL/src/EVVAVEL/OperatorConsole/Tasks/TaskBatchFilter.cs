@@ -43,14 +43,14 @@ namespace EVVAVEL.OperatorConsole.Tasks
                 }
 
                 if (chkFilterDate1.Checked) {
-                    // .Date drops the time of day, so both ends of the range are taken at
-                    // midnight.
+                    // .Date drops the time of day, so the range starts at midnight of the start
+                    // day and runs to the last moment of the end day.
                     filter.CompleteDateStart = GenUtils.FixDate(dpckFilter1StartDate.Value.Date);
-                    filter.CompleteDateEnd = GenUtils.FixDate(dpckFilter1EndDate.Value.Date);
+                    filter.CompleteDateEnd = GenUtils.FixDate(dpckFilter1EndDate.Value.Date.AddDays(1).AddTicks(-1));
                 }
                 if (chkFilterDate2.Checked) {
                     filter.CreateDateStart = GenUtils.FixDate(dpckFilter2StartDate.Value.Date);
-                    filter.CreateDateEnd = GenUtils.FixDate(dpckFilter2EndDate.Value.Date);
+                    filter.CreateDateEnd = GenUtils.FixDate(dpckFilter2EndDate.Value.Date.AddDays(1).AddTicks(-1));
                 }
             }
 
