@@ -611,6 +611,10 @@ namespace EVVAVEL.OperatorConsole
                     }
 
                 }
+                else
+                {
+                    retVal = false;
+                }
 
                 if (retVal)
                 {
@@ -886,6 +890,10 @@ namespace EVVAVEL.OperatorConsole
 
                     }
 
+                }
+                else
+                {
+                    retVal = false;
                 }
 
             }
