@@ -63,6 +63,10 @@ using System.Text;
             {
                 // get the rules calss type
                 Type ruleClass = GetRulesClass(rulesUnit);
+                if (ruleClass == null)
+                {
+                    return false;
+                }
 
                 // create an instance
                 object ruleInstance = ruleClass.GetConstructor(Type.EmptyTypes).Invoke(new object[0]);
@@ -95,10 +99,8 @@ using System.Text;
             // write method for each rule
             foreach (EVVAVEL.RuleLogic.Creator.EventRuleUnit rule in rulesUnit.Rules)
             {
-                // Each rule becomes a parameterless method returning eRuleResult. This differs
-                // from the ref-parameter signature used in TestRule, so a rule that compiles alone
-                // may still fail here.
-                code += "\t\tpublic eRuleResult " + GetRuleMethodName(rule) + "() {\r\n";
+                // Each rule becomes a method with the same ref-parameter signature used in TestRule.
+                code += "\t\tpublic void " + GetRuleMethodName(rule) + "(ref eRuleResult ioRuleResult, ref int ioSeverity, ref string ioName, ref string ioDescription) {\r\n";
 
                 // The rule text is placed after one indent. Multi-line rule code keeps its own
                 // line breaks, which shifts the line numbers of every later method.
@@ -109,13 +111,14 @@ using System.Text;
 
             // write the main method
             code += "\t\tpublic void RulesMain() {\r\n";
+            code += "\t\t\teRuleResult ioRuleResult = default(eRuleResult); int ioSeverity = 0; string ioName = null; string ioDescription = null;\r\n";
 
             // write a method call for each rule
             foreach (EVVAVEL.RuleLogic.Creator.EventRuleUnit rule in rulesUnit.Rules)
             {
                 // RulesMain calls the rule methods in the same order as rulesUnit.Rules, and
                 // ignores their results.
-                string finalRuleCode = "\t\t\t" + GetRuleMethodName(rule) + "();\r\n";
+                string finalRuleCode = "\t\t\t" + GetRuleMethodName(rule) + "(ref ioRuleResult, ref ioSeverity, ref ioName, ref ioDescription);\r\n";
                 code += finalRuleCode;
             }
 
