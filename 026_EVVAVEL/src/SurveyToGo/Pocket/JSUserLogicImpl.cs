@@ -335,7 +335,7 @@ namespace SurveyToGo.Pocket
 		{
             // Goes through the object[] overload. The params array built for this call is
             // rewritten in place before forwarding.
-            return mImpl.ContainsOneOf(inQuesIdx, FixDoubleToDecimal(inValues));
+            return mImpl.ContainsOneOf(inQuesIdx, (object[])FixDoubleToDecimal(inValues));
 		}
 
 		/// <summary>
@@ -352,7 +352,7 @@ namespace SurveyToGo.Pocket
 		/// </summary>
 		public bool ContainsIterOneOf(int inQuesIdx, int inIter, params object[] inValues)
 		{
-            return mImpl.ContainsIterOneOf(inQuesIdx, inIter, FixDoubleToDecimal(inValues));
+            return mImpl.ContainsIterOneOf(inQuesIdx, inIter, (object[])FixDoubleToDecimal(inValues));
 		}
 
 		/// <summary>
