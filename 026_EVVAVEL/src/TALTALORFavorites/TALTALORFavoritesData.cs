@@ -14,10 +14,10 @@ namespace TALTALORFavorites
 	[Serializable()]
     public class TALTALORFavoritesData 
     {
-        private List<FavoriteTab> mTabs;
+        private List<FavoriteTab> mTabs = new List<FavoriteTab>();
         /// <summary>
         /// XmlSerializer reads an array property by setting it whole, so each load replaces the
-        /// list; mTabs stays null until this runs, and AddTab then throws.
+        /// list; mTabs starts empty until this runs.
         /// </summary>
         public FavoriteTab[] Tabs
         {
