@@ -54,6 +54,7 @@ namespace SurveyToGo.Print
             // Counting starts at the first topic not yet printed, so each page measures only what
             // is left.
             int startFrom = mCurrTopicRenderIndex;
+            int endIndex = Topics.Count;
             for (int i = startFrom; i < Topics.Count; i++)
             {
                 t = Topics[i];
@@ -67,7 +68,10 @@ namespace SurveyToGo.Print
                     // The topic that overflows is still added to the returned height but is not
                     // counted in rowsToRender.
                     if (totalHeight > inMaxTopicsHeight)
+                    {
+                        endIndex = i;
                         break;
+                    }
 
                     rowsToRender++;
                 }
@@ -75,7 +79,7 @@ namespace SurveyToGo.Print
 
             // Sets where rendering stops on this page; WithScaleRender prints topics from
             // mCurrTopicRenderIndex up to this index.
-            mCurrCalcIndex = mCurrTopicRenderIndex + rowsToRender;
+            mCurrCalcIndex = endIndex;
 
             return totalHeight;
         }
@@ -120,17 +124,18 @@ namespace SurveyToGo.Print
                         inBounds.Height -= spacing;
                     }
 
-                    // Counts only active topics, yet it is used as an index into Topics; inactive
-                    // topics in the range make the two drift apart.
-                    mCurrTopicRenderIndex++;
+                    // Index into Topics just past the last printed topic.
+                    mCurrTopicRenderIndex = i + 1;
 
                     if (inBounds.Height < 0)
                         break;
                 }
             }
 
-            // Another page is requested while fewer active topics have been printed than exist.
-            HasMorePages = mCurrTopicRenderIndex < Topics.GetActiveTopicsCount();
+            // Skip inactive topics; another page is requested while an active topic remains.
+            while (mCurrTopicRenderIndex < Topics.Count && !Topics[mCurrTopicRenderIndex].IsActive)
+                mCurrTopicRenderIndex++;
+            HasMorePages = mCurrTopicRenderIndex < Topics.Count;
         }
 
         protected void RenderAnswersPart(Graphics inGraphics, ref Rectangle inBounds)
