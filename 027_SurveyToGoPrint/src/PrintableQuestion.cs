@@ -580,6 +580,7 @@ namespace SurveyToGo.Print
 
 			int ansCount = 0;
 			int aw = mCurrAnsRenderIndex;
+			int nextIndex = this.Answers.Count;
             Answer ans;
 			for(int i = aw; i < this.Answers.Count; i++)
 			{
@@ -596,14 +597,17 @@ namespace SurveyToGo.Print
 				// Stops at the first answer that does not fit, so later ones carry over to the
 				// next page.
 				if (height + tempHeight > inMaxHeight)
+				{
+					nextIndex = i;
 					break;
+				}
 				height += tempHeight;
 				ansCount++;
 			}
 
-			// Records one past the last fitting answer; inactive answers skipped before the break
-			// are counted from the index range but not in ansCount.
-			mCurrAnsCalcIndex = ansCount + mCurrAnsRenderIndex;
+			// Records the list index of the first answer that does not fit, or the end of the
+			// list when all remaining answers fit.
+			mCurrAnsCalcIndex = nextIndex;
 
 			return height;
 		}
@@ -632,7 +636,10 @@ namespace SurveyToGo.Print
 			{
                 ans = (Answer)Answers[i];
 				if (!ans.IsActive)
+				{
+					mCurrAnsRenderIndex++;
 					continue;
+				}
                 string aText = ans.TranslatedText;
 				if (ans.IsOtherSpecify)
 					aText = aText + " ____________________";
@@ -668,8 +675,8 @@ namespace SurveyToGo.Print
 			}
 
 			
-			// Compares a raw index with the count of active answers.
-			mHasMorePages = mCurrAnsRenderIndex < Answers.GetActiveAnswersCount();
+			// Compares the list index with the full answer list length.
+			mHasMorePages = mCurrAnsRenderIndex < Answers.Count;
              
 		}
 
