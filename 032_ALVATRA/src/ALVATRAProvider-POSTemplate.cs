@@ -167,11 +167,21 @@ namespace ALVATRA
 
                 if (aExternalItem != null)
                 {
-                    if (SOMainService.InsertPOSTemplate(aPOSID, 
-                                                        inPOSName, 
-                                                        inPOSTransformationProperties, 
-                                                        out aPOSTemplateWire, 
-                                                        out outErrorMessage))
+                    bool aInserted = false;
+                    try
+                    {
+                        aInserted = SOMainService.InsertPOSTemplate(aPOSID, 
+                                                                    inPOSName, 
+                                                                    inPOSTransformationProperties, 
+                                                                    out aPOSTemplateWire, 
+                                                                    out outErrorMessage);
+                    }
+                    catch (Exception aInsertException)
+                    {
+                        outErrorMessage = aInsertException.ToString();
+                    }
+
+                    if (aInserted)
                     {
                         outPOSTemplate = POSTemplate.GetPOSTemplate(aPOSTemplateWire);
                         // Resetting to Unkown on success keeps the finally block from prefixing
@@ -246,7 +256,17 @@ namespace ALVATRA
                     aSTGSOAPITransactionParts = eSTGSOAPITransactionParts.FailedFirstSTGCI;
                     aExternalItem.Delete();
 
-                    if (SOMainService.DeletePOSTemplate(inPOSTemplateID, out outErrorMessage))
+                    bool aDeleted = false;
+                    try
+                    {
+                        aDeleted = SOMainService.DeletePOSTemplate(inPOSTemplateID, out outErrorMessage);
+                    }
+                    catch (Exception aDeleteException)
+                    {
+                        outErrorMessage = aDeleteException.ToString();
+                    }
+
+                    if (aDeleted)
                     {
                         aRet = true;
                     }
