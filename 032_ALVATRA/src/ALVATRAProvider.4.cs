@@ -235,7 +235,17 @@ namespace ALVATRA
                 IExternalItem externalItem = inFolder.CreateNewExternalItem(guid, eExternalSystem.SurveyOffice, 0);
                 if (externalItem != null)
                 {
-                    if (SOMainService.InsertProject(guid, inProjectName, inAcceptedIPs, inReferrer, inExitURL, inClientID, inLocationID, inDescription, inProjectFlags, out outSOProjectWire, out outErrorMessage))
+                    bool inserted;
+                    try
+                    {
+                        inserted = SOMainService.InsertProject(guid, inProjectName, inAcceptedIPs, inReferrer, inExitURL, inClientID, inLocationID, inDescription, inProjectFlags, out outSOProjectWire, out outErrorMessage);
+                    }
+                    catch (Exception insertEx)
+                    {
+                        inserted = false;
+                        outErrorMessage = insertEx.ToString();
+                    }
+                    if (inserted)
                     {
                         if (n != null)
                         {
@@ -339,7 +349,17 @@ namespace ALVATRA
                     // The folder item is removed before the service call, so a failed service
                     // delete has to recreate it below.
                     externalItem.Delete();
-                    if (SOMainService.DeleteProject(inProjectID, out outErrorMessage))
+                    bool deleted;
+                    try
+                    {
+                        deleted = SOMainService.DeleteProject(inProjectID, out outErrorMessage);
+                    }
+                    catch (Exception deleteEx)
+                    {
+                        deleted = false;
+                        outErrorMessage = deleteEx.ToString();
+                    }
+                    if (deleted)
                     {
                         if (m != null)
                         {

@@ -97,8 +97,18 @@ namespace ALVATRA
                     IExternalItem addedItem = inFolder.CreateNewExternalItem(newGuid, SurveyToGo.ClientInterface.eExternalSystem.SurveyOffice, (int)eSOExternalTypes.Client);
                     if (addedItem != null)
                     {
-                        if (SOMainService.InsertClient(newGuid, inClientName, inDescription, inFlags, inURL,
-                                                        inClientEnglishName, out soClientWire, out outErrors))
+                        bool inserted;
+                        try
+                        {
+                            inserted = SOMainService.InsertClient(newGuid, inClientName, inDescription, inFlags, inURL,
+                                                                  inClientEnglishName, out soClientWire, out outErrors);
+                        }
+                        catch (Exception insertEx)
+                        {
+                            inserted = false;
+                            outErrors = insertEx.ToString();
+                        }
+                        if (inserted)
                         {
                             outClient = SOClient.GetSoClient(soClientWire);
 
