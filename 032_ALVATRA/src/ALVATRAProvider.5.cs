@@ -885,9 +885,9 @@ namespace ALVATRA
         {
             // For each source hierarchy, this creates a copy under the target client named
             // "<name>_<project>", points it at the new location, copies its items and extra items,
-            // saves it, and rebuilds its tables. The return value reflects only the last
-            // notification copy. Failures of AddHierarchy, UpdateHierarchy or the table rebuild do
-            // not change the result, and only the error text from the last step survives.
+            // saves it, and rebuilds its tables. The copy stops at the first step that fails,
+            // whether AddHierarchy, UpdateHierarchy, the reload, the table rebuild or the
+            // notification copy, and returns false with that step's error text.
             Boolean lresult = false;
             Boolean lflag = true;
             SOHierarchy lNewHierarchy;
@@ -909,14 +909,13 @@ namespace ALVATRA
                         // The hierarchy must be saved before it is reloaded. The reload then
                         // returns the items with their server-assigned state, and the table
                         // rebuild needs that fully loaded hierarchy.
-                        this.UpdateHierarchy(lNewHierarchy, out outErrors);
+                        lflag = this.UpdateHierarchy(lNewHierarchy, out outErrors);
                         // The reload passes lNewHierarchy as its own out parameter. If the reload
-                        // fails, lNewHierarchy becomes null, and the following calls then throw
-                        // into the catch below.
-                        this.GetHierarchy(lNewHierarchy.ID, true, out lNewHierarchy, out outErrors);
-                        this.UpdateFullHierarchyTables(lNewHierarchy, out outErrors);
+                        // fails, lNewHierarchy becomes null, and the remaining steps are skipped.
+                        lflag = lflag && this.GetHierarchy(lNewHierarchy.ID, true, out lNewHierarchy, out outErrors);
+                        lflag = lflag && this.UpdateFullHierarchyTables(lNewHierarchy, out outErrors);
 
-                        if (inCopyNotifications)
+                        if (lflag && inCopyNotifications)
                         {
                             lflag = CopyHierarchyNotifications(inNewProjectName,
                                                                 inTargetClientID,
@@ -928,6 +927,12 @@ namespace ALVATRA
                                                                 out outErrors);
                         }
                     }
+                    else
+                    {
+                        lflag = false;
+                    }
+                    if (!lflag)
+                        break;
                 }
                 lresult = lflag;
             }
@@ -967,18 +972,26 @@ namespace ALVATRA
                     if (lSameClient)
                     {
                         lflag = GetClientNotifyGroups(inOrigClientID, false, out lclient_NotifyGroups, out outErrors);
+                        SONotifyGroup[] lsame_client_NotifyGroups = null;
+                        if (lflag)
+                            lflag = GetClientNotifyGroups(inTargetClientID, false, out lsame_client_NotifyGroups, out outErrors);
                         if (lflag)
                         {
-                            SONotifyGroup[] lsame_client_NotifyGroups = new SONotifyGroup[lclient_NotifyGroups.Length];
+                            List<SONotifyGroup> lnew_NotifyGroups = new List<SONotifyGroup>();
                             for (Int32 i = 0; i < lclient_NotifyGroups.Length; i++)
                             {
+                                // A group already cloned for this project, for an earlier
+                                // hierarchy, is not cloned again.
+                                if (ContainsNotifyGroupName(lsame_client_NotifyGroups, lclient_NotifyGroups[i].GroupName + lpostName))
+                                    continue;
                                 // Each clone belongs to the target client and gets its name
                                 // suffixed. For example, the group "Managers" copied for project
                                 // "Alpha" becomes "Managers_Alpha".
-                                lsame_client_NotifyGroups[i] = lclient_NotifyGroups[i].Clone(inTargetClientID);
-                                lsame_client_NotifyGroups[i].GroupName += lpostName;
+                                SONotifyGroup lclone = lclient_NotifyGroups[i].Clone(inTargetClientID);
+                                lclone.GroupName += lpostName;
+                                lnew_NotifyGroups.Add(lclone);
                             }
-                            lflag = UpdateNotifyGroups(lsame_client_NotifyGroups, out outErrors);
+                            lflag = UpdateNotifyGroups(lnew_NotifyGroups.ToArray(), out outErrors);
                             if (lflag)
                             {
                                 // The groups are re-read after saving because the new group ids
@@ -1030,6 +1043,16 @@ namespace ALVATRA
                 outErrors = e.ToString();
             }
             return lresult;
+        }
+
+        private static Boolean ContainsNotifyGroupName(SONotifyGroup[] inGroups, String inName)
+        {
+            foreach (SONotifyGroup group in inGroups)
+            {
+                if (group.GroupName == inName)
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>

@@ -420,27 +420,46 @@ namespace STGServer.Services
 			});
 		}
 
-		/// <summary>The distinct values of the fields named (comma separated, in one or more strings), sorted by them in order.</summary>
+		/// <summary>
+		/// The distinct values of the fields named (comma separated, each maybe in brackets), sorted by them in order:
+		/// one table "Group_n" for the n-th string that names fields.
+		/// </summary>
 		[WebMethod]
 		[SoapDocumentMethod(Namespace + "GetDataGroupBy", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		[SoapHeader("UserLoginInfoHeaderValue"), SoapHeader("AuthInfoHeaderValue", Direction = SoapHeaderDirection.Out)]
 		[CompressExtension(true)]
 		public DataSet GetDataGroupBy(int inStoreID, string[] inColumnArray)
 		{
-			List<string> columns = new List<string>();
+			List<List<string>> groups = new List<List<string>>();
 			foreach (string names in inColumnArray ?? new string[0])
-				foreach (string name in (names ?? string.Empty).Split(','))
-					if (name.Trim().Length > 0)
-						columns.Add(name.Trim());
-			return GetRows(inStoreID, data =>
 			{
-				foreach (string column in columns)
-					if (!data.Columns.Contains(column))
-						throw new ArgumentException("No field " + column + " in the subject store.");
-				DataView view = new DataView(data);
-				view.Sort = string.Join(", ", columns.ConvertAll(c => "[" + c + "]").ToArray());
-				return view.ToTable(kDataTable, true, columns.ToArray());
+				List<string> columns = new List<string>();
+				foreach (string name in (names ?? string.Empty).Split(','))
+					if (name.Trim().Trim('[', ']').Length > 0)
+						columns.Add(name.Trim().Trim('[', ']'));
+				groups.Add(columns);
+			}
+			DataTable all = null;
+			DataSet result = GetRows(inStoreID, data =>
+			{
+				foreach (List<string> columns in groups)
+					foreach (string column in columns)
+						if (!data.Columns.Contains(column))
+							throw new ArgumentException("No field " + column + " in the subject store.");
+				all = data;
+				return new DataTable("Groups");
 			});
+			if (result == null)
+				return null;
+			result.Tables.Clear();
+			for (int i = 0; i < groups.Count; i++)
+				if (groups[i].Count > 0)
+				{
+					DataView view = new DataView(all);
+					view.Sort = string.Join(", ", groups[i].ConvertAll(c => "[" + c + "]").ToArray());
+					result.Tables.Add(view.ToTable("Group_" + i, true, groups[i].ToArray()));
+				}
+			return result;
 		}
 
 		/// <summary>Applies the rows sent as changes: added rows join the store, changed and deleted ones change or leave it.</summary>
