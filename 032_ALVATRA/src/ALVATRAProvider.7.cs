@@ -104,20 +104,25 @@ namespace ALVATRA
 
 			try
 			{
-				// bResult becomes true only when the lookup succeeds and returns null; a non-null
-				// array leaves it false even after every survey is processed, and outErrors holds
-				// only the last survey's message.
+				// bResult is false when the lookup fails or any survey's assignment fails, and
+				// outErrors then holds the last failing survey's message.
 				if (GetSOSurveysByProjectID(inProjectID, out soSurveys, out outErrors))
 				{
 					if (soSurveys != null)
 					{
+						bResult = true;
 						foreach (SOSurvey soSurvey in soSurveys)
 						{
 							// Surveys carrying their own non-default assignments are skipped, so
 							// project-level changes only reach surveys still on the default set.
 							if (!soSurvey.HasNonDefaultAssigments)
 							{
-                                AssignSurveyoursToSurvey(soSurvey.STGSurveyID, inUserList, inGroupList, GetAssgimentMode(inType), out outErrors);
+                                string surveyErrors;
+                                if (!AssignSurveyoursToSurvey(soSurvey.STGSurveyID, inUserList, inGroupList, GetAssgimentMode(inType), out surveyErrors))
+                                {
+                                    bResult = false;
+                                    outErrors = surveyErrors;
+                                }
                             }
 						}
 					}
@@ -150,13 +155,19 @@ namespace ALVATRA
                 {
                     if (soSurveys != null)
                     {
+                        bResult = true;
                         foreach (SOSurvey soSurvey in soSurveys)
                         {
                             // inIgnoreDefaultAssigments set to true makes the unassign reach every
                             // survey, including ones with non-default assignments.
                             if (inIgnoreDefaultAssigments || !soSurvey.HasNonDefaultAssigments)
                             {
-                                UnAssignSurveyoursToSurvey(soSurvey.STGSurveyID, inUserList, inGroupList, inType, out outErrors);
+                                string surveyErrors;
+                                if (!UnAssignSurveyoursToSurvey(soSurvey.STGSurveyID, inUserList, inGroupList, inType, out surveyErrors))
+                                {
+                                    bResult = false;
+                                    outErrors = surveyErrors;
+                                }
                             }
                         }
                     }
@@ -193,13 +204,19 @@ namespace ALVATRA
 				{
 					if (soSurveys != null)
 					{
+						bResult = true;
 						foreach (SOSurvey soSurvey in soSurveys)
 						{
 							//do only default surveys
 							if (!soSurvey.HasNonDefaultAssigments)
 							{
-								UpdateAssignSurveyours(soSurvey.STGSurveyID, inUserList, inGroupList,
-									inType, inNewType, out outErrors);
+								string surveyErrors;
+								if (!UpdateAssignSurveyours(soSurvey.STGSurveyID, inUserList, inGroupList,
+									inType, inNewType, out surveyErrors))
+								{
+									bResult = false;
+									outErrors = surveyErrors;
+								}
 							}
 						}
 					}
