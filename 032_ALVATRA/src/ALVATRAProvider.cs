@@ -511,7 +511,7 @@ namespace ALVATRA
                 messageWire.To = inTO;
                 messageWire.URL = string.Empty;
 
-                ret = mSOMain.Service.SendMessage(messageWire, string.Empty, out outError);
+                ret = SOMainService.SendMessage(messageWire, string.Empty, out outError);
             }
             catch (Exception exp)
             {
