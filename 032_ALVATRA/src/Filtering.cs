@@ -1,3 +1,4 @@
+using System;
 using Queries = ALVATRA.Queries;
 namespace ALVATRA
 {
@@ -42,9 +43,11 @@ namespace ALVATRA
         public Filtering( SOLocationHierarchyDataItem inHierarchySearchParams )
         {
             string outErrors;
-            // Build errors are dropped here; on an exception the filter holds only the columns
+            // Build errors are raised here, since on an exception the filter holds only the columns
             // added before the failure.
             mFilter = SOLocationHierarchyDataItem.BuildHierarchyFilter( inHierarchySearchParams, out outErrors );
+            if ( !string.IsNullOrEmpty( outErrors ) )
+                throw new ArgumentException( outErrors, "inHierarchySearchParams" );
         }
     }
 }
