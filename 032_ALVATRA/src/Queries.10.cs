@@ -682,13 +682,13 @@ namespace ALVATRA
                             {
                                 // Score rows with a null group value fall back to the placeholder
                                 // key. This only matches when the visit table also had a
-                                // null-group row; otherwise ohKey is null and Find gets no match.
+                                // null-group row; otherwise ohKey is null and no match is found.
                                 object key = ohKey;
                                 if (!row.IsNull(unknownString))
                                 {
                                     key = row[unknownString];
                                 }
-                                lookup = other.Rows.Find(key);
+                                lookup = key != null ? other.Rows.Find(key) : null;
                             }
                             else
                             {
@@ -701,8 +701,11 @@ namespace ALVATRA
                             // The period and total counts are copied from the visit query. The
                             // score cube is queried with AddRowCount off, so it does not carry
                             // these counts itself.
-                            row[unknown3] = lookup[unknown3];
-                            row["P_T_CNT"] = lookup["P_T_CNT"]; 
+                            if (lookup != null)
+                            {
+                                row[unknown3] = lookup[unknown3];
+                                row["P_T_CNT"] = lookup["P_T_CNT"]; 
+                            }
                         }
                     }
 

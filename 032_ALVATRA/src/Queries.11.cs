@@ -289,8 +289,8 @@ namespace ALVATRA
                                 object key = defVal;
                                 if (!sourceR.IsNull(execSeir)) key = sourceR[execSeir];
                                 // Find returns null when the execution query has no row for this
-                                // series value. The next read from currentRow would then throw.
-                                currentRow = periodData.Rows.Find(key);
+                                // series value; the counts are then left unset.
+                                currentRow = key != null ? periodData.Rows.Find(key) : null;
                             }
                             else
                             {
@@ -300,10 +300,13 @@ namespace ALVATRA
                             }
                             String countColName = String.Format("P_{0}_CNT", i);
 
-                            sourceR[countColName] = currentRow[countColName];
-                            // P_T_CNT does not depend on i. It is rewritten on each pass with the
-                            // same value from currentRow.
-                            sourceR["P_T_CNT"] = currentRow["P_T_CNT"];
+                            if (currentRow != null)
+                            {
+                                sourceR[countColName] = currentRow[countColName];
+                                // P_T_CNT does not depend on i. It is rewritten on each pass with the
+                                // same value from currentRow.
+                                sourceR["P_T_CNT"] = currentRow["P_T_CNT"];
+                            }
                         }
                     }
 
@@ -666,7 +669,7 @@ namespace ALVATRA
                             {
                                 object key = defVal;
                                 if (!sourceR.IsNull(execSeir)) key = sourceR[execSeir];
-                                currentRow = periodData.Rows.Find(key);
+                                currentRow = key != null ? periodData.Rows.Find(key) : null;
                             }
                             else
                             {
@@ -674,8 +677,11 @@ namespace ALVATRA
                             }
                             String countColName = String.Format("P_{0}_CNT", i);
 
-                            sourceR[countColName] = currentRow[countColName];
-                            sourceR["P_T_CNT"] = currentRow["P_T_CNT"];
+                            if (currentRow != null)
+                            {
+                                sourceR[countColName] = currentRow[countColName];
+                                sourceR["P_T_CNT"] = currentRow["P_T_CNT"];
+                            }
                         }
                     }
 

@@ -262,12 +262,12 @@ namespace ALVATRA
 								// A score row with a null group key is matched to the marker row
 								// that was substituted above. If no null key was found, firstValue
 								// stays null, and with no matching row, aggregates is null and the
-								// next indexer throws into the catch.
+								// counts are left unset.
 								value = firstValue;
 								if (!dr.IsNull(overallSeriesColumn))
 									value = dr[overallSeriesColumn];
 
-								aggregates = overall.Rows.Find(value);
+								aggregates = value != null ? overall.Rows.Find(value) : null;
 							}
 							else
 								aggregates = overall.Rows[0];
@@ -275,8 +275,11 @@ namespace ALVATRA
 							// The count column has the same name in both tables, so temp2 is
 							// reused as the key on each side. P_T_CNT is written again on every
 							// pass through the period loop, and each pass sets the same value.
-							dr[temp2 = string.Format("P_{0}_CNT", i)] = aggregates[temp2];
-							dr["P_T_CNT"] = aggregates["P_T_CNT"];
+							if (aggregates != null)
+							{
+								dr[temp2 = string.Format("P_{0}_CNT", i)] = aggregates[temp2];
+								dr["P_T_CNT"] = aggregates["P_T_CNT"];
+							}
 						}
 					}
 
