@@ -297,6 +297,7 @@ namespace ALVATRA
 			}
 			catch (Exception ex)
 			{
+                returnTable = null;
                 outError = ex.ToString();
 			}
 
