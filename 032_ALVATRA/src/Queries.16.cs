@@ -585,9 +585,8 @@ namespace ALVATRA
                         filters.Add(tmp);
                     }
 
-                    // This filter puts "1" or "0" on IsGood according to inIsGood, and the filter
-                    // after it always requires IsBad to be "1", so both conditions go to the query
-                    // together.
+                    // This filter puts "1" or "0" on IsGood according to inIsGood. For bad answers
+                    // the filter after it also requires IsBad to be "1".
                     tmp = new FilterInfoCube();
                     tmp.Column = -1;
                     tmp.KnownColumn = (int)eSOAnswerDataCubeKnownColumns.IsGood;
@@ -595,11 +594,14 @@ namespace ALVATRA
                     tmp.Values = new string[] { filterValue };
                     filters.Add(tmp);
 
-                    tmp = new FilterInfoCube();
-                    tmp.Column = -1;
-                    tmp.KnownColumn = (int)eSOAnswerDataCubeKnownColumns.IsBad;
-                    tmp.Values = new string[] { "1" };
-                    filters.Add(tmp);
+                    if (!inIsGood)
+                    {
+                        tmp = new FilterInfoCube();
+                        tmp.Column = -1;
+                        tmp.KnownColumn = (int)eSOAnswerDataCubeKnownColumns.IsBad;
+                        tmp.Values = new string[] { "1" };
+                        filters.Add(tmp);
+                    }
                     desc.FilterInfos = filters.ToArray();
                 }
 
