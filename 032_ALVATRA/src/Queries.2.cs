@@ -69,10 +69,9 @@ namespace ALVATRA
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
                 expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
-                // Fed from QuestionText, not ChapterText, so the column named ChapterText holds
-                // the largest question text of the group. Its only job is to give the result table
-                // a column with that name for chapterTextCol to find.
-                expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionText;
+                // Fed from ChapterText, so the column named ChapterText holds
+                // the largest chapter text of the group, and chapterTextCol finds it by that name.
+                expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.ChapterText;
                 expressions.Add(expression);
 
                 //Text
@@ -161,6 +160,7 @@ namespace ALVATRA
 				// outError may already hold the service's own message; an exception overwrites it.
 				// The service's error text alone does not cause a null result.
 				outError = ee.ToString();
+				quiestions = null;
 			}
 			if (quiestions == null)
 			{
@@ -216,9 +216,9 @@ namespace ALVATRA
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
                 expression.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
-                // Fed from QuestionText, as in the perf-grid query, so the ChapterText column
-                // holds question text.
-                expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.QuestionText;
+                // Fed from ChapterText, as in the perf-grid query, so the ChapterText column
+                // holds chapter text.
+                expression.ExpParts[0].ColumnIdx = (int)eAnswerDataCubeKnownColumns.ChapterText;
                 expressions.Add(expression);
 
                 //Text
@@ -287,6 +287,7 @@ namespace ALVATRA
 			catch (Exception ee)
 			{
 				outError = ee.ToString();
+				quiestions = null;
 			}
 			if (quiestions == null)
 			{
