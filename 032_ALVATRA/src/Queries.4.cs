@@ -307,13 +307,12 @@ namespace ALVATRA
                     bool atLeastOneValidQuestion = false;
                     foreach (QuestionAndCategory qc in inQuestionAndCategories)
                     {
-                        if (!isFirst)
-                            expFormat += " OR ";
-
-                        isFirst = false;
-
                         if (!string.IsNullOrEmpty(qc.QuestionID) && string.Compare(qc.QuestionID, "-1") != 0)
                         {
+                            if (!isFirst)
+                                expFormat += " OR ";
+
+                            isFirst = false;
                             atLeastOneValidQuestion = true;
                             // Quotes are doubled so the ID stays a valid SQL string literal.
                             // Braces are doubled because expFormat is later used as a format
@@ -363,7 +362,7 @@ namespace ALVATRA
                     dt = resultDS.Tables[0];
                     // For level grouping the group-name columns are known only after the query, so
                     // they are looked up in the result table.
-                    if (GroupingAndFiltering.HasGrouping(inGandF) && string.Equals(inGroupByQuestionShortID, "-1"))
+                    if (!inGroupByTime.HasValue && GroupingAndFiltering.HasGrouping(inGandF) && string.Equals(inGroupByQuestionShortID, "-1"))
                     {
                         outGroupNameColumn = FindColumn(dt, (int)eAnswerDataCubeKnownColumns.level_name, -1,
                                                             true, out outGroupNameTransColumn);
