@@ -91,7 +91,7 @@ namespace ALVATRA
 					outGroupNameTransColumn = outGroupNameColumn= "g_time";
 				}
 				else if (!String.IsNullOrEmpty(inGroupByQuestionShortID)
-					&& !string.Equals(inGroupByQuestionShortID, "-1"))
+					&& !string.Equals(inGroupByQuestionShortID, "-1") && !string.Equals(inGroupByQuestionShortID, "$-1$"))
 				{
 					// Grouping by another question's answers joins the cube to itself: the first
 					// cube supplies the answer rows and the second supplies, per matching join
@@ -384,7 +384,7 @@ namespace ALVATRA
 					ret = dsResult.Tables[0];
 					// For GroupingAndFiltering grouping the group column name is only known once
 					// the result is in, so it is looked up from the returned table.
-					if (GroupingAndFiltering.HasGrouping(inGandF) && string.Equals(inGroupByQuestionShortID, "-1"))
+					if (!inGroupByTime.HasValue && GroupingAndFiltering.HasGrouping(inGandF) && string.Equals(inGroupByQuestionShortID, "-1"))
 					{
 						outGroupNameColumn = FindColumn(ret, (int)SOServices.Services.SOMain.eVAnswerScoreDataCubeKnownColumns.eCategoryExecutionEntityCode, -1, true, out outGroupNameTransColumn);
 					}
