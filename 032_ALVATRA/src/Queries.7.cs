@@ -45,14 +45,14 @@ namespace ALVATRA
       {
          DataTable ProjectExecutionSummaryTable = null;
          // With no extra filters the plain summary is used, which can also filter by client data.
-         // With extra filters the question-answer query is used, and inClientDatas is not applied.
+         // With extra filters the question-answer query is used, which also filters by client data.
          if (inExtraFilters == null || inExtraFilters.Length == 0)
          {
             ProjectExecutionSummaryTable = GetProjectExecutionSummary(inProjectID, inSearchParams, inHierarchySearchParams, inSubjectViewQuery, inClientDatas, out outErrors);
          }
          else
          {
-            ProjectExecutionSummaryTable = GetProjectExecutionSummaryByQuestionAnswers(inProjectID, inSearchParams, inHierarchySearchParams, inSubjectViewQuery, inExtraFilters, out outErrors);
+            ProjectExecutionSummaryTable = GetProjectExecutionSummaryByQuestionAnswers(inProjectID, inSearchParams, inHierarchySearchParams, inSubjectViewQuery, inExtraFilters, inClientDatas, out outErrors);
          }
          // Answer and colour columns are only added when there is at least one row, so an empty
          // result comes back with no extra columns and no answer query is made.
@@ -151,6 +151,10 @@ namespace ALVATRA
       /// <returns>A potentially null data table with the project execution summary.</returns>
       public DataTable GetProjectExecutionSummaryByQuestionAnswers(Guid inProjectID, GeneralSearchParams inParams, FilterHierarchy[] inHierarchySearchParams, SubjectViewQueryInfo inSubjectViewQuery, FilterByQuestions[] inExtraFilters, out string outError)
       {
+         return GetProjectExecutionSummaryByQuestionAnswers(inProjectID, inParams, inHierarchySearchParams, inSubjectViewQuery, inExtraFilters, null, out outError);
+      }
+      private DataTable GetProjectExecutionSummaryByQuestionAnswers(Guid inProjectID, GeneralSearchParams inParams, FilterHierarchy[] inHierarchySearchParams, SubjectViewQueryInfo inSubjectViewQuery, FilterByQuestions[] inExtraFilters, string[] inClientDatas, out string outError)
+      {
          DataTable ProjectExecutionSummaryTable = null;
          try
          {
@@ -169,7 +173,8 @@ namespace ALVATRA
             // One filter per extra filter, each carrying its own sub-query on answers instead of
             // fixed values. Column -1 and KnownColumn 0 are set the same way for every entry;
             // other filters in this file use -1 with a known column.
-            query.FilterInfos = new FilterInfoCube[cnt];
+            int clientCnt = (inClientDatas != null && inClientDatas.Length > 0) ? 1 : 0;
+            query.FilterInfos = new FilterInfoCube[cnt + clientCnt];
             for (int i = 0; i < cnt; i++)
             {
                query.FilterInfos[i] = new FilterInfoCube();
@@ -187,6 +192,14 @@ namespace ALVATRA
                {
                   query.FilterInfos[i].SimpleQuery = GetSubjectsGoodOrBadAnswerQuery(inProjectID, inParams, inExtraFilters[i].QuestionID, inExtraFilters[i].Chapter, inExtraFilters[i].IsGoodOrBad.Value, out outError);
                }
+            }
+
+            if (clientCnt > 0)
+            {
+               query.FilterInfos[cnt] = new FilterInfoCube();
+               query.FilterInfos[cnt].Column = -1;
+               query.FilterInfos[cnt].KnownColumn = (int)eSOExecutionCubeKnownColumns.ClientData;
+               query.FilterInfos[cnt].Values = inClientDatas;
             }
 
             // Called after FilterInfos is set, so whatever SetQuery adds works on top of the
