@@ -45,7 +45,7 @@ namespace ALVATRA
 				
 				lQuery.FilterInfos = new SOWService.FilterInfoCube[4];
 				lQuery.FilterInfos[0] = CreateFilterFromKnownColumn((int)SOWService.eVAnswerScoreDataCubeKnownColumns.SurveyIsValid,
-					new string[] { "0" });
+					new string[] { "1" });
 				lQuery.FilterInfos[1] = CreateFilterFromKnownColumn((int)SOWService.eVAnswerScoreDataCubeKnownColumns.QuestionIsValid,
 					new string[] { "1" });
 				lQuery.FilterInfos[2] = new SOWService.FilterInfoCube();
