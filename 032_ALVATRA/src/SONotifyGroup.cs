@@ -130,7 +130,7 @@ namespace ALVATRA
 
         /// <summary>
         /// Equality compares only NotifyGroupID, and a plain int ID also matches. GetHashCode is
-        /// not overridden to match.
+        /// overridden to match.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -144,6 +144,11 @@ namespace ALVATRA
                 lIsEqual = (this.mNotifyGroupID == (int)obj);
             }
             return lIsEqual;
+        }
+
+        public override int GetHashCode()
+        {
+            return mNotifyGroupID;
         }
         #endregion
         public override string ToString()
