@@ -477,7 +477,18 @@ namespace SurveyToGo.ClientAPI.Helper
                 }
                 else
                 {
-                    lRetVal = (Color)mObjects[inProfileItemID];
+                    object lCached = mObjects[inProfileItemID];
+                    if (lCached is string)
+                    {
+                        if (string.IsNullOrEmpty((string)lCached) == false)
+                        {
+                            lRetVal = ClientAPI.SColor.ToColor((string)lCached);
+                        }
+                    }
+                    else
+                    {
+                        lRetVal = (Color)lCached;
+                    }
                 }
             }
             catch (Exception)

@@ -356,7 +356,18 @@ namespace SurveyToGo.API.Helper
 				}
 				else
 				{
-					_ret = (Color)mObjects[inProfileItemID];
+					object _cached = mObjects[inProfileItemID];
+					if (_cached is string)
+					{
+						if (!string.IsNullOrEmpty((string)_cached))
+						{
+							_ret = SColor.ToColor((string)_cached);
+						}
+					}
+					else
+					{
+						_ret = (Color)_cached;
+					}
 				}
 			}
 			catch (Exception)
