@@ -149,7 +149,8 @@ namespace SPSGWrap
                         {
                             // Picks the int and decimal columns. The ordinals refer to
                             // lActualTable, whose rows are edited below.
-                            if ((lColumn.DataType == typeof(int)) || (lColumn.DataType == typeof(decimal)))
+                            if (((lColumn.DataType == typeof(int)) || (lColumn.DataType == typeof(decimal))) &&
+                                lActualTable.Columns.Contains(lColumn.ColumnName))
                             {
                                 lIntCols.Add(lActualTable.Columns[lColumn.ColumnName].Ordinal);
                             }
