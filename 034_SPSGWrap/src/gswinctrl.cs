@@ -48,10 +48,16 @@ namespace SPSGWrap
             // Code must hold the view's workbook lock while it touches the workbook. Every GetLock
             // needs a matching ReleaseLock.
             this.mView.GetLock();
-            lBook.SaveAs(inFilePath,
-                (0 == String.Compare(Path.GetExtension(inFilePath), ".xlsx", true)) ?
-                    FileFormat.OpenXMLWorkbook : FileFormat.Excel8);
-            this.mView.ReleaseLock();
+            try
+            {
+                lBook.SaveAs(inFilePath,
+                    (0 == String.Compare(Path.GetExtension(inFilePath), ".xlsx", true)) ?
+                        FileFormat.OpenXMLWorkbook : FileFormat.Excel8);
+            }
+            finally
+            {
+                this.mView.ReleaseLock();
+            }
         }
 
         public void Load(String inFilePath)
