@@ -243,6 +243,11 @@ namespace SurveyToGo.Storing.FileSystem
 
 		protected bool SaveIndexFile()
 		{
+			if (!mIndexLoaded && ExistIndexFile())
+			{
+				throw new Exception("Index file could not be read.");
+			}
+
 			DataSet ds = new DataSet();
 
 			mSurveysIndex.SaveToDataSet(ref ds);
@@ -324,6 +329,7 @@ namespace SurveyToGo.Storing.FileSystem
 				}
 			}
 
+			mIndexLoaded = true;
 			SaveIndexFile();
 
 		}
@@ -386,6 +392,11 @@ namespace SurveyToGo.Storing.FileSystem
 		}
 		public void UpdateIndex(FSStoreSurvey inNewSurvey, bool inSaveToFile)
 		{
+			if (!mIndexLoaded)
+			{
+				LoadIndexFile();
+			}
+
 			if (inNewSurvey != null)
 			{
 				mSurveysIndex.Add(inNewSurvey.QuickInfo);
@@ -442,8 +453,11 @@ namespace SurveyToGo.Storing.FileSystem
 			{
 				System.IO.Directory.CreateDirectory(mFullPath);
 				// A new folder gets an index file straight away, holding the current description
-				// and rows.
-				SaveIndexFile();
+				// and rows, unless one already exists.
+				if (!ExistIndexFile())
+				{
+					SaveIndexFile();
+				}
 			}
 			catch (Exception e)
 			{
