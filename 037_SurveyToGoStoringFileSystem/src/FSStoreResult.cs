@@ -78,19 +78,19 @@ namespace SurveyToGo.Storing.FileSystem
 				// if file not exist this result is empty
 				if (File.Exists(mFullPath))
 				{
-					// Only the first call counts the subjects; once loaded, later calls return 0.
+					// Only the first call reads the file; later calls count the subjects already loaded.
 					if (!mLoaded)
 					{
 						XmlTextReader xmlReader		=	new XmlTextReader (mFullPath);
 						xmlReader.XmlResolver		=	null;
 						mData.ReadXml(xmlReader, XmlReadMode.Auto);
 						xmlReader.Close();
-						Subjects	subjects		=	new Subjects();
-						subjects.LoadFromDataSet(mData);
-						res							=	subjects.Count;
 
 						mLoaded	=	true;
 					}
+					Subjects	subjects		=	new Subjects();
+					subjects.LoadFromDataSet(mData);
+					res							=	subjects.Count;
 				}
 			
 				return	res;
@@ -112,6 +112,10 @@ namespace SurveyToGo.Storing.FileSystem
 			// Assigning replaces the whole DataSet and writes it to disk at once.
 			set
 			{
+				if (!mCreated)
+				{
+					Create();
+				}
 				mData	=	value;
 				SaveContent();
 			}
