@@ -443,7 +443,14 @@ namespace SurveyToGo.Storing.FileSystem
 				this.LoadContent();
 			}
 			mQuickInfo.Deleted = true;
-			this.SaveContent();
+			if(!this.Compiled)
+			{
+				this.SaveContent();
+			}
+			else
+			{
+				mParent.UpdateIndex((FSStoreSurvey)null);
+			}
 			string name = this.FileName + kDelExtention;
 			string dest = Path.Combine(mPath, name);
 			File.Delete(dest);
@@ -459,7 +466,14 @@ namespace SurveyToGo.Storing.FileSystem
 				this.LoadContent();
 			}
 			mQuickInfo.Deleted = false;
-			this.SaveContent();
+			if(!this.Compiled)
+			{
+				this.SaveContent();
+			}
+			else
+			{
+				mParent.UpdateIndex((FSStoreSurvey)null);
+			}
 			string name = mFileName.Remove(mFileName.Length - kDelExtention.Length, kDelExtention.Length);
 			string dest = Path.Combine(mPath, name);
 			File.Move(mFullPath, dest);
