@@ -63,6 +63,7 @@ namespace SurveyToGo.Storing.GUI
 			//
 			InitializeComponent();
 			mClientStorage = inClientStorage;
+			storingControl1.StoringPath = inStoringPath;
 			if(mClientStorage)
 			{
 				panelPreviewer.Visible = false;
