@@ -368,8 +368,10 @@ namespace SurveyToGo.Storing.GUI
 				}
 				else
 				{
-					listViewLocal.Columns.Add(columnHeaderRersults);
-					listViewLocal.Columns.Add(columnHeaderStatus);
+					if (!listViewLocal.Columns.Contains(columnHeaderRersults))
+						listViewLocal.Columns.Add(columnHeaderRersults);
+					if (!listViewLocal.Columns.Contains(columnHeaderStatus))
+						listViewLocal.Columns.Add(columnHeaderStatus);
 					columnHeaderDescription.Width = (2*listViewLocal.ClientSize.Width)/6;
 					Width += columnHeaderDescription.Width;
 					columnHeaderRersults.Width = listViewLocal.ClientSize.Width/6;
