@@ -230,6 +230,9 @@ namespace SurveyToGo.Storing.GUI {
 				if (mStoringPath != value) {
 					mStoringPath = value;
 					if (mIsReady) {
+						if (mStoringPath != null) {
+							SurveyStoreObj.StoringPath = mStoringPath;
+						}
 						OnLoad();
 					}
 				}
@@ -453,8 +456,8 @@ namespace SurveyToGo.Storing.GUI {
 				// With a filter set, navigation is skipped; the Filter setter rebuilds the list
 				// itself.
 				if (mFilter == null) {
-					if ((SelectedSurveyID != Guid.Empty) && (SelectedSurvey != null)) {
-						SelectSurveyByID(SelectedSurveyID);
+					if (mSelectedSurveyID != Guid.Empty) {
+						SelectSurveyByID(mSelectedSurveyID);
 					}
 					else {
 						mSelectedFolder = (ISurveyStoreFolder)SurveyStoreObj;
@@ -802,6 +805,7 @@ namespace SurveyToGo.Storing.GUI {
 					// ShowDeleted, and OnlyResults keeps surveys with at least one subject.
 					if (inFilter != null) {
 						inListView.BeginUpdate();
+						try {
 						inListView.Items.Clear();
 						ISurveyStoreSurvey[] tmpSurveys = inStore.FindSurveys(inFilter);
                         foreach (ISurveyStoreSurvey tmpSurvey in tmpSurveys)
@@ -814,10 +818,14 @@ namespace SurveyToGo.Storing.GUI {
                                 }
                             }
                         }
-						inListView.EndUpdate();
+						}
+						finally {
+							inListView.EndUpdate();
+						}
 					}
 					else if (inFolder != null) {
 						inListView.BeginUpdate();
+						try {
 						inListView.Items.Clear();
                         foreach (ISurveyStoreFolder tmpFolder in inFolder.Folders)
                         {
@@ -833,7 +841,10 @@ namespace SurveyToGo.Storing.GUI {
                                 }
                             }
                         }
-						inListView.EndUpdate();
+						}
+						finally {
+							inListView.EndUpdate();
+						}
 					}
 				}
 				catch (Exception eCantFillItems) {
@@ -1196,7 +1207,11 @@ namespace SurveyToGo.Storing.GUI {
 					tmpServStr = mSurveyStoreObj.StoringPath;
 					int tmpBegindx = tmpServStr.IndexOf("//");
 					tmpBegindx = (tmpBegindx == -1) ? 0 : tmpBegindx + 2;
-					int tmpCount = tmpServStr.IndexOf("/", tmpBegindx) - tmpBegindx;
+					int tmpEndIdx = tmpServStr.IndexOf("/", tmpBegindx);
+					if (tmpEndIdx == -1) {
+						tmpEndIdx = tmpServStr.Length;
+					}
+					int tmpCount = tmpEndIdx - tmpBegindx;
 					string tmpServer = tmpServStr.Substring(tmpBegindx, tmpCount);
 					tmpServStr = "[" + tmpServer + "]\\";
 				}
@@ -1234,12 +1249,14 @@ namespace SurveyToGo.Storing.GUI {
 		}
 		
 		private void mitMove_Click(object sender, System.EventArgs e) {
+			CancelCut();
 			mItemsToMove = new ListViewItem[listViewLocal.SelectedItems.Count];
 			listViewLocal.SelectedItems.CopyTo(mItemsToMove, 0);
 			SelectFolderDlg tmpSeleFolderDlg = new SelectFolderDlg();
 			if (tmpSeleFolderDlg.ShowDialog(this) == DialogResult.OK) {
 				MoveItems(tmpSeleFolderDlg.SelectedFolder);
 			}
+			mItemsToMove = null;
 		}
 
 		private void mitRename_Click(object sender, System.EventArgs e) {
