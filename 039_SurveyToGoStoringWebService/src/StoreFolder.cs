@@ -136,7 +136,7 @@ namespace SurveyToGo.Storing.WebService
 		}
 
 		/// <summary>
-		/// Returns the subfolder list, not the folder items.
+		/// Returns the folder items, not the subfolder list.
 		/// </summary>
 		public ISurveyStoreItem[] ExternalItems
 		{
@@ -145,7 +145,7 @@ namespace SurveyToGo.Storing.WebService
 				if (!mLoaded)
 					LoadContent();
 
-				ISurveyStoreItem[] a = (ISurveyStoreItem[]) mFolders.ToArray(typeof(ISurveyStoreItem));
+				ISurveyStoreItem[] a = (ISurveyStoreItem[]) mFolderItems.ToArray(typeof(ISurveyStoreItem));
 				return a;
 			}
 		}
