@@ -193,14 +193,12 @@ namespace SurveyToGo.Storing.WebService
 
 					SurveyIndex index = SurveyIndex.CreateFromDataSet(ds);
 					
-					// Each survey row gets its results count from the first table row only,
-					// because the count is read from Rows[0] and not from the current row, so with
-					// several matches every survey is updated with the first survey's ID, version
-					// and instance.
+					// Each survey row gets its results count from the table row at the same
+					// position, so every survey is updated with its own ID, version and instance.
 					foreach (SurveyInfoRow row in index)
 					{
 						if (SurveyInfo.Columns.Contains(DBMain.eColumnNames.SurveyInst.ToString()))
-							index.UpdateResultsCount((Guid)SurveyInfo.Rows[0][DBMain.eColumnNames.SurveyID.ToString()], (int)SurveyInfo.Rows[0][DBMain.eColumnNames.SurveyVers.ToString()], (int)SurveyInfo.Rows[0][DBMain.eColumnNames.SurveyInst.ToString()]);
+							index.UpdateResultsCount((Guid)SurveyInfo.Rows[i][DBMain.eColumnNames.SurveyID.ToString()], (int)SurveyInfo.Rows[i][DBMain.eColumnNames.SurveyVers.ToString()], (int)SurveyInfo.Rows[i][DBMain.eColumnNames.SurveyInst.ToString()]);
 
 					    result[i++] = new WSStoreSurvey(row, null, this, this);	
 					}
