@@ -201,7 +201,7 @@ namespace SurveyToGo.Storing.WebService
 			mHeader.InstanceID = WebService.SetInstance(this.mSurvey.ID, ds);
 			if (this.ID != -1)
 			{
-				mLoaded = true;
+				mLoaded = mData.Tables.Count > 0;
 				mCreated = true;
 				mSurvey.UpdateHeaders(this);
 			}
