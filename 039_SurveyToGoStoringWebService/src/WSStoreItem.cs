@@ -257,9 +257,9 @@ namespace SurveyToGo.Storing.WebService
             set
             {
                 mWire.FolderID = value;
-                // Only values of -2 or lower turn the folder criterion on; -1 and higher turn it
-                // off, and the getter then returns -1.
-                if (value <= -2)
+                // Any value other than -1 turns the folder criterion on; -1 turns it off, and the
+                // getter then returns -1.
+                if (value != -1)
                     mWire.Mask = mWire.Mask | eFolderItemFilterMask.mFolderID;
                 else
                     mWire.Mask = mWire.Mask & ~eFolderItemFilterMask.mFolderID;
