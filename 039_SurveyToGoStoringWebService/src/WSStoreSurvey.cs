@@ -486,7 +486,7 @@ namespace SurveyToGo.Storing.WebService
                     survOut.mLoaded = true;
                     survOut.mCreated = true;
                     if( survOut.mParent != null )
-                        survOut.mParent.UpdateIndex( this );
+                        survOut.mParent.UpdateIndex( survOut );
                 }
                 else
                     survOut = null;
@@ -900,7 +900,7 @@ namespace SurveyToGo.Storing.WebService
                 SurveyServerDataWire sdw;
                 Create( out sdw );
             }
-            if( !mLoaded )
+            if( !mLoaded || mFullSurvey == null )
                 LoadContent();
             UpdateData();
             System.IO.File.WriteAllText( inFullPath, mFullSurvey.ToXmlString() );
@@ -918,9 +918,9 @@ namespace SurveyToGo.Storing.WebService
         public ISurveyStoreInstance GetInstanceByID( decimal inInstanceID )
         {
             ISurveyStoreInstance outInstance = null;
-            // This checks mLoaded, the content flag, not mHeadersLoaded, so the headers are
-            // fetched again on every call until the content has been loaded.
-            if( !mLoaded )
+            // This checks mHeadersLoaded, so the headers are fetched only until they have been
+            // loaded once.
+            if( !mHeadersLoaded )
                 LoadHeaders();
             foreach( InstanceHeader ih in mInstanceHeaders )
             {
