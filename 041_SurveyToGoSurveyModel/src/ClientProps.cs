@@ -909,7 +909,10 @@ namespace SurveyToGo.SurveyModel
                     AttachmentImageInfo info = new AttachmentImageInfo();
                     info.ID = atc.AttachID;
                     System.IO.MemoryStream imageStream = new System.IO.MemoryStream(resImage);
-                    info.Image = System.Drawing.Image.FromStream(imageStream);
+                    using (System.Drawing.Image streamImage = System.Drawing.Image.FromStream(imageStream))
+                    {
+                        info.Image = new System.Drawing.Bitmap(streamImage);
+                    }
                     imageStream.Dispose();
                     info.Name = atc.Name;
                     
