@@ -143,7 +143,7 @@ namespace SurveyToGo.SurveyModel
         Texts = 1,
         AdvancedRules = 2,
         InitCode = 4,
-        ListSource = 5,
+        ListSource = 8,
         All = System.Int32.MaxValue
     }
 
