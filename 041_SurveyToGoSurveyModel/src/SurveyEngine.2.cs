@@ -539,9 +539,9 @@ namespace SurveyToGo.SurveyModel
 					iQues ++;
 				}
 
-				// The chapter check overwrites retVal, so a failed question check can be hidden
-				// when the chapters are valid.
-				retVal = ValidateChapters(mSurvey.RootChapter, inProceedOnErrors);
+				// The chapter check is combined with retVal, so a failed question check stays
+				// failed even when the chapters are valid.
+				retVal = ValidateChapters(mSurvey.RootChapter, inProceedOnErrors) && retVal;
 			}
 			else
 			{
@@ -991,9 +991,9 @@ namespace SurveyToGo.SurveyModel
 			else if(parentChap != null)
 			{
 				outParentChapter = parentChap;
-				// Inserting into a chapter always puts the question first in that chapter's own
-				// list, while the survey index is taken from its first question, or from the end
-				// of the parent when doingFirst is false.
+				// Inserting into a chapter puts the question first in that chapter's own list, or
+				// last when doingFirst is false; the survey index is taken from its first
+				// question, or from the end of the parent when doingFirst is false.
 				outIdxInChapter = 0;
 				if(outParentChapter.Questions.Count > 0)
 				{
@@ -1003,6 +1003,7 @@ namespace SurveyToGo.SurveyModel
 					}
 					else
 					{
+						outIdxInChapter = outParentChapter.Questions.Count;
 						outIdxInSurvey = outParentChapter.Questions[outParentChapter.Questions.Count - 1].mIdx + 1;
 					}
 				}
