@@ -314,16 +314,20 @@ namespace SurveyToGo.SurveyModel
                     if (!inTopicsIncludeQuestion || !inAddQuestionIdx)
                     {
                         ResetAllQuestionVariables(false);
-                        // After the prefixed try succeeds without indices, it runs once more with
-                        // indices. As a result, the final names always carry the index in this
-                        // path.
-                        if (DoSetQuestionVarsToText(inClearChars, true, inAddQuestionIdx))
+                        // If the prefixed try fails without indices, it runs once more with
+                        // indices. If the last try fails too, the names go back to their
+                        // defaults.
+                        if (!DoSetQuestionVarsToText(inClearChars, true, inAddQuestionIdx))
                         {
-                            if (!inAddQuestionIdx)
+                            if (inAddQuestionIdx || !DoSetQuestionVarsToText(inClearChars, true, true))
                             {
-                                DoSetQuestionVarsToText(inClearChars, true, true);
+                                ResetAllQuestionVariables(false);
                             }
                         }
+                    }
+                    else
+                    {
+                        ResetAllQuestionVariables(false);
                     }
                 }
             }
