@@ -206,9 +206,8 @@ namespace SurveyToGo.SurveyModel
         {
           foreach (ValidateInfo.ValidateCondition c in mValidateInfo.conditions)
           {
-            // Passes the current msg, which may already be a translation from an earlier call, as
-            // the fallback text.
-            c.msg = mEngine.Survey.GetTranslatedValidationText(mQuesID, c.msg, c.ID);
+            // Passes the neutral-language msg as the fallback text.
+            c.msg = mEngine.Survey.GetTranslatedValidationText(mQuesID, mValidateNeutralLang[c.ID], c.ID);
           }
         }
       }
@@ -306,7 +305,7 @@ namespace SurveyToGo.SurveyModel
     #region Fix Validation IDs on loading
     /// <summary>
     /// Gives every condition a unique nonzero ID. Example: nextID 0, IDs {0, 3, 3} become {1, 3, 2}
-    /// and nextID ends at 3. A new ID is not checked against IDs of later conditions, which are
+    /// and nextID ends at 4. A new ID is not checked against IDs of later conditions, which are
     /// only moved when they reach the loop.
     /// </summary>
     private void FixValidationIDs(ValidateInfo inInfo)
@@ -326,6 +325,10 @@ namespace SurveyToGo.SurveyModel
             c.ID = nextID++;
           }
           IDsList.Add(c.ID);
+        }
+        foreach (int id in IDsList)
+        {
+          nextID = Math.Max(nextID, id + 1);
         }
         inInfo.nextID = nextID;
       }
