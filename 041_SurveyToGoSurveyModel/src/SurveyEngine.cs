@@ -600,7 +600,7 @@ namespace SurveyToGo.SurveyModel {
             if (mSendEvents && this.i != null) {
                 this.i(inChapter);
             }
-            OnSurveyChanged();
+            OnStructureChanged();
         }
         protected void OnChapterDataChanged(Chapter inChangedChapter) {
             if (mSendEvents && this.k != null) {
