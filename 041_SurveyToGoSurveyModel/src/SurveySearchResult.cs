@@ -168,7 +168,7 @@ namespace SurveyToGo.SurveyModel
                     result += string.Format(" Scale: {0}", mScale.ToString());
                     break;
                 case eSearchItemType.Survey:
-                    result += string.Format(" Survey: {0}", mSurveyText.ToString());
+                    result += string.Format(" Survey: {0}", mSurveyText);
                     break;
             }
 
