@@ -1646,6 +1646,9 @@ namespace SurveyToGo.SurveyProperties
             mQuestionFormSaveForMe = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionFormSaveForMe);
             mQuestionFormTools = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionFormTools);
             mQuestionMultimediaSureClear = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionMultimediaSureClear);
+            // The key is EEQuotaExceeded, the member the panel saves this text under and the
+            // field client reads.
+            mQuotaExceeded = mSurvey.GetSurveyUIText(eUIPartsSubType.EEQuotaExceeded);
             mQuestionFormSureToReset = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionFormSureToReset);
             mQuestionsErrMsgOtherSpecEmpty = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionsErrMsgOtherSpecEmpty);
             mQuestionsErrMsgBadDate = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionsErrMsgBadDate);

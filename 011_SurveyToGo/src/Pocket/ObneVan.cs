@@ -127,11 +127,12 @@ namespace SurveyToGo.Pocket
 
         protected override string GetEEString(eExecuteEngineStrings inString)
         {
-            // Strings other than MissingAnswer fall through with subtype 0.
+            // Strings other than MissingAnswer and EEQuotaExceeded fall through with subtype 0.
             eUIPartsSubType tSubType = 0;
             switch (inString)
             {
                 case eExecuteEngineStrings.MissingAnswer: tSubType = eUIPartsSubType.QuestionErrMissingAnswer; break;
+                case eExecuteEngineStrings.EEQuotaExceeded: tSubType = eUIPartsSubType.EEQuotaExceeded; break;
             }
             return UILogic.GetSurveyText(this, tSubType);
         }
