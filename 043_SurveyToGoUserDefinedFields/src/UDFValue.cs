@@ -135,14 +135,14 @@ namespace SurveyToGo.UserDefinedFields
 		}
 
 		/// <summary>
-		/// Always returns 255, whatever the subclass, so the ValueType check in Equals always
-		/// passes.
+		/// Returns the value type stored in the wire value, so the ValueType check in Equals
+		/// rejects values of different kinds.
 		/// </summary>
 		public eUDFValueType ValueType
 		{
 			get
 			{
-				return (eUDFValueType)255;
+				return (eUDFValueType)mWireValue.valueType;
 			}
 		}
 
