@@ -504,7 +504,8 @@ namespace SurveyToGo.UserDefinedFields.GUI
 
 		private void buttonSetNull_Click(object sender, System.EventArgs e)
 		{
-			listViewUDFs.SetValue(null);
+			SetNull();
+			buttonCommit.Enabled = true;
 		}
 
 		protected void SetValue()
