@@ -766,9 +766,9 @@ var eJumpQuestionResult = {{ejqrNext:0, ejqrSubmit:1,ejqrCancel:2,ejqrFilter:3,e
 					ret = inConstant.mValue.ToString();
 					break;
 				case eSurveyConstantType.Decimal:
-					// Decimal constants get the M suffix; the value text comes from ToString and
-					// so follows the current culture.
-					ret = inConstant.mValue.ToString() + 'M';
+					// Decimal constants are written as plain numbers using the invariant culture,
+					// so the decimal separator is always a dot.
+					ret = Convert.ToString(inConstant.mValue, System.Globalization.CultureInfo.InvariantCulture);
 					break;
 				case eSurveyConstantType.Boolean:
 					// Written as lower-case literals, since bool ToString would give True and
