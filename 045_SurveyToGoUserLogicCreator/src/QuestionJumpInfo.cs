@@ -263,8 +263,8 @@ namespace SurveyToGo.UserLogic.Creator
 		{
 			base.UpadteConditionReference(inCreator);
 
-			// For non-general jumps lError only holds the result of the last condition. Errors
-			// reported for earlier conditions are overwritten.
+			// For non-general jumps lError collects the results of all conditions, so an error
+			// reported for any condition is kept.
 			bool lError = false;
 
 			if (isGeneral)
@@ -282,7 +282,9 @@ namespace SurveyToGo.UserLogic.Creator
 
 				foreach (JumpInfo.JumpCondition lCondition in jumpInfo.conditions)
 				{
-					lCondition.condition = inCreator.ChangeConditionQuestionReference(lCondition.condition, out lError);
+					bool lConditionError;
+					lCondition.condition = inCreator.ChangeConditionQuestionReference(lCondition.condition, out lConditionError);
+					lError |= lConditionError;
 					if (lCondition.jump == eJumpQuestionResult.ejqrIndex)
 					{
 						lCondition.idx = inCreator.GetReplacedQuestionIndexOneBased(lCondition.idx);
