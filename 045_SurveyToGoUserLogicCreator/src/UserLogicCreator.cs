@@ -507,7 +507,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             get
             {
-                return ErrorsIndices == null;
+                return ErrorsIndices != null && ErrorsIndices.Length > 0;
             }
         }
 
@@ -1897,15 +1897,18 @@ namespace SurveyToGo.UserLogic.Creator
         }
 
         /// <summary>
-        /// Looks the table up by name, while SetListSource keys it by integer ID.
+        /// Finds the entry by its list name, since SetListSource keys the table by integer ID.
         /// </summary>
         public string GetListSource(string inListSourceName)
         {
             string ret = null;
-            ListSourceInfo info = (ListSourceInfo)mAssemblyData.ListSources[inListSourceName];
-            if (info != null)
+            foreach (ListSourceInfo info in mAssemblyData.ListSources.Values)
             {
-                ret = info.exp;
+                if (info.listName == inListSourceName)
+                {
+                    ret = info.exp;
+                    break;
+                }
             }
             return ret;
         }
@@ -2021,19 +2024,22 @@ namespace SurveyToGo.UserLogic.Creator
         }
 
         /// <summary>
-        /// Looks the table up by name, while SetCustomAction keys it by integer ID.
+        /// Finds the entry by its action name, since SetCustomAction keys the table by integer ID.
         /// </summary>
         public bool GetCustomAction(string inActionName, out string outExp, out string outCheck)
         {
             bool bRet = false;
             outExp = null;
             outCheck = null;
-            CustomActionInfo info = (CustomActionInfo)mAssemblyData.CustomActions[inActionName];
-            if (info != null)
+            foreach (CustomActionInfo info in mAssemblyData.CustomActions.Values)
             {
-                outExp = info.exp;
-                outCheck = info.check;
-                bRet = true;
+                if (info.actionName == inActionName)
+                {
+                    outExp = info.exp;
+                    outCheck = info.check;
+                    bRet = true;
+                    break;
+                }
             }
             return bRet;
         }
@@ -2229,7 +2235,7 @@ namespace SurveyToGo.UserLogic.Creator
         /// <summary>
         /// Null, empty or single-byte data starts a fresh rule set. Otherwise the flavor is
         /// restored before returning, so later checks compile with the language the data was saved
-        /// in. The constant block is built by the flavor that was current before SetFlavor.
+        /// in. The constant block is built by the restored flavor.
         /// </summary>
         public bool Load(byte[] inAssemblyData)
         {
@@ -2242,10 +2248,10 @@ namespace SurveyToGo.UserLogic.Creator
             mErrorsAreDirty = true;
             
             mAssemblyData = AssemblyData.Deserialize(inAssemblyData);
+            SetFlavor(mAssemblyData.Flavor);
             RefreshConstBlock();
             
             mCodeBlock = mAssemblyData.SurveyBlockCode;
-            SetFlavor(mAssemblyData.Flavor);
             return true;
         }
 
