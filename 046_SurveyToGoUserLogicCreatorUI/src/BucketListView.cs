@@ -139,7 +139,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
         if (!int.TryParse(defMaxStr, out defMax)) defMax = 20;
 
         BucketData bData = new BucketData(name, expr, defMax, true, message);
-        AddItem(bData);
+        AddItem(bData).Tag = null;
       }
     }
 
