@@ -165,8 +165,9 @@ namespace SurveyToGo.UserLogic.Impl
                                     // Matrix values are scale values rather than answer numbers,
                                     // so they are stored without the 1-based shift. Values that
                                     // are not ints are skipped and their slots stay 0.
-                                    iValuesForMatrix[index++] = (int)v;
+                                    iValuesForMatrix[index] = (int)v;
                                 }
+                                index++;
                             }
                             bRet = true;
                         }
@@ -226,8 +227,9 @@ namespace SurveyToGo.UserLogic.Impl
                                 {
                                     // Counter values are kept as given; slots for values that are
                                     // not ints stay 0.
-                                    iValuesForMatrix[index++] = (int)v;
+                                    iValuesForMatrix[index] = (int)v;
                                 }
+                                index++;
                             }
                             bRet = true;
                         }
@@ -243,12 +245,13 @@ namespace SurveyToGo.UserLogic.Impl
                                 {
                                     // Ints and decimals are both stored as decimals; other types
                                     // leave the slot at 0.
-                                    dValues[index++] = (decimal)v;
+                                    dValues[index] = (decimal)v;
                                 }
                                 else if (v is DVarDec)
                                 {
-                                    dValues[index++] = (decimal)v;
+                                    dValues[index] = (decimal)v;
                                 }
+                                index++;
                             }
                             bRet = true;
                         }
