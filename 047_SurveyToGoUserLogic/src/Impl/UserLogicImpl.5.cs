@@ -425,14 +425,18 @@ namespace SurveyToGo.UserLogic.Impl
             int[] retValue = new int[inLength];
 
             int i;
-            for (i = 0; i < inArray.Length; i++)
+            for (i = 0; i < inArray.Length && i < inLength; i++)
                 retValue[i] = inArray[i];
 
             int missing = inArray.Length;
             for (int j = 1; j <= retValue.Length; j++)
             {
                 if (Array.IndexOf(inArray, j) == -1)
-                    retValue[missing++] = j;
+                {
+                    if (missing < inLength)
+                        retValue[missing] = j;
+                    missing++;
+                }
             }
 
             // The result is null unless every slot was filled, which happens when inArray has
