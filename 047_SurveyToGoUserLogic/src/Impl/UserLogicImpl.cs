@@ -665,7 +665,7 @@ namespace SurveyToGo.UserLogic.Impl
                     break;
                 case eQResponseType.MultiIDs:
                     {
-                        int[] lArr = mSurvey.SubjectAnswerChoicesIDs(inQuesIdx, null);
+                        int[] lArr = mSurvey.SubjectAnswerChoicesIDs(inQuesIdx, lServerIterIdx);
                         switch (lType)
                         {
                             case eULQuestionType.eqtMultiSelect:
@@ -718,7 +718,7 @@ namespace SurveyToGo.UserLogic.Impl
                     break;
                 case eQResponseType.MultiNums:
                     {
-                        int[] lArr = mSurvey.SubjectAnswerChoicesNumeric(inQuesIdx, null);
+                        int[] lArr = mSurvey.SubjectAnswerChoicesNumeric(inQuesIdx, lServerIterIdx);
                         switch (lType)
                         {
                             case eULQuestionType.eqtMatrix:
@@ -758,7 +758,7 @@ namespace SurveyToGo.UserLogic.Impl
                     break;
                 case eQResponseType.MultiDecimals:
                     {
-                        decimal[] lArr = mSurvey.SubjectAnswerChoicesDecimal(inQuesIdx, null);
+                        decimal[] lArr = mSurvey.SubjectAnswerChoicesDecimal(inQuesIdx, lServerIterIdx);
                         switch (lType)
                         {
                             case eULQuestionType.eqtMultiNumeric:
@@ -795,7 +795,7 @@ namespace SurveyToGo.UserLogic.Impl
                     break;
                 case eQResponseType.MultiTexts:
                     {
-                        string[] lArr = mSurvey.SubjectAnswerChoicesString(inQuesIdx, null);
+                        string[] lArr = mSurvey.SubjectAnswerChoicesString(inQuesIdx, lServerIterIdx);
                         switch (lType)
                         {
                             case eULQuestionType.eqtMultiText:
