@@ -55,7 +55,7 @@ namespace EVVAVEL.OperatorConsole
             if(!WebServiceTransformer.Globals.GetProjectByID(inProjectID,out mProject,out errorMessage))
             {
                 MessageBox.Show("Error! Could not load project data.");
-                this.Close();
+                this.mProject = null;
             }
 
             InitializeComponent();
@@ -71,6 +71,12 @@ namespace EVVAVEL.OperatorConsole
         /// </summary>
         private void AddDummyData_Load(object sender, EventArgs e)
         {
+            if(this.mProject == null)
+            {
+                this.Close();
+                return;
+            }
+
             string errorMessage = string.Empty;
 
             if(this.PopulateComboBoxes(out errorMessage))
@@ -207,7 +213,7 @@ namespace EVVAVEL.OperatorConsole
             bool allMeasurments = this.rdb_AllMeasurments.Checked;
 
             // Generate the cube name  if needed
-            string cubeName = allMeasurments ? string.Empty : string.Format(kCubeNameFormat,this.mProject.ProjectName,this.cmbx_UniqueLoc.SelectedItem.ToString());
+            string cubeName = allMeasurments ? string.Empty : string.Format(kCubeNameFormat,this.mProject.ProjectName,uniqueLocation);
 
             // Generation replaces existing cube table data, so it runs only after an explicit Yes;
             // No leaves everything unchanged.
