@@ -37,6 +37,7 @@ namespace EVVAVEL.OperatorConsole {
         /// HoursToRun.
         /// </summary>
         public void UpdateSettings() {
+            if (mCurrTransaction != null) {
             if (rdb_EveryDay.Checked) {
                 mCurrTransaction.IntervalType = SOTransaction.eIntervalType.TimeOfDay;
                 // Items are "00" to "23", so the parse gives a valid hour from 0 to 23. For
@@ -46,11 +47,13 @@ namespace EVVAVEL.OperatorConsole {
                 mCurrTransaction.HoursToRun = 0;
             } else {
                 mCurrTransaction.IntervalType = SOTransaction.eIntervalType.EveryXHours;
-                mCurrTransaction.HoursToRun = int.Parse(cmbx_Hours.SelectedItem.ToString());
+                if (cmbx_Hours.SelectedItem != null)
+                    mCurrTransaction.HoursToRun = int.Parse(cmbx_Hours.SelectedItem.ToString());
                 mCurrTransaction.TimeOfDay = DateTime.Now; // always reseting this to NOW so that even if the at MIDNIGHT thing is no longer there, the date resets
             }
 
             mCurrTransaction.DaysToRun = GetDaysToRun();
+            }
 
             mProject.IgnoreTestResults = chkIgnoreTestResult.Checked;
             mProject.DoNotNotifyOnTest = chkDoNotNotifyTest.Checked;
