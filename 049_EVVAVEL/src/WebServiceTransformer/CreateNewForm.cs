@@ -54,8 +54,9 @@ namespace WebServiceTransformer
         private int mFolderID = -1;
 
         /// <summary>
-        /// Set only by the final attach or version-update call, or cleared by an exception. Callers
-        /// read it through Successfull after the dialog closes.
+        /// Cleared at the start of each click, then set only by the final attach or version-update
+        /// call, or cleared by an exception. Callers read it through Successfull after the dialog
+        /// closes.
         /// </summary>
         private bool mSuccessfull = false;
 
@@ -557,6 +558,7 @@ namespace WebServiceTransformer
         private void buttonCreateNew_Click(object sender, System.EventArgs e)
         {
             textBoxStatus.Text = string.Empty;
+            mSuccessfull = false;
             string lErrorMessage = string.Empty;
             try
             {
