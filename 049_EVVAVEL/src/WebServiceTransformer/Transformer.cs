@@ -189,7 +189,7 @@ namespace WebServiceTransformer
 
         /// <summary>
         /// The save is the assignment of SurveyData on the store object from GetSurvey. Exceptions
-        /// are swallowed, and the return value is always null.
+        /// are passed on to the caller, and the return value is always null.
         /// </summary>
         static SurveyToGo.Logic.Survey SaveSurvey(SurveyToGo.Logic.Survey inSurvey, SurveyToGo.Storing.WebService.WSStoreSurvey inCurrStoringSurvey)
         {
@@ -202,6 +202,7 @@ namespace WebServiceTransformer
             catch (Exception Ex)
             {
                 string msg = Ex.ToString();
+                throw;
             }
             return theReturn;
         }
