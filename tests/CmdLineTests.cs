@@ -253,6 +253,25 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		/// <summary>
+		/// Dates written as the Culture option writes them (German: day.month.year): the interviews
+		/// submitted today are outside the range 2020 and are not exported.
+		/// </summary>
+		[Fact]
+		public void ExportDatesAreReadInTheCultureGiven()
+		{
+			Guid surveyID = StoreSurveyWithResults();
+			string file = Path.Combine(mFolder, "results.xls");
+			string output;
+
+			int exitCode = Run(out output, Login(mServer.Password, "Export", "SurveyID=" + surveyID, "Provider=Excel", "OutputPath=" + file,
+				"Culture=de-DE", "StartDate=01.01.2020", "EndDate=31.12.2020"));
+
+			Assert.True(exitCode == 0, output);
+			Assert.Contains("Success!", output);
+			Assert.Equal(0, WorkbookWrap.ReadAsDataSet(file, true).Tables[0].Rows.Count);
+		}
+
 		[Fact]
 		public void ExportOfAnUnknownSurveyOrWithoutAProviderFails()
 		{

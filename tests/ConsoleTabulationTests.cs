@@ -180,5 +180,61 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		/// <summary>
+		/// Two main questions, one of them also the only crossed question: the brand is crossed with
+		/// the size, and the size, which is not crossed with itself, adds no table (not the brand's again).
+		/// </summary>
+		[Fact]
+		public void AMainQuestionThatIsAlsoTheOnlyCrossedOneAddsNoTable()
+		{
+			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
+			provider.UseIE = false;
+			provider.URL = mServer.URLBase;
+			provider.Organization = mServer.Organization;
+			provider.UserName = mServer.UserName;
+			provider.Password = mServer.Password;
+			OCMainForm form = Program.Login(provider);
+			form.Show();
+			try
+			{
+				string clientName = "Tab client " + Guid.NewGuid().ToString("N");
+				StoreSurveyWithResults(clientName, "Tab project");
+
+				TreeNode root = form.Tree.RootNode;
+				root.Expand();
+				TreeNode project = Open(Open(Open(Open(root.Nodes, "Clients").Nodes, clientName).Nodes, "Projects").Nodes, "Tab project");
+				project.Nodes.OfType<TabulationDataNode>().Single().ShowCustomTab();
+				CollectedDataTab collected = (CollectedDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
+				ListView surveys = Field<ListView>(Field<SelectSurveyControl>(collected, "ucSelectSurvey"), "lvSurveys");
+				surveys.Items[0].Selected = true;
+				Field<RadioButton>(collected, "radioData").Checked = true;
+				Field<Button>(collected, "btnExport").PerformClick();
+				ViewSurveyTabulationDataTab tab = (ViewSurveyTabulationDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
+
+				TabulationOptions options = Field<TabulationOptions>(tab, "toTabulation");
+				CheckedListBox main = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mMain"), "clbQuestions");
+				CheckedListBox crossed = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mQuestions"), "clbQuestions");
+				main.SetItemChecked(main.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which brand?"), true);
+				main.SetItemChecked(main.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which size?"), true);
+				crossed.SetItemChecked(crossed.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which size?"), true);
+				Field<Button>(tab, "btnCreateTabulation").PerformClick();
+				HTMLTabulation html = Field<HTMLTabulation>(tab, "htmlTabulation1");
+				DateTime end = DateTime.Now.AddSeconds(60);
+				while (string.IsNullOrEmpty(html.HtmlTablulation) && DateTime.Now < end)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+
+				DataGridView grid = html.Controls[0].Controls.OfType<DataGridView>().Single();
+				Assert.Equal(new[] { "Which size?: Small", "Which size?: Large" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
+				Assert.False(Field<Label>(tab, "lblQuestionSelectionError").Visible);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }

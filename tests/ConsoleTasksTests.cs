@@ -344,5 +344,84 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		/// <summary>The project's batch filter, its creation dates ticked with the default range (a month back to today), finds a batch made today.</summary>
+		[Fact]
+		public void TheBatchFilterByCreationDateFindsABatchMadeToday()
+		{
+			OCMainForm form = Login();
+			try
+			{
+				ISurvey survey;
+				SOProject project = ProjectOnShops(out survey);
+				ITaskBatch batch = StaticUtils.STGAPI.TaskManager.CreateNewBatch();
+				batch.Name = "Made today";
+				batch.ExtRefNum = project.ID.ToString();
+				batch.LocationStoreID = project.LocationID;
+				batch.Update();
+
+				using (TaskBatchFilter batchFilter = new TaskBatchFilter())
+				{
+					batchFilter.Init(project);
+					batchFilter.ClearFilter();
+					Find<CheckBox>(batchFilter, c => c.Name == "chkFilterDate2").Checked = true;
+					DataRow found = StaticUtils.STGAPI.TaskManager.GetTaskBatchesInfo(batchFilter.GetFilter()).Rows.Cast<DataRow>().Single();
+					Assert.Equal("Made today", found["Name"]);
+				}
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		/// <summary>The new task wizard's Cancel asks first; answering No keeps the wizard open.</summary>
+		[Fact]
+		public void TheNewTaskWizardStaysOpenWhenTheUserAnswersNoToCancel()
+		{
+			OCMainForm form = Login();
+			try
+			{
+				ISurvey survey;
+				SOProject project = ProjectOnShops(out survey);
+				GlobalTabCreator.Instance.OpenProjectTasksTab(project, null);
+				TasksForProjectsTab tab = Find<TasksForProjectsTab>(form, t => true);
+				Timer answer = new Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+						Find<Button>(box, b => b.Text.Replace("&", "") == "No").PerformClick();
+				};
+				bool? stayed = null;
+				Timer timer = Drive<CreateBatchForm>(form, wizard =>
+				{
+					answer.Start();
+					Find<Button>(wizard, b => b.Name == "btnCancel").PerformClick();
+					answer.Stop();
+					Timer later = new Timer { Interval = 500 };
+					later.Tick += delegate
+					{
+						later.Stop();
+						stayed = wizard.Visible;
+						if (wizard.Visible)
+							wizard.DialogResult = DialogResult.Cancel;
+					};
+					later.Start();
+				});
+				Find<Button>(tab, b => b.Text == "New Task").PerformClick();
+				DateTime end = DateTime.Now.AddSeconds(10);
+				while (stayed == null && DateTime.Now < end)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+				timer.Stop();
+				Assert.Equal(true, stayed);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
 	}
 }

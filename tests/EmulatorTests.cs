@@ -979,5 +979,86 @@ namespace SurveyToGo.Tests
 				Environment.CurrentDirectory = oldDir;
 			}
 		}
+
+		/// <summary>
+		/// The quota exceeded message the designer set for the survey is the one the interviewer is
+		/// shown when a full quota cancels the interview, with the bucket's name in it.
+		/// </summary>
+		[Fact]
+		public void AFullQuotaShowsTheSurveysQuotaMessage()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			EmulatorForm form = null;
+			List<string> shown = new List<string>();
+			System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
+			closer.Interval = 100;
+			closer.Tick += delegate
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
+				{
+					// Mono's message box draws its text itself and keeps it in msgbox_text.
+					System.Reflection.FieldInfo text = dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+					shown.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+					dialog.Close();
+				}
+			};
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData;
+				UserLogicCreator creator = new UserLogicCreator();
+				creator.Create();
+				BucketName big = survey.BucketNames.AddNew();
+				big.BucketID = creator.AddBucket("Big shelves", "Answer(2) > 5", 1, "", true);
+				big.Name = "Big shelves";
+				string[] errors;
+				SurveyLogic logic = creator.Save(out errors);
+				survey.ULAssembly = logic.compiledAssembly;
+				survey.ULClassName = logic.mainClassName;
+				survey.SetSurveyUIText(eUIPartsSubType.EEQuotaExceeded, "Shelf quota {0} is full");
+				string surveyFile = Path.Combine(dir, "quota-message.srv");
+				File.WriteAllText(surveyFile, survey.ToXmlString());
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				BucketMgr.Manager.UpdateBucketTarget(new Dictionary<int, int> { { big.BucketID, 1 } });
+
+				closer.Start();
+				ToolStripItem next = ((ToolStrip)form.Controls.Find("toolStrip1", true)[0]).Items["btnNext"];
+				TextBoxBase messages = (TextBoxBase)form.Controls.Find("txtMessages", true)[0];
+				foreach (string end in new[] { "Interview ended: OK", "Interview ended: Abort" })
+				{
+					Pump(() => ShowsText(form, "Which brand?"));
+					Typed(form, "Brand A");
+					next.PerformClick();
+					Pump(() => ShowsText(form, "How many facings?"));
+					Typed(form, "8");
+					next.PerformClick();
+					Pump(() => messages.Text.Contains(end));
+					Assert.Contains(end, messages.Text);
+				}
+				Assert.Contains(shown, t => t.Contains("Shelf quota Big shelves is full"));
+			}
+			finally
+			{
+				closer.Stop();
+				closer.Dispose();
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
 	}
 }

@@ -181,5 +181,53 @@ namespace SurveyToGo.Tests
 			engine.WriteToSubject(false, false);
 			Assert.Equal("timer lap", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(1).TextAnswer);
 		}
+
+		/// <summary>
+		/// A survey's script asks whether a single choice holds one of several answers: with the second
+		/// answer chosen, ContainsOneOf(1, 3, 2) is true, as Contains(1, 2) is.
+		/// </summary>
+		[Fact]
+		public void AScriptsContainsOneOfFindsTheChosenAnswerAmongSeveral()
+		{
+			Survey survey = new Survey();
+			survey.ID = Guid.NewGuid();
+			survey.mName = "Brand check";
+			Chapter count = survey.RootChapter.Chapters.AddNew();
+			count.ID = survey.GetNextChapterID();
+			count.Name = "Count";
+			survey.UpdateChapterIndices();
+			Question brand = AddQuestion(survey, count, eQuestionType.eqtAmerican, "Which brand?");
+			foreach (string text in new[] { "Alpha", "Beta", "Gamma" })
+			{
+				Answer answer = brand.Answers.AddNew();
+				answer.ID = brand.Answers.Count;
+				answer.Index = brand.Answers.Count - 1;
+				answer.Text = text;
+			}
+			AddQuestion(survey, count, eQuestionType.eqtFreeText, "Remarks");
+			SurveyToGo.UserLogic.Impl.UserLogicContents logic = new SurveyToGo.UserLogic.Impl.UserLogicContents();
+			logic.Items = new SurveyToGo.UserLogic.Impl.HData[0];
+			logic.Source = "function JSDBLInitAllScript() {}\nfunction OnPageRendered() {}\n" +
+				"function OnTimer(key) { SetAnswer(1, 2); SetAnswer(2, Contains(1, 2) + ',' + ContainsOneOf(1, 3, 2)); }";
+			string source;
+			Assert.True(GenSerializer.SerializeObjectToString(logic, out source));
+			survey.ULSource = source;
+
+			ObneVan engine = new ObneVan();
+			Assert.True(engine.InitSurvey(survey, new Surveyor(), null, 0));
+			engine.PagingMode = ePagingMode.ForceToOneQuesInPage;
+			engine.Reset(true, null, null);
+			engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
+			engine.Timers.SetTimer("check", 500);
+			DateTime end = DateTime.Now.AddSeconds(2);
+			while (DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			engine.Timers.RemoveTimer("check");
+			engine.WriteToSubject(false, false);
+			Assert.Equal("true,true", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(2).TextAnswer);
+		}
 	}
 }

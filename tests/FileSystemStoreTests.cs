@@ -378,5 +378,21 @@ namespace SurveyToGo.Tests
 			FSStoreFolder cleaned = new FSStoreFolder("Files", mRoot, true);
 			Assert.Empty(Directory.GetFiles(dir, "*.tmp"));
 		}
+
+		[Fact]
+		public void SavingInAFolderOfAFreshStoreKeepsTheFolderIndex()
+		{
+			Guid first = SaveNewSurvey(new FSStore(mRoot).CreateNewFolder("Field"), "Store visit").ID;
+
+			// Opened again (as the client API opens it), a second survey is saved in the listed folder.
+			Guid second = SaveNewSurvey(new FSStore(mRoot).Folders[0], "Home visit").ID;
+			// And a fresh store asked for a folder of the same name keeps what is there.
+			new FSStore(mRoot).CreateNewFolder("Field");
+
+			FSStoreFolder reopened = new FSStoreFolder("Field", mRoot, false);
+			Assert.True(reopened.ExistSurvey(first));
+			Assert.True(reopened.ExistSurvey(second));
+			Assert.Equal(2, reopened.Surveys.Length);
+		}
 	}
 }

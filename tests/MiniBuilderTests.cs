@@ -92,6 +92,29 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void TheTopicsOfABuiltMultiTopicQuestionGetTheirOwnIDs()
+		{
+			Login(mServer.Password);
+			SurveyBuilder builder = new SurveyBuilder();
+			bool shouldSave;
+			builder.CreateSurvey(NewFolder(), "Topics by code", false, eClientTypes.PC, out shouldSave);
+			Guid id = builder.Survey.ID;
+			builder.AddMultiTopicQues("Rate each brand", builder.Survey.RootChapter, false, new string[] { "Good", "Bad" }, null,
+				new string[] { "Alpha", "Beta", "Gamma" }, false, null);
+			builder.Save(false);
+
+			Question loaded = ReadBack(id).Questions[0];
+			Assert.Equal(3, loaded.Topics.Count);
+			List<int> ids = new List<int>();
+			foreach (Topic topic in loaded.Topics)
+			{
+				Assert.DoesNotContain(topic.ID, ids);
+				ids.Add(topic.ID);
+			}
+			Assert.True(loaded.NextTopicID > Math.Max(ids[0], Math.Max(ids[1], ids[2])));
+		}
+
+		[Fact]
 		public void InvalidEntranceRuleIsRefused()
 		{
 			Login(mServer.Password);
@@ -244,6 +267,115 @@ namespace SurveyToGo.Tests
 
 			ISurveyStoreSurvey stored = new WSStore(null, null).GetSurveyByID(id);
 			Assert.True(Assert.Single(stored.Instances).IsActiveOn(eClientTypes.PDA));
+		}
+
+		/// <summary>
+		/// A product's entrance rule that starts with a product field ("[@Limit] > 0") gets that
+		/// product's value in the generated survey logic.
+		/// </summary>
+		[Fact]
+		public void AProductFieldInAProductsRuleTakesTheProductsValue()
+		{
+			Login(mServer.Password);
+			List<string> messages = new List<string>();
+			SurveyCreator creator = NewCreator(NewFolder(), messages);
+			Assert.True(creator.Login());
+			Guid id;
+			string error;
+			Assert.True(creator.CreateNew("Product rule " + Guid.NewGuid().ToString("N"), out id, out error), error);
+
+			WorkbookWrap.ExcelBook book = new WorkbookWrap.ExcelBook();
+			object[][] rows =
+			{
+				new object[] { "Locations" },
+				new object[] { "ID", "Name" },
+				new object[] { 1, "Fridge" },
+				new object[] { "Products" },
+				new object[] { "Location", "Type", "QID", "Text", "Min", "Max", "Name", "Limit", "Rule" },
+				new object[] { 1, 0, "P1", "How many {1} in {0}?", 1, 24, "Cola", 5, "[@Limit] > 0" },
+				new object[] { "End Of Document" },
+			};
+			for (int row = 0; row < rows.Length; row++)
+				for (int column = 0; column < rows[row].Length; column++)
+					book[0, row, column] = rows[row][column];
+			string excel = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+			book.Save(excel);
+			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration();
+			List<Column> columns = new List<Column>(configuration.Headers[1].Columns);
+			columns.Add(AttributeColumn("H", "Limit", "Limit"));
+			columns.Add(AttributeColumn("I", "Rule", "EntranceRule"));
+			configuration.Headers[1].Columns = columns.ToArray();
+			string xml = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+			try
+			{
+				Assert.True(creator.CreateSurveyData(id, excel, xml, false, configuration,
+					kSurveyConfiguration.Replace("</Survey>", "<ProductUDF ID=\"0\">Limit</ProductUDF></Survey>"), true), string.Join("\n", messages));
+			}
+			finally
+			{
+				File.Delete(excel);
+				File.Delete(xml);
+			}
+
+			Survey loaded = ReadBack(id);
+			UserLogicCreator logic = new UserLogicCreator();
+			Assert.True(logic.Load(loaded.ULAssemblyData));
+			string rule = null;
+			foreach (Question question in loaded.Questions)
+			{
+				if (question.mText == "How many Cola in Fridge?")
+					rule = logic.GetCondition(question.mIdx);
+			}
+			Assert.Equal("5 > 0", rule);
+		}
+
+		/// <summary>
+		/// A product's start script that does not compile: the survey logic cannot be saved, so the
+		/// creation reports the failure.
+		/// </summary>
+		[Fact]
+		public void AScriptThatDoesNotCompileFailsTheCreation()
+		{
+			Login(mServer.Password);
+			List<string> messages = new List<string>();
+			SurveyCreator creator = NewCreator(NewFolder(), messages);
+			Assert.True(creator.Login());
+			Guid id;
+			string error;
+			Assert.True(creator.CreateNew("Broken script " + Guid.NewGuid().ToString("N"), out id, out error), error);
+
+			WorkbookWrap.ExcelBook book = new WorkbookWrap.ExcelBook();
+			object[][] rows =
+			{
+				new object[] { "Locations" },
+				new object[] { "ID", "Name" },
+				new object[] { 1, "Fridge" },
+				new object[] { "Products" },
+				new object[] { "Location", "Type", "QID", "Text", "Min", "Max", "Name", "Script" },
+				new object[] { 1, 0, "P1", "How many {1} in {0}?", 1, 24, "Cola", "int packs = ;" },
+				new object[] { "End Of Document" },
+			};
+			for (int row = 0; row < rows.Length; row++)
+				for (int column = 0; column < rows[row].Length; column++)
+					book[0, row, column] = rows[row][column];
+			string excel = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+			book.Save(excel);
+			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration();
+			List<Column> columns = new List<Column>(configuration.Headers[1].Columns);
+			columns.Add(AttributeColumn("H", "Script", "StartScript"));
+			configuration.Headers[1].Columns = columns.ToArray();
+			string xml = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+			try
+			{
+				Assert.False(creator.CreateSurveyData(id, excel, xml, false, configuration, kSurveyConfiguration, true));
+				Assert.Contains("Error in compilation while saving", messages);
+			}
+			finally
+			{
+				File.Delete(excel);
+				File.Delete(xml);
+			}
+			Assert.Empty(new WSStore(null, null).GetSurveyByID(id).Instances);
 		}
 
 		[Fact]

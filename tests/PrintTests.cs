@@ -241,5 +241,89 @@ namespace SurveyToGo.Tests
 			Assert.Equal(120, (int)typeof(PrintableQuestion).GetField("mCurrAnsRenderIndex", kPrivate).GetValue(big));
 			Assert.False(big.HasMorePages);
 		}
+
+		/// <summary>
+		/// Prints the survey and lists, for its last item, the list indices of the active entries
+		/// drawn on each page: on a page where the item's inIndexField index moves on, those from
+		/// where the page started up to the item's inEndField index (the first one left over).
+		/// </summary>
+		private static List<int> PrintedEntriesOfLastItem(Survey inSurvey, string inIndexField, string inEndField, Func<PrintableQuestion, int, bool> inIsActive, out PrintableQuestion outItem)
+		{
+			BitmapPreviewDocument doc = new BitmapPreviewDocument();
+			PrintEngine engine = new PrintEngine(doc);
+			engine.SetSurvey(inSurvey);
+			FieldInfo itemsField = typeof(PrintEngine).GetField("mQuestions", kPrivate);
+			FieldInfo idxField = typeof(PrintableQuestion).GetField(inIndexField, kPrivate);
+			FieldInfo endField = typeof(PrintableQuestion).GetField(inEndField, kPrivate);
+			List<int> printed = new List<int>();
+			PrintableQuestion item = null;
+			int before = 0;
+			doc.PrintPage += delegate (object sender, PrintPageEventArgs e)
+			{
+				if (item == null)
+				{
+					ArrayList items = (ArrayList)itemsField.GetValue(engine);
+					item = (PrintableQuestion)items[items.Count - 1];
+				}
+				int after = (int)idxField.GetValue(item);
+				if (after > before)
+				{
+					for (int i = before; i < (int)endField.GetValue(item); i++)
+						if (inIsActive(item, i))
+							printed.Add(i);
+				}
+				before = after;
+			};
+			doc.PrintToBitmaps();
+			outItem = item;
+			return printed;
+		}
+
+		[Fact]
+		public void AnswersLeftOutOfAQuestionDoNotShiftTheAnswersPrintedOnLaterPages()
+		{
+			Survey survey = BuildSurvey(0);
+			string[] many = new string[120];
+			for (int i = 0; i < many.Length; i++)
+				many[i] = "Product " + i;
+			Question q = AddQuestion(survey, survey.RootChapter.Chapters[0], eQuestionType.eqtMultiSelect, "Which products are on the shelf?", many);
+			// The first ten answers are filtered out of this question.
+			FieldInfo activeField = typeof(Answer).GetField("mIsActive", kPrivate);
+			for (int i = 0; i < 10; i++)
+				activeField.SetValue(q.Answers[i], false);
+
+			PrintableQuestion big;
+			List<int> printed = PrintedEntriesOfLastItem(survey, "mCurrAnsRenderIndex", "mCurrAnsCalcIndex", (item, i) => item.Answers[i].IsActive, out big);
+
+			// Each of the 110 active answers is printed once, in order, over the pages.
+			Assert.Equal(new List<int>(System.Linq.Enumerable.Range(10, 110)), printed);
+			Assert.False(big.HasMorePages);
+		}
+
+		[Fact]
+		public void TopicsLeftOutOfAQuestionDoNotShiftTheTopicsPrintedOnLaterPages()
+		{
+			Survey survey = BuildSurvey(0);
+			Question q = AddQuestion(survey, survey.RootChapter.Chapters[0], eQuestionType.eqtMultiTopics, "How full is each shelf?", "Full", "Half", "Empty");
+			// The first ten of the 80 topics are filtered out of this question.
+			FieldInfo activeField = typeof(Topic).GetField("mIsActive", kPrivate);
+			for (int i = 0; i < 80; i++)
+			{
+				Topic topic = q.Topics.AddNew();
+				topic.ID = q.Topics.Count;
+				topic.Index = q.Topics.Count - 1;
+				topic.Text = "Shelf " + i;
+				if (i < 10)
+					activeField.SetValue(topic, false);
+			}
+
+			PrintableQuestion multi;
+			List<int> printed = PrintedEntriesOfLastItem(survey, "mCurrTopicRenderIndex", "mCurrCalcIndex", (item, i) => item.Topics[i].IsActive, out multi);
+
+			Assert.IsType<PrintableMultiTopics>(multi);
+			// Each of the 70 active topics is printed once, in order, over the pages.
+			Assert.Equal(new List<int>(System.Linq.Enumerable.Range(10, 70)), printed);
+			Assert.False(multi.HasMorePages);
+		}
 	}
 }

@@ -155,6 +155,38 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void BucketListGivesImportedQuotasTheirOwnIDs()
+		{
+			UserLogicCreator logic = new UserLogicCreator();
+			logic.Create();
+			BucketListView list = new BucketListView();
+			list.UserLogic = logic;
+			TextBox other;
+			using (Show(list, out other))
+			{
+				// A table laid out the way the list exports it.
+				System.Data.DataTable table = new System.Data.DataTable();
+				table.Columns.Add("BucketID", typeof(int));
+				table.Columns.Add("Name", typeof(string));
+				table.Columns.Add("Expression", typeof(string));
+				table.Columns.Add("Message", typeof(string));
+				table.Columns.Add("Default Quota", typeof(int));
+				table.Rows.Add(3, "North", "Q1 == 1", "North is full", 30);
+				table.Rows.Add(4, "South", "Q1 == 2", "South is full", 40);
+				typeof(BucketListView).GetMethod("ImportFromDataTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { table });
+				Pump();
+
+				// Saving gives each imported quota an ID of its own, so the list loads them back.
+				BucketData[] buckets = list.GetBuckets();
+				Assert.Equal(new object[] { "North", 30, "South", 40 },
+					new object[] { buckets[0].Name, buckets[0].DefaultQuota, buckets[1].Name, buckets[1].DefaultQuota });
+				Assert.Equal(new[] { 1, 2 }, buckets.Select(b => b.GetID()).ToArray());
+				list.SetBuckets(buckets);
+				Assert.Equal(new[] { "North", "South" }, list.GetBuckets().Select(b => b.Name).ToArray());
+			}
+		}
+
+		[Fact]
 		public void ConstListChecksNamesAndValuesByType()
 		{
 			ConstListView list = new ConstListView();

@@ -68,6 +68,33 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		[Fact]
+		public void TypedReadGoesOnPastAMissingNumberColumn()
+		{
+			DataTable sheet = new DataTable();
+			sheet.Columns.Add("A");
+			sheet.Rows.Add("Name");
+			sheet.Rows.Add("a");
+			sheet.Rows.Add("b");
+			DataTable typed = new DataTable();
+			typed.Columns.Add("Name", typeof(string));
+			typed.Columns.Add("Count", typeof(int));
+			string path = TempFile(".xlsx");
+			try
+			{
+				Assert.True(WorkbookWrap.WriteFromTable(path, sheet, true));
+				string error;
+				Assert.True(WorkbookWrap.ReadAsTypedDataTable(typed, path, false, false, out error));
+				Assert.Equal("Column Missing: Column [Count] does not exist!\r\n", error);
+				Assert.Equal(2, typed.Rows.Count);
+				Assert.Equal("b", typed.Rows[1]["Name"]);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
 		/// <summary>
 		/// Sheet 1, column A: a section title row, its header row, data rows, then the end marker.
 		/// </summary>

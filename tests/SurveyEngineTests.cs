@@ -249,6 +249,53 @@ namespace SurveyToGo.Tests
 			Assert.Equal("Which brand?", new FSStore(mRoot).GetSurveyByID(id).SurveyData.Questions[0].mText);
 		}
 
+		[Fact]
+		public void AnInvalidRuleOfTheCurrentQuestionStopsTheSave()
+		{
+			SurveyEngine engine = NewSurvey(new ClipboardHolder());
+			engine.AddNewChapter(false);
+			Question brand = AddQuestion(engine, eQuestionType.eqtAmerican, "Which brand?", "Alpha", "Beta");
+			Question note = AddQuestion(engine, eQuestionType.eqtFreeText, "Any note?");
+			Assert.True(engine.GotoQuestion(note));
+			engine.QuesAttachedData.EntranceRule = "Answered(1) &&";
+
+			Assert.False(engine.SaveNew(new FSStore(mRoot).CreateNewFolder("Design"), "Broken rule", eSurveyMode.Draft));
+			Assert.Contains("Illegal Execution Rule", note.InvalidError);
+			Assert.True(engine.SurveyIsDirty);
+			Assert.Null(new FSStore(mRoot).GetSurveyByID(engine.Survey.ID));
+		}
+
+		[Fact]
+		public void AQuestionDroppedBeforeASubChapterKeepsTheTreeAndSurveyOrder()
+		{
+			ClipboardHolder holder = new ClipboardHolder();
+			SurveyEngine engine = NewSurvey(holder);
+			Chapter intro = engine.AddNewChapter(false);
+			intro.Name = "Intro";
+			Question remark = AddQuestion(engine, eQuestionType.eqtFreeText, "Remark");
+			Assert.True(engine.GotoSurvey());
+			Chapter shelf = engine.AddNewChapter(false);
+			shelf.Name = "Shelf";
+			AddQuestion(engine, eQuestionType.eqtAmerican, "Which brand?", "Alpha", "Beta");
+			AddQuestion(engine, eQuestionType.eqtFreeText, "Any note?");
+			Assert.True(engine.GotoChapter(shelf));
+			Chapter back = engine.AddNewChapter(true);
+			back.Name = "Back";
+			Assert.Same(shelf, back.Parent);
+
+			// Dragging the remark onto the Back sub-chapter's upper edge: it joins Shelf after its questions.
+			holder.SurveyClipBoard.CutItems(new List<SurveyObject> { remark }, engine);
+			engine.SetDropTarget(back);
+			Assert.True(engine.PasteItems(eActionMode.DragBefore));
+			Assert.Equal(new string[] { "Which brand?", "Any note?", "Remark" }, Texts(engine.Survey));
+			List<string> inShelf = new List<string>();
+			foreach (Question q in shelf.Questions)
+			{
+				inShelf.Add(q.mText);
+			}
+			Assert.Equal(Texts(engine.Survey), inShelf.ToArray());
+		}
+
 		private static string[] Texts(Survey inSurvey)
 		{
 			List<string> texts = new List<string>();

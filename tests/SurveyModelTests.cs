@@ -308,5 +308,99 @@ namespace SurveyToGo.Tests
 				Thread.CurrentThread.CurrentCulture = old;
 			}
 		}
+
+		private static decimal ScoreOf(Subject inSubject, int inScoreID)
+		{
+			foreach (SubjectScore score in inSubject.SubjectScores)
+			{
+				if (score.ScoreID == inScoreID)
+					return score.Score;
+			}
+			throw new Exception("No score " + inScoreID);
+		}
+
+		/// <summary>
+		/// A subject's scores as the field client and the results import work them out: a matrix
+		/// question in the root score scores the weighted average of its answered rows (80, 40 and a
+		/// row left blank give 60).
+		/// </summary>
+		[Fact]
+		public void AMatrixQuestionScoresTheAverageOfItsRows()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			foreach (Answer ans in survey.Questions[0].Answers)
+				ans.Score = 100;
+			Question matrix = survey.Questions.AddNew(eQuestionType.eqtMatrix);
+			matrix.ID = survey.GetNextQuesID();
+			matrix.ChapterID = survey.RootChapter.Chapters[1].ID;
+			matrix.mText = "Rate the facings";
+			foreach (string text in new string[] { "Front", "Back", "Side" })
+			{
+				Topic topic = matrix.Topics.AddNew();
+				topic.ID = matrix.Topics.Count;
+				topic.Index = matrix.Topics.Count - 1;
+				topic.Text = text;
+			}
+			ScorePart part = new ScorePart(survey.RootScore);
+			part.ChildID = matrix.ID;
+			part.ScorePartType = eScorePartType.Question;
+			part.Weight = 1;
+			survey.RootScore.ScoreParts.Add(part);
+
+			Subject subject = new Subject(1, survey.ID, Guid.NewGuid());
+			subject.SubjectAnswers.AddNew().Init(matrix.ID, 1, "80,40,-1,", "", "", false, -1, -1);
+			ScoreModel model = new ScoreModel();
+			Assert.True(model.Init(survey));
+			model.CalcSubjectScores(subject);
+
+			Assert.Equal(60m, ScoreOf(subject, survey.RootScore.ScoreID));
+		}
+
+		/// <summary>
+		/// A survey with a scoring chapter but no root score (its only score is not the root) still
+		/// gets its scores worked out, as the results import does for each imported row.
+		/// </summary>
+		[Fact]
+		public void ASurveyWithAScoringChapterButNoRootScoreIsScored()
+		{
+			int french;
+			Survey survey = BuildSurvey(out french);
+			foreach (Answer ans in survey.Questions[0].Answers)
+				ans.Score = 10 * ans.ID;
+			Score total = survey.RootScore;
+			total.IsRoot = false;
+			survey.RootChapter.Chapters[1].IsScoringCatagory = true;
+
+			Subject subject = new Subject(1, survey.ID, Guid.NewGuid());
+			subject.SubjectAnswers.AddNew().Init(survey.Questions[0].ID, 1, "2", "", "", false, -1, -1);
+			ScoreModel model = new ScoreModel();
+			Assert.True(model.Init(survey));
+			model.CalcSubjectScores(subject);
+
+			Assert.Equal(20m, ScoreOf(subject, total.ScoreID));
+		}
+
+		/// <summary>
+		/// The designer's web client page reads and writes the Next, Done and Back buttons only: a
+		/// Stop button stored with the instance keeps its definition when the page saves.
+		/// </summary>
+		[Fact]
+		public void AStoredCustomButtonThatWasNotReadIsSavedUnchanged()
+		{
+			WebInstanceProps props = new WebInstanceProps(5);
+			WebInstanceProp web = props.AddNew();
+			web.StopBtnCustom = "Red;White;Pause";
+			web.GetBtn(eCustomButton.Next, true).Caption = "Go on";
+
+			DataSet set = new DataSet();
+			Assert.True(props.SaveToDataSet(ref set));
+			WebInstanceProps back = new WebInstanceProps(5);
+			Assert.True(back.LoadFromDataSet(set));
+
+			Assert.Equal("Go on", back[0].GetBtn(eCustomButton.Next).Caption);
+			Assert.Equal("Pause", back[0].GetBtn(eCustomButton.Stop).Caption);
+			Assert.Equal(System.Drawing.Color.Red, back[0].GetBtn(eCustomButton.Stop).ForeColor);
+		}
 	}
 }

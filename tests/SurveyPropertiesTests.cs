@@ -262,5 +262,30 @@ namespace SurveyToGo.Tests
 			Assert.Equal(CodeEditor.eCodeType.CSharp, CodeEditor.GetByFlavor(eFlavor.CSharp));
 			Assert.Equal(CodeEditor.eCodeType.JavaScript, CodeEditor.GetByFlavor(eFlavor.JavaScript));
 		}
+
+		/// <summary>
+		/// The quota exceeded message typed in the texts grid goes into the survey and is shown
+		/// again when the panel is filled anew.
+		/// </summary>
+		[Fact]
+		public void TheQuotaMessageTypedInTheTextsGridShowsAgain()
+		{
+			SurveyEngine engine = NewSurvey();
+			SurveyPropertiesControl panel = Host(engine);
+			PropertyGrid texts = Part<PropertyGrid>(panel, "propSurveyTexts");
+			GridItem root = texts.SelectedGridItem;
+			while (root.Parent != null)
+				root = root.Parent;
+			GridItem item = FindGridItem(root, "QuotaExceeded");
+			Assert.NotNull(item);
+			object old = item.Value;
+			item.PropertyDescriptor.SetValue(texts.SelectedObject, "Quota {0} is full");
+			Raise(texts, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
+			Assert.Equal("Quota {0} is full", engine.Survey.GetSurveyUIText(eUIPartsSubType.EEQuotaExceeded));
+
+			panel.UpdateInfo();
+			Pump();
+			Assert.Equal("Quota {0} is full", ((SurveyTextsObject)texts.SelectedObject).QuotaExceeded);
+		}
 	}
 }

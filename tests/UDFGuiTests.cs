@@ -269,5 +269,58 @@ namespace SurveyToGo.Tests
 				Assert.Equal(new[] { "Aisle", "Region" }, manager.GetDescriptors(true, true, Guid.Empty, folder.ID).Select(d => d.Name).ToArray());
 			}
 		}
+
+		/// <summary>
+		/// A question's field value cleared with Set Null: the input is emptied, Commit is offered,
+		/// and committing leaves the question without a value on the server.
+		/// </summary>
+		[Fact]
+		public void SetNullClearsAQuestionsValueAndOffersCommit()
+		{
+			WSStore store = OpenStore();
+			ISurveyStoreFolder folder;
+			ISurveyStoreSurvey survey = NewSurvey(store, out folder);
+			UDFManager manager = new UDFManager(null);
+			manager.SetUDF(new UDFDescriptor[] { Field(UDFDescriptor.CreateSurveyDescriptor(survey.ID), "Shelf label", eUDFValueType.String) });
+			UDFObjectSet set = manager.GetSetForSurvey(survey.ID, folder.ID);
+			set.GetQuestionValues(7).AddNew("Shelf label").SetValue("Top shelf");
+			set.Set();
+
+			using (Form host = new Form())
+			{
+				UDFMgrControl control = new UDFMgrControl();
+				control.Dock = DockStyle.Fill;
+				host.Controls.Add(control);
+				ListViewUDFs list = All(control).OfType<ListViewUDFs>().Single();
+				bool ready = false;
+				list.Ready += delegate { ready = true; };
+				host.Show();
+				Pump();
+				control.AsyncInit(null, survey, 7, -1m);
+				for (int i = 0; i < 100 && !ready && mMessages.Count == 0; i++)
+					Pump();
+				Assert.Empty(mMessages);
+				Assert.True(ready);
+
+				list.Items[0].Selected = true;
+				Pump();
+				TextBox text = All(control).OfType<TextBox>().Single(t => t.Name == "mValTextBox");
+				Button commit = All(control).OfType<Button>().Single(b => b.Name == "buttonCommit");
+				Assert.Equal("Top shelf", text.Text);
+				Assert.False(commit.Enabled);
+
+				All(control).OfType<Button>().Single(b => b.Name == "buttonSetNull").PerformClick();
+				Pump();
+				Assert.Equal(string.Empty, text.Text);
+				Assert.True(commit.Enabled);
+
+				commit.PerformClick();
+				for (int i = 0; i < 20 && mMessages.Count == 0; i++)
+					Pump();
+				Assert.Equal(new[] { "Shelf label" }, Names(list));
+				UDFValue stored = manager.GetSetForSurvey(survey.ID, folder.ID).GetQuestionValues(7)["Shelf label"];
+				Assert.True(stored == null || stored.Null);
+			}
+		}
 	}
 }

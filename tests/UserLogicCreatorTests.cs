@@ -104,6 +104,44 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void JavaScriptRulesTakeADecimalConstant()
+		{
+			UserLogicCreator c = new UserLogicCreator();
+			c.Create();
+			c.SetFlavor(eFlavor.JavaScript);
+			SurveyConstant k = new SurveyConstant();
+			k.mName = "kRate";
+			k.mType = eSurveyConstantType.Decimal;
+			k.mValue = 2.5m;
+			SurveyConstant[] consts = new SurveyConstant[] { k };
+			Assert.Null(c.CheckConstants(consts));
+			c.SetConstantList(consts, false);
+			Assert.Single(c.GetConstantList());
+			Assert.True(c.SetCondition(1, "kRate > 2"));
+
+			string[] errors;
+			SurveyLogic logic = c.Save(out errors);
+			Assert.Null(errors);
+			Assert.Contains("var kRate = 2.5;", logic.assemblySourceAndInfo);
+		}
+
+		[Fact]
+		public void JavaScriptRulesStillCheckAfterLoad()
+		{
+			UserLogicCreator c = NewCreator();
+			c.SetFlavor(eFlavor.JavaScript);
+			c.SetConstantList(c.GetConstantList(), false);
+			Assert.True(c.SetCondition(1, "kLimit == 5"));
+
+			UserLogicCreator loaded = new UserLogicCreator();
+			loaded.Load(c.GetAssemblyData());
+			Assert.Equal(eFlavor.JavaScript, loaded.Flavor);
+			Assert.Equal("kLimit == 5", loaded.GetCondition(1));
+			Assert.Null(loaded.CheckCondition("kLimit > 3"));
+			Assert.True(loaded.SetCondition(2, "kLimit > 3"));
+		}
+
+		[Fact]
 		public void EvaluatesIndexExpressions()
 		{
 			int value;

@@ -259,6 +259,50 @@ namespace SurveyToGo.Tests
 			Assert.False(parts.IsEmpty);
 		}
 
+		/// <summary>
+		/// Question 3 is a multi-select in a loop: iteration 2 has server iteration ID 101 and holds
+		/// answer 3; outside an iteration the question has no answer.
+		/// </summary>
+		class LoopSurveyStandIn : RealProxy
+		{
+			public LoopSurveyStandIn() : base(typeof(IUserLogicSurveyInterface)) { }
+			public override IMessage Invoke(IMessage msg)
+			{
+				IMethodCallMessage call = (IMethodCallMessage)msg;
+				object ret;
+				switch (call.MethodName)
+				{
+					case "GetIterationIdByIdx":
+						ret = (int)call.Args[0] == 2 ? 100 + (int)call.Args[1] : -1;
+						break;
+					case "GetQuestionType":
+						ret = eULQuestionType.eqtMultiSelect;
+						break;
+					case "GetResponseType":
+						ret = eQResponseType.MultiIDs;
+						break;
+					case "GetSubjectAnswerData":
+						ret = (int?)call.Args[1] == 101 ? "2" : null;
+						break;
+					case "SubjectAnswerChoicesIDs":
+						ret = (int?)call.Args[1] == 101 ? new int[] { 2 } : null;
+						break;
+					default:
+						return new ReturnMessage(new NotSupportedException(call.MethodName), call);
+				}
+				return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
+			}
+		}
+
+		[Fact]
+		public void EqualsIterComparesTheAnswerOfThatIteration()
+		{
+			Script s = NewScript((IUserLogicSurveyInterface)new LoopSurveyStandIn().GetTransparentProxy());
+			Assert.True(s.EqualsIter(3, 3, 2));
+			Assert.False(s.EqualsIter(3, 1, 2));
+			Assert.False(s.EqualsIter(3, 3, 1));
+		}
+
 		/// <summary>Rule code compiled the way the rule tester compiles it, reading subject data as DVar.</summary>
 		class Subject : ISubjectData
 		{

@@ -193,5 +193,48 @@ namespace SurveyToGo.Tests
 			Assert.Throws<NotLoggedinException>(() => store.GetSurveyByID(Guid.NewGuid()));
 			Assert.Throws<NotLoggedinException>(() => store.CreateNewFolder("Refused"));
 		}
+
+		[Fact]
+		public void AFoldersExternalItemsAreListed()
+		{
+			WSStore store = OpenStore(mServer.Password);
+			ISurveyStoreFolder folder = store.CreateNewFolder("Reports " + Guid.NewGuid().ToString("N"));
+			folder.CreateNewFolder("Archive");
+			Guid report = folder.AddItem(Guid.NewGuid(), SurveyToGo.ServerClientEnums.eFolderItemType.External, SurveyToGo.ServerClientEnums.eExternalSystems.StoreObservation, 1).ID;
+
+			ISurveyStoreItem[] items = new WSStore(new DBMain(), new Assigner()).GetFolderByID(folder.ID).ExternalItems;
+			Assert.Equal(report, Assert.Single(items).ID);
+		}
+
+		[Fact]
+		public void AnItemSearchByFolderFindsOnlyThatFoldersItems()
+		{
+			WSStore store = OpenStore(mServer.Password);
+			ISurveyStoreFolder north = store.CreateNewFolder("North " + Guid.NewGuid().ToString("N"));
+			ISurveyStoreFolder south = store.CreateNewFolder("South " + Guid.NewGuid().ToString("N"));
+			Guid report = north.AddItem(Guid.NewGuid(), SurveyToGo.ServerClientEnums.eFolderItemType.External, SurveyToGo.ServerClientEnums.eExternalSystems.StoreObservation, 1).ID;
+			south.AddItem(Guid.NewGuid(), SurveyToGo.ServerClientEnums.eFolderItemType.External, SurveyToGo.ServerClientEnums.eExternalSystems.StoreObservation, 1);
+
+			IFolderItemsSearchFilter filter = store.CreateItemSearchFilter();
+			filter.FolderID = north.ID;
+			Assert.Equal(report, Assert.Single(store.FindItems(filter)).ID);
+		}
+
+		[Fact]
+		public void ACopyIsListedInTheFolderItWasCopiedTo()
+		{
+			WSStore store = OpenStore(mServer.Password);
+			ISurveyStoreFolder field = store.CreateNewFolder("Field " + Guid.NewGuid().ToString("N"));
+			ISurveyStoreFolder archive = store.CreateNewFolder("Archive " + Guid.NewGuid().ToString("N"));
+			ISurveyStoreSurvey original = CreateSurvey(field, "Store visit");
+			Assert.Empty(archive.Surveys);
+
+			ISurveyStoreSurvey copy = original.CreateCopyIn("Store visit copy", archive);
+			Assert.NotEqual(original.ID, copy.ID);
+			ISurveyStoreSurvey listed = Assert.Single(archive.Surveys);
+			Assert.Equal(copy.ID, listed.ID);
+			Assert.Equal("Store visit copy", listed.Name);
+			Assert.Equal("Store visit", original.Name);
+		}
 	}
 }
