@@ -20,6 +20,19 @@ namespace SurveyToGo.Tests
 	public class FieldClientTests
 	{
 		/// <summary>
+		/// The engine reads the device's store, which the client starts before any survey runs: a
+		/// store used before its start leaves the store's lock with the test's thread, and an upload
+		/// thread of a later test then waits for it for ever.
+		/// </summary>
+		public FieldClientTests()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = EmulatorTests.MakeDataFolder();
+			ResultsDAL.DAL.Start();
+			Environment.CurrentDirectory = oldDir;
+		}
+
+		/// <summary>
 		/// The device's data folder: the client keeps its database at GenInfo.DataPath\DataBase\MainDB.sdf,
 		/// a Windows path (c:\Lorbenix\SurveyToGo\Data) that off Windows is taken relative to the current
 		/// folder. The store is one per process (one device), so the tests share one temporary folder.
