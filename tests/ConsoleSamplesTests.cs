@@ -37,57 +37,11 @@ namespace SurveyToGo.Tests
 		[Fact]
 		public void ASampleMadeThroughTheWizardShowsInTheProjectsSampleTab()
 		{
-			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
-			provider.UseIE = false;
-			provider.URL = mServer.URLBase;
-			provider.Organization = mServer.Organization;
-			provider.UserName = mServer.UserName;
-			provider.Password = mServer.Password;
-			OCMainForm form = Program.Login(provider);
-			Assert.NotNull(form);
-			form.Show();
+			ProjectSampleTab tab;
+			Guid projectID;
+			OCMainForm form = OpenProject(true, out tab, out projectID);
 			try
 			{
-				// The project's locations: a subject store of shops, each in a region.
-				const string item = "<Item name=\"{0}\" codeName=\"{0}\" notify=\"0\" type=\"{1}\" isTag=\"{2}\" isName=\"False\" />";
-				string fields = string.Format(item, "ShopID", 1, "True") + string.Format(item, "Region", 1, "False") + string.Format(item, "RegionName", 0, "False");
-				int storeID;
-				string error;
-				Assert.True(StaticUtils.STGAPI.STGSubjStoreService.CreateNewSubStoreWithReturnAndError("Shops " + Guid.NewGuid().ToString("N"), 1, "", 0, "", "<Items>" + fields + "</Items>", null, out storeID, out error), error);
-				DataSet shops = StaticUtils.STGAPI.STGSubjStoreService.GetDataForSubjectTop(storeID, -1, "");
-				for (int i = 1; i <= 6; i++)
-					shops.Tables[0].Rows.Add(i, i <= 3 ? 1 : 2, i <= 3 ? "North" : "South");
-				Assert.True(StaticUtils.STGAPI.STGSubjStoreService.SetData(storeID, shops, null, null));
-
-				SO_Services service = new global::SO.WebServices.SOMain().Service;
-				Guid clientID = Guid.NewGuid(), projectID = Guid.NewGuid();
-				SOClientWire client;
-				Assert.True(service.InsertClient(clientID, "Samples client " + clientID, "", 0, "", "", out client, out error), error);
-				SOProjectWire projectWire;
-				Assert.True(service.InsertProject(projectID, "Samples project", new string[0], "", "", clientID, storeID, "", 0, out projectWire, out error), error);
-				HierarchyWire hierarchy;
-				Assert.True(service.AddHierarchy(clientID, "Regions", "", out hierarchy, out error), error);
-				HierarchyItem level = new HierarchyItem();
-				level.ID = 1;
-				level.Name = "Region";
-				level.LocationValueCol = "Region";
-				level.LocationNameCol = "RegionName";
-				hierarchy.Items = new HierarchyItem[] { level };
-				Assert.True(service.UpdateHierarchy(hierarchy, out error), error);
-				Assert.True(service.SetProjectHierarchies(projectID, new int[] { hierarchy.ID }, out error), error);
-				HiearchyDataWire north = new HiearchyDataWire();
-				north.ID = 0; north.ParentID = -1; north.HierarchyItemID = 1; north.LocationCode = 1; north.LocationName = "North"; north.Key = "1";
-				HiearchyDataWire south = new HiearchyDataWire();
-				south.ID = 1; south.ParentID = -1; south.HierarchyItemID = 1; south.LocationCode = 2; south.LocationName = "South"; south.Key = "2";
-				Assert.True(service.UpdateHierarchyData(hierarchy.ID, new HiearchyDataWire[] { north, south }, out error), error);
-
-				SOProject[] projects;
-				Assert.True(provider.GetProjectsByProjectIDs(new[] { projectID }, out projects, out error), error);
-				ProjectNode node = new ProjectNode(projects[0]);
-				node.DoVerb(node.GetVerbs().First(v => v.Name == "Project Samples...").ID);
-				ProjectSampleTab tab = Find<ProjectSampleTab>(form, t => true);
-				Assert.NotNull(tab);
-
 				// The wizard's steps: the project's location file, the definition's requirements (none), the sample named.
 				Timer answer = new Timer { Interval = 200 };
 				answer.Tick += delegate
@@ -117,7 +71,8 @@ namespace SurveyToGo.Tests
 				DataGridViewRow made = Assert.Single(list.Rows.Cast<DataGridViewRow>());
 				Assert.Equal("Shops sample", made.Cells["Name"].Value);
 				SOProjectSample[] samples;
-				Assert.True(provider.GetProjectSamples(projectID, false, out samples, out error), error);
+				string error;
+				Assert.True(StaticUtils.ALVATRA.GetProjectSamples(projectID, false, out samples, out error), error);
 				Assert.Equal("Shops sample", Assert.Single(samples).Name);
 			}
 			finally
@@ -127,7 +82,7 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>Signs the console in and makes a project on a store of six shops, with a region hierarchy when inWithHierarchy.</summary>
-		private OCMainForm OpenProject(bool inWithHierarchy, out ProjectSampleTab outTab)
+		private OCMainForm OpenProject(bool inWithHierarchy, out ProjectSampleTab outTab, out Guid outProjectID)
 		{
 			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
 			provider.UseIE = false;
@@ -150,6 +105,7 @@ namespace SurveyToGo.Tests
 
 			SO_Services service = new global::SO.WebServices.SOMain().Service;
 			Guid clientID = Guid.NewGuid(), projectID = Guid.NewGuid();
+			outProjectID = projectID;
 			SOClientWire client;
 			Assert.True(service.InsertClient(clientID, "Samples client " + clientID, "", 0, "", "", out client, out error), error);
 			SOProjectWire projectWire;
@@ -194,7 +150,8 @@ namespace SurveyToGo.Tests
 				source.Rows.Add(i, i <= 3 ? 1 : 2, i <= 3 ? "North" : "South");
 			Assert.True(SPSGWrap.WorkbookWrap.WriteFromTable(file, source));
 			ProjectSampleTab tab;
-			OCMainForm form = OpenProject(true, out tab);
+			Guid projectID;
+			OCMainForm form = OpenProject(true, out tab, out projectID);
 			try
 			{
 				// "Load sample source file" with the workbook, then Next on the file step; a refused step is left by Cancel.
@@ -236,7 +193,8 @@ namespace SurveyToGo.Tests
 		public void CreatingASampleForAProjectWithNoLocationHierarchySaysSo()
 		{
 			ProjectSampleTab tab;
-			OCMainForm form = OpenProject(false, out tab);
+			Guid projectID;
+			OCMainForm form = OpenProject(false, out tab, out projectID);
 			try
 			{
 				System.Collections.Generic.List<string> seen = Designer.Answering(() => Find<Button>(tab, b => b.Text == "Create Sample").PerformClick(), dialog =>

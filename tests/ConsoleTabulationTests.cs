@@ -125,8 +125,11 @@ namespace SurveyToGo.Tests
 			return node;
 		}
 
-		[Fact]
-		public void AProjectsSurveyIsCrossTabulatedFromItsCollectedData()
+		/// <summary>
+		/// Signs in to the console, stores a new client's project with results and opens the
+		/// tabulation tab on the collected data of its survey.
+		/// </summary>
+		private ViewSurveyTabulationDataTab OpenTabulation(out OCMainForm outForm)
 		{
 			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
 			provider.UseIE = false;
@@ -134,50 +137,70 @@ namespace SurveyToGo.Tests
 			provider.Organization = mServer.Organization;
 			provider.UserName = mServer.UserName;
 			provider.Password = mServer.Password;
-			OCMainForm form = Program.Login(provider);
-			form.Show();
+			outForm = Program.Login(provider);
+			outForm.Show();
+			string clientName = "Tab client " + Guid.NewGuid().ToString("N");
+			StoreSurveyWithResults(clientName, "Tab project");
+
+			TreeNode root = outForm.Tree.RootNode;
+			root.Expand();
+			TreeNode project = Open(Open(Open(Open(root.Nodes, "Clients").Nodes, clientName).Nodes, "Projects").Nodes, "Tab project");
+			TabulationDataNode tabulation = project.Nodes.OfType<TabulationDataNode>().Single();
+			tabulation.ShowCustomTab();
+			CollectedDataTab collected = (CollectedDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
+
+			ListView surveys = Field<ListView>(Field<SelectSurveyControl>(collected, "ucSelectSurvey"), "lvSurveys");
+			Assert.Equal(new[] { "Shelf check" }, surveys.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+			surveys.Items[0].Selected = true;
+			Field<RadioButton>(collected, "radioData").Checked = true;
+			Field<Button>(collected, "btnExport").PerformClick();
+			return (ViewSurveyTabulationDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
+		}
+
+		/// <summary>
+		/// A cross tabulation (the default mode) of the main questions by the crossed ones, as the
+		/// table the tab shows.
+		/// </summary>
+		private static DataGridView Tabulate(ViewSurveyTabulationDataTab inTab, string[] inMain, string[] inCrossed)
+		{
+			TabulationOptions options = Field<TabulationOptions>(inTab, "toTabulation");
+			CheckedListBox main = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mMain"), "clbQuestions");
+			CheckedListBox crossed = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mQuestions"), "clbQuestions");
+			foreach (string text in inMain)
+				main.SetItemChecked(main.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text), true);
+			foreach (string text in inCrossed)
+				crossed.SetItemChecked(crossed.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text), true);
+			Field<Button>(inTab, "btnCreateTabulation").PerformClick();
+			HTMLTabulation html = Field<HTMLTabulation>(inTab, "htmlTabulation1");
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while (string.IsNullOrEmpty(html.HtmlTablulation) && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			return html.Controls[0].Controls.OfType<DataGridView>().Single();
+		}
+
+		[Fact]
+		public void AProjectsSurveyIsCrossTabulatedFromItsCollectedData()
+		{
+			OCMainForm form = null;
 			try
 			{
-				string clientName = "Tab client " + Guid.NewGuid().ToString("N");
-				StoreSurveyWithResults(clientName, "Tab project");
+				ViewSurveyTabulationDataTab tab = OpenTabulation(out form);
 
-				TreeNode root = form.Tree.RootNode;
-				root.Expand();
-				TreeNode project = Open(Open(Open(Open(root.Nodes, "Clients").Nodes, clientName).Nodes, "Projects").Nodes, "Tab project");
-				TabulationDataNode tabulation = project.Nodes.OfType<TabulationDataNode>().Single();
-				tabulation.ShowCustomTab();
-				CollectedDataTab collected = (CollectedDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
-
-				ListView surveys = Field<ListView>(Field<SelectSurveyControl>(collected, "ucSelectSurvey"), "lvSurveys");
-				Assert.Equal(new[] { "Shelf check" }, surveys.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
-				surveys.Items[0].Selected = true;
-				Field<RadioButton>(collected, "radioData").Checked = true;
-				Field<Button>(collected, "btnExport").PerformClick();
-				ViewSurveyTabulationDataTab tab = (ViewSurveyTabulationDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
-
-				// Cross tabulation (the default mode): brand by size.
-				TabulationOptions options = Field<TabulationOptions>(tab, "toTabulation");
-				CheckedListBox main = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mMain"), "clbQuestions");
-				CheckedListBox crossed = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mQuestions"), "clbQuestions");
-				main.SetItemChecked(main.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which brand?"), true);
-				crossed.SetItemChecked(crossed.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which size?"), true);
-				Field<Button>(tab, "btnCreateTabulation").PerformClick();
-				HTMLTabulation html = Field<HTMLTabulation>(tab, "htmlTabulation1");
-				DateTime end = DateTime.Now.AddSeconds(60);
-				while (string.IsNullOrEmpty(html.HtmlTablulation) && DateTime.Now < end)
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep(20);
-				}
-
-				DataGridView grid = html.Controls[0].Controls.OfType<DataGridView>().Single();
+				// Brand by size.
+				DataGridView grid = Tabulate(tab, new[] { "Which brand?" }, new[] { "Which size?" });
 				Assert.Equal(new[] { "Which size?: Small", "Which size?: Large" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
 				string[] rows = grid.Rows.Cast<DataGridViewRow>().Select(r => r.HeaderCell.Value + "=" + string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
 				Assert.Equal(new[] { "Alpha=0,0", "Beta=1,1", "Gamma=0,1", "Total=1,2" }, rows);
 			}
 			finally
 			{
-				form.Close();
+				if (form != null)
+				{
+					form.Close();
+				}
 			}
 		}
 
@@ -188,52 +211,20 @@ namespace SurveyToGo.Tests
 		[Fact]
 		public void AMainQuestionThatIsAlsoTheOnlyCrossedOneAddsNoTable()
 		{
-			ALVATRAProvider provider = ALVATRAProvider.GetAPI();
-			provider.UseIE = false;
-			provider.URL = mServer.URLBase;
-			provider.Organization = mServer.Organization;
-			provider.UserName = mServer.UserName;
-			provider.Password = mServer.Password;
-			OCMainForm form = Program.Login(provider);
-			form.Show();
+			OCMainForm form = null;
 			try
 			{
-				string clientName = "Tab client " + Guid.NewGuid().ToString("N");
-				StoreSurveyWithResults(clientName, "Tab project");
-
-				TreeNode root = form.Tree.RootNode;
-				root.Expand();
-				TreeNode project = Open(Open(Open(Open(root.Nodes, "Clients").Nodes, clientName).Nodes, "Projects").Nodes, "Tab project");
-				project.Nodes.OfType<TabulationDataNode>().Single().ShowCustomTab();
-				CollectedDataTab collected = (CollectedDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
-				ListView surveys = Field<ListView>(Field<SelectSurveyControl>(collected, "ucSelectSurvey"), "lvSurveys");
-				surveys.Items[0].Selected = true;
-				Field<RadioButton>(collected, "radioData").Checked = true;
-				Field<Button>(collected, "btnExport").PerformClick();
-				ViewSurveyTabulationDataTab tab = (ViewSurveyTabulationDataTab)GlobalTabCreatorCommon.Instance.TabManager.TabStrip.SelectedTab.Tag;
-
-				TabulationOptions options = Field<TabulationOptions>(tab, "toTabulation");
-				CheckedListBox main = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mMain"), "clbQuestions");
-				CheckedListBox crossed = Field<CheckedListBox>(Field<TabulationQuestionsSelector>(options, "mQuestions"), "clbQuestions");
-				main.SetItemChecked(main.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which brand?"), true);
-				main.SetItemChecked(main.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which size?"), true);
-				crossed.SetItemChecked(crossed.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Which size?"), true);
-				Field<Button>(tab, "btnCreateTabulation").PerformClick();
-				HTMLTabulation html = Field<HTMLTabulation>(tab, "htmlTabulation1");
-				DateTime end = DateTime.Now.AddSeconds(60);
-				while (string.IsNullOrEmpty(html.HtmlTablulation) && DateTime.Now < end)
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep(20);
-				}
-
-				DataGridView grid = html.Controls[0].Controls.OfType<DataGridView>().Single();
+				ViewSurveyTabulationDataTab tab = OpenTabulation(out form);
+				DataGridView grid = Tabulate(tab, new[] { "Which brand?", "Which size?" }, new[] { "Which size?" });
 				Assert.Equal(new[] { "Which size?: Small", "Which size?: Large" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
 				Assert.False(Field<Label>(tab, "lblQuestionSelectionError").Visible);
 			}
 			finally
 			{
-				form.Close();
+				if (form != null)
+				{
+					form.Close();
+				}
 			}
 		}
 	}

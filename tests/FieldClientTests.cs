@@ -101,13 +101,8 @@ namespace SurveyToGo.Tests
 		/// </summary>
 		static Subject RunSurvey(string[] inAnswers)
 		{
-			Survey survey = new Survey();
-			survey.ID = Guid.NewGuid();
-			survey.mName = "Store visit";
-			Chapter count = survey.RootChapter.Chapters.AddNew();
-			count.ID = survey.GetNextChapterID();
-			count.Name = "Count";
-			survey.UpdateChapterIndices();
+			Chapter count;
+			Survey survey = NewSurvey("Store visit", out count);
 			AddQuestion(survey, count, eQuestionType.eqtNumeric, "How many facings?");
 			AddQuestion(survey, count, eQuestionType.eqtFreeText, "Remarks");
 			AddQuestion(survey, count, eQuestionType.eqtYesNo, "Shelf clean?");
@@ -163,17 +158,37 @@ namespace SurveyToGo.Tests
 		[Fact]
 		public void AScriptTimerRunsTheScriptsOnTimer()
 		{
+			Chapter count;
+			Survey survey = NewSurvey("Timed visit", out count);
+			AddQuestion(survey, count, eQuestionType.eqtFreeText, "Remarks");
+			ObneVan engine = RunOnTimer(survey, "function OnTimer(key) { SetAnswer(1, 'timer ' + key); }", "lap");
+			Assert.Equal("timer lap", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(1).TextAnswer);
+		}
+
+		/// <summary>
+		/// A survey with one chapter, "Count", for the questions a test adds.
+		/// </summary>
+		static Survey NewSurvey(string inName, out Chapter outChapter)
+		{
 			Survey survey = new Survey();
 			survey.ID = Guid.NewGuid();
-			survey.mName = "Timed visit";
-			Chapter count = survey.RootChapter.Chapters.AddNew();
-			count.ID = survey.GetNextChapterID();
-			count.Name = "Count";
+			survey.mName = inName;
+			outChapter = survey.RootChapter.Chapters.AddNew();
+			outChapter.ID = survey.GetNextChapterID();
+			outChapter.Name = "Count";
 			survey.UpdateChapterIndices();
-			AddQuestion(survey, count, eQuestionType.eqtFreeText, "Remarks");
+			return survey;
+		}
+
+		/// <summary>
+		/// Starts the survey in the engine with inScript as its script, lets the timer inKey fire for
+		/// two seconds and writes the answers to the subject.
+		/// </summary>
+		static ObneVan RunOnTimer(Survey survey, string inScript, string inKey)
+		{
 			SurveyToGo.UserLogic.Impl.UserLogicContents logic = new SurveyToGo.UserLogic.Impl.UserLogicContents();
 			logic.Items = new SurveyToGo.UserLogic.Impl.HData[0];
-			logic.Source = "function JSDBLInitAllScript() {}\nfunction OnPageRendered() {}\nfunction OnTimer(key) { SetAnswer(1, 'timer ' + key); }";
+			logic.Source = "function JSDBLInitAllScript() {}\nfunction OnPageRendered() {}\n" + inScript;
 			string source;
 			Assert.True(GenSerializer.SerializeObjectToString(logic, out source));
 			survey.ULSource = source;
@@ -183,16 +198,16 @@ namespace SurveyToGo.Tests
 			engine.PagingMode = ePagingMode.ForceToOneQuesInPage;
 			engine.Reset(true, null, null);
 			engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
-			engine.Timers.SetTimer("lap", 500);
+			engine.Timers.SetTimer(inKey, 500);
 			DateTime end = DateTime.Now.AddSeconds(2);
 			while (DateTime.Now < end)
 			{
 				Application.DoEvents();
 				Thread.Sleep(20);
 			}
-			engine.Timers.RemoveTimer("lap");
+			engine.Timers.RemoveTimer(inKey);
 			engine.WriteToSubject(false, false);
-			Assert.Equal("timer lap", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(1).TextAnswer);
+			return engine;
 		}
 
 		/// <summary>
@@ -202,13 +217,8 @@ namespace SurveyToGo.Tests
 		[Fact]
 		public void AScriptsContainsOneOfFindsTheChosenAnswerAmongSeveral()
 		{
-			Survey survey = new Survey();
-			survey.ID = Guid.NewGuid();
-			survey.mName = "Brand check";
-			Chapter count = survey.RootChapter.Chapters.AddNew();
-			count.ID = survey.GetNextChapterID();
-			count.Name = "Count";
-			survey.UpdateChapterIndices();
+			Chapter count;
+			Survey survey = NewSurvey("Brand check", out count);
 			Question brand = AddQuestion(survey, count, eQuestionType.eqtAmerican, "Which brand?");
 			foreach (string text in new[] { "Alpha", "Beta", "Gamma" })
 			{
@@ -218,28 +228,8 @@ namespace SurveyToGo.Tests
 				answer.Text = text;
 			}
 			AddQuestion(survey, count, eQuestionType.eqtFreeText, "Remarks");
-			SurveyToGo.UserLogic.Impl.UserLogicContents logic = new SurveyToGo.UserLogic.Impl.UserLogicContents();
-			logic.Items = new SurveyToGo.UserLogic.Impl.HData[0];
-			logic.Source = "function JSDBLInitAllScript() {}\nfunction OnPageRendered() {}\n" +
-				"function OnTimer(key) { SetAnswer(1, 2); SetAnswer(2, Contains(1, 2) + ',' + ContainsOneOf(1, 3, 2)); }";
-			string source;
-			Assert.True(GenSerializer.SerializeObjectToString(logic, out source));
-			survey.ULSource = source;
-
-			ObneVan engine = new ObneVan();
-			Assert.True(engine.InitSurvey(survey, new Surveyor(), null, 0));
-			engine.PagingMode = ePagingMode.ForceToOneQuesInPage;
-			engine.Reset(true, null, null);
-			engine.UpdatePageIndex(IdxChangeEventArgs.CreateStartOfSurveyEventArg());
-			engine.Timers.SetTimer("check", 500);
-			DateTime end = DateTime.Now.AddSeconds(2);
-			while (DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			engine.Timers.RemoveTimer("check");
-			engine.WriteToSubject(false, false);
+			ObneVan engine = RunOnTimer(survey,
+				"function OnTimer(key) { SetAnswer(1, 2); SetAnswer(2, Contains(1, 2) + ',' + ContainsOneOf(1, 3, 2)); }", "check");
 			Assert.Equal("true,true", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(2).TextAnswer);
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Xml;
 using Main;
@@ -141,8 +142,7 @@ namespace SurveyToGo.Tests
 		/// </summary>
 		private static string WriteStoreVisitSheet(string inLocationHeader)
 		{
-			WorkbookWrap.ExcelBook book = new WorkbookWrap.ExcelBook();
-			object[][] rows =
+			return WriteSheet(new object[][]
 			{
 				new object[] { "Locations" },
 				new object[] { inLocationHeader, "Name" },
@@ -153,7 +153,15 @@ namespace SurveyToGo.Tests
 				new object[] { 1, 0, "P1", "How many {1} in {0}?", 1, 24, "Cola" },
 				new object[] { 2, 2, "P2", "Count the {1} on the {0}", 0, 99, "Water" },
 				new object[] { "End Of Document" },
-			};
+			});
+		}
+
+		/// <summary>
+		/// The rows in sheet 1 of a new .xls file, from column A.
+		/// </summary>
+		private static string WriteSheet(object[][] rows)
+		{
+			WorkbookWrap.ExcelBook book = new WorkbookWrap.ExcelBook();
 			for (int row = 0; row < rows.Length; row++)
 				for (int column = 0; column < rows[row].Length; column++)
 					book[0, row, column] = rows[row][column];
@@ -167,7 +175,10 @@ namespace SurveyToGo.Tests
 			return new Column { Index = inIndex, Text = inText, MappingData = new MappingData { IsAttribute = true, Text = inAttribute } };
 		}
 
-		private static Excel2XMLSurveyConfiguration StoreVisitConfiguration()
+		/// <summary>
+		/// The store visit's sections; the products take inExtraProductColumns after their own.
+		/// </summary>
+		private static Excel2XMLSurveyConfiguration StoreVisitConfiguration(params Column[] inExtraProductColumns)
 		{
 			Header locations = new Header { ID = 1 };
 			locations.Columns = new Column[]
@@ -185,7 +196,7 @@ namespace SurveyToGo.Tests
 				AttributeColumn("E", "Min", "Min"),
 				AttributeColumn("F", "Max", "Max"),
 				new Column { Index = "G", Text = "Name", MappingData = new MappingData { IsAttribute = false, Text = "name" } },
-			};
+			}.Concat(inExtraProductColumns).ToArray();
 			return new Excel2XMLSurveyConfiguration
 			{
 				Name = "Store visit",
@@ -284,8 +295,7 @@ namespace SurveyToGo.Tests
 			string error;
 			Assert.True(creator.CreateNew("Product rule " + Guid.NewGuid().ToString("N"), out id, out error), error);
 
-			WorkbookWrap.ExcelBook book = new WorkbookWrap.ExcelBook();
-			object[][] rows =
+			string excel = WriteSheet(new object[][]
 			{
 				new object[] { "Locations" },
 				new object[] { "ID", "Name" },
@@ -294,17 +304,8 @@ namespace SurveyToGo.Tests
 				new object[] { "Location", "Type", "QID", "Text", "Min", "Max", "Name", "Limit", "Rule" },
 				new object[] { 1, 0, "P1", "How many {1} in {0}?", 1, 24, "Cola", 5, "[@Limit] > 0" },
 				new object[] { "End Of Document" },
-			};
-			for (int row = 0; row < rows.Length; row++)
-				for (int column = 0; column < rows[row].Length; column++)
-					book[0, row, column] = rows[row][column];
-			string excel = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
-			book.Save(excel);
-			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration();
-			List<Column> columns = new List<Column>(configuration.Headers[1].Columns);
-			columns.Add(AttributeColumn("H", "Limit", "Limit"));
-			columns.Add(AttributeColumn("I", "Rule", "EntranceRule"));
-			configuration.Headers[1].Columns = columns.ToArray();
+			});
+			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration(AttributeColumn("H", "Limit", "Limit"), AttributeColumn("I", "Rule", "EntranceRule"));
 			string xml = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
 			try
 			{
@@ -344,8 +345,7 @@ namespace SurveyToGo.Tests
 			string error;
 			Assert.True(creator.CreateNew("Broken script " + Guid.NewGuid().ToString("N"), out id, out error), error);
 
-			WorkbookWrap.ExcelBook book = new WorkbookWrap.ExcelBook();
-			object[][] rows =
+			string excel = WriteSheet(new object[][]
 			{
 				new object[] { "Locations" },
 				new object[] { "ID", "Name" },
@@ -354,16 +354,8 @@ namespace SurveyToGo.Tests
 				new object[] { "Location", "Type", "QID", "Text", "Min", "Max", "Name", "Script" },
 				new object[] { 1, 0, "P1", "How many {1} in {0}?", 1, 24, "Cola", "int packs = ;" },
 				new object[] { "End Of Document" },
-			};
-			for (int row = 0; row < rows.Length; row++)
-				for (int column = 0; column < rows[row].Length; column++)
-					book[0, row, column] = rows[row][column];
-			string excel = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
-			book.Save(excel);
-			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration();
-			List<Column> columns = new List<Column>(configuration.Headers[1].Columns);
-			columns.Add(AttributeColumn("H", "Script", "StartScript"));
-			configuration.Headers[1].Columns = columns.ToArray();
+			});
+			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration(AttributeColumn("H", "Script", "StartScript"));
 			string xml = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
 			try
 			{
