@@ -124,91 +124,91 @@ namespace SOServices.Services.SOMain {
         public event GetSimpleGroupDataQueryCompletedEventHandler GetSimpleGroupDataQueryCompleted;
         
         /// <remarks/>
-        public event SetClientLogoCompletedEventHandler r;
+        public event SetClientLogoCompletedEventHandler SetClientLogoCompleted;
         
         /// <remarks/>
-        public event GetOrgLogoCompletedEventHandler s;
+        public event GetOrgLogoCompletedEventHandler GetOrgLogoCompleted;
         
         /// <remarks/>
-        public event GetExternalVisitReportURLCompletedEventHandler t;
+        public event GetExternalVisitReportURLCompletedEventHandler GetExternalVisitReportURLCompleted;
         
         /// <remarks/>
-        public event GetOrgWebReportURLCompletedEventHandler u;
+        public event GetOrgWebReportURLCompletedEventHandler GetOrgWebReportURLCompleted;
         
         /// <remarks/>
-        public event SetOrgLogoCompletedEventHandler v;
+        public event SetOrgLogoCompletedEventHandler SetOrgLogoCompleted;
         
         /// <remarks/>
-        public event InsSubjectViewedCompletedEventHandler w;
+        public event InsSubjectViewedCompletedEventHandler InsSubjectViewedCompleted;
         
         /// <remarks/>
-        public event InsCommentToSubjectsViewedCompletedEventHandler x;
+        public event InsCommentToSubjectsViewedCompletedEventHandler InsCommentToSubjectsViewedCompleted;
         
         /// <remarks/>
-        public event GetViewedSubjectsIDsCompletedEventHandler y;
+        public event GetViewedSubjectsIDsCompletedEventHandler GetViewedSubjectsIDsCompleted;
         
         /// <remarks/>
-        public event DelViewedSubjectAllCompletedEventHandler z;
+        public event DelViewedSubjectAllCompletedEventHandler DelViewedSubjectAllCompleted;
         
         /// <remarks/>
-        public event DelViewedSubjectByActionCompletedEventHandler aa;
+        public event DelViewedSubjectByActionCompletedEventHandler DelViewedSubjectByActionCompleted;
         
         /// <remarks/>
-        public event SetProjectCustomFieldsCompletedEventHandler ay;
+        public event SetProjectCustomFieldsCompletedEventHandler SetProjectCustomFieldsCompleted;
         
         /// <remarks/>
-        public event InsertProjectRuleCompletedEventHandler az;
+        public event InsertProjectRuleCompletedEventHandler InsertProjectRuleCompleted;
         
         /// <remarks/>
-        public event UpdateProjectRuleCompletedEventHandler ba;
+        public event UpdateProjectRuleCompletedEventHandler UpdateProjectRuleCompleted;
         
         /// <remarks/>
-        public event SetProjectRulesCompletedEventHandler bb;
+        public event SetProjectRulesCompletedEventHandler SetProjectRulesCompleted;
         
         /// <remarks/>
-        public event DeleteProjectRuleCompletedEventHandler bc;
+        public event DeleteProjectRuleCompletedEventHandler DeleteProjectRuleCompleted;
         
         /// <remarks/>
-        public event GetProjectRulesCompletedEventHandler bd;
+        public event GetProjectRulesCompletedEventHandler GetProjectRulesCompleted;
         
         /// <remarks/>
-        public event GetClientNotifyGroupsCompletedEventHandler be;
+        public event GetClientNotifyGroupsCompletedEventHandler GetClientNotifyGroupsCompleted;
         
         /// <remarks/>
-        public event RemoveNotifyGroupByIDsCompletedEventHandler bf;
+        public event RemoveNotifyGroupByIDsCompletedEventHandler RemoveNotifyGroupByIDsCompleted;
         
         /// <remarks/>
-        public event UpdateNotifyGroupsCompletedEventHandler bg;
+        public event UpdateNotifyGroupsCompletedEventHandler UpdateNotifyGroupsCompleted;
         
         /// <remarks/>
-        public event RemoveProjectHierarchyGroupCompletedEventHandler bh;
+        public event RemoveProjectHierarchyGroupCompletedEventHandler RemoveProjectHierarchyGroupCompleted;
         
         /// <remarks/>
-        public event GetProjectHierarchyNotifyGroupsCompletedEventHandler bi;
+        public event GetProjectHierarchyNotifyGroupsCompletedEventHandler GetProjectHierarchyNotifyGroupsCompleted;
         
         /// <remarks/>
-        public event UpdateHierarchyNotifyGroupCompletedEventHandler bj;
+        public event UpdateHierarchyNotifyGroupCompletedEventHandler UpdateHierarchyNotifyGroupCompleted;
         
         /// <remarks/>
-        public event UpdateHierarchyNotifyDefaultGroupCompletedEventHandler bk;
+        public event UpdateHierarchyNotifyDefaultGroupCompletedEventHandler UpdateHierarchyNotifyDefaultGroupCompleted;
         
         /// <remarks/>
-        public event SetHandledSubjectsCompletedEventHandler bl;
+        public event SetHandledSubjectsCompletedEventHandler SetHandledSubjectsCompleted;
         
         /// <remarks/>
-        public event GetIsHandledSubjectCompletedEventHandler bm;
+        public event GetIsHandledSubjectCompletedEventHandler GetIsHandledSubjectCompleted;
         
         /// <remarks/>
-        public event GetUnHandledSubjectsCompletedEventHandler bn;
+        public event GetUnHandledSubjectsCompletedEventHandler GetUnHandledSubjectsCompleted;
         
         /// <remarks/>
-        public event DelHandledSubjectBySubjectIDCompletedEventHandler bo;
+        public event DelHandledSubjectBySubjectIDCompletedEventHandler DelHandledSubjectBySubjectIDCompleted;
         
         /// <remarks/>
-        public event GetReportsByProjectIDCompletedEventHandler bp;
+        public event GetReportsByProjectIDCompletedEventHandler GetReportsByProjectIDCompleted;
         
         /// <remarks/>
-        public event GetReportsByReportIDsCompletedEventHandler bq;
+        public event GetReportsByReportIDsCompletedEventHandler GetReportsByReportIDsCompleted;
         
         // The completion handlers raise these events under the names they were written with.
         private GetPOSTemplatesCompletedEventHandler ce { get { return this.GetPOSTemplatesCompleted; } }

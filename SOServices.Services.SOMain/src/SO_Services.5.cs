@@ -80,9 +80,9 @@ namespace SOServices.Services.SOMain {
         /// and the outcome of that call is then dropped.
         /// </summary>
         private void OnSetClientLogoOperationCompleted(object arg) {
-            if ((this.r != null)) {
+            if ((this.SetClientLogoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.r(this, new SetClientLogoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetClientLogoCompleted(this, new SetClientLogoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -137,9 +137,9 @@ namespace SOServices.Services.SOMain {
         /// Nothing is raised when s is null; the image and errors of that call are then discarded.
         /// </summary>
         private void OnGetOrgLogoOperationCompleted(object arg) {
-            if ((this.s != null)) {
+            if ((this.GetOrgLogoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.s(this, new GetOrgLogoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetOrgLogoCompleted(this, new GetOrgLogoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -186,9 +186,9 @@ namespace SOServices.Services.SOMain {
         /// Nothing is raised when t is null.
         /// </summary>
         private void OnGetExternalVisitReportURLOperationCompleted(object arg) {
-            if ((this.t != null)) {
+            if ((this.GetExternalVisitReportURLCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.t(this, new GetExternalVisitReportURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetExternalVisitReportURLCompleted(this, new GetExternalVisitReportURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -234,9 +234,9 @@ namespace SOServices.Services.SOMain {
         /// Nothing is raised when u is null.
         /// </summary>
         private void OnGetOrgWebReportURLOperationCompleted(object arg) {
-            if ((this.u != null)) {
+            if ((this.GetOrgWebReportURLCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.u(this, new GetOrgWebReportURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetOrgWebReportURLCompleted(this, new GetOrgWebReportURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -291,9 +291,9 @@ namespace SOServices.Services.SOMain {
         /// Nothing is raised when v is null.
         /// </summary>
         private void OnSetOrgLogoOperationCompleted(object arg) {
-            if ((this.v != null)) {
+            if ((this.SetOrgLogoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.v(this, new SetOrgLogoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetOrgLogoCompleted(this, new SetOrgLogoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -363,9 +363,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnInsSubjectViewedOperationCompleted(object arg) {
             // Nothing is raised when w is null.
-            if ((this.w != null)) {
+            if ((this.InsSubjectViewedCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.w(this, new InsSubjectViewedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsSubjectViewedCompleted(this, new InsSubjectViewedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -429,9 +429,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnInsCommentToSubjectsViewedOperationCompleted(object arg) {
             // Nothing is raised when x is null.
-            if ((this.x != null)) {
+            if ((this.InsCommentToSubjectsViewedCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.x(this, new InsCommentToSubjectsViewedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsCommentToSubjectsViewedCompleted(this, new InsCommentToSubjectsViewedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -496,9 +496,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetViewedSubjectsIDsOperationCompleted(object arg) {
             // Nothing is raised when y is null.
-            if ((this.y != null)) {
+            if ((this.GetViewedSubjectsIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.y(this, new GetViewedSubjectsIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetViewedSubjectsIDsCompleted(this, new GetViewedSubjectsIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -549,9 +549,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnDelViewedSubjectAllOperationCompleted(object arg) {
             // Nothing is raised when z is null.
-            if ((this.z != null)) {
+            if ((this.DelViewedSubjectAllCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.z(this, new DelViewedSubjectAllCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DelViewedSubjectAllCompleted(this, new DelViewedSubjectAllCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -605,9 +605,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnDelViewedSubjectByActionOperationCompleted(object arg) {
             // Nothing is raised when aa is null.
-            if ((this.aa != null)) {
+            if ((this.DelViewedSubjectByActionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aa(this, new DelViewedSubjectByActionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DelViewedSubjectByActionCompleted(this, new DelViewedSubjectByActionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

@@ -68,13 +68,13 @@ namespace SOServices.Services.SOMain {
         
         private void OnSetProjectCustomFieldsOperationCompleted(object arg) {
             // When ay is null the completion is dropped, including any Error it carries.
-            if ((this.ay != null)) {
+            if ((this.SetProjectCustomFieldsCompleted != null)) {
                 // arg is the InvokeCompletedEventArgs that InvokeAsync hands to the callback set
                 // up above.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState pass through unchanged. Results keeps
                 // the blocking layout: the bool first, then the message.
-                this.ay(this, new SetProjectCustomFieldsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetProjectCustomFieldsCompleted(this, new SetProjectCustomFieldsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -186,11 +186,11 @@ namespace SOServices.Services.SOMain {
         
         private void OnInsertProjectRuleOperationCompleted(object arg) {
             // With az null, the completion and any Error in it go nowhere.
-            if ((this.az != null)) {
+            if ((this.InsertProjectRuleCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The raw Results array is handed over unexamined, so its layout must stay [0]
                 // bool, [1] rule, [2] message.
-                this.az(this, new InsertProjectRuleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertProjectRuleCompleted(this, new InsertProjectRuleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -299,9 +299,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnUpdateProjectRuleOperationCompleted(object arg) {
             // If ba is null, the completion is discarded.
-            if ((this.ba != null)) {
+            if ((this.UpdateProjectRuleCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ba(this, new UpdateProjectRuleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateProjectRuleCompleted(this, new UpdateProjectRuleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -356,9 +356,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnSetProjectRulesOperationCompleted(object arg) {
             // If bb is null, nothing receives the result or its Error.
-            if ((this.bb != null)) {
+            if ((this.SetProjectRulesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bb(this, new SetProjectRulesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetProjectRulesCompleted(this, new SetProjectRulesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -410,9 +410,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnDeleteProjectRuleOperationCompleted(object arg) {
             // With bc null, the completion is ignored.
-            if ((this.bc != null)) {
+            if ((this.DeleteProjectRuleCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bc(this, new DeleteProjectRuleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteProjectRuleCompleted(this, new DeleteProjectRuleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -466,10 +466,10 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetProjectRulesOperationCompleted(object arg) {
             // If bd is null, the fetched rules are dropped.
-            if ((this.bd != null)) {
+            if ((this.GetProjectRulesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results passes through unchanged, with the rule array at index 1.
-                this.bd(this, new GetProjectRulesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetProjectRulesCompleted(this, new GetProjectRulesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -522,9 +522,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetClientNotifyGroupsOperationCompleted(object arg) {
             // With be null, the groups and any Error are discarded.
-            if ((this.be != null)) {
+            if ((this.GetClientNotifyGroupsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.be(this, new GetClientNotifyGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetClientNotifyGroupsCompleted(this, new GetClientNotifyGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -575,9 +575,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnRemoveNotifyGroupByIDsOperationCompleted(object arg) {
             // If bf is null, the completion goes nowhere.
-            if ((this.bf != null)) {
+            if ((this.RemoveNotifyGroupByIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bf(this, new RemoveNotifyGroupByIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveNotifyGroupByIDsCompleted(this, new RemoveNotifyGroupByIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

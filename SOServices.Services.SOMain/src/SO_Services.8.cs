@@ -17,13 +17,13 @@ namespace SOServices.Services.SOMain {
         private void OnUpdateNotifyGroupsOperationCompleted(object arg) {
             // When bg is null, the finished call's results are dropped without building an args
             // object. The request has still gone to the service and completed.
-            if ((this.bg != null)) {
+            if ((this.UpdateNotifyGroupsCompleted != null)) {
                 // InvokeAsync always hands its completion callback an InvokeCompletedEventArgs, so
                 // this cast matches what the base class posts.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error, Cancelled and UserState are passed on unchanged. A receiver has to look
                 // at Error and Cancelled before trusting the results.
-                this.bg(this, new UpdateNotifyGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateNotifyGroupsCompleted(this, new UpdateNotifyGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -104,9 +104,9 @@ namespace SOServices.Services.SOMain {
         /// the context captured by RemoveProjectHierarchyGroupAsync.
         /// </summary>
         private void OnRemoveProjectHierarchyGroupOperationCompleted(object arg) {
-            if ((this.bh != null)) {
+            if ((this.RemoveProjectHierarchyGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bh(this, new RemoveProjectHierarchyGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveProjectHierarchyGroupCompleted(this, new RemoveProjectHierarchyGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -160,9 +160,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetProjectHierarchyNotifyGroupsOperationCompleted(object arg) {
-            if ((this.bi != null)) {
+            if ((this.GetProjectHierarchyNotifyGroupsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bi(this, new GetProjectHierarchyNotifyGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetProjectHierarchyNotifyGroupsCompleted(this, new GetProjectHierarchyNotifyGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -213,9 +213,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnUpdateHierarchyNotifyGroupOperationCompleted(object arg) {
-            if ((this.bj != null)) {
+            if ((this.UpdateHierarchyNotifyGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bj(this, new UpdateHierarchyNotifyGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateHierarchyNotifyGroupCompleted(this, new UpdateHierarchyNotifyGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -267,9 +267,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnUpdateHierarchyNotifyDefaultGroupOperationCompleted(object arg) {
-            if ((this.bk != null)) {
+            if ((this.UpdateHierarchyNotifyDefaultGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bk(this, new UpdateHierarchyNotifyDefaultGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateHierarchyNotifyDefaultGroupCompleted(this, new UpdateHierarchyNotifyDefaultGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -317,9 +317,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnSetHandledSubjectsOperationCompleted(object arg) {
-            if ((this.bl != null)) {
+            if ((this.SetHandledSubjectsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bl(this, new SetHandledSubjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetHandledSubjectsCompleted(this, new SetHandledSubjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -375,9 +375,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetIsHandledSubjectOperationCompleted(object arg) {
-            if ((this.bm != null)) {
+            if ((this.GetIsHandledSubjectCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bm(this, new GetIsHandledSubjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetIsHandledSubjectCompleted(this, new GetIsHandledSubjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -424,9 +424,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetUnHandledSubjectsOperationCompleted(object arg) {
-            if ((this.bn != null)) {
+            if ((this.GetUnHandledSubjectsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bn(this, new GetUnHandledSubjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetUnHandledSubjectsCompleted(this, new GetUnHandledSubjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -474,9 +474,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnDelHandledSubjectBySubjectIDOperationCompleted(object arg) {
-            if ((this.bo != null)) {
+            if ((this.DelHandledSubjectBySubjectIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bo(this, new DelHandledSubjectBySubjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DelHandledSubjectBySubjectIDCompleted(this, new DelHandledSubjectBySubjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -526,9 +526,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetReportsByProjectIDOperationCompleted(object arg) {
-            if ((this.bp != null)) {
+            if ((this.GetReportsByProjectIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bp(this, new GetReportsByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetReportsByProjectIDCompleted(this, new GetReportsByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -582,9 +582,9 @@ namespace SOServices.Services.SOMain {
         private void OnGetReportsByReportIDsOperationCompleted(object arg) {
             // When bq is null the report results are discarded here. A caller that wants them must
             // make sure this path has a receiver before starting the call.
-            if ((this.bq != null)) {
+            if ((this.GetReportsByReportIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bq(this, new GetReportsByReportIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetReportsByReportIDsCompleted(this, new GetReportsByReportIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
