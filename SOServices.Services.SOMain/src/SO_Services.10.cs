@@ -70,13 +70,13 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetPOSTemplatesOperationCompleted(object arg) {
-            // When ce is null, nothing is raised and the results of this call are dropped.
-            if ((this.ce != null)) {
+            // When GetPOSTemplatesCompleted is null, nothing is raised and the results of this call are dropped.
+            if ((this.GetPOSTemplatesCompleted != null)) {
                 // arg is the InvokeCompletedEventArgs that InvokeAsync hands back. Error,
                 // Cancelled and UserState pass through unchanged, so the handler can tell a fault
                 // or cancellation apart from a reply.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ce(this, new GetPOSTemplatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetPOSTemplatesCompleted(this, new GetPOSTemplatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -126,10 +126,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetPOSTemplatesByProjectIDOperationCompleted(object arg) {
-            // When cf is null, the completion is dropped without building event args.
-            if ((this.cf != null)) {
+            // When GetPOSTemplatesByProjectIDCompleted is null, the completion is dropped without building event args.
+            if ((this.GetPOSTemplatesByProjectIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cf(this, new GetPOSTemplatesByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetPOSTemplatesByProjectIDCompleted(this, new GetPOSTemplatesByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -171,10 +171,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetPOSTemplatesByPOSTemplateIDsOperationCompleted(object arg) {
-            // When cg is null, the completion is dropped without building event args.
-            if ((this.cg != null)) {
+            // When GetPOSTemplatesByPOSTemplateIDsCompleted is null, the completion is dropped without building event args.
+            if ((this.GetPOSTemplatesByPOSTemplateIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cg(this, new GetPOSTemplatesByPOSTemplateIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetPOSTemplatesByPOSTemplateIDsCompleted(this, new GetPOSTemplatesByPOSTemplateIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -226,10 +226,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnInsertPOSTemplateOperationCompleted(object arg) {
-            // When ch is null, the completion is dropped.
-            if ((this.ch != null)) {
+            // When InsertPOSTemplateCompleted is null, the completion is dropped.
+            if ((this.InsertPOSTemplateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ch(this, new InsertPOSTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertPOSTemplateCompleted(this, new InsertPOSTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -270,10 +270,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnDeletePOSTemplateOperationCompleted(object arg) {
-            // When ci is null, the completion is dropped.
-            if ((this.ci != null)) {
+            // When DeletePOSTemplateCompleted is null, the completion is dropped.
+            if ((this.DeletePOSTemplateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ci(this, new DeletePOSTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeletePOSTemplateCompleted(this, new DeletePOSTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -321,10 +321,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnUpdatePOSTemplateOperationCompleted(object arg) {
-            // When cj is null, the completion is dropped.
-            if ((this.cj != null)) {
+            // When UpdatePOSTemplateCompleted is null, the completion is dropped.
+            if ((this.UpdatePOSTemplateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cj(this, new UpdatePOSTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdatePOSTemplateCompleted(this, new UpdatePOSTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -366,10 +366,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetPOSProjectsByProjectIDOperationCompleted(object arg) {
-            // When ck is null, the completion is dropped.
-            if ((this.ck != null)) {
+            // When GetPOSProjectsByProjectIDCompleted is null, the completion is dropped.
+            if ((this.GetPOSProjectsByProjectIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ck(this, new GetPOSProjectsByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetPOSProjectsByProjectIDCompleted(this, new GetPOSProjectsByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -408,10 +408,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnDeletePOSProjectBySTGAttachIDOperationCompleted(object arg) {
-            // When cl is null, the completion is dropped.
-            if ((this.cl != null)) {
+            // When DeletePOSProjectBySTGAttachIDCompleted is null, the completion is dropped.
+            if ((this.DeletePOSProjectBySTGAttachIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cl(this, new DeletePOSProjectBySTGAttachIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeletePOSProjectBySTGAttachIDCompleted(this, new DeletePOSProjectBySTGAttachIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -462,10 +462,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnInsertPOSProjectOperationCompleted(object arg) {
-            // When cm is null, the completion is dropped.
-            if ((this.cm != null)) {
+            // When InsertPOSProjectCompleted is null, the completion is dropped.
+            if ((this.InsertPOSProjectCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cm(this, new InsertPOSProjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertPOSProjectCompleted(this, new InsertPOSProjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -502,10 +502,10 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnIsAdminOperationCompleted(object arg) {
-            // When cn is null, the completion is dropped.
-            if ((this.cn != null)) {
+            // When IsAdminCompleted is null, the completion is dropped.
+            if ((this.IsAdminCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cn(this, new IsAdminCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.IsAdminCompleted(this, new IsAdminCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -81,13 +81,13 @@ namespace SOServices.Services.SOMain {
         private void OnDummyFunctionOperationCompleted(object arg) {
             // Runs on the captured context. When this is null, the result and any error from the
             // call are discarded without notice.
-            if ((this.co != null)) {
+            if ((this.DummyFunctionCompleted != null)) {
                 // InvokeAsync always hands its callback an InvokeCompletedEventArgs, which is what
                 // makes this cast hold.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The raw reply array, the error and the cancelled flag are forwarded unchanged.
                 // Unpacking the slots is left to the event-args class.
-                this.co(this, new DummyFunctionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DummyFunctionCompleted(this, new DummyFunctionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -130,9 +130,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetSTGServerURLOperationCompleted(object arg) {
             // When this is null, the fetched address and any error are dropped.
-            if ((this.cp != null)) {
+            if ((this.GetSTGServerURLCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cp(this, new GetSTGServerURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSTGServerURLCompleted(this, new GetSTGServerURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -190,9 +190,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetSTGAPIURLOperationCompleted(object arg) {
-            if ((this.cq != null)) {
+            if ((this.GetSTGAPIURLCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cq(this, new GetSTGAPIURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSTGAPIURLCompleted(this, new GetSTGAPIURLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -239,9 +239,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnLoginOperationCompleted(object arg) {
             // When this is null, the login outcome and any error are lost.
-            if ((this.cr != null)) {
+            if ((this.LoginCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cr(this, new LoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LoginCompleted(this, new LoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -296,9 +296,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetHierarchiesByIDsOperationCompleted(object arg) {
-            if ((this.cs != null)) {
+            if ((this.GetHierarchiesByIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cs(this, new GetHierarchiesByIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHierarchiesByIDsCompleted(this, new GetHierarchiesByIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -347,9 +347,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetProjectsByHierarchyOperationCompleted(object arg) {
             // When this is null, the project list and any error are dropped.
-            if ((this.ct != null)) {
+            if ((this.GetProjectsByHierarchyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ct(this, new GetProjectsByHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetProjectsByHierarchyCompleted(this, new GetProjectsByHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -401,9 +401,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetHierarchiesOperationCompleted(object arg) {
             // When this is null, the hierarchies and any error are dropped.
-            if ((this.cu != null)) {
+            if ((this.GetHierarchiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cu(this, new GetHierarchiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHierarchiesCompleted(this, new GetHierarchiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -459,9 +459,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetHierarchiesLocationOperationCompleted(object arg) {
             // When this is null, the hierarchies and any error are dropped.
-            if ((this.cv != null)) {
+            if ((this.GetHierarchiesLocationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cv(this, new GetHierarchiesLocationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHierarchiesLocationCompleted(this, new GetHierarchiesLocationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -511,9 +511,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetConfigLogoSizeOperationCompleted(object arg) {
             // When this is null, the configured size and any error are dropped.
-            if ((this.cw != null)) {
+            if ((this.GetConfigLogoSizeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cw(this, new GetConfigLogoSizeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetConfigLogoSizeCompleted(this, new GetConfigLogoSizeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -562,9 +562,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnUpdateHierarchyOperationCompleted(object arg) {
             // When this is null, the update outcome and any error are lost.
-            if ((this.cx != null)) {
+            if ((this.UpdateHierarchyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cx(this, new UpdateHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateHierarchyCompleted(this, new UpdateHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -611,9 +611,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnDeleteHierarchyOperationCompleted(object arg) {
             // When this is null, the delete outcome and any error are lost.
-            if ((this.cy != null)) {
+            if ((this.DeleteHierarchyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cy(this, new DeleteHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteHierarchyCompleted(this, new DeleteHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         #endregion

@@ -79,13 +79,13 @@ namespace SOServices.Services.SOMain {
         /// <summary>
         /// The completion arrives as InvokeCompletedEventArgs, and Error and Cancelled are
         /// forwarded together with Results. Results is not filled when the call failed or was
-        /// cancelled, so a handler checks those first. When cz is null the outcome, including any
+        /// cancelled, so a handler checks those first. When AddHierarchyCompleted is null the outcome, including any
         /// Error, is dropped without notice.
         /// </summary>
         private void OnAddHierarchyOperationCompleted(object arg) {
-            if ((this.cz != null)) {
+            if ((this.AddHierarchyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cz(this, new AddHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddHierarchyCompleted(this, new AddHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -130,9 +130,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetProjectHierarchyIDsOperationCompleted(object arg) {
-            if ((this.da != null)) {
+            if ((this.GetProjectHierarchyIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.da(this, new GetProjectHierarchyIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetProjectHierarchyIDsCompleted(this, new GetProjectHierarchyIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -181,9 +181,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnSetProjectHierarchiesOperationCompleted(object arg) {
-            if ((this.db != null)) {
+            if ((this.SetProjectHierarchiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.db(this, new SetProjectHierarchiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetProjectHierarchiesCompleted(this, new SetProjectHierarchiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -242,9 +242,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetHierarchyDataOperationCompleted(object arg) {
-            if ((this.dc != null)) {
+            if ((this.GetHierarchyDataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dc(this, new GetHierarchyDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHierarchyDataCompleted(this, new GetHierarchyDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -290,9 +290,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnUpdateHierarchyDataOperationCompleted(object arg) {
-            if ((this.dd != null)) {
+            if ((this.UpdateHierarchyDataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dd(this, new UpdateHierarchyDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateHierarchyDataCompleted(this, new UpdateHierarchyDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -344,9 +344,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetHierarchyColumnDataOperationCompleted(object arg) {
-            if ((this.de != null)) {
+            if ((this.GetHierarchyColumnDataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.de(this, new GetHierarchyColumnDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHierarchyColumnDataCompleted(this, new GetHierarchyColumnDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -390,9 +390,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetClientsOperationCompleted(object arg) {
-            if ((this.df != null)) {
+            if ((this.GetClientsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.df(this, new GetClientsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetClientsCompleted(this, new GetClientsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -440,9 +440,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetClientByIDOperationCompleted(object arg) {
-            if ((this.dg != null)) {
+            if ((this.GetClientByIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dg(this, new GetClientByIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetClientByIDCompleted(this, new GetClientByIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -485,9 +485,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetClientByNameOperationCompleted(object arg) {
-            if ((this.dh != null)) {
+            if ((this.GetClientByNameCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dh(this, new GetClientByNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetClientByNameCompleted(this, new GetClientByNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -534,9 +534,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnCheckClientNamesAviabilityOperationCompleted(object arg) {
-            if ((this.di != null)) {
+            if ((this.CheckClientNamesAviabilityCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.di(this, new CheckClientNamesAviabilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckClientNamesAviabilityCompleted(this, new CheckClientNamesAviabilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -583,9 +583,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnCheckProjectNamesAviabilityOperationCompleted(object arg) {
-            if ((this.dj != null)) {
+            if ((this.CheckProjectNamesAviabilityCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dj(this, new CheckProjectNamesAviabilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckProjectNamesAviabilityCompleted(this, new CheckProjectNamesAviabilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

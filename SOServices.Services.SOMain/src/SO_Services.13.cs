@@ -88,13 +88,13 @@ namespace SOServices.Services.SOMain
         /// </summary>
         private void OnRefreshProjectDataOperationCompleted(object arg)
         {
-            // When ef is null, the outcome of the call, any error included, is dropped here.
-            if ((this.ef != null))
+            // When RefreshProjectDataCompleted is null, the outcome of the call, any error included, is dropped here.
+            if ((this.RefreshProjectDataCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The results array has the same layout as in the blocking form: the bool at 0 and
                 // outErrorMessage at 1.
-                this.ef(this, new RefreshProjectDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RefreshProjectDataCompleted(this, new RefreshProjectDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -146,12 +146,12 @@ namespace SOServices.Services.SOMain
 
         private void OnGetTranslationTableOperationCompleted(object arg)
         {
-            // When eg is null, nothing is raised and the result of this call, error included, is
+            // When GetTranslationTableCompleted is null, nothing is raised and the result of this call, error included, is
             // lost.
-            if ((this.eg != null))
+            if ((this.GetTranslationTableCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eg(this, new GetTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetTranslationTableCompleted(this, new GetTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -206,11 +206,11 @@ namespace SOServices.Services.SOMain
 
         private void OnGetTranslationTableByHierarchyOperationCompleted(object arg)
         {
-            // When eh is null, the result of this call is dropped.
-            if ((this.eh != null))
+            // When GetTranslationTableByHierarchyCompleted is null, the result of this call is dropped.
+            if ((this.GetTranslationTableByHierarchyCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eh(this, new GetTranslationTableByHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetTranslationTableByHierarchyCompleted(this, new GetTranslationTableByHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -267,11 +267,11 @@ namespace SOServices.Services.SOMain
 
         private void OnGetTranslationTableEntityIDByHierarchyOperationCompleted(object arg)
         {
-            // When ei is null, the outcome, including outID, goes nowhere.
-            if ((this.ei != null))
+            // When GetTranslationTableEntityIDByHierarchyCompleted is null, the outcome, including outID, goes nowhere.
+            if ((this.GetTranslationTableEntityIDByHierarchyCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ei(this, new GetTranslationTableEntityIDByHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetTranslationTableEntityIDByHierarchyCompleted(this, new GetTranslationTableEntityIDByHierarchyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -325,10 +325,10 @@ namespace SOServices.Services.SOMain
 
         private void OnGetProjectTranslationTableByEntityTypeOperationCompleted(object arg)
         {
-            if ((this.ej != null))
+            if ((this.GetProjectTranslationTableByEntityTypeCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ej(this, new GetProjectTranslationTableByEntityTypeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetProjectTranslationTableByEntityTypeCompleted(this, new GetProjectTranslationTableByEntityTypeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -377,10 +377,10 @@ namespace SOServices.Services.SOMain
 
         private void OnGetTranslationTablesInfoOperationCompleted(object arg)
         {
-            if ((this.ek != null))
+            if ((this.GetTranslationTablesInfoCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ek(this, new GetTranslationTablesInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetTranslationTablesInfoCompleted(this, new GetTranslationTablesInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -436,10 +436,10 @@ namespace SOServices.Services.SOMain
 
         private void OnUpdateHierarchyTranslationTableOperationCompleted(object arg)
         {
-            if ((this.el != null))
+            if ((this.UpdateHierarchyTranslationTableCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.el(this, new UpdateHierarchyTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateHierarchyTranslationTableCompleted(this, new UpdateHierarchyTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -486,10 +486,10 @@ namespace SOServices.Services.SOMain
 
         private void OnUpdateTranslationTableOperationCompleted(object arg)
         {
-            if ((this.em != null))
+            if ((this.UpdateTranslationTableCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.em(this, new UpdateTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateTranslationTableCompleted(this, new UpdateTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -558,10 +558,10 @@ namespace SOServices.Services.SOMain
 
         private void OnAddNewTranslationTableOperationCompleted(object arg)
         {
-            if ((this.en != null))
+            if ((this.AddNewTranslationTableCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.en(this, new AddNewTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddNewTranslationTableCompleted(this, new AddNewTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -616,11 +616,11 @@ namespace SOServices.Services.SOMain
 
         private void OnDeleteHierarchyTranslationTableOperationCompleted(object arg)
         {
-            // When eo is null, the result of the delete, error included, is dropped.
-            if ((this.eo != null))
+            // When DeleteHierarchyTranslationTableCompleted is null, the result of the delete, error included, is dropped.
+            if ((this.DeleteHierarchyTranslationTableCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eo(this, new DeleteHierarchyTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteHierarchyTranslationTableCompleted(this, new DeleteHierarchyTranslationTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -38,11 +38,11 @@ namespace SOServices.Services.SOMain {
         /// </summary>
         private void OnInsertTransactionOperationCompleted(object arg) {
             // When this check finds null, the completion is dropped and no event args are built.
-            if ((this.fa != null)) {
+            if ((this.InsertTransactionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are handed on unchanged. The caller must
                 // check Error and Cancelled before reading the results.
-                this.fa(this, new InsertTransactionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertTransactionCompleted(this, new InsertTransactionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -129,10 +129,10 @@ namespace SOServices.Services.SOMain {
         
         private void OnUpdateTransactionOperationCompleted(object arg) {
             // When this check finds null, the completion is dropped without building event args.
-            if ((this.fb != null)) {
+            if ((this.UpdateTransactionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The four values of the framework args are passed on as they arrived.
-                this.fb(this, new UpdateTransactionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateTransactionCompleted(this, new UpdateTransactionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -182,9 +182,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnDeleteTransactionOperationCompleted(object arg) {
             // When this check finds null, nothing is raised.
-            if ((this.fc != null)) {
+            if ((this.DeleteTransactionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fc(this, new DeleteTransactionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteTransactionCompleted(this, new DeleteTransactionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -240,9 +240,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnGetTransactionsByProjectIDOperationCompleted(object arg) {
             // When this check finds null, the completion is dropped.
-            if ((this.fd != null)) {
+            if ((this.GetTransactionsByProjectIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fd(this, new GetTransactionsByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetTransactionsByProjectIDCompleted(this, new GetTransactionsByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -295,9 +295,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnInsertTransactionSurveysOperationCompleted(object arg) {
             // When this check finds null, nothing is raised.
-            if ((this.fe != null)) {
+            if ((this.InsertTransactionSurveysCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fe(this, new InsertTransactionSurveysCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertTransactionSurveysCompleted(this, new InsertTransactionSurveysCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -363,9 +363,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnInsertCubeOperationCompleted(object arg) {
             // When this check finds null, the completion is discarded.
-            if ((this.ff != null)) {
+            if ((this.InsertCubeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ff(this, new InsertCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertCubeCompleted(this, new InsertCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -433,9 +433,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnUpdateCubeOperationCompleted(object arg) {
             // When this check finds null, the completion is dropped.
-            if ((this.fg != null)) {
+            if ((this.UpdateCubeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fg(this, new UpdateCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateCubeCompleted(this, new UpdateCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -499,9 +499,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnUpgradeCubeOperationCompleted(object arg) {
             // When this check finds null, nothing is raised.
-            if ((this.fh != null)) {
+            if ((this.UpgradeCubeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fh(this, new UpgradeCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpgradeCubeCompleted(this, new UpgradeCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -548,9 +548,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnDeleteCubeOperationCompleted(object arg) {
             // When this check finds null, the completion is dropped.
-            if ((this.fi != null)) {
+            if ((this.DeleteCubeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fi(this, new DeleteCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteCubeCompleted(this, new DeleteCubeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -598,9 +598,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnDeleteCubeTableOperationCompleted(object arg) {
             // When this check finds null, the completion is discarded.
-            if ((this.fj != null)) {
+            if ((this.DeleteCubeTableCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fj(this, new DeleteCubeTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteCubeTableCompleted(this, new DeleteCubeTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -651,9 +651,9 @@ namespace SOServices.Services.SOMain {
         
         private void OnClearCubeTableDataOperationCompleted(object arg) {
             // When this check finds null, nothing is raised.
-            if ((this.fk != null)) {
+            if ((this.ClearCubeTableDataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fk(this, new ClearCubeTableDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ClearCubeTableDataCompleted(this, new ClearCubeTableDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

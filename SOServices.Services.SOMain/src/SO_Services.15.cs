@@ -87,11 +87,11 @@ namespace SOServices.Services.SOMain {
         /// including any failure carried in invokeArgs.Error.
         /// </summary>
         private void OnGetProjectHistoryExecutionsOperationCompleted(object arg) {
-            if ((this.fl != null)) {
+            if ((this.GetProjectHistoryExecutionsCompleted != null)) {
                 // The base class always passes InvokeCompletedEventArgs here. Its Results array
                 // has the same layout as the one returned by Invoke.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fl(this, new GetProjectHistoryExecutionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetProjectHistoryExecutionsCompleted(this, new GetProjectHistoryExecutionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -140,9 +140,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetCubesByProjectIDOperationCompleted(object arg) {
-            if ((this.fm != null)) {
+            if ((this.GetCubesByProjectIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fm(this, new GetCubesByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCubesByProjectIDCompleted(this, new GetCubesByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -190,9 +190,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetCubesByIDsOperationCompleted(object arg) {
-            if ((this.fn != null)) {
+            if ((this.GetCubesByIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fn(this, new GetCubesByIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCubesByIDsCompleted(this, new GetCubesByIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -241,9 +241,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetCubeTableDefinitionOperationCompleted(object arg) {
-            if ((this.fo != null)) {
+            if ((this.GetCubeTableDefinitionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fo(this, new GetCubeTableDefinitionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCubeTableDefinitionCompleted(this, new GetCubeTableDefinitionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -288,11 +288,11 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnCreateCubeTableOperationCompleted(object arg) {
-            if ((this.fp != null)) {
+            if ((this.CreateCubeTableCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The event arguments receive the raw results array; the flag and message are read
                 // from it using the layout above.
-                this.fp(this, new CreateCubeTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateCubeTableCompleted(this, new CreateCubeTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -340,9 +340,9 @@ namespace SOServices.Services.SOMain {
         private void OnInsertDummyDataToCubeTablesOperationCompleted(object arg) {
             // As with the other completion methods, a null field here means the result of the data
             // insert is never reported.
-            if ((this.fq != null)) {
+            if ((this.InsertDummyDataToCubeTablesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fq(this, new InsertDummyDataToCubeTablesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertDummyDataToCubeTablesCompleted(this, new InsertDummyDataToCubeTablesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -404,11 +404,11 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnInsertSurveyTemplateOperationCompleted(object arg) {
-            if ((this.fr != null)) {
+            if ((this.InsertSurveyTemplateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The event arguments receive the raw results array in the same three-slot layout
                 // as the blocking insert.
-                this.fr(this, new InsertSurveyTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertSurveyTemplateCompleted(this, new InsertSurveyTemplateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -457,9 +457,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetSurveyTemplatesByProjectIDOperationCompleted(object arg) {
-            if ((this.fs != null)) {
+            if ((this.GetSurveyTemplatesByProjectIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fs(this, new GetSurveyTemplatesByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSurveyTemplatesByProjectIDCompleted(this, new GetSurveyTemplatesByProjectIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -508,9 +508,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetSurveyTemplatesBySTGSurveyIDOperationCompleted(object arg) {
-            if ((this.ft != null)) {
+            if ((this.GetSurveyTemplatesBySTGSurveyIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ft(this, new GetSurveyTemplatesBySTGSurveyIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSurveyTemplatesBySTGSurveyIDCompleted(this, new GetSurveyTemplatesBySTGSurveyIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -557,9 +557,9 @@ namespace SOServices.Services.SOMain {
         }
         
         private void OnGetSurveyTemplatesOperationCompleted(object arg) {
-            if ((this.fu != null)) {
+            if ((this.GetSurveyTemplatesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fu(this, new GetSurveyTemplatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSurveyTemplatesCompleted(this, new GetSurveyTemplatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
