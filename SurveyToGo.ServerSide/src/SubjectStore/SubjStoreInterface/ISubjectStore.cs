@@ -166,8 +166,8 @@ namespace SurveyToGo.SubjectStore.SubjStoreInterface
 			get 
 			{
 				// One entry per single bit 2^0 to 2^7; there is no entry for None.
-				NotifyType[] Res = new NotifyType[(int)System.Math.Log((double)0x100,2)];
-				for(int i = 0; i < System.Math.Log((double)0x100,2);i++)
+				NotifyType[] Res = new NotifyType[(int)System.Math.Log((double)eNotifyTag.entLast,2)];
+				for(int i = 0; i < System.Math.Log((double)eNotifyTag.entLast,2);i++)
 				{
 					int val = (int)System.Math.Pow(2,i);
 					Res[i] =  new NotifyType((eNotifyTag)val);
@@ -212,7 +212,7 @@ namespace SurveyToGo.SubjectStore.SubjStoreInterface
 		public int[] ToIdx()
 		{
 			ArrayList al = new ArrayList();
-			for(int i = 0; i < System.Math.Log((double)0x100,2);i++)
+			for(int i = 0; i < System.Math.Log((double)eNotifyTag.entLast,2);i++)
 			{
 				int Inc = (int)System.Math.Pow(2,i);
 				if((long)(Inc & mValue) != 0x00)
