@@ -192,7 +192,7 @@ namespace SurveyToGo.SubjectStore.SubjStoreInterface
 		/// </summary>
 		public override string ToString()
 		{
-			double tValLog2 = System.Math.Log((double)mValue,2);
+			double tValLog2 = System.Math.Log(mValue,2);
 			if(tValLog2 == ((int)tValLog2))
 				return kNotifyTypeStr[(int)tValLog2];						
 			else
@@ -215,7 +215,7 @@ namespace SurveyToGo.SubjectStore.SubjStoreInterface
 			for(int i = 0; i < System.Math.Log((double)eNotifyTag.entLast,2);i++)
 			{
 				int Inc = (int)System.Math.Pow(2,i);
-				if((long)(Inc & mValue) != 0x00)
+				if((Inc & mValue) != 0x00)
 					al.Add(i);
 			}
 			return (int[])al.ToArray(typeof(int));
