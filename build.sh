@@ -9,7 +9,7 @@ export MONO_IOMAP=all
 RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 
 build() {
-	# Native stand-ins for the Windows calls that stop a job under Mono (PLAN rule 8).
+	# Native stand-ins for the Windows calls that stop a job under Mono.
 	mkdir -p out
 	gcc -shared -fPIC -O2 -o out/libstgkernel32.so stubs/native/kernel32.c
 	gcc -shared -fPIC -O2 -o out/libstguser32.so stubs/native/user32.c

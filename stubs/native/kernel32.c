@@ -1,6 +1,6 @@
 /*
- * Stand-in for the Windows kernel32 calls that the suite makes, for running under Mono on Linux
- * (PLAN rule 8). Mono's <dllmap> in an assembly's .dll.config points "kernel32.dll" here.
+ * Stand-in for the Windows kernel32 calls that the suite makes, for running under Mono on Linux.
+ * Mono's <dllmap> in an assembly's .dll.config points "kernel32.dll" here.
  * Only the calls that stop a job are here, each doing the plain thing.
  */
 #include <string.h>
