@@ -318,9 +318,9 @@ namespace SurveyToGo.BuiltInProviders
         protected override void ResetDocument()
         {
            
-            // The column-map spreadsheet path is read from export option 30. The map must exist
+            // The column-map spreadsheet path is read from the ExcelMapFileNameForQuantum option. The map must exist
             // before titles are added, because DoAddColumnName marks zero-padded variables on it.
-            var tableFilePath = this.mExportProps[((eExportOptions)30).ToString()].ToString();
+            var tableFilePath = this.mExportProps[eExportOptions.ExcelMapFileNameForQuantum.ToString()].ToString();
             DataSet data = WorkbookWrap.ReadAsDataSet(tableFilePath);
             this.mQuantumMap = new QuantumMap(data.Tables[0],
                 GetIsDoNotExpOtherSpec(), GetIsDoNotExportText(), this.mTextType);
@@ -347,7 +347,7 @@ namespace SurveyToGo.BuiltInProviders
         }
 
         /// <summary>
-        /// Reads export option 36. If it is missing or not a bool, false is stored back so later
+        /// Reads the QuantumExportMultiChoiceAsSeperate option. If it is missing or not a bool, false is stored back so later
         /// reads find a value.
         /// </summary>
         protected override bool AlwaysCodeAmericanSeperatly
@@ -357,11 +357,11 @@ namespace SurveyToGo.BuiltInProviders
                 bool retVal = false;
                 try
                 {
-                    retVal = (bool)mExportProps[((eExportOptions)36).ToString()];
+                    retVal = (bool)mExportProps[eExportOptions.QuantumExportMultiChoiceAsSeperate.ToString()];
                 }
                 catch
                 {
-                    mExportProps[((eExportOptions)36).ToString()] = retVal;
+                    mExportProps[eExportOptions.QuantumExportMultiChoiceAsSeperate.ToString()] = retVal;
                 }
                 return retVal;
             }
