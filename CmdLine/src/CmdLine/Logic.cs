@@ -165,8 +165,8 @@ namespace CmdLine
                 bool AllSubjStore = false;
                 bool DoNotExportText = false;
                 bool DoNotExportOtherSpec = false;
-                bool XMLSbjieldNamesasDif1 = true;
-                bool XMLSbjieldsAsExtra = false;
+                bool XMLSbjFieldNames = true;
+                bool XMLSbjFieldsAsExtra = false;
 
                 DateTime StartDate = DateTime.MinValue;
                 DateTime EndDate = DateTime.MaxValue;
@@ -433,12 +433,12 @@ namespace CmdLine
                 {
                     // This flag defaults to true; only "0", "FALSE" or "NO" turn it off, while
                     // every other flag here defaults to false.
-                    XMLSbjieldNamesasDif1 = CheckBoolDeafultTrue(inXMLSbjFieldNames);
+                    XMLSbjFieldNames = CheckBoolDeafultTrue(inXMLSbjFieldNames);
                 }
 
                 if (checker && !string.IsNullOrEmpty(inXMLSbjFieldsAsExtra))
                 {
-                    XMLSbjieldsAsExtra = CheckBool(inXMLSbjFieldsAsExtra);
+                    XMLSbjFieldsAsExtra = CheckBool(inXMLSbjFieldsAsExtra);
                 }
                 //CHECK SUBJECT MODE
                 if (checker)
@@ -545,7 +545,7 @@ namespace CmdLine
                             WithChilds, UseChildCachedSetting, WithAttachDir, inAttachDir, WithAttachListPath, inAttachListPath, inSettingsPath,
                             DeleteAtEnd, WithQAResponsibleList, SwapRowsCols, Statuses, SubjectMode, SeparateWordFile, MoveToStatus,
                             HideNullAnswers, AllLocationProps, AllSubjStore, WordEmbbedImages, FlattenChapters, inQuantumMapFile,
-                            DoNotExportText, DoNotExportOtherSpec, RoundFilter, XMLSbjieldNamesasDif1, XMLSbjieldsAsExtra, out outErrors);
+                            DoNotExportText, DoNotExportOtherSpec, RoundFilter, XMLSbjFieldNames, XMLSbjFieldsAsExtra, out outErrors);
                     // Compression runs only when a single file exists at ExportPath, so a provider
                     // that writes a folder is left uncompressed. It also runs when the export
                     // failed, as long as a file is present.
