@@ -769,8 +769,7 @@ namespace SurveyToGo.BuiltInProviders
 			// Table 1 keeps the chosen name; later tables get their number before the extension,
 			// so "out.xls" gives "out2.xls". This expects mFileName to contain a dot, since
 			// LastIndexOf returns -1 and Insert throws otherwise.
-			string fileName = (inTableNum == 1) ? mFileName : mFileName.Insert(mFileName.LastIndexOf("."), inTableNum.ToString());
-			return fileName;
+			return (inTableNum == 1) ? mFileName : mFileName.Insert(mFileName.LastIndexOf("."), inTableNum.ToString());
 		}
 
 		protected override void AddColumnName(string inString, eQuestionType? inType)

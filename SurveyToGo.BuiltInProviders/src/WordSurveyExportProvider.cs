@@ -505,8 +505,7 @@ namespace SurveyToGo.BuiltInProviders
         /// </summary>
         private string ReverseForRTL(string inString)
         {
-            string sResult = inString;
-            return sResult;
+            return inString;
         }
 
         private string GetTopicText(Question inQues, Topic inTopic, int inIterationIdx)

@@ -71,9 +71,7 @@ namespace SurveyToGo.ExportWizard
 
 		public bool SetColName(string inColName)
 		{
-			bool retVal = false;
-
-			return retVal;
+			return false;
 		}
 
 		public Question Question 

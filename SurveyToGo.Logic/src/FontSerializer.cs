@@ -238,9 +238,7 @@ namespace SurveyToGo.Logic
 			FontStyle	cStyle = GetFontStyle();
 			// Unit is cast straight to GraphicsUnit, so an int outside that enum reaches the Font
 			// constructor as is.
-			Font		cFont = new Font( Name, Size, cStyle, (GraphicsUnit) Unit);
-
-			return cFont;
+			return new Font( Name, Size, cStyle, (GraphicsUnit) Unit);
 		}
 
 		private FontStyle GetFontStyle()
@@ -309,9 +307,7 @@ namespace SurveyToGo.Logic
 		public string ToUIString()
 		{
 			// FontStyle prints as its flag names, for example "Verdana, 10, Bold, Italic".
-			string	cRetVal = Name + ", " + Size + ", " + GetFontStyle();
-
-			return cRetVal;
+			return Name + ", " + Size + ", " + GetFontStyle();
 		}
 
 		#endregion

@@ -254,9 +254,7 @@ namespace SurveyToGo.Logic
 
         public bool InitInstanceSpecs()
         {
-            bool lRet = false;
-
-            return lRet;
+            return false;
         }
 
         protected void Load()

@@ -568,22 +568,19 @@ namespace SurveyToGo.MiniBuilder
         /// </summary>
         public Question AddFreeTextQues(string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.eqtFreeText, inQuesText, inParent, inRTL,inEnterRule);
-            return newQues;
+            return AddQuestion(eQuestionType.eqtFreeText, inQuesText, inParent, inRTL,inEnterRule);
         }
         /// <summary>
         /// Adds a new DateTime question to the parent chapter
         /// </summary>
         public Question AddDateTime(string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.eqtDateTime, inQuesText, inParent, inRTL, inEnterRule);
-            return newQues;
+            return AddQuestion(eQuestionType.eqtDateTime, inQuesText, inParent, inRTL, inEnterRule);
         }
 
         public Question InsertFreeTextQues(int inQuesIdx, string inQuesText, Chapter inParent, bool inRTL, string inEneterRule)
         {
-            Question newQues = AddQuestion(inQuesIdx, eQuestionType.eqtFreeText, inQuesText, inParent, inRTL,inEneterRule);
-            return newQues;
+            return AddQuestion(inQuesIdx, eQuestionType.eqtFreeText, inQuesText, inParent, inRTL,inEneterRule);
         }
 
         /// <summary>
@@ -591,8 +588,7 @@ namespace SurveyToGo.MiniBuilder
         /// </summary>
         public Question AddEmptyQues(string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(eQuestionType.eqtNoQuestion, inQuesText, inParent, inRTL, inEnterRule);
-            return newQues;
+            return AddQuestion(eQuestionType.eqtNoQuestion, inQuesText, inParent, inRTL, inEnterRule);
         }
 
         /// <summary>
@@ -600,8 +596,7 @@ namespace SurveyToGo.MiniBuilder
         /// </summary>
         public Question InsertEmtpyQues(int inQuesIdx, string inQuesText, Chapter inParent, bool inRTL, string inEnterRule)
         {
-            Question newQues = AddQuestion(inQuesIdx, eQuestionType.eqtNoQuestion, inQuesText, inParent, inRTL, inEnterRule);
-            return newQues;
+            return AddQuestion(inQuesIdx, eQuestionType.eqtNoQuestion, inQuesText, inParent, inRTL, inEnterRule);
         }
 
         /// <summary>

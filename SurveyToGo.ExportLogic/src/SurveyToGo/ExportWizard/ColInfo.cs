@@ -213,9 +213,7 @@ namespace SurveyToGo.ExportWizard
         /// <returns>Success</returns>
         public bool SetColName(string inColName)
         {
-            bool isOK = false;
-
-            return isOK;
+            return false;
         }
 
         /// <summary>
