@@ -250,9 +250,9 @@ namespace SurveyToGo.SurveyModel
         private void mLogicCreator_Updated()
         {
             this.LoadFromUserLogic();
-            if (this.ah != null)
+            if (this.mUserLogicChangedHandler != null)
             {
-                this.ah(this, new System.EventArgs());
+                this.mUserLogicChangedHandler(this, new System.EventArgs());
             }
         }
 
@@ -670,9 +670,9 @@ namespace SurveyToGo.SurveyModel
 
         public void StartEmulator(Question inQuestion)
         {
-            if (this.an != null)
+            if (this.mStartEmulatorFromQuestionHandler != null)
             {
-                this.an(inQuestion);
+                this.mStartEmulatorFromQuestionHandler(inQuestion);
             }
         }
 

@@ -361,9 +361,9 @@ namespace SurveyToGo.SurveyModel
 		#region Eventh Handlers
 		private void OnULFalvorChanged()
 		{
-			if (f != null)
+			if (mULFlavorChangedHandler != null)
 			{
-				f (this, EventArgs.Empty);
+				mULFlavorChangedHandler (this, EventArgs.Empty);
 			}
 		}
 		#endregion Eventh Handlers

@@ -800,7 +800,7 @@ namespace SurveyToGo.SurveyModel
 
 		public void DoSurveySave()
 		{
-			ai.Invoke(this, EventArgs.Empty);
+			mDoSaveSurveyHandler.Invoke(this, EventArgs.Empty);
 		}
 
 		public void DoBeforeSurveyLangChange()

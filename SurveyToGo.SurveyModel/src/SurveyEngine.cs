@@ -10,42 +10,42 @@ using SurveyToGo.UserLogic.Creator;
 
 namespace SurveyToGo.SurveyModel {
     public sealed partial class SurveyEngine {
-        private System.EventHandler a;
-        private ChapterEventHandler b;
-        private QuestionEventHandler c;
-        private ErrorMsgEventHandler d;
-        private System.EventHandler f;
-        private SurveyErrorEventHandler g;
-        private ChapterEventHandler h;
-        private ChapterEventHandler i;
-        private ChapterEventHandler j;
-        private ChapterEventHandler k;
-        private QuestionEventHandler l;
-        private QuestionEventHandler m;
-        private QuestionEventHandler n;
-        private QuestionEventHandler o;
-        private QuestionEventHandler q;
-        private QuestionEventHandler r;
-        private QuestionEventHandler s;
-        private System.EventHandler t;
-        private System.EventHandler u;
-        private System.EventHandler v;
-        private System.EventHandler w;
-        private System.EventHandler z;
-        private CancelEventHandler aa;
-        private AutoBackupEventHandler ab;
-        private System.EventHandler ac;
-        private System.EventHandler ad;
-        private System.EventHandler ae;
-        private System.EventHandler af;
-        private System.EventHandler ag;
-        private System.EventHandler ah;
-        private System.EventHandler ai;
-        private System.EventHandler aj;
-        private System.EventHandler ak;
-        private System.EventHandler al;
-        private System.EventHandler am;
-        private QuestionEventHandler an;
+        private System.EventHandler mSelectedItemChangedHandler;
+        private ChapterEventHandler mInvalidChapterHandler;
+        private QuestionEventHandler mInvalidQuestionHandler;
+        private ErrorMsgEventHandler mInvalidQuestionsHandler;
+        private System.EventHandler mULFlavorChangedHandler;
+        private SurveyErrorEventHandler mInvalidSurveyHandler;
+        private ChapterEventHandler mChapterAddedHandler;
+        private ChapterEventHandler mChapterRemovedHandler;
+        private ChapterEventHandler mChapterMovedHandler;
+        private ChapterEventHandler mChapterDataChangedHandler;
+        private QuestionEventHandler mQuestionMovedHandler;
+        private QuestionEventHandler mQuestionAddedHandler;
+        private QuestionEventHandler mQuestionRemovedHandler;
+        private QuestionEventHandler mQuestionDataChangedHandler;
+        private QuestionEventHandler mQuestionTypeChangedHandler;
+        private QuestionEventHandler mQuestionStructChangedHandler;
+        private QuestionEventHandler mQuestionExclutionChangedHandler;
+        private System.EventHandler mSurveyLoadedHandler;
+        private System.EventHandler mScalesChangedHandler;
+        private System.EventHandler mSurveyRenamedHandler;
+        private System.EventHandler mSurveyChangedHandler;
+        private System.EventHandler mSurveySavedHandler;
+        private CancelEventHandler mSavingSurveyHandler;
+        private AutoBackupEventHandler mAutoBackupHandler;
+        private System.EventHandler mActiveChangedHandler;
+        private System.EventHandler mActiveOnChangedHandler;
+        private System.EventHandler mSealedChangedHandler;
+        private System.EventHandler mStructureChangedHandler;
+        private System.EventHandler mResultsChangedHandler;
+        private System.EventHandler mUserLogicChangedHandler;
+        private System.EventHandler mDoSaveSurveyHandler;
+        private System.EventHandler mBeforeSurveyLanguageChangedHandler;
+        private System.EventHandler mSurveyLanguageChangedHandler;
+        private System.EventHandler mSurveyUpdateLanguagesHandler;
+        private System.EventHandler mSurveyStructureChangedHandler;
+        private QuestionEventHandler mStartEmulatorFromQuestionHandler;
         public const string kBackUpExtention = ".srv";
         protected const string kSureToRemove = "You can lose old data if you delete answers.\r\nIf you wish to update answers you can use the Multi-Upd button located above the answer list.\r\nAre you sure you want to continue";
         /// <summary>
@@ -168,361 +168,361 @@ namespace SurveyToGo.SurveyModel {
             // without that lock. The same pattern repeats for every event below.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.a = ((System.EventHandler)System.Delegate.Combine(this.a, value));
+                this.mSelectedItemChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSelectedItemChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.a = ((System.EventHandler)System.Delegate.Remove(this.a, value));
+                this.mSelectedItemChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSelectedItemChangedHandler, value));
             }
         }
         public event ChapterEventHandler InvalidChapter {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.b = ((ChapterEventHandler)System.Delegate.Combine(this.b, value));
+                this.mInvalidChapterHandler = ((ChapterEventHandler)System.Delegate.Combine(this.mInvalidChapterHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.b = ((ChapterEventHandler)System.Delegate.Remove(this.b, value));
+                this.mInvalidChapterHandler = ((ChapterEventHandler)System.Delegate.Remove(this.mInvalidChapterHandler, value));
             }
         }
         public event QuestionEventHandler InvalidQuestion {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.c = ((QuestionEventHandler)System.Delegate.Combine(this.c, value));
+                this.mInvalidQuestionHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mInvalidQuestionHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.c = ((QuestionEventHandler)System.Delegate.Remove(this.c, value));
+                this.mInvalidQuestionHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mInvalidQuestionHandler, value));
             }
         }
         public event ErrorMsgEventHandler InvalidQuestions {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.d = ((ErrorMsgEventHandler)System.Delegate.Combine(this.d, value));
+                this.mInvalidQuestionsHandler = ((ErrorMsgEventHandler)System.Delegate.Combine(this.mInvalidQuestionsHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.d = ((ErrorMsgEventHandler)System.Delegate.Remove(this.d, value));
+                this.mInvalidQuestionsHandler = ((ErrorMsgEventHandler)System.Delegate.Remove(this.mInvalidQuestionsHandler, value));
             }
         }
         public event System.EventHandler ULFlavorChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.f = ((System.EventHandler)System.Delegate.Combine(this.f, value));
+                this.mULFlavorChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mULFlavorChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.f = ((System.EventHandler)System.Delegate.Remove(this.f, value));
+                this.mULFlavorChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mULFlavorChangedHandler, value));
             }
         }
         public event SurveyErrorEventHandler InvalidSurvey {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.g = ((SurveyErrorEventHandler)System.Delegate.Combine(this.g, value));
+                this.mInvalidSurveyHandler = ((SurveyErrorEventHandler)System.Delegate.Combine(this.mInvalidSurveyHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.g = ((SurveyErrorEventHandler)System.Delegate.Remove(this.g, value));
+                this.mInvalidSurveyHandler = ((SurveyErrorEventHandler)System.Delegate.Remove(this.mInvalidSurveyHandler, value));
             }
         }
         public event ChapterEventHandler ChapterAdded {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.h = ((ChapterEventHandler)System.Delegate.Combine(this.h, value));
+                this.mChapterAddedHandler = ((ChapterEventHandler)System.Delegate.Combine(this.mChapterAddedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.h = ((ChapterEventHandler)System.Delegate.Remove(this.h, value));
+                this.mChapterAddedHandler = ((ChapterEventHandler)System.Delegate.Remove(this.mChapterAddedHandler, value));
             }
         }
         public event ChapterEventHandler ChapterRemoved {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.i = ((ChapterEventHandler)System.Delegate.Combine(this.i, value));
+                this.mChapterRemovedHandler = ((ChapterEventHandler)System.Delegate.Combine(this.mChapterRemovedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.i = ((ChapterEventHandler)System.Delegate.Remove(this.i, value));
+                this.mChapterRemovedHandler = ((ChapterEventHandler)System.Delegate.Remove(this.mChapterRemovedHandler, value));
             }
         }
         public event ChapterEventHandler ChapterMoved {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.j = ((ChapterEventHandler)System.Delegate.Combine(this.j, value));
+                this.mChapterMovedHandler = ((ChapterEventHandler)System.Delegate.Combine(this.mChapterMovedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.j = ((ChapterEventHandler)System.Delegate.Remove(this.j, value));
+                this.mChapterMovedHandler = ((ChapterEventHandler)System.Delegate.Remove(this.mChapterMovedHandler, value));
             }
         }
         public event ChapterEventHandler ChapterDataChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.k = ((ChapterEventHandler)System.Delegate.Combine(this.k, value));
+                this.mChapterDataChangedHandler = ((ChapterEventHandler)System.Delegate.Combine(this.mChapterDataChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.k = ((ChapterEventHandler)System.Delegate.Remove(this.k, value));
+                this.mChapterDataChangedHandler = ((ChapterEventHandler)System.Delegate.Remove(this.mChapterDataChangedHandler, value));
             }
         }
         public event QuestionEventHandler QuestionMoved {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.l = ((QuestionEventHandler)System.Delegate.Combine(this.l, value));
+                this.mQuestionMovedHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mQuestionMovedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.l = ((QuestionEventHandler)System.Delegate.Remove(this.l, value));
+                this.mQuestionMovedHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mQuestionMovedHandler, value));
             }
         }
         public event QuestionEventHandler QuestionAdded {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.m = ((QuestionEventHandler)System.Delegate.Combine(this.m, value));
+                this.mQuestionAddedHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mQuestionAddedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.m = ((QuestionEventHandler)System.Delegate.Remove(this.m, value));
+                this.mQuestionAddedHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mQuestionAddedHandler, value));
             }
         }
         public event QuestionEventHandler QuestionRemoved {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.n = ((QuestionEventHandler)System.Delegate.Combine(this.n, value));
+                this.mQuestionRemovedHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mQuestionRemovedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.n = ((QuestionEventHandler)System.Delegate.Remove(this.n, value));
+                this.mQuestionRemovedHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mQuestionRemovedHandler, value));
             }
         }
         public event QuestionEventHandler QuestionDataChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.o = ((QuestionEventHandler)System.Delegate.Combine(this.o, value));
+                this.mQuestionDataChangedHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mQuestionDataChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.o = ((QuestionEventHandler)System.Delegate.Remove(this.o, value));
+                this.mQuestionDataChangedHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mQuestionDataChangedHandler, value));
             }
         }
         public event QuestionEventHandler QuestionTypeChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.q = ((QuestionEventHandler)System.Delegate.Combine(this.q, value));
+                this.mQuestionTypeChangedHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mQuestionTypeChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.q = ((QuestionEventHandler)System.Delegate.Remove(this.q, value));
+                this.mQuestionTypeChangedHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mQuestionTypeChangedHandler, value));
             }
         }
         public event QuestionEventHandler QuestionStructChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.r = ((QuestionEventHandler)System.Delegate.Combine(this.r, value));
+                this.mQuestionStructChangedHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mQuestionStructChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.r = ((QuestionEventHandler)System.Delegate.Remove(this.r, value));
+                this.mQuestionStructChangedHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mQuestionStructChangedHandler, value));
             }
         }
         public event QuestionEventHandler QuestionExclutionChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.s = ((QuestionEventHandler)System.Delegate.Combine(this.s, value));
+                this.mQuestionExclutionChangedHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mQuestionExclutionChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.s = ((QuestionEventHandler)System.Delegate.Remove(this.s, value));
+                this.mQuestionExclutionChangedHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mQuestionExclutionChangedHandler, value));
             }
         }
         public event System.EventHandler SurveyLoaded {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.t = ((System.EventHandler)System.Delegate.Combine(this.t, value));
+                this.mSurveyLoadedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSurveyLoadedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.t = ((System.EventHandler)System.Delegate.Remove(this.t, value));
+                this.mSurveyLoadedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSurveyLoadedHandler, value));
             }
         }
         public event System.EventHandler ScalesChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.u = ((System.EventHandler)System.Delegate.Combine(this.u, value));
+                this.mScalesChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mScalesChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.u = ((System.EventHandler)System.Delegate.Remove(this.u, value));
+                this.mScalesChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mScalesChangedHandler, value));
             }
         }
         public event System.EventHandler SurveyRenamed {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.v = ((System.EventHandler)System.Delegate.Combine(this.v, value));
+                this.mSurveyRenamedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSurveyRenamedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.v = ((System.EventHandler)System.Delegate.Remove(this.v, value));
+                this.mSurveyRenamedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSurveyRenamedHandler, value));
             }
         }
         public event System.EventHandler SurveyChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.w = ((System.EventHandler)System.Delegate.Combine(this.w, value));
+                this.mSurveyChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSurveyChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.w = ((System.EventHandler)System.Delegate.Remove(this.w, value));
+                this.mSurveyChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSurveyChangedHandler, value));
             }
         }
         public event System.EventHandler SurveySaved {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.z = ((System.EventHandler)System.Delegate.Combine(this.z, value));
+                this.mSurveySavedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSurveySavedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.z = ((System.EventHandler)System.Delegate.Remove(this.z, value));
+                this.mSurveySavedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSurveySavedHandler, value));
             }
         }
         public event CancelEventHandler SavingSurvey {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.aa = ((CancelEventHandler)System.Delegate.Combine(this.aa, value));
+                this.mSavingSurveyHandler = ((CancelEventHandler)System.Delegate.Combine(this.mSavingSurveyHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.aa = ((CancelEventHandler)System.Delegate.Remove(this.aa, value));
+                this.mSavingSurveyHandler = ((CancelEventHandler)System.Delegate.Remove(this.mSavingSurveyHandler, value));
             }
         }
         public event AutoBackupEventHandler AutoBackup {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ab = ((AutoBackupEventHandler)System.Delegate.Combine(this.ab, value));
+                this.mAutoBackupHandler = ((AutoBackupEventHandler)System.Delegate.Combine(this.mAutoBackupHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ab = ((AutoBackupEventHandler)System.Delegate.Remove(this.ab, value));
+                this.mAutoBackupHandler = ((AutoBackupEventHandler)System.Delegate.Remove(this.mAutoBackupHandler, value));
             }
         }
         public event System.EventHandler ActiveChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ac = ((System.EventHandler)System.Delegate.Combine(this.ac, value));
+                this.mActiveChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mActiveChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ac = ((System.EventHandler)System.Delegate.Remove(this.ac, value));
+                this.mActiveChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mActiveChangedHandler, value));
             }
         }
         public event System.EventHandler ActiveOnChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ad = ((System.EventHandler)System.Delegate.Combine(this.ad, value));
+                this.mActiveOnChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mActiveOnChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ad = ((System.EventHandler)System.Delegate.Remove(this.ad, value));
+                this.mActiveOnChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mActiveOnChangedHandler, value));
             }
         }
         public event System.EventHandler SealedChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ae = ((System.EventHandler)System.Delegate.Combine(this.ae, value));
+                this.mSealedChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSealedChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ae = ((System.EventHandler)System.Delegate.Remove(this.ae, value));
+                this.mSealedChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSealedChangedHandler, value));
             }
         }
         public event System.EventHandler StructureChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.af = ((System.EventHandler)System.Delegate.Combine(this.af, value));
+                this.mStructureChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mStructureChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.af = ((System.EventHandler)System.Delegate.Remove(this.af, value));
+                this.mStructureChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mStructureChangedHandler, value));
             }
         }
         public event System.EventHandler ResultsChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ag = ((System.EventHandler)System.Delegate.Combine(this.ag, value));
+                this.mResultsChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mResultsChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ag = ((System.EventHandler)System.Delegate.Remove(this.ag, value));
+                this.mResultsChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mResultsChangedHandler, value));
             }
         }
         public event System.EventHandler UserLogicChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ah = ((System.EventHandler)System.Delegate.Combine(this.ah, value));
+                this.mUserLogicChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mUserLogicChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ah = ((System.EventHandler)System.Delegate.Remove(this.ah, value));
+                this.mUserLogicChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mUserLogicChangedHandler, value));
             }
         }
         public event System.EventHandler DoSaveSurvey {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ai = ((System.EventHandler)System.Delegate.Combine(this.ai, value));
+                this.mDoSaveSurveyHandler = ((System.EventHandler)System.Delegate.Combine(this.mDoSaveSurveyHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ai = ((System.EventHandler)System.Delegate.Remove(this.ai, value));
+                this.mDoSaveSurveyHandler = ((System.EventHandler)System.Delegate.Remove(this.mDoSaveSurveyHandler, value));
             }
         }
         public event System.EventHandler BeforeSurveyLanguageChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.aj = ((System.EventHandler)System.Delegate.Combine(this.aj, value));
+                this.mBeforeSurveyLanguageChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mBeforeSurveyLanguageChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.aj = ((System.EventHandler)System.Delegate.Remove(this.aj, value));
+                this.mBeforeSurveyLanguageChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mBeforeSurveyLanguageChangedHandler, value));
             }
         }
         public event System.EventHandler SurveyLanguageChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.ak = ((System.EventHandler)System.Delegate.Combine(this.ak, value));
+                this.mSurveyLanguageChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSurveyLanguageChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.ak = ((System.EventHandler)System.Delegate.Remove(this.ak, value));
+                this.mSurveyLanguageChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSurveyLanguageChangedHandler, value));
             }
         }
         public event System.EventHandler SurveyUpdateLanguages {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.al = ((System.EventHandler)System.Delegate.Combine(this.al, value));
+                this.mSurveyUpdateLanguagesHandler = ((System.EventHandler)System.Delegate.Combine(this.mSurveyUpdateLanguagesHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.al = ((System.EventHandler)System.Delegate.Remove(this.al, value));
+                this.mSurveyUpdateLanguagesHandler = ((System.EventHandler)System.Delegate.Remove(this.mSurveyUpdateLanguagesHandler, value));
             }
         }
         public event System.EventHandler SurveyStructureChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.am = ((System.EventHandler)System.Delegate.Combine(this.am, value));
+                this.mSurveyStructureChangedHandler = ((System.EventHandler)System.Delegate.Combine(this.mSurveyStructureChangedHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.am = ((System.EventHandler)System.Delegate.Remove(this.am, value));
+                this.mSurveyStructureChangedHandler = ((System.EventHandler)System.Delegate.Remove(this.mSurveyStructureChangedHandler, value));
             }
         }
         public event QuestionEventHandler StartEmulatorFromQuestion {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.an = ((QuestionEventHandler)System.Delegate.Combine(this.an, value));
+                this.mStartEmulatorFromQuestionHandler = ((QuestionEventHandler)System.Delegate.Combine(this.mStartEmulatorFromQuestionHandler, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.an = ((QuestionEventHandler)System.Delegate.Remove(this.an, value));
+                this.mStartEmulatorFromQuestionHandler = ((QuestionEventHandler)System.Delegate.Remove(this.mStartEmulatorFromQuestionHandler, value));
             }
         }
         #endregion
@@ -533,12 +533,12 @@ namespace SurveyToGo.SurveyModel {
         /// </summary>
         protected void OnScalesChanged() {
             this.mScaleItems = null;
-            if (this.u != null)
-                this.u(this, System.EventArgs.Empty);
+            if (this.mScalesChangedHandler != null)
+                this.mScalesChangedHandler(this, System.EventArgs.Empty);
         }
         protected void OnSurveyStructureChanged() {
-            if (am != null)
-                am(this, System.EventArgs.Empty);
+            if (mSurveyStructureChangedHandler != null)
+                mSurveyStructureChangedHandler(this, System.EventArgs.Empty);
         }
         /// <summary>
         /// The attached data is refreshed before any handler runs, so handlers read data for the
@@ -554,9 +554,9 @@ namespace SurveyToGo.SurveyModel {
             // Exceptions thrown by handlers are caught and discarded here, unlike the other
             // notifiers, so a handler failure never propagates to the code that changed the
             // selection.
-            if (mSendEvents && this.a != null) {
+            if (mSendEvents && this.mSelectedItemChangedHandler != null) {
                 try {
-                    this.a(this, System.EventArgs.Empty);
+                    this.mSelectedItemChangedHandler(this, System.EventArgs.Empty);
                 }
                 catch {
                 }
@@ -568,55 +568,55 @@ namespace SurveyToGo.SurveyModel {
         /// null here.
         /// </summary>
         protected void OnInvalidChapter(Chapter inInvalidChapter) {
-            if (mSendEvents && inInvalidChapter != null && this.b != null) {
-                this.b(inInvalidChapter);
+            if (mSendEvents && inInvalidChapter != null && this.mInvalidChapterHandler != null) {
+                this.mInvalidChapterHandler(inInvalidChapter);
             }
         }
         /// <summary>
         /// A null question is passed through to handlers as is.
         /// </summary>
         protected void OnInvalidQuestion(Question inInvalidQuestion) {
-            if (mSendEvents && this.c != null) {
-                this.c(inInvalidQuestion);
+            if (mSendEvents && this.mInvalidQuestionHandler != null) {
+                this.mInvalidQuestionHandler(inInvalidQuestion);
             }
         }
         protected void OnInvalidQuestions(string inInvalidMsg) {
-            if (mSendEvents && this.d != null) {
-                this.d(inInvalidMsg);
+            if (mSendEvents && this.mInvalidQuestionsHandler != null) {
+                this.mInvalidQuestionsHandler(inInvalidMsg);
             }
         }
         protected void OnInvalidSurvey(eSurveyErrorSource inErrorSource, string[] inErrors) {
-            if (mSendEvents && this.g != null) {
-                this.g(inErrorSource, inErrors);
+            if (mSendEvents && this.mInvalidSurveyHandler != null) {
+                this.mInvalidSurveyHandler(inErrorSource, inErrors);
             }
         }
         protected void OnChapterAdded(Chapter inChapter) {
-            if (mSendEvents && this.h != null) {
-                this.h(inChapter);
+            if (mSendEvents && this.mChapterAddedHandler != null) {
+                this.mChapterAddedHandler(inChapter);
             }
             OnStructureChanged();
         }
         protected void OnChapterRemoved(Chapter inChapter) {
-            if (mSendEvents && this.i != null) {
-                this.i(inChapter);
+            if (mSendEvents && this.mChapterRemovedHandler != null) {
+                this.mChapterRemovedHandler(inChapter);
             }
             OnStructureChanged();
         }
         protected void OnChapterDataChanged(Chapter inChangedChapter) {
-            if (mSendEvents && this.k != null) {
-                this.k(inChangedChapter);
+            if (mSendEvents && this.mChapterDataChangedHandler != null) {
+                this.mChapterDataChangedHandler(inChangedChapter);
             }
             OnSurveyChanged();
         }
         protected void OnQuestionMoved(Question inMovedQuestion) {
-            if (mSendEvents && this.l != null) {
-                this.l(inMovedQuestion);
+            if (mSendEvents && this.mQuestionMovedHandler != null) {
+                this.mQuestionMovedHandler(inMovedQuestion);
             }
             OnSurveyChanged();
         }
         protected void OnQuestionAdded(Question inAddedQuestion) {
-            if (mSendEvents && this.m != null) {
-                this.m(inAddedQuestion);
+            if (mSendEvents && this.mQuestionAddedHandler != null) {
+                this.mQuestionAddedHandler(inAddedQuestion);
             }
             OnStructureChanged();
         }
@@ -625,33 +625,33 @@ namespace SurveyToGo.SurveyModel {
         /// structure change. Handlers therefore see the survey already marked dirty.
         /// </summary>
         protected void OnQuestionRemoved(Question inRemovedQuestion) {
-            if (mSendEvents && this.n != null) {
-                this.n(inRemovedQuestion);
+            if (mSendEvents && this.mQuestionRemovedHandler != null) {
+                this.mQuestionRemovedHandler(inRemovedQuestion);
             }
             OnStructureChanged();
             OnSelectedItemChanged();
         }
         protected void OnQuestionDataChanged(Question inChangedQuestion) {
-            if (mSendEvents && this.o != null) {
-                this.o(inChangedQuestion);
+            if (mSendEvents && this.mQuestionDataChangedHandler != null) {
+                this.mQuestionDataChangedHandler(inChangedQuestion);
             }
             OnSurveyChanged();
         }
         protected void OnQuestionTypeChanged(Question inChangedQuestion) {
-            if (mSendEvents && this.q != null) {
-                this.q(inChangedQuestion);
+            if (mSendEvents && this.mQuestionTypeChangedHandler != null) {
+                this.mQuestionTypeChangedHandler(inChangedQuestion);
             }
             OnStructureChanged();
         }
         protected void OnQuestionStructChanged(Question inChangedQuestion) {
-            if (mSendEvents && this.r != null) {
-                this.r(inChangedQuestion);
+            if (mSendEvents && this.mQuestionStructChangedHandler != null) {
+                this.mQuestionStructChangedHandler(inChangedQuestion);
             }
             OnStructureChanged();
         }
         protected void OnQuestionExclutionChanged(Question inChangedQuestion) {
-            if (mSendEvents && this.s != null) {
-                this.s(inChangedQuestion);
+            if (mSendEvents && this.mQuestionExclutionChangedHandler != null) {
+                this.mQuestionExclutionChangedHandler(inChangedQuestion);
             }
             OnStructureChanged();
         }
@@ -662,13 +662,13 @@ namespace SurveyToGo.SurveyModel {
         /// </summary>
         protected void OnSurveyLoaded() {
             InitOptions();
-            if (mSendEvents && this.t != null) {
-                this.t(this, System.EventArgs.Empty);
+            if (mSendEvents && this.mSurveyLoadedHandler != null) {
+                this.mSurveyLoadedHandler(this, System.EventArgs.Empty);
             }
         }
         protected void OnSurveyRenamed() {
-            if (mSendEvents && this.v != null) {
-                this.v(this, System.EventArgs.Empty);
+            if (mSendEvents && this.mSurveyRenamedHandler != null) {
+                this.mSurveyRenamedHandler(this, System.EventArgs.Empty);
             }
             OnSurveyChanged();
         }
@@ -681,24 +681,24 @@ namespace SurveyToGo.SurveyModel {
         protected void OnSurveyChanged() {
             mSurveySaved = false;
             mContentChanged = true;
-            if (mSendEvents && this.w != null) {
-                this.w(this, System.EventArgs.Empty);
+            if (mSendEvents && this.mSurveyChangedHandler != null) {
+                this.mSurveyChangedHandler(this, System.EventArgs.Empty);
             }
             this.timerAutoBackup.Enabled = true;
         }
         protected void OnBeforeSurveyLanguageChanged() {
-            if (mSendEvents && this.aj != null) {
-                this.aj(this, System.EventArgs.Empty);
+            if (mSendEvents && this.mBeforeSurveyLanguageChangedHandler != null) {
+                this.mBeforeSurveyLanguageChangedHandler(this, System.EventArgs.Empty);
             }
         }
         protected void OnSurveyLanguageChanged() {
-            if (mSendEvents && this.ak != null) {
-                this.ak(this, System.EventArgs.Empty);
+            if (mSendEvents && this.mSurveyLanguageChangedHandler != null) {
+                this.mSurveyLanguageChangedHandler(this, System.EventArgs.Empty);
             }
         }
         protected void OnSurveyUpdateLanguages() {
-            if (mSendEvents && this.al != null) {
-                this.al(this, System.EventArgs.Empty);
+            if (mSendEvents && this.mSurveyUpdateLanguagesHandler != null) {
+                this.mSurveyUpdateLanguagesHandler(this, System.EventArgs.Empty);
             }
         }
         /// <summary>
@@ -710,8 +710,8 @@ namespace SurveyToGo.SurveyModel {
             mSurveyIsNew = false;
             mContentChanged = false;
             mStructureChanged = false;
-            if (mSendEvents && this.z != null) {
-                this.z(this, System.EventArgs.Empty);
+            if (mSendEvents && this.mSurveySavedHandler != null) {
+                this.mSurveySavedHandler(this, System.EventArgs.Empty);
             }
             RemoveBackup();
         }
@@ -720,29 +720,29 @@ namespace SurveyToGo.SurveyModel {
         /// exactly as the caller passed it.
         /// </summary>
         protected void OnSavingSurvey(CancelEventArgs e) {
-            if (mSendEvents && this.aa != null) {
-                this.aa(this, e);
+            if (mSendEvents && this.mSavingSurveyHandler != null) {
+                this.mSavingSurveyHandler(this, e);
             }
         }
         protected void OnAutoBackup(bool inSucceeded) {
-            if (mSendEvents && this.ab != null) {
-                this.ab(inSucceeded);
+            if (mSendEvents && this.mAutoBackupHandler != null) {
+                this.mAutoBackupHandler(inSucceeded);
             }
         }
         protected void OnActiveChanged() {
-            if (mSendEvents && this.ac != null) {
-                this.ac(this, EventArgs.Empty);
+            if (mSendEvents && this.mActiveChangedHandler != null) {
+                this.mActiveChangedHandler(this, EventArgs.Empty);
             }
         }
 
         protected void OnActiveOnChanged() {
-            if (mSendEvents && this.ad != null) {
-                this.ad(this, EventArgs.Empty);
+            if (mSendEvents && this.mActiveOnChangedHandler != null) {
+                this.mActiveOnChangedHandler(this, EventArgs.Empty);
             }
         }
         protected void OnSealedChanged() {
-            if (mSendEvents && this.ae != null) {
-                this.ae(this, EventArgs.Empty);
+            if (mSendEvents && this.mSealedChangedHandler != null) {
+                this.mSealedChangedHandler(this, EventArgs.Empty);
             }
         }
         /// <summary>
@@ -752,14 +752,14 @@ namespace SurveyToGo.SurveyModel {
         /// </summary>
         protected void OnStructureChanged() {
             mStructureChanged = true;
-            if (mSendEvents && this.af != null) {
-                this.af(this, EventArgs.Empty);
+            if (mSendEvents && this.mStructureChangedHandler != null) {
+                this.mStructureChangedHandler(this, EventArgs.Empty);
             }
             OnSurveyChanged();
         }
         protected void OnResultsChanged() {
-            if (mSendEvents && this.ag != null) {
-                this.ag(this, EventArgs.Empty);
+            if (mSendEvents && this.mResultsChangedHandler != null) {
+                this.mResultsChangedHandler(this, EventArgs.Empty);
             }
         }
         #endregion
