@@ -341,8 +341,7 @@ namespace SurveyToGo.Storing.FileSystem
 
 		public ISurveyStoreSurvey CreateNewSurvey(string inName)
 		{
-			FSStoreSurvey retVal = new FSStoreSurvey(inName, this);
-			return retVal;
+			return new FSStoreSurvey(inName, this);
 		}
 
 		public ISurveyStoreSurvey CreateNewSurvey(SurveyInfoRow inInfoRow)

@@ -795,8 +795,7 @@ namespace SurveyToGo.SurveyModel
         protected Chapter CloneChapter(Chapter inChapter, int inIdxInSurvey, Chapter inParentChapter, int inIdxInChapter)
         {
             int idxOfQues = -1;
-            Chapter retValue = CloneChapterRecursive(inChapter, inIdxInSurvey, inParentChapter, inIdxInChapter, ref idxOfQues);
-            return retValue;
+            return CloneChapterRecursive(inChapter, inIdxInSurvey, inParentChapter, inIdxInChapter, ref idxOfQues);
         }
 
         protected Chapter CloneChapterRecursive(Chapter inChapter, int inIdxInSurvey, Chapter inParentChapter, int inIdxInChapter, ref int ioIdxOfQuesInSurvey)

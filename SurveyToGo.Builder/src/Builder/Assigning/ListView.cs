@@ -564,8 +564,7 @@ namespace SurveyToGo.Builder.Assigning
     /// </summary>
     public static string GenerateLinkFormat (SurveyModel.SurveyEngine inEngine)
     {
-      string url = inEngine.ClientPropsWeb.GetUrl() + @"Survey.aspx?Ticket={0}";
-      return url;
+      return inEngine.ClientPropsWeb.GetUrl() + @"Survey.aspx?Ticket={0}";
 
     }
 

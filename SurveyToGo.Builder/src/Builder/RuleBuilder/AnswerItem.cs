@@ -53,8 +53,7 @@ namespace SurveyToGo.Builder.RuleBuilder
                 answerText = answerText.Substring(0,30);
                 answerText += "...";
             }
-            string text = string.Format("({0}) {1}", mAnswer.Index + 1, answerText);
-            return text;
+            return string.Format("({0}) {1}", mAnswer.Index + 1, answerText);
         }
     }
 }

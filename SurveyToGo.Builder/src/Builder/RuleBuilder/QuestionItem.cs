@@ -22,8 +22,7 @@ namespace SurveyToGo.Builder.RuleBuilder
         strQText = strQText.Substring(0, 30);
         strQText += "...";
       }
-      string data = string.Format("({0}) {1}", mQuestion.mIdx + 1, strQText);
-      return data;
+      return string.Format("({0}) {1}", mQuestion.mIdx + 1, strQText);
     }
 
 		public SurveyToGo.Logic.Question Question

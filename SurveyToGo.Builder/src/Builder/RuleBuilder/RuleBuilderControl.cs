@@ -51,8 +51,7 @@ public class RuleBuilderControl : System.Windows.Forms.UserControl
 			// this cast throws InvalidCastException.
 			Question q = ((QuestionItem)comboQuestions.SelectedItem).Question;
 			// The question number written into the rule is one-based: mIdx 0 becomes 1.
-			string str = string.Format(rulesSelector1.SelectedRuleFormat, q.mIdx + 1, answerExpectedControl1.Answer);
-			return str;
+			return string.Format(rulesSelector1.SelectedRuleFormat, q.mIdx + 1, answerExpectedControl1.Answer);
 		}
 	}
 
