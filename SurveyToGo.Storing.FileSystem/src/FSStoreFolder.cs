@@ -411,7 +411,7 @@ namespace SurveyToGo.Storing.FileSystem
 			FSStoreSurvey aSurvey;
 			foreach (FSStoreSurvey s in Surveys)
 			{
-				aSurvey = (FSStoreSurvey)s;
+				aSurvey = s;
 				// Every survey is deleted before the index is saved once at the end.
 				aSurvey.Delete(true, false);
 			}
@@ -469,7 +469,7 @@ namespace SurveyToGo.Storing.FileSystem
 			FSStoreSurvey aSurvey;
 			foreach (FSStoreSurvey s in Surveys)
 			{
-				aSurvey = (FSStoreSurvey)s;
+				aSurvey = s;
 				aSurvey.CreateCopyIn(aSurvey.Name, inDestFolder);
 			}
 		}

@@ -350,7 +350,7 @@ namespace SurveyToGo.Storing.FileSystem
 			set
 			{
 				mQuickInfo.mResultsCount = value;
-				mParent.UpdateIndex((FSStoreSurvey)null);
+				mParent.UpdateIndex(null);
 			}
 		}
 		public Guid ID
@@ -449,7 +449,7 @@ namespace SurveyToGo.Storing.FileSystem
 			}
 			else
 			{
-				mParent.UpdateIndex((FSStoreSurvey)null);
+				mParent.UpdateIndex(null);
 			}
 			string name = this.FileName + kDelExtention;
 			string dest = Path.Combine(mPath, name);
@@ -472,7 +472,7 @@ namespace SurveyToGo.Storing.FileSystem
 			}
 			else
 			{
-				mParent.UpdateIndex((FSStoreSurvey)null);
+				mParent.UpdateIndex(null);
 			}
 			string name = mFileName.Remove(mFileName.Length - kDelExtention.Length, kDelExtention.Length);
 			string dest = Path.Combine(mPath, name);
@@ -708,7 +708,7 @@ namespace SurveyToGo.Storing.FileSystem
 				mData = new DataSet("Surveys");
 				list.SaveToDataSet(ref mData);
 				mQuickInfo.mDescription = list[0].mDescription;
-				mParent.UpdateIndex((FSStoreSurvey)null);
+				mParent.UpdateIndex(null);
 			}
 		}
 

@@ -852,7 +852,7 @@ namespace SurveyToGo.SurveyModel
 
 				// A fresh lookup by ID replaces the cached store entry, and a change in the
 				// subject count raises a results-changed event.
-				mSurveyStore = ((ISurveyStoreFolder)new WSStore(null,null)).GetSurveyByID(this.SurveyID);
+				mSurveyStore = new WSStore(null,null).GetSurveyByID(this.SurveyID);
 
 				int newSubjectsCount = 0;
 				if(mSurveyStore != null)

@@ -47,7 +47,7 @@ namespace SurveyToGo.Builder
     {
       if (this.AnswerDataChange == null)
         return;
-      this.AnswerDataChange((object) this, (EventArgs) e);
+      this.AnswerDataChange(this, e);
     }
 
     public AnswerPropertiesDlg(SurveyEngine inSurveyEngine, IAnswer inAnswer)
@@ -173,12 +173,12 @@ namespace SurveyToGo.Builder
       this.textBoxVarName.Size = new Size(80, 21);
       this.textBoxVarName.TabIndex = 0;
       this.textBoxVarName.TextChanged += new EventHandler(this.AnswerData_Changed);
-      this.groupBoxCoding.Controls.Add((Control) this.upDownUnChecked);
-      this.groupBoxCoding.Controls.Add((Control) this.label2);
-      this.groupBoxCoding.Controls.Add((Control) this.label1);
-      this.groupBoxCoding.Controls.Add((Control) this.label4);
-      this.groupBoxCoding.Controls.Add((Control) this.textBoxVarName);
-      this.groupBoxCoding.Controls.Add((Control) this.upDownChecked);
+      this.groupBoxCoding.Controls.Add(this.upDownUnChecked);
+      this.groupBoxCoding.Controls.Add(this.label2);
+      this.groupBoxCoding.Controls.Add(this.label1);
+      this.groupBoxCoding.Controls.Add(this.label4);
+      this.groupBoxCoding.Controls.Add(this.textBoxVarName);
+      this.groupBoxCoding.Controls.Add(this.upDownChecked);
       this.groupBoxCoding.FlatStyle = FlatStyle.System;
       this.groupBoxCoding.Location = new Point(8, 112);
       this.groupBoxCoding.Name = "groupBoxCoding";
@@ -238,11 +238,11 @@ namespace SurveyToGo.Builder
       this.labelQuestionText.TabIndex = 3;
       this.labelQuestionText.Text = "[Question Text]";
       this.groupOtherSpecify.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-      this.groupOtherSpecify.Controls.Add((Control) this.ddlInputStyle);
-      this.groupOtherSpecify.Controls.Add((Control) this.lblInputType);
-      this.groupOtherSpecify.Controls.Add((Control) this.chkKeepSameLine);
-      this.groupOtherSpecify.Controls.Add((Control) this.label7);
-      this.groupOtherSpecify.Controls.Add((Control) this.textBoxOtherSpecVarName);
+      this.groupOtherSpecify.Controls.Add(this.ddlInputStyle);
+      this.groupOtherSpecify.Controls.Add(this.lblInputType);
+      this.groupOtherSpecify.Controls.Add(this.chkKeepSameLine);
+      this.groupOtherSpecify.Controls.Add(this.label7);
+      this.groupOtherSpecify.Controls.Add(this.textBoxOtherSpecVarName);
       this.groupOtherSpecify.Enabled = false;
       this.groupOtherSpecify.FlatStyle = FlatStyle.System;
       this.groupOtherSpecify.Location = new Point(248, 112);
@@ -254,10 +254,10 @@ namespace SurveyToGo.Builder
       this.ddlInputStyle.FormattingEnabled = true;
       this.ddlInputStyle.Items.AddRange(new object[4]
       {
-        (object) "Normal Textbox",
-        (object) "Big Textbox",
-        (object) "Numeric",
-        (object) "Integer"
+        "Normal Textbox",
+        "Big Textbox",
+        "Numeric",
+        "Integer"
       });
       this.ddlInputStyle.Location = new Point(71, 49);
       this.ddlInputStyle.Name = "ddlInputStyle";
@@ -326,24 +326,24 @@ namespace SurveyToGo.Builder
       this.lnkImageProperties.Text = "Image Properties";
       this.lnkImageProperties.UseCompatibleTextRendering = true;
       this.lnkImageProperties.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkImageProperties_LinkClicked);
-      this.AcceptButton = (IButtonControl) this.buttonOK;
+      this.AcceptButton = this.buttonOK;
       this.AutoScaleBaseSize = new Size(6, 14);
-      this.CancelButton = (IButtonControl) this.buttonCancel;
+      this.CancelButton = this.buttonCancel;
       this.ClientSize = new Size(456, 316);
-      this.Controls.Add((Control) this.lnkImageProperties);
-      this.Controls.Add((Control) this.chkIsExclusive);
-      this.Controls.Add((Control) this.chkDoNotRandom);
-      this.Controls.Add((Control) this.checkOtherSpecify);
-      this.Controls.Add((Control) this.groupOtherSpecify);
-      this.Controls.Add((Control) this.labelQuestionText);
-      this.Controls.Add((Control) this.groupBoxCoding);
-      this.Controls.Add((Control) this.buttonCancel);
-      this.Controls.Add((Control) this.buttonOK);
-      this.Controls.Add((Control) this.label3);
-      this.Controls.Add((Control) this.textBoxAnswerText);
-      this.Controls.Add((Control) this.label5);
-      this.Controls.Add((Control) this.label6);
-      this.Controls.Add((Control) this.labelAnswerIdx);
+      this.Controls.Add(this.lnkImageProperties);
+      this.Controls.Add(this.chkIsExclusive);
+      this.Controls.Add(this.chkDoNotRandom);
+      this.Controls.Add(this.checkOtherSpecify);
+      this.Controls.Add(this.groupOtherSpecify);
+      this.Controls.Add(this.labelQuestionText);
+      this.Controls.Add(this.groupBoxCoding);
+      this.Controls.Add(this.buttonCancel);
+      this.Controls.Add(this.buttonOK);
+      this.Controls.Add(this.label3);
+      this.Controls.Add(this.textBoxAnswerText);
+      this.Controls.Add(this.label5);
+      this.Controls.Add(this.label6);
+      this.Controls.Add(this.labelAnswerIdx);
       this.Font = new Font("Verdana", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte) 177);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.Icon = (Icon) componentResourceManager.GetObject("$this.Icon");
@@ -486,7 +486,7 @@ namespace SurveyToGo.Builder
         this.OnAnswerDataChange(e1);
         if (e1.Cancel)
         {
-          MessageBox.Show((IWin32Window) this, e1.ErrorMessage, "SurveyToGo");
+          MessageBox.Show(this, e1.ErrorMessage, "SurveyToGo");
           // The error text chooses which box gets focus. A message containing "for Other" points
           // at the other-specify variable name, and every other message points at the answer's
           // variable name.

@@ -639,7 +639,7 @@ namespace SurveyToGo.Builder
 			SurveyToGo.Logic.Brands brands = new SurveyToGo.Logic.Brands();
 			brands.Add(mBrand);
 			DataSet brandset = new DataSet();
-			((SurveyToGo.Logic.SurveyObjectCollection)brands).SaveToDataSet(ref brandset);
+			brands.SaveToDataSet(ref brandset);
 			int bid = WebServices.DBMain.Service.SetBrand(brandset);
 			// A returned id of 0 means the server rejected the brand. The auth header flags are
 			// checked in order, with not authorized before not logged in.

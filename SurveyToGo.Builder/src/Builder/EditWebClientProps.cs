@@ -248,7 +248,7 @@ namespace SurveyToGo.Builder
             upDownMaxQuesInPage.Minimum = 1;
             // A stored -1 means "no own count". Math.Max lifts it to 1 so the value stays within
             // Minimum, and Math.Min keeps it within Maximum.
-            upDownMaxQuesInPage.Value = Math.Min(upDownMaxQuesInPage.Maximum, Math.Max(1, (int)mPropsWeb.Props.QuestionsInPage));
+            upDownMaxQuesInPage.Value = Math.Min(upDownMaxQuesInPage.Maximum, Math.Max(1, mPropsWeb.Props.QuestionsInPage));
             // Setting Checked fires CheckedChanged only when the value differs from the designer
             // default (checked). The panel state is therefore set explicitly on the next line. If
             // the value does change, the handler only fills boxes left empty, because the page

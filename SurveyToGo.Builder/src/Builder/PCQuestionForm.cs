@@ -287,11 +287,11 @@ namespace SurveyToGo.Builder
                         //usually the heigh will be the same so no need for relayout
                         //We do not really need to rerender all the question GUI...
                         int hOld = lblQText.Height;
-                        lblQText.Text = (string)inQues.TranslatedText;
+                        lblQText.Text = inQues.TranslatedText;
                         {
                             try
                             {
-                                lblRTF.Rtf = (string)inQues.TranslatedRtfText;
+                                lblRTF.Rtf = inQues.TranslatedRtfText;
                             }
                             catch { }
                         }

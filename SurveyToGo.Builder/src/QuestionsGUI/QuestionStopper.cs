@@ -67,11 +67,11 @@ namespace SurveyToGo.QuestionsGUI
         {
           //create Text of question
           mTopicLabels = new Label[1];
-          lbl = (Label)SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
+          lbl = SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
           lbl.Text = base.Topics[0].FinalText;
           lbl.UseMnemonic = false;
           //create labels for doplaying results
-          mCounterLabel = (Label)SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
+          mCounterLabel = SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
           mCounterLabel.Text = "   00:00:00";
           mCounterLabel.Font = font;
           //create buttons
@@ -135,7 +135,7 @@ namespace SurveyToGo.QuestionsGUI
             if (i%2 == 1 && mLogicQuestion.AltRowColors)
               panel.BackColor = Color.LightGray;
 
-            lbl = (Label)SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
+            lbl = SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
             lbl.UseMnemonic = false;
             lbl.Text = base.Topics[i].FinalText;
             SurveyToGo.Pocket.UIHelper.SetTextPropsPDA(base.Topics[i], lbl);
@@ -144,7 +144,7 @@ namespace SurveyToGo.QuestionsGUI
             lbl.Parent = panel;
             mTopicLabels[i] = lbl;
 
-            lbl = (Label)SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
+            lbl = SurveyToGo.ControlLib.Pocket.Collector.Create(new Label());
             lbl.Size = Scaler.CreateSize(160, 32);
             lbl.Text = "00:00:00.00";
             lbl.Font = font;

@@ -127,7 +127,7 @@ namespace SurveyToGo.Builder.Assigning
 				int i = 0;
 				foreach(ExecuteInfo exInfo in mExecutes)
 				{
-					oAnonymousSubj[i] = new AnonymousSubj((ExecuteInfo)exInfo,linkFormat);
+					oAnonymousSubj[i] = new AnonymousSubj(exInfo,linkFormat);
 					// Each fetched link is counted as assigned, so the totals raised by
 					// OnTotalsChanged include every row.
 					mNumAssigned++;

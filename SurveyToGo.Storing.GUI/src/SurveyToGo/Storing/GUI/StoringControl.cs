@@ -291,7 +291,7 @@ namespace SurveyToGo.Storing.GUI {
                if (mSelectedSurvey == null)
                    return System.Guid.Empty;
                else
-				return ((ISurveyStoreItem)this.mSelectedSurvey).ID;				
+				return this.mSelectedSurvey.ID;				
 			}
 			set {				
 				mSelectedSurveyID = value;
@@ -316,7 +316,7 @@ namespace SurveyToGo.Storing.GUI {
 				foreach (ListViewItem tmpItem in this.listViewLocal.Items) {
                     if (tmpItem is SurveyItem)
                     {
-                        if (((ISurveyStoreItem)(((SurveyItem)tmpItem).Survey)).ID == inSurveyID)
+                        if (((SurveyItem)tmpItem).Survey.ID == inSurveyID)
                         {
                             tmpSurveyItemObj = (SurveyItem)tmpItem;
                             tmpSurveyItemObj.Selected = true;
@@ -347,7 +347,7 @@ namespace SurveyToGo.Storing.GUI {
             set
             {
                 if (value != null)
-                    this.SelectSurveyByID(((ISurveyStoreItem)value).ID);
+                    this.SelectSurveyByID(value.ID);
             }
         }
 
