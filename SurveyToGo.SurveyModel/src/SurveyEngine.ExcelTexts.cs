@@ -38,7 +38,7 @@ namespace SurveyToGo.SurveyModel
                 // The leading apostrophe keeps the spreadsheet treating the key as literal text.
                 // The first cell holds the language key that GetImportSurveyTextsLang and
                 // ImportSurveyTexts read back.
-                book[0, mCurrRowsIdx, 0] = "'" + kExcelKeyLangID + inLanguageID.ToString();
+                book[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyLangID + inLanguageID.ToString();
                 book[0, mCurrRowsIdx, bColIdx] = "Index";
                 book[0, mCurrRowsIdx, dColIdx] = "Original Text";
                 book[0, mCurrRowsIdx, eColIdx] = "Translated Text";
@@ -57,7 +57,7 @@ namespace SurveyToGo.SurveyModel
 
                 // Comment-key rows are section headings. The importer skips them but still counts
                 // them as rows.
-                book[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
+                book[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
                 book[0, mCurrRowsIdx, cColIdx] = "Client Texts";
                 book.SetFontBold(0, mCurrRowsIdx, cColIdx, true);
                 mCurrRowsIdx++;
@@ -68,7 +68,7 @@ namespace SurveyToGo.SurveyModel
 
                 if (mSurvey.SurveyScales.Count > 0)
                 {
-                    book[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
+                    book[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
                     book[0, mCurrRowsIdx, cColIdx] = "Survey Scales";
                     book.SetFontBold(0, mCurrRowsIdx, cColIdx, true);
                     mCurrRowsIdx++;
@@ -81,7 +81,7 @@ namespace SurveyToGo.SurveyModel
 
                 if (mBucketData != null && mBucketData.Length > 0)
                 {
-                    book[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
+                    book[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
                     book[0, mCurrRowsIdx, cColIdx] = "Survey Quotas";
                     book.SetFontBold(0, mCurrRowsIdx, cColIdx, true);
                     mCurrRowsIdx++;
@@ -92,7 +92,7 @@ namespace SurveyToGo.SurveyModel
                     }
                 }
 
-                book[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
+                book[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
                 book[0, mCurrRowsIdx, cColIdx] = "Survey Questions";
                 book.SetFontBold(0, mCurrRowsIdx, cColIdx, true);
                 mCurrRowsIdx++;
@@ -145,9 +145,9 @@ namespace SurveyToGo.SurveyModel
 
             foreach (eUIPartsSubType textsubtype in Enum.GetValues(typeof(eUIPartsSubType)))
             {
-                ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeySurveyTexts + ((int)textsubtype).ToString();
-                ioBook[0, mCurrRowsIdx, 1] = (int)textsubtype;
-                ioBook[0, mCurrRowsIdx, 2] = textsubtype.ToString();
+                ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeySurveyTexts + ((int)textsubtype).ToString();
+                ioBook[0, mCurrRowsIdx, kIndexColIdx] = (int)textsubtype;
+                ioBook[0, mCurrRowsIdx, kDescColIdx] = textsubtype.ToString();
 
                 switch (textsubtype)
                 {
@@ -223,8 +223,8 @@ namespace SurveyToGo.SurveyModel
                 // The survey's own text wins. The resource default is used only when the survey
                 // text is null or empty, and the same fallback serves as the original for the
                 // comparison in the next line.
-                ioBook[0, mCurrRowsIdx, 3] = string.IsNullOrEmpty(aTxtInSurveyDB) ? aTxtInResource : aTxtInSurveyDB;
-                ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(aTxtTranslated, string.IsNullOrEmpty(aTxtInSurveyDB) ? aTxtInResource : aTxtInSurveyDB);
+                ioBook[0, mCurrRowsIdx, kOrigColIdx] = string.IsNullOrEmpty(aTxtInSurveyDB) ? aTxtInResource : aTxtInSurveyDB;
+                ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(aTxtTranslated, string.IsNullOrEmpty(aTxtInSurveyDB) ? aTxtInResource : aTxtInSurveyDB);
                 mCurrRowsIdx++;
             }
         }
@@ -235,11 +235,11 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         private void WriteBucketToExcel(ExcelBook ioBook, BucketData inBuk, bool inWriteExtraFields)
         {
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyQutoa + inBuk.GetID();
-            ioBook[0, mCurrRowsIdx, 1] = inBuk.GetID();
-            ioBook[0, mCurrRowsIdx, 2] = inBuk.Name;
-            ioBook[0, mCurrRowsIdx, 3] = GetInvariantBucketMessage(inBuk.GetID());
-            ioBook[0, mCurrRowsIdx, 4] = Survey.GetTranslatedBucketMessage(inBuk.GetID(), string.Empty);
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyQutoa + inBuk.GetID();
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inBuk.GetID();
+            ioBook[0, mCurrRowsIdx, kDescColIdx] = inBuk.Name;
+            ioBook[0, mCurrRowsIdx, kOrigColIdx] = GetInvariantBucketMessage(inBuk.GetID());
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = Survey.GetTranslatedBucketMessage(inBuk.GetID(), string.Empty);
             mCurrRowsIdx++;
         }
         
@@ -249,9 +249,9 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         private void WriteScaleToExcel(ExcelBook ioBook, SurveyScale inScale, bool inWriteExtraFields)
         {
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyScale + inScale.ScaleID;
-            ioBook[0, mCurrRowsIdx, 1] = inScale.ScaleID;
-            ioBook[0, mCurrRowsIdx, 2] = inScale.Name;
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyScale + inScale.ScaleID;
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inScale.ScaleID;
+            ioBook[0, mCurrRowsIdx, kDescColIdx] = inScale.Name;
             mCurrRowsIdx++;
 
             foreach (Answer answer in inScale.Answers)
@@ -262,18 +262,18 @@ namespace SurveyToGo.SurveyModel
 
         private void WriteAnswerToExcel(ExcelBook ioBook, Answer inAnswer, bool inWriteExtraFields)
         {
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyAnswer + inAnswer.ID;
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyAnswer + inAnswer.ID;
             // Indexes are written 1-based for translators. Only the ID in the key column is used
             // to match rows on import.
-            ioBook[0, mCurrRowsIdx, 1] = inAnswer.Index + 1;
-            ioBook[0, mCurrRowsIdx, 3] = inAnswer.Text;
-            ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inAnswer.TranslatedText, 
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inAnswer.Index + 1;
+            ioBook[0, mCurrRowsIdx, kOrigColIdx] = inAnswer.Text;
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inAnswer.TranslatedText, 
                 inAnswer.Text);
             if (inWriteExtraFields)
             {
-                ioBook[0, mCurrRowsIdx, 5] = inAnswer.VariableName;
-                ioBook[0, mCurrRowsIdx, 6] = inAnswer.ShortID;
-                ioBook[0, mCurrRowsIdx, 7] = inAnswer.Coding;
+                ioBook[0, mCurrRowsIdx, kVariableNameColdIdx] = inAnswer.VariableName;
+                ioBook[0, mCurrRowsIdx, kShortIDColIdx] = inAnswer.ShortID;
+                ioBook[0, mCurrRowsIdx, kCodingColIdx] = inAnswer.Coding;
                 if (Survey.ShowHTMLEditor)
                 {
                     // The HTML column falls back to comparing against the plain translated text.
@@ -292,17 +292,17 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         private void WriteChapterToExcel(ExcelBook ioBook, Chapter inChapter, bool inWriteExtraFields)
         {
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyChapterName + inChapter.ID;
-            ioBook[0, mCurrRowsIdx, 1] = inChapter.Idx + 1;
-            ioBook[0, mCurrRowsIdx, 2] = inChapter.Name + " - Name";
-            ioBook[0, mCurrRowsIdx, 3] = inChapter.Name;
-            ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inChapter.TranslateName, inChapter.Name);
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyChapterName + inChapter.ID;
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inChapter.Idx + 1;
+            ioBook[0, mCurrRowsIdx, kDescColIdx] = inChapter.Name + " - Name";
+            ioBook[0, mCurrRowsIdx, kOrigColIdx] = inChapter.Name;
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inChapter.TranslateName, inChapter.Name);
             mCurrRowsIdx++;
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyChapterText + inChapter.ID;
-            ioBook[0, mCurrRowsIdx, 1] = inChapter.Idx + 1;
-            ioBook[0, mCurrRowsIdx, 2] = inChapter.Name + " - Text";
-            ioBook[0, mCurrRowsIdx, 3] = inChapter.Text;
-            ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inChapter.TranslatedText, inChapter.Text);
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyChapterText + inChapter.ID;
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inChapter.Idx + 1;
+            ioBook[0, mCurrRowsIdx, kDescColIdx] = inChapter.Name + " - Text";
+            ioBook[0, mCurrRowsIdx, kOrigColIdx] = inChapter.Text;
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inChapter.TranslatedText, inChapter.Text);
             if (inWriteExtraFields && Survey.ShowHTMLEditor)
             {
                 ioBook[0, mCurrRowsIdx, 8] = GetTranslatedTextIfNeeded(inChapter.
@@ -324,15 +324,15 @@ namespace SurveyToGo.SurveyModel
         {
             // The question text goes in column C (label) rather than D (original). Column D stays
             // empty on question and instruction rows.
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyQuestion + inQuestion.ID;
-            ioBook[0, mCurrRowsIdx, 1] = inQuestion.mIdx + 1;
-            ioBook[0, mCurrRowsIdx, 2] = inQuestion.mText;
-            ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inQuestion.TranslatedText, 
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyQuestion + inQuestion.ID;
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inQuestion.mIdx + 1;
+            ioBook[0, mCurrRowsIdx, kDescColIdx] = inQuestion.mText;
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inQuestion.TranslatedText, 
                 inQuestion.mText);
             if (inWriteExtraFields)
             {
-                ioBook[0, mCurrRowsIdx, 5] = inQuestion.VariableName;
-                ioBook[0, mCurrRowsIdx, 6] = inQuestion.ShortID;
+                ioBook[0, mCurrRowsIdx, kVariableNameColdIdx] = inQuestion.VariableName;
+                ioBook[0, mCurrRowsIdx, kShortIDColIdx] = inQuestion.ShortID;
                 if (Survey.ShowHTMLEditor)
                 {
                     ioBook[0, mCurrRowsIdx, 8] = GetTranslatedTextIfNeeded(
@@ -340,10 +340,10 @@ namespace SurveyToGo.SurveyModel
                 }
             }
             mCurrRowsIdx++;
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyInstruction + inQuestion.ID;
-            ioBook[0, mCurrRowsIdx, 1] = inQuestion.mIdx + 1;
-            ioBook[0, mCurrRowsIdx, 2] = inQuestion.Instructions;
-            ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyInstruction + inQuestion.ID;
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inQuestion.mIdx + 1;
+            ioBook[0, mCurrRowsIdx, kDescColIdx] = inQuestion.Instructions;
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(
                 inQuestion.TranslatedInstructionText, inQuestion.Instructions);
             mCurrRowsIdx++;
             // Topics that live in a scale get only a pointer comment here, because their texts
@@ -352,16 +352,16 @@ namespace SurveyToGo.SurveyModel
             {
                 if (inQuestion.TopicScaleID > 0)
                 {
-                    ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
-                    ioBook[0, mCurrRowsIdx, 2] =
+                    ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
+                    ioBook[0, mCurrRowsIdx, kDescColIdx] =
                         "Topics are in scale " + inQuestion.TopicScaleID.ToString();
-                    ioBook.SetFontItalic(0, mCurrRowsIdx, 2, true);
+                    ioBook.SetFontItalic(0, mCurrRowsIdx, kDescColIdx, true);
                     mCurrRowsIdx++;
                 }
                 else
                 {
-                    ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
-                    ioBook[0, mCurrRowsIdx, 2] = "Topics";
+                    ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
+                    ioBook[0, mCurrRowsIdx, kDescColIdx] = "Topics";
                     mCurrRowsIdx++;
                     foreach (Topic topic in inQuestion.Topics)
                     {
@@ -375,60 +375,60 @@ namespace SurveyToGo.SurveyModel
             // exactly one kind of block.
             if (inQuestion.ScaleID > 0)
             {
-                ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
-                ioBook[0, mCurrRowsIdx, 2] =
+                ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
+                ioBook[0, mCurrRowsIdx, kDescColIdx] =
                     "Answers are in scale " + inQuestion.ScaleID.ToString();
-                ioBook.SetFontItalic(0, mCurrRowsIdx, 2, true);
+                ioBook.SetFontItalic(0, mCurrRowsIdx, kDescColIdx, true);
                 mCurrRowsIdx++;
             }
             else
                 if (inQuestion.QuestionType == eQuestionType.eqtScale ||
                     inQuestion.QuestionType == eQuestionType.eqtScale)
             {
-                ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
-                ioBook[0, mCurrRowsIdx, 2] = "Texts";
+                ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
+                ioBook[0, mCurrRowsIdx, kDescColIdx] = "Texts";
                 mCurrRowsIdx++;
 
-                ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyHighLow;
+                ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyHighLow;
                 // Index 1 means upper or total and index 2 means lower or remain. The importer
                 // tells the two high/low rows apart by this index alone.
-                ioBook[0, mCurrRowsIdx, 1] = 1;
-                ioBook[0, mCurrRowsIdx, 3] = inQuestion.mUpperText;
-                ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inQuestion.TranslatedUpperText,
+                ioBook[0, mCurrRowsIdx, kIndexColIdx] = 1;
+                ioBook[0, mCurrRowsIdx, kOrigColIdx] = inQuestion.mUpperText;
+                ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inQuestion.TranslatedUpperText,
                     inQuestion.mUpperText);
                 mCurrRowsIdx++;
-                ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyHighLow;
-                ioBook[0, mCurrRowsIdx, 1] = 2;
-                ioBook[0, mCurrRowsIdx, 3] = inQuestion.mLowerText;
-                ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inQuestion.TranslatedLowerText,
+                ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyHighLow;
+                ioBook[0, mCurrRowsIdx, kIndexColIdx] = 2;
+                ioBook[0, mCurrRowsIdx, kOrigColIdx] = inQuestion.mLowerText;
+                ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inQuestion.TranslatedLowerText,
                     inQuestion.mLowerText);
                 mCurrRowsIdx++;
             }
             else
                 if (inQuestion.QuestionType == eQuestionType.eqtMultiNumeric)
                 {
-                    ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
-                    ioBook[0, mCurrRowsIdx, 2] = "Texts";
+                    ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
+                    ioBook[0, mCurrRowsIdx, kDescColIdx] = "Texts";
                     mCurrRowsIdx++;
 
-                    ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyHighLow;
-                    ioBook[0, mCurrRowsIdx, 1] = 1;
-                    ioBook[0, mCurrRowsIdx, 3] = inQuestion.TotalGlobalMax;
-                    ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inQuestion.TranslatedTotalText,
+                    ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyHighLow;
+                    ioBook[0, mCurrRowsIdx, kIndexColIdx] = 1;
+                    ioBook[0, mCurrRowsIdx, kOrigColIdx] = inQuestion.TotalGlobalMax;
+                    ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inQuestion.TranslatedTotalText,
                         inQuestion.TotalGlobalMax);
                     mCurrRowsIdx++;
-                    ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyHighLow;
-                    ioBook[0, mCurrRowsIdx, 1] = 2;
-                    ioBook[0, mCurrRowsIdx, 3] = inQuestion.RemainGlobalMaxText;
-                    ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inQuestion.TranslatedRemainText,
+                    ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyHighLow;
+                    ioBook[0, mCurrRowsIdx, kIndexColIdx] = 2;
+                    ioBook[0, mCurrRowsIdx, kOrigColIdx] = inQuestion.RemainGlobalMaxText;
+                    ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inQuestion.TranslatedRemainText,
                         inQuestion.RemainGlobalMaxText);
                     mCurrRowsIdx++;
                 }
                 else
                     if (inQuestion.IsAnswersQuestion)
             {
-                ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
-                ioBook[0, mCurrRowsIdx, 2] = "Answers";
+                ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
+                ioBook[0, mCurrRowsIdx, kDescColIdx] = "Answers";
                 mCurrRowsIdx++;
                 foreach (Answer answer in inQuestion.Answers)
                 {
@@ -440,8 +440,8 @@ namespace SurveyToGo.SurveyModel
             ValidateInfo validateInfo = this.UserLogic.GetValidation(inQuestion.mIdx);
             if (validateInfo != null && validateInfo.conditions.Length > 0)
             {
-                ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyComment;
-                ioBook[0, mCurrRowsIdx, 2] = "Validation Rules";
+                ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyComment;
+                ioBook[0, mCurrRowsIdx, kDescColIdx] = "Validation Rules";
                 mCurrRowsIdx++;
                 foreach (ValidateInfo.ValidateCondition condition in validateInfo.conditions)
                 {
@@ -458,29 +458,29 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         private void WriteValidationRuleToExcel(ExcelBook ioBook, ValidateInfo.ValidateCondition inCondition, int inQuestionID)
         {
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyValidationRules + inCondition.ID;
-            ioBook[0, mCurrRowsIdx, 3] = inCondition.msg;
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyValidationRules + inCondition.ID;
+            ioBook[0, mCurrRowsIdx, kOrigColIdx] = inCondition.msg;
             string translationText = inCondition.msg;
             if (!IsDefaultLanguageSet())
             {
                 translationText = Survey.GetTranslatedValidationText(inQuestionID, inCondition.msg, inCondition.ID);
             }
-            ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(translationText, inCondition.msg);
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(translationText, inCondition.msg);
             mCurrRowsIdx++;
         }
 
 
         private void WriteTopicToExcel(ExcelBook ioBook, Topic inTopic, bool inWriteExtraFields)
         {
-            ioBook[0, mCurrRowsIdx, 0] = "'" + kExcelKeyTopic + inTopic.ID;
-            ioBook[0, mCurrRowsIdx, 1] = inTopic.Index + 1;
-            ioBook[0, mCurrRowsIdx, 3] = inTopic.Text;
-            ioBook[0, mCurrRowsIdx, 4] = GetTranslatedTextIfNeeded(inTopic.TranslatedText, 
+            ioBook[0, mCurrRowsIdx, kCodeColIdx] = kExcelPreSpecialChar + kExcelKeyTopic + inTopic.ID;
+            ioBook[0, mCurrRowsIdx, kIndexColIdx] = inTopic.Index + 1;
+            ioBook[0, mCurrRowsIdx, kOrigColIdx] = inTopic.Text;
+            ioBook[0, mCurrRowsIdx, kTransColIdx] = GetTranslatedTextIfNeeded(inTopic.TranslatedText, 
                 inTopic.Text);
             if (inWriteExtraFields)
             {
-                ioBook[0, mCurrRowsIdx, 5] = inTopic.VariableName;
-                ioBook[0, mCurrRowsIdx, 6] = inTopic.ShortID;
+                ioBook[0, mCurrRowsIdx, kVariableNameColdIdx] = inTopic.VariableName;
+                ioBook[0, mCurrRowsIdx, kShortIDColIdx] = inTopic.ShortID;
                 if (Survey.ShowHTMLEditor)
                 {
                     ioBook[0, mCurrRowsIdx, 8] = GetTranslatedTextIfNeeded(
@@ -527,7 +527,7 @@ namespace SurveyToGo.SurveyModel
                 ExcelBook aBook = new ExcelBook(inFileName);
                 if (aBook != null)
                 {
-                    string keyCell = aBook[0, mCurrRowsIdx, 0].ToString();
+                    string keyCell = aBook[0, mCurrRowsIdx, kCodeColIdx].ToString();
                     if (keyCell.StartsWith(kExcelKeyLangID))
                     {
                         // The text after the key prefix must be an integer. Otherwise int.Parse
@@ -578,7 +578,7 @@ namespace SurveyToGo.SurveyModel
                         // of this survey.
                         if (lang == null)
                         {
-                            string keyCell = aBook[0, mCurrRowsIdx, 0].ToString();
+                            string keyCell = aBook[0, mCurrRowsIdx, kCodeColIdx].ToString();
                             if (keyCell.StartsWith(kExcelKeyLangID))
                             {
                                 int langID = int.Parse(keyCell.Substring(kExcelKeyLangID.Length));
@@ -601,9 +601,9 @@ namespace SurveyToGo.SurveyModel
                             // Reading stops at the first row whose key cell is null or empty. A
                             // blank row in the middle of the sheet therefore ends the import, and
                             // every row below it is ignored without any log entry.
-                            while (stillLooping && aBook[0, mCurrRowsIdx, 0] != null)
+                            while (stillLooping && aBook[0, mCurrRowsIdx, kCodeColIdx] != null)
                             {
-                                keyCell = aBook[0, mCurrRowsIdx, 0].ToString();
+                                keyCell = aBook[0, mCurrRowsIdx, kCodeColIdx].ToString();
                                 if (string.IsNullOrEmpty(keyCell))
                                 {
                                     stillLooping = false;

@@ -23,8 +23,8 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         private void ReadSurveyTextFromExcel(ExcelBook inBook, Survey ioSurvey)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
-            object par = inBook[0, mCurrRowsIdx, 1];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
+            object par = inBook[0, mCurrRowsIdx, kIndexColIdx];
             if (par != null && int.TryParse(par.ToString(), out int id))
             {
                 if (val != null && !string.IsNullOrEmpty(val.ToString()))
@@ -79,7 +79,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadChapterNameFromExcel(ExcelBook inBook, Chapter ioChapter)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 ioChapter.TranslateName = val.ToString();
@@ -88,7 +88,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadChapterTextFromExcel(ExcelBook inBook, Chapter ioChapter)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 // If the HTML column (9) is empty, the plain translation is used as the HTML text,
@@ -110,7 +110,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadQuestionFromExcel(ExcelBook inBook, Question ioQuestion)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 ioQuestion.TranslatedText = val.ToString();
@@ -134,7 +134,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadInstructionFromExcel(ExcelBook inBook, Question ioQuestion)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 ioQuestion.TranslatedInstructionText = val.ToString();
@@ -143,7 +143,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadAnswerFromExcel(ExcelBook inBook, Answer ioAnswer)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 ioAnswer.TranslatedHtmlText = ioAnswer.TranslatedText = val.ToString();
@@ -163,7 +163,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadQuotaFromExcel(ExcelBook inBook, int inBucketID)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 // In the default language the text becomes the invariant message, which is then
@@ -183,7 +183,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadTopicFromExcel(ExcelBook inBook, Topic ioTopic)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 ioTopic.TranslatedHtmlText = ioTopic.TranslatedText = val.ToString();
@@ -207,8 +207,8 @@ namespace SurveyToGo.SurveyModel
         /// </summary>
         private void ReadHighLowFromExcel(ExcelBook inBook, Question ioQuestion)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
-            object parId = inBook[0, mCurrRowsIdx, 1];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
+            object parId = inBook[0, mCurrRowsIdx, kIndexColIdx];
             if (parId != null && int.TryParse(parId.ToString(), out int id))
             {
                 if (val != null && !string.IsNullOrEmpty(val.ToString()))
@@ -246,7 +246,7 @@ namespace SurveyToGo.SurveyModel
 
         private void ReadValidationRuleFromExcel(ExcelBook inBook, Question inQuestion, ValidateInfo.ValidateCondition inValidationRule)
         {
-            object val = inBook[0, mCurrRowsIdx, 4];
+            object val = inBook[0, mCurrRowsIdx, kTransColIdx];
             if (val != null && !string.IsNullOrEmpty(val.ToString()))
             {
                 // In the default language the rule's own message is replaced. Other languages are
