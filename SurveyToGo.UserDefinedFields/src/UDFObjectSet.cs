@@ -187,8 +187,8 @@ namespace SurveyToGo.UserDefinedFields
 				mValues = SplitToTypesAndConvert(wireValues);
 				// The caches are reset, because collections built earlier refer to value lists
 				// that are now replaced.
-				mLinks = new System.Collections.Hashtable[2];
-				for(int i = 0; i < 2; i++)
+				mLinks = new System.Collections.Hashtable[(int)eUDFFieldType.euftLast];
+				for(int i = 0; i < (int)eUDFFieldType.euftLast; i++)
 					mLinks[i] = new System.Collections.Hashtable();
 			}
 			else
@@ -228,7 +228,7 @@ namespace SurveyToGo.UserDefinedFields
 			System.Collections.ArrayList wireValues = new System.Collections.ArrayList();
 			System.Collections.ArrayList dirtyValues = new System.Collections.ArrayList();
 			DBMainWire.UDFWireValue[] lReturn = new DBMainWire.UDFWireValue[0];
-			for(int i = 0; i < 2; i++)
+			for(int i = 0; i < (int)eUDFFieldType.euftLast; i++)
 			{
 				for(int x = 0; x < mValues[i].Count;x++)
 				{
@@ -255,23 +255,23 @@ namespace SurveyToGo.UserDefinedFields
 		protected UDFDescriptor[][] SplitToTypesAndConvert(DBMainWire.UDFWireDescriptor[] inFullList)
 		{
 			UDFDescriptor[][] rReturn = null;
-			System.Collections.ArrayList[] lListsByType = new System.Collections.ArrayList[2];
-			for(int i = 0; i < 2; i++)
+			System.Collections.ArrayList[] lListsByType = new System.Collections.ArrayList[(int)eUDFFieldType.euftLast];
+			for(int i = 0; i < (int)eUDFFieldType.euftLast; i++)
 				lListsByType[i] = new System.Collections.ArrayList();
 			// create descriptors and put in list
 			for(int i = 0; i < inFullList.Length;i++)
 				lListsByType[(int)inFullList[i].FieldType].Add(UDFDescriptor.FromWireFormat(inFullList[i]));
 
-			rReturn = new UDFDescriptor[2][];
-			for(int i = 0; i < 2; i++)
+			rReturn = new UDFDescriptor[(int)eUDFFieldType.euftLast][];
+			for(int i = 0; i < (int)eUDFFieldType.euftLast; i++)
 				rReturn[i] = lListsByType[i].ToArray(typeof(UDFDescriptor)) as UDFDescriptor[];
 			return rReturn;
 		}
 
 		protected System.Collections.ArrayList[] SplitToTypesAndConvert(DBMainWire.UDFWireValue[] inValues)
 		{
-			System.Collections.ArrayList[] rValue = new System.Collections.ArrayList[2];
-			for(int i = 0; i < 2; i++)
+			System.Collections.ArrayList[] rValue = new System.Collections.ArrayList[(int)eUDFFieldType.euftLast];
+			for(int i = 0; i < (int)eUDFFieldType.euftLast; i++)
 				rValue[i] = new System.Collections.ArrayList();
 			// create values and put in list
 			for(int i = 0; i < inValues.Length;i++)
