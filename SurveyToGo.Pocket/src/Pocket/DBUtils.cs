@@ -84,8 +84,7 @@ namespace SurveyToGo.Pocket
         {
             // Doubles each single quote so the value can sit inside a quoted SQL literal; null
             // stays null.
-            string res = inString != null ? inString.Replace("'", "''") : null;
-            return res;
+            return inString != null ? inString.Replace("'", "''") : null;
         }
 
         internal static SSCEVersion GetDatabaseVersion(string inPath)

@@ -33,8 +33,7 @@ namespace SurveyToGo.Pocket
 
         private ClientCustomizationInfo LoadCustomInfo()
         {
-            ClientCustomizationInfo customInfo = null;
-            return customInfo;
+            return null;
         }
 
         /// <summary>

@@ -802,26 +802,22 @@ namespace SurveyToGo.Pocket
         /// </summary>
         internal int GetMiscDataCount(MiscDataMgr.eMiscDataType? inType, Guid inSurvyeorID)
         {
-            int lCount = -1;
-            return lCount;
+            return -1;
         }
 
         internal List<int> GetMiscDataRange(MiscDataMgr.eMiscDataType? inType, Guid inSurvyeorID)
         {
-            List<int> lRange = new List<int>();
-            return lRange;
+            return new List<int>();
         }
 
         internal bool UnMarkMiscData(int[] inIDs, Guid inSurvyeorID)
         {
-            bool lRes = false;
-            return lRes;
+            return false;
         }
 
         internal bool DeleteMiscData(int[] inIDs, Guid inSurvyeorID)
         {
-            bool lRes = false;
-            return lRes;
+            return false;
         }
 
         internal MiscDataMgr.BaseMiscData[] GetMiscDataAndMark(int[] inIDs, Guid inSurvyeorID)
@@ -832,8 +828,7 @@ namespace SurveyToGo.Pocket
 
         internal bool WriteMiscData(MiscDataMgr.BaseMiscData inData, Guid inSurvyeorID)
         {
-            bool lRes = false;
-            return lRes;
+            return false;
         }
 
         #endregion
@@ -1025,14 +1020,12 @@ namespace SurveyToGo.Pocket
         public bool GetDeviceSetting(int inSettingID, string inUserID, out string outValue)
         {
             outValue = string.Empty;
-            bool lRes = false;
-            return lRes;
+            return false;
         }
 
         public bool InsDeviceSetting(int inSettingID, string inUserID, string inValue)
         {
-            bool lRes = false;
-            return lRes;
+            return false;
         }
 
         #endregion

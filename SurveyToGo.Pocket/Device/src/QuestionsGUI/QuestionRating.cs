@@ -101,8 +101,7 @@ namespace SurveyToGo.QuestionsGUI
 
         protected override int ReArrangeAnswerPanel(RearrangeArgs inArgs)
         {
-            int result = ReArrangeControls();
-            return result;
+            return ReArrangeControls();
         }
         public int ReArrangeControls()
         {

@@ -236,8 +236,7 @@ namespace SurveyToGo.QuestionsGUI
     {
       get
       {
-        bool ret = true;
-        return ret;
+        return true;
       }
     }
 

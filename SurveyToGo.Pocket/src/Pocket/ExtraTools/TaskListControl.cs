@@ -63,8 +63,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 
         private bool IsTaskIsInUserTask(int inTaskID)
         {
-            bool lRetVal = false;
-            return lRetVal;
+            return false;
         }
 
         public int GetUserTaskCount(TaskFilter inFilter)
@@ -102,15 +101,13 @@ namespace SurveyToGo.Pocket.ExtraTools
 
         public Task GetTaskForSubject(int inSubjectID)
         {
-            Task lRetTask = null;         
-            return lRetTask;
+            return null;
         }
 
         public int GetSubjectIDForTask(Task inTask)
         {
             // -1 means no subject is linked to the task.
-            int lRetVal = -1;            
-            return lRetVal;
+            return -1;
         }
     }
 

@@ -124,8 +124,7 @@ namespace SurveyToGo.Pocket.ClientCommon
 
         public static SqlCeCommand GetSqlCommand(SqlCeConnection connection)
         {
-            SqlCeCommand command = connection.CreateCommand();            
-            return command;
+            return connection.CreateCommand();
             
 
         }

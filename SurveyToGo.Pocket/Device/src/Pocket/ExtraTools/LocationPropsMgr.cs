@@ -232,8 +232,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 
         public DataTable GetAllLocationProps(int[] inStoreIDs)
         {            
-            DataTable lRetVal = new DataTable();
-            return lRetVal;
+            return new DataTable();
 
         }
 
