@@ -378,7 +378,7 @@ namespace SurveyToGo.PCQuestionsGUI
                 #region RenderAsTableNOT
                 else
                 {
-                    mTopicPanels[i] = (DisposablePanel)Collector.Create((Panel)new DisposablePanel());
+                    mTopicPanels[i] = (DisposablePanel)Collector.Create(new DisposablePanel());
                     // Every second visible topic panel gets the alternate background.
                     if (tTopicIndex % 2 == 1)
                     {

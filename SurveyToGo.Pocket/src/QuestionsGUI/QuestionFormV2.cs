@@ -324,7 +324,7 @@ namespace SurveyToGo.QuestionsGUI
 			try
 			{
 				String     lFileName = null;
-				IWin32Window lThis = (IWin32Window) this;
+				IWin32Window lThis = this;
 				if(inOpen)
 				{
 					OpenFileDialog ofd = new OpenFileDialog();

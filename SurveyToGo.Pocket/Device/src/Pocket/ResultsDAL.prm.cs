@@ -119,8 +119,8 @@ namespace SurveyToGo.Pocket
             // the "Ordered" query is expected to supply.
             if((inarSubjectIds.Count >iStartIdx) && (inarSubjectIds.Count > iEndtIdx))
             {
-                    iMin = (Int32)inarSubjectIds[iStartIdx];
-                    iMax = (Int32)inarSubjectIds[iEndtIdx];
+                    iMin = inarSubjectIds[iStartIdx];
+                    iMax = inarSubjectIds[iEndtIdx];
                     outFlag = true;
             }
             else if (inarSubjectIds.Count == 0)

@@ -124,7 +124,7 @@ namespace SurveyToGo.QuestionsGUI
           
           mTextBoxAutoComplete.GotFocus += new EventHandler(mTextBox_GotFocus);
           mTextBoxAutoComplete.IndexChanged += new AutoCompleteTextBox.IndexChangedHandler(mTextBoxAutoComplete_IndexChanged);
-          if (RTL) { ((TextBox)mTextBoxAutoComplete).TextAlign = HorizontalAlignment.Right; ((TextBoxBase)mTextBoxAutoComplete).Multiline=true; }
+          if (RTL) { mTextBoxAutoComplete.TextAlign = HorizontalAlignment.Right; mTextBoxAutoComplete.Multiline=true; }
 
           // This list box is the drop-down of the auto-complete box, handed to it through
           // SetItemsAndListBox, and it also takes the combo/list slot in mList.

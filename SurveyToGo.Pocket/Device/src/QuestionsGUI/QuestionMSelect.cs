@@ -564,8 +564,8 @@ namespace SurveyToGo.QuestionsGUI
 			get
 			{
 				//if its not grades then return true
-				return this.IsQuestionWithNoAnswersTopics || (((decimal)CurrSubjectAnswer.NumOfChoices >= mLogicQuestion.RangeMin)
-					&& ((decimal)CurrSubjectAnswer.NumOfChoices <= mLogicQuestion.RangeMax)
+				return this.IsQuestionWithNoAnswersTopics || ((CurrSubjectAnswer.NumOfChoices >= mLogicQuestion.RangeMin)
+					&& (CurrSubjectAnswer.NumOfChoices <= mLogicQuestion.RangeMax)
 					&& (!CurrSubjectAnswer.ExistChoiceID(mOtherAnswerId) || CurrSubjectAnswer.AdditionalText != string.Empty));
 			}//end get wasansweredcorrectly            
 		}//end bool

@@ -170,7 +170,7 @@ namespace SurveyToGo.QuestionsGUI
             get
             {
                 //if its not graded then return true
-                return this.IsQuestionWithNoAnswersTopics || (((decimal)CurrSubjectAnswer.NumOfChoices >= mLogicQuestion.RangeMin) && ((decimal)CurrSubjectAnswer.NumOfChoices <= mLogicQuestion.RangeMax));
+                return this.IsQuestionWithNoAnswersTopics || ((CurrSubjectAnswer.NumOfChoices >= mLogicQuestion.RangeMin) && (CurrSubjectAnswer.NumOfChoices <= mLogicQuestion.RangeMax));
             }//end get wasansweredcorrectly            
         }//end bool
         #endregion other

@@ -236,7 +236,7 @@ namespace SurveyToGo.QuestionsGUI
           // If the product does not fit an int, the exception is swallowed and the answer falls
           // back to the memory alone.
           try { res += (int)(val * memor); }catch{}
-          this.CurrSubjectAnswer.DecAnswer = (decimal)res;
+          this.CurrSubjectAnswer.DecAnswer = res;
         }
         else
         {
