@@ -77,7 +77,7 @@ namespace SurveyToGo.Pocket.ControlsV2
             btnAction.ImeMode = ImeMode.NoControl;
             btnAction.Location = new Point(136, 3);
             btnAction.Name = "btnAction";
-            btnAction.RoundCorners = ((Corners)(15));
+            btnAction.RoundCorners = Corners.All;
             btnAction.Size = new Size(137, 28);
             btnAction.TabIndex = 5;
             btnAction.Text = "Take Action";
@@ -93,7 +93,7 @@ namespace SurveyToGo.Pocket.ControlsV2
             btnClear.ImeMode = ImeMode.NoControl;
             btnClear.Location = new Point(2, 3);
             btnClear.Name = "btnClear";
-            btnClear.RoundCorners = ((Corners)(15));
+            btnClear.RoundCorners = Corners.All;
             btnClear.Size = new Size(92, 28);
             btnClear.TabIndex = 4;
             btnClear.Text = "Clear";

@@ -233,7 +233,7 @@ namespace SurveyToGo.Pocket.ExtraTools
 					}
 
 					//Guess the extention
-					eSurveyAttachmentType tAttachType = (eSurveyAttachmentType)0;
+					eSurveyAttachmentType tAttachType = eSurveyAttachmentType.Unknown;
 					try
 					{
 						int tTempInt = Service.GetAttachmentTypeByID(inAttachmentID);
