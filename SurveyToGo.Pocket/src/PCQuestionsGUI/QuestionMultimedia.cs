@@ -187,7 +187,6 @@ namespace SurveyToGo.PCQuestionsGUI
 
         private int ReArrangeControls()
         {
-            int lastPos = 0;
             if (RTL)
             {
                 // buttons
@@ -212,9 +211,7 @@ namespace SurveyToGo.PCQuestionsGUI
             // the height used.
             mMainPanel.Height = QuestionAnswerRequestedSize - mMainPanel.Top;
 
-            lastPos = mMainPanel.Bottom;
-
-            return lastPos;
+            return mMainPanel.Bottom;
         }
 
         public override bool WasAnswered

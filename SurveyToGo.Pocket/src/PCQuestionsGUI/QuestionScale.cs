@@ -103,7 +103,6 @@ namespace SurveyToGo.PCQuestionsGUI
 		///<summary>Re-arrange controls in AnswerPanel</summary>
 		protected override int ReArrangeAnswerPanel(RearrangeArgs inArgs)
 		{
-			int bottom = -1;
 			int yGap = SurveyToGo.ControlLib.Pocket.Scaler.GetFactorY(5);
 
 			//fix x-es
@@ -125,9 +124,7 @@ namespace SurveyToGo.PCQuestionsGUI
 			mLabelCurrRate.Width = MaxWidth;
             mLabelCurrRate.Location = new System.Drawing.Point(5, mTrackBar.Bottom + 2);
 
-			bottom = mLabelCurrRate.Bottom + yGap;
-
-			return bottom;
+			return mLabelCurrRate.Bottom + yGap;
 		}
 
 		private void UpdateCurrRateLabel()

@@ -949,15 +949,13 @@ namespace SurveyToGo.Pocket
         /// </summary>
         private bool WriteBucketSubject(BucketSubject inBucketSubject, SqlCeTransaction inTransaction)
         {
-            bool res = false; 
             mCmdInsBucketSubject.Transaction = inTransaction;
             mCmdInsBucketSubject.Parameters["@BucketID"].Value = inBucketSubject.BucketID;
             mCmdInsBucketSubject.Parameters["@InstanceID"].Value = inBucketSubject.InstanceID;
             mCmdInsBucketSubject.Parameters["@SubjectID"].Value = inBucketSubject.SubjectID;
             mCmdInsBucketSubject.Parameters["@SurveyID"].Value = inBucketSubject.SurveyID;
             mCmdInsBucketSubject.Parameters["@UserID"].Value = inBucketSubject.UserID;
-            res = (DBConnection.ExecuteNonQuery(mCmdInsBucketSubject) == 1);
-            return res;
+            return (DBConnection.ExecuteNonQuery(mCmdInsBucketSubject) == 1);
         }
 
         /// <summary>

@@ -977,9 +977,7 @@ namespace SurveyToGo.Pocket
 
         public bool SetCurrentSurvey(SurveyToGo.Logic.Survey inSurvey)
         {
-            bool retVal = false;
-            retVal = LoadSurvey(inSurvey);
-            return retVal;
+            return LoadSurvey(inSurvey);
         }
 
         public bool DeleteAllsSubjectsOfCurrentSurvey()
@@ -2104,14 +2102,12 @@ namespace SurveyToGo.Pocket
 
         private static string GetResourceString(Assembly inAssembly, string inResourceName)
         {
-            string retVal = string.Empty;
             // A resource name that is not found gives a null stream, and the StreamReader
             // constructor then throws; callers catch this. The stream and reader are not disposed
             // here.
             Stream s = inAssembly.GetManifestResourceStream(inResourceName);
             StreamReader rd = new StreamReader(s);
-            retVal = rd.ReadToEnd();
-            return retVal;
+            return rd.ReadToEnd();
         }
 
         public static void DoCheckSID()

@@ -230,7 +230,6 @@ namespace SurveyToGo.QuestionsGUI
         /// </summary>
         protected override int ReArrangeAnswerPanel(RearrangeArgs inArgs)
         {
-            int n = -1;
             bool show = false;
             if (!CurrSubjectAnswer.IsEmpty() && CurrSubjectAnswer.IDAnswer >= 0)
             {
@@ -272,8 +271,7 @@ namespace SurveyToGo.QuestionsGUI
                     }
                 }
             }
-            n = ReArrangeControls(show);
-            return n;
+            return ReArrangeControls(show);
         }
 
         /// <summary>

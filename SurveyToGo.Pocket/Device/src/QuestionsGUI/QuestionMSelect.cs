@@ -83,7 +83,6 @@ namespace SurveyToGo.QuestionsGUI
 
 		protected override int ReArrangeAnswerPanel(RearrangeArgs inArgs)
 		{
-			int answerBottom = 0;
 
 			MSRearrangeArgs msArgs = null;
 
@@ -97,9 +96,7 @@ namespace SurveyToGo.QuestionsGUI
 				msArgs = new MSRearrangeArgs();
 			}
 
-			answerBottom = ReArrangeControls(msArgs.FocusOtherSpec);
-
-			return answerBottom;
+			return ReArrangeControls(msArgs.FocusOtherSpec);
 		}
 
 		private int ReArrangeControls(bool inFocusOnOtherSpec)

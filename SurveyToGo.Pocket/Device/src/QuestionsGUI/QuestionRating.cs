@@ -105,7 +105,6 @@ namespace SurveyToGo.QuestionsGUI
         }
         public int ReArrangeControls()
         {
-            int anwserPanelControlBottom = -1;
 
           mListViewRating.Width = MaxWidth -5;
 
@@ -113,9 +112,7 @@ namespace SurveyToGo.QuestionsGUI
             // The list takes the requested height less a small scaled margin.
             mListViewRating.Height = QuestionAnswerRequestedSize - Scaler.GetFactorY(4);
 
-            anwserPanelControlBottom = mListViewRating.Bottom;
-
-            return anwserPanelControlBottom;
+            return mListViewRating.Bottom;
         }
           
         #endregion render

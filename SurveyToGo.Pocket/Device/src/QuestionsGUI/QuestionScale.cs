@@ -93,7 +93,6 @@ namespace SurveyToGo.QuestionsGUI
 
         public int ReArrangeControls()
         {
-            int aRes = -1;
             int aMargin = Scaler.GetFactorY(INITIAL_MARGIN);
 
             mLableLow.Location = new Point(INITIAL_MARGIN, aMargin);
@@ -115,8 +114,7 @@ namespace SurveyToGo.QuestionsGUI
             mLabelCurrRate.Location = new Point(INITIAL_MARGIN, mTrackBar.Bottom + Scaler.GetFactorY(2));
 
             // The returned value is the panel height needed, which includes the bottom margin.
-            aRes = mLabelCurrRate.Bottom + aMargin;
-            return aRes;
+            return mLabelCurrRate.Bottom + aMargin;
         }
 
         private void UpdateCurrRateLabel()

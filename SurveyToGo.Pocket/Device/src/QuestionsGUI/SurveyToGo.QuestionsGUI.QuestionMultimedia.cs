@@ -198,7 +198,6 @@ namespace SurveyToGo.QuestionsGUI
 
     private int ReArrangeControls()
     {
-      int ret = 0;
 
       // In right-to-left layouts the buttons sit at the left and the label at the right; otherwise
       // it is mirrored.
@@ -219,9 +218,7 @@ namespace SurveyToGo.QuestionsGUI
       mMainPanel.Width = MaxWidth - Scaler.GetFactorX(5);
       // The main panel fills the rest of the requested answer height below the header row.
       mMainPanel.Height = QuestionAnswerRequestedSize - mMainPanel.Top;
-      ret = mMainPanel.Bottom;
-
-      return ret;
+      return mMainPanel.Bottom;
     }
 
     /// <summary>
