@@ -116,9 +116,9 @@ namespace ALVATRA
 
                             // Called only after a successful insert, with the ID and name the
                             // server returned.
-                            if (q != null)
+                            if (mClientAdded != null)
                             {
-                                q(soClientWire.ClientID, soClientWire.ClientName);
+                                mClientAdded(soClientWire.ClientID, soClientWire.ClientName);
                             }
                         }
                         else
@@ -223,9 +223,9 @@ namespace ALVATRA
                     bOk = true;
                     // Called only after the server accepted the update, with the caller's client
                     // ID and name.
-                    if (s != null)
+                    if (mClientChanged != null)
                     {
-                        s(inClient.ClientId, inClient.ClientName);
+                        mClientChanged(inClient.ClientId, inClient.ClientName);
                     }
                 }
                 else if (outErrors == string.Empty)
@@ -254,9 +254,9 @@ namespace ALVATRA
 
                     // Called only after a successful delete. No name is passed, only an empty
                     // string.
-                    if (p != null)
+                    if (mClientRemoved != null)
                     {
-                        p(inClientID, string.Empty);
+                        mClientRemoved(inClientID, string.Empty);
                     }
                 }
                 else if (outErrors == string.Empty)

@@ -1000,9 +1000,9 @@ namespace ALVATRA
                     // SurveyAdded is raised right after the insert and before the round linking.
                     // Handlers therefore run even if the linking below throws and the method
                     // returns false.
-                    if (t != null)
+                    if (mSurveyAdded != null)
                     {
-                        t(inProjectID, inSTGSurveyID);
+                        mSurveyAdded(inProjectID, inSTGSurveyID);
                     }
 
                     outSOSurvey = SOSurvey.GetSOSurvey(outSOSurveyWire);
@@ -1165,9 +1165,9 @@ namespace ALVATRA
                 {
                     // The SurveyRemoved event fires before the service delete, so handlers still
                     // see the survey record. It stays raised even when the delete then fails.
-                    if (j != null)
+                    if (mSurveyRemoved != null)
                     {
-                        j(inProjectID, inSTGSurveyID);
+                        mSurveyRemoved(inProjectID, inSTGSurveyID);
                     }
 
                     result = this.SOMainService.DeleteSOSurvey(inSTGSurveyID, out outErrorMessage);
@@ -1194,9 +1194,9 @@ namespace ALVATRA
         #region Events
 
         #region AddChange/RemovePropertyChanged - *Handler
-        private SurveyProjectChagnedHandler j, t;
-        private ProjectChagnedHandler k, m, n, o;
-        private ClientChagnedHandler p, q, s;
+        private SurveyProjectChagnedHandler mSurveyRemoved, mSurveyAdded;
+        private ProjectChagnedHandler mProjectSurveysRemoved, mProjectRemoved, mProjectAdded, mProjectChanged;
+        private ClientChagnedHandler mClientRemoved, mClientAdded, mClientChanged;
         public event ProjectChagnedHandler ProjectClientChagned;
         public event ProjectChagnedHandler ProjectCustomerChagned;
 
@@ -1210,12 +1210,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                j += value;
+                mSurveyRemoved += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                j -= value;
+                mSurveyRemoved -= value;
             }
         }
 
@@ -1224,12 +1224,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                k += value;
+                mProjectSurveysRemoved += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                k -= value;
+                mProjectSurveysRemoved -= value;
             }
         }
 
@@ -1238,12 +1238,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m += value;
+                mProjectRemoved += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m -= value;
+                mProjectRemoved -= value;
             }
         }
 
@@ -1252,12 +1252,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                n += value;
+                mProjectAdded += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                n -= value;
+                mProjectAdded -= value;
             }
         }
 
@@ -1266,12 +1266,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                o += value;
+                mProjectChanged += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                o -= value;
+                mProjectChanged -= value;
             }
         }
 
@@ -1280,12 +1280,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                p += value;
+                mClientRemoved += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                p -= value;
+                mClientRemoved -= value;
             }
         }
 
@@ -1294,12 +1294,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                q += value;
+                mClientAdded += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                q -= value;
+                mClientAdded -= value;
             }
         }
 
@@ -1308,12 +1308,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                s += value;
+                mClientChanged += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                s -= value;
+                mClientChanged -= value;
             }
         }
 
@@ -1325,12 +1325,12 @@ namespace ALVATRA
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                t += value;
+                mSurveyAdded += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                t -= value;
+                mSurveyAdded -= value;
             }
         }
 

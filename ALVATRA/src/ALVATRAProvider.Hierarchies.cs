@@ -1137,9 +1137,9 @@ namespace ALVATRA
 
             // The q callback runs only when a client was obtained, whether it was created here or
             // found.
-            if (lresult != null && q != null)
+            if (lresult != null && mClientAdded != null)
             {
-                q(lresult.ClientId, lresult.ClientName);
+                mClientAdded(lresult.ClientId, lresult.ClientName);
             }
 
             return lresult;

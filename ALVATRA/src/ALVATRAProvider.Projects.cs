@@ -247,9 +247,9 @@ namespace ALVATRA
                     }
                     if (inserted)
                     {
-                        if (n != null)
+                        if (mProjectAdded != null)
                         {
-                            n(inClientID, guid, inProjectName);
+                            mProjectAdded(inClientID, guid, inProjectName);
                         }
 
                         outSOProject = SOProject.GetSOProject(outSOProjectWire);
@@ -361,9 +361,9 @@ namespace ALVATRA
                     }
                     if (deleted)
                     {
-                        if (m != null)
+                        if (mProjectRemoved != null)
                         {
-                            m(inClientID, inProjectID, string.Empty);
+                            mProjectRemoved(inClientID, inProjectID, string.Empty);
                         }
                         result = true;
                     }
@@ -446,9 +446,9 @@ namespace ALVATRA
                 else
                 {
                     // Runs only after a successful service update.
-                    if (o != null)
+                    if (mProjectChanged != null)
                     {
-                        o(inClientID, inProjectID, inName);
+                        mProjectChanged(inClientID, inProjectID, inName);
                     }
                 }
             }
