@@ -219,7 +219,6 @@ namespace ALVATRA
         /// </summary>
         private string GetPerformanceColumnName(System.Guid inProjectID, string inDateFormat, System.Globalization.CultureInfo inCultureInfo, string inRoundTitle, GeneralSearchParams inParams, SOLocationHierarchyDataItem inHierarchySearchParams)
         {
-            string ret = string.Empty;
             string datePart = GetPeriodName(inProjectID, inDateFormat, inCultureInfo, inRoundTitle, inParams);
             string hierarchyPart = string.Empty;
             // Walks from the given item up through Parent, prepending each name. A parent "North"
@@ -230,8 +229,7 @@ namespace ALVATRA
             // Removes dashes left at either end when a location name is empty, for example "-City"
             // becomes "City".
             hierarchyPart = hierarchyPart.Trim(new char[] { '-' });
-            ret = datePart + " " + hierarchyPart;
-            return ret;
+            return datePart + " " + hierarchyPart;
         }
 
         /// <summary>

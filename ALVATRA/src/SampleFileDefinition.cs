@@ -22,8 +22,7 @@ namespace ALVATRA
 		/// </summary>
 		public int GetStoreID()
 		{
-			int iStore = -1;
-			return iStore;
+			return -1;
 		}
 
 		public bool UsingDefaultFile

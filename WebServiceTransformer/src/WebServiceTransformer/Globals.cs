@@ -31,8 +31,7 @@ namespace WebServiceTransformer
             // No criteria are added to this survey-type filter, so the result is whatever the API
             // returns for an unrestricted survey search.
             ISurveyFilter filter = (ISurveyFilter)STGAPI.CreateFilter(eFilterType.eftSurvey);
-            ISurveys Surveys = STGAPI.FindSurveys(filter);
-            return Surveys;
+            return STGAPI.FindSurveys(filter);
         }
 
         //******************************************

@@ -2386,12 +2386,10 @@ namespace EVVAVEL.OperatorConsole
         /// </summary>
         private static Survey GetSTGSurveyByID(System.Guid inSurveyID)
         {
-            Survey ret = null;
             WSStore store = new WSStore(null, null);
             WSStoreSurvey currStoringSurvey = null;
             currStoringSurvey = (WSStoreSurvey)store.GetSurveyByID(inSurveyID);
-            ret = currStoringSurvey.SurveyData;
-            return ret;
+            return currStoringSurvey.SurveyData;
 
         }
 

@@ -30,8 +30,7 @@ namespace SurveyToGo.API.Helper
                 return "(None)";
             }
 
-            string s = value.ToString();
-            return s;
+            return value.ToString();
         }
 
         /// <summary>

@@ -165,11 +165,9 @@ namespace SurveyToGo.API.Helper
     	#region Helpers
 		public static string GetColorString(Color inColor)
 		{
-			string _strColor = null;
 			// A color that is not named uses its hex name. Color.FromArgb(255,18,52,86) stores
 			// "ff123456;-15584170".
-			_strColor = inColor.Name + ";" + inColor.ToArgb().ToString();
-			return _strColor;
+			return inColor.Name + ";" + inColor.ToArgb().ToString();
 		}
 
 		public Color ToColor()
