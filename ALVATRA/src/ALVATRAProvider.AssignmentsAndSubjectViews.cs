@@ -79,7 +79,7 @@ namespace ALVATRA
 
 				// The unassign result is not checked, so true only means no exception was thrown;
 				// any failure text from this call is left in outErrorMessage.
-				UnAssignSurveyoursToSurvey((Guid)inSurvey.ID, surveyorList, groupList, null, out outErrorMessage);
+				UnAssignSurveyoursToSurvey(inSurvey.ID, surveyorList, groupList, null, out outErrorMessage);
 
 
 
@@ -703,7 +703,7 @@ namespace ALVATRA
 		/// </summary>
 		private int GetAddColumnExtraValue(ProjectProfile.eSubjectViewedMode inMode, eSOProjectAccessType inRole)
 		{
-			int value = (int)(-1);
+			int value = -1;
 
 			switch (inMode)
 			{

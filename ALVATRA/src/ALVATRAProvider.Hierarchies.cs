@@ -479,7 +479,7 @@ namespace ALVATRA
             outErrors = String.Empty;
             try
             {
-                SurveyToGo.ClientAPI.APIProvider api = (SurveyToGo.ClientAPI.APIProvider)mSTGAPI;
+                SurveyToGo.ClientAPI.APIProvider api = mSTGAPI;
                 foreach (SOHierarchyItem item in inHierarchy.Items)
                 {
                     // An empty or null column name is left out of the grouping entirely rather
@@ -633,7 +633,7 @@ namespace ALVATRA
             outErrors = String.Empty;
             try
             {
-                SurveyToGo.ClientAPI.APIProvider api = (SurveyToGo.ClientAPI.APIProvider)mSTGAPI;
+                SurveyToGo.ClientAPI.APIProvider api = mSTGAPI;
                 List<String> lColList = new List<String>();
                 foreach (SOHierarchyItem item in inHierarchy.Items)
                 {
@@ -816,7 +816,7 @@ namespace ALVATRA
             // was copied but not linked, and outErrors holds the last message set.
             Boolean lresult = false;
             Boolean lflag = true;
-            SurveyToGo.ClientAPI.APIProvider lapi = (SurveyToGo.ClientAPI.APIProvider)mSTGAPI;
+            SurveyToGo.ClientAPI.APIProvider lapi = mSTGAPI;
             // The name reads backwards: lSameClient is true when the original and target clients
             // differ. The condition below and the notification copy both depend on this meaning,
             // so renaming it without inverting its uses changes which branch runs.

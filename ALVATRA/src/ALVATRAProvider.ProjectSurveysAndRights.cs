@@ -328,7 +328,7 @@ namespace ALVATRA
         {
             List<Guid> _List = new List<Guid>();
             // The cast relies on DicOfList deriving from Dictionary of Guid to List of Guid.
-            foreach (List<Guid> _SurveyIds in ((Dictionary<Guid,List<Guid>>)inIDs).Values)
+            foreach (List<Guid> _SurveyIds in inIDs.Values)
             {
                 foreach (Guid _SurveyId in _SurveyIds)
                 {

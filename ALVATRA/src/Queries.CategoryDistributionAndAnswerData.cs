@@ -374,7 +374,7 @@ namespace ALVATRA
 				query.Expressions = expList.ToArray();
 				// The search parameters are applied after the query's own filters and expressions
 				// are set.
-				inParams.SetQuery((SOServices.Services.SOMain.BaseSimpleQueryDescriptor)query, (int)SOServices.Services.SOMain.ValueHierarchies.eMarketingARResult, false);
+				inParams.SetQuery(query, (int)SOServices.Services.SOMain.ValueHierarchies.eMarketingARResult, false);
                 Filtering.SetFilter(inGandF, query);
 				DataSet dsResult = mProvider.SOMainService.GetSimpleGroupDataQuery(query, out outError);
 				// Only a result with exactly one table is used; anything else returns null, with

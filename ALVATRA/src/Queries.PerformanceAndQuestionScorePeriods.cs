@@ -236,7 +236,7 @@ namespace ALVATRA
                                 }
                                 else
                                 {
-                                    defVal = sourceR[execSeir] = (int)-19777791;
+                                    defVal = sourceR[execSeir] = -19777791;
                                 }
                             }
                         }
@@ -636,7 +636,7 @@ namespace ALVATRA
                                 }
                                 else
                                 {
-                                    defVal = sourceR[execSeir] = (int)-19777791;
+                                    defVal = sourceR[execSeir] = -19777791;
                                 }
                             }
                         }

@@ -221,7 +221,7 @@ namespace ALVATRA
 								if (overall.Columns[overallSeriesColumn].DataType == typeof(string))
 								{
 									object temp2;
-									dr[overallSeriesColumn] = (object)(temp2 = "-19777791");
+									dr[overallSeriesColumn] = (temp2 = "-19777791");
 									firstValue = temp2;
 								}
 								else
@@ -253,7 +253,7 @@ namespace ALVATRA
 							if (!dr.IsNull(temp2 = string.Format("P_{0}SCORE_AVG", i)))
 							{
 								decimal temp3;
-								dr[string.Format("P_{0}_QSCORE", i)] = (object)(temp3 = (decimal)dr[temp2]);
+								dr[string.Format("P_{0}_QSCORE", i)] = (temp3 = (decimal)dr[temp2]);
 							}
 
 							if (bGroupByHierarchy)

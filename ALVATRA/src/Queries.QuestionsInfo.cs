@@ -52,7 +52,7 @@ namespace ALVATRA
 
                 //Position
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionPosition).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.QuestionPosition.ToString();
                 // Every non-grouped column must be aggregated. max() picks one value per group,
                 // and these values are expected to be the same across the group's rows.
                 expression.ExpFormat = "max({0})";
@@ -64,7 +64,7 @@ namespace ALVATRA
 
                 //Chapter
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.ChapterText).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.ChapterText.ToString();
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
@@ -76,7 +76,7 @@ namespace ALVATRA
 
                 //Text
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionText).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.QuestionText.ToString();
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
@@ -86,7 +86,7 @@ namespace ALVATRA
 
                 //Title
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionTitle).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.QuestionTitle.ToString();
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
@@ -121,13 +121,13 @@ namespace ALVATRA
 					quiestions = new List<SOQuestion>();
 					//0 is the question ID
 
-					int qTextCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionText).ToString());
+					int qTextCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionText.ToString());
 					// IndexOf gives -1 when the service omits a column, and row[-1] then throws
 					// inside the try. The whole call reports through outError rather than
 					// returning a partial list.
-					int qTitleCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionTitle).ToString());
-					int chapterTextCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.ChapterText).ToString());
-					int chapterTextFullCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.FullGroupPath).ToString());
+					int qTitleCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionTitle.ToString());
+					int chapterTextCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.ChapterText.ToString());
+					int chapterTextFullCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.FullGroupPath.ToString());
 
 					foreach (DataRow row in dt.Rows)
 					{
@@ -201,7 +201,7 @@ namespace ALVATRA
 
                 //Position
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionPosition).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.QuestionPosition.ToString();
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
@@ -211,7 +211,7 @@ namespace ALVATRA
 
                 //Chapter
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.ChapterText).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.ChapterText.ToString();
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
@@ -223,7 +223,7 @@ namespace ALVATRA
 
                 //Text
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionText).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.QuestionText.ToString();
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
@@ -233,7 +233,7 @@ namespace ALVATRA
 
                 //Title
                 expression = new ExpressionDef();
-                expression.ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionTitle).ToString();
+                expression.ColumnName = eAnswerDataCubeKnownColumns.QuestionTitle.ToString();
                 expression.ExpFormat = "max({0})";
                 expression.ExpParts = new ExpresionColumn[1];
                 expression.ExpParts[0] = new ExpresionColumn();
@@ -262,10 +262,10 @@ namespace ALVATRA
 					quiestions = new List<SOQuestion>();
 					//0 is the question ID
 
-					int qTextCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionText).ToString());
-					int qTitleCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionTitle).ToString());
-					int chapterTextCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.ChapterText).ToString());
-					int chapterTextFullCol = dt.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.FullGroupPath).ToString());
+					int qTextCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionText.ToString());
+					int qTitleCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionTitle.ToString());
+					int chapterTextCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.ChapterText.ToString());
+					int chapterTextFullCol = dt.Columns.IndexOf(eAnswerDataCubeKnownColumns.FullGroupPath.ToString());
 					foreach (DataRow row in dt.Rows)
 					{
 						SOQuestion question = new SOQuestion();

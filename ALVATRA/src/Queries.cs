@@ -167,7 +167,7 @@ namespace ALVATRA
                                     // The label is taken as max() so that each grouped row has one
                                     // value, which the sort below uses; the row itself is read
                                     // only by column 0.
-                                    ColumnName = ((eScoreInfoKnownCube)eScoreInfoKnownCube.Label).ToString(),
+                                    ColumnName = eScoreInfoKnownCube.Label.ToString(),
                                     ExpFormat= "max({0})",
                                         ExpParts = new ExpresionColumn[]
                                 {
@@ -255,7 +255,7 @@ namespace ALVATRA
                     Expressions = new ExpressionDef[] {
                         new ExpressionDef()
                                 {
-                                    ColumnName = ((eScoreInfoKnownCube)eScoreInfoKnownCube.Label).ToString(),
+                                    ColumnName = eScoreInfoKnownCube.Label.ToString(),
                                     ExpFormat= "max({0})",
                                         ExpParts = new ExpresionColumn[]
                                 {
@@ -497,7 +497,7 @@ namespace ALVATRA
                 ExpressionDef anExpression = null;
                 anExpression = new ExpressionDef()
                 {
-                    ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionOrder).ToString(),
+                    ColumnName = eAnswerDataCubeKnownColumns.QuestionOrder.ToString(),
                     ExpFormat = "max({0})"
                 };
                 anExpression.ExpParts = new ExpresionColumn[] 
@@ -511,7 +511,7 @@ namespace ALVATRA
                 aExpresions.Add(anExpression);
                 anExpression = new ExpressionDef()
                 {
-                    ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionChapter).ToString(),
+                    ColumnName = eAnswerDataCubeKnownColumns.QuestionChapter.ToString(),
                     ExpFormat = "max({0})"
                 };
                 anExpression.ExpParts = new ExpresionColumn[] 
@@ -525,7 +525,7 @@ namespace ALVATRA
                 aExpresions.Add(anExpression);
                 anExpression = new ExpressionDef()
                 {
-                    ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionText).ToString(),
+                    ColumnName = eAnswerDataCubeKnownColumns.QuestionText.ToString(),
                     ExpFormat = "max({0})"
                 };
                 anExpression.ExpParts = new ExpresionColumn[] 
@@ -539,7 +539,7 @@ namespace ALVATRA
                 aExpresions.Add(anExpression);
                 anExpression = new ExpressionDef()
                 {
-                    ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionTitle).ToString(),
+                    ColumnName = eAnswerDataCubeKnownColumns.QuestionTitle.ToString(),
                     ExpFormat = "max({0})"
                 };
                 anExpression.ExpParts = new ExpresionColumn[] 
@@ -553,7 +553,7 @@ namespace ALVATRA
                 aExpresions.Add(anExpression);
                 anExpression = new ExpressionDef()
                 {
-                    ColumnName = ((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionIndex).ToString(),
+                    ColumnName = eAnswerDataCubeKnownColumns.QuestionIndex.ToString(),
                     ExpFormat = "max({0})"
                 };
                 anExpression.ExpParts = new ExpresionColumn[] 
@@ -628,11 +628,11 @@ namespace ALVATRA
                     // columns, so these names must match the ColumnName values set above. The id
                     // is read from column 0, which relies on QuestionId being the first group
                     // column.
-                    int idxQuestionText = aTable.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionText).ToString());
-                    int idxQuestionTitle = aTable.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionTitle).ToString());
-                    int idxQuestionChapter = aTable.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionChapter).ToString());
-                    int idxQuestionFullChapter = aTable.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionFullChapter).ToString());
-                    int idxQuestionIndex = aTable.Columns.IndexOf(((eAnswerDataCubeKnownColumns)eAnswerDataCubeKnownColumns.QuestionIndex).ToString());
+                    int idxQuestionText = aTable.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionText.ToString());
+                    int idxQuestionTitle = aTable.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionTitle.ToString());
+                    int idxQuestionChapter = aTable.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionChapter.ToString());
+                    int idxQuestionFullChapter = aTable.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionFullChapter.ToString());
+                    int idxQuestionIndex = aTable.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionIndex.ToString());
                     foreach (DataRow aRow in aTable.Rows)
                     {
                         SOQuestion sItem = new SOQuestion()

@@ -683,7 +683,7 @@ namespace WebServiceTransformer
                                                 // created. It records the creator's resulting
                                                 // version together with the template and optional
                                                 // transaction.
-                                                mSuccessfull = this.mProvider.AttachSurveysToProject(this.mProjectID, (SurveyToGo.ClientInterface.Surveys.ISurvey)null, (ALVATRA.SOSurvey)null, lSurvryCreator.SurveyVersion, lSurveyTemplateFile.ID, lSelectedTransactionID, new Guid[] { lSurveyID }, out lErrorMessage);
+                                                mSuccessfull = this.mProvider.AttachSurveysToProject(this.mProjectID, null, null, lSurvryCreator.SurveyVersion, lSurveyTemplateFile.ID, lSelectedTransactionID, new Guid[] { lSurveyID }, out lErrorMessage);
                                                 if (!mSuccessfull)
                                                 {
                                                     Log(eMessageType.Entire, "Failed to add to survey to project. " + lErrorMessage);

@@ -301,7 +301,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("הגעה בזמן של בקרה (מחושב אוטומטית):",
 				                       CP_QA, inRTL,
                                new string[] { "כן", "לא" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -316,7 +316,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("מילוי נכון ומדויק של ת.ז:",
 				                       CP_QA, inRTL,
                                new string[] { "כן", "חלקי", "לא" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 70, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -333,7 +333,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("ניסוח ברור וענייני:",
 				                       CP_QA, inRTL,
                                new string[] { "כן", "די", "לא כל כך", "כלל לא" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 70, 25, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -347,7 +347,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("סימני פיסוק:",
 				                       CP_QA, inRTL,
                                new string[] { "כן - טוב", "לא - רע" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -362,7 +362,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("סתירות בין מלל פתוח לסגור:",
 				                       CP_QA, inRTL,
                                new string[] { "לא - טוב", "כן - רע" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -375,7 +375,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("פרוט השתלשלות ארועים חריגים:",
 				                       CP_QA, inRTL,
                                new string[] { "כן", "לא" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -388,7 +388,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("פרוט לגבי שאלות עם ציון לקוי:",
 				                       CP_QA, inRTL,
                                new string[] { "כן", "לא" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -401,7 +401,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("פרטים מלאים ורלוונטיים:",
 				                       CP_QA, inRTL,
                                new string[] { "כן", "לא" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -414,7 +414,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("שגיאות כתיב:",
 				                       CP_QA, inRTL,
                                new string[] { "לא", "כן" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
@@ -427,7 +427,7 @@ return 0;
 			q = inBuilder.AddMultiChoiceQues("שיפוטיות:",
 				                       CP_QA, inRTL,
                                new string[] { "לא", "כן" },
-							   (decimal[])null,
+							   null,
 							   new decimal[] { 100, 0 }, string.Empty);
 
 			q.ExportAsText = true;
