@@ -54,7 +54,7 @@ namespace ALVATRA
                 }
                 // Every extra column is wrapped in max() so it is a single value per group. Each
                 // ColumnName is the enum name that the reader below looks up with IndexOf.
-                List<ExpressionDef> list2 = new List<ExpressionDef>();
+                List<ExpressionDef> expressions = new List<ExpressionDef>();
                 ExpressionDef item = null;
                 item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.ReportOrder.ToString();
@@ -62,169 +62,169 @@ namespace ALVATRA
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 0x19;
-                list2.Add(item);
+                expressions.Add(item);
                 item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.Text.ToString();
                 item.ExpFormat = "max({0})";
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 8;
-                list2.Add(item);
+                expressions.Add(item);
                 item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.QuestionTitle.ToString();
                 item.ExpFormat = "max({0})";
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 0x13;
-                list2.Add(item);
+                expressions.Add(item);
                 item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.Chapter.ToString();
                 item.ExpFormat = "max({0})";
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 3;
-                list2.Add(item);
+                expressions.Add(item);
                 item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.ID.ToString();
                 item.ExpFormat = "max({0})";
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 1;
-                list2.Add(item);
+                expressions.Add(item);
                 item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.Flags.ToString();
                 item.ExpFormat = "max({0})";
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 0x24;
-                list2.Add(item);
+                expressions.Add(item);
                 item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.MaxScore.ToString();
                 item.ExpFormat = "max({0})";
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 0x22;
-                list2.Add(item);
-                descriptor.Expressions = list2.ToArray();
-                List<FilterInfoCube> list3 = new List<FilterInfoCube>();
+                expressions.Add(item);
+                descriptor.Expressions = expressions.ToArray();
+                List<FilterInfoCube> filters = new List<FilterInfoCube>();
                 // A null or empty ID list means no ID filter, so every question of the project is
                 // returned.
                 if ((inQuestionIDs != null) && (inQuestionIDs.Length > 0))
                 {
-                    FilterInfoCube cube = new FilterInfoCube();
-                    cube.Column = -1;
-                    cube.KnownColumn = 2;
-                    cube.Values = inQuestionIDs;
-                    list3.Add(cube);
+                    FilterInfoCube idFilter = new FilterInfoCube();
+                    idFilter.Column = -1;
+                    idFilter.KnownColumn = 2;
+                    idFilter.Values = inQuestionIDs;
+                    filters.Add(idFilter);
                 }
                 // None or null adds no mask filter. Otherwise rows must match the mask on the same
                 // known column that the Flags expression reads.
                 if (inMask.HasValue && (inMask.Value != eSOQuestionReportFlags.None))
                 {
-                    FilterInfoCube cube1 = new FilterInfoCube();
-                    cube1.Column = -1;
-                    cube1.KnownColumn = 0x24;
-                    cube1.Mask = (int)inMask.Value;
-                    cube1.UseMask = true;
-                    list3.Add(cube1);
+                    FilterInfoCube maskFilter = new FilterInfoCube();
+                    maskFilter.Column = -1;
+                    maskFilter.KnownColumn = 0x24;
+                    maskFilter.Mask = (int)inMask.Value;
+                    maskFilter.UseMask = true;
+                    filters.Add(maskFilter);
                 }
                 // This works like the mask filter but with IsNot set, so rows matching these bits
                 // are excluded. Both filters may be present together.
                 if (inNotMask.HasValue && (inNotMask.Value != eSOQuestionReportFlags.None))
                 {
-                    FilterInfoCube cube2 = new FilterInfoCube();
-                    cube2.Column = -1;
-                    cube2.KnownColumn = 0x24;
-                    cube2.Mask = (int)inNotMask.Value;
-                    cube2.IsNot = true;
-                    cube2.UseMask = true;
-                    list3.Add(cube2);
+                    FilterInfoCube notMaskFilter = new FilterInfoCube();
+                    notMaskFilter.Column = -1;
+                    notMaskFilter.KnownColumn = 0x24;
+                    notMaskFilter.Mask = (int)inNotMask.Value;
+                    notMaskFilter.IsNot = true;
+                    notMaskFilter.UseMask = true;
+                    filters.Add(notMaskFilter);
                 }
                 // Types are sent as their integer values in text form, for example a type with
                 // value 3 becomes "3".
                 if ((inQuestionTypes != null) && (inQuestionTypes.Length > 0))
                 {
-                    FilterInfoCube cube3 = new FilterInfoCube();
-                    cube3.Column = -1;
-                    cube3.KnownColumn = 0x23;
-                    cube3.Values = new string[inQuestionTypes.Length];
+                    FilterInfoCube typeFilter = new FilterInfoCube();
+                    typeFilter.Column = -1;
+                    typeFilter.KnownColumn = 0x23;
+                    typeFilter.Values = new string[inQuestionTypes.Length];
                     for (int i = 0; i < inQuestionTypes.Length; i++)
                     {
-                        cube3.Values[i] = ((int)inQuestionTypes[i]).ToString();
+                        typeFilter.Values[i] = ((int)inQuestionTypes[i]).ToString();
                     }
-                    list3.Add(cube3);
+                    filters.Add(typeFilter);
                 }
                 // SetQuery runs before FilterInfos is assigned, so the filter list built above
                 // replaces any FilterInfos that SetQuery put on the descriptor.
                 inGSP.SetQuery(descriptor);
-                descriptor.FilterInfos = list3.ToArray();
+                descriptor.FilterInfos = filters.ToArray();
                 DataSet set = this.mProvider.SOMainService.GetSimpleGroupDataQuery(descriptor, out outError);
                 if ((set != null) && (set.Tables.Count == 1))
                 {
-                    int num2 = -1;
+                    int fullChapterCol = -1;
                     DataTable table = set.Tables[0];
                     list = new List<SOQuestionEx>();
-                    string str2 = string.Empty;
-                    string str3 = string.Empty;
-                    int index = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.Text.ToString());
-                    int num4 = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionTitle.ToString());
-                    int num5 = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.Chapter.ToString());
-                    int num6 = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionType.ToString());
-                    int num7 = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.ReportOrder.ToString());
-                    int num8 = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.Flags.ToString());
-                    // num2 stays -1 when grouping similar questions or when the column is absent,
+                    string lastQuestionID = string.Empty;
+                    string lastFullChapter = string.Empty;
+                    int textCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.Text.ToString());
+                    int titleCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionTitle.ToString());
+                    int chapterCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.Chapter.ToString());
+                    int typeCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.QuestionType.ToString());
+                    int reportOrderCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.ReportOrder.ToString());
+                    int flagsCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.Flags.ToString());
+                    // fullChapterCol stays -1 when grouping similar questions or when the column is absent,
                     // and FullChapter is then left unset.
                     if (!inGroupSimilarQuestions)
                     {
-                        num2 = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.FullChapter.ToString());
+                        fullChapterCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.FullChapter.ToString());
                     }
-                    int ordinal = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.MaxScore.ToString());
-                    string str4 = string.Empty;
-                    string str5 = string.Empty;
+                    int maxScoreCol = table.Columns.IndexOf(eAnswerDataCubeKnownColumns.MaxScore.ToString());
+                    string questionID = string.Empty;
+                    string fullChapter = string.Empty;
                     foreach (DataRow row in table.Rows)
                     {
                         // Column 0 is read as the question ID because it is the first group-by
                         // column. Reordering GroupByKnownCols changes what this reads.
-                        str4 = (string)row[0];
-                        if (!inGroupSimilarQuestions && (num2 != -1))
+                        questionID = (string)row[0];
+                        if (!inGroupSimilarQuestions && (fullChapterCol != -1))
                         {
-                            str5 = (string)row[num2];
+                            fullChapter = (string)row[fullChapterCol];
                         }
                         // Rows repeat a question when its ID (and, without grouping, its chapter)
                         // is unchanged. Only the first row of each run is kept, so this relies on
-                        // the sort above putting equal keys next to each other. Because str3 and
-                        // str5 stay empty when grouping, only the ID decides then.
-                        if ((str4 != str2) || (str3 != str5))
+                        // the sort above putting equal keys next to each other. Because lastFullChapter and
+                        // fullChapter stay empty when grouping, only the ID decides then.
+                        if ((questionID != lastQuestionID) || (lastFullChapter != fullChapter))
                         {
-                            str2 = str4;
-                            str3 = str5;
+                            lastQuestionID = questionID;
+                            lastFullChapter = fullChapter;
                             SOQuestionEx ex = new SOQuestionEx();
-                            ex.ID = str4;
+                            ex.ID = questionID;
                             // These casts assume the service returns these exact CLR types. A
                             // DBNull or a different numeric type throws, and the catch then turns
                             // the whole call into null plus an error text.
-                            ex.Type = (eSOQuestionType)row[num6];
-                            ex.ReportIndex = (int)row[num7];
-                            ex.Text = (string)row[index];
+                            ex.Type = (eSOQuestionType)row[typeCol];
+                            ex.ReportIndex = (int)row[reportOrderCol];
+                            ex.Text = (string)row[textCol];
                             if (inMaxText.HasValue)
                             {
-                                int? nullable1 = inMaxText;
+                                int? maxText = inMaxText;
                                 // -1 means no limit. For example, with inMaxText = 10, a
                                 // 25-character text becomes its first 10 characters plus "...", 13
                                 // characters in all, so the result can exceed the limit by three.
-                                if (((nullable1.GetValueOrDefault() != -1) && nullable1.HasValue) && ((ex.Text != null) && (ex.Text.Length > inMaxText.Value)))
+                                if (((maxText.GetValueOrDefault() != -1) && maxText.HasValue) && ((ex.Text != null) && (ex.Text.Length > inMaxText.Value)))
                                 {
                                     ex.Text = ex.Text.Substring(0, inMaxText.Value) + "...";
                                 }
                             }
-                            ex.Title = (string)row[num4];
-                            ex.Chapter = (string)row[num5];
-                            ex.Flags = (eSOQuestionReportFlags)((int)row[num8]);
-                            if (!inGroupSimilarQuestions && (num2 != -1))
+                            ex.Title = (string)row[titleCol];
+                            ex.Chapter = (string)row[chapterCol];
+                            ex.Flags = (eSOQuestionReportFlags)((int)row[flagsCol]);
+                            if (!inGroupSimilarQuestions && (fullChapterCol != -1))
                             {
-                                ex.FullChapter = (string)row[num2];
+                                ex.FullChapter = (string)row[fullChapterCol];
                             }
-                            ex.MaxScore = (decimal)row[ordinal];
+                            ex.MaxScore = (decimal)row[maxScoreCol];
                             list.Add(ex);
                         }
                     }
@@ -294,15 +294,15 @@ namespace ALVATRA
                     descriptor.FilterInfos[1].Values = new string[] { inChapterHier };
                 }
                 descriptor.GroupByKnownCols = new int[] { 9 };
-                List<ExpressionDef> list2 = new List<ExpressionDef>();
+                List<ExpressionDef> expressions = new List<ExpressionDef>();
                 ExpressionDef item = new ExpressionDef();
                 item.ColumnName = eAnswerDataCubeKnownColumns.AnswerID.ToString();
                 item.ExpFormat = "max({0})";
                 item.ExpParts = new ExpresionColumn[] { new ExpresionColumn() };
                 item.ExpParts[0].ColumnType = eExpressionColumnType.eKnown;
                 item.ExpParts[0].ColumnIdx = 10;
-                list2.Add(item);
-                descriptor.Expressions = list2.ToArray();
+                expressions.Add(item);
+                descriptor.Expressions = expressions.ToArray();
                 DataSet set = this.mProvider.SOMainService.GetSimpleGroupDataQuery(descriptor, out outError);
                 if ((set != null) && (set.Tables.Count == 1))
                 {
@@ -349,8 +349,8 @@ namespace ALVATRA
             outNames = null;
             try
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> values = new List<string>();
+                List<string> names = new List<string>();
                 if (inTranslationTableID != -1)
                 {
                     DataSet set = this.mProvider.SOMainService.GetProjectTranslationTableByEntityType(inProjectID, new int[] { inTranslationTableID }, false, out outErrors);
@@ -358,15 +358,15 @@ namespace ALVATRA
                     {
                         // The Columns indexer throws if either translation column is missing,
                         // which the catch reports as a false result.
-                        int ordinal = set.Tables[0].Columns[eDimensionTranslationColumns.EntityID.ToString()].Ordinal;
-                        int num2 = set.Tables[0].Columns[eDimensionTranslationColumns.EntityName.ToString()].Ordinal;
+                        int idCol = set.Tables[0].Columns[eDimensionTranslationColumns.EntityID.ToString()].Ordinal;
+                        int nameCol = set.Tables[0].Columns[eDimensionTranslationColumns.EntityName.ToString()].Ordinal;
                         foreach (DataRow row in set.Tables[0].Rows)
                         {
-                            list.Add(row[ordinal].ToString());
-                            list2.Add(row[num2].ToString());
+                            values.Add(row[idCol].ToString());
+                            names.Add(row[nameCol].ToString());
                         }
-                        outValues = list.ToArray();
-                        outNames = list2.ToArray();
+                        outValues = values.ToArray();
+                        outNames = names.ToArray();
                         flag = true;
                     }
                 }
