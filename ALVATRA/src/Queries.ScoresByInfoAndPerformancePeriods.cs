@@ -122,7 +122,7 @@ namespace ALVATRA
                     {
                         FilterInfoCube filter = new FilterInfoCube();
                         filter.Column = -1;
-                        filter.KnownColumn = 12;
+                        filter.KnownColumn = (int)eSOScoreDataCubeKnownColumns.ScoreCat;
                         filter.Values = inScoreNames;
                         retVal.Add(filter);
                     }
@@ -131,7 +131,7 @@ namespace ALVATRA
                 {
                     FilterInfoCube filter = new FilterInfoCube();
                     filter.Column = -1;
-                    filter.KnownColumn = 14;
+                    filter.KnownColumn = (int)eSOScoreDataCubeKnownColumns.IsScoreCat;
                     filter.Values = new string[] { "0" };
                     retVal.Add(filter);
 
@@ -139,7 +139,7 @@ namespace ALVATRA
                     {
                         filter = new FilterInfoCube();
                         filter.Column = -1;
-                        filter.KnownColumn = 6;
+                        filter.KnownColumn = (int)eSOScoreDataCubeKnownColumns.ScoreName;
                         filter.Values = inScoreNames;
                         retVal.Add(filter);
                     }
@@ -150,14 +150,14 @@ namespace ALVATRA
             {
                 FilterInfoCube filter = new FilterInfoCube();
                 filter.Column = -1;
-                filter.KnownColumn = 9;
+                filter.KnownColumn = (int)eSOScoreDataCubeKnownColumns.IsRoot;
                 filter.Values = new string[] { "1" };
                 retVal.Add(filter);
             }
 
             FilterInfoCube filter2 = new FilterInfoCube();
             filter2.Column = -1;
-            filter2.KnownColumn = 7;
+            filter2.KnownColumn = (int)eSOScoreDataCubeKnownColumns.IsValid;
             filter2.Values = new string[] { "1" };
             retVal.Add(filter2);
 
@@ -452,19 +452,19 @@ namespace ALVATRA
                 List<FilterInfoCube> additionalFilter = new List<FilterInfoCube>();
                 FilterInfoCube aFilter = new FilterInfoCube();
                 aFilter.Column = -1;
-                aFilter.KnownColumn = 12;
+                aFilter.KnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.HasGood;
                 aFilter.Values = new string[] { "1" };
                 additionalFilter.Add(aFilter);
 
                 aFilter = new FilterInfoCube();
                 aFilter.Column = -1;
-                aFilter.KnownColumn = 24;
+                aFilter.KnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.IsNotPerf;
                 aFilter.Values = new string[] { "0" };
                 additionalFilter.Add(aFilter);
 
                 aFilter = new FilterInfoCube();
                 aFilter.Column = -1;
-                aFilter.KnownColumn = 26;
+                aFilter.KnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.NotRelevantForPerf;
                 aFilter.Values = new string[] { "0" };
                 additionalFilter.Add(aFilter);
             
@@ -479,13 +479,13 @@ namespace ALVATRA
                         groupByColumn = -1;
 
                         aFilter = new FilterInfoCube();
-                        aFilter.KnownColumn = 39;
+                        aFilter.KnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.ScoreName;
                         aFilter.Column = -1;
                         aFilter.Values = new string[] { inValue };
                         additionalFilter.Add(aFilter);
 
                         aFilter = new FilterInfoCube();
-                        aFilter.KnownColumn = 47;
+                        aFilter.KnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.IsScoreCat;
                         aFilter.Column = -1;
                         aFilter.Values = new string[] { "0" };
                         additionalFilter.Add(aFilter);
@@ -518,13 +518,13 @@ namespace ALVATRA
                         break;
                     case ePerformancePeriodSubType.SubScoreQuestions:
                         aFilter = new FilterInfoCube();
-                        aFilter.KnownColumn = 45;
+                        aFilter.KnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.ScoreCat;
                         aFilter.Column = -1;
                         aFilter.Values = new string[] { inValue };
                         additionalFilter.Add(aFilter);
 
                         aFilter = new FilterInfoCube();
-                        aFilter.KnownColumn = 47;
+                        aFilter.KnownColumn = (int)eSOVAnswerScoreDataCubeKnownColumns.IsScoreCat;
                         aFilter.Column = -1;
                         aFilter.Values = new string[] { "1" };
                         additionalFilter.Add(aFilter);
