@@ -65,9 +65,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetFormattedResultsOperationCompleted(object arg) {
-            if ((this.jx != null)) {
+            if ((this.GetFormattedResultsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jx(this, new GetFormattedResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetFormattedResultsCompleted(this, new GetFormattedResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -129,9 +129,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetBatchFormattedResultsOperationCompleted(object arg) {
-            if ((this.jy != null)) {
+            if ((this.GetBatchFormattedResultsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jy(this, new GetBatchFormattedResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetBatchFormattedResultsCompleted(this, new GetBatchFormattedResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -194,9 +194,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetBatchFormattedFileOperationCompleted(object arg) {
-            if ((this.jz != null)) {
+            if ((this.GetBatchFormattedFileCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jz(this, new GetBatchFormattedFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetBatchFormattedFileCompleted(this, new GetBatchFormattedFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -253,9 +253,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetFormattedResultsFileOperationCompleted(object arg) {
-            if ((this.ka != null)) {
+            if ((this.GetFormattedResultsFileCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ka(this, new GetFormattedResultsFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetFormattedResultsFileCompleted(this, new GetFormattedResultsFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -303,9 +303,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetXmlResultsForExportOperationCompleted(object arg) {
-            if ((this.kb != null)) {
+            if ((this.GetXmlResultsForExportCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kb(this, new GetXmlResultsForExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetXmlResultsForExportCompleted(this, new GetXmlResultsForExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -342,9 +342,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetBulkResultsOperationCompleted(object arg) {
-            if ((this.kc != null)) {
+            if ((this.GetBulkResultsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kc(this, new GetBulkResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetBulkResultsCompleted(this, new GetBulkResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -396,9 +396,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetBulkResultsParamsOperationCompleted(object arg) {
-            if ((this.kd != null)) {
+            if ((this.GetBulkResultsParamsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kd(this, new GetBulkResultsParamsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetBulkResultsParamsCompleted(this, new GetBulkResultsParamsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

@@ -42,9 +42,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetCALUsageFilterOperationCompleted(object arg) {
-            if ((this.dm != null)) {
+            if ((this.GetCALUsageFilterCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dm(this, new GetCALUsageFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCALUsageFilterCompleted(this, new GetCALUsageFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -83,9 +83,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnRemoveExcludedOperationCompleted(object arg) {
-            if ((this.dn != null)) {
+            if ((this.RemoveExcludedCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dn(this, new RemoveExcludedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveExcludedCompleted(this, new RemoveExcludedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -118,9 +118,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnClearExcludedOperationCompleted(object arg) {
-            if ((this.dp != null)) {
+            if ((this.ClearExcludedCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dp(this, new ClearExcludedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ClearExcludedCompleted(this, new ClearExcludedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -159,9 +159,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnAddExcludedOperationCompleted(object arg) {
-            if ((this.dq != null)) {
+            if ((this.AddExcludedCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dq(this, new AddExcludedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddExcludedCompleted(this, new AddExcludedCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -194,9 +194,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetClientCALsOperationCompleted(object arg) {
-            if ((this.dr != null)) {
+            if ((this.GetClientCALsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dr(this, new GetClientCALsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetClientCALsCompleted(this, new GetClientCALsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -239,9 +239,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnUpdateSubjectAnswersOperationCompleted(object arg) {
-            if ((this.ds != null)) {
+            if ((this.UpdateSubjectAnswersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ds(this, new UpdateSubjectAnswersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateSubjectAnswersCompleted(this, new UpdateSubjectAnswersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -281,9 +281,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnFindResultsOperationCompleted(object arg) {
-            if ((this.dt != null)) {
+            if ((this.FindResultsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dt(this, new FindResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindResultsCompleted(this, new FindResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -329,9 +329,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnFindResultsXMLOperationCompleted(object arg) {
-            if ((this.du != null)) {
+            if ((this.FindResultsXMLCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.du(this, new FindResultsXMLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindResultsXMLCompleted(this, new FindResultsXMLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -371,9 +371,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetSubjectOperationCompleted(object arg) {
-            if ((this.dv != null)) {
+            if ((this.GetSubjectCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dv(this, new GetSubjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSubjectCompleted(this, new GetSubjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -409,9 +409,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnGetResultsCountOperationCompleted(object arg) {
-            if ((this.dw != null)) {
+            if ((this.GetResultsCountCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dw(this, new GetResultsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetResultsCountCompleted(this, new GetResultsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -448,9 +448,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnDeleteResultsOperationCompleted(object arg) {
-            if ((this.dx != null)) {
+            if ((this.DeleteResultsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dx(this, new DeleteResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteResultsCompleted(this, new DeleteResultsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -491,9 +491,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         }
         
         private void OnDeleteResults1OperationCompleted(object arg) {
-            if ((this.dy != null)) {
+            if ((this.DeleteResults1Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dy(this, new DeleteResults1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteResults1Completed(this, new DeleteResults1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -250,82 +250,82 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         public event UpdateSurveyNonDefaultRoundCompletedEventHandler UpdateSurveyNonDefaultRoundCompleted;
         
         /// <remarks/>
-        public event DelQAResponsibleUsersCompletedEventHandler cy;
+        public event DelQAResponsibleUsersCompletedEventHandler DelQAResponsibleUsersCompleted;
         
         /// <remarks/>
-        public event InsMapLocationCompletedEventHandler cz;
+        public event InsMapLocationCompletedEventHandler InsMapLocationCompleted;
         
         /// <remarks/>
-        public event GetUserPropsCompletedEventHandler da;
+        public event GetUserPropsCompletedEventHandler GetUserPropsCompleted;
         
         /// <remarks/>
-        public event SetUserPropsCompletedEventHandler db;
+        public event SetUserPropsCompletedEventHandler SetUserPropsCompleted;
         
         /// <remarks/>
-        public event DelUserPropsCompletedEventHandler dc;
+        public event DelUserPropsCompletedEventHandler DelUserPropsCompleted;
         
         /// <remarks/>
-        public event GetLogEntriesCompletedEventHandler dd;
+        public event GetLogEntriesCompletedEventHandler GetLogEntriesCompleted;
         
         /// <remarks/>
-        public event ClearLogCompletedEventHandler de;
+        public event ClearLogCompletedEventHandler ClearLogCompleted;
         
         /// <remarks/>
-        public event TestErrorNotifyCompletedEventHandler df;
+        public event TestErrorNotifyCompletedEventHandler TestErrorNotifyCompleted;
         
         /// <remarks/>
-        public event TestMailNotifyCompletedEventHandler dg;
+        public event TestMailNotifyCompletedEventHandler TestMailNotifyCompleted;
         
         /// <remarks/>
-        public event TestDBConnectionCompletedEventHandler dh;
+        public event TestDBConnectionCompletedEventHandler TestDBConnectionCompleted;
         
         /// <remarks/>
-        public event TestTransferUnitCompletedEventHandler di;
+        public event TestTransferUnitCompletedEventHandler TestTransferUnitCompleted;
         
         /// <remarks/>
-        public event TestAssemblyCacheCompletedEventHandler dj;
+        public event TestAssemblyCacheCompletedEventHandler TestAssemblyCacheCompleted;
         
         /// <remarks/>
-        public event TestLogsCompletedEventHandler dk;
+        public event TestLogsCompletedEventHandler TestLogsCompleted;
         
         /// <remarks/>
-        public event GetCALUsageCompletedEventHandler dl;
+        public event GetCALUsageCompletedEventHandler GetCALUsageCompleted;
         
         /// <remarks/>
-        public event GetCALUsageFilterCompletedEventHandler dm;
+        public event GetCALUsageFilterCompletedEventHandler GetCALUsageFilterCompleted;
         
         /// <remarks/>
-        public event RemoveExcludedCompletedEventHandler dn;
+        public event RemoveExcludedCompletedEventHandler RemoveExcludedCompleted;
         
         /// <remarks/>
-        public event ClearExcludedCompletedEventHandler dp;
+        public event ClearExcludedCompletedEventHandler ClearExcludedCompleted;
         
         /// <remarks/>
-        public event AddExcludedCompletedEventHandler dq;
+        public event AddExcludedCompletedEventHandler AddExcludedCompleted;
         
         /// <remarks/>
-        public event GetClientCALsCompletedEventHandler dr;
+        public event GetClientCALsCompletedEventHandler GetClientCALsCompleted;
         
         /// <remarks/>
-        public event UpdateSubjectAnswersCompletedEventHandler ds;
+        public event UpdateSubjectAnswersCompletedEventHandler UpdateSubjectAnswersCompleted;
         
         /// <remarks/>
-        public event FindResultsCompletedEventHandler dt;
+        public event FindResultsCompletedEventHandler FindResultsCompleted;
         
         /// <remarks/>
-        public event FindResultsXMLCompletedEventHandler du;
+        public event FindResultsXMLCompletedEventHandler FindResultsXMLCompleted;
         
         /// <remarks/>
-        public event GetSubjectCompletedEventHandler dv;
+        public event GetSubjectCompletedEventHandler GetSubjectCompleted;
         
         /// <remarks/>
-        public event GetResultsCountCompletedEventHandler dw;
+        public event GetResultsCountCompletedEventHandler GetResultsCountCompleted;
         
         /// <remarks/>
-        public event DeleteResultsCompletedEventHandler dx;
+        public event DeleteResultsCompletedEventHandler DeleteResultsCompleted;
         
         /// <remarks/>
-        public event DeleteResults1CompletedEventHandler dy;
+        public event DeleteResults1CompletedEventHandler DeleteResults1Completed;
         
         /// <remarks/>
         public event GetSurveyAttachmentDataHeaderCompletedEventHandler gh;
@@ -358,91 +358,91 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         public event GetEffectiveProfileCompletedEventHandler gq;
         
         /// <remarks/>
-        public event GetItemByIdCompletedEventHandler iq;
+        public event GetItemByIdCompletedEventHandler GetItemByIdCompleted;
         
         /// <remarks/>
-        public event AddSurveyCompletedEventHandler ir;
+        public event AddSurveyCompletedEventHandler AddSurveyCompleted;
         
         /// <remarks/>
-        public event SetSurveyDataFromXmlCompletedEventHandler it;
+        public event SetSurveyDataFromXmlCompletedEventHandler SetSurveyDataFromXmlCompleted;
         
         /// <remarks/>
-        public event SaveSurveyAsCompletedEventHandler iu;
+        public event SaveSurveyAsCompletedEventHandler SaveSurveyAsCompleted;
         
         /// <remarks/>
-        public event DeleteSurveyCompletedEventHandler iv;
+        public event DeleteSurveyCompletedEventHandler DeleteSurveyCompleted;
         
         /// <remarks/>
-        public event DeleteSurvey1CompletedEventHandler iw;
+        public event DeleteSurvey1CompletedEventHandler DeleteSurvey1Completed;
         
         /// <remarks/>
-        public event RestoreSurveyCompletedEventHandler ix;
+        public event RestoreSurveyCompletedEventHandler RestoreSurveyCompleted;
         
         /// <remarks/>
-        public event GetSubjectStatusForVerificationCompletedEventHandler iy;
+        public event GetSubjectStatusForVerificationCompletedEventHandler GetSubjectStatusForVerificationCompleted;
         
         /// <remarks/>
-        public event GetSubjectDataCompletedEventHandler iz;
+        public event GetSubjectDataCompletedEventHandler GetSubjectDataCompleted;
         
         /// <remarks/>
-        public event GetSubjectDataCountCompletedEventHandler ja;
+        public event GetSubjectDataCountCompletedEventHandler GetSubjectDataCountCompleted;
         
         /// <remarks/>
-        public event GetSubjectDataIDsCompletedEventHandler jb;
+        public event GetSubjectDataIDsCompletedEventHandler GetSubjectDataIDsCompleted;
         
         /// <remarks/>
-        public event AddResultsAttachmentsCompletedEventHandler jm;
+        public event AddResultsAttachmentsCompletedEventHandler AddResultsAttachmentsCompleted;
         
         /// <remarks/>
-        public event AddResultsDataPDACompletedEventHandler jn;
+        public event AddResultsDataPDACompletedEventHandler AddResultsDataPDACompleted;
         
         /// <remarks/>
-        public event AddResultsDataCompletedEventHandler jo;
+        public event AddResultsDataCompletedEventHandler AddResultsDataCompleted;
         
         /// <remarks/>
-        public event GetResultAttachmentPartCompletedEventHandler jp;
+        public event GetResultAttachmentPartCompletedEventHandler GetResultAttachmentPartCompleted;
         
         /// <remarks/>
-        public event GetAllResultAttachmentsCompletedEventHandler jq;
+        public event GetAllResultAttachmentsCompletedEventHandler GetAllResultAttachmentsCompleted;
         
         /// <remarks/>
-        public event ArchiveAttachmentsCompletedEventHandler jr;
+        public event ArchiveAttachmentsCompletedEventHandler ArchiveAttachmentsCompleted;
         
         /// <remarks/>
-        public event LinkfyAttachmentsCompletedEventHandler js;
+        public event LinkfyAttachmentsCompletedEventHandler LinkfyAttachmentsCompleted;
         
         /// <remarks/>
-        public event GetResultAttachmentsCompletedEventHandler jt;
+        public event GetResultAttachmentsCompletedEventHandler GetResultAttachmentsCompleted;
         
         /// <remarks/>
-        public event DeleteResultAttachmentsCompletedEventHandler ju;
+        public event DeleteResultAttachmentsCompletedEventHandler DeleteResultAttachmentsCompleted;
         
         /// <remarks/>
-        public event UpdateResultAttachmentsCompletedEventHandler jv;
+        public event UpdateResultAttachmentsCompletedEventHandler UpdateResultAttachmentsCompleted;
         
         /// <remarks/>
-        public event GetResultDataCompletedEventHandler jw;
+        public event GetResultDataCompletedEventHandler GetResultDataCompleted;
         
         /// <remarks/>
-        public event GetFormattedResultsCompletedEventHandler jx;
+        public event GetFormattedResultsCompletedEventHandler GetFormattedResultsCompleted;
         
         /// <remarks/>
-        public event GetBatchFormattedResultsCompletedEventHandler jy;
+        public event GetBatchFormattedResultsCompletedEventHandler GetBatchFormattedResultsCompleted;
         
         /// <remarks/>
-        public event GetBatchFormattedFileCompletedEventHandler jz;
+        public event GetBatchFormattedFileCompletedEventHandler GetBatchFormattedFileCompleted;
         
         /// <remarks/>
-        public event GetFormattedResultsFileCompletedEventHandler ka;
+        public event GetFormattedResultsFileCompletedEventHandler GetFormattedResultsFileCompleted;
         
         /// <remarks/>
-        public event GetXmlResultsForExportCompletedEventHandler kb;
+        public event GetXmlResultsForExportCompletedEventHandler GetXmlResultsForExportCompleted;
         
         /// <remarks/>
-        public event GetBulkResultsCompletedEventHandler kc;
+        public event GetBulkResultsCompletedEventHandler GetBulkResultsCompleted;
         
         /// <remarks/>
-        public event GetBulkResultsParamsCompletedEventHandler kd;
+        public event GetBulkResultsParamsCompletedEventHandler GetBulkResultsParamsCompleted;
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("UserLoginInfoHeaderValue")]

@@ -24,10 +24,10 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     private void OnAddResultsAttachmentsOperationCompleted(object arg) {
         // This runs through the SendOrPostCallback, so it executes on the synchronization context
         // captured when the async call started. On a Windows Forms UI thread, that is the UI
-        // thread. When jm is null, the outcome, including any Error, is discarded without notice.
-        if ((this.jm != null)) {
+        // thread. When AddResultsAttachmentsCompleted is null, the outcome, including any Error, is discarded without notice.
+        if ((this.AddResultsAttachmentsCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jm(this, new AddResultsAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.AddResultsAttachmentsCompleted(this, new AddResultsAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -89,12 +89,12 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
 
     /// <summary>
     /// This follows the same completion path as the other event-based calls, and nothing happens
-    /// when jn is null.
+    /// when AddResultsDataPDACompleted is null.
     /// </summary>
     private void OnAddResultsDataPDAOperationCompleted(object arg) {
-        if ((this.jn != null)) {
+        if ((this.AddResultsDataPDACompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jn(this, new AddResultsDataPDACompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.AddResultsDataPDACompleted(this, new AddResultsDataPDACompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -144,12 +144,12 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     /// <summary>
-    /// When jo is null, the completed call leaves no trace, including a failed one.
+    /// When AddResultsDataCompleted is null, the completed call leaves no trace, including a failed one.
     /// </summary>
     private void OnAddResultsDataOperationCompleted(object arg) {
-        if ((this.jo != null)) {
+        if ((this.AddResultsDataCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jo(this, new AddResultsDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.AddResultsDataCompleted(this, new AddResultsDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -214,12 +214,12 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     /// <summary>
-    /// When jp is null, the bytes of a completed part are dropped.
+    /// When GetResultAttachmentPartCompleted is null, the bytes of a completed part are dropped.
     /// </summary>
     private void OnGetResultAttachmentPartOperationCompleted(object arg) {
-        if ((this.jp != null)) {
+        if ((this.GetResultAttachmentPartCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jp(this, new GetResultAttachmentPartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.GetResultAttachmentPartCompleted(this, new GetResultAttachmentPartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -270,9 +270,9 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     private void OnGetAllResultAttachmentsOperationCompleted(object arg) {
-        if ((this.jq != null)) {
+        if ((this.GetAllResultAttachmentsCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jq(this, new GetAllResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.GetAllResultAttachmentsCompleted(this, new GetAllResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -316,9 +316,9 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     private void OnArchiveAttachmentsOperationCompleted(object arg) {
-        if ((this.jr != null)) {
+        if ((this.ArchiveAttachmentsCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jr(this, new ArchiveAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ArchiveAttachmentsCompleted(this, new ArchiveAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -367,9 +367,9 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     private void OnLinkfyAttachmentsOperationCompleted(object arg) {
-        if ((this.js != null)) {
+        if ((this.LinkfyAttachmentsCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.js(this, new LinkfyAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.LinkfyAttachmentsCompleted(this, new LinkfyAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -417,9 +417,9 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     private void OnGetResultAttachmentsOperationCompleted(object arg) {
-        if ((this.jt != null)) {
+        if ((this.GetResultAttachmentsCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jt(this, new GetResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.GetResultAttachmentsCompleted(this, new GetResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -464,9 +464,9 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     private void OnDeleteResultAttachmentsOperationCompleted(object arg) {
-        if ((this.ju != null)) {
+        if ((this.DeleteResultAttachmentsCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ju(this, new DeleteResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.DeleteResultAttachmentsCompleted(this, new DeleteResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -508,9 +508,9 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     private void OnUpdateResultAttachmentsOperationCompleted(object arg) {
-        if ((this.jv != null)) {
+        if ((this.UpdateResultAttachmentsCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jv(this, new UpdateResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.UpdateResultAttachmentsCompleted(this, new UpdateResultAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -553,10 +553,10 @@ public partial class WSDBMain : System.Web.Services.Protocols.SoapHttpClientProt
     }
 
     private void OnGetResultDataOperationCompleted(object arg) {
-        // When jw is null, the returned DataSet is discarded.
-        if ((this.jw != null)) {
+        // When GetResultDataCompleted is null, the returned DataSet is discarded.
+        if ((this.GetResultDataCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.jw(this, new GetResultDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.GetResultDataCompleted(this, new GetResultDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 }

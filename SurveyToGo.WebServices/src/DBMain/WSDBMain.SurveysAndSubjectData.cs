@@ -63,13 +63,13 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inItemID}, this.GetItemByIdOperationCompleted, userState);
         }
         private void OnGetItemByIdOperationCompleted(object arg) {
-            if ((this.iq != null)) {
+            if ((this.GetItemByIdCompleted != null)) {
                 // InvokeAsync delivers its callback argument as InvokeCompletedEventArgs, which is
                 // what makes this cast valid. Results, Error, Cancelled and UserState are passed
                 // on unchanged, so a failed call arrives as Error rather than as a thrown
                 // exception.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iq(this, new GetItemByIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetItemByIdCompleted(this, new GetItemByIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -121,9 +121,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inNewSurvey}, this.AddSurveyOperationCompleted, userState);
         }
         private void OnAddSurveyOperationCompleted(object arg) {
-            if ((this.ir != null)) {
+            if ((this.AddSurveyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ir(this, new AddSurveyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddSurveyCompleted(this, new AddSurveyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -165,9 +165,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         surveyXmlString}, this.SetSurveyDataFromXmlOperationCompleted, userState);
         }
         private void OnSetSurveyDataFromXmlOperationCompleted(object arg) {
-            if ((this.it != null)) {
+            if ((this.SetSurveyDataFromXmlCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.it(this, new SetSurveyDataFromXmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetSurveyDataFromXmlCompleted(this, new SetSurveyDataFromXmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -212,9 +212,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inFolderID}, this.SaveSurveyAsOperationCompleted, userState);
         }
         private void OnSaveSurveyAsOperationCompleted(object arg) {
-            if ((this.iu != null)) {
+            if ((this.SaveSurveyAsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iu(this, new SaveSurveyAsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveSurveyAsCompleted(this, new SaveSurveyAsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -257,9 +257,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inSurveyID}, this.DeleteSurveyOperationCompleted, userState);
         }
         private void OnDeleteSurveyOperationCompleted(object arg) {
-            if ((this.iv != null)) {
+            if ((this.DeleteSurveyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iv(this, new DeleteSurveyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteSurveyCompleted(this, new DeleteSurveyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -312,9 +312,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inPermanently}, this.DeleteSurvey1OperationCompleted, userState);
         }
         private void OnDeleteSurvey1OperationCompleted(object arg) {
-            if ((this.iw != null)) {
+            if ((this.DeleteSurvey1Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iw(this, new DeleteSurvey1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteSurvey1Completed(this, new DeleteSurvey1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -349,9 +349,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inSurveyID}, this.RestoreSurveyOperationCompleted, userState);
         }
         private void OnRestoreSurveyOperationCompleted(object arg) {
-            if ((this.ix != null)) {
+            if ((this.RestoreSurveyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ix(this, new RestoreSurveyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RestoreSurveyCompleted(this, new RestoreSurveyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -387,9 +387,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inSubjectIDs}, this.GetSubjectStatusForVerificationOperationCompleted, userState);
         }
         private void OnGetSubjectStatusForVerificationOperationCompleted(object arg) {
-            if ((this.iy != null)) {
+            if ((this.GetSubjectStatusForVerificationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iy(this, new GetSubjectStatusForVerificationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSubjectStatusForVerificationCompleted(this, new GetSubjectStatusForVerificationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -430,9 +430,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inResultFilter}, this.GetSubjectDataOperationCompleted, userState);
         }
         private void OnGetSubjectDataOperationCompleted(object arg) {
-            if ((this.iz != null)) {
+            if ((this.GetSubjectDataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iz(this, new GetSubjectDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSubjectDataCompleted(this, new GetSubjectDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -473,9 +473,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inResultFilter}, this.GetSubjectDataCountOperationCompleted, userState);
         }
         private void OnGetSubjectDataCountOperationCompleted(object arg) {
-            if ((this.ja != null)) {
+            if ((this.GetSubjectDataCountCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ja(this, new GetSubjectDataCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSubjectDataCountCompleted(this, new GetSubjectDataCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -515,9 +515,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inResultFilter}, this.GetSubjectDataIDsOperationCompleted, userState);
         }
         private void OnGetSubjectDataIDsOperationCompleted(object arg) {
-            if ((this.jb != null)) {
+            if ((this.GetSubjectDataIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jb(this, new GetSubjectDataIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSubjectDataIDsCompleted(this, new GetSubjectDataIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -60,13 +60,13 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnDelQAResponsibleUsersOperationCompleted(object arg) {
-            // When cy is null, no event args are built, so the result and any error from the call
+            // When DelQAResponsibleUsersCompleted is null, no event args are built, so the result and any error from the call
             // are dropped without notice.
-            if ((this.cy != null)) {
+            if ((this.DelQAResponsibleUsersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results has the same layout as in the blocking call: index 0 is the bool and
                 // index 1 is outErrors.
-                this.cy(this, new DelQAResponsibleUsersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DelQAResponsibleUsersCompleted(this, new DelQAResponsibleUsersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -126,10 +126,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnInsMapLocationOperationCompleted(object arg) {
-            // When cz is null, the completed result, including any error, is dropped.
-            if ((this.cz != null)) {
+            // When InsMapLocationCompleted is null, the completed result, including any error, is dropped.
+            if ((this.InsMapLocationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cz(this, new InsMapLocationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsMapLocationCompleted(this, new InsMapLocationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -179,10 +179,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnGetUserPropsOperationCompleted(object arg) {
-            // When da is null, the completed result is dropped.
-            if ((this.da != null)) {
+            // When GetUserPropsCompleted is null, the completed result is dropped.
+            if ((this.GetUserPropsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.da(this, new GetUserPropsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetUserPropsCompleted(this, new GetUserPropsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -230,10 +230,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnSetUserPropsOperationCompleted(object arg) {
-            // When db is null, the completed result is dropped.
-            if ((this.db != null)) {
+            // When SetUserPropsCompleted is null, the completed result is dropped.
+            if ((this.SetUserPropsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.db(this, new SetUserPropsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetUserPropsCompleted(this, new SetUserPropsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -278,10 +278,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnDelUserPropsOperationCompleted(object arg) {
-            // When dc is null, the completed result is dropped.
-            if ((this.dc != null)) {
+            // When DelUserPropsCompleted is null, the completed result is dropped.
+            if ((this.DelUserPropsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dc(this, new DelUserPropsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DelUserPropsCompleted(this, new DelUserPropsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -339,10 +339,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnGetLogEntriesOperationCompleted(object arg) {
-            // When dd is null, the completed result is dropped.
-            if ((this.dd != null)) {
+            // When GetLogEntriesCompleted is null, the completed result is dropped.
+            if ((this.GetLogEntriesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dd(this, new GetLogEntriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetLogEntriesCompleted(this, new GetLogEntriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -396,12 +396,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnClearLogOperationCompleted(object arg) {
-            // When de is null, any error from the call goes unreported.
-            if ((this.de != null)) {
+            // When ClearLogCompleted is null, any error from the call goes unreported.
+            if ((this.ClearLogCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // There is no return value to pass on, so the plain AsyncCompletedEventArgs
                 // carries only the error, the cancel flag and the user state.
-                this.de(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ClearLogCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -443,10 +443,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnTestErrorNotifyOperationCompleted(object arg) {
-            // When df is null, the result string is dropped.
-            if ((this.df != null)) {
+            // When TestErrorNotifyCompleted is null, the result string is dropped.
+            if ((this.TestErrorNotifyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.df(this, new TestErrorNotifyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TestErrorNotifyCompleted(this, new TestErrorNotifyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -491,10 +491,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnTestMailNotifyOperationCompleted(object arg) {
-            // When dg is null, the result string is dropped.
-            if ((this.dg != null)) {
+            // When TestMailNotifyCompleted is null, the result string is dropped.
+            if ((this.TestMailNotifyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dg(this, new TestMailNotifyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TestMailNotifyCompleted(this, new TestMailNotifyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -533,10 +533,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnTestDBConnectionOperationCompleted(object arg) {
-            // When dh is null, the result string is dropped.
-            if ((this.dh != null)) {
+            // When TestDBConnectionCompleted is null, the result string is dropped.
+            if ((this.TestDBConnectionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dh(this, new TestDBConnectionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TestDBConnectionCompleted(this, new TestDBConnectionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -573,10 +573,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnTestTransferUnitOperationCompleted(object arg) {
-            // When di is null, the result string is dropped.
-            if ((this.di != null)) {
+            // When TestTransferUnitCompleted is null, the result string is dropped.
+            if ((this.TestTransferUnitCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.di(this, new TestTransferUnitCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TestTransferUnitCompleted(this, new TestTransferUnitCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -613,10 +613,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnTestAssemblyCacheOperationCompleted(object arg) {
-            // When dj is null, the result string is dropped.
-            if ((this.dj != null)) {
+            // When TestAssemblyCacheCompleted is null, the result string is dropped.
+            if ((this.TestAssemblyCacheCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dj(this, new TestAssemblyCacheCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TestAssemblyCacheCompleted(this, new TestAssemblyCacheCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -653,10 +653,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnTestLogsOperationCompleted(object arg) {
-            // When dk is null, the result string is dropped.
-            if ((this.dk != null)) {
+            // When TestLogsCompleted is null, the result string is dropped.
+            if ((this.TestLogsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dk(this, new TestLogsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TestLogsCompleted(this, new TestLogsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -699,10 +699,10 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnGetCALUsageOperationCompleted(object arg) {
-            // When dl is null, the DataSet and any error are dropped.
-            if ((this.dl != null)) {
+            // When GetCALUsageCompleted is null, the DataSet and any error are dropped.
+            if ((this.GetCALUsageCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dl(this, new GetCALUsageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCALUsageCompleted(this, new GetCALUsageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
