@@ -386,9 +386,7 @@ namespace SurveyToGo.ClientAPI
 
 		public byte[] GetBytes()
 		{
-			byte[] attachmentData = Provider.DBMainService.GetSurveyAttachmentByID(mSurveyAttachmentDataHeaderWireLog.AttachID, mSurveyAttachmentDataHeaderWireLog.ID);
-
-			return attachmentData;
+			return Provider.DBMainService.GetSurveyAttachmentByID(mSurveyAttachmentDataHeaderWireLog.AttachID, mSurveyAttachmentDataHeaderWireLog.ID);
 		}
 
 		public ISrvAttachmentHeader Header

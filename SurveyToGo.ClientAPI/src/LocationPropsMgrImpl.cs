@@ -18,8 +18,7 @@ namespace SurveyToGo.ClientAPI
 
         public ILocationPropInfo CreateLocationProps(int inID, string inPropName, string inCodeName, eSTGLocationPropsFlags inFlags, eSTGPropFieldType inPropType, int inValueList, eSTGPropKnownType inKnownType, bool inActive)
         {
-            LocationPropImpl retVal = new LocationPropImpl(inID, inPropName, inCodeName, inFlags, inPropType, inValueList, inKnownType, inActive);
-            return retVal;
+            return new LocationPropImpl(inID, inPropName, inCodeName, inFlags, inPropType, inValueList, inKnownType, inActive);
         }
 
         /// <summary>

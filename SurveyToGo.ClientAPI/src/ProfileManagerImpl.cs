@@ -27,9 +27,7 @@ namespace SurveyToGo.ClientAPI
 			ProfileProfileImpl _profile = new ProfileProfileImpl(inProfileType, inProfileID, this);
 			// inUser must not be null, because its ID is read for the scope key.
 			ProfileScopeImpl _scope = new ProfileScopeImpl(eProfileScopeType.User, inUser.ID, this);
-			ProfileImpl _prof = new ProfileImpl(_scope, _profile, inPropertyGroup, this);
-
-			return _prof;
+			return new ProfileImpl(_scope, _profile, inPropertyGroup, this);
 		}
 
 		/// <summary>
@@ -58,9 +56,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			ProfileProfileImpl _profile = new ProfileProfileImpl(inProfileType, inProfileID, this);
 			ProfileScopeImpl _scope = new ProfileScopeImpl(eProfileScopeType.Group, inGroup.ID, this);
-			ProfileImpl _prof = new ProfileImpl(_scope, _profile, inPropertyGroup, this);
-
-			return _prof;
+			return new ProfileImpl(_scope, _profile, inPropertyGroup, this);
 		}
 
 		public IProfile LoadGroupProfile(IGroup inGroup, eSTGProfileType inProfileType, int inPropertyGroup)
@@ -85,9 +81,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			ProfileProfileImpl _profile = new ProfileProfileImpl(inProfileType, inProfileID, this);
 			ProfileScopeImpl _scope = new ProfileScopeImpl(eProfileScopeType.ExternalRefNum, inExtRefNum, this);
-			ProfileImpl _prof = new ProfileImpl(_scope, _profile, inPropertyGroup, this);
-
-			return _prof;
+			return new ProfileImpl(_scope, _profile, inPropertyGroup, this);
 		}
 
 		public IProfile LoadExtRefNumProfile(string inExtRefNum, eSTGProfileType inProfileType, int inPropertyGroup)
@@ -112,9 +106,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			ProfileProfileImpl _profile = new ProfileProfileImpl(inProfileType, inProfileID, this);
 			ProfileScopeImpl _scope = new ProfileScopeImpl(eProfileScopeType.Org, inOrgID, this);
-			ProfileImpl _prof = new ProfileImpl(_scope, _profile, inPropertyGroup, this);
-
-			return _prof;
+			return new ProfileImpl(_scope, _profile, inPropertyGroup, this);
 		}
 
 		public IProfile LoadOrgProfile(string inOrgID, eSTGProfileType inProfileType, int inPropertyGroup)
@@ -141,9 +133,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			ProfileProfileImpl _profile = new ProfileProfileImpl(inProfileType, inProfileID == null ? string.Empty : inProfileID, this);
 			ProfileScopeImpl _scope = new ProfileScopeImpl(eProfileScopeType.Server, string.Empty, this);
-			ProfileImpl _prof = new ProfileImpl(_scope, _profile, inPropertyGroup, this);
-
-			return _prof;
+			return new ProfileImpl(_scope, _profile, inPropertyGroup, this);
 		}
 
 		public IProfile LoadServerProfile(eSTGProfileType inProfileType, int inPropertyGroup)

@@ -61,9 +61,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-				IStoreSubject retValue = null;
-
-				return retValue;
+				return null;
 			}
 		}
 

@@ -18,8 +18,7 @@ namespace SurveyToGo.ClientAPI
 
         public ISurveyorPropInfo CreateSurveyorProps(int inID, string inPropName, string inCodeName, int inFlags, int inPropType, int inValueList, short inKnownType, bool inActive)
         {
-            SurveyorPropImpl retVal = new SurveyorPropImpl(inID, inPropName, inCodeName, inFlags, inPropType, inValueList, inKnownType, inActive);
-            return retVal;
+            return new SurveyorPropImpl(inID, inPropName, inCodeName, inFlags, inPropType, inValueList, inKnownType, inActive);
         }
 
         /// <summary>

@@ -130,8 +130,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-				bool returnValue = false;
-				return returnValue;
+				return false;
 			}
 		}
 

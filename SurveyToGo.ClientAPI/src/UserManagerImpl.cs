@@ -396,8 +396,7 @@ namespace SurveyToGo.ClientAPI
         /// </summary>
         public IGroups GetGroupByIDs( string[] inGroupIDs)
         {
-            GroupsImpl ret = new GroupsImpl(BaseObject.Create(this.Provider),inGroupIDs);
-            return ret;
+            return new GroupsImpl(BaseObject.Create(this.Provider),inGroupIDs);
         }
 
   

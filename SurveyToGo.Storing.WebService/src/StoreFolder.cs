@@ -145,8 +145,7 @@ namespace SurveyToGo.Storing.WebService
 				if (!mLoaded)
 					LoadContent();
 
-				ISurveyStoreItem[] a = (ISurveyStoreItem[]) mFolderItems.ToArray(typeof(ISurveyStoreItem));
-				return a;
+				return (ISurveyStoreItem[]) mFolderItems.ToArray(typeof(ISurveyStoreItem));
 			}
 		}
 
@@ -157,8 +156,7 @@ namespace SurveyToGo.Storing.WebService
 				if (!mLoaded)
 					LoadContent();
 
-				ISurveyStoreItem[] a = (ISurveyStoreItem[]) mFolderItems.ToArray(typeof(ISurveyStoreItem));
-				return a;
+				return (ISurveyStoreItem[]) mFolderItems.ToArray(typeof(ISurveyStoreItem));
 			}
 		}
 
@@ -463,8 +461,7 @@ namespace SurveyToGo.Storing.WebService
 				if (!mLoaded)
 					LoadContent();
 
-				ISurveyStoreFolder[] a = (ISurveyStoreFolder[]) mFolders.ToArray(typeof(ISurveyStoreFolder));
-				return a;
+				return (ISurveyStoreFolder[]) mFolders.ToArray(typeof(ISurveyStoreFolder));
 			}
 		}
 

@@ -533,8 +533,7 @@ namespace SurveyToGo.Storing.WebService
 
         public ISurveyStoreInstance CreateNewInstance( string inName )
         {
-            WSStoreInstance newInstance = new WSStoreInstance( inName, this, this );
-            return ( newInstance );
+            return ( new WSStoreInstance( inName, this, this ) );
         }
 
         public ISurveyStoreInstance CreateNewInstance( InstanceHeader inHeader )
@@ -546,8 +545,7 @@ namespace SurveyToGo.Storing.WebService
 
         public IResultSearchFilter CreateResultSearchFilter()
         {
-            IResultSearchFilter outFilter = new ResultSearchFilterImpl( this.ID );
-            return ( outFilter );
+            return ( new ResultSearchFilterImpl( this.ID ) );
         }
 
         public ISurveyStoreResult GetFilterResults( IResultSearchFilter inFilter, bool inOnlyHeaders )

@@ -21,13 +21,11 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lorbenix.net/STG_WebServices/GetItemById", RequestNamespace="http://lorbenix.net/STG_WebServices", ResponseNamespace="http://lorbenix.net/STG_WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public FolderItemWire GetItemById(System.Guid inItemID) {
-            object[] e;
             // Invoke blocks until the reply arrives. A SOAP fault surfaces here as a
             // SoapException, so the cast below runs only on a successful reply.
             object[] results = this.Invoke("GetItemById", new object[] {
                         inItemID});
-            e = results;
-            return ((FolderItemWire)(e[0]));
+            return ((FolderItemWire)(results[0]));
         }
         /// <summary>
         /// BeginGetItemById and EndGetItemById form the IAsyncResult pair. The IAsyncResult
@@ -39,12 +37,10 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inItemID}, callback, asyncState);
         }
         public FolderItemWire EndGetItemById(System.IAsyncResult asyncResult) {
-            object[] e;
             // EndInvoke waits if the call has not finished yet, and it rethrows here any failure
             // from the call.
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((FolderItemWire)(e[0]));
+            return ((FolderItemWire)(results[0]));
         }
         public void GetItemByIdAsync(System.Guid inItemID) {
             this.GetItemByIdAsync(inItemID, null);
@@ -78,16 +74,14 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lorbenix.net/STG_WebServices/AddSurvey", RequestNamespace="http://lorbenix.net/STG_WebServices", ResponseNamespace="http://lorbenix.net/STG_WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
         public bool AddSurvey(int inFolderID, System.Guid inSurveyID, System.Data.DataSet inNewSurvey, out SurveyServerDataWire outSurveyServerData) {
-            object[] e;
             object[] results = this.Invoke("AddSurvey", new object[] {
                         inFolderID,
                         inSurveyID,
                         inNewSurvey});
-            e = results;
             // The out value is in slot 1 and the bool result in slot 0. Swapping these indexes
             // would make the casts throw InvalidCastException.
-            outSurveyServerData = ((SurveyServerDataWire)(e[1]));
-            return ((bool)(e[0]));
+            outSurveyServerData = ((SurveyServerDataWire)(results[1]));
+            return ((bool)(results[0]));
         }
         /// <summary>
         /// The asynchronous forms have no out parameter. The server data comes back only through
@@ -100,13 +94,11 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inNewSurvey}, callback, asyncState);
         }
         public bool EndAddSurvey(System.IAsyncResult asyncResult, out SurveyServerDataWire outSurveyServerData) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
             // This must read the same slots as AddSurvey: 1 for the out value and 0 for the
             // result.
-            outSurveyServerData = ((SurveyServerDataWire)(e[1]));
-            return ((bool)(e[0]));
+            outSurveyServerData = ((SurveyServerDataWire)(results[1]));
+            return ((bool)(results[0]));
         }
         public void AddSurveyAsync(int inFolderID, System.Guid inSurveyID, System.Data.DataSet inNewSurvey) {
             this.AddSurveyAsync(inFolderID, inSurveyID, inNewSurvey, null);
@@ -132,14 +124,12 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lorbenix.net/STG_WebServices/SetSurveyDataFromXml", RequestNamespace="http://lorbenix.net/STG_WebServices", ResponseNamespace="http://lorbenix.net/STG_WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
         public bool SetSurveyDataFromXml(System.Guid inSurveyID, string surveyXmlString, out SurveyServerDataWire outSurveyServerData) {
-            object[] e;
             object[] results = this.Invoke("SetSurveyDataFromXml", new object[] {
                         inSurveyID,
                         surveyXmlString});
-            e = results;
             // As in AddSurvey, slot 1 is the out value and slot 0 is the bool result.
-            outSurveyServerData = ((SurveyServerDataWire)(e[1]));
-            return ((bool)(e[0]));
+            outSurveyServerData = ((SurveyServerDataWire)(results[1]));
+            return ((bool)(results[0]));
         }
         public System.IAsyncResult BeginSetSurveyDataFromXml(System.Guid inSurveyID, string surveyXmlString, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("SetSurveyDataFromXml", new object[] {
@@ -147,11 +137,9 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         surveyXmlString}, callback, asyncState);
         }
         public bool EndSetSurveyDataFromXml(System.IAsyncResult asyncResult, out SurveyServerDataWire outSurveyServerData) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            outSurveyServerData = ((SurveyServerDataWire)(e[1]));
-            return ((bool)(e[0]));
+            outSurveyServerData = ((SurveyServerDataWire)(results[1]));
+            return ((bool)(results[0]));
         }
         public void SetSurveyDataFromXmlAsync(System.Guid inSurveyID, string surveyXmlString) {
             this.SetSurveyDataFromXmlAsync(inSurveyID, surveyXmlString, null);
@@ -176,14 +164,12 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapHeaderAttribute("UserLoginInfoHeaderValue")]
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
         public bool SaveSurveyAs(System.Guid inOrigSurveyID, System.Guid inCopySurveyID, string inNewName, System.Int32 inFolderID) {
-            object[] e;
             object[] results = this.Invoke("SaveSurveyAs", new object[] {
                         inOrigSurveyID,
                         inCopySurveyID,
                         inNewName,
                         inFolderID});
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         public System.IAsyncResult BeginSaveSurveyAs(System.Guid inOrigSurveyID, System.Guid inCopySurveyID, string inNewName, System.Int32 inFolderID, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("SaveSurveyAs", new object[] {
@@ -193,10 +179,8 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inFolderID}, callback, asyncState);
         }
         public bool EndSaveSurveyAs(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         public void SaveSurveyAsAsync(System.Guid inOrigSurveyID, System.Guid inCopySurveyID, string inNewName, System.Int32 inFolderID) {
             this.SaveSurveyAsAsync(inOrigSurveyID, inCopySurveyID, inNewName, inFolderID, null);
@@ -228,23 +212,19 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
         [return: System.Xml.Serialization.XmlElementAttribute("DeleteSurveyLogicalResult")]
         public bool DeleteSurvey(System.Guid inSurveyID) {
-            object[] e;
             // The string "DeleteSurvey" selects this proxy method. It is not the wire operation,
             // which stays DeleteSurveyLogical because of the attribute above.
             object[] results = this.Invoke("DeleteSurvey", new object[] {
                         inSurveyID});
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         public System.IAsyncResult BeginDeleteSurvey(System.Guid inSurveyID, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("DeleteSurvey", new object[] {
                         inSurveyID}, callback, asyncState);
         }
         public bool EndDeleteSurvey(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         public void DeleteSurveyAsync(System.Guid inSurveyID) {
             this.DeleteSurveyAsync(inSurveyID, null);
@@ -273,14 +253,12 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [return: System.Xml.Serialization.XmlElementAttribute("DeleteSurveyResult")]
         [System.Web.Services.WebMethodAttribute(MessageName="DeleteSurvey1")]
         public bool DeleteSurvey(System.Guid inSurveyID, bool inPermanently) {
-            object[] e;
             // "DeleteSurvey1" has to be used here. Passing "DeleteSurvey" would select the
             // one-argument overload, which goes out as DeleteSurveyLogical.
             object[] results = this.Invoke("DeleteSurvey1", new object[] {
                         inSurveyID,
                         inPermanently});
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         /// <summary>
         /// The asynchronous forms of this overload keep the 1 suffix. A caller that needs
@@ -293,10 +271,8 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inPermanently}, callback, asyncState);
         }
         public bool EndDeleteSurvey1(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         public void DeleteSurvey1Async(System.Guid inSurveyID, bool inPermanently) {
             this.DeleteSurvey1Async(inSurveyID, inPermanently, null);
@@ -322,21 +298,17 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lorbenix.net/STG_WebServices/RestoreSurvey", RequestNamespace="http://lorbenix.net/STG_WebServices", ResponseNamespace="http://lorbenix.net/STG_WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool RestoreSurvey(System.Guid inSurveyID) {
-            object[] e;
             object[] results = this.Invoke("RestoreSurvey", new object[] {
                         inSurveyID});
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         public System.IAsyncResult BeginRestoreSurvey(System.Guid inSurveyID, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("RestoreSurvey", new object[] {
                         inSurveyID}, callback, asyncState);
         }
         public bool EndRestoreSurvey(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((bool)(e[0]));
+            return ((bool)(results[0]));
         }
         public void RestoreSurveyAsync(System.Guid inSurveyID) {
             this.RestoreSurveyAsync(inSurveyID, null);
@@ -360,21 +332,17 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lorbenix.net/STG_WebServices/GetSubjectStatusForVerification", RequestNamespace="http://lorbenix.net/STG_WebServices", ResponseNamespace="http://lorbenix.net/STG_WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
         public SubjectStatusWire[] GetSubjectStatusForVerification(int[] inSubjectIDs) {
-            object[] e;
             object[] results = this.Invoke("GetSubjectStatusForVerification", new object[] {
                         inSubjectIDs});
-            e = results;
-            return ((SubjectStatusWire[])(e[0]));
+            return ((SubjectStatusWire[])(results[0]));
         }
         public System.IAsyncResult BeginGetSubjectStatusForVerification(int[] inSubjectIDs, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("GetSubjectStatusForVerification", new object[] {
                         inSubjectIDs}, callback, asyncState);
         }
         public SubjectStatusWire[] EndGetSubjectStatusForVerification(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((SubjectStatusWire[])(e[0]));
+            return ((SubjectStatusWire[])(results[0]));
         }
         public void GetSubjectStatusForVerificationAsync(int[] inSubjectIDs) {
             this.GetSubjectStatusForVerificationAsync(inSubjectIDs, null);
@@ -398,14 +366,12 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://lorbenix.net/STG_WebServices/GetSubjectData", RequestNamespace="http://lorbenix.net/STG_WebServices", ResponseNamespace="http://lorbenix.net/STG_WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
         public System.Data.DataSet GetSubjectData(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter) {
-            object[] e;
             object[] results = this.Invoke("GetSubjectData", new object[] {
                         inSurveyFilter,
                         inResultFilter});
-            e = results;
             // The DataSet is rebuilt from the XML in the response, so it shares no state with the
             // service's copy.
-            return ((System.Data.DataSet)(e[0]));
+            return ((System.Data.DataSet)(results[0]));
         }
         public System.IAsyncResult BeginGetSubjectData(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("GetSubjectData", new object[] {
@@ -413,10 +379,8 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inResultFilter}, callback, asyncState);
         }
         public System.Data.DataSet EndGetSubjectData(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((System.Data.DataSet)(e[0]));
+            return ((System.Data.DataSet)(results[0]));
         }
         public void GetSubjectDataAsync(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter) {
             this.GetSubjectDataAsync(inSurveyFilter, inResultFilter, null);
@@ -441,14 +405,12 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [Lorbenix.GenLib.WebServices.Extensions.CompressExtensionAttribute(true)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
         public int GetSubjectDataCount(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter) {
-            object[] e;
             object[] results = this.Invoke("GetSubjectDataCount", new object[] {
                         inSurveyFilter,
                         inResultFilter});
-            e = results;
             // The count comes back boxed in slot 0 and is unboxed to int. The cast must stay int,
             // because unboxing to any other numeric type throws InvalidCastException.
-            return ((int)(e[0]));
+            return ((int)(results[0]));
         }
         public System.IAsyncResult BeginGetSubjectDataCount(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("GetSubjectDataCount", new object[] {
@@ -456,10 +418,8 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inResultFilter}, callback, asyncState);
         }
         public int EndGetSubjectDataCount(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((int)(e[0]));
+            return ((int)(results[0]));
         }
         public void GetSubjectDataCountAsync(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter) {
             this.GetSubjectDataCountAsync(inSurveyFilter, inResultFilter, null);
@@ -484,13 +444,11 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         [System.Web.Services.Protocols.SoapHeaderAttribute("UserLoginInfoHeaderValue")]
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthInfoHeaderValue", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
         public int[] GetSubjectDataIDs(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter) {
-            object[] e;
             object[] results = this.Invoke("GetSubjectDataIDs", new object[] {
                         inSurveyFilter,
                         inResultFilter});
-            e = results;
             // The IDs arrive as one int array in slot 0, with no paging in this call.
-            return ((int[])(e[0]));
+            return ((int[])(results[0]));
         }
         public System.IAsyncResult BeginGetSubjectDataIDs(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("GetSubjectDataIDs", new object[] {
@@ -498,10 +456,8 @@ namespace SurveyToGo.WebServices.Services.DBMain {
                         inResultFilter}, callback, asyncState);
         }
         public int[] EndGetSubjectDataIDs(System.IAsyncResult asyncResult) {
-            object[] e;
             object[] results = this.EndInvoke(asyncResult);
-            e = results;
-            return ((int[])(e[0]));
+            return ((int[])(results[0]));
         }
         public void GetSubjectDataIDsAsync(SurveyFilterWire inSurveyFilter, ResultFilterWire inResultFilter) {
             this.GetSubjectDataIDsAsync(inSurveyFilter, inResultFilter, null);

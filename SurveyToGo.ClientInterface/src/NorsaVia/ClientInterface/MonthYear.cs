@@ -61,8 +61,7 @@ namespace SurveyToGo.ClientInterface
                 zDateTime = (inMonthYear == null ? DateTime.MaxValue : new DateTime(inMonthYear.Year, inMonthYear.Month, 1).AddMonths(1).AddSeconds(-1));
             }
             // Both boundaries are returned without a time-zone kind.
-            zDateTime = DateTime.SpecifyKind(zDateTime, DateTimeKind.Unspecified);
-            return zDateTime;
+            return DateTime.SpecifyKind(zDateTime, DateTimeKind.Unspecified);
         }
     }
 }
