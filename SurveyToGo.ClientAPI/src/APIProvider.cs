@@ -224,7 +224,7 @@ namespace SurveyToGo.ClientAPI
                         // Cache the limit in bytes. With a value of 5 this gives 5 * 1024 * 1024 =
                         // 5242880. The cast to long comes first so that the multiplication does
                         // not overflow int for large values.
-                        mMaxFileSize = ((long)oProps.MaxSizePerFileMB) * 1024L * 1024L;
+                        mMaxFileSize = oProps.MaxSizePerFileMB * 1024L * 1024L;
                     }
                     else
                     {
@@ -584,12 +584,12 @@ namespace SurveyToGo.ClientAPI
                 {
                     if (InitOrgProps())
                     {
-                        help = (bool)mAllowSimpleProjects.Value;
+                        help = mAllowSimpleProjects.Value;
                     }
                 }
                 else
                 {
-                    help = (bool)mAllowSimpleProjects.Value;
+                    help = mAllowSimpleProjects.Value;
                 }
                 return help;
             }
@@ -621,12 +621,12 @@ namespace SurveyToGo.ClientAPI
                 {
                     if (InitOrgProps())
                     {
-                        help = (bool)mAllowFullProjects.Value;
+                        help = mAllowFullProjects.Value;
                     }
                 }
                 else
                 {
-                    help = (bool)mAllowFullProjects.Value;
+                    help = mAllowFullProjects.Value;
                 }
                 return help;
             }
@@ -1256,11 +1256,11 @@ namespace SurveyToGo.ClientAPI
                     // stops once a folder lookup gives null.
                     if (i == path.Length - 1)
                     {
-                        help = (STGCI::Surveys.ISurvey)folder.GetSurveys()[path[i]];
+                        help = folder.GetSurveys()[path[i]];
                     }
                     else
                     {
-                        folder = (STGCI::FileSystem.IFolder)folder.GetFolders()[path[i]];
+                        folder = folder.GetFolders()[path[i]];
                     }
                 }
             }

@@ -229,7 +229,7 @@ namespace SurveyToGo.ClientAPI
         /// </summary>
         public double GetStopperTime(int inStopperIndex)
         {
-            return ((double)Choices[inStopperIndex] / 1000D);
+            return (Choices[inStopperIndex] / 1000D);
         }
 
         #endregion

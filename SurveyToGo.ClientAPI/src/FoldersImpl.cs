@@ -116,7 +116,7 @@ namespace SurveyToGo.ClientAPI
         public IEnumerator GetEnumerator()
         {
             InitImpl();
-            return new ArrayEnum((Array)mFoldersSInt, mCreator, mFoldersImpl);
+            return new ArrayEnum(mFoldersSInt, mCreator, mFoldersImpl);
         }
 
         #endregion

@@ -54,7 +54,7 @@ namespace SurveyToGo.ClientAPI
         public DataTable GetExecuteData(bool inIncludeHistory, DateTime inHistoryEnd, STG.ServerClientEnums.eExecuteSubjectType inType, STG.ClientInterface.Subjects.IStoreSubject inSubject, STG.ClientInterface.Security.IUser inUser)
         {
             return GetExecuteData(inIncludeHistory, inHistoryEnd, inType,
-                (inSubject != null) ? inSubject.SubjectStore : (STG.ClientInterface.Subjects.ISubjectStore)null,
+                (inSubject != null) ? inSubject.SubjectStore : null,
                 (inSubject != null) ? inSubject.UserUnique : string.Empty,
                 inUser);
         }
@@ -191,7 +191,7 @@ namespace SurveyToGo.ClientAPI
 					InitUsersGroups();
 				}
 
-				return (STG.ClientInterface.Security.IGroups)mGroupsImpl;
+				return mGroupsImpl;
 			}
 		}
 
@@ -282,13 +282,13 @@ namespace SurveyToGo.ClientAPI
 				{
                     if (inType == null || !inType.HasValue)
                     {
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Test, inShouldUpdateMode, (byte)inNewMode));
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Production, inShouldUpdateMode, (byte)inNewMode));
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.All, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Test, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Production, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(user, inAssign, (byte)STG.ClientInterface.eAssignmentMode.All, inShouldUpdateMode, (byte)inNewMode));
                     }
                     else
                     {
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IUser)user, inAssign, (byte)inType.Value, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(user, inAssign, (byte)inType.Value, inShouldUpdateMode, (byte)inNewMode));
                     }
 				}
 			}
@@ -300,13 +300,13 @@ namespace SurveyToGo.ClientAPI
 				{
                     if (inType == null || !inType.HasValue)
                     {
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Test, inShouldUpdateMode, (byte)inNewMode));
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Production, inShouldUpdateMode, (byte)inNewMode));
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.All, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Test, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.Production, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(group, inAssign, (byte)STG.ClientInterface.eAssignmentMode.All, inShouldUpdateMode, (byte)inNewMode));
                     }
                     else
                     {
-                        records.Add(this.PrepareRecord((STG.ClientInterface.Security.IGroup)group, inAssign, (byte)inType.Value, inShouldUpdateMode, (byte)inNewMode));
+                        records.Add(this.PrepareRecord(group, inAssign, (byte)inType.Value, inShouldUpdateMode, (byte)inNewMode));
                     }
 				}
 			}
@@ -343,7 +343,7 @@ namespace SurveyToGo.ClientAPI
 				ArrayList records = new ArrayList();
 				foreach (EMailSubjectImpl subject in subjects.ToArray())
 				{
-					records.Add(PrepareRecord((STG.ClientInterface.Subjects.IEMailSubject)subject));
+					records.Add(PrepareRecord(subject));
 				}
 
 				try
@@ -367,7 +367,7 @@ namespace SurveyToGo.ClientAPI
 
 				foreach (EMailSubjectImpl subject in subjects.ToArray())
 				{
-					records.Add(PrepareRecord((STG.ClientInterface.Subjects.IEMailSubject)subject));
+					records.Add(PrepareRecord(subject));
 				}
 
 				try
@@ -390,7 +390,7 @@ namespace SurveyToGo.ClientAPI
 				ArrayList records = new ArrayList();
 				foreach (AnonymousSubjectImpl subject in subjects.ToArray())
 				{
-					records.Add(PrepareRecord((STG.ClientInterface.Subjects.IAnonymousSubject)subject));
+					records.Add(PrepareRecord(subject));
 				}
 
 				try
@@ -414,7 +414,7 @@ namespace SurveyToGo.ClientAPI
 
 				foreach (AnonymousSubjectImpl subject in subjects.ToArray())
 				{
-					records.Add(PrepareRecord((STG.ClientInterface.Subjects.IAnonymousSubject)subject));
+					records.Add(PrepareRecord(subject));
 				}
 
 				try
@@ -437,7 +437,7 @@ namespace SurveyToGo.ClientAPI
 				ArrayList records = new ArrayList();
 				foreach (StoreSubjectImpl subject in subjects.ToArray())
 				{
-					records.Add(PrepareRecord((STG.ClientInterface.Subjects.IStoreSubject)subject));
+					records.Add(PrepareRecord(subject));
 				}
 
 				try
@@ -461,7 +461,7 @@ namespace SurveyToGo.ClientAPI
 
 				foreach (StoreSubjectImpl subject in subjects.ToArray())
 				{
-					records.Add(PrepareRecord((STG.ClientInterface.Subjects.IStoreSubject)subject));
+					records.Add(PrepareRecord(subject));
 				}
 
 				try

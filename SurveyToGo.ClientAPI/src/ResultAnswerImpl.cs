@@ -308,7 +308,7 @@ namespace SurveyToGo.ClientAPI
                         // -1 and 2 give (4+2)/2 = 3.
                         if (numIterations > 0)
                         {
-                            retVal /= (double)numIterations;
+                            retVal /= numIterations;
                         }
                     }
                     else if ((inTopicIdx >= 0) && (this.Question.ResponseType == eResponseType.SingleAnswerAndTopics) && (null != this.MultiResponse))

@@ -39,7 +39,7 @@ namespace SurveyToGo.ClientAPI
 		{
 			get
 			{
-				return (IResultAnswer) (mAnswers[idx]);
+				return mAnswers[idx];
 			}
 		}
 

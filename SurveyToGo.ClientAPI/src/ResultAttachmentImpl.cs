@@ -207,7 +207,7 @@ namespace SurveyToGo.ClientAPI
 			{	// if the result is valid, we should tell the answer to check if it can clear the dirty flag
 				// Once no edited field remains, the response is told its attachments are no longer
 				// dirty.
-				if (mAttachmentInfo != null && mAttachmentInfo.Mask == (eResultAttachmentAnswerUpdate) 0)
+				if (mAttachmentInfo != null && mAttachmentInfo.Mask == eResultAttachmentAnswerUpdate.ResultAttachmentAnswerUpdateNone)
 				{
 					mResultImpl.SetAttachmentsAreDirty(false);
 				}

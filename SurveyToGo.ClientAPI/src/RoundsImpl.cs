@@ -83,7 +83,7 @@ namespace SurveyToGo.ClientAPI
 					result = mRoundsImpl[idx] = new RoundImpl(this, mRoundsWire[idx]); 
 				}
 
-				return (IRound)result;
+				return result;
 			}
 		}
 

@@ -277,7 +277,7 @@ namespace SurveyToGo.ClientAPI
             {
                 if (TaskUpdateInfoHasValue(eTaskInfoUpdateMask.InstanceID))
                     return mTaskUpdateInfo.InstanceID;
-                return (Decimal)mTaskLog.InstanceID;
+                return mTaskLog.InstanceID;
             }
         }
 

@@ -395,7 +395,7 @@ namespace SurveyToGo.ClientAPI
         {
             get
             {
-                return (SurveyToGo.ClientInterface.Surveys.IScore)mParentScoreImpl;
+                return mParentScoreImpl;
             }
         }
         /// <summary>
@@ -409,7 +409,7 @@ namespace SurveyToGo.ClientAPI
 				// If the score is null and the score is for this part, get it from the local surveys log
 	            if (mScoreImpl == null && mScorePartLog.ScorePartType == SurveyToGo.Logic.eScorePartType.Score)
 					mScoreImpl = (SurveyToGo.ClientAPI.ScoreImpl) mSurveyImpl.Scores[mSurveyImpl.Scores.GetIdxByID(mScorePartLog.ChildID)];
-	            return (SurveyToGo.ClientInterface.Surveys.IScore)mScoreImpl;
+	            return mScoreImpl;
             }
         }
         /// <summary>
@@ -425,7 +425,7 @@ namespace SurveyToGo.ClientAPI
 				if(mQuestionImpl == null && mScorePartLog.ScorePartType == SurveyToGo.Logic.eScorePartType.Question)
 					mQuestionImpl = (SurveyToGo.ClientAPI.QuestionImpl) mSurveyImpl.Questions[mSurveyImpl.Questions.GetIdxByID(mScorePartLog.ChildID)];
 				
-                return (SurveyToGo.ClientInterface.Surveys.IQuestion)mQuestionImpl;
+                return mQuestionImpl;
             }
         }
 

@@ -60,7 +60,7 @@ namespace SurveyToGo.ClientAPI
 
         public IUsers GetUserByIDs(string[] inSubjectIDs)
         {
-            return new UsersImpl(this, inSubjectIDs) as IUsers;
+            return new UsersImpl(this, inSubjectIDs);
         }
 
         public IUser GetUser(string inUserName, string inUserID, string inOrgID, string inOrgEnglishName, string inExtRefNum)

@@ -285,7 +285,7 @@ namespace SurveyToGo.Storing.WebService
 
 		public ISurveySearchFilter CreateSurveySearchFilter()
 		{
-			return (ISurveySearchFilter) new SurveySearchFilterImpl();
+			return new SurveySearchFilterImpl();
 		}
 
 		public IFolderItemsSearchFilter CreateItemSearchFilter()

@@ -380,7 +380,7 @@ namespace SurveyToGo.Storing.WebService
             SubjectUniques[] retStores = new SubjectUniques[mSubjectUniquesArrayCompressed.Length + mCompressedTable.Rows.Count];
             System.Array.Copy(mSubjectUniquesArrayCompressed, retStores, mSubjectUniquesArrayCompressed.Length);
 
-            int i = (int)mSubjectUniquesArrayCompressed.Length;
+            int i = mSubjectUniquesArrayCompressed.Length;
 
             int subjectStoreID = mCompressedTable.Columns.IndexOf("SubjStoreID");
             int subSubjectStoreID = mCompressedTable.Columns.IndexOf("SubSubjStoreID");
@@ -405,13 +405,13 @@ namespace SurveyToGo.Storing.WebService
             SubjectUniques[] retStores = new SubjectUniques[mSubjectUniquesArrayFiltered.Length + inSubjects.Count];
             System.Array.Copy(mSubjectUniquesArrayFiltered, retStores, mSubjectUniquesArrayFiltered.Length);
 
-            int i = (int)mSubjectUniquesArrayFiltered.Length;
+            int i = mSubjectUniquesArrayFiltered.Length;
             foreach (Subject subj in inSubjects)
             {
                 SubjectUniques subjectUniques = new SubjectUniques();
-                subjectUniques.StoreID = (string)subj.SubjStoreID;
-                subjectUniques.SubStoreID = (string)subj.SubSubjStoreID;
-                subjectUniques.UserUnique = (string)subj.UserUnique;
+                subjectUniques.StoreID = subj.SubjStoreID;
+                subjectUniques.SubStoreID = subj.SubSubjStoreID;
+                subjectUniques.UserUnique = subj.UserUnique;
                 retStores[i] = subjectUniques;
                 i++;
             }
@@ -430,13 +430,13 @@ namespace SurveyToGo.Storing.WebService
             SubjectUniques[] retStores = new SubjectUniques[mSubjectUniquesArray.Length + inSubjects.Count];
             System.Array.Copy(mSubjectUniquesArray, retStores, mSubjectUniquesArray.Length);
 
-            int i = (int)mSubjectUniquesArray.Length;
+            int i = mSubjectUniquesArray.Length;
             foreach (Subject subj in inSubjects)
             {
                 SubjectUniques subjectUniques = new SubjectUniques();
-                subjectUniques.StoreID = (string)subj.SubjStoreID;
-                subjectUniques.SubStoreID = (string)subj.SubSubjStoreID;
-                subjectUniques.UserUnique = (string)subj.UserUnique;
+                subjectUniques.StoreID = subj.SubjStoreID;
+                subjectUniques.SubStoreID = subj.SubSubjStoreID;
+                subjectUniques.UserUnique = subj.UserUnique;
                 retStores[i] = subjectUniques;
                 i++;
             }

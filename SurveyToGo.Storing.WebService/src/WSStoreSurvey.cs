@@ -883,7 +883,7 @@ namespace SurveyToGo.Storing.WebService
                 this.mFullSurvey.ID = this.mInfoRow.ID;
                 this.mFullSurvey.Deleted = this.mInfoRow.Deleted;
                 this.mInfoRow.mDescription = this.mFullSurvey.mDescription;
-                this.mInfoRow.SurveyMode = (eSurveyMode)this.mFullSurvey.SurveyMode;
+                this.mInfoRow.SurveyMode = this.mFullSurvey.SurveyMode;
             }
         }
 
