@@ -595,11 +595,11 @@ namespace SurveyToGo.ClientAPI
                         }
 
                         // A second record for the same ID means it is assigned in more than one
-                        // mode; Mode 255 marks such an entry as mixed, so AssignedSurveyorItems
+                        // mode; Mode All marks such an entry as mixed, so AssignedSurveyorItems
                         // holds one item per ID rather than one per record.
                         if (temp.ContainsKey(rec.GroupID))
 						{
-							temp[rec.GroupID].Mode = 255;
+							temp[rec.GroupID].Mode = (int)STG.ClientInterface.eAssignmentMode.All;
 						}
 						else
 						{
@@ -622,7 +622,7 @@ namespace SurveyToGo.ClientAPI
 
                         if (temp.ContainsKey(rec.GroupID))
 						{
-							temp[rec.GroupID].Mode = 255;
+							temp[rec.GroupID].Mode = (int)STG.ClientInterface.eAssignmentMode.All;
 						}
 						else
 						{
