@@ -7,20 +7,16 @@ using System.IO;
 
 using SST=SurveyToGo.ServerClientEnums;
 using CI = SurveyToGo.ClientInterface;
-using Ci = SurveyToGo.ClientInterface;
 using STGCI = SurveyToGo.ClientInterface;
 
 using L=SurveyToGo.Logic;
-using Q=SurveyToGo.WebServices;
 using S=SurveyToGo.Storing;
 using D=System.Data;
 using WS=SurveyToGo.WebServices;
 using WSF=SurveyToGo.WebServices.Services;
-using SST2=SurveyToGo.ServerClientEnums;
 using STG=SurveyToGo.ClientInterface;
 using STGSec = SurveyToGo.ClientInterface.Security;
 using STGUDF = SurveyToGo.UserDefinedFields;
-using EWA=SurveyToGo.WebServices;
 namespace SurveyToGo.ClientAPI
 {
     public class APIProvider : STG.ISTGAPI
@@ -1441,8 +1437,8 @@ namespace SurveyToGo.ClientAPI
         {
             // Anonymous and EMail subjects have no store executes, so this throws instead of
             // querying.
-            if (inStoreID == SST2.eSpeicalSubjStoreID.STGAnonymous.ToString() ||
-                inStoreID == SST2.eSpeicalSubjStoreID.STGFree.ToString())
+            if (inStoreID == SST.eSpeicalSubjStoreID.STGAnonymous.ToString() ||
+                inStoreID == SST.eSpeicalSubjStoreID.STGFree.ToString())
             {
                 throw new SurveyToGo.ClientInterface.Misc.STGAPINotAvailableException();
             }
@@ -1560,7 +1556,7 @@ namespace SurveyToGo.ClientAPI
         {
             STGCI::IRound help=null;
             string errs=string.Empty;
-            var roundw = EWA.DBMain.Service.GetRoundByID(inRoundID, out errs);
+            var roundw = WS.DBMain.Service.GetRoundByID(inRoundID, out errs);
             if (roundw != null)
             {
                 help = new RoundImpl(BaseObject.Create(this), roundw);
@@ -1572,7 +1568,7 @@ namespace SurveyToGo.ClientAPI
             STGCI::IRound help = null;
             string errs = string.Empty;
             SurveyToGo.WebServices.Services.DBMain.RoundWire rw = null;
-            if (EWA.DBMain.Service.InsRound(inName, inExtRefNum, out rw, out errs))
+            if (WS.DBMain.Service.InsRound(inName, inExtRefNum, out rw, out errs))
             {
                 help = new RoundImpl(BaseObject.Create(this), rw);
             }
@@ -1584,14 +1580,14 @@ namespace SurveyToGo.ClientAPI
             string errs = string.Empty;
             // The server call takes the new open round ID before the swap round ID, which is the
             // reverse of this method's parameter order.
-            help = EWA.DBMain.Service.RemoveRound(inRoundID, inNewOpenRoundID, inSwapSubjectsRoundId, inReason, out errs);
+            help = WS.DBMain.Service.RemoveRound(inRoundID, inNewOpenRoundID, inSwapSubjectsRoundId, inReason, out errs);
             return help;
         }
         public STGCI::IRound GetSurveyOpenRound(Guid inSurveyID)
         {
             STGCI::IRound help=null;
             string errs=string.Empty;
-            SurveyToGo.WebServices.Services.DBMain.RoundWire rnd = EWA.DBMain.Service.GetSurveyOpenRound(inSurveyID, out errs);
+            SurveyToGo.WebServices.Services.DBMain.RoundWire rnd = WS.DBMain.Service.GetSurveyOpenRound(inSurveyID, out errs);
             if (rnd != null)
             {
                 help = new RoundImpl(BaseObject.Create(this), rnd);
@@ -1603,7 +1599,7 @@ namespace SurveyToGo.ClientAPI
         {
             STGCI::IRound help = null;
             string errs = string.Empty;
-            SurveyToGo.WebServices.Services.DBMain.RoundWire rnd = EWA.DBMain.Service.GetSurveyOpenRoundWithNonDefault(inSurveyID, out errs);
+            SurveyToGo.WebServices.Services.DBMain.RoundWire rnd = WS.DBMain.Service.GetSurveyOpenRoundWithNonDefault(inSurveyID, out errs);
             if (rnd != null)
             {
                 help = new RoundImpl(BaseObject.Create(this), rnd);
@@ -1614,13 +1610,13 @@ namespace SurveyToGo.ClientAPI
         public bool AddSurveyRound(int inRoundID, Guid[] inSurveyIDs)
         {
             string error;
-            return EWA.DBMain.Service.InsSurveyRoundBySurveys(inRoundID, inSurveyIDs, out error);
+            return WS.DBMain.Service.InsSurveyRoundBySurveys(inRoundID, inSurveyIDs, out error);
         }
 
         public bool AddSurveyRound(int[] inRoundIDs, Guid inSurveyID)
         {
             string error;
-            return EWA.DBMain.Service.InsSurveyRoundByRounds(inRoundIDs, inSurveyID, out error);
+            return WS.DBMain.Service.InsSurveyRoundByRounds(inRoundIDs, inSurveyID, out error);
         }
         #endregion
 
@@ -1636,54 +1632,54 @@ namespace SurveyToGo.ClientAPI
         SurveyToGo.ClientInterface.Misc.IListFactory mTaskListFactoryImpl = null;
 
 
-        public Ci.Misc.IListFactory CreateListFactory(Ci.Misc.eListFactoryType inListFacoryType)
+        public CI.Misc.IListFactory CreateListFactory(CI.Misc.eListFactoryType inListFacoryType)
         {
-            Ci.Misc.IListFactory help = null;
+            CI.Misc.IListFactory help = null;
             switch (inListFacoryType)
             {
-                case Ci.Misc.eListFactoryType.UserList:
+                case CI.Misc.eListFactoryType.UserList:
                     if (mUserListFactoryImpl == null)
                     {
                         mUserListFactoryImpl = new UserListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mUserListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.GroupList:
+                case CI.Misc.eListFactoryType.GroupList:
                     if (mGroupListFactoryImpl == null)
                     {
                         mGroupListFactoryImpl = new GroupListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mGroupListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.EMailSubjectList:
+                case CI.Misc.eListFactoryType.EMailSubjectList:
                     if (mEMailSubjectListFactoryImpl == null)
                     {
                         mEMailSubjectListFactoryImpl = new EMailSubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mEMailSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.AnonymousSubjectList:
+                case CI.Misc.eListFactoryType.AnonymousSubjectList:
                     if (mAnonymousSubjectListFactoryImpl == null)
                     {
                         mAnonymousSubjectListFactoryImpl = new AnonymousSubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mAnonymousSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.StoreSubjectsList:
+                case CI.Misc.eListFactoryType.StoreSubjectsList:
                     if (mStoreSubjectListFactoryImpl == null)
                     {
                         mStoreSubjectListFactoryImpl = new StoreSubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mStoreSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.SubjectsList:
+                case CI.Misc.eListFactoryType.SubjectsList:
                     if (mSubjectListFactoryImpl == null)
                     {
                         mSubjectListFactoryImpl = new SubjectListFactoryImpl(BaseObject.Create(this));
                     }
                     help = mSubjectListFactoryImpl;
                     break;
-                case Ci.Misc.eListFactoryType.TaskList:
+                case CI.Misc.eListFactoryType.TaskList:
                     if (mTaskListFactoryImpl == null)
                     {
                         mTaskListFactoryImpl = new TaskListFactoryImpl(BaseObject.Create(this));
@@ -1701,7 +1697,7 @@ namespace SurveyToGo.ClientAPI
             CI.Misc.IFactory help = null;
             switch (inFacoryType)
             {
-                case Ci.Misc.eFactoryType.ResultTableParams:
+                case CI.Misc.eFactoryType.ResultTableParams:
                     if (mResultTableParamsFactoryImpl == null)
                     {
                         mResultTableParamsFactoryImpl = new ResultTableParamsFactoryImpl(BaseObject.Create(this));
@@ -1722,7 +1718,7 @@ namespace SurveyToGo.ClientAPI
             SurveyToGo.ClientInterface.Results.IResultAttachments help = null;
             try
             {
-                WSF.DBMain.ResultAttachmentWireEx[] attchs = EWA.DBMain.Service.GetAllResultAttachments(inStart, inEnd, inSurveyIDs, inIncludeArchived);
+                WSF.DBMain.ResultAttachmentWireEx[] attchs = WS.DBMain.Service.GetAllResultAttachments(inStart, inEnd, inSurveyIDs, inIncludeArchived);
                 help = new ResultAttachmentsImpl(BaseObject.Create(this), null, attchs, null);
             }
             catch { }
@@ -1782,7 +1778,7 @@ namespace SurveyToGo.ClientAPI
 
         public D.DataSet GetLocationsInfo(int inLocationId)
         {
-            return EWA.DBMain.Service.GetLocationsInfo(inLocationId);
+            return WS.DBMain.Service.GetLocationsInfo(inLocationId);
         }
 
         #endregion
@@ -1792,9 +1788,9 @@ namespace SurveyToGo.ClientAPI
 
         public SurveyToGo.ClientInterface.IMailData[] GetSubjectMailData(int inSubjectID)
         {
-            Ci.IMailData[] help = null;
+            CI.IMailData[] help = null;
 
-            WSF.DBMain.MailData[] mds=EWA.DBMain.Service.GetSubjectMailData(inSubjectID);
+            WSF.DBMain.MailData[] mds=WS.DBMain.Service.GetSubjectMailData(inSubjectID);
             if (mds != null && mds.Length > 0)
             {
                 help = new MailDataImpl[mds.Length];
@@ -1873,7 +1869,7 @@ namespace SurveyToGo.ClientAPI
             outError = string.Empty;
             try
             {
-                help = EWA.DBMain.Service.CopySurveyAssignments(inOrigSurveyId, inNewSurveyID, inNewInstanceID, out outError);
+                help = WS.DBMain.Service.CopySurveyAssignments(inOrigSurveyId, inNewSurveyID, inNewInstanceID, out outError);
             }
             catch { }
             return help;
@@ -1945,7 +1941,7 @@ namespace SurveyToGo.ClientAPI
         /// ObservationGood, Canceled, ObservationInProgress and PendingReview are editable. Every other status is
         /// read-only.
         /// </summary>
-        public bool IsReadOnlyStatus(Ci.eSubjectStatus inStatus)
+        public bool IsReadOnlyStatus(CI.eSubjectStatus inStatus)
         {
             switch (inStatus)
             {
@@ -1953,13 +1949,13 @@ namespace SurveyToGo.ClientAPI
                 case CI::eSubjectStatus.Canceled:
                 case CI::eSubjectStatus.ObservationInProgress:
                     return false;
-                case Ci.eSubjectStatus.PendingReview:
+                case CI.eSubjectStatus.PendingReview:
                     return  false;
             }
             return true;
         }
 
-        public Ci.ISurveyorSyncs GetSurveyorsSync(Ci.ISurveyorSyncFilter inSurveyorSyncFilter)
+        public CI.ISurveyorSyncs GetSurveyorsSync(CI.ISurveyorSyncFilter inSurveyorSyncFilter)
         {
             STGCI.ISurveyorSyncs help = null;
             try
@@ -1980,7 +1976,7 @@ namespace SurveyToGo.ClientAPI
             return help;
         }
 
-        public bool GetQAResponsibleUsers(string inUserID, out Ci.Security.IUser[] outUsers, out Ci.Security.IGroup[] outGroups)
+        public bool GetQAResponsibleUsers(string inUserID, out CI.Security.IUser[] outUsers, out CI.Security.IGroup[] outGroups)
         {
             bool test = false;
             string error = string.Empty;            
@@ -1996,12 +1992,12 @@ namespace SurveyToGo.ClientAPI
                     BaseObject bo = BaseObject.Create(this);
                     // The arrays are built only when the server reports success. A null users or
                     // groups array then throws, and the catch returns false.
-                    outUsers = new Ci.Security.IUser[users.Length];
+                    outUsers = new CI.Security.IUser[users.Length];
                     for (int i = 0; i < users.Length; i++)
                     {
                         outUsers[i] = new UserImpl(bo, users[i].UserName, users[i].UserID, users[i].OrgID);
                     }
-                    outGroups = new Ci.Security.IGroup[groups.Length];
+                    outGroups = new CI.Security.IGroup[groups.Length];
                     for (int i = 0; i < groups.Length; i++)
                     {
                         outGroups[i] = new GroupImpl(bo, groups[i].GroupName, groups[i].GroupID, groups[i].OrgID);
@@ -2016,7 +2012,7 @@ namespace SurveyToGo.ClientAPI
             return test;
         }
 
-        public bool InsQAResponsibleUsers(string inUserID, Ci.Security.IUser[] inUsers, Ci.Security.IGroup[] inGroups)
+        public bool InsQAResponsibleUsers(string inUserID, CI.Security.IUser[] inUsers, CI.Security.IGroup[] inGroups)
         {
             bool test = false;
             string error = string.Empty;
@@ -2072,7 +2068,7 @@ namespace SurveyToGo.ClientAPI
             return test;
         }
 
-        public bool DelQAResponsibleUsers(string inUserID, Ci.Security.IUser[] inUsers, Ci.Security.IGroup[] inGroups)
+        public bool DelQAResponsibleUsers(string inUserID, CI.Security.IUser[] inUsers, CI.Security.IGroup[] inGroups)
         {
             bool test = false;
             string error = string.Empty;
@@ -2173,7 +2169,7 @@ namespace SurveyToGo.ClientAPI
             STGCI::Surveys.ISurvey srv = GetSurveyByID(inSurveyID);
             if (srv != null)
             {
-                STGCI::Surveys.IResultFilter frs = (STGCI::Surveys.IResultFilter)CreateFilter(Ci.Base.eFilterType.eftResults);
+                STGCI::Surveys.IResultFilter frs = (STGCI::Surveys.IResultFilter)CreateFilter(CI.Base.eFilterType.eftResults);
                 frs.SubjectIDs = new int[]{inSubjectID };
                 STGCI::Results.IResultAttachments atch=srv.GetAttachments(false, false, frs);
                 // Questions that already have a Picture attachment are skipped below, so a
