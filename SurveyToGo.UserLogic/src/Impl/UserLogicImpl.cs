@@ -141,7 +141,7 @@ namespace SurveyToGo.UserLogic.Impl
         /// <param name="inArray">the array to convert</param>
         public T[] ToArray<T>(DVar[] inArray)
         {
-            List<T> l0 = new List<T>();
+            List<T> lResult = new List<T>();
             DVar.eVT lType = DVar.GetDVarType(typeof(T));
             foreach (DVar lVar in inArray)
             {
@@ -151,31 +151,31 @@ namespace SurveyToGo.UserLogic.Impl
                     switch (lType)
                     {
                         case DVar.eVT.Str:
-                            l0.Add((T)(object)(string)lCV);
+                            lResult.Add((T)(object)(string)lCV);
                             break;
                         case DVar.eVT.Deci:
-                            l0.Add((T)(object)(decimal)lCV);
+                            lResult.Add((T)(object)(decimal)lCV);
                             break;
                         case DVar.eVT.Int:
-                            l0.Add((T)(object)(int)lCV);
+                            lResult.Add((T)(object)(int)lCV);
                             break;
                         case DVar.eVT.DaTi:
-                            l0.Add((T)(object)(DateTime)lCV);
+                            lResult.Add((T)(object)(DateTime)lCV);
                             break;
                         case DVar.eVT.Bool:
-                            l0.Add((T)(object)(bool)lCV);
+                            lResult.Add((T)(object)(bool)lCV);
                             break;
                         default:
-                            l0.Add(default(T));
+                            lResult.Add(default(T));
                             break;
                     }
                 }
                 else
                 {
-                    l0.Add(default(T));
+                    lResult.Add(default(T));
                 }
             }
-            return l0.ToArray();
+            return lResult.ToArray();
         }
 
         /// <summary>
@@ -185,10 +185,10 @@ namespace SurveyToGo.UserLogic.Impl
         /// <param name="inArray">the array to convert</param>
         public DVar[] ToDVar<T>(T[] inArray)
         {
-            List<DVar> l0 = new List<DVar>();
+            List<DVar> lResult = new List<DVar>();
             foreach (T lin in inArray)
-                l0.Add(DVar.Create<T>(lin));
-            return l0.ToArray();
+                lResult.Add(DVar.Create<T>(lin));
+            return lResult.ToArray();
         }
 
         #endregion
@@ -265,13 +265,13 @@ namespace SurveyToGo.UserLogic.Impl
             {
                 if (mSurvey != null)
                 {
-                    object[] l0 = new object[inParams.Length];
+                    object[] lParamValues = new object[inParams.Length];
                     int i = 0;
-                    foreach (DVar l1 in inParams)
+                    foreach (DVar lParam in inParams)
                     {
-                        l0[i++] = l1.Value;
+                        lParamValues[i++] = lParam.Value;
                     }
-                    object lvRet = mSurvey.StoreFunc(inStoreID, inFuncCode, l0);
+                    object lvRet = mSurvey.StoreFunc(inStoreID, inFuncCode, lParamValues);
                     if (lvRet != null)
                     {
                         lRet = DVar.Create(lvRet);
@@ -352,23 +352,23 @@ namespace SurveyToGo.UserLogic.Impl
                     lRet = false;
                     break;
                 case eQResponseType.MultiIDs:
-                    int[] l0 = mSurvey.SubjectAnswerChoicesIDs(inQuesIdx, lServerIterIdx);
+                    int[] lChoiceIDs = mSurvey.SubjectAnswerChoicesIDs(inQuesIdx, lServerIterIdx);
                     if (lType == eULQuestionType.eqtRating)
                     {
-                        if (l0.Length > inValue - 1)
-                            lRet = (l0[inValue - 1] == inTopicIdx);
+                        if (lChoiceIDs.Length > inValue - 1)
+                            lRet = (lChoiceIDs[inValue - 1] == inTopicIdx);
                     }
                     else if (lType == eULQuestionType.eqtMultiTopics)
                     {
-                        if (l0.Length > inTopicIdx)
-                            lRet = (l0[inTopicIdx] == inValue - 1);  // adjust the value input 16
+                        if (lChoiceIDs.Length > inTopicIdx)
+                            lRet = (lChoiceIDs[inTopicIdx] == inValue - 1);  // adjust the value input 16
                     }
                     break;
                 case eQResponseType.MultiNums:
-                    int[] l1 = mSurvey.SubjectAnswerChoicesNumeric(inQuesIdx, lServerIterIdx);
-                    if (l1.Length > inTopicIdx)
+                    int[] lChoiceNums = mSurvey.SubjectAnswerChoicesNumeric(inQuesIdx, lServerIterIdx);
+                    if (lChoiceNums.Length > inTopicIdx)
                     {
-                        lRet = (l1[inTopicIdx] == inValue);
+                        lRet = (lChoiceNums[inTopicIdx] == inValue);
                     }
                     break;
                 case eQResponseType.MultiDecimals:
@@ -423,17 +423,17 @@ namespace SurveyToGo.UserLogic.Impl
 
         public bool ContainsAnyIter(int inQuesIdx, object inValue)
         {
-            bool li = false;
+            bool lRet = false;
             int[] linArr = this.GetQuestionIterations(inQuesIdx);
-            foreach (int in1 in linArr)
+            foreach (int lIter in linArr)
             {
-                if (this.ContainsIter(inQuesIdx, inValue, in1))
+                if (this.ContainsIter(inQuesIdx, inValue, lIter))
                 {
-                    li = true;
+                    lRet = true;
                     break;
                 }
             }
-            return li;
+            return lRet;
         }
 
         private bool InnerContains(int inQuesIdx, object inOValue, int? inUserIterIdx)
@@ -450,22 +450,22 @@ namespace SurveyToGo.UserLogic.Impl
             DVar lvVar = DVar.Create(inOValue);
             eULQuestionType lType = mSurvey.GetQuestionType(inQuesIdx);
 
-            bool l0 = inOValue is string[];
-            bool l01 = lvVar.SupportType(DVar.eVT.Int, true);
-            bool l02 = inOValue is int[];
-            bool l03 = lvVar.SupportType(DVar.eVT.Deci, true);
-            bool l04 = inOValue is decimal[];
-            bool l1 = inOValue is string;
+            bool lIsStringArray = inOValue is string[];
+            bool lIsInt = lvVar.SupportType(DVar.eVT.Int, true);
+            bool lIsIntArray = inOValue is int[];
+            bool lIsDecimal = lvVar.SupportType(DVar.eVT.Deci, true);
+            bool lIsDecimalArray = inOValue is decimal[];
+            bool lIsString = inOValue is string;
 
             switch (lType)
             {
                 case eULQuestionType.eqtNumeric:
                 case eULQuestionType.eqtMultiNumeric:
-                    if (l01)            //int for single question types
+                    if (lIsInt)            //int for single question types
                     {
                         lRet = mSurvey.SubjectAnswerContainsChoiceDecimal(inQuesIdx, (decimal)lvVar, lServerIterIdx);
                     }
-                    else if (l02)       //int[] for multi question types
+                    else if (lIsIntArray)       //int[] for multi question types
                     {
                         foreach (int val in (int[])inOValue)
                         {
@@ -475,11 +475,11 @@ namespace SurveyToGo.UserLogic.Impl
                         }
                     }
                     //conversions from deciaml work to, since Impl does type conversion internally
-                    else if (l03)
+                    else if (lIsDecimal)
                     {
                         lRet = mSurvey.SubjectAnswerContainsChoiceDecimal(inQuesIdx, (decimal)lvVar, lServerIterIdx);
                     }
-                    else if (l04)       //decimal[] for multi question types
+                    else if (lIsDecimalArray)       //decimal[] for multi question types
                     {
                         foreach (decimal val in (decimal[])inOValue)
                         {
@@ -490,7 +490,7 @@ namespace SurveyToGo.UserLogic.Impl
                     }
                     break;
                 case eULQuestionType.eqtMultiText:
-                    if (l0)         //string[] for multi question types
+                    if (lIsStringArray)         //string[] for multi question types
                     {
                         foreach (string val in (string[])inOValue)
                         {
@@ -513,11 +513,11 @@ namespace SurveyToGo.UserLogic.Impl
                 case eULQuestionType.eqtMultiSelect:
                 case eULQuestionType.eqtRating:
                 case eULQuestionType.eqtMultiTopics:  //amer val is a 1-based index to the answer
-                    if (l01)                                //int for single question types
+                    if (lIsInt)                                //int for single question types
                     {                                       //make sure to examine 1-based nature of input val
                         lRet = mSurvey.SubjectAnswerContainsChoiceID(inQuesIdx, (int)(lvVar - 1), lServerIterIdx);
                     }
-                    else if (l02)                           //int[] for multi question types
+                    else if (lIsIntArray)                           //int[] for multi question types
                     {                                       //make sure to examine 1-based nature of input val
                         foreach (int val in (int[])inOValue)
                         {
@@ -526,7 +526,7 @@ namespace SurveyToGo.UserLogic.Impl
                                 break;
                         }
                     }
-                    else if (l04)   //decimal[] for multi question types
+                    else if (lIsDecimalArray)   //decimal[] for multi question types
                     {               //make sure to examine 1-based nature of input val
                         foreach (decimal val in (decimal[])inOValue)
                         {
@@ -535,12 +535,12 @@ namespace SurveyToGo.UserLogic.Impl
                                 break;
                         }
                     }
-                    else if (l1)    //string for converting string inputs and get their 1-base index
+                    else if (lIsString)    //string for converting string inputs and get their 1-base index
                     {
                         int lnIdx = GetAnswerChoiceIdx(inQuesIdx + 1, inOValue.ToString());
                         lRet = mSurvey.SubjectAnswerContainsChoiceID(inQuesIdx, lnIdx - 1, lServerIterIdx);
                     }
-                    else if (l0)    //string[] for converting string inputs and get their 1-base index
+                    else if (lIsStringArray)    //string[] for converting string inputs and get their 1-base index
                     {
                         foreach (string val in (string[])inOValue)
                         {
@@ -556,11 +556,11 @@ namespace SurveyToGo.UserLogic.Impl
                 case eULQuestionType.eqtMatrix:
                 case eULQuestionType.eqtCounters:
                 case eULQuestionType.eqtStopper:
-                    if (l01)            //int for single question types
+                    if (lIsInt)            //int for single question types
                     {
                         lRet = mSurvey.SubjectAnswerContainsChoiceNumeric(inQuesIdx, (int)lvVar, lServerIterIdx);
                     }
-                    else if (l02)       //int[] for multi question types
+                    else if (lIsIntArray)       //int[] for multi question types
                     {
                         foreach (int val in (int[])inOValue)
                         {
@@ -569,7 +569,7 @@ namespace SurveyToGo.UserLogic.Impl
                                 break;
                         }
                     }
-                    else if (l04)       //decimal[] for multi question types
+                    else if (lIsDecimalArray)       //decimal[] for multi question types
                     {
                         foreach (decimal val in (decimal[])inOValue)
                         {
@@ -621,13 +621,13 @@ namespace SurveyToGo.UserLogic.Impl
             DVar lsAns = DVar.Create(lsAnswer);
             DVar lvVar = DVar.Create(inOValue);
 
-            bool l0 = lvVar.SupportType(DVar.eVT.Int, true);
-            bool l01 = inOValue is decimal[];
-            bool l02 = inOValue is int[];
-            bool l1 = inOValue is string[];
-            bool l2 = lvVar.SupportType(DVar.eVT.DaTi, false);
+            bool lIsInt = lvVar.SupportType(DVar.eVT.Int, true);
+            bool lIsDecimalArray = inOValue is decimal[];
+            bool lIsIntArray = inOValue is int[];
+            bool lIsStringArray = inOValue is string[];
+            bool lSupportsDateTime = lvVar.SupportType(DVar.eVT.DaTi, false);
             DateTime lSubjDate = DateTime.MinValue;
-            if (l2)
+            if (lSupportsDateTime)
                 lSubjDate = (DateTime)lvVar;
             switch (mSurvey.GetResponseType(inQuesIdx))
             {
@@ -645,12 +645,12 @@ namespace SurveyToGo.UserLogic.Impl
                             lbRet = (lsAns == lvVar);
                             break;
                         case eULQuestionType.eqtDateTime:
-                            if (l2)
+                            if (lSupportsDateTime)
                             {
                                 try
                                 {
-                                    DateTime ls2 = DateTime.FromFileTimeUtc(long.Parse(lsAnswer));
-                                    lbRet = (ls2 == lSubjDate);
+                                    DateTime lAnswerDate = DateTime.FromFileTimeUtc(long.Parse(lsAnswer));
+                                    lbRet = (lAnswerDate == lSubjDate);
                                 }
                                 catch (Exception lse)
                                 {
@@ -671,19 +671,19 @@ namespace SurveyToGo.UserLogic.Impl
                             case eULQuestionType.eqtMultiSelect:
                             case eULQuestionType.eqtRating:                 //adjust index are 1-based
                                 lAdjustment = 1;
-                                if (l0 && lArr != null)	//1-based int for comparing with one subject data
+                                if (lIsInt && lArr != null)	//1-based int for comparing with one subject data
                                 {
                                     lbRet = (lArr.Length == 1 && lArr[0] == (int)(lvVar - lAdjustment) );
                                     break;
                                 }
-                                else if (l02)  //1-based int[] for comparing with multiple subject data
+                                else if (lIsIntArray)  //1-based int[] for comparing with multiple subject data
                                 {
                                     goto case eULQuestionType.eqtMultiTopics;
                                 }
                                 break;
                             case eULQuestionType.eqtMultiTopics:            //adjust index are 1-based
                                 lAdjustment = 1;
-                                if (l02 && lArr != null && lArr.Length == ((int[])inOValue).Length)
+                                if (lIsIntArray && lArr != null && lArr.Length == ((int[])inOValue).Length)
                                 {
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
@@ -695,7 +695,7 @@ namespace SurveyToGo.UserLogic.Impl
                                         }
                                     }
                                 }
-                                else if (l01 && lArr != null && lArr.Length == ((decimal[])inOValue).Length)
+                                else if (lIsDecimalArray && lArr != null && lArr.Length == ((decimal[])inOValue).Length)
                                 {
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
@@ -725,7 +725,7 @@ namespace SurveyToGo.UserLogic.Impl
                             case eULQuestionType.eqtCounters:
                             case eULQuestionType.eqtStopper:
                             case eULQuestionType.eqtMassiveMultiSelect:
-                                if (l02 && lArr != null && lArr.Length == ((int[])inOValue).Length)
+                                if (lIsIntArray && lArr != null && lArr.Length == ((int[])inOValue).Length)
                                 {
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
@@ -737,7 +737,7 @@ namespace SurveyToGo.UserLogic.Impl
                                         }
                                     }
                                 }
-                                if (l01 && lArr != null && lArr.Length == ((decimal[])inOValue).Length)
+                                if (lIsDecimalArray && lArr != null && lArr.Length == ((decimal[])inOValue).Length)
                                 {
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
@@ -762,7 +762,7 @@ namespace SurveyToGo.UserLogic.Impl
                         switch (lType)
                         {
                             case eULQuestionType.eqtMultiNumeric:
-                                if (l02 && lArr != null && lArr.Length == ((int[])inOValue).Length)
+                                if (lIsIntArray && lArr != null && lArr.Length == ((int[])inOValue).Length)
                                 {
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
@@ -774,7 +774,7 @@ namespace SurveyToGo.UserLogic.Impl
                                         }
                                     }
                                 }
-                                else if (l01 && lArr != null && lArr.Length == ((decimal[])inOValue).Length)
+                                else if (lIsDecimalArray && lArr != null && lArr.Length == ((decimal[])inOValue).Length)
                                 {
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
@@ -799,7 +799,7 @@ namespace SurveyToGo.UserLogic.Impl
                         switch (lType)
                         {
                             case eULQuestionType.eqtMultiText:
-                                if (l1 && lArr != null && lArr.Length == ((string[])inOValue).Length)
+                                if (lIsStringArray && lArr != null && lArr.Length == ((string[])inOValue).Length)
                                 {
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
@@ -824,17 +824,17 @@ namespace SurveyToGo.UserLogic.Impl
 
         public bool EqualsAnyIter(int inQuesIdx, object inValue)
         {
-            bool li = false;
+            bool lRet = false;
             int[] linArr = this.GetQuestionIterations(inQuesIdx);
-            foreach (int in1 in linArr)
+            foreach (int lIter in linArr)
             {
-                if (this.EqualsIter(inQuesIdx, inValue, in1))
+                if (this.EqualsIter(inQuesIdx, inValue, lIter))
                 {
-                    li = true;
+                    lRet = true;
                     break;
                 }
             }
-            return li;
+            return lRet;
         }
 
         public bool Answered(int inQuesIdx)
@@ -910,9 +910,9 @@ namespace SurveyToGo.UserLogic.Impl
             inQuesIdx--;
             if (inArray != null && inArray.Length > 0)
             {
-                foreach (int l0 in inArray)
+                foreach (int lAnswerIdx in inArray)
                 {
-                    mSurvey.SetAnserVisible(inQuesIdx, l0 - 1, inVisible);
+                    mSurvey.SetAnserVisible(inQuesIdx, lAnswerIdx - 1, inVisible);
                 }
             }
         }
@@ -976,9 +976,9 @@ namespace SurveyToGo.UserLogic.Impl
             inQuesIdx--;
             if (inArray != null && inArray.Length > 0)
             {
-                foreach (int l0 in inArray)
+                foreach (int lTopicIdx in inArray)
                 {
-                    mSurvey.SetTopicVisible(inQuesIdx, l0 - 1, inVisible);
+                    mSurvey.SetTopicVisible(inQuesIdx, lTopicIdx - 1, inVisible);
                 }
             }
         }
