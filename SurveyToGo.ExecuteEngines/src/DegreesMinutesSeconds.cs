@@ -72,7 +72,7 @@ namespace SurveyToGo.ExecuteEngines
             // The magnitude of the degrees is used, and the stored sign is then applied to the
             // whole sum. For example, -150, 15, 27 becomes -150.2575.
             int degSign = Math.Abs(this.degrees);
-            double tmp = degSign + this.minutes / 60.0 + (double) this.seconds / 3600.0;
+            double tmp = degSign + this.minutes / 60.0 + this.seconds / 3600.0;
             return this.negative ? -tmp : tmp;
         }   // eo ToDecimalDegrees
         #endregion

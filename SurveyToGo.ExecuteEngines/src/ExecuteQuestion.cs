@@ -1865,7 +1865,7 @@ namespace SurveyToGo.ExecuteEngines
                         case eQuestionType.eqtScale:
                             try
                             {
-                                mScore = ((decimal)CurrSubjectAnswer.NumAnswer);
+                                mScore = CurrSubjectAnswer.NumAnswer;
                                 mHasScore = true;
                             }
                             catch { }

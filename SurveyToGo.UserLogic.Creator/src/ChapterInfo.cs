@@ -64,7 +64,7 @@ namespace SurveyToGo.UserLogic.Creator
             // Prefixed names are read for every derived type, matching what GetObjectData writes.
             bool flag = inInfo.FullTypeName != typeof(ChapterInfo).FullName;
 
-            mChapterID = (int)inInfo.GetInt32((!(flag) ? "mChapterID" : "ChapterInfo+mChapterID"));
+            mChapterID = inInfo.GetInt32((!(flag) ? "mChapterID" : "ChapterInfo+mChapterID"));
 
             // Older data may lack dependency lists; leaving them null lets InitDependencies
             // rebuild them.

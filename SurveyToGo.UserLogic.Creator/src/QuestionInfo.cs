@@ -59,7 +59,7 @@ namespace SurveyToGo.UserLogic.Creator
         {
             // Must use the same prefix rule as GetObjectData so that saved names can be resolved.
             bool flag = inInfo.FullTypeName != typeof(QuestionInfo).FullName;
-            mQuestionIdx = (int)inInfo.GetInt32((!(flag) ? "mQuestionIdx" : "QuestionInfo+mQuestionIdx"));
+            mQuestionIdx = inInfo.GetInt32((!(flag) ? "mQuestionIdx" : "QuestionInfo+mQuestionIdx"));
 
             // A missing dependency list is tolerated; InitDependencies rebuilds both later.
             try

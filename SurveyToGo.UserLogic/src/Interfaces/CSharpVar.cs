@@ -1241,7 +1241,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         {
             get
             {
-                return (object)this.mValue;
+                return this.mValue;
             }
         }
 
@@ -1377,7 +1377,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         {
             get
             {
-                return (object)this.mValue;
+                return this.mValue;
             }
         }
 
@@ -1464,7 +1464,7 @@ namespace SurveyToGo.UserLogic.Interfaces
         {
             get
             {
-                return (object)this.mValue;
+                return this.mValue;
             }
         }
 
