@@ -43,9 +43,7 @@ namespace SurveyToGo.UserLogic.Creator
 		/// </summary>
 		protected override bool CheckErrors(UserLogicCreator inCreator)
 		{
-			bool lReturn = inCreator.ValidateCondition(mAction);
-
-			return lReturn;
+			return inCreator.ValidateCondition(mAction);
 		}
 
 		public override void UpadteConditionReference(UserLogicCreator inCreator)

@@ -41,8 +41,7 @@ namespace SurveyToGo.UserLogic.Creator
 
 		protected override bool CheckErrors(UserLogicCreator inCreator)
 		{
-			bool lReturn = inCreator.ValidateCondition(mAction);
-			return lReturn;
+			return inCreator.ValidateCondition(mAction);
 		}
 
 		public override void UpadteConditionReference(UserLogicCreator inCreator)
