@@ -522,7 +522,7 @@ namespace SurveyToGo.ExecuteEngines
 
                     // Only these navigate values move on to a following iteration; any other value
                     // closes the chapter directly.
-                    if ((inFirstNavigateVal == -1) || (inFirstNavigateVal == -5) || (inFirstNavigateVal == -2) || (inFirstNavigateVal == 0))
+                    if ((inFirstNavigateVal == Question.kJumpInfo_Next) || (inFirstNavigateVal == Question.kJumpInfo_None) || (inFirstNavigateVal == Question.kJumpInfo_Submit) || (inFirstNavigateVal == 0))
                     {
                         while (tIdxInIterArray < mIterationsToRun.Length)
                         {

@@ -812,7 +812,7 @@ namespace SurveyToGo.ExecuteEngines
                                         {
                                             ioEventArgs.DoNotShowAnyMessage = true;
                                         }
-                                        ioJumpInfo = -4;
+                                        ioJumpInfo = Question.kJumpInfo_FilterOut;
                                         outStopNavigation = true;
                                         break;
                                     case eQuotaFilledResult.Cancel:
@@ -820,7 +820,7 @@ namespace SurveyToGo.ExecuteEngines
                                         {
                                             ioEventArgs.DoNotShowAnyMessage = true;
                                         }
-                                        ioJumpInfo = -3;
+                                        ioJumpInfo = Question.kJumpInfo_Cancel;
                                         outStopNavigation = true;
                                         break;
                                 }
@@ -884,12 +884,12 @@ namespace SurveyToGo.ExecuteEngines
                                         {
                                             case Bucket.ExceedActionType.Cancel:
                                                 // go backwards
-                                                ioJumpInfo = -3;
+                                                ioJumpInfo = Question.kJumpInfo_Cancel;
                                                 outStopNavigation = true;
                                                 break;
                                             case Bucket.ExceedActionType.Filter:
                                                 // filter
-                                                ioJumpInfo = -4;
+                                                ioJumpInfo = Question.kJumpInfo_FilterOut;
                                                 outStopNavigation = true;
                                                 break;
                                         }
@@ -1228,7 +1228,7 @@ namespace SurveyToGo.ExecuteEngines
         // jump rules
         protected int GetJumpInfo(Question inQues, StringBuilder inSbLog, int inCurrPage)
         {
-            int outArrIdx = -1;
+            int outArrIdx = Question.kJumpInfo_Next;
             int jumpDest = -1;
 
             if (mUseRules && mUserLogic != null)
@@ -3070,7 +3070,7 @@ namespace SurveyToGo.ExecuteEngines
                             if (q.RulesVisible == true)
                             {
                                 int nextIterationId = -1;
-                                this.EndChapter(q.Chapter, -5, true, ref nextIterationId);
+                                this.EndChapter(q.Chapter, Question.kJumpInfo_None, true, ref nextIterationId);
                                 this.StartChapter(q.Chapter, true);
                                 mLastCheckedChapter = q.Chapter;
                             }
@@ -3155,7 +3155,7 @@ namespace SurveyToGo.ExecuteEngines
             // Some actions depend on whether a page is NEITHER skipped NOR jumped into. So we need to
             // cache the jump info from the method that calcs buckets to make that distiction. -1 is a
             // reset. 
-            int cacheJumpInfo = -1;
+            int cacheJumpInfo = Question.kJumpInfo_Next;
 
             ioRollBackIdx = mCurrPageArrayIndex;
             int currPageIdx = mCurrPageArrayIndex;
@@ -3183,7 +3183,7 @@ namespace SurveyToGo.ExecuteEngines
 
                 while (continueLooking == false && e.Cancel == false)
                 {
-                    cacheJumpInfo = -1;
+                    cacheJumpInfo = Question.kJumpInfo_Next;
                     performJump = false;
 
                     StringBuilder summaryStringBuilder = new StringBuilder();
@@ -3249,7 +3249,7 @@ namespace SurveyToGo.ExecuteEngines
                             // cacheJumpInfo stays as computed above.
                             if (e.NewIndex <= mPages.Count)
                             {
-                                cacheJumpInfo = -8;
+                                cacheJumpInfo = Question.kJumpInfo_Page;
                             }
                         }
                         else if (e.NavDir == eNavDir.JumpToQuesIdx)
@@ -3270,8 +3270,8 @@ namespace SurveyToGo.ExecuteEngines
                     // test the jump inforamtion...let the user to be jumped
                     switch (cacheJumpInfo)
                     {
-                        case -5: // continue sequentially
-                        case -1: // sequnetial continue, but we need to seet skip, for not  goingr out of the page end
+                        case Question.kJumpInfo_None: // continue sequentially
+                        case Question.kJumpInfo_Next: // sequnetial continue, but we need to seet skip, for not  goingr out of the page end
                             {
                                 mCurrPageArrayIndex = pagesToSkip + mCurrPageArrIdxDelta;
                                 mCurrPageArrIdxDelta++;
@@ -3288,28 +3288,28 @@ namespace SurveyToGo.ExecuteEngines
                                     if (mCurrPageArrayIndex != -1)
                                     {
                                         // Running past the last page means submit.
-                                        cacheJumpInfo = retVal = -2;
+                                        cacheJumpInfo = retVal = Question.kJumpInfo_Submit;
                                         exitSurvey = true;
                                     }
                                     else
                                     {
-                                        cacheJumpInfo = retVal = -3;
+                                        cacheJumpInfo = retVal = Question.kJumpInfo_Cancel;
                                         exitSurvey = true;
                                     }
                                 }
                                 break;
                             }
-                        case -2:
+                        case Question.kJumpInfo_Submit:
                             {
                                 // submit
-                                cacheJumpInfo = retVal = -2;
+                                cacheJumpInfo = retVal = Question.kJumpInfo_Submit;
                                 exitSurvey = true;
                                 break;
                             }
-                        case -3: // exit - cancel
+                        case Question.kJumpInfo_Cancel: // exit - cancel
                             if (inFastFwd || ShouldCancel())
                             {
-                                cacheJumpInfo = retVal = -3;
+                                cacheJumpInfo = retVal = Question.kJumpInfo_Cancel;
                                 exitSurvey = true;
                             }
                             else
@@ -3321,10 +3321,10 @@ namespace SurveyToGo.ExecuteEngines
                         // A confirmed filter records the last question on the page as the reason.
                         // exitSurvey is set in both branches so a refused filter still ends the
                         // loop, with e.Cancel set.
-                        case -4: // filter
+                        case Question.kJumpInfo_FilterOut: // filter
                             if (inFastFwd || ShouldFilter())
                             {
-                                cacheJumpInfo = retVal = -4;
+                                cacheJumpInfo = retVal = Question.kJumpInfo_FilterOut;
                                 mCurrSubject.FilteredOut = this.LastQuesInCurrPage.LogicQuestion.ID;
                             }
                             else
@@ -3334,7 +3334,7 @@ namespace SurveyToGo.ExecuteEngines
                             exitSurvey = true;
                             break;
 
-                        case -8: // jump to page idx
+                        case Question.kJumpInfo_Page: // jump to page idx
                             {
                                 mCurrPageArrayIndex = e.NewIndex;
                                 if (String.IsNullOrEmpty(e.LogDescription))
@@ -3358,7 +3358,7 @@ namespace SurveyToGo.ExecuteEngines
                         // count or not found (-1).
                         if (mCurrPageArrayIndex > mPages.Count || mCurrPageArrayIndex == -1)
                         {
-                            cacheJumpInfo = retVal = -3;
+                            cacheJumpInfo = retVal = Question.kJumpInfo_Cancel;
                             exitSurvey = true;
                         }
                         else
@@ -3462,7 +3462,7 @@ namespace SurveyToGo.ExecuteEngines
                 {
                     try
                     {
-                        if (handleBucket == -4)
+                        if (handleBucket == Question.kJumpInfo_FilterOut)
                         {
                             mCurrSubject.FilteredOut = this.LastQuesInCurrPage.LogicQuestion.ID;
                         }
@@ -3475,7 +3475,7 @@ namespace SurveyToGo.ExecuteEngines
 
             // Submit rechecks every bucket. A hit replaces -2 with the quota's cancel or filter
             // code before the prompt below.
-            if (retVal == -2) // End survey
+            if (retVal == Question.kJumpInfo_Submit) // End survey
             {
                 int handleBucket = 0;
                 StringBuilder sbLog = new StringBuilder();
@@ -3490,11 +3490,11 @@ namespace SurveyToGo.ExecuteEngines
             }
 
             // A refused submit stays on the page with 0 and e.Cancel set.
-            if (retVal == -2)
+            if (retVal == Question.kJumpInfo_Submit)
             {
                 if (inFastFwd || this.ShouldSubmit())
                 {
-                    retVal = -2;
+                    retVal = Question.kJumpInfo_Submit;
                 }
                 else
                 {
