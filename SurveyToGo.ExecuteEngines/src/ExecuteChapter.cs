@@ -818,7 +818,7 @@ namespace SurveyToGo.ExecuteEngines
                     else if (tChapter.LogicChapter.Randomed && (tChapter.LogicChapter.RandomGroup != -1))
                     {
                         tRandomize = true;
-                        tChGrp = (int)tChapter.LogicChapter.RandomGroup;
+                        tChGrp = tChapter.LogicChapter.RandomGroup;
                     }
                     if (tRandomize)
                     {

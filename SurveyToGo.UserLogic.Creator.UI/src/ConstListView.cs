@@ -158,9 +158,9 @@ namespace SurveyToGo.UserLogic.Creator.UI
 		{
 			SurveyConstant res			= null;
 			if (
-					( ((object[])inItem.Values)[0] != null) && 
-					( ((object[])inItem.Values)[1] != null) && 
-					( ((object[])inItem.Values)[2] != null) &&
+					( inItem.Values[0] != null) && 
+					( inItem.Values[1] != null) && 
+					( inItem.Values[2] != null) &&
 					CheckTypeValue(inItem)
 					)
 			{
@@ -168,8 +168,8 @@ namespace SurveyToGo.UserLogic.Creator.UI
 				// The name is trimmed only here. The duplicate check in OnEditDone compares
 				// untrimmed text, so "A" and "A " can both pass it and then collide after
 				// trimming.
-				res.mName			= ((string)((object[])inItem.Values)[0]).Trim();
-				res.mType			= (eSurveyConstantType)((object[])inItem.Values)[1];
+				res.mName			= ((string)inItem.Values[0]).Trim();
+				res.mType			= (eSurveyConstantType)inItem.Values[1];
 				res.mValue			= GetAsType(inItem);
 			}
 			return res;
@@ -205,18 +205,18 @@ namespace SurveyToGo.UserLogic.Creator.UI
 			if (inSubItem == 0)		// if it's Name, we have to check for double name
 			{
 				// The edited row is excluded by its index so it does not match its own name.
-				if (FindInItemNames((string)((object[])inItem.Values)[0], inItem.Index))
+				if (FindInItemNames((string)inItem.Values[0], inItem.Index))
 				{
 					int i										= 0;
 					string name;
 					// A suffix is appended starting at 0 until the name is unique. If "Age" and
 					// "Age_0" already exist, a new "Age" becomes "Age_1".
-					name =		string.Format( "{0}_{1}", ((object[])inItem.Values)[0], i);
+					name =		string.Format( "{0}_{1}", inItem.Values[0], i);
 					while (FindInItemNames(name, inItem.Index))
 					{
-						name =	string.Format( "{0}_{1}", ((object[])inItem.Values)[0], ++i);
+						name =	string.Format( "{0}_{1}", inItem.Values[0], ++i);
 					}
-					((object[])inItem.Values)[0] = name;
+					inItem.Values[0] = name;
 					inItem.SetText(name, 0);
 					Beep(37, 70);
 				}
@@ -230,12 +230,12 @@ namespace SurveyToGo.UserLogic.Creator.UI
 					Beep(37, 70);
 					if (inSubItem == 1)
 					{
-						((object[])inItem.Values)[1] = 0;
+						inItem.Values[1] = 0;
 						inItem.SetText(inPart.GetTextFromValue(0), 1);
 					}
 					else
 					{
-						((object[])inItem.Values)[2] = null;
+						inItem.Values[2] = null;
 						inItem.SetText(inPart.DefaultText, 2);
 					}
 
@@ -267,28 +267,28 @@ namespace SurveyToGo.UserLogic.Creator.UI
 		{
 			object res			= null;
 			if (
-					( ((object[])inItem.Values)[1] != null) && 
-					( ((object[])inItem.Values)[2] != null)
+					( inItem.Values[1] != null) && 
+					( inItem.Values[2] != null)
 				)
 			{
-				switch ((eSurveyConstantType)((object[])inItem.Values)[1])
+				switch ((eSurveyConstantType)inItem.Values[1])
 				{
 					case eSurveyConstantType.String :
-						res		= (string)((object[])inItem.Values)[2];
+						res		= (string)inItem.Values[2];
 						break;
 					case eSurveyConstantType.DateTime :
 						// Parsing uses the current culture, so the same text can be valid on one
 						// machine and invalid on another.
-						res		= DateTime.Parse((string)((object[])inItem.Values)[2]);
+						res		= DateTime.Parse((string)inItem.Values[2]);
 						break;
 					case eSurveyConstantType.Integer :
-						res		= int.Parse((string)((object[])inItem.Values)[2]);
+						res		= int.Parse((string)inItem.Values[2]);
 						break;
 					case eSurveyConstantType.Decimal :
-						res		= decimal.Parse((string)((object[])inItem.Values)[2]);
+						res		= decimal.Parse((string)inItem.Values[2]);
 						break;
 					case eSurveyConstantType.Boolean :
-						res		= bool.Parse((string)((object[])inItem.Values)[2]);
+						res		= bool.Parse((string)inItem.Values[2]);
 						break;
 					default :
 						break;
@@ -310,7 +310,7 @@ namespace SurveyToGo.UserLogic.Creator.UI
 				if (i != inExcludeIdx)
 				{
 					item = (EditableListViewItem)lvwItems.Items[i];
-					res = ((string)((object[])item.Values)[0] == inString);
+					res = ((string)item.Values[0] == inString);
 				}
 			}
 			return res;

@@ -185,18 +185,18 @@ namespace SurveyToGo.UserLogic.Creator.UI
 		{
 			JumpInfo.JumpCondition res			= new JumpInfo.JumpCondition();
 			res.idx								= GetTargetValue(inItem);
-			res.condition						= (Condition)(string)((object[])inItem.Values)[0];
+			res.condition						= (Condition)(string)inItem.Values[0];
 			// A blank action or -1 both read as NONE.
 			if (
-				(((object[])inItem.Values)[1] == null) || 
-				((int)((object[])inItem.Values)[1]) == -1
+				(inItem.Values[1] == null) || 
+				((int)inItem.Values[1]) == -1
 				)
 			{
 				res.jump						= eJumpQuestionResult.ejqrNone;
 			}
 			else
 			{
-				res.jump						= (eJumpQuestionResult)((object[])inItem.Values)[1];
+				res.jump						= (eJumpQuestionResult)inItem.Values[1];
 			}
 			return res;
 		}
@@ -255,9 +255,9 @@ namespace SurveyToGo.UserLogic.Creator.UI
 		private StringIntegerCombo[] GetCustomList(EditableListViewItem inItem)
 		{
 			StringIntegerCombo[] res			= null;
-			if (((object[])inItem.Values)[1] != null)
+			if (inItem.Values[1] != null)
 			{
-				eJumpQuestionResult jumpToFill	= (eJumpQuestionResult)((object[])inItem.Values)[1];
+				eJumpQuestionResult jumpToFill	= (eJumpQuestionResult)inItem.Values[1];
 				if (mGetValues != null)
 				{
 					if (jumpToFill != eJumpQuestionResult.ejqrChapter || jumpToFill != eJumpQuestionResult.ejqrIndex)
@@ -283,9 +283,9 @@ namespace SurveyToGo.UserLogic.Creator.UI
 		{
 			if (inSubItem == 1)		// when new action is set
 			{
-				if (((object[])inItem.Values)[1] != null)	// not blank
+				if (inItem.Values[1] != null)	// not blank
 				{
-					eJumpQuestionResult jump				= (eJumpQuestionResult)((object[])inItem.Values)[1];
+					eJumpQuestionResult jump				= (eJumpQuestionResult)inItem.Values[1];
 					if (jump == eJumpQuestionResult.ejqrChapter || jump == eJumpQuestionResult.ejqrIndex)
 					{
 						// When the action changes, the target text is refreshed but the stored
@@ -313,13 +313,13 @@ namespace SurveyToGo.UserLogic.Creator.UI
 			int res									= -1;
 			// Values[2] may hold a name/index pair set by AddItem or the list, or a bare int. Null
 			// gives -1.
-			if (((object[])inItem.Values)[2] is StringIntegerCombo)
+			if (inItem.Values[2] is StringIntegerCombo)
 			{
-				res									= ((StringIntegerCombo)((object[])inItem.Values)[2]).Integer;
+				res									= ((StringIntegerCombo)inItem.Values[2]).Integer;
 			}
-			else if (((object[])inItem.Values)[2] != null)
+			else if (inItem.Values[2] != null)
 			{
-				res									= (int)((object[])inItem.Values)[2];
+				res									= (int)inItem.Values[2];
 			}
 			return res;
 		}

@@ -317,7 +317,7 @@ var eJumpQuestionResult = {{ejqrNext:0, ejqrSubmit:1,ejqrCancel:2,ejqrFilter:3,e
 					// Errors are routed to mRep instead of being thrown, so every syntax error in
 					// the script gets reported.
 					cx.OptimizationLevel = 1;
-					cx.ErrorReporter = (EcmaScript.NET.ErrorReporter)mRep;
+					cx.ErrorReporter = mRep;
 
 					// compile source into script
 					cx.CompileString(inSource, "Script", inLineOffset, null);

@@ -341,7 +341,7 @@ namespace SurveyToGo.UserLogic.Creator
         /// </summary>
         private static Regex[] sRegEx = new Regex[(int)eRegExType.Last]; 
 
-        private IULFlavor mFlavor = (IULFlavor)new CSCreator();
+        private IULFlavor mFlavor = new CSCreator();
         private static string sLibPath;
         private static string sKeyFilePath;
         [DllImport("kernel32.dll", EntryPoint = "GetShortPathName", CharSet = CharSet.Auto)]
@@ -3032,7 +3032,7 @@ namespace SurveyToGo.UserLogic.Creator
             string str;
             for (int i = 0; res == -1 && i < mCode.Count; i++)
             {
-                str = (string)mCode[i];
+                str = mCode[i];
                 if (str.IndexOf(inToken) != -1)
                 {
                     res = i;

@@ -670,7 +670,7 @@ namespace SurveyToGo.UserLogic.Impl
                                 // Values outside the question's range are left out of the sum.
                                 if (iMatrix[i] != -1 && iMatrix[i] >= iMin && iMatrix[i] <= iMax)
                                 {
-                                    if (inIgnoreAnswers == null || Array.IndexOf(inIgnoreAnswers, (int)iMatrix[i], 0, inIgnoreAnswers.Length) == -1)
+                                    if (inIgnoreAnswers == null || Array.IndexOf(inIgnoreAnswers, iMatrix[i], 0, inIgnoreAnswers.Length) == -1)
                                     {
                                         ret += iMatrix[i] + inOffset;
                                     }

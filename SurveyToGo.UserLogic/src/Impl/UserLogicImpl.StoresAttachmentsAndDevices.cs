@@ -480,7 +480,7 @@ namespace SurveyToGo.UserLogic.Impl
             DVar res = null;
             try
             {
-                IExtensionDll ext = mSurvey.GetExtension(inAttahmentName) as IExtensionDll;
+                IExtensionDll ext = mSurvey.GetExtension(inAttahmentName);
                 if (ext != null) res = ext.DoFunction(this, inFunctionCode, inParams);
             }
             catch { }
@@ -494,7 +494,7 @@ namespace SurveyToGo.UserLogic.Impl
             DVar[] res = null;
             try
             {
-                IExtensionDll ext = mSurvey.GetExtension(inAttahmentName) as IExtensionDll;
+                IExtensionDll ext = mSurvey.GetExtension(inAttahmentName);
                 if (ext != null) res = ext.DoFunctionArray(this, inFunctionCode, inParams);
             }
             catch { }

@@ -700,7 +700,7 @@ namespace SurveyToGo.UserLogic.Impl
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
                                     {
-                                        if ((decimal)lArr[i] != (((decimal[])inOValue)[i] - lAdjustment))
+                                        if (lArr[i] != (((decimal[])inOValue)[i] - lAdjustment))
                                         {
                                             lbRet = false;
                                             break;
@@ -742,7 +742,7 @@ namespace SurveyToGo.UserLogic.Impl
                                     lbRet = true;
                                     for (int i = 0; i < lArr.Length; ++i)
                                     {
-                                        if ((decimal)lArr[i] != ((decimal[])inOValue)[i])
+                                        if (lArr[i] != ((decimal[])inOValue)[i])
                                         {
                                             lbRet = false;
                                             break;

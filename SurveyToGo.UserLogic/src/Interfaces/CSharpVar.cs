@@ -1187,7 +1187,7 @@ namespace SurveyToGo.UserLogic.Interfaces
                     break;
 
                 case DVar.eVT.Deci:
-                    outVar = new DVarDec(this.mValue == true ? (decimal)1 : (decimal)0);
+                    outVar = new DVarDec(this.mValue == true ? 1 : 0);
                     break;
 
                 case DVar.eVT.Int:
@@ -1282,7 +1282,7 @@ namespace SurveyToGo.UserLogic.Interfaces
                 case DVar.eVT.Int:
                     // Decimal.ToInt32 truncates toward zero, so 2.9 becomes 2 and -2.9 becomes -2.
                     // Values outside the int range throw OverflowException.
-                    outVar = new DVarInt((int)Decimal.ToInt32(this.mValue));
+                    outVar = new DVarInt(Decimal.ToInt32(this.mValue));
                     break;
 
                 case DVar.eVT.Bool:

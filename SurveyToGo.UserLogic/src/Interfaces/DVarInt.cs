@@ -28,7 +28,7 @@ namespace SurveyToGo.UserLogic.Interfaces
                 case eVT.Deci:
                     {
                         // Every int fits in a decimal exactly, so this never loses precision.
-                        d = new DVarDec((decimal)mValue);
+                        d = new DVarDec(mValue);
                     }
                     break;
                 case eVT.Int:
@@ -129,7 +129,7 @@ namespace SurveyToGo.UserLogic.Interfaces
                     break;
                 default:
                     // Any other action returns this value as a decimal, not as an int.
-                    d = new DVarDec((decimal)mValue);
+                    d = new DVarDec(mValue);
                     break;
             }
             return d;
