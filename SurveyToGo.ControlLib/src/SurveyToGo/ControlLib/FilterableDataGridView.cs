@@ -18,7 +18,7 @@ namespace SurveyToGo.ControlLib
 
 		protected DataTable    mOrigData; 
 		protected DataTable    mWorkingData;
-		private DataGridViewRowCancelEventHandler h;
+		private DataGridViewRowCancelEventHandler mUserDeletingRow;
 
 		protected DBDataGridView	dataGridView1;
 		private  Label lblFilteredLines;
@@ -40,14 +40,14 @@ namespace SurveyToGo.ControlLib
 			{
 				lock (this)
 				{
-					h += value;
+					mUserDeletingRow += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					h -= value;
+					mUserDeletingRow -= value;
 				}
 			}
 		}
@@ -152,9 +152,9 @@ namespace SurveyToGo.ControlLib
 		/// </summary>
 		private void dataGridView1_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
 		{
-			if(h != null)
+			if(mUserDeletingRow != null)
 			{
-				h(this, e);
+				mUserDeletingRow(this, e);
 			}
 		}
 
