@@ -253,8 +253,7 @@ namespace SurveyToGo.Print
 		{
 			StringFormat oFormat = new StringFormat();
 			oFormat.Alignment = StringAlignment.Center;
-			int aHeight = (int)inGraphics.MeasureString(HeaderText, this.mHeaderFooterFont,inWidth, oFormat).Height;
-			return aHeight;
+			return (int)inGraphics.MeasureString(HeaderText, this.mHeaderFooterFont,inWidth, oFormat).Height;
 		}
 
 		private void PrintHeader(Graphics inGraphics, Rectangle inBounds)
@@ -268,8 +267,7 @@ namespace SurveyToGo.Print
 		{
 			StringFormat oFormat = new StringFormat();
 			oFormat.Alignment = StringAlignment.Center;
-			int aHeight = (int)inGraphics.MeasureString(FooterText, this.mHeaderFooterFont,inWidth, oFormat).Height;
-			return aHeight;
+			return (int)inGraphics.MeasureString(FooterText, this.mHeaderFooterFont,inWidth, oFormat).Height;
 		}
 
 		private void PrintFooter(Graphics inGraphics, Rectangle inBounds)

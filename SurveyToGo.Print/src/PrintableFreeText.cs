@@ -24,8 +24,7 @@ namespace SurveyToGo.Print
 			int lineCount = 4;
 			// One more line than is drawn is reserved as spacing, e.g. four lines reserve five
 			// line heights.
-			int height = (lineCount + 1) * GetLineHeight(inGraphics, false);
-			return height;
+			return (lineCount + 1) * GetLineHeight(inGraphics, false);
 		}
 		
 		protected override void RenderAnswers(Graphics inGraphics, Rectangle inBounds)

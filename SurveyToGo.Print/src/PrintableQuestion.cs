@@ -135,9 +135,7 @@ namespace SurveyToGo.Print
 				// One-digit numbers get an extra space so the text starts near where it does after
 				// two digits, e.g. "7.  " against "12. ".
 				string layout = idx > 9 ? ". " : ".  ";
-				string questionText = (PrintQuestionNumbers ? idx.ToString()+layout : string.Empty) +  Question.GetQuestionText(eTextType.Default, this, mIterationID);
-
-				return questionText;
+				return (PrintQuestionNumbers ? idx.ToString()+layout : string.Empty) +  Question.GetQuestionText(eTextType.Default, this, mIterationID);
 			}
 		}
 

@@ -46,8 +46,7 @@ namespace TaskDemo
         }
         public DataTable GetTasks(ITaskFilter inFilter)
         {
-            DataTable aTasks = mProv.TaskManager.GetTasksDataTable(inFilter);
-            return aTasks;
+            return mProv.TaskManager.GetTasksDataTable(inFilter);
         }
     }
 }

@@ -253,9 +253,7 @@ namespace EVVAVEL.OperatorConsole
 
             public override string ToString()
             {
-                String ret = base.ToString();
-
-                return ret;
+                return base.ToString();
             }
         }
 

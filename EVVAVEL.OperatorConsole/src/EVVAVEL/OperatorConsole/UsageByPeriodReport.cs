@@ -147,8 +147,7 @@ namespace EVVAVEL.OperatorConsole
         IGroupedBillingInfoWire[] GetData(out int outPeriodStartBalance, out int outPeriodEndBalance, out int outPeriodCurrBalance)
         {
             string error = string.Empty;
-            IGroupedBillingInfoWire[] retVal = mMgr.GetAccountReportForPeriod(new MonthYear(dtpStart.Value), new MonthYear(dtpEnd.Value), out outPeriodStartBalance, out outPeriodEndBalance, out outPeriodCurrBalance, out error) ;
-            return retVal;
+            return mMgr.GetAccountReportForPeriod(new MonthYear(dtpStart.Value), new MonthYear(dtpEnd.Value), out outPeriodStartBalance, out outPeriodEndBalance, out outPeriodCurrBalance, out error);
         }
 
 

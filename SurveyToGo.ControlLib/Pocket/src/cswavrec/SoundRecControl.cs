@@ -372,8 +372,7 @@ namespace cswavrec
             DateTime aDateTime = System.DateTime.Now;
             // Uses the local clock, so a clock change during playback or recording shifts the
             // shown time.
-            TimeSpan aTimeSpan = aDateTime - mStartTime;
-            return aTimeSpan;
+            return aDateTime - mStartTime;
         }
 
         private void btnStop_Click(object sender, EventArgs e)

@@ -175,8 +175,7 @@ namespace SurveyToGo.ControlLib {
 
         public DataRow[] GetSelectedRows() {
             // The bool flag is compared to 1, so only ticked rows are returned.
-            DataRow[] rows = mWorkingData.Select(string.Format("([{0}] = 1)", kColumnSelectName));
-            return rows;
+            return mWorkingData.Select(string.Format("([{0}] = 1)", kColumnSelectName));
         }
 
         public void HideTopLinks() {

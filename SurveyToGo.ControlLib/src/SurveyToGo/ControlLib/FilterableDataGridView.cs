@@ -374,8 +374,7 @@ namespace SurveyToGo.ControlLib
 
 		protected virtual DataGridViewColumn CreateDataGridViewColumn(DataColumn inCol)
 		{
-			DataGridViewColumn retCol = DGVUtils.CreateGridViewColumn(inCol);
-			return retCol;
+			return DGVUtils.CreateGridViewColumn(inCol);
 		}
 
 		protected virtual void DoCellValueChanged()

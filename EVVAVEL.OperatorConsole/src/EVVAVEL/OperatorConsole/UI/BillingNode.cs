@@ -267,8 +267,7 @@ namespace EVVAVEL.OperatorConsole.UI
         }
         public override Hashtable GetAvailableVerbs()
         {
-            Hashtable hash = new Hashtable();
-            return hash;
+            return new Hashtable();
         }
         public override void DoVerb(int inID)
         {

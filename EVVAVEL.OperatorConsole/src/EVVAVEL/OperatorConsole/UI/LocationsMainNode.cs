@@ -261,8 +261,7 @@ namespace EVVAVEL.OperatorConsole.UI
         public int CompareTo(Object obj)
         {
             // Always 0, so every locations node compares equal to any other object.
-            int ncompare = 0;
-            return ncompare;
+            return 0;
         }
         #endregion
 

@@ -222,9 +222,7 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override bool LeaveCustomGUI()
 		{
-			bool	retVal = true;
-
-			return retVal;
+			return true;
 		} // LeaveCustomGUI
 
 

@@ -152,8 +152,7 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			Hashtable lVerbsTable = new Hashtable();
-			return lVerbsTable;
+			return new Hashtable();
 		}
 
 		public override void DoVerb(int inID)

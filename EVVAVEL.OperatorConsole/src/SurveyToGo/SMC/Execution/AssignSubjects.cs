@@ -322,8 +322,7 @@ namespace SurveyToGo.SMC.Execution
 
 		private bool CheckExpandSelection(string inAction)
 		{
-			bool rVal = false;
-			return rVal;
+			return false;
 		}
 
 		private void btnExport_Click(object sender, EventArgs e)

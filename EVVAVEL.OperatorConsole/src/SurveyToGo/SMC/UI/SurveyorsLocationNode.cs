@@ -78,9 +78,7 @@ namespace SurveyToGo.SMC.UI
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			Hashtable result = new Hashtable();
-
-			return result;
+			return new Hashtable();
 		}
 
 		public override void DoVerb(int inID)
@@ -213,9 +211,7 @@ namespace SurveyToGo.SMC.UI
 
 		public override Hashtable GetAvailableVerbs()
 		{
-			Hashtable result = new Hashtable();
-
-			return result;
+			return new Hashtable();
 		}
 
         public override void DoVerb(int inID)
@@ -228,9 +224,7 @@ namespace SurveyToGo.SMC.UI
         /// </summary>
         public int CompareTo(object obj)
         {
-            int result = 0;
-
-            return result;
+            return 0;
         }
 	}
 }
