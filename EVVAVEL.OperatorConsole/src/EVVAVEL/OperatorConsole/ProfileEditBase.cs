@@ -317,22 +317,22 @@ namespace EVVAVEL.OperatorConsole
         {
             // Passing true (noCustomTypeDesc) stops TypeDescriptor from calling back into this
             // ICustomTypeDescriptor, which would otherwise recurse.
-            return TypeDescriptor.GetConverter((object)this, true);
+            return TypeDescriptor.GetConverter(this, true);
         }
 
         public EventDescriptorCollection GetEvents(Attribute[] attributes)
         {
-            return TypeDescriptor.GetEvents((object)this, attributes, true);
+            return TypeDescriptor.GetEvents(this, attributes, true);
         }
 
         public EventDescriptorCollection GetEvents()
         {
-            return TypeDescriptor.GetEvents((object)this, true);
+            return TypeDescriptor.GetEvents(this, true);
         }
 
         public string GetComponentName()
         {
-            return TypeDescriptor.GetComponentName((object)this, true);
+            return TypeDescriptor.GetComponentName(this, true);
         }
 
         public object GetPropertyOwner(PropertyDescriptor pd)
@@ -342,7 +342,7 @@ namespace EVVAVEL.OperatorConsole
 
         public AttributeCollection GetAttributes()
         {
-            return TypeDescriptor.GetAttributes((object)this, true);
+            return TypeDescriptor.GetAttributes(this, true);
         }
 
         public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
@@ -360,22 +360,22 @@ namespace EVVAVEL.OperatorConsole
 
         public object GetEditor(Type editorBaseType)
         {
-            return TypeDescriptor.GetEditor((object)this, editorBaseType, true);
+            return TypeDescriptor.GetEditor(this, editorBaseType, true);
         }
 
         public PropertyDescriptor GetDefaultProperty()
         {
-            return TypeDescriptor.GetDefaultProperty((object)this, true);
+            return TypeDescriptor.GetDefaultProperty(this, true);
         }
 
         public EventDescriptor GetDefaultEvent()
         {
-            return TypeDescriptor.GetDefaultEvent((object)this, true);
+            return TypeDescriptor.GetDefaultEvent(this, true);
         }
 
         public string GetClassName()
         {
-            return TypeDescriptor.GetClassName((object)this, true);
+            return TypeDescriptor.GetClassName(this, true);
         }
 
         #endregion
