@@ -582,7 +582,7 @@ namespace SurveyToGo.Print
             Answer ans;
 			for(int i = aw; i < this.Answers.Count; i++)
 			{
-                ans = (Answer)Answers[i];
+                ans = Answers[i];
 				if (!ans.IsActive)
 					continue;
                 string aText = ans.TranslatedText;
@@ -632,7 +632,7 @@ namespace SurveyToGo.Print
             Answer ans;
 			for(int i = aw; i < mCurrAnsCalcIndex; i++)
 			{
-                ans = (Answer)Answers[i];
+                ans = Answers[i];
 				if (!ans.IsActive)
 				{
 					mCurrAnsRenderIndex++;

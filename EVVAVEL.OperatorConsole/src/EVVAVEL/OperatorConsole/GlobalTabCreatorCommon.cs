@@ -186,7 +186,7 @@ namespace EVVAVEL.OperatorConsole
 			}
 			OperationsPanel panel = new OperationsPanel();
 			ShowTab(inName + " Operations", panel);
-			panel.MyInit((SurveyToGo.ClientAPI.APIProvider)StaticUtils.STGAPI, inFolderID, inSurveyID, null, inFlags | OperationsPanel.eFlags.ShowAssign, inName);
+			panel.MyInit(StaticUtils.STGAPI, inFolderID, inSurveyID, null, inFlags | OperationsPanel.eFlags.ShowAssign, inName);
 		}
 
 		/// <summary>A project's quotas: its surveys to pick from, above the picked survey's quota editor.</summary>

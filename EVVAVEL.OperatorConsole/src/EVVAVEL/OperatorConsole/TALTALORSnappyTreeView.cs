@@ -54,7 +54,7 @@ namespace EVVAVEL.OperatorConsole
         
         public SnappyNode RootNode
         {
-            get { return (SnappyNode)mOrgRootNode; }
+            get { return mOrgRootNode; }
         }
 
         public EVVAVEL.OperatorConsole.UI.ClientMainNode ClientMainNode

@@ -235,7 +235,7 @@ namespace EVVAVEL.OperatorConsole
 
             foreach (ISurvey survey in inSurveys)
             {
-                IAccessList accessList = ((IACObject)survey).GetAccessList();
+                IAccessList accessList = survey.GetAccessList();
                 foreach (IAccessEntry accessEntry in accessList)
                 {
                     Dictionary<string, int> tmpProjectAccessDict = null;

@@ -255,7 +255,7 @@ namespace SurveyToGo.ControlLib
                 string[] paths = (string[])e.Data.GetData(DataFormats.FileDrop);
                 if (paths.Length == 1)
                 {
-                    txtPath.Text = (string)paths[0];
+                    txtPath.Text = paths[0];
                     OnPathChanged();
                 }
             }

@@ -363,7 +363,7 @@ namespace SurveyToGo.ControlLib
 				//check bounds
 				if(intMove < i && inUp || !inUp && intMove >= lvwItems.Items.Count-i) continue;
 
-				ListViewItem lvi = (ListViewItem) lvwItems.Items[intIndex];
+				ListViewItem lvi = lvwItems.Items[intIndex];
 				lvwItems.Items.RemoveAt(intIndex);
 				lvwItems.Items.Insert(intMove, lvi);
 			}

@@ -101,7 +101,7 @@ namespace SurveyToGo.ControlLib {
         /// </summary>
         protected override void AfterBind() {
             //remove the sort
-            DataGridViewAutoFilterColumnHeaderCell autoFilter = (DataGridViewAutoFilterColumnHeaderCell)(dataGridView1.Columns[0].HeaderCell as DataGridViewAutoFilterColumnHeaderCell);
+            DataGridViewAutoFilterColumnHeaderCell autoFilter = dataGridView1.Columns[0].HeaderCell as DataGridViewAutoFilterColumnHeaderCell;
             autoFilter.AutomaticSortingEnabled = false;
         }
 
@@ -112,7 +112,7 @@ namespace SurveyToGo.ControlLib {
         protected List<DataRow> GetVisibleRows() {
             List<DataRow> list = new List<DataRow>();
             for (int i = 0; i < dataGridView1.RowCount; i++) {
-                DataRowView view = (DataRowView)(dataGridView1.Rows[i].DataBoundItem as DataRowView);
+                DataRowView view = dataGridView1.Rows[i].DataBoundItem as DataRowView;
                 list.Add(view.Row);
             }
             return list;

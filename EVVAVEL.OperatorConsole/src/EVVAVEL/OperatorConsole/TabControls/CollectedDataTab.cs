@@ -56,7 +56,7 @@ namespace EVVAVEL.OperatorConsole.TabControls
                     // info.
                     if (ucSelectSurvey.SelectedSurveyID !=Guid.Empty)
                     {
-                        aSurveyInfo = ucSelectSurvey.SelectedSurvey as ISurveyStoreSurvey;
+                        aSurveyInfo = ucSelectSurvey.SelectedSurvey;
                     }
                     dlg = new ExportWizardForm(true, aSurveyInfo, true);
                     UsageHelper.ReportState(SurveyToGo.WebServices.Services.DBMain.eUsageState.ExportStarted);

@@ -716,7 +716,7 @@ namespace EVVAVEL.OperatorConsole.TabControls
                 }
 
                 // The page is written as UTF-8.
-                StreamWriter file = new StreamWriter((Stream)File.Open(savePath, FileMode.OpenOrCreate), Encoding.UTF8);
+                StreamWriter file = new StreamWriter(File.Open(savePath, FileMode.OpenOrCreate), Encoding.UTF8);
                 file.Write(htmlTabulation1.HtmlTablulation.ToCharArray());
                 file.Close();
 

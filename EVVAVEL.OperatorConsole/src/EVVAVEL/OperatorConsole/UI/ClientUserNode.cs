@@ -127,7 +127,7 @@ namespace EVVAVEL.OperatorConsole.UI
 				{
 					// Any failure, including a user that is not IIAssignable, is swallowed and
 					// yields null, so callers must handle null.
-					AssInst = ((IIAssignable)mIUser).Assignments.GetAssginedInstances();
+					AssInst = mIUser.Assignments.GetAssginedInstances();
 				}
 				catch {}
 

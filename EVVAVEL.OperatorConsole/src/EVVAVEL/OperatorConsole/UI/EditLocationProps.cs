@@ -38,7 +38,7 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public static void ShowForm(Form inOwner)
 		{
-			APIProvider api = (APIProvider)StaticUtils.STGAPI;
+			APIProvider api = StaticUtils.STGAPI;
 			using (EditLocationProps form = new EditLocationProps(api.LocationPropsManager.GetLocationProps()))
 			{
 				form.ShowDialog(inOwner);

@@ -38,7 +38,7 @@ namespace EVVAVEL.OperatorConsole.UI
 
 		public static void ShowForm(Form inOwner)
 		{
-			APIProvider api = (APIProvider)StaticUtils.STGAPI;
+			APIProvider api = StaticUtils.STGAPI;
 			using (EditSurveyorProps form = new EditSurveyorProps(api.SurveyorPropsManager.GetSurveyorProps()))
 			{
 				form.ShowDialog(inOwner);

@@ -59,7 +59,7 @@ namespace EVVAVEL.OperatorConsole.UI
         {
             if (Parent is SnappyNode)
             {
-                ((SnappyNode)Parent).RefreshNode();
+                Parent.RefreshNode();
             }
         }
 

@@ -174,7 +174,7 @@ namespace EVVAVEL.OperatorConsole.UI
 				dlg.Init(ALVATRAConn, mProject, client.Client);
 				if (dlg.ShowDialog() == DialogResult.OK && Parent is SnappyNode)
 				{
-					((SnappyNode)Parent).RefreshNode();
+					Parent.RefreshNode();
 				}
 			}
 		}

@@ -38,7 +38,7 @@ namespace EVVAVEL.OperatorConsole.Users
 			
 			// If the user does not implement IIAssignable, the cast throws. The catch below then
 			// leaves the list empty.
-			IAssignedItemInfo[] infos = ((IIAssignable)mUser).Assignments.GetEffectiveAssginedItems();
+			IAssignedItemInfo[] infos = mUser.Assignments.GetEffectiveAssginedItems();
 		
 			// A null result simply leaves the list empty.
 			if(infos != null)

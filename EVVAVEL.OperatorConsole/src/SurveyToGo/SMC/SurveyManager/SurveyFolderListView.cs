@@ -99,7 +99,7 @@ namespace SurveyToGo.SMC.SurveyManager
 				{
 					// Selecting the item's node in the tree is how the item is opened; the tree
 					// reacts to its own selection change.
-					mSnappyTreeView.SelectedNode = (TreeNode)((SurveyFolderListViewItem)SelectedItems[0]).SnappyListNode;
+					mSnappyTreeView.SelectedNode = ((SurveyFolderListViewItem)SelectedItems[0]).SnappyListNode;
 				}
 				base.OnDoubleClick (e);
 			}

@@ -226,19 +226,19 @@ namespace SurveyToGo.ControlLib.Pocket
 
                     case eSPNumEditType.SmallInteger:{
                             short shoValue = short.Parse(val);
-                            decimalVal = (decimal)shoValue;
+                            decimalVal = shoValue;
                         }
                         break;
 
                     case eSPNumEditType.Integer:{
                             int intValue = int.Parse(val);
-                            decimalVal = (decimal)intValue;
+                            decimalVal = intValue;
                         }
                         break;
                         
                     case eSPNumEditType.LargeInteger:{
                             long lonValue = long.Parse(val);
-                            decimalVal = (decimal)lonValue;
+                            decimalVal = lonValue;
                         }
                         break;
                     

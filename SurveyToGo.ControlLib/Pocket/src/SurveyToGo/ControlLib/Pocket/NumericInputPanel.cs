@@ -270,11 +270,11 @@ namespace SurveyToGo.ControlLib.Pocket
 			// Integer division spreads the remainder pixels over the rows. Each cell ends exactly
 			// where the next one starts.
 			lBounds.Y = mGridBounds.Top + (row * mGridBounds.Height / RowCount());
-			lBounds.Height = (int)(mGridBounds.Top + ((row + 1) * mGridBounds.Height / RowCount()) - lBounds.Y);
+			lBounds.Height = mGridBounds.Top + ((row + 1) * mGridBounds.Height / RowCount()) - lBounds.Y;
 			if (row != ClearRow())
 			{
-				lBounds.X = (int)(mGridBounds.Left + (column * mGridBounds.Width / mColumnCount));
-				lBounds.Width = (int)(mGridBounds.Left + ((column + 1) * mGridBounds.Width / mColumnCount) - lBounds.X);
+				lBounds.X = mGridBounds.Left + (column * mGridBounds.Width / mColumnCount);
+				lBounds.Width = mGridBounds.Left + ((column + 1) * mGridBounds.Width / mColumnCount) - lBounds.X;
 			}
 			else
 			{
