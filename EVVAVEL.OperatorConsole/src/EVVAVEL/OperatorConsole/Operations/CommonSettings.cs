@@ -19,20 +19,20 @@ namespace EVVAVEL.OperatorConsole.Operations
         public static bool LimitFreeScenarioNameToNums = true;
         public static bool ShowShortIDInReviewer = false;
 
-        public static eSubjectExecutionDateColumns OrgColumnDateFilters = (eSubjectExecutionDateColumns)3;
-        public static eSubjectExecutionDateColumns OrgColumnDateFiltersDefault = (eSubjectExecutionDateColumns)3;
-        public static eSubjectExecutionDateColumns OrgColumnDateForGrid = (eSubjectExecutionDateColumns)3;
+        public static eSubjectExecutionDateColumns OrgColumnDateFilters = eSubjectExecutionDateColumns.SubmitTime | eSubjectExecutionDateColumns.UploadTime;
+        public static eSubjectExecutionDateColumns OrgColumnDateFiltersDefault = eSubjectExecutionDateColumns.SubmitTime | eSubjectExecutionDateColumns.UploadTime;
+        public static eSubjectExecutionDateColumns OrgColumnDateForGrid = eSubjectExecutionDateColumns.SubmitTime | eSubjectExecutionDateColumns.UploadTime;
         public static bool OrgAutoGetOperationControl = true;
         public static int OrgDaysFilter = 1;
         public static eSubjectStatus[] OrgSubjectStatusFilter = new eSubjectStatus[0];
 
-        public static eSubjectExecutionDateColumns ExportColumnDateFilters = (eSubjectExecutionDateColumns)3;
-        public static eSubjectExecutionDateColumns ExportColumnDateFiltersDefault = (eSubjectExecutionDateColumns)3;
+        public static eSubjectExecutionDateColumns ExportColumnDateFilters = eSubjectExecutionDateColumns.SubmitTime | eSubjectExecutionDateColumns.UploadTime;
+        public static eSubjectExecutionDateColumns ExportColumnDateFiltersDefault = eSubjectExecutionDateColumns.SubmitTime | eSubjectExecutionDateColumns.UploadTime;
         public static int ExportDaysFilter = 1;
 
-        public static eSubjectExecutionDateColumns ProjectColumnDateForGrid = (eSubjectExecutionDateColumns)10;
-        public static eSubjectExecutionDateColumns ProjectColumnDateFilters = (eSubjectExecutionDateColumns)10;
-        public static eSubjectExecutionDateColumns ProjectColumnDateFiltersDefault = (eSubjectExecutionDateColumns)8;
+        public static eSubjectExecutionDateColumns ProjectColumnDateForGrid = eSubjectExecutionDateColumns.UploadTime | eSubjectExecutionDateColumns.VisitEnd;
+        public static eSubjectExecutionDateColumns ProjectColumnDateFilters = eSubjectExecutionDateColumns.UploadTime | eSubjectExecutionDateColumns.VisitEnd;
+        public static eSubjectExecutionDateColumns ProjectColumnDateFiltersDefault = eSubjectExecutionDateColumns.VisitEnd;
         public static bool ProjectAutoGetOperationControl = true;
         public static int ProjectDaysFilter = 30;
         public static eSubjectStatus[] ProjectSubjectStatusFilter = new eSubjectStatus[] { eSubjectStatus.ObservationGood };

@@ -81,7 +81,7 @@ namespace EVVAVEL.OperatorConsole.UI
 			{
 				// On failure the caller gets no rights at all rather than an exception, after the
 				// error box is shown.
-				eStdUserRights lRights = (eStdUserRights)0;
+				eStdUserRights lRights = eStdUserRights.esurNone;
 
 				try
 				{
@@ -100,7 +100,7 @@ namespace EVVAVEL.OperatorConsole.UI
         {
             get
             {
-                eStdUserRights lRights = (eStdUserRights)0;
+                eStdUserRights lRights = eStdUserRights.esurNone;
 
                 try
                 {

@@ -421,11 +421,11 @@ namespace EVVAVEL.OperatorConsole.UI
 
 
 		/// <summary>
-		/// Only tab type 5 is claimed by this node.
+		/// Only the operations tab (OperationNode) is claimed by this node.
 		/// </summary>
 		protected override bool KnowTab(eTabType inType, object inKey)
 		{
-			return (inType == (eTabType)5);
+			return (inType == eTabType.OperationNode);
 		} // KnowTab
 
 
