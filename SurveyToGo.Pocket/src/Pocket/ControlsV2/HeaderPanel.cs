@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SurveyToGo.ControlLib.Pocket;
-using WindowsApplication1;
 
 namespace SurveyToGo.Pocket.ControlsV2
 {
@@ -23,7 +22,7 @@ namespace SurveyToGo.Pocket.ControlsV2
         private SurveyToGo.ControlLib.Pocket.LorbenixButton btnMinimize;
         private System.Windows.Forms.ImageList imageList1;
         private SurveyToGo.ControlLib.Pocket.LorbenixButton btnMaximize;
-        private WindowsApplication1.GradientPanel pBackgroundPanel;
+        private SurveyToGo.ControlLib.Pocket.GradientPanel pBackgroundPanel;
         private System.Windows.Forms.Panel pControlBox;
         private System.Windows.Forms.PictureBox picRightLogo;
         private SurveyToGo.ControlLib.Pocket.LorbenixButton btnReset;
@@ -340,7 +339,7 @@ namespace SurveyToGo.Pocket.ControlsV2
             this.lblTime = new System.Windows.Forms.Label();
             this.picHeaderLogo = new System.Windows.Forms.PictureBox();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.pBackgroundPanel = new WindowsApplication1.GradientPanel();
+            this.pBackgroundPanel = new SurveyToGo.ControlLib.Pocket.GradientPanel();
             this.btnReset = new SurveyToGo.ControlLib.Pocket.LorbenixButton();
             this.pControlBox = new System.Windows.Forms.Panel();
             this.btnMinimize = new SurveyToGo.ControlLib.Pocket.LorbenixButton();

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-namespace WindowsApplication1
+namespace SurveyToGo.ControlLib.Pocket
 {
     public class GradientPanel : Panel
     {

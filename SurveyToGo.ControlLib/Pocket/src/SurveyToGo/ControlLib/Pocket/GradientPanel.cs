@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
  
-namespace WindowsApplication1
+namespace SurveyToGo.ControlLib.Pocket
 {
     /// <summary>
     /// Panel that paints a horizontal StartColor to EndColor gradient inside a rectangle or rounded
