@@ -42,7 +42,7 @@ namespace SurveyToGo.Pocket.ControlsV2
         private eCollectType mCollectType;
         private string mFileName;
         private PictureBox mPicBox;
-        private cswavrec.SoundRecControl mSoundPlayer;
+        private SurveyToGo.ControlLib.Pocket.SoundRecControl mSoundPlayer;
         private ObneVan mObneVan;
         private int mQuestionID;
 
@@ -193,8 +193,8 @@ namespace SurveyToGo.Pocket.ControlsV2
             // Created once and reused whenever Sound is set again.
             if (mSoundPlayer == null)
             {
-                mSoundPlayer = new cswavrec.SoundRecControl();
-                mSoundPlayer.View = cswavrec.SoundRecControl.eView.PC;
+                mSoundPlayer = new SurveyToGo.ControlLib.Pocket.SoundRecControl();
+                mSoundPlayer.View = SurveyToGo.ControlLib.Pocket.SoundRecControl.eView.PC;
                 mSoundPlayer.ShowRecord = false;
                 mSoundPlayer.Recorded = true;
             }           

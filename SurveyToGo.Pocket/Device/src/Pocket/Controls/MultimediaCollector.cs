@@ -26,7 +26,7 @@ namespace SurveyToGo.Pocket.Controls
 
 		private PicAttachmentViewer mPicBox;
 
-		private cswavrec.SoundRecControl mSoundPlayer;
+		private SurveyToGo.ControlLib.Pocket.SoundRecControl mSoundPlayer;
 
 		private ObneVan mObneVan;
 
@@ -158,8 +158,8 @@ namespace SurveyToGo.Pocket.Controls
 			// with its settings.
 			if (mSoundPlayer == null)
 			{
-				mSoundPlayer = new cswavrec.SoundRecControl();
-				mSoundPlayer.View = cswavrec.SoundRecControl.eView.PPC;
+				mSoundPlayer = new SurveyToGo.ControlLib.Pocket.SoundRecControl();
+				mSoundPlayer.View = SurveyToGo.ControlLib.Pocket.SoundRecControl.eView.PPC;
 				mSoundPlayer.ShowRecord = false;
 				mSoundPlayer.Recorded = true;
 			}

@@ -7,7 +7,7 @@ using System.IO;
 
 using OpenNETCF.Multimedia.Audio;
 
-namespace cswavrec
+namespace SurveyToGo.ControlLib.Pocket
 {
     /// <summary>
     /// Records to the file set by SetPath and plays it back. mState tracks Stopped, Playing or
