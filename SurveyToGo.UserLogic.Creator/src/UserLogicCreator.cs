@@ -1050,8 +1050,8 @@ namespace SurveyToGo.UserLogic.Creator
                 bRet = inNoCheck || (null == CheckGeneralJumpCondition(inJumpCode));
                 if (bRet)
                 {
-                    QuestionJumpInfo info = new QuestionJumpInfo(-1977, null, eULSkipBehavior.ecsbDefault, true, inJumpCode);
-                    mAssemblyData.JumpRules[-1977] = info;
+                    QuestionJumpInfo info = new QuestionJumpInfo(ULConsts.kGeneralJumpIdx, null, eULSkipBehavior.ecsbDefault, true, inJumpCode);
+                    mAssemblyData.JumpRules[ULConsts.kGeneralJumpIdx] = info;
                     info.Validate(this);
                     mErrorsAreDirty = true;
                     mDirty = true;
@@ -1063,13 +1063,13 @@ namespace SurveyToGo.UserLogic.Creator
 
         public void RemoveGeneralJump()
         {
-            RemoveJump(-1977);
+            RemoveJump(ULConsts.kGeneralJumpIdx);
         }
 
         public string GetGeneralJump()
         {
             string ret = null;
-            QuestionJumpInfo info = (QuestionJumpInfo)mAssemblyData.JumpRules[-1977];
+            QuestionJumpInfo info = (QuestionJumpInfo)mAssemblyData.JumpRules[ULConsts.kGeneralJumpIdx];
             if (info != null)
             {
                 ret = info.genJump;

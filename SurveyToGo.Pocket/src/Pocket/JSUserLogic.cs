@@ -335,7 +335,7 @@ namespace SurveyToGo.Pocket
             bool specialMacroUsed = false;
 
             // First Check for special handler.
-            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtJumpingRule, (-1977).ToString());
+            SurveyToGo.UserLogic.Impl.HData handler = GetHandlerData(SurveyToGo.UserLogic.Impl.eHandlerType.ehtQuestion, SurveyToGo.UserLogic.Impl.eQuestionHandlerType.eqhtJumpingRule, SurveyToGo.UserLogic.Interfaces.ULConsts.kGeneralJumpIdx.ToString());
             if (handler != null)
             {
                 try

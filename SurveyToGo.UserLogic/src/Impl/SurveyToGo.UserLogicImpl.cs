@@ -279,7 +279,7 @@ namespace SurveyToGo.UserLogic.Impl
             try
             {
                 // get the generic jump handler
-                QuestionHandlerInfo pInfo = (QuestionHandlerInfo)mQuestionTable[(int)eQuestionHandlerType.eqhtJumpingRule][-1977];
+                QuestionHandlerInfo pInfo = (QuestionHandlerInfo)mQuestionTable[(int)eQuestionHandlerType.eqhtJumpingRule][ULConsts.kGeneralJumpIdx];
                 if (null != pInfo)
                 {
                     QuestionJumpEvalHandler jumpDelegate = (QuestionJumpEvalHandler)pInfo.mDelegate;
