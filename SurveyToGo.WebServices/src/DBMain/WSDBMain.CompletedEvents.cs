@@ -100,26 +100,6 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         /// </summary>
         public event DeleteAttachementCompletedEventHandler DeleteAttachementCompleted;
         
-        public event GetSurveyAttachmentDataHeaderCompletedEventHandler GetSurveyAttachmentDataHeaderCompleted;
-        
-        public event GetSurveyAttachmentCompletedEventHandler GetSurveyAttachmentCompleted;
-        
-        public event GetSurveyAttachmentWithVersionCompletedEventHandler GetSurveyAttachmentWithVersionCompleted;
-        
-        public event GetSurveyAttachmentByIDCompletedEventHandler GetSurveyAttachmentByIDCompleted;
-        
-        public event DeleteSurveyAttachmentByIDCompletedEventHandler DeleteSurveyAttachmentByIDCompleted;
-        
-        public event SetSurveyAttachmentCompletedEventHandler SetSurveyAttachmentCompleted;
-        
-        public event CreateSurveyAttachmentCompletedEventHandler CreateSurveyAttachmentCompleted;
-        
-        public event AppendSurveyAttachmentCompletedEventHandler AppendSurveyAttachmentCompleted;
-        
-        public event SubjectStartedSurveyCompletedEventHandler SubjectStartedSurveyCompleted;
-        
-        public event GetEffectiveProfileCompletedEventHandler GetEffectiveProfileCompleted;
-        
         public event GetProfileByScopeCompletedEventHandler GetProfileByScopeCompleted;
         
         public event DelUserProfilesByPropertyGroupCompletedEventHandler DelUserProfilesByPropertyGroupCompleted;

@@ -328,34 +328,34 @@ namespace SurveyToGo.WebServices.Services.DBMain {
         public event DeleteResults1CompletedEventHandler DeleteResults1Completed;
         
         /// <remarks/>
-        public event GetSurveyAttachmentDataHeaderCompletedEventHandler gh;
+        public event GetSurveyAttachmentDataHeaderCompletedEventHandler GetSurveyAttachmentDataHeaderCompleted;
         
         /// <remarks/>
-        public event GetSurveyAttachmentCompletedEventHandler gi;
+        public event GetSurveyAttachmentCompletedEventHandler GetSurveyAttachmentCompleted;
         
         /// <remarks/>
-        public event GetSurveyAttachmentWithVersionCompletedEventHandler gj;
+        public event GetSurveyAttachmentWithVersionCompletedEventHandler GetSurveyAttachmentWithVersionCompleted;
         
         /// <remarks/>
-        public event GetSurveyAttachmentByIDCompletedEventHandler gk;
+        public event GetSurveyAttachmentByIDCompletedEventHandler GetSurveyAttachmentByIDCompleted;
         
         /// <remarks/>
-        public event DeleteSurveyAttachmentByIDCompletedEventHandler gl;
+        public event DeleteSurveyAttachmentByIDCompletedEventHandler DeleteSurveyAttachmentByIDCompleted;
         
         /// <remarks/>
-        public event SetSurveyAttachmentCompletedEventHandler gm;
+        public event SetSurveyAttachmentCompletedEventHandler SetSurveyAttachmentCompleted;
         
         /// <remarks/>
-        public event CreateSurveyAttachmentCompletedEventHandler gn;
+        public event CreateSurveyAttachmentCompletedEventHandler CreateSurveyAttachmentCompleted;
         
         /// <remarks/>
-        public event AppendSurveyAttachmentCompletedEventHandler go;
+        public event AppendSurveyAttachmentCompletedEventHandler AppendSurveyAttachmentCompleted;
         
         /// <remarks/>
-        public event SubjectStartedSurveyCompletedEventHandler gp;
+        public event SubjectStartedSurveyCompletedEventHandler SubjectStartedSurveyCompleted;
         
         /// <remarks/>
-        public event GetEffectiveProfileCompletedEventHandler gq;
+        public event GetEffectiveProfileCompletedEventHandler GetEffectiveProfileCompleted;
         
         /// <remarks/>
         public event GetItemByIdCompletedEventHandler GetItemByIdCompleted;

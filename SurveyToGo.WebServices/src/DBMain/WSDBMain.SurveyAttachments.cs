@@ -38,9 +38,9 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         private void OnGetSurveyAttachmentDataHeaderOperationCompleted(object arg) {
-            if ((this.gh != null)) {
+            if ((this.GetSurveyAttachmentDataHeaderCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gh(this, new GetSurveyAttachmentDataHeaderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSurveyAttachmentDataHeaderCompleted(this, new GetSurveyAttachmentDataHeaderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -91,12 +91,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gi is null the completion, including any error, is dropped without being rethrown.
+        /// When GetSurveyAttachmentCompleted is null the completion, including any error, is dropped without being rethrown.
         /// </summary>
         private void OnGetSurveyAttachmentOperationCompleted(object arg) {
-            if ((this.gi != null)) {
+            if ((this.GetSurveyAttachmentCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gi(this, new GetSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSurveyAttachmentCompleted(this, new GetSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -159,12 +159,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gj is null the result, the max version and any error are all discarded.
+        /// When GetSurveyAttachmentWithVersionCompleted is null the result, the max version and any error are all discarded.
         /// </summary>
         private void OnGetSurveyAttachmentWithVersionOperationCompleted(object arg) {
-            if ((this.gj != null)) {
+            if ((this.GetSurveyAttachmentWithVersionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gj(this, new GetSurveyAttachmentWithVersionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSurveyAttachmentWithVersionCompleted(this, new GetSurveyAttachmentWithVersionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -212,12 +212,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gk is null nothing surfaces, not even an error.
+        /// When GetSurveyAttachmentByIDCompleted is null nothing surfaces, not even an error.
         /// </summary>
         private void OnGetSurveyAttachmentByIDOperationCompleted(object arg) {
-            if ((this.gk != null)) {
+            if ((this.GetSurveyAttachmentByIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gk(this, new GetSurveyAttachmentByIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSurveyAttachmentByIDCompleted(this, new GetSurveyAttachmentByIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -266,12 +266,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gl is null the server's answer and any error are both lost.
+        /// When DeleteSurveyAttachmentByIDCompleted is null the server's answer and any error are both lost.
         /// </summary>
         private void OnDeleteSurveyAttachmentByIDOperationCompleted(object arg) {
-            if ((this.gl != null)) {
+            if ((this.DeleteSurveyAttachmentByIDCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gl(this, new DeleteSurveyAttachmentByIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteSurveyAttachmentByIDCompleted(this, new DeleteSurveyAttachmentByIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -321,12 +321,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gm is null the returned header and any error are discarded.
+        /// When SetSurveyAttachmentCompleted is null the returned header and any error are discarded.
         /// </summary>
         private void OnSetSurveyAttachmentOperationCompleted(object arg) {
-            if ((this.gm != null)) {
+            if ((this.SetSurveyAttachmentCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gm(this, new SetSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetSurveyAttachmentCompleted(this, new SetSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -373,12 +373,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gn is null the created header and any error are discarded.
+        /// When CreateSurveyAttachmentCompleted is null the created header and any error are discarded.
         /// </summary>
         private void OnCreateSurveyAttachmentOperationCompleted(object arg) {
-            if ((this.gn != null)) {
+            if ((this.CreateSurveyAttachmentCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gn(this, new CreateSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateSurveyAttachmentCompleted(this, new CreateSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -447,13 +447,13 @@ namespace SurveyToGo.WebServices.Services.DBMain
         
         /// <summary>
         /// This is posted through the SendOrPostCallback to the synchronization context that was
-        /// current when InvokeAsync was called, or to a pool thread if there was none. When go is
+        /// current when InvokeAsync was called, or to a pool thread if there was none. When AppendSurveyAttachmentCompleted is
         /// null the outcome is discarded without being rethrown, including any error.
         /// </summary>
         private void OnAppendSurveyAttachmentOperationCompleted(object arg) {
-            if ((this.go != null)) {
+            if ((this.AppendSurveyAttachmentCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.go(this, new AppendSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AppendSurveyAttachmentCompleted(this, new AppendSurveyAttachmentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -497,14 +497,14 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gp is null a failed call goes unnoticed.
+        /// When SubjectStartedSurveyCompleted is null a failed call goes unnoticed.
         /// </summary>
         private void OnSubjectStartedSurveyOperationCompleted(object arg) {
-            if ((this.gp != null)) {
+            if ((this.SubjectStartedSurveyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation is void, so there are no results to pass on. Only error,
                 // cancellation and userState reach the plain AsyncCompletedEventArgs.
-                this.gp(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SubjectStartedSurveyCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -565,12 +565,12 @@ namespace SurveyToGo.WebServices.Services.DBMain
         }
         
         /// <summary>
-        /// When gq is null the profile array, outError and any failure are all dropped.
+        /// When GetEffectiveProfileCompleted is null the profile array, outError and any failure are all dropped.
         /// </summary>
         private void OnGetEffectiveProfileOperationCompleted(object arg) {
-            if ((this.gq != null)) {
+            if ((this.GetEffectiveProfileCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gq(this, new GetEffectiveProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetEffectiveProfileCompleted(this, new GetEffectiveProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
             /// <remarks/>
