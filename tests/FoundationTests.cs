@@ -82,5 +82,27 @@ namespace SurveyToGo.Tests
 			Assert.Equal(id, back.RuleID);
 			Assert.Equal(unit.RuleCode, back.RuleCode);
 		}
+
+		[Fact]
+		public void RuleUnitReadsBackTheConsolesRuleDataButNoOtherClass()
+		{
+			// The console keeps its default rule's settings in the unit's extra data.
+			var rule = new EVVAVEL.OperatorConsole.Rules.DefaultRuleInfo();
+			rule.DefaultPart.Name = "Late visit";
+			rule.Parts = new[] { new EVVAVEL.OperatorConsole.Rules.DefaultRulePart() };
+			var unit = new EventRuleUnit(Guid.NewGuid(), "return;");
+			unit.AdditionalData = rule;
+			var back = (EVVAVEL.OperatorConsole.Rules.DefaultRuleInfo)EventRuleUnit.CreateUnit(unit.SerializeToBase64(true)).AdditionalData;
+			Assert.Equal("Late visit", back.DefaultPart.Name);
+			Assert.Single(back.Parts);
+			back = (EVVAVEL.OperatorConsole.Rules.DefaultRuleInfo)BaseBinSerial.Deserialize<EventRuleUnit>(false, unit.Serialize(false), null).AdditionalData;
+			Assert.Equal("Late visit", back.DefaultPart.Name);
+
+			// Extra data of a framework class is not created on reading.
+			unit.AdditionalData = new System.Collections.Specialized.StringCollection { "Late visit" };
+			Assert.Null(EventRuleUnit.CreateUnit(unit.SerializeToBase64(true)));
+			unit.AdditionalData = new System.Collections.ArrayList { "Late visit" };
+			Assert.Null(BaseBinSerial.Deserialize<EventRuleUnit>(false, unit.Serialize(false), null));
+		}
 	}
 }

@@ -237,7 +237,44 @@ namespace Lorbenix.GenericLib
                     retval = typeof(DummyClass);
                 }
 
+                // Only the types this data is made of are created: any other type (one of the
+                // framework or of a library) could run code of its own while it is rebuilt.
+                if (!IsSerialDataType(retval))
+                {
+                    throw new SerializationException("The serialized data holds a type that is not read: " + retval.FullName);
+                }
+
                 return retval;
+            }
+
+            /// <summary>
+            /// Plain values (primitives, strings, decimals, dates, Guids, enums and arrays of them)
+            /// and the types of this library or of an assembly built on it.
+            /// </summary>
+            private static bool IsSerialDataType(Type inType)
+            {
+                if (inType.IsArray)
+                {
+                    return IsSerialDataType(inType.GetElementType());
+                }
+                if (inType.IsPrimitive || inType.IsEnum || inType == typeof(string) || inType == typeof(decimal) ||
+                    inType == typeof(DateTime) || inType == typeof(TimeSpan) || inType == typeof(Guid))
+                {
+                    return true;
+                }
+                AssemblyName thisLib = typeof(BaseBinSerial).Assembly.GetName();
+                if (inType.Assembly == typeof(BaseBinSerial).Assembly)
+                {
+                    return true;
+                }
+                foreach (AssemblyName iRef in inType.Assembly.GetReferencedAssemblies())
+                {
+                    if (iRef.Name == thisLib.Name)
+                    {
+                        return true;
+                    }
+                }
+                return false;
             }
 
             [Serializable]
