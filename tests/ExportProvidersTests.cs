@@ -244,6 +244,30 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void XmlExportWithEmbeddedImagesListsArchivedAndLinkedPicturesPlainly()
+		{
+			// Subject 101's pictures as the server lists them: one archived (its data removed), one a link.
+			DataTable attachments = new DataTable("SubjectAttachments");
+			foreach (string column in new string[] { "AttachID", "SubjectID", "QuestionID", "Type", "Size", "Flags" })
+				attachments.Columns.Add(column, typeof(int));
+			foreach (string column in new string[] { "ImageURL", "Name", "Description", "TimeStamp" })
+				attachments.Columns.Add(column, typeof(string));
+			attachments.Rows.Add(7, 101, -1, (int)ServerClientEnums.eAttachmentType.Picture, 0, (int)ServerClientEnums.eResultAttachmentFlags.IsDataRemoved, "", "shelf.jpg", "", "2020-01-02 10:00");
+			attachments.Rows.Add(8, 101, -1, (int)ServerClientEnums.eAttachmentType.Picture, 0, (int)ServerClientEnums.eResultAttachmentFlags.IsLink, "http://example.com/door.jpg", "door.jpg", "", "2020-01-02 10:05");
+			HybridDictionary props = ExportProps();
+			props[eExportOptions.EmbbedImages.ToString()] = true;
+			SignedIn();
+			using (OfflineXmlExportProvider provider = new OfflineXmlExportProvider(attachments))
+			{
+				XmlDocument doc = new XmlDocument();
+				doc.Load(Export(provider, props));
+				XmlNode subject = doc.SelectSingleNode("/Survey/SurveyResults/Subject");
+				Assert.Equal(new string[] { "7", "8" }, new string[] { subject.SelectNodes("Attachments/Attachment/ID")[0].InnerText, subject.SelectNodes("Attachments/Attachment/ID")[1].InnerText });
+				Assert.Null(subject.SelectSingleNode("EmbeddedAttachments"));
+			}
+		}
+
+		[Fact]
 		public void WordExportWritesAWordDocumentWithTheAnswers()
 		{
 			SignedIn();
@@ -438,13 +462,18 @@ namespace SurveyToGo.Tests
 
 		/// <summary>
 		/// The XML exporters fetch the results' attachment table from the server before writing;
-		/// these hold it already, empty: the results have no attachments.
+		/// these hold it already, empty (the results have no attachments) or as given.
 		/// </summary>
 		private class OfflineXmlExportProvider : XmlExportProvider
 		{
 			public OfflineXmlExportProvider()
 			{
 				mAttachTable = new DataTable("SubjectAttachments");
+			}
+
+			public OfflineXmlExportProvider(DataTable inAttachments)
+			{
+				mAttachTable = inAttachments;
 			}
 		}
 

@@ -69,12 +69,12 @@ namespace SurveyToGo.BuiltInProviders
         }
 
         /// <summary>
-        /// Both IsArchived and IsLink test bit value 4 of the flags; for example flags 5 give true
-        /// for both.
+        /// The flags are the result attachment's: IsArchived tests bit value 2 (its data was
+        /// removed), IsLink bit value 4 (an external link); for example flags 6 give true for both.
         /// </summary>
         public bool IsArchived
         {
-            get { return (0 != (mFlags & 4)); }
+            get { return (0 != (mFlags & 2)); }
         }
         public bool IsLink
         {
