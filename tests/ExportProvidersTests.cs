@@ -268,6 +268,29 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void XmlExportHidingNullAnswersLeavesOutTheAnswersMarkedMissing()
+		{
+			// Subject 101 answered BRAND and skipped FACINGS (A_7, the answer's missing flag).
+			string results = Path.Combine(mFolder, "skipped.xml");
+			File.WriteAllText(results, string.Format("<Results><Subject><SubjectID>101</SubjectID><Answers>" +
+				"<Answer><A_0>2</A_0><A_1>{0}</A_1><A_7>False</A_7></Answer><Answer><A_0></A_0><A_1>{1}</A_1><A_7>True</A_7></Answer>" +
+				"</Answers><Scores /></Subject></Results>", mBrand.ID, mFacings.ID));
+			HybridDictionary props = ExportProps();
+			props[eExportOptions.HideNullAnswers.ToString()] = true;
+			SignedIn();
+			using (OfflineXmlExportProvider provider = new OfflineXmlExportProvider())
+			{
+				string file = Path.Combine(mFolder, "skipped-export.xml");
+				Assert.True(provider.ExportFromXml(null, mSurvey, results, new int[] { 101 }, file, props));
+				XmlDocument doc = new XmlDocument();
+				doc.Load(file);
+				XmlNode subject = doc.SelectSingleNode("/Survey/SurveyResults/Subject");
+				Assert.Equal("Beta", subject.SelectSingleNode(".//Question[Variable='BRAND']/QuestionAnswer").InnerText);
+				Assert.Null(subject.SelectSingleNode(".//Question[Variable='FACINGS']"));
+			}
+		}
+
+		[Fact]
 		public void WordExportWritesAWordDocumentWithTheAnswers()
 		{
 			SignedIn();

@@ -106,6 +106,7 @@ namespace SurveyToGo.BuiltInProviders
             int instance = -1;
             int q_ex_id = -1;
             int topicScaleID = -1;
+            bool isNullAnswer = false;
 
             // Steps past the opening Answer element so that the loop stops at its closing tag,
             // which also has the name Answer.
@@ -149,7 +150,7 @@ namespace SurveyToGo.BuiltInProviders
                             case "A_7":
                                 string isMissing = inXmlReader.ReadElementContentAsString();
                                 if (String.IsNullOrEmpty(isMissing) == false)
-                                    Convert.ToBoolean(isMissing);
+                                    isNullAnswer = Convert.ToBoolean(isMissing);
                                 break;
                             case "A_8":
                                 topicScaleID = inXmlReader.ReadElementContentAsInt();
@@ -171,7 +172,7 @@ namespace SurveyToGo.BuiltInProviders
             // An answer with no A_1 question ID is returned uninitialised.
             if (qid != -1)
             {
-                ans.Init(qid, subjectId, atext, ctext, otext, atext == null ? true : false, q_ex_id, topicScaleID, instance);
+                ans.Init(qid, subjectId, atext, ctext, otext, isNullAnswer, q_ex_id, topicScaleID, instance);
             }
 
             return ans;
