@@ -87,7 +87,7 @@ namespace SurveyToGo.BuiltInProviders
                         mSubjectAnswers.Add(ans.QuestionID.ToString()+"_"+ ans.IterationID.ToString(), ans);
                     }
                     else
-                            mXMLReader.Read();
+                            inXmlReader.Read();
                 }
                 else
                     inXmlReader.Read();
