@@ -65,6 +65,53 @@ namespace SurveyToGo.Tests
 			return data;
 		}
 
+		/// <summary>A survey on the server whose questions, in one chapter, inAdd makes.</summary>
+		private ISurvey SurveyOf(APIProvider inApi, Action<Survey, Chapter> inAdd)
+		{
+			ISurvey made = inApi.RootFolder.CreateFolder("Table " + Guid.NewGuid().ToString("N")).CreateSurvey("Shop audit");
+			Survey survey = new Survey();
+			survey.ID = made.ID;
+			survey.mName = made.Name;
+			Chapter chapter = survey.RootChapter.Chapters.AddNew();
+			chapter.ID = survey.GetNextChapterID();
+			chapter.Name = "Shop";
+			survey.UpdateChapterIndices();
+			inAdd(survey, chapter);
+			new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner()).GetSurveyByID(made.ID).SurveyData = survey;
+			return inApi.GetSurveyByID(made.ID.ToString());
+		}
+
+		private static Question AddQuestion(Survey inSurvey, Chapter inChapter, eQuestionType inType, string inCode, params string[] inAnswers)
+		{
+			Question question = inSurvey.Questions.AddNew(inType);
+			question.ID = inSurvey.GetNextQuesID();
+			question.ChapterID = inChapter.ID;
+			question.mText = inCode.ToLower() + "?";
+			question.VariableName = inCode;
+			foreach (string text in inAnswers)
+			{
+				Answer ans = question.Answers.AddNew();
+				ans.ID = question.ID * 10 + question.Answers.Count;
+				ans.Index = question.Answers.Count - 1;
+				ans.Text = text;
+				ans.VariableName = inCode + "_" + text.ToUpper();
+				ans.Coding = question.Answers.Count;
+			}
+			return question;
+		}
+
+		/// <summary>A compressed results table (as the server sends it) of the given question columns.</summary>
+		private static DataTable Compressed(params string[] inColumns)
+		{
+			DataTable table = new DataTable("Compressed");
+			table.Columns.Add("SubjectID");
+			table.Columns.Add("ga_id");
+			foreach (string column in inColumns)
+				table.Columns.Add(column);
+			table.ExtendedProperties.Add("STGTableType", 0);
+			return table;
+		}
+
 		[Fact]
 		public void LoginGivesTheLocalUser()
 		{
@@ -236,6 +283,52 @@ namespace SurveyToGo.Tests
 			Assert.False(result.IsDirty);
 			Assert.Equal("Shelves checked", result.ReviewerComment);
 			Assert.Equal("Shelves checked", api.GetSurveyByID(survey.ID.ToString()).GetResults()[0].ReviewerComment);
+		}
+
+		/// <summary>
+		/// A results table puts a multiple-choice question's comment after its ordinal columns,
+		/// both when it is exported both ways and when it is not coded separately, and the cells of
+		/// the questions after it stay in their own columns.
+		/// </summary>
+		[Fact]
+		public void AMultipleChoiceCommentKeepsItsColumnInTheResultsTable()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				AddQuestion(s, c, eQuestionType.eqtNumeric, "AGE").ShowAddComment = true;
+				Question both = AddQuestion(s, c, eQuestionType.eqtMultiSelect, "BRANDS", "Alpha", "Beta");
+				both.ExportBothWays = true;
+				both.ShowAddComment = true;
+				both.mRangeMax = 2;
+				Question ordinals = AddQuestion(s, c, eQuestionType.eqtMultiSelect, "SHOPS", "North", "South");
+				ordinals.ShowAddComment = true;
+				ordinals.mRangeMax = 2;
+				AddQuestion(s, c, eQuestionType.eqtFreeText, "NOTE");
+			});
+			DataTable compressed = Compressed("Q_1", "Q_1_A", "Q_2", "Q_2_A", "Q_3", "Q_3_A", "Q_4");
+			compressed.Rows.Add("7", "", "30", "about", "1,", "beta only", "0,", "north only", "fine");
+
+			DataTable table = survey.TransformToResultsTable(compressed);
+			Assert.Equal(new[] { "SubjectID", "AGE", "AGE_A", "BRANDS_ALPHA", "BRANDS_BETA", "BRANDS_O1", "BRANDS_O2", "BRANDS_A",
+				"SHOPS_O1", "SHOPS_O2", "SHOPS_A", "NOTE" },
+				Array.ConvertAll(ColumnsOf(table), c => c.ColumnName));
+			DataRow row = table.Rows[0];
+			Assert.Equal("30", row["AGE"]);
+			Assert.Equal("0", row["BRANDS_ALPHA"]);
+			Assert.Equal("1", row["BRANDS_BETA"]);
+			Assert.Equal("2", row["BRANDS_O1"]);
+			Assert.Equal("beta only", row["BRANDS_A"]);
+			Assert.Equal("1", row["SHOPS_O1"]);
+			Assert.Equal("north only", row["SHOPS_A"]);
+			Assert.Equal("fine", row["NOTE"]);
+		}
+
+		private static DataColumn[] ColumnsOf(DataTable inTable)
+		{
+			DataColumn[] columns = new DataColumn[inTable.Columns.Count];
+			inTable.Columns.CopyTo(columns, 0);
+			return columns;
 		}
 	}
 }

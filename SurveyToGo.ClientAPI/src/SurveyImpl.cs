@@ -1773,8 +1773,6 @@ namespace SurveyToGo.ClientAPI
 												if (lAns.IsOtherSpecify)
 													AddColumn(ioTableImpl, lQ,lQ.OtherSpecVarName, typeof(string),lQ.ID, lQ.QuestionType, lAns.Index, -1, true, false);
 											}
-                                            if(lQ.ShowAddComment)
-												AddColumn(ioTableImpl, lQ, string.Format(kCommentTitleFormat, lColTitle), typeof(string), lQ.ID, lQ.QuestionType, -1 , -1, false, true);
 										}
 										if (lQ.QuestionType == Logic.eQuestionType.eqtMultiSelect || lQ.QuestionType == Logic.eQuestionType.eqtMassiveMultiSelect)
 										{
@@ -1795,6 +1793,10 @@ namespace SurveyToGo.ClientAPI
 												}
 											}
 										}
+										// The comment column comes last, after the ordinal columns, where GenerateRow
+										// writes it.
+										if(lQ.ShowAddComment)
+											AddColumn(ioTableImpl, lQ, string.Format(kCommentTitleFormat, GetTitle(lFormatTitle, lQ)), typeof(string), lQ.ID, lQ.QuestionType, -1 , -1, false, true);
 										break;
 									case Logic.eQuestionType.eqtYesNo:
 									case Logic.eQuestionType.eqtNumeric:
