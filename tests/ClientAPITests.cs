@@ -330,5 +330,49 @@ namespace SurveyToGo.Tests
 			inTable.Columns.CopyTo(columns, 0);
 			return columns;
 		}
+
+		/// <summary>
+		/// An instance question's answers filtered by another question's answer (by its index
+		/// among that question's answers) are those of the subjects who gave that answer.
+		/// </summary>
+		[Fact]
+		public void ResultAnswersAreFilteredByTheOtherQuestionsAnswer()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				AddQuestion(s, c, eQuestionType.eqtAmerican, "SHOP", "North", "South");
+				AddQuestion(s, c, eQuestionType.eqtAmerican, "BRAND", "Alpha", "Beta");
+			});
+			// Answers are kept by their IDs: SHOP's are 11 and 12, BRAND's 21 and 22.
+			Surveyors surveyors = new Surveyors();
+			Surveyor surveyor = new Surveyor("Ann", "", "ann");
+			surveyor.ID = Guid.NewGuid();
+			surveyors.Add(surveyor);
+			Subjects subjects = new Subjects();
+			string[,] given = { { "12", "21" }, { "11", "22" }, { "12", "22" } };
+			for (int i = 0; i < 3; i++)
+			{
+				Subject subject = new Subject(i + 1, survey.ID, surveyor.ID);
+				subject.mName = "Shop " + i;
+				subject.Completed = true;
+				subject.SubjectAnswers.AddNew().Init(1, i + 1, given[i, 0], "", "", false, -1, -1);
+				subject.SubjectAnswers.AddNew().Init(2, i + 1, given[i, 1], "", "", false, -1, -1);
+				subjects.Add(subject);
+			}
+			DataSet data = new DataSet("SurveyResult");
+			surveyors.SaveToDataSet(ref data);
+			subjects.SaveToDataSet(ref data);
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 3;
+			((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(data, execute);
+
+			SurveyToGo.ClientInterface.Instances.IInstanceQuestion brand =
+				api.GetSurveyByID(survey.ID.ToString()).GetDefaultInstance().GetInstanceQuestions()["BRAND"];
+			IResultAnswer[] south = brand.GetResultAnswersByFilter(1, 1);
+			Assert.Equal(new[] { "Alpha", "Beta" }, Array.ConvertAll(south, a => a.Response.Text));
+		}
 	}
 }

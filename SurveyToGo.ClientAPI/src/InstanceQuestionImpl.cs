@@ -36,7 +36,8 @@ namespace SurveyToGo.ClientAPI
 
 		/// <summary>
 		/// Returns the result answers of subjects whose answer to inFilterQID matches
-		/// inFilterValue. The value is an answer index that is translated to an answer ID first.
+		/// inFilterValue. The value is an index into inFilterQID's answers that is translated to that
+		/// question's answer ID first.
 		/// The merge below walks both lists together, so it relies on both being in ascending
 		/// subject-ID order.
 		/// </summary>
@@ -50,7 +51,7 @@ namespace SurveyToGo.ClientAPI
 			filter.LoadFromDataSet(this.mCollection.ResultData);
 			int nSubjectAnswers = filter.Count;
 			int nFoundCount = 0;
-			int nFilterAnswerID = this.QuestionLog.TranslateAnswerIndexToAnswerID(inFilterValue);
+			int nFilterAnswerID = this.mSurveyImpl.QuestionsLog.GetQuestionByID(inFilterQID).TranslateAnswerIndexToAnswerID(inFilterValue);
 			int i = 0;
 			
 			for(i = 0; i < nSubjectAnswers; i++)
