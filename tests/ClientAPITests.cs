@@ -332,6 +332,35 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
+		/// A results table shows a date answer kept as the short date text that the table itself
+		/// shows (after an edited cell is sent back) as that date, under en-US.
+		/// </summary>
+		[Fact]
+		public void AResultsTableShowsADateAnswerAsItsDate()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				AddQuestion(s, c, eQuestionType.eqtDateTime, "VISIT").DateTimeFormat = eDateTimeFormat.OnlyDate;
+			});
+			System.Globalization.CultureInfo old = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+				DataTable compressed = Compressed("Q_1");
+				compressed.Rows.Add("2", "", "8/15/2020");
+				compressed.Rows.Add("3", "", "8/5/2020");
+				DataTable table = survey.TransformToResultsTable(compressed);
+				Assert.Equal("8/15/2020", table.Rows[0]["VISIT"]);
+				Assert.Equal("8/5/2020", table.Rows[1]["VISIT"]);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = old;
+			}
+		}
+
+		/// <summary>
 		/// An instance question's answers filtered by another question's answer (by its index
 		/// among that question's answers) are those of the subjects who gave that answer.
 		/// </summary>

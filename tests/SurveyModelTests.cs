@@ -309,6 +309,32 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		/// <summary>
+		/// A date answer kept as text (as a results table's edited cell sends it) is read in the
+		/// order of the culture's short date: August dates under en-US and en-GB.
+		/// </summary>
+		[Fact]
+		public void AStoredTextDateIsReadInTheCulturesOrder()
+		{
+			CultureInfo old = Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				foreach (string[] pair in new[] { new[] { "en-US", "8/15/2020", "8/5/2020" }, new[] { "en-GB", "15/8/2020", "5/8/2020" } })
+				{
+					Thread.CurrentThread.CurrentCulture = new CultureInfo(pair[0]);
+					SubjectAnswer answer = new SubjectAnswer();
+					answer.Init(1, 1, pair[1], "", "", false, -1, -1);
+					Assert.Equal(new DateTime(2020, 8, 15), answer.DateTimeAnswer);
+					answer.Init(1, 1, pair[2], "", "", false, -1, -1);
+					Assert.Equal(new DateTime(2020, 8, 5), answer.DateTimeAnswer);
+				}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = old;
+			}
+		}
+
 		private static decimal ScoreOf(Subject inSubject, int inScoreID)
 		{
 			foreach (SubjectScore score in inSubject.SubjectScores)

@@ -191,10 +191,11 @@ namespace SurveyToGo.ClientAPI
                     {
                         string[] arr = mData.Split('/');
 
-                        // A first field of 7 or 07 is read as month/day/year; every other first
-                        // field is read as day/month/year. For example, "07/15/2020" gives July 15
-                        // and "15/07/2020" also gives July 15.
-                        if ((arr[0] == "07") || (arr[0] == "7"))
+                        // Read in the order of the culture's short date, the form that
+                        // GetDateTime(eDateTimeFormat) shows: month/day/year where it starts with
+                        // the month, day/month/year otherwise. For example, "8/15/2020" under en-US
+                        // and "15/8/2020" under en-GB both give August 15.
+                        if (System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.StartsWith("M"))
                             value = new DateTime(int.Parse(arr[2]), int.Parse(arr[0]), int.Parse(arr[1]));
                         else
                             value = new DateTime(int.Parse(arr[2]), int.Parse(arr[1]), int.Parse(arr[0]));

@@ -1479,14 +1479,13 @@ namespace SurveyToGo.Logic
                 {
                     if (mData.IndexOf('/') != -1)
                     { // Its a date
-                        // Text containing '/' is split into three parts read as day/month/year,
-                        // except when the first part is "07" or "7", which is read as
-                        // month/day/year instead. So "07/03/2020" gives 3 July 2020, while
-                        // "03/07/2020" also gives 3 July 2020.
+                        // Text containing '/' is split into three parts read in the order of the
+                        // culture's short date, the form that GetDateTime(eDateTimeFormat) shows:
+                        // month/day/year where it starts with the month, day/month/year otherwise.
+                        // So "8/15/2020" under en-US and "15/8/2020" under en-GB both give
+                        // 15 August 2020.
                         zTimeSegs = mData.Split('/');
-                        // there are differences with 07
-                        // in custom languages date/month/year
-                        if (zTimeSegs[0] == "07" || zTimeSegs[0] == "7")
+                        if (System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.StartsWith("M"))
                         {
                             zDateTime = new DateTime(int.Parse(zTimeSegs[2]),//year
                                                      int.Parse(zTimeSegs[0]),  //month
