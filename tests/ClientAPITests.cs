@@ -332,8 +332,9 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
-		/// A results table shows a date answer kept as the short date text that the table itself
-		/// shows (after an edited cell is sent back) as that date, under en-US.
+		/// A results table shows a date answer as the date it holds: one the field client kept
+		/// (file time), and one kept as the short date text that the table itself shows (after an
+		/// edited cell is sent back), under en-US.
 		/// </summary>
 		[Fact]
 		public void AResultsTableShowsADateAnswerAsItsDate()
@@ -348,11 +349,13 @@ namespace SurveyToGo.Tests
 			{
 				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
 				DataTable compressed = Compressed("Q_1");
+				compressed.Rows.Add("1", "", new DateTime(2020, 8, 15).ToFileTimeUtc().ToString());
 				compressed.Rows.Add("2", "", "8/15/2020");
 				compressed.Rows.Add("3", "", "8/5/2020");
 				DataTable table = survey.TransformToResultsTable(compressed);
 				Assert.Equal("8/15/2020", table.Rows[0]["VISIT"]);
-				Assert.Equal("8/5/2020", table.Rows[1]["VISIT"]);
+				Assert.Equal("8/15/2020", table.Rows[1]["VISIT"]);
+				Assert.Equal("8/5/2020", table.Rows[2]["VISIT"]);
 			}
 			finally
 			{

@@ -208,7 +208,7 @@ namespace SurveyToGo.ClientAPI
                     else
                     {
                         // File time value
-                        value = DateTime.FromFileTime(long.Parse(mData));
+                        value = DateTime.FromFileTimeUtc(long.Parse(mData));
                     }
                 }
                 catch (Exception e)
