@@ -65,6 +65,53 @@ namespace SurveyToGo.Tests
 			return data;
 		}
 
+		/// <summary>A survey on the server whose questions, in one chapter, inAdd makes.</summary>
+		private ISurvey SurveyOf(APIProvider inApi, Action<Survey, Chapter> inAdd)
+		{
+			ISurvey made = inApi.RootFolder.CreateFolder("Table " + Guid.NewGuid().ToString("N")).CreateSurvey("Shop audit");
+			Survey survey = new Survey();
+			survey.ID = made.ID;
+			survey.mName = made.Name;
+			Chapter chapter = survey.RootChapter.Chapters.AddNew();
+			chapter.ID = survey.GetNextChapterID();
+			chapter.Name = "Shop";
+			survey.UpdateChapterIndices();
+			inAdd(survey, chapter);
+			new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner()).GetSurveyByID(made.ID).SurveyData = survey;
+			return inApi.GetSurveyByID(made.ID.ToString());
+		}
+
+		private static Question AddQuestion(Survey inSurvey, Chapter inChapter, eQuestionType inType, string inCode, params string[] inAnswers)
+		{
+			Question question = inSurvey.Questions.AddNew(inType);
+			question.ID = inSurvey.GetNextQuesID();
+			question.ChapterID = inChapter.ID;
+			question.mText = inCode.ToLower() + "?";
+			question.VariableName = inCode;
+			foreach (string text in inAnswers)
+			{
+				Answer ans = question.Answers.AddNew();
+				ans.ID = question.ID * 10 + question.Answers.Count;
+				ans.Index = question.Answers.Count - 1;
+				ans.Text = text;
+				ans.VariableName = inCode + "_" + text.ToUpper();
+				ans.Coding = question.Answers.Count;
+			}
+			return question;
+		}
+
+		/// <summary>A compressed results table (as the server sends it) of the given question columns.</summary>
+		private static DataTable Compressed(params string[] inColumns)
+		{
+			DataTable table = new DataTable("Compressed");
+			table.Columns.Add("SubjectID");
+			table.Columns.Add("ga_id");
+			foreach (string column in inColumns)
+				table.Columns.Add(column);
+			table.ExtendedProperties.Add("STGTableType", 0);
+			return table;
+		}
+
 		[Fact]
 		public void LoginGivesTheLocalUser()
 		{
@@ -236,6 +283,128 @@ namespace SurveyToGo.Tests
 			Assert.False(result.IsDirty);
 			Assert.Equal("Shelves checked", result.ReviewerComment);
 			Assert.Equal("Shelves checked", api.GetSurveyByID(survey.ID.ToString()).GetResults()[0].ReviewerComment);
+		}
+
+		/// <summary>
+		/// A results table puts a multiple-choice question's comment after its ordinal columns,
+		/// both when it is exported both ways and when it is not coded separately, and the cells of
+		/// the questions after it stay in their own columns.
+		/// </summary>
+		[Fact]
+		public void AMultipleChoiceCommentKeepsItsColumnInTheResultsTable()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				AddQuestion(s, c, eQuestionType.eqtNumeric, "AGE").ShowAddComment = true;
+				Question both = AddQuestion(s, c, eQuestionType.eqtMultiSelect, "BRANDS", "Alpha", "Beta");
+				both.ExportBothWays = true;
+				both.ShowAddComment = true;
+				both.mRangeMax = 2;
+				Question ordinals = AddQuestion(s, c, eQuestionType.eqtMultiSelect, "SHOPS", "North", "South");
+				ordinals.ShowAddComment = true;
+				ordinals.mRangeMax = 2;
+				AddQuestion(s, c, eQuestionType.eqtFreeText, "NOTE");
+			});
+			DataTable compressed = Compressed("Q_1", "Q_1_A", "Q_2", "Q_2_A", "Q_3", "Q_3_A", "Q_4");
+			compressed.Rows.Add("7", "", "30", "about", "1,", "beta only", "0,", "north only", "fine");
+
+			DataTable table = survey.TransformToResultsTable(compressed);
+			Assert.Equal(new[] { "SubjectID", "AGE", "AGE_A", "BRANDS_ALPHA", "BRANDS_BETA", "BRANDS_O1", "BRANDS_O2", "BRANDS_A",
+				"SHOPS_O1", "SHOPS_O2", "SHOPS_A", "NOTE" },
+				Array.ConvertAll(ColumnsOf(table), c => c.ColumnName));
+			DataRow row = table.Rows[0];
+			Assert.Equal("30", row["AGE"]);
+			Assert.Equal("0", row["BRANDS_ALPHA"]);
+			Assert.Equal("1", row["BRANDS_BETA"]);
+			Assert.Equal("2", row["BRANDS_O1"]);
+			Assert.Equal("beta only", row["BRANDS_A"]);
+			Assert.Equal("1", row["SHOPS_O1"]);
+			Assert.Equal("north only", row["SHOPS_A"]);
+			Assert.Equal("fine", row["NOTE"]);
+		}
+
+		private static DataColumn[] ColumnsOf(DataTable inTable)
+		{
+			DataColumn[] columns = new DataColumn[inTable.Columns.Count];
+			inTable.Columns.CopyTo(columns, 0);
+			return columns;
+		}
+
+		/// <summary>
+		/// A results table shows a date answer as the date it holds: one the field client kept
+		/// (file time), and one kept as the short date text that the table itself shows (after an
+		/// edited cell is sent back), under en-US.
+		/// </summary>
+		[Fact]
+		public void AResultsTableShowsADateAnswerAsItsDate()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				AddQuestion(s, c, eQuestionType.eqtDateTime, "VISIT").DateTimeFormat = eDateTimeFormat.OnlyDate;
+			});
+			System.Globalization.CultureInfo old = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+				DataTable compressed = Compressed("Q_1");
+				compressed.Rows.Add("1", "", new DateTime(2020, 8, 15).ToFileTimeUtc().ToString());
+				compressed.Rows.Add("2", "", "8/15/2020");
+				compressed.Rows.Add("3", "", "8/5/2020");
+				DataTable table = survey.TransformToResultsTable(compressed);
+				Assert.Equal("8/15/2020", table.Rows[0]["VISIT"]);
+				Assert.Equal("8/15/2020", table.Rows[1]["VISIT"]);
+				Assert.Equal("8/5/2020", table.Rows[2]["VISIT"]);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = old;
+			}
+		}
+
+		/// <summary>
+		/// An instance question's answers filtered by another question's answer (by its index
+		/// among that question's answers) are those of the subjects who gave that answer.
+		/// </summary>
+		[Fact]
+		public void ResultAnswersAreFilteredByTheOtherQuestionsAnswer()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				AddQuestion(s, c, eQuestionType.eqtAmerican, "SHOP", "North", "South");
+				AddQuestion(s, c, eQuestionType.eqtAmerican, "BRAND", "Alpha", "Beta");
+			});
+			// Answers are kept by their IDs: SHOP's are 11 and 12, BRAND's 21 and 22.
+			Surveyors surveyors = new Surveyors();
+			Surveyor surveyor = new Surveyor("Ann", "", "ann");
+			surveyor.ID = Guid.NewGuid();
+			surveyors.Add(surveyor);
+			Subjects subjects = new Subjects();
+			string[,] given = { { "12", "21" }, { "11", "22" }, { "12", "22" } };
+			for (int i = 0; i < 3; i++)
+			{
+				Subject subject = new Subject(i + 1, survey.ID, surveyor.ID);
+				subject.mName = "Shop " + i;
+				subject.Completed = true;
+				subject.SubjectAnswers.AddNew().Init(1, i + 1, given[i, 0], "", "", false, -1, -1);
+				subject.SubjectAnswers.AddNew().Init(2, i + 1, given[i, 1], "", "", false, -1, -1);
+				subjects.Add(subject);
+			}
+			DataSet data = new DataSet("SurveyResult");
+			surveyors.SaveToDataSet(ref data);
+			subjects.SaveToDataSet(ref data);
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 3;
+			((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(data, execute);
+
+			SurveyToGo.ClientInterface.Instances.IInstanceQuestion brand =
+				api.GetSurveyByID(survey.ID.ToString()).GetDefaultInstance().GetInstanceQuestions()["BRAND"];
+			IResultAnswer[] south = brand.GetResultAnswersByFilter(1, 1);
+			Assert.Equal(new[] { "Alpha", "Beta" }, Array.ConvertAll(south, a => a.Response.Text));
 		}
 	}
 }
