@@ -153,6 +153,41 @@ namespace SurveyToGo.Tests
 			Assert.Equal(0, CountRows("Cube_" + cubes[1].ID));
 		}
 
+		[Fact]
+		public void AnUpgradeBesideANormalCubeRecreatesOnlyTheVirtualCubesTable()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			string error;
+			SOCube[] cubes;
+			Guid first = NewCubeProject(mServer, out provider, out manager).ProjectID;
+			Assert.True(provider.GetProjectCubes(first, out cubes, out error), error);
+			string definition = cubes[0].Properties;
+			// A Normal cube listed before the default ones, as a project made with its survey's measurements has them.
+			ASProjectData project = NewCubeProject(mServer, out provider, out manager, (p, data) =>
+			{
+				string e;
+				SOCube normal = new SOCube();
+				normal.Name = "Normal";
+				normal.Properties = definition;
+				normal.ProjectID = data.ProjectID;
+				normal.Type = eSOCubeType.User;
+				Assert.True(p.AddCube(normal, out normal, out e), e);
+			});
+			Assert.True(provider.GetProjectCubes(project.ProjectID, out cubes, out error), error);
+			Assert.Equal(eSOCubeType.User, cubes[0].Type);
+			SOCube scoreInfo = Array.Find(cubes, c => c.Type == eSOCubeType.ScoreInfo);
+			Assert.True(manager.GenerateCubeTableData(project.ProjectID, "SubjectID", 3, false, scoreInfo.Name, out error), error);
+			int rows = CountRows("Cube_" + scoreInfo.ID);
+			Assert.InRange(rows, 1, 3);
+
+			// The upgrade then stops at the formats (no survey here gives the Normal cube its measurement),
+			// but the cubes are upgraded by then: only the virtual one has its table made anew.
+			manager.UpgradeProject(new ASProjectData(project.ProjectID, manager), out error);
+			Assert.DoesNotContain("IndexOutOfRange", error);
+			Assert.Equal(rows, CountRows("Cube_" + scoreInfo.ID));
+		}
+
 		/// <summary>A survey on the survey server with a choice question (short ID qu_001) and a text question, and two interviews uploaded for it (inEach sets more of each).</summary>
 		internal static Guid SurveyWithResults(ALVATRAProvider inProvider, Action<Logic.Subject> inEach = null)
 		{

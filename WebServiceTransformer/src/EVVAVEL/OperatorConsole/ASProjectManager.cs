@@ -103,7 +103,9 @@ namespace EVVAVEL.OperatorConsole
                     // stay changed.
                     for (int i = 0; ok && i < currentProjectCubes.Length; i++)
                     {
-                        if (defaultCubeIsVirt[i])
+                        // The virtual flags line up with the default cubes only; a Normal cube has none.
+                        int d = Array.IndexOf(defaultCubdeIds, currentProjectCubes[i].ID);
+                        if (d >= 0 && defaultCubeIsVirt[d])
                         {
                             ok = WebServiceTransformer.Globals.ALVATRA.UpdateCube(
                                 currentProjectCubes[i].ID,
