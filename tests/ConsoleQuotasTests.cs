@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using ALVATRA;
 using CommonControls.Quotas;
@@ -135,6 +137,44 @@ namespace SurveyToGo.Tests
 			finally
 			{
 				form.Close();
+			}
+		}
+
+		/// <summary>A survey that answers GetGlobalQuotaProgress with the given table; any other call fails.</summary>
+		class QuotaProgressStandIn : RealProxy
+		{
+			readonly DataTable mProgress;
+			public QuotaProgressStandIn(DataTable inProgress) : base(typeof(ISurvey)) { mProgress = inProgress; }
+			public override IMessage Invoke(IMessage msg)
+			{
+				IMethodCallMessage call = (IMethodCallMessage)msg;
+				if (call.MethodName != "GetGlobalQuotaProgress")
+					return new ReturnMessage(new NotSupportedException(call.MethodName), call);
+				return new ReturnMessage(mProgress, null, 0, call.LogicalCallContext, call);
+			}
+		}
+
+		[Fact]
+		public void TheGlobalQuotasGridShowsNoEarlierSurveysFiguresForASurveyWithoutProgress()
+		{
+			DataTable progress = new DataTable();
+			progress.Columns.Add(eQuotasProgressColumnNames.BucketName.ToString());
+			progress.Columns.Add(eQuotasProgressColumnNames.CountCurr.ToString(), typeof(int));
+			progress.Rows.Add("Men", 7);
+			QuotasShower shower = new QuotasShower();
+			using (Form form = new Form())
+			{
+				form.Controls.Add(shower);
+				form.Show();
+				DataGridView grid = shower.Controls.OfType<DataGridView>().Single();
+				shower.ShowGlobalQuotas((ISurvey)new QuotaProgressStandIn(progress).GetTransparentProxy());
+				Application.DoEvents();
+				Assert.Equal("Men", grid.Rows.Cast<DataGridViewRow>().Single().Cells["colName"].Value);
+
+				// The next survey's progress comes back null: the first survey's buckets are not shown as its.
+				shower.ShowGlobalQuotas((ISurvey)new QuotaProgressStandIn(null).GetTransparentProxy());
+				Application.DoEvents();
+				Assert.Empty(grid.Rows.Cast<DataGridViewRow>());
 			}
 		}
 

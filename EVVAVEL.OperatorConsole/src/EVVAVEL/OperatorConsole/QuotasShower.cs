@@ -132,12 +132,9 @@ namespace EVVAVEL.OperatorConsole
 			mSurvey		= inSurvey;
 			DataTable d = mSurvey.GetGlobalQuotaProgress();
 			mData		= d != null ? d.Copy() : null;
-			// On null the grid keeps its previous source, but mData is cleared, so ExportToExcel
+			// On null the grid is emptied, so it shows no earlier survey's figures, and ExportToExcel
 			// does nothing.
-			if ( d != null )
-			{
-				dgQuotas.DataSource = d;
-			}
+			dgQuotas.DataSource = d;
 		}
 
 		public void ExportToExcel()
