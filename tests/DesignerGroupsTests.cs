@@ -702,5 +702,50 @@ namespace SurveyToGo.Tests
 				form.Close();
 			}
 		}
+
+		/// <summary>
+		/// Calculate draws each node's subjects from those that meet its criteria and its parents': the
+		/// Paris half from Paris, the young of elsewhere from the young elsewhere; a sample that wants more
+		/// Paris subjects than there are fails on the Paris node.
+		/// </summary>
+		[Fact]
+		public void ASampleDrawsEachNodeFromTheSubjectsItsCriteriaSelect()
+		{
+			SurveyToGo.SubjectStore.SubjStoreInterface.HeaderItem city = new SurveyToGo.SubjectStore.SubjStoreInterface.HeaderItem();
+			city.name = city.codeName = "City";
+			city.type = SurveyToGo.SubjectStore.SubjStoreInterface.FieldType.String;
+			SurveyToGo.SubjectStore.SubjStoreInterface.HeaderItem age = new SurveyToGo.SubjectStore.SubjStoreInterface.HeaderItem();
+			age.name = age.codeName = "Age";
+			age.type = SurveyToGo.SubjectStore.SubjStoreInterface.FieldType.Number;
+			System.Data.DataTable subjects = new System.Data.DataTable();
+			subjects.Columns.Add("City", typeof(string));
+			subjects.Columns.Add("Age", typeof(int));
+			foreach (object[] subject in new[] { new object[] { "Paris", 25 }, new object[] { "Paris", 35 }, new object[] { "Paris", 45 },
+				new object[] { "London", 25 }, new object[] { "Rome", 25 }, new object[] { "Oslo", 60 }, new object[] { "Madrid", 70 } })
+				subjects.Rows.Add(subject);
+			foreach (int size in new[] { 4, 7 })
+			{
+				STGSample sample = new STGSample(size, new STGNode("All", 100));
+				STGNode paris = new STGNode("Paris", 50, city, Operator.Types[5], new object[] { "Paris" });
+				STGNode elsewhere = new STGNode("Elsewhere", 50, city, Operator.Types[6], new object[] { "Paris" });
+				elsewhere.AddChild(new STGNode("Young", 100, age, Operator.Types[2], new object[] { "30" }));
+				sample.Root.AddChild(paris);
+				sample.Root.AddChild(elsewhere);
+				Assert.True(sample.Validate());
+				System.Data.DataRow[] drawn;
+				if (size == 4)
+				{
+					Assert.True(sample.Calculate(subjects, out drawn));
+					Assert.Equal(new[] { "Paris", "Paris" }, drawn.Take(2).Select(r => (string)r["City"]).ToArray());
+					Assert.Equal(new[] { "London", "Rome" }, drawn.Skip(2).Select(r => (string)r["City"]).OrderBy(c => c).ToArray());
+				}
+				else
+				{
+					Assert.False(sample.Calculate(subjects, out drawn));
+					Assert.True(paris.HasTooLittle);
+					Assert.Equal(3, paris.RealCount);
+				}
+			}
+		}
 	}
 }

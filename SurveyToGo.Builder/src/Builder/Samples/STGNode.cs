@@ -287,15 +287,26 @@ namespace SurveyToGo.Builder.Samples
         }
 
         /// <summary>
+        /// The DataTable.Select filter of an expression CreateBucketExpression builds: SubjectProp("...")
+        /// becomes the [column] of that name, == becomes = and != becomes &lt;&gt;; quoted values stay
+        /// as they are. For example SubjectProp("City") != 'Paris' gives [City] &lt;&gt; 'Paris'.
+        /// </summary>
+        private static string ToRowFilter(string inExpression)
+        {
+            return Regex.Replace(inExpression, "'[^']*'|SubjectProp\\(\"([^\"]*)\"\\)| == | != ", m => m.Groups[1].Success
+                ? "[" + m.Groups[1].Value.Replace("\\", "\\\\").Replace("]", "\\]") + "]" : (m.Value == " == ") ? " = " : (m.Value == " != ") ? " <> " : m.Value);
+        }
+
+        /// <summary>
         /// Run Validate first, because this uses the RealCount it sets. Leaves append randomly
-        /// chosen rows to ioSubjectRows. A count of zero counts as a failure here, unlike in
-        /// FillBucketData.
+        /// chosen rows, of those that meet inFilter and this node's criteria, to ioSubjectRows.
+        /// A count of zero counts as a failure here, unlike in FillBucketData.
         /// </summary>
         internal Boolean Calculate(DataTable inTable, String inFilter, List<DataRow> ioSubjectRows, ref bool ioAllGood)
         {
             Boolean retVal = true;
 
-            string fmt = string.Empty;
+            string fmt = ToRowFilter(CreateBucketExpression(inFilter));
 
             mPercentTooLittle = false;
             mHasTooLittle = false;
