@@ -246,5 +246,20 @@ namespace SurveyToGo.Tests
 			back.TimerInfo.SetTimer("idle", null);
 			Assert.Empty(back.TimerInfo.GetAllTimers());
 		}
+
+		[Fact]
+		public void ScaleOrdersSurviveTheSubjectsBag()
+		{
+			ExecuteData data = new ExecuteData();
+			data.SetScaleRandom(7, new int[] { 2, 0, 1 }, true);
+			data.SetScaleRandom(9, new int[] { 1, 0 }, false);
+
+			ExecuteData back = ExecuteData.Deserialize(data.Serialize());
+			bool group;
+			Assert.Equal(new int[] { 2, 0, 1 }, back.GetScaleRandom(7, out group));
+			Assert.True(group);
+			Assert.Equal(new int[] { 1, 0 }, back.GetScaleRandom(9, out group));
+			Assert.False(group);
+		}
 	}
 }

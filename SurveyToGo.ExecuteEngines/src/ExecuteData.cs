@@ -31,7 +31,8 @@ namespace SurveyToGo.ExecuteEngines
             NavigationEvents = 1,
             AllCustomDVars = 2,
             UserTimers = 3,
-            FileMonitors = 4
+            FileMonitors = 4,
+            ScaleRandoms = 5
         };
 
         /// <summary>
@@ -44,7 +45,8 @@ namespace SurveyToGo.ExecuteEngines
             NES = 1,
             ACVS = 2,
             UTS = 3,
-            FMS = 4
+            FMS = 4,
+            SRS = 5
         };
 
 
@@ -206,6 +208,25 @@ namespace SurveyToGo.ExecuteEngines
                         {
                             tData.FileMonitorInfo.FromXmlElement(tParts[idx] as XmlElement);
                         }
+                        else if (
+                            (tParts[idx].Name) == eExecuteDataPartsShortName.SRS.ToString() ||
+                            (tParts[idx].Name) == eExecuteDataParts.ScaleRandoms.ToString()
+                        )
+                        {
+                            // One SR element per scale: its order as comma-separated positions.
+                            XmlNodeList tScales = tParts[idx].ChildNodes;
+                            tData.ScaleRandoms = new ScaleRandom[tScales.Count];
+                            for (int s = 0; s < tScales.Count; s++)
+                            {
+                                XmlElement tScaleElem = (XmlElement)tScales[s];
+                                tData.ScaleRandoms[s] = new ScaleRandom();
+                                tData.ScaleRandoms[s].ScaleID = XmlConvert.ToInt32(tScaleElem.GetAttribute("ID"));
+                                tData.ScaleRandoms[s].GroupRandom = XmlConvert.ToBoolean(tScaleElem.GetAttribute("G"));
+                                tData.ScaleRandoms[s].RandomArray = Array.ConvertAll(
+                                    tScaleElem.InnerText.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries), XmlConvert.ToInt32);
+                            }
+                            tData.AfterDeserialize();
+                        }
                     }
                 }
 
@@ -283,6 +304,20 @@ namespace SurveyToGo.ExecuteEngines
                         XmlElement tFileMonitors = tDoc.CreateElement(eExecuteDataPartsShortName.FMS.ToString());
                         mFileMonitors.ToXMLElement(tDoc, tFileMonitors);
                         tRoot.AppendChild(tFileMonitors);
+                    }
+
+                    if (this.ScaleRandoms.Length > 0)
+                    {
+                        XmlElement tScales = tDoc.CreateElement(eExecuteDataPartsShortName.SRS.ToString());
+                        foreach (ScaleRandom tScale in this.ScaleRandoms)
+                        {
+                            XmlElement tScaleElem = tDoc.CreateElement("SR");
+                            tScaleElem.SetAttribute("ID", XmlConvert.ToString(tScale.ScaleID));
+                            tScaleElem.SetAttribute("G", XmlConvert.ToString(tScale.GroupRandom));
+                            tScaleElem.InnerText = string.Join(",", Array.ConvertAll(tScale.RandomArray, XmlConvert.ToString));
+                            tScales.AppendChild(tScaleElem);
+                        }
+                        tRoot.AppendChild(tScales);
                     }
 
 

@@ -3,7 +3,7 @@ namespace SurveyToGo.ExecuteEngines
 	public class ScaleRandom
 	{
 		/// <summary>
-		/// Plain data holder; the shown code sets none of these fields.
+		/// One scale's stored answer order, as ExecuteData keeps it.
 		/// </summary>
 		public int ScaleID;
 		public int[] RandomArray;
