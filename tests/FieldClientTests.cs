@@ -232,5 +232,17 @@ namespace SurveyToGo.Tests
 				"function OnTimer(key) { SetAnswer(1, 2); SetAnswer(2, Contains(1, 2) + ',' + ContainsOneOf(1, 3, 2)); }", "check");
 			Assert.Equal("true,true", engine.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(2).TextAnswer);
 		}
+
+		/// <summary>
+		/// The client's assignings (asked when a script reads another survey's quotas): a survey the
+		/// client holds no assigning for is not assigned, and has no instance.
+		/// </summary>
+		[Fact]
+		public void ASurveyWithoutAssigningIsNotAssigned()
+		{
+			Guid survey = Guid.NewGuid();
+			Assert.False(SurveyToGo.Pocket.ExtraTools.AssigningMgr.Manager.IsSurveyAssigned(survey));
+			Assert.Equal(-1, SurveyToGo.Pocket.ExtraTools.AssigningMgr.Manager.GetInstanceIdBySurveyId(survey));
+		}
 	}
 }

@@ -88,7 +88,11 @@ namespace SurveyToGo.Pocket.ExtraTools
         }
 
         protected void LoadAssigningFromFile()
-        {}
+        {
+            // Update keeps no assignings, so the list starts empty; it must be set before
+            // BuildAssiningList reads Assignings, or the getter loads again without end.
+            mAssignings = new Assignings();
+        }
 
         protected void BuildAssiningList()
         {
