@@ -161,6 +161,46 @@ namespace SurveyToGo.Tests
 			}
 		}
 
+		/// <summary>
+		/// A sheet without the end marker whose optional section is absent: its sections are
+		/// converted, as with the marker.
+		/// </summary>
+		[Fact]
+		public void ExcelWithoutEndMarkerOrOptionalSectionIsConverted()
+		{
+			string excel = WriteSectionSheet("Name");
+			WorkbookWrap.ExcelBook book = new WorkbookWrap.ExcelBook(excel);
+			book[0, 4, 0] = null;
+			book.Save();
+			book.Close();
+			Excel2XMLSurveyConfiguration configuration = UnitsConfiguration();
+			configuration.OutputXMLSections = new OutputXMLSection[]
+			{
+				configuration.OutputXMLSections[0],
+				new OutputXMLSection { SectionElementName = "Shops", ItemElementName = "Shop", Text = "Shops", OptionalSection = true },
+			};
+			string xml = TempFile(".xml");
+			try
+			{
+				Excel2XMLConvertor convertor = new Excel2XMLConvertor();
+				string error;
+				Assert.True(convertor.PrepareConvert(configuration, excel, "<Survey/>", xml, out error), error);
+				bool converted = convertor.Convert(out error);
+				string endError;
+				Assert.True(convertor.EndConvert(out endError), endError);
+				Assert.True(converted, error);
+				XmlDocument doc = new XmlDocument();
+				doc.Load(xml);
+				Assert.Equal("<main><Units><Unit id=\"1\">First</Unit><Unit id=\"2\">Second</Unit></Units></main>",
+					doc.DocumentElement.OuterXml);
+			}
+			finally
+			{
+				File.Delete(excel);
+				File.Delete(xml);
+			}
+		}
+
 		[Fact]
 		public void ExcelWithWrongColumnHeaderIsRefused()
 		{

@@ -607,6 +607,15 @@ namespace SPSGWrap
             }
 
             /// <summary>
+            /// Zero-based index of the sheet's last row that holds a value (0 on an empty sheet).
+            /// </summary>
+            public Int32 GetLastRow(Int32 inSheet)
+            {
+                IRange lUsed = mBook.Worksheets[inSheet].UsedRange;
+                return lUsed.Row + lUsed.RowCount - 1;
+            }
+
+            /// <summary>
             /// Raw value of one cell, addressed by zero-based row and column.
             /// </summary>
             public object this[Int32 inSheet, Int32 inRow, Int32 inColumn]

@@ -324,10 +324,12 @@ namespace SurveyXMLCreator
 				int currentValidSectionIndex = -1;
 				int lastValidSectionIndex = -1;
 				int row = 1;
+				// One-based: the blank row after the sheet's last used row, which closes a section
+				// still open there.
+				int lastRow = mExcelDoc.GetLastRow(0) + 2;
 				// Scanning runs down column A until an end marker, until every configured section
-				// has been closed, or until a header check fails. A sheet with no end marker and
-				// no blank row after its last section never stops here.
-				while(!endDocument && (foundSections != OutputSecCollecionLength && validNewSearch != false))
+				// has been closed, until a header check fails, or past lastRow.
+				while(!endDocument && (foundSections != OutputSecCollecionLength && validNewSearch != false) && row <= lastRow)
 				{
 					sectionText = GetCellValue(row, 1);
 					if(sectionText != kEndExcelDocumentFlagHE && 

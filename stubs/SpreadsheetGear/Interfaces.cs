@@ -49,6 +49,8 @@ namespace SpreadsheetGear
         IRange Range { get; }
         /// <summary>Cells["A1"] / Cells["A1:C3"], Cells[row, col], Cells[row1, col1, row2, col2]; zero-based.</summary>
         IRange Cells { get; }
+        /// <summary>The smallest block that holds every cell with a value; A1 on an empty sheet.</summary>
+        IRange UsedRange { get; }
         /// <summary>Width of columns with no width of their own, in characters.</summary>
         double StandardWidth { set; }
         /// <summary>When true, cells marked Locked cannot be edited.</summary>
@@ -60,6 +62,9 @@ namespace SpreadsheetGear
         IRange this[string address] { get; }
         IRange this[int row, int column] { get; }
         IRange this[int row1, int column1, int row2, int column2] { get; }
+        /// <summary>Zero-based first row.</summary>
+        int Row { get; }
+        int RowCount { get; }
         /// <summary>Value of the top-left cell: double, string, bool, DateTime or null.</summary>
         object Value { get; set; }
         double ColumnWidth { set; }

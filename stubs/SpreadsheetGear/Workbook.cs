@@ -155,6 +155,26 @@ namespace SpreadsheetGear
 
         public IRange Range { get { return new Range(this, 0, 0, kMaxRow, kMaxColumn); } }
         public IRange Cells { get { return Range; } }
+
+        public IRange UsedRange
+        {
+            get
+            {
+                int lRow1 = int.MaxValue, lCol1 = int.MaxValue, lRow2 = -1, lCol2 = -1;
+                foreach (KeyValuePair<long, Cell> lPair in mCells)
+                {
+                    if (lPair.Value.Value != null)
+                    {
+                        int lRow = (int)(lPair.Key / 65536), lCol = (int)(lPair.Key % 65536);
+                        lRow1 = Math.Min(lRow1, lRow);
+                        lRow2 = Math.Max(lRow2, lRow);
+                        lCol1 = Math.Min(lCol1, lCol);
+                        lCol2 = Math.Max(lCol2, lCol);
+                    }
+                }
+                return (lRow2 < 0) ? new Range(this, 0, 0, 0, 0) : new Range(this, lRow1, lCol1, lRow2, lCol2);
+            }
+        }
         public double StandardWidth { get; set; }
         public bool ProtectContents { get; set; }
 
@@ -290,6 +310,9 @@ namespace SpreadsheetGear
         {
             get { return new Range(mSheet, mRow1 + row1, mCol1 + column1, mRow1 + row2, mCol1 + column2); }
         }
+
+        public int Row { get { return mRow1; } }
+        public int RowCount { get { return mRow2 - mRow1 + 1; } }
 
         /// <summary>An A1 reference, "B2" or "B2:D5".</summary>
         public IRange this[string address]
