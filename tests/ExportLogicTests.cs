@@ -61,10 +61,12 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
-		/// Stores a survey (a brand choice coded 10/20/30, a count and a remark) with its instance
-		/// on the server stand-in, as the designer does through 039, and uploads two interviews.
+		/// Stores a survey (a brand choice coded 10/20/30, a count and a remark, and with
+		/// inShelfGrid a rating grid of the shelf row, coded 1/2/3, for two brands whose topic IDs
+		/// start at 1) with its instance on the server stand-in, as the designer does through 039,
+		/// and uploads two interviews.
 		/// </summary>
-		private Guid StoreSurveyWithResults()
+		private Guid StoreSurveyWithResults(bool inShelfGrid = false)
 		{
 			DBMain.BaseInit(new STDLocalWSKeeper(), new STDLocalSettings(false, false, mServer.URLBase, null, null, null, null, true, 0, false, null, null, null));
 			DBMain.Init(new DBMainWire.UserInfo(mServer.Organization, mServer.UserName, mServer.Password, ""), DBMainWire.eAuthClientType.Login, "ExportLogicTests", "ExportLogicTests");
@@ -92,6 +94,26 @@ namespace SurveyToGo.Tests
 			}
 			Question facings = AddQuestion(survey, intro, eQuestionType.eqtNumeric, "How many facings?", "FACINGS");
 			Question remarks = AddQuestion(survey, intro, eQuestionType.eqtFreeText, "Remarks", "REMARKS");
+			if (inShelfGrid)
+			{
+				Question shelf = AddQuestion(survey, intro, eQuestionType.eqtMultiTopics, "Which shelf row?", "SHELF");
+				foreach (string text in new string[] { "Top", "Eye", "Bottom" })
+				{
+					Answer answer = shelf.Answers.AddNew();
+					answer.ID = shelf.Answers.Count;
+					answer.Index = shelf.Answers.Count - 1;
+					answer.Text = text;
+					answer.Coding = shelf.Answers.Count;
+				}
+				foreach (string text in new string[] { "Alpha", "Beta" })
+				{
+					Topic topic = shelf.Topics.AddNew();
+					topic.ID = shelf.Topics.Count;
+					topic.Index = shelf.Topics.Count - 1;
+					topic.Text = text;
+					topic.VariableName = "SHELF_" + text;
+				}
+			}
 			stored.SurveyData = survey;
 
 			Instance instance = new Instance(survey);
@@ -261,6 +283,32 @@ namespace SurveyToGo.Tests
 			Subject imported = readBack[3];
 			Assert.Equal("Imported", imported.mName);
 			Assert.Equal(new string[] { "3", "4", "Empty" }, new string[] { imported.SubjectAnswers[0].TextAnswer, imported.SubjectAnswers[1].TextAnswer, imported.SubjectAnswers[2].TextAnswer });
+		}
+
+		[Fact]
+		public void ARatingGridImportsEachTopicsAnswerInItsPlace()
+		{
+			Guid surveyID = StoreSurveyWithResults(true);
+			InitExportHelper();
+			// 034 writes no header row of its own: the first row holds the column names.
+			DataTable sheet = new DataTable("Results");
+			foreach (string column in new string[] { "A", "B", "C", "D", "E" })
+				sheet.Columns.Add(column, typeof(string));
+			sheet.Rows.Add("BRAND", "FACINGS", "REMARKS", "SHELF_Alpha", "SHELF_Beta");
+			sheet.Rows.Add("20", "5", "Full", "3", "1");
+			string file = Path.Combine(mFolder, "grid.xls");
+			Assert.True(WorkbookWrap.WriteFromTable(file, sheet));
+			string error;
+
+			ExportHelper.eExportResult result = ExportHelper.Import("1.0", surveyID, Path.Combine(mFolder, "cache"), null, false, file, out error);
+
+			Assert.True(result == ExportHelper.eExportResult.Success, result + " " + error);
+			ISurveyStoreSurvey survey = new WSStore(null, null).GetSurveyByID(surveyID);
+			XmlTextReader reader = new XmlTextReader(new StringReader(survey.Result.GetXMLData(1, out error)));
+			reader.ReadToFollowing("Results");
+			Subjects readBack = new Subjects();
+			readBack.LoadFromNestedXmlReader(reader);
+			Assert.Equal(new int[] { 3, 1 }, readBack[2].SubjectAnswers[3].ChoicesIDs);
 		}
 
 		[Fact]

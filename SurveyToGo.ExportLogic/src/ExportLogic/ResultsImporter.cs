@@ -978,7 +978,7 @@ namespace ExportLogic
                                     outError = "Cell value should represent an integer but doesn't, value: " + linqStrValue;
                                 }
                             }
-                            inSubjectAnswer.ChoicesIDs[inColumnDesc.ColTopic.ID] = linqAnsID;
+                            inSubjectAnswer.ChoicesIDs[inColumnDesc.ColTopic.Index] = linqAnsID;
                         }
                         break;
                     case eQuestionType.eqtMatrix:
