@@ -40,6 +40,7 @@ namespace SurveyToGo.Tests
 		private readonly List<string> mMessages = new List<string>();
 		private WizPage mDone;
 		private string mTargetFile;
+		private bool mSaveSettings;
 		private Exception mFailure;
 
 		public ExportWizardTests(ServerFixture inServer)
@@ -135,6 +136,10 @@ namespace SurveyToGo.Tests
 			{
 				All(inPage).OfType<TextBox>().Single(b => b.Name == "textBoxDestFile").Text = mTargetFile;
 			}
+			else if (inPage is WPageSelectSurvey)
+			{
+				All(inPage).OfType<CheckBox>().Single(b => b.Name == "checkSaveSettings").Checked = mSaveSettings;
+			}
 			else if (inPage is WPageSelectAction)
 			{
 				Assert.True(All(inPage).OfType<RadioButton>().Single(r => r.Text == "Export Results").Checked);
@@ -227,10 +232,13 @@ namespace SurveyToGo.Tests
 			return stored.ID;
 		}
 
-		[Fact]
-		public void TheWizardExportsTheSurveysResultsToTheExcelFileTheUserNames()
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void TheWizardExportsTheSurveysResultsToTheExcelFileTheUserNames(bool inSaveSettings)
 		{
 			Guid surveyID = StoreSurveyWithResults();
+			mSaveSettings = inSaveSettings;
 			Assert.True(ExportHelper.Init(mServer.UserName, mServer.Password, mServer.Organization, false, false, mServer.URLBase, null, null, null, null, true, 100));
 			mTargetFile = Path.Combine(mFolder, "wizard-results.xls");
 			string cachedSettings = Path.Combine(RegServices.GetCommonStoringPath(eCommonPaths.ExportCache), surveyID + ".xml");
@@ -266,8 +274,9 @@ namespace SurveyToGo.Tests
 			Assert.Equal("Ann", (string)sheet.Rows[0]["Srvyr"]);
 			Assert.Equal("Shop B", (string)sheet.Rows[1]["SbjNam"]);
 
-			// A results export keeps its settings for the survey's next export.
-			Assert.True(File.Exists(cachedSettings));
+			// A results export keeps its settings for the survey's next export, unless the user
+			// unticked Save Settings.
+			Assert.Equal(inSaveSettings, File.Exists(cachedSettings));
 			File.Delete(cachedSettings);
 		}
 	}

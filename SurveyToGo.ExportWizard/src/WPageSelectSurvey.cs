@@ -327,13 +327,13 @@ namespace SurveyToGo.ExportWizard
 
         public override void OnNext()
         {
-            
+            if (mExportInfo.ExportType == ExportTypes.eetResult)
+                mExportInfo.mSaveSettings = checkSaveSettings.Checked;
             // The reuse prompt appears only for results exports of a survey that already has
             // cached settings.
             if ((mExportInfo.ExportType == ExportTypes.eetResult) && mExportInfo.HasSurvey && mExportInfo.Cache.IsCacheExist(mExportInfo.SurveyID))
             {
                 // if the cache exist, and the user is using a results export, ask him if he wish to continue with the same settings.
-                mExportInfo.mSaveSettings = checkSaveSettings.Checked;
                 DialogResult res = MessageBox.Show(this, "The results of this survey has been exported before." +
                                                             "\nWould you like to use the same export settings?" +
                                                             "\nPress No to start with fresh settings","SurveyToGo", 
