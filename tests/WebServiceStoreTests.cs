@@ -143,7 +143,7 @@ namespace SurveyToGo.Tests
 			Assert.True(survey.SetSurveyMode(eSurveyMode.Production));
 			Assert.True(other.GetSurveyByID(id).Deployed);
 
-			// Results: uploaded, counted, found by a filter, read back as XML, deleted and restored.
+			// Results: uploaded, counted, found by a filter, read back as XML, saved to a file, deleted and restored.
 			WSStoreResult result = (WSStoreResult)survey.Result;
 			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
 			execute.AddResults = true;
@@ -172,6 +172,13 @@ namespace SurveyToGo.Tests
 			Assert.Equal("Shop B", readBack[1].mName);
 			Assert.Equal(subjectIDs[1], readBack[1].ID);
 			Assert.Equal("Shop B answer", readBack[1].SubjectAnswers[0].TextAnswer);
+
+			string file = Path.GetTempFileName();
+			other.GetSurveyByID(id).Result.SaveToFile(file);
+			DataSet saved = new DataSet();
+			saved.ReadXml(file);
+			File.Delete(file);
+			Assert.Equal(2, saved.Tables["Subjects"].Rows.Count);
 
 			result.Delete();
 			Assert.Equal(0, result.RealCount);

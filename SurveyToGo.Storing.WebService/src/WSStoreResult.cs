@@ -249,13 +249,13 @@ namespace SurveyToGo.Storing.WebService
 
 		public void SaveToFile(string inFullPath)
 		{
-			if(!mCreated)
-			{
-				Create();
-			}
 			if(!mLoaded)
 			{
 				LoadData();
+			}
+			if(!mCreated)
+			{
+				Create();
 			}
 			// A fixed en-US locale is set so numbers and dates are written to the file the same
 			// way on every machine.
@@ -269,6 +269,7 @@ namespace SurveyToGo.Storing.WebService
 				{
 					writer.Formatting = Formatting.Indented;
 					Data.WriteXml(writer, XmlWriteMode.WriteSchema);
+					writer.Close();
 				}
 				catch (Exception e)
 				{
@@ -280,7 +281,6 @@ namespace SurveyToGo.Storing.WebService
 					throw e;
 				}
 			}
-			writer.Close();
 		}
 		#endregion
 		#region ISurveyStoreResult Members
