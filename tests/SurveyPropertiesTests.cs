@@ -264,11 +264,13 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
-		/// The quota exceeded message typed in the texts grid goes into the survey and is shown
-		/// again when the panel is filled anew.
+		/// A message typed in the texts grid (the quota exceeded one, the attachment clear
+		/// confirmation) goes into the survey and is shown again when the panel is filled anew.
 		/// </summary>
-		[Fact]
-		public void TheQuotaMessageTypedInTheTextsGridShowsAgain()
+		[Theory]
+		[InlineData("QuotaExceeded", eUIPartsSubType.EEQuotaExceeded)]
+		[InlineData("SureYouWantToClear", eUIPartsSubType.SureYouWantToClear)]
+		public void AMessageTypedInTheTextsGridShowsAgain(string inLabel, eUIPartsSubType inKey)
 		{
 			SurveyEngine engine = NewSurvey();
 			SurveyPropertiesControl panel = Host(engine);
@@ -276,16 +278,16 @@ namespace SurveyToGo.Tests
 			GridItem root = texts.SelectedGridItem;
 			while (root.Parent != null)
 				root = root.Parent;
-			GridItem item = FindGridItem(root, "QuotaExceeded");
+			GridItem item = FindGridItem(root, inLabel);
 			Assert.NotNull(item);
 			object old = item.Value;
-			item.PropertyDescriptor.SetValue(texts.SelectedObject, "Quota {0} is full");
+			item.PropertyDescriptor.SetValue(texts.SelectedObject, "Text of " + inLabel);
 			Raise(texts, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
-			Assert.Equal("Quota {0} is full", engine.Survey.GetSurveyUIText(eUIPartsSubType.EEQuotaExceeded));
+			Assert.Equal("Text of " + inLabel, engine.Survey.GetSurveyUIText(inKey));
 
 			panel.UpdateInfo();
 			Pump();
-			Assert.Equal("Quota {0} is full", ((SurveyTextsObject)texts.SelectedObject).QuotaExceeded);
+			Assert.Equal("Text of " + inLabel, typeof(SurveyTextsObject).GetProperty(inLabel).GetValue(texts.SelectedObject));
 		}
 	}
 }

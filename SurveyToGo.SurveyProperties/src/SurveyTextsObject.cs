@@ -1646,6 +1646,7 @@ namespace SurveyToGo.SurveyProperties
             mQuestionFormSaveForMe = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionFormSaveForMe);
             mQuestionFormTools = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionFormTools);
             mQuestionMultimediaSureClear = mSurvey.GetSurveyUIText(eUIPartsSubType.QuestionMultimediaSureClear);
+            mSureYouWantToClear = mSurvey.GetSurveyUIText(eUIPartsSubType.SureYouWantToClear);
             // The key is EEQuotaExceeded, the member the panel saves this text under and the
             // field client reads.
             mQuotaExceeded = mSurvey.GetSurveyUIText(eUIPartsSubType.EEQuotaExceeded);
