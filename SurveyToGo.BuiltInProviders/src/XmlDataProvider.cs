@@ -172,7 +172,7 @@ namespace SurveyToGo.BuiltInProviders
             // An answer with no A_1 question ID is returned uninitialised.
             if (qid != -1)
             {
-                ans.Init(qid, subjectId, atext, ctext, otext, isNullAnswer, q_ex_id, topicScaleID, instance);
+                ans.Init(qid, subjectId, atext, ctext, otext, atext == null || isNullAnswer, q_ex_id, topicScaleID, instance);
             }
 
             return ans;
