@@ -311,6 +311,48 @@ namespace SurveyToGo.Tests
 			Assert.Equal(new int[] { 3, 1 }, readBack[2].SubjectAnswers[3].ChoicesIDs);
 		}
 
+		/// <summary>
+		/// The server cannot be reached when the read rows are sent: the import fails with the
+		/// send's error and stores nothing.
+		/// </summary>
+		[Fact]
+		public void AnImportWhoseResultsCannotBeSentFails()
+		{
+			Guid surveyID = StoreSurveyWithResults();
+			InitExportHelper();
+			DataTable sheet = new DataTable("Results");
+			foreach (string column in new string[] { "A", "B", "C" })
+				sheet.Columns.Add(column, typeof(string));
+			sheet.Rows.Add("BRAND", "FACINGS", "REMARKS");
+			sheet.Rows.Add("20", "5", "Full");
+			string file = Path.Combine(mFolder, "unsent.xls");
+			Assert.True(WorkbookWrap.WriteFromTable(file, sheet));
+			WSStoreSurvey survey = (WSStoreSurvey)new WSStore(null, null).GetSurveyByID(surveyID);
+			string error;
+			bool imported;
+			string url = DBMain.Service.Url;
+			using (ExportInfo info = new ExportInfo())
+			{
+				info.Init(null, Path.Combine(mFolder, "cache"));
+				info.SetSurvey(survey);
+				info.ReCreate();
+				// Nothing listens on port 1.
+				DBMain.Service.Url = "http://127.0.0.1:1/DBMain.asmx";
+				try
+				{
+					imported = new ExportLogic.ResultsImporter().Import("1.0", info, survey.SurveyData, file, null, out error);
+				}
+				finally
+				{
+					DBMain.Service.Url = url;
+				}
+			}
+
+			Assert.False(imported);
+			Assert.Contains("WebException", error);
+			Assert.Equal(2, ((WSStoreResult)new WSStore(null, null).GetSurveyByID(surveyID).Result).RealCount);
+		}
+
 		[Fact]
 		public void ImportOfAnExcelFileWithoutTheSurveysColumnsNamesThem()
 		{

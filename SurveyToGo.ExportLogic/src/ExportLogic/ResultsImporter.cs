@@ -245,9 +245,10 @@ namespace ExportLogic
                         // the call and restored after the loop. Other callers of the service
                         // therefore see the original timeout again.
                         int oldTimeOut = SurveyToGo.WebServices.DBMain.Service.Timeout;
-                        // Up to three attempts are made for each batch. Exceptions are swallowed
-                        // and the next attempt is tried. If all three fail, the batch is skipped
-                        // silently and the import still reports success.
+                        Exception sendError = null;
+                        // Up to three attempts are made for each batch. An exception is kept and
+                        // the next attempt is tried. If all three fail, the import stops with the
+                        // last exception, so it reports failure.
                         while (result == null && iteration < 3)
                         {
                             try
@@ -256,9 +257,11 @@ namespace ExportLogic
                                 SurveyToGo.WebServices.DBMain.Service.Timeout = oldTimeOut * 5;
                                 result = SurveyToGo.WebServices.DBMain.Service.AddResultsDataPDA(linqSetForWS, out sendErrors);
                             }
-                            catch { }
+                            catch (Exception e) { sendError = e; }
                         }
                         SurveyToGo.WebServices.DBMain.Service.Timeout = oldTimeOut;
+                        if (result == null)
+                            throw new Exception("Sending results to the server failed.", sendError);
                     }
 
                     inProgressViewer.ProgressMade(100);
@@ -381,6 +384,7 @@ namespace ExportLogic
                     int[] result = null;
                     string sendErrors;
                     int oldTimeOut = SurveyToGo.WebServices.DBMain.Service.Timeout;
+                    Exception sendError = null;
                     while (result == null && iteration < 3)
                     {
                         try
@@ -389,9 +393,11 @@ namespace ExportLogic
                             SurveyToGo.WebServices.DBMain.Service.Timeout = oldTimeOut * 5;
                             result = SurveyToGo.WebServices.DBMain.Service.AddResultsDataPDA(linqSetForWS, out sendErrors);
                         }
-                        catch { }
+                        catch (Exception e) { sendError = e; }
                     }
                     SurveyToGo.WebServices.DBMain.Service.Timeout = oldTimeOut;
+                    if (result == null)
+                        throw new Exception("Sending results to the server failed.", sendError);
                 }
 
                 inProgressViewer.ProgressMade(100);
