@@ -282,7 +282,7 @@ namespace SurveyToGo.Tests
 
 		/// <summary>
 		/// A product's entrance rule that starts with a product field ("[@Limit] > 0") gets that
-		/// product's value in the generated survey logic.
+		/// product's value in the generated survey logic, with the product fields' IDs counted from 1.
 		/// </summary>
 		[Fact]
 		public void AProductFieldInAProductsRuleTakesTheProductsValue()
@@ -301,16 +301,17 @@ namespace SurveyToGo.Tests
 				new object[] { "ID", "Name" },
 				new object[] { 1, "Fridge" },
 				new object[] { "Products" },
-				new object[] { "Location", "Type", "QID", "Text", "Min", "Max", "Name", "Limit", "Rule" },
-				new object[] { 1, 0, "P1", "How many {1} in {0}?", 1, 24, "Cola", 5, "[@Limit] > 0" },
+				new object[] { "Location", "Type", "QID", "Text", "Min", "Max", "Name", "Facings", "Limit", "Rule" },
+				new object[] { 1, 0, "P1", "How many {1} in {0}?", 1, 24, "Cola", 3, 5, "[@Limit] > 0" },
 				new object[] { "End Of Document" },
 			});
-			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration(AttributeColumn("H", "Limit", "Limit"), AttributeColumn("I", "Rule", "EntranceRule"));
+			Excel2XMLSurveyConfiguration configuration = StoreVisitConfiguration(AttributeColumn("H", "Facings", "Facings"), AttributeColumn("I", "Limit", "Limit"),
+				AttributeColumn("J", "Rule", "EntranceRule"));
 			string xml = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
 			try
 			{
 				Assert.True(creator.CreateSurveyData(id, excel, xml, false, configuration,
-					kSurveyConfiguration.Replace("</Survey>", "<ProductUDF ID=\"0\">Limit</ProductUDF></Survey>"), true), string.Join("\n", messages));
+					kSurveyConfiguration.Replace("</Survey>", "<ProductUDF ID=\"1\">Facings</ProductUDF><ProductUDF ID=\"2\">Limit</ProductUDF></Survey>"), true), string.Join("\n", messages));
 			}
 			finally
 			{

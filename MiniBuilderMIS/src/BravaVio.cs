@@ -304,11 +304,11 @@ return retVal;";
 					udfDescr = (UDFDescriptor)nameDescriptorTable[(
 						pUdf.Name + "_" + inIterationID)];
 					udfValue = udfValues.AddNew(udfDescr);
-					// Product UDF values begin at offset 3 in the line's UDF array, so the product
-					// with ID 0 reads inUdfs[3]. decimal.MaxValue marks an empty cell and is
+					// Product UDF values begin at offset 3 in the line's UDF array, so the first
+					// product UDF reads inUdfs[3]. decimal.MaxValue marks an empty cell and is
 					// stored as null.
-					if (inUdfs[3 + pUdf.ID] != decimal.MaxValue)
-						udfValue.SetValue((decimal)inUdfs[3 + pUdf.ID]);
+					if (inUdfs[inSurveyXMLHandler.GetProductUDFIdxByName(pUdf.Name)] != decimal.MaxValue)
+						udfValue.SetValue((decimal)inUdfs[inSurveyXMLHandler.GetProductUDFIdxByName(pUdf.Name)]);
 					else
 						udfValue.SetValue(null); // null
 				}
@@ -344,8 +344,8 @@ return retVal;";
 			{
 				udfDescr = (UDFDescriptor)nameDescriptorTable[( pUdf.Name )];
 				udfValue = udfValues.AddNew(udfDescr);
-				if (inUdfs[3 + pUdf.ID] != decimal.MaxValue)
-					udfValue.SetValue((decimal)inUdfs[3 + pUdf.ID]);
+				if (inUdfs[inSurveyXMLHandler.GetProductUDFIdxByName(pUdf.Name)] != decimal.MaxValue)
+					udfValue.SetValue((decimal)inUdfs[inSurveyXMLHandler.GetProductUDFIdxByName(pUdf.Name)]);
 				else
 					udfValue.SetValue(null); // null
 			}

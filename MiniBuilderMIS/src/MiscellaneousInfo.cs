@@ -84,13 +84,13 @@ namespace Main
         string sField = inProductUDFs[i].Name;
         if (inNode.Attributes[sField] != null && inNode.Attributes[sField].InnerText.Length > 0)
         {
-          // The slot comes from the UDF's ID, not from its position in the array. An ID of -1 or
-          // an ID of Length or more lands outside the UDF slots, or outside the array.
-          UDFProductFields[3 + inProductUDFs[i].ID] = Convert.ToDecimal(inNode.Attributes[sField].InnerText);
+          // The slot comes from the UDF's position in the array, whatever its ID, as
+          // SurveyXMLHandler.GetProductUDFIdxByName gives it.
+          UDFProductFields[3 + i] = Convert.ToDecimal(inNode.Attributes[sField].InnerText);
         }
         else
         {
-          UDFProductFields[3 + inProductUDFs[i].ID] = decimal.MaxValue;
+          UDFProductFields[3 + i] = decimal.MaxValue;
         }
       }
 
@@ -767,9 +767,8 @@ namespace Main
             for (int i = 0; i < inXMLNodeList.Count; i++)
             {
               mProductUDFs[i] = new ProductUDF(inXMLNodeList[i]);
-              // The dictionary maps a UDF name to i + 3, which is its position in UDFProductFields
-              // when IDs match array order. A duplicate UDF name makes Dictionary.Add throw
-              // ArgumentException.
+              // The dictionary maps a UDF name to i + 3, which is its position in UDFProductFields.
+              // A duplicate UDF name makes Dictionary.Add throw ArgumentException.
               mProductUDFsDict.Add(mProductUDFs[i].Name, i + 3);
             }
           }
