@@ -225,6 +225,24 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void AnUnsavedSurveyGetsAnIdAndTheSurveyorKeepsHis()
+		{
+			Chapter shelf;
+			Survey survey = BuildSurvey(out shelf);
+			survey.ID = Guid.Empty;
+			Surveyor surveyor = new Surveyor("ann", Guid.NewGuid().ToString(), "7");
+			Guid surveyorID = Guid.NewGuid();
+			surveyor.ID = surveyorID;
+
+			Engine engine = new Engine();
+			Assert.True(engine.Init(survey, surveyor, null, null, null, 0, "1.0"));
+			engine.Reset(true, null, null);
+			Assert.Equal(surveyorID, surveyor.ID);
+			Assert.NotEqual(Guid.Empty, survey.ID);
+			Assert.Equal(survey.ID, engine.CurrentSubject.mSurveyID);
+		}
+
+		[Fact]
 		public void TimersAndNavigationSurviveTheSubjectsBag()
 		{
 			ExecuteData data = new ExecuteData();

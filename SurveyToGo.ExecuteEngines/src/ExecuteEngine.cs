@@ -1605,10 +1605,10 @@ namespace SurveyToGo.ExecuteEngines
                 mSurvey = inSurvey;
                 mClientVersion = inClientVersion;
                 mSurveyor = inSurveyor;
-                // An unsaved survey (empty id) gets a fresh guid assigned, on the surveyor object.
+                // An unsaved survey (empty id) gets a fresh guid assigned.
                 if (mSurvey.ID == Guid.Empty)
                 {
-                    mSurveyor.ID = GetNewGuid();
+                    mSurvey.ID = GetNewGuid();
                 }
 
                 // init the userlogic module
