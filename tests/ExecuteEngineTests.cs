@@ -243,6 +243,26 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void ASubjectIsRestoredAfterItsFirstQuestionWasRemoved()
+		{
+			Chapter shelf;
+			Survey survey = BuildSurvey(out shelf);
+			Engine engine = Start(survey);
+			IdxChangeEventArgs e;
+			Assert.Equal(0, Next(engine, "12", out e));
+			engine.WriteToSubject(true, false);
+			Subject subject = engine.CurrentSubject;
+			// The survey's first question, ID 9, left unanswered, was removed after the subject
+			// was saved.
+			subject.QuestionIDsByOrder = "9," + subject.QuestionIDsByOrder;
+
+			Engine again = Start(survey);
+			again.CurrentSubject = subject;
+			again.WriteToSubject(true, false);
+			Assert.Equal("12", again.CurrentSubject.SubjectAnswers.GetAnswerByQuestionID(1).TextAnswer);
+		}
+
+		[Fact]
 		public void TimersAndNavigationSurviveTheSubjectsBag()
 		{
 			ExecuteData data = new ExecuteData();

@@ -2170,7 +2170,7 @@ namespace SurveyToGo.ExecuteEngines
                         currQ.RulesVisible = true;
                         currQ.HideErrorMsg();
                     }
-                    if (currSubAns.PrevQuesIdx != -1)
+                    if (currSubAns != null && currSubAns.PrevQuesIdx != -1)
                     {
                         mCurrArrayIndex = currArrIdx;
                     }
