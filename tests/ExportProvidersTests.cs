@@ -361,6 +361,25 @@ namespace SurveyToGo.Tests
 			facings["CardNumber"] = 1;
 			facings["StartIndex"] = 9;
 			facings["EndIndex"] = 11;
+			// A multi-select question punched by codes in column 12, one code per answer.
+			Question shelves = AddQuestion(mSurvey.RootChapter.Chapters[0], eQuestionType.eqtMultiSelect, "Which shelves?", "SHELVES");
+			foreach (string text in new string[] { "Top", "Middle" })
+			{
+				Answer ans = shelves.Answers.AddNew();
+				ans.ID = shelves.Answers.Count;
+				ans.Index = shelves.Answers.Count - 1;
+				ans.Text = text;
+				ans.VariableName = "SHELVES_" + shelves.Answers.Count;
+				DataRow row = map.Rows.Add();
+				row["QuestionIndex"] = shelves.mIdx + 1;
+				row["QuestionType"] = eQuestionType.eqtMultiSelect.ToString();
+				row["IterationNumber"] = -1;
+				row["VariableName"] = ans.VariableName;
+				row["CardNumber"] = 1;
+				row["StartIndex"] = 12;
+				row["EndIndex"] = 12;
+				row["Code"] = shelves.Answers.Count;
+			}
 			string mapFile = Path.Combine(mFolder, "map.xls");
 			Assert.True(WorkbookWrap.WriteFromTable(mapFile, map));
 			HybridDictionary props = ExportProps();
@@ -370,7 +389,10 @@ namespace SurveyToGo.Tests
 			{
 				string data = Export(provider, props);
 				Assert.StartsWith("0010100112", File.ReadAllLines(data)[0]);
-				Assert.Contains("l FACINGS", File.ReadAllText(Path.Combine(mFolder, Path.GetFileNameWithoutExtension(data) + "_axis")));
+				string axis = File.ReadAllText(Path.Combine(mFolder, Path.GetFileNameWithoutExtension(data) + "_axis"));
+				Assert.Contains("l FACINGS", axis);
+				Assert.Contains("l SHELVES", axis);
+				Assert.Contains("n01Middle;c=c112'2'", axis);
 			}
 		}
 

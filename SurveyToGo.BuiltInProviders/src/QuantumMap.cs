@@ -563,9 +563,9 @@ namespace SurveyToGo.BuiltInProviders
         }
 
         /// <summary>
-        /// Emits an axis block when the key itself is mapped. Otherwise, numeric and American
-        /// questions fall back to per-answer variables, and then to the multi-select group. No line
-        /// is written when none of these is found.
+        /// Emits an axis block when the key itself is mapped. Otherwise, numeric, American and
+        /// multi-select questions fall back to per-answer variables, and then to the multi-select
+        /// group. No line is written when none of these is found.
         /// </summary>
         void AddQuestionOrTopicOrOtherSpecToCharList(List<char[]> ioLst, string inKey, bool inIsTopic, bool inIsOtherSpec, QuestionInfo inQuestionInf, Topic inTopic)
         {
@@ -612,7 +612,7 @@ namespace SurveyToGo.BuiltInProviders
                 ioLst.Add("".ToCharArray());
             }
             else if (inQuestionInf.Question.QuestionType == eQuestionType.eqtNumeric ||
-                     (inQuestionInf.Question.QuestionType == eQuestionType.eqtAmerican && !inIsOtherSpec))
+                     ((inQuestionInf.Question.QuestionType == eQuestionType.eqtAmerican || inQuestionInf.Question.QuestionType == eQuestionType.eqtMultiSelect) && !inIsOtherSpec))
             {
                 Var lMultiVar = null;
                 bool lIsGood = false;
