@@ -683,13 +683,13 @@ namespace SurveyToGo.Plugins
         [XmlElement("DateFormat")]
         public eDateType mDateType = eDateType.None;
         /// <summary>
-        /// These are standard .NET date and time format strings. Note that "hh" is the 12-hour
-        /// clock; for example, 14:05 prints as "02:05".
+        /// These are standard .NET date and time format strings. "HH" is the 24-hour clock; for
+        /// example, 14:05 prints as "14:05".
         /// </summary>
         [XmlElement("AnswerDateFormat")]
         public string mAnswerDateFormat = "yyyy-MM-dd";
         [XmlElement("AnswerTimeFormat")]
-        public string mAnswerTimeFormat = "hh:mm";
+        public string mAnswerTimeFormat = "HH:mm";
         [XmlElement("AnswerSpanSecondsFormat")]
         public string mAnswerSpanSecondsFormat = "HH:mm:ss";
         [XmlElement("AnswerSpanFormat")]
