@@ -1060,5 +1060,61 @@ namespace SurveyToGo.Tests
 				Environment.CurrentDirectory = oldDir;
 			}
 		}
+
+		/// <summary>
+		/// A file monitor that a survey's script sets as the survey starts: a change to a watched file
+		/// runs the script's OnFileMonitor on the emulator's screen thread, where its other script calls
+		/// run, and not on the watcher's own thread beside them.
+		/// </summary>
+		[Fact]
+		public void AScriptsFileMonitorRunsOnTheScreensThread()
+		{
+			string oldDir = Environment.CurrentDirectory;
+			string dir = MakeDataFolder();
+			string watched = Path.Combine(dir, "drop");
+			Directory.CreateDirectory(watched);
+			EmulatorForm form = null;
+			try
+			{
+				Environment.CurrentDirectory = dir;
+				DBMainWire.User user;
+				ConnectionMessageData connection = SignIn(mServer.Password, out user);
+				decimal instanceID;
+				Guid surveyID = StoreSurvey(out instanceID).ID;
+				Survey survey = new WSStore(new DBMain(), new Assigner()).GetSurveyByID(surveyID).SurveyData;
+				UserLogicCreator creator = new UserLogicCreator();
+				creator.Create();
+				Assert.True(creator.SetSurveyInitCode("FileMonitors.SetMonitor(\"drop\", @\"" + watched + "\", \"*.txt\");", false));
+				Assert.True(creator.SetSurveyBlockCode("public override void OnFileMonitor(string inKey, string inFilePath, string inName, string inOldPath, string inOldName, FileChangeTypes inChangeType) " +
+					"{ System.AppDomain.CurrentDomain.SetData(\"stg-monitor-thread\", System.Threading.Thread.CurrentThread.ManagedThreadId); }", false));
+				string[] errors;
+				SurveyLogic logic = creator.Save(out errors);
+				survey.ULAssembly = logic.compiledAssembly;
+				survey.ULClassName = logic.mainClassName;
+				string surveyFile = Path.Combine(dir, "watched.srv");
+				File.WriteAllText(surveyFile, survey.ToXmlString());
+
+				form = new EmulatorForm();
+				form.Show();
+				form.Init(connection);
+				LoadSurveyData load = new LoadSurveyData();
+				load.FullSurveyPath = surveyFile;
+				load.InstanceId = instanceID;
+				form.StartSurvey(load);
+				Pump(() => ShowsText(form, "Which brand?"));
+				File.WriteAllText(Path.Combine(watched, "order.txt"), "1");
+				Pump(() => AppDomain.CurrentDomain.GetData("stg-monitor-thread") != null);
+				UILogic.Instance.ObneVan.FileMonitors.RemoveMonitor("drop");
+				Assert.Equal(Thread.CurrentThread.ManagedThreadId, AppDomain.CurrentDomain.GetData("stg-monitor-thread"));
+			}
+			finally
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+				Environment.CurrentDirectory = oldDir;
+			}
+		}
 	}
 }

@@ -2195,8 +2195,9 @@ namespace SurveyToGo.Pocket
 
         /// <summary>
         /// Script file monitors, keyed case-insensitively like the timers. The Tag keeps the
-        /// original key for the script callback. The events are raised on thread-pool threads, not
-        /// on the UI thread.
+        /// original key for the script callback. The events are raised on thread-pool threads; the
+        /// handlers pass them to the question form's (UI) thread, where the script runs, as timer
+        /// ticks do.
         /// </summary>
         private class FileMonitorsImpl : IFileMonitors
         {
@@ -2342,9 +2343,16 @@ namespace SurveyToGo.Pocket
                     {
                         try
                         {
-                            // A rename passes both the new and the old path and name. Other
-                            // changes pass null for the old ones.
-                            mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, e.OldFullPath, e.OldName, (FileChangeTypes)e.ChangeType);
+                            if (mSurvey.mQuestionForm != null && mSurvey.mQuestionForm.InvokeRequired)
+                            {
+                                mSurvey.mQuestionForm.BeginInvoke(new RenamedEventHandler(OnMonitorRenamed), sender, e);
+                            }
+                            else
+                            {
+                                // A rename passes both the new and the old path and name. Other
+                                // changes pass null for the old ones.
+                                mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, e.OldFullPath, e.OldName, (FileChangeTypes)e.ChangeType);
+                            }
                         }
                         catch
                         {
@@ -2363,7 +2371,14 @@ namespace SurveyToGo.Pocket
                     {
                         try
                         {
-                            mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, null, null, (FileChangeTypes)e.ChangeType);
+                            if (mSurvey.mQuestionForm != null && mSurvey.mQuestionForm.InvokeRequired)
+                            {
+                                mSurvey.mQuestionForm.BeginInvoke(new FileSystemEventHandler(OnMonitor), sender, e);
+                            }
+                            else
+                            {
+                                mSurvey.UserLogic.OnFileMonitor(tKEy, e.FullPath, e.Name, null, null, (FileChangeTypes)e.ChangeType);
+                            }
                         }
                         catch
                         {
