@@ -324,6 +324,29 @@ namespace SurveyToGo.Tests
 			Assert.Equal("fine", row["NOTE"]);
 		}
 
+		/// <summary>
+		/// A results table keeps its rows whatever scores the compressed table holds: a score that
+		/// has no compressed column stays empty.
+		/// </summary>
+		[Fact]
+		public void AResultsTableKeepsItsRowsWhateverScoresItHolds()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				c.ScoreName = "SHOP_SCORE";
+				AddQuestion(s, c, eQuestionType.eqtNumeric, "AGE").ScoreName = "AGE_SCORE";
+			});
+			DataTable compressed = Compressed("Q_1", "QS_1");
+			compressed.Rows.Add("7", "", "30", "2.5");
+
+			DataTable table = survey.TransformToResultsTable(compressed);
+			Assert.Equal(1, table.Rows.Count);
+			Assert.Equal("30", table.Rows[0]["AGE"]);
+			Assert.Equal(2.5m, table.Rows[0]["AGE_SCORE"]);
+			Assert.Equal(DBNull.Value, table.Rows[0]["SHOP_SCORE"]);
+		}
+
 		private static DataColumn[] ColumnsOf(DataTable inTable)
 		{
 			DataColumn[] columns = new DataColumn[inTable.Columns.Count];

@@ -2466,7 +2466,8 @@ namespace SurveyToGo.ClientAPI
 
 		/// <summary>
 		/// The value buffer is allocated once, sized to the column count, and reset to empty
-		/// strings before each row. Columns must therefore not be added after the first row.
+		/// strings (DBNull in the decimal score columns) before each row. Columns must therefore
+		/// not be added after the first row.
 		/// </summary>
 		private bool InitializeValues(ResultsTableImpl ioTableImpl)
 		{
@@ -2477,7 +2478,7 @@ namespace SurveyToGo.ClientAPI
 					ioTableImpl.mTempValues = new object[ioTableImpl.mResultsTableData.Columns.Count];
 				for (int i = 0; i < ioTableImpl.mTempValues.Length; i ++)
 				{
-					ioTableImpl.mTempValues[i] = string.Empty;
+					ioTableImpl.mTempValues[i] = ioTableImpl.mResultsTableData.Columns[i].DataType == typeof(decimal) ? (object)DBNull.Value : string.Empty;
 				}
 				lReturn = true;
 			}
