@@ -326,7 +326,8 @@ namespace SurveyToGo.Tests
 
 		/// <summary>
 		/// A results table keeps its rows whatever scores the compressed table holds: a score that
-		/// has no compressed column stays empty.
+		/// has no compressed column stays empty, and a chapter score the survey does not define
+		/// (CS_99) is left out.
 		/// </summary>
 		[Fact]
 		public void AResultsTableKeepsItsRowsWhateverScoresItHolds()
@@ -337,8 +338,8 @@ namespace SurveyToGo.Tests
 				c.ScoreName = "SHOP_SCORE";
 				AddQuestion(s, c, eQuestionType.eqtNumeric, "AGE").ScoreName = "AGE_SCORE";
 			});
-			DataTable compressed = Compressed("Q_1", "QS_1");
-			compressed.Rows.Add("7", "", "30", "2.5");
+			DataTable compressed = Compressed("Q_1", "QS_1", "CS_99");
+			compressed.Rows.Add("7", "", "30", "2.5", "4");
 
 			DataTable table = survey.TransformToResultsTable(compressed);
 			Assert.Equal(1, table.Rows.Count);

@@ -2442,14 +2442,16 @@ namespace SurveyToGo.ClientAPI
 							foreach (CompressedColumnIndexes lCIndex in ioTableImpl.mCIDScoreToCompressColumns.Values)
 							{
 								// TargetRowIdx is set only when a score column was created for
-								// that ID. Entries with no matching definition keep their default
-								// target.
-								ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
+								// that ID. Entries with no matching definition keep -1 and are
+								// not copied.
+								if (lCIndex.TargetRowIdx != -1)
+									ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
 							}
 							// copy question score info from ref to new table
 							foreach (CompressedColumnIndexes lCIndex in ioTableImpl.mQIDScoreToCompressColumns.Values)
 							{
-								ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
+								if (lCIndex.TargetRowIdx != -1)
+									ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
 							}
 						}
 					}
