@@ -25,6 +25,12 @@ namespace SurveyToGo.ClientAPI
         /// </summary>
         private ResultImpl mResult;
 
+        /// <summary>
+        /// The user logic assembly loaded from each survey's bytes, kept while those bytes live.
+        /// </summary>
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<byte[], Assembly> sUserLogicAssemblies =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<byte[], Assembly>();
+
         #endregion
 
 
@@ -338,10 +344,10 @@ namespace SurveyToGo.ClientAPI
                 var _UserLogicBytes = inSurveyImpl.GetUserLogicBytes();
                 if (_UserLogicBytes != null)
                 {
-                    // Assembly.Load on a byte array loads a new copy of the assembly each time
-                    // this method runs; it throws rather than returning null when the bytes are
-                    // not a valid assembly.
-                    Assembly _UserLogicAssembly = Assembly.Load(_UserLogicBytes);
+                    // Assembly.Load on a byte array loads a new copy of the assembly each time,
+                    // so the copy loaded from these bytes is kept and used again; it throws
+                    // rather than returning null when the bytes are not a valid assembly.
+                    Assembly _UserLogicAssembly = sUserLogicAssemblies.GetValue(_UserLogicBytes, Assembly.Load);
                     if (_UserLogicAssembly != null)
                     {
                         // CreateInstance looks up the type by its full name and returns null when
