@@ -122,11 +122,22 @@ namespace SurveyToGo.Tests
 			Assert.Equal(api.LocalUser.ID, api.LoggedUser.UserID);
 		}
 
+		/// <summary>
+		/// A wrong password is refused, and so are the calls made after it, with the server's
+		/// reason rather than an empty answer.
+		/// </summary>
 		[Fact]
 		public void AWrongPasswordIsRefused()
 		{
+			ISurvey survey = LogIn(mServer.Password).RootFolder.CreateFolder("Refused " + Guid.NewGuid().ToString("N")).CreateSurvey("Quota check");
+			SurveyToGo.ClientInterface.Instances.IInstance instance = survey.GetDefaultInstance();
+			Assert.Empty(instance.GetBucketsSubjects(new BucketsSurveyWireImpl(instance.ID, survey.ID, new int[] { 1 }), null, false));
+
 			STGAPIException refused = Assert.ThrowsAny<STGAPIException>(() => LogIn(mServer.Password + "-wrong"));
 			Assert.Equal("Login failed", refused.Message);
+
+			STGAPIServerError quota = Assert.Throws<STGAPIServerError>(() => instance.GetBucketsSubjects(new BucketsSurveyWireImpl(instance.ID, survey.ID, new int[] { 1 }), null, false));
+			Assert.Equal("Unknown organization, user name or password.", quota.InnerException.Message);
 		}
 
 		[Fact]

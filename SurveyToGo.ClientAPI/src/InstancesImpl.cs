@@ -488,9 +488,11 @@ namespace SurveyToGo.ClientAPI
             String message = String.Empty;
             try
             {
-                // Failures here are swallowed, and the message output is ignored, so a service
-                // error looks like an empty result.
+                // A failed call, one that throws or answers null with a message, is raised
+                // rather than looking like an empty result.
                 bucketSub = Provider.DBMainService.GetSubjectIDsForBuckets(wire, inUserID, inWithQAResp, out message);
+                if (bucketSub == null && !String.IsNullOrEmpty(message))
+                    throw new STGAPIServerError(message);
 
                 if(bucketSub != null && bucketSub.Length > 0)
                 {
@@ -505,8 +507,9 @@ namespace SurveyToGo.ClientAPI
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new STGAPIServerError("While getting the buckets' subjects", ex);
             }
 
             return result.ToArray();
