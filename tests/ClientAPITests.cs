@@ -129,15 +129,21 @@ namespace SurveyToGo.Tests
 		[Fact]
 		public void AWrongPasswordIsRefused()
 		{
-			ISurvey survey = LogIn(mServer.Password).RootFolder.CreateFolder("Refused " + Guid.NewGuid().ToString("N")).CreateSurvey("Quota check");
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = api.RootFolder.CreateFolder("Refused " + Guid.NewGuid().ToString("N")).CreateSurvey("Quota check");
 			SurveyToGo.ClientInterface.Instances.IInstance instance = survey.GetDefaultInstance();
 			Assert.Empty(instance.GetBucketsSubjects(new BucketsSurveyWireImpl(instance.ID, survey.ID, new int[] { 1 }), null, false));
+			SurveyToGo.ClientInterface.ILogFilter longAgo = (SurveyToGo.ClientInterface.ILogFilter)api.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftLog);
+			longAgo.DateStart = new DateTime(2000, 1, 1);
+			longAgo.DateEnd = new DateTime(2000, 1, 2);
+			Assert.True(api.Log.ClearLogEntries(longAgo));
 
 			STGAPIException refused = Assert.ThrowsAny<STGAPIException>(() => LogIn(mServer.Password + "-wrong"));
 			Assert.Equal("Login failed", refused.Message);
 
 			STGAPIServerError quota = Assert.Throws<STGAPIServerError>(() => instance.GetBucketsSubjects(new BucketsSurveyWireImpl(instance.ID, survey.ID, new int[] { 1 }), null, false));
 			Assert.Equal("Unknown organization, user name or password.", quota.InnerException.Message);
+			Assert.Equal("Unknown organization, user name or password.", Assert.ThrowsAny<Exception>(() => api.Log.ClearLogEntries(longAgo)).Message);
 		}
 
 		[Fact]

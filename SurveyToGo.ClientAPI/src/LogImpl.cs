@@ -57,8 +57,8 @@ namespace SurveyToGo.ClientAPI
 		}
 
 		/// <summary>
-		/// Returns true when the service call succeeds; exceptions from the service
-		/// are swallowed and yield false.
+		/// Returns true when the service call succeeds. As in GetLogEntries, a refused call raises
+		/// the authorization or login error, and a failed one raises an error.
 		/// </summary>
 		public bool ClearLogEntries (ILogFilter inLogFilter)
 		{
@@ -73,8 +73,11 @@ namespace SurveyToGo.ClientAPI
 			}
 			catch (Exception e)
 			{
-				e.ToString();
+				throw new Exception("Error while clearing log entries", e);
 			}
+            // The service answers a refused call without a fault; the header says why.
+            if (Provider.DBMain.NoStatAuthInfoHeader.NotAuthorized) throw new Exception("You are not authorized to clear log entries");
+            if (Provider.DBMain.NoStatAuthInfoHeader.NotLoggedin) throw new Exception(Provider.DBMain.NoStatAuthInfoHeader.ErrorMessage);
 			return ret;
 		}
         
