@@ -365,6 +365,32 @@ namespace SurveyToGo.Tests
 			Assert.Equal(DBNull.Value, table.Rows[0]["SHOP_SCORE"]);
 		}
 
+		/// <summary>
+		/// Tasks sent while the server cannot be reached raise the error rather than coming back as
+		/// an update that changed nothing.
+		/// </summary>
+		[Fact]
+		public void TasksSentToAServerThatCannotBeReachedRaiseTheError()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			Tasks tasks = new Tasks();
+			Task task = new Task();
+			task.Name = "Visit";
+			tasks.Add(task);
+			DataSet data = new DataSet();
+			tasks.SaveToDataSet(ref data);
+			string url = SurveyToGo.WebServices.TaskMng.Service.Url;
+			try
+			{
+				SurveyToGo.WebServices.TaskMng.Service.Url = "http://127.0.0.1:1/WSTaskMng.asmx";
+				Assert.Throws<STGAPIServerError>(() => api.TaskManager.UpdateTasks(data.Tables[0]));
+			}
+			finally
+			{
+				SurveyToGo.WebServices.TaskMng.Service.Url = url;
+			}
+		}
+
 		private static DataColumn[] ColumnsOf(DataTable inTable)
 		{
 			DataColumn[] columns = new DataColumn[inTable.Columns.Count];

@@ -153,7 +153,7 @@ namespace SurveyToGo.ClientAPI
 
         /// <summary>
         /// A copy of inTasks is sent, so a table that already belongs to another DataSet can be passed;
-        /// any failure returns an empty DataSet.
+        /// any failure is raised as STGAPIServerError.
         /// </summary>
         public DataSet UpdateTasks(DataTable inTasks)
         {
@@ -167,8 +167,7 @@ namespace SurveyToGo.ClientAPI
             } 
             catch (System.Exception e) 
             {
-                e.ToString();
-                return changes;
+                throw new SurveyToGo.ClientInterface.Misc.STGAPIServerError("While updating tasks", e);
             }
 
             return changes;
