@@ -122,11 +122,28 @@ namespace SurveyToGo.Tests
 			Assert.Equal(api.LocalUser.ID, api.LoggedUser.UserID);
 		}
 
+		/// <summary>
+		/// A wrong password is refused, and so are the calls made after it, with the server's
+		/// reason rather than an empty answer.
+		/// </summary>
 		[Fact]
 		public void AWrongPasswordIsRefused()
 		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = api.RootFolder.CreateFolder("Refused " + Guid.NewGuid().ToString("N")).CreateSurvey("Quota check");
+			SurveyToGo.ClientInterface.Instances.IInstance instance = survey.GetDefaultInstance();
+			Assert.Empty(instance.GetBucketsSubjects(new BucketsSurveyWireImpl(instance.ID, survey.ID, new int[] { 1 }), null, false));
+			SurveyToGo.ClientInterface.ILogFilter longAgo = (SurveyToGo.ClientInterface.ILogFilter)api.CreateFilter(SurveyToGo.ClientInterface.Base.eFilterType.eftLog);
+			longAgo.DateStart = new DateTime(2000, 1, 1);
+			longAgo.DateEnd = new DateTime(2000, 1, 2);
+			Assert.True(api.Log.ClearLogEntries(longAgo));
+
 			STGAPIException refused = Assert.ThrowsAny<STGAPIException>(() => LogIn(mServer.Password + "-wrong"));
 			Assert.Equal("Login failed", refused.Message);
+
+			STGAPIServerError quota = Assert.Throws<STGAPIServerError>(() => instance.GetBucketsSubjects(new BucketsSurveyWireImpl(instance.ID, survey.ID, new int[] { 1 }), null, false));
+			Assert.Equal("Unknown organization, user name or password.", quota.InnerException.Message);
+			Assert.Equal("Unknown organization, user name or password.", Assert.ThrowsAny<Exception>(() => api.Log.ClearLogEntries(longAgo)).Message);
 		}
 
 		[Fact]
@@ -322,6 +339,56 @@ namespace SurveyToGo.Tests
 			Assert.Equal("1", row["SHOPS_O1"]);
 			Assert.Equal("north only", row["SHOPS_A"]);
 			Assert.Equal("fine", row["NOTE"]);
+		}
+
+		/// <summary>
+		/// A results table keeps its rows whatever scores the compressed table holds: a score that
+		/// has no compressed column stays empty, and a chapter score the survey does not define
+		/// (CS_99) is left out.
+		/// </summary>
+		[Fact]
+		public void AResultsTableKeepsItsRowsWhateverScoresItHolds()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				c.ScoreName = "SHOP_SCORE";
+				AddQuestion(s, c, eQuestionType.eqtNumeric, "AGE").ScoreName = "AGE_SCORE";
+			});
+			DataTable compressed = Compressed("Q_1", "QS_1", "CS_99");
+			compressed.Rows.Add("7", "", "30", "2.5", "4");
+
+			DataTable table = survey.TransformToResultsTable(compressed);
+			Assert.Equal(1, table.Rows.Count);
+			Assert.Equal("30", table.Rows[0]["AGE"]);
+			Assert.Equal(2.5m, table.Rows[0]["AGE_SCORE"]);
+			Assert.Equal(DBNull.Value, table.Rows[0]["SHOP_SCORE"]);
+		}
+
+		/// <summary>
+		/// Tasks sent while the server cannot be reached raise the error rather than coming back as
+		/// an update that changed nothing.
+		/// </summary>
+		[Fact]
+		public void TasksSentToAServerThatCannotBeReachedRaiseTheError()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			Tasks tasks = new Tasks();
+			Task task = new Task();
+			task.Name = "Visit";
+			tasks.Add(task);
+			DataSet data = new DataSet();
+			tasks.SaveToDataSet(ref data);
+			string url = SurveyToGo.WebServices.TaskMng.Service.Url;
+			try
+			{
+				SurveyToGo.WebServices.TaskMng.Service.Url = "http://127.0.0.1:1/WSTaskMng.asmx";
+				Assert.Throws<STGAPIServerError>(() => api.TaskManager.UpdateTasks(data.Tables[0]));
+			}
+			finally
+			{
+				SurveyToGo.WebServices.TaskMng.Service.Url = url;
+			}
 		}
 
 		private static DataColumn[] ColumnsOf(DataTable inTable)

@@ -2442,14 +2442,16 @@ namespace SurveyToGo.ClientAPI
 							foreach (CompressedColumnIndexes lCIndex in ioTableImpl.mCIDScoreToCompressColumns.Values)
 							{
 								// TargetRowIdx is set only when a score column was created for
-								// that ID. Entries with no matching definition keep their default
-								// target.
-								ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
+								// that ID. Entries with no matching definition keep -1 and are
+								// not copied.
+								if (lCIndex.TargetRowIdx != -1)
+									ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
 							}
 							// copy question score info from ref to new table
 							foreach (CompressedColumnIndexes lCIndex in ioTableImpl.mQIDScoreToCompressColumns.Values)
 							{
-								ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
+								if (lCIndex.TargetRowIdx != -1)
+									ioTableImpl.mTempValues[lCIndex.TargetRowIdx] = inDataRow[lCIndex.DataIndex];
 							}
 						}
 					}
@@ -2466,7 +2468,8 @@ namespace SurveyToGo.ClientAPI
 
 		/// <summary>
 		/// The value buffer is allocated once, sized to the column count, and reset to empty
-		/// strings before each row. Columns must therefore not be added after the first row.
+		/// strings (DBNull in the decimal score columns) before each row. Columns must therefore
+		/// not be added after the first row.
 		/// </summary>
 		private bool InitializeValues(ResultsTableImpl ioTableImpl)
 		{
@@ -2477,7 +2480,7 @@ namespace SurveyToGo.ClientAPI
 					ioTableImpl.mTempValues = new object[ioTableImpl.mResultsTableData.Columns.Count];
 				for (int i = 0; i < ioTableImpl.mTempValues.Length; i ++)
 				{
-					ioTableImpl.mTempValues[i] = string.Empty;
+					ioTableImpl.mTempValues[i] = ioTableImpl.mResultsTableData.Columns[i].DataType == typeof(decimal) ? (object)DBNull.Value : string.Empty;
 				}
 				lReturn = true;
 			}
