@@ -53,6 +53,34 @@ namespace SurveyToGo.Tests
 			Assert.False(string.IsNullOrEmpty(error));
 		}
 
+		/// <summary>A hierarchy whose middle level was removed and saved still loads; the level that hung under it is kept apart.</summary>
+		[Fact]
+		public void AHierarchyLoadsAfterItsMiddleLevelIsRemoved()
+		{
+			bool ok, failed;
+			string error;
+			ALVATRAProvider provider = LogIn(mServer.Password, out ok, out error, out failed);
+			Assert.True(ok, error);
+			SOClient client;
+			Assert.True(provider.AddClient("Levels " + Guid.NewGuid().ToString("N"), "", 0, "http://example.org/", "Levels", out client, out error), error);
+			SOServices.Services.SOMain.SO_Services service = new global::SO.WebServices.SOMain().Service;
+			SOServices.Services.SOMain.HierarchyWire wire;
+			Assert.True(service.AddHierarchy(client.ClientId, "Shops", "", out wire, out error), error);
+			wire.Items = new[] { "Region", "Branch", "Shop" }.Select((name, i) => new SOServices.Services.SOMain.HierarchyItem { ID = i + 1, ParentId = i == 0 ? -1 : i, IsOrdered = true, Name = name, LocationValueCol = name, LocationNameCol = name + "Name" }).ToArray();
+			Assert.True(service.UpdateHierarchy(wire, out error), error);
+
+			SOHierarchy hierarchy;
+			Assert.True(provider.GetHierarchy(wire.ID, true, out hierarchy, out error), error);
+			Assert.True(hierarchy.RemoveItem(hierarchy.Items[1]));
+			Assert.True(provider.UpdateHierarchy(hierarchy, out error), error);
+
+			System.Threading.Tasks.Task<bool> load = System.Threading.Tasks.Task.Run(() => { string e; return provider.GetHierarchy(wire.ID, true, out hierarchy, out e); });
+			Assert.True(load.Wait(TimeSpan.FromSeconds(20)), "the load hangs");
+			Assert.True(load.Result);
+			Assert.Equal(new[] { "Region" }, hierarchy.Items.Select(i => i.LocationName));
+			Assert.Equal(new[] { "Shop" }, hierarchy.ExtraItems.Select(i => i.LocationName));
+		}
+
 		[Fact]
 		public void AProjectWithTwoHierarchiesCopiedToAnotherClientGetsItsNotifyGroupsOnce()
 		{

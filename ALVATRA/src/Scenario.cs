@@ -243,6 +243,7 @@ namespace ALVATRA
         /// Builds the chain by walking parent links: starting from parent -1, each pass takes the
         /// first ordered item whose ParentId is the current parent, or any unordered item, and
         /// restarts the scan. Example: items B(parent A) and A(parent -1) are added as A then B.
+        /// Ordered items left outside the chain are added as extra items.
         /// </summary>
         internal static SOHierarchy getSOHierarchy(HierarchyWire inHierarchy)
         {
@@ -259,10 +260,9 @@ namespace ALVATRA
             {
                 List<HierarchyItem> itemList = new List<HierarchyItem>(inHierarchy.Items);
                 int curParenet = -1;
-                // If an ordered item's parent is never found, no item is removed in a pass and
-                // this loop never ends.
                 while (itemList.Count > 0)
                 {
+                    int lCount = itemList.Count;
                     for (int i = 0; i < itemList.Count; ++i)
                     {
                         HierarchyItem item = itemList[i];
@@ -283,6 +283,13 @@ namespace ALVATRA
                             itemList.RemoveAt(i);
                             break;
                         }
+                    }
+                    // An ordered item whose parent is not in the chain (e.g. a removed level) is
+                    // kept as an extra item, so the pass still takes one item.
+                    if (itemList.Count == lCount)
+                    {
+                        oNewH.AddExtraItem(SOHierarchyItem.GetSOHierarchyItem(itemList[0]));
+                        itemList.RemoveAt(0);
                     }
                 }
             }
