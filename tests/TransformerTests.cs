@@ -151,6 +151,25 @@ namespace SurveyToGo.Tests
 			Assert.True(manager.GenerateCubeTableData(project.ProjectID, "SubjectID", 3, false, cubes[0].Name, out error), error);
 			Assert.InRange(CountRows("Cube_" + cubes[0].ID), 1, 3);
 			Assert.Equal(0, CountRows("Cube_" + cubes[1].ID));
+
+			// The console's Add Dummy Data with one measurement picked fills the cube that has it.
+			using (AddDummyData dialog = new AddDummyData(provider, project.ProjectID))
+			{
+				dialog.Show();
+				((System.Windows.Forms.RadioButton)dialog.Controls["rdb_SpecificMeasurment"]).Checked = true;
+				((System.Windows.Forms.ComboBox)dialog.Controls["cmbx_MeasurmentsForDummyData"]).SelectedItem = "Total";
+				System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					foreach (System.Windows.Forms.Form box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+						box.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text.Replace("&", "") == "Yes" || b.Text == "OK").PerformClick();
+				};
+				answer.Start();
+				((System.Windows.Forms.Button)dialog.Controls["btn_Generate"]).PerformClick();
+				answer.Stop();
+			}
+			Assert.InRange(CountRows("Cube_" + Array.Find(cubes, c => c.Type == eSOCubeType.AnswerData).ID), 1, 10);
+			Assert.Equal(0, CountRows("Cube_" + cubes[0].ID));
 		}
 
 		[Fact]

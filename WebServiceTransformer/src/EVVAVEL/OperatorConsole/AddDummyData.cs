@@ -34,6 +34,11 @@ namespace EVVAVEL.OperatorConsole
         /// </summary>
         private SOProject mProject;
 
+        /// <summary>
+        /// The cube each listed measurement was first found in.
+        /// </summary>
+        private Dictionary<string, string> mMeasurmentCubes = new Dictionary<string, string>();
+
         #endregion
 
         #region Constructor
@@ -154,6 +159,7 @@ namespace EVVAVEL.OperatorConsole
                                         if(!measurmentColumnNames.Contains(meas.Name))
                                         {
                                             measurmentColumnNames.Add(meas.Name);
+                                            mMeasurmentCubes[meas.Name] = cubes[i].Name;
                                             this.cmbx_MeasurmentsForDummyData.Items.Add(meas.Name);
                                         }
                                     }
@@ -208,12 +214,12 @@ namespace EVVAVEL.OperatorConsole
             // With no dimension available the unique location is an empty string.
             string uniqueLocation = this.cmbx_UniqueLoc.SelectedItem != null ? this.cmbx_UniqueLoc.SelectedItem.ToString()
                 : string.Empty;
-            // A cube name is built only for the single-measurement case; it uses the selected
-            // dimension, not the selected measurement. With all measurements it is empty.
+            // A cube name is given only for the single-measurement case: the cube the selected
+            // measurement was listed from. With all measurements it is empty.
             bool allMeasurments = this.rdb_AllMeasurments.Checked;
 
             // Generate the cube name  if needed
-            string cubeName = allMeasurments ? string.Empty : string.Format(kCubeNameFormat,this.mProject.ProjectName,uniqueLocation);
+            string cubeName = allMeasurments || this.cmbx_MeasurmentsForDummyData.SelectedItem == null ? string.Empty : mMeasurmentCubes[this.cmbx_MeasurmentsForDummyData.SelectedItem.ToString()];
 
             // Generation replaces existing cube table data, so it runs only after an explicit Yes;
             // No leaves everything unchanged.
