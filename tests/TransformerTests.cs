@@ -258,6 +258,37 @@ namespace SurveyToGo.Tests
 			return stored.ID;
 		}
 
+		/// <summary>A saved project, without its cubes yet, on the survey of inManager with one dimension, on the question inQuestionID.</summary>
+		private static ASProjectData ProjectWithADimension(ASProjectManager inManager, Guid inClientID, Guid inSurveyID, int inQuestionID)
+		{
+			ASProjectData project = new ASProjectData(inManager);
+			string error;
+			Assert.True(project.CreateNewProject(inClientID, "With survey " + Guid.NewGuid().ToString("N"), out error), error);
+			project.CurrSOTransaction.ProjectID = project.ProjectID;
+			project.CurrSOTransaction.Name = project.ProjectName;
+			ASSurveyData survey = new ASSurveyData(inManager, inSurveyID);
+			survey.DimensionList.Add(new DimensionUDF("Dimension", 1, inQuestionID));
+			project.Add(survey);
+			return project;
+		}
+
+		/// <summary>A new project made with its survey marks its dimension's question, here the text question.</summary>
+		[Fact]
+		public void ANewProjectWithItsSurveyMarksTheDimensionsQuestion()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			Guid clientID = NewCubeProject(mServer, out provider, out manager).Project.ClientID;
+			Guid surveyID = SurveyWithResults(provider);
+			manager = new ASProjectManager(provider, surveyID);
+			int remarks = manager.mSurvey.Questions[1].ID;
+			ASProjectData project = ProjectWithADimension(manager, clientID, surveyID, remarks);
+			string error;
+			Assert.True(manager.CreateNewProjectWithSurvey(project, out error), error);
+			Assert.Equal("nvarchar(128)", project.SurveysDatas[0].DimensionList[0].Type);
+			Assert.Equal(remarks, manager.GetQuestionByUDFValue(surveyID, GeneralUDF.eUDFTypes.aspvNeUDFMark, 1).ID);
+		}
+
 		[Fact]
 		public void RefreshedProjectDataPutsTheSurveysAnswersInTheAnswersCube()
 		{

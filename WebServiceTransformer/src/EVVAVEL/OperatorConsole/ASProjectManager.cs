@@ -2230,7 +2230,7 @@ namespace EVVAVEL.OperatorConsole
         }
 
         /// <summary>
-        /// A survey-scoped, non-nullable custom string field.
+        /// A survey-scoped, non-nullable integer question field.
         /// </summary>
         private UDFDescriptor CreateGeneralDescriptor(ASSurveyData inASSurveyData, string inName)
         {
@@ -2238,8 +2238,8 @@ namespace EVVAVEL.OperatorConsole
 
             ret.Name = inName;
             ret.Nullable = false;
-            ret.FieldType = SurveyToGo.ServerClientEnums.eUDFFieldType.Instance;
-            ret.ValueType = SurveyToGo.ServerClientEnums.eUDFValueType.String;
+            ret.FieldType = SurveyToGo.ServerClientEnums.eUDFFieldType.Question;
+            ret.ValueType = SurveyToGo.ServerClientEnums.eUDFValueType.Integer;
 
             return ret;
         }
