@@ -272,7 +272,7 @@ namespace SurveyToGo.Tests
 			return project;
 		}
 
-		/// <summary>A new project made with its survey marks its dimension's question, here the text question.</summary>
+		/// <summary>A new project made with its survey stops on a dimension without its question, and marks its dimension's question, here the text question.</summary>
 		[Fact]
 		public void ANewProjectWithItsSurveyMarksTheDimensionsQuestion()
 		{
@@ -281,9 +281,13 @@ namespace SurveyToGo.Tests
 			Guid clientID = NewCubeProject(mServer, out provider, out manager).Project.ClientID;
 			Guid surveyID = SurveyWithResults(provider);
 			manager = new ASProjectManager(provider, surveyID);
+			string error;
+			// A dimension on a question the survey lacks stops the project with the error.
+			Assert.False(manager.CreateNewProjectWithSurvey(ProjectWithADimension(manager, clientID, surveyID, 99), out error));
+			Assert.Contains("NullReferenceException", error);
+
 			int remarks = manager.mSurvey.Questions[1].ID;
 			ASProjectData project = ProjectWithADimension(manager, clientID, surveyID, remarks);
-			string error;
 			Assert.True(manager.CreateNewProjectWithSurvey(project, out error), error);
 			Assert.Equal("nvarchar(128)", project.SurveysDatas[0].DimensionList[0].Type);
 			Assert.Equal(remarks, manager.GetQuestionByUDFValue(surveyID, GeneralUDF.eUDFTypes.aspvNeUDFMark, 1).ID);

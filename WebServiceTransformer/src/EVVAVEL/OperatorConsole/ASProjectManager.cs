@@ -1250,7 +1250,15 @@ namespace EVVAVEL.OperatorConsole
                                         ok = false;
                                     }
                                 }
+                                else
+                                {
+                                    ok = false;
+                                }
 
+                            }
+                            else
+                            {
+                                ok = false;
                             }
                         }
                         else if(markQuestion.QuestionType == eQuestionType.eqtFreeText)
@@ -1263,6 +1271,7 @@ namespace EVVAVEL.OperatorConsole
             catch (Exception ex)
             {
                 outErrorMessage = ex.ToString();
+                ok = false;
             }
             if (ok)
             {
