@@ -151,6 +151,25 @@ namespace SurveyToGo.Tests
 			Assert.True(manager.GenerateCubeTableData(project.ProjectID, "SubjectID", 3, false, cubes[0].Name, out error), error);
 			Assert.InRange(CountRows("Cube_" + cubes[0].ID), 1, 3);
 			Assert.Equal(0, CountRows("Cube_" + cubes[1].ID));
+
+			// The console's Add Dummy Data with one measurement picked fills the cube that has it.
+			using (AddDummyData dialog = new AddDummyData(provider, project.ProjectID))
+			{
+				dialog.Show();
+				((System.Windows.Forms.RadioButton)dialog.Controls["rdb_SpecificMeasurment"]).Checked = true;
+				((System.Windows.Forms.ComboBox)dialog.Controls["cmbx_MeasurmentsForDummyData"]).SelectedItem = "Total";
+				System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					foreach (System.Windows.Forms.Form box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+						box.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text.Replace("&", "") == "Yes" || b.Text == "OK").PerformClick();
+				};
+				answer.Start();
+				((System.Windows.Forms.Button)dialog.Controls["btn_Generate"]).PerformClick();
+				answer.Stop();
+			}
+			Assert.InRange(CountRows("Cube_" + Array.Find(cubes, c => c.Type == eSOCubeType.AnswerData).ID), 1, 10);
+			Assert.Equal(0, CountRows("Cube_" + cubes[0].ID));
 		}
 
 		[Fact]
@@ -237,6 +256,41 @@ namespace SurveyToGo.Tests
 			execute.Completed = 1;
 			Assert.Equal(2, ((WSStoreResult)stored.Result).AddResults(results, execute).Length);
 			return stored.ID;
+		}
+
+		/// <summary>A saved project, without its cubes yet, on the survey of inManager with one dimension, on the question inQuestionID.</summary>
+		private static ASProjectData ProjectWithADimension(ASProjectManager inManager, Guid inClientID, Guid inSurveyID, int inQuestionID)
+		{
+			ASProjectData project = new ASProjectData(inManager);
+			string error;
+			Assert.True(project.CreateNewProject(inClientID, "With survey " + Guid.NewGuid().ToString("N"), out error), error);
+			project.CurrSOTransaction.ProjectID = project.ProjectID;
+			project.CurrSOTransaction.Name = project.ProjectName;
+			ASSurveyData survey = new ASSurveyData(inManager, inSurveyID);
+			survey.DimensionList.Add(new DimensionUDF("Dimension", 1, inQuestionID));
+			project.Add(survey);
+			return project;
+		}
+
+		/// <summary>A new project made with its survey stops on a dimension without its question, and marks its dimension's question, here the text question.</summary>
+		[Fact]
+		public void ANewProjectWithItsSurveyMarksTheDimensionsQuestion()
+		{
+			ALVATRAProvider provider;
+			ASProjectManager manager;
+			Guid clientID = NewCubeProject(mServer, out provider, out manager).Project.ClientID;
+			Guid surveyID = SurveyWithResults(provider);
+			manager = new ASProjectManager(provider, surveyID);
+			string error;
+			// A dimension on a question the survey lacks stops the project with the error.
+			Assert.False(manager.CreateNewProjectWithSurvey(ProjectWithADimension(manager, clientID, surveyID, 99), out error));
+			Assert.Contains("NullReferenceException", error);
+
+			int remarks = manager.mSurvey.Questions[1].ID;
+			ASProjectData project = ProjectWithADimension(manager, clientID, surveyID, remarks);
+			Assert.True(manager.CreateNewProjectWithSurvey(project, out error), error);
+			Assert.Equal("nvarchar(128)", project.SurveysDatas[0].DimensionList[0].Type);
+			Assert.Equal(remarks, manager.GetQuestionByUDFValue(surveyID, GeneralUDF.eUDFTypes.aspvNeUDFMark, 1).ID);
 		}
 
 		[Fact]
