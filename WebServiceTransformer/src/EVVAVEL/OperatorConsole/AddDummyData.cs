@@ -16,12 +16,6 @@ namespace EVVAVEL.OperatorConsole
     {
         #region Private Members
 
-        /// <summary>
-        /// Joins project name and dimension name; a project "Sales" and dimension "Region" give
-        /// "Sales_Region".
-        /// </summary>
-        private const string kCubeNameFormat = "{0}_{1}";
-
         private ALVATRAProvider mALVATRA;
 
         /// <summary>
