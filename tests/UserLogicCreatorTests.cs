@@ -89,6 +89,22 @@ namespace SurveyToGo.Tests
 		}
 
 		[Fact]
+		public void CopiedRulesKeepTheirSkipBehavior()
+		{
+			UserLogicCreator c = new UserLogicCreator();
+			c.Create();
+			c.SetFlavor(eFlavor.JavaScript);
+			Assert.True(c.SetCondition(3, "1 == 1", eULSkipBehavior.ecsbClearRange));
+			c.CopyQuestionRules(c, 3, 5, false);
+
+			// The saved handler data hold the entrance rules' skip behavior, the copy's beside the source's.
+			string[] errors;
+			string source = c.Save(out errors).assemblySourceAndInfo;
+			Assert.Null(errors);
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(source, "<Behv>ecsbClearRange</Behv>").Count);
+		}
+
+		[Fact]
 		public void JavaScriptFlavorChecksAndSavesSource()
 		{
 			UserLogicCreator c = new UserLogicCreator();

@@ -453,10 +453,12 @@ namespace SurveyToGo.UserLogic.Creator
                 {
                     info2 = (JumpInfo)info2.Clone();
                 }
-                SetJump(inTargetQuesIdx, info2, true);
+                QuestionJumpInfo lSourceJump = (QuestionJumpInfo)mAssemblyData.JumpRules[inSourceQuesIdx];
+                SetJump(inTargetQuesIdx, info2, null == lSourceJump ? eULSkipBehavior.ecsbDefault : lSourceJump.behavior, true);
 
                 this.SetExpression(inTargetQuesIdx, GetExpression(inSourceQuesIdx), IsExpressionShort(inSourceQuesIdx), true);
-                this.SetCondition(inTargetQuesIdx, GetCondition(inSourceQuesIdx), true);
+                QuestionCondition lSourceCondition = (QuestionCondition)mAssemblyData.EntranceRules[inSourceQuesIdx];
+                this.SetCondition(inTargetQuesIdx, GetCondition(inSourceQuesIdx), null == lSourceCondition ? eULSkipBehavior.ecsbDefault : lSourceCondition.behavior, true);
                 this.SetQuestionActionStart(inTargetQuesIdx, GetQuestionActionStart(inSourceQuesIdx), true);
                 this.SetQuestionActionEnd(inTargetQuesIdx, GetQuestionActionEnd(inSourceQuesIdx), true);
 
