@@ -342,6 +342,44 @@ namespace SurveyToGo.Tests
 		}
 
 		/// <summary>
+		/// An edited row of a results table whose multimedia multiple-choice question has a comment
+		/// column after each topic is sent back (the row is then accepted): each topic's cell, not
+		/// its comment, is its answer.
+		/// </summary>
+		[Fact]
+		public void AnEditedTopicWithACommentColumnIsSentBack()
+		{
+			APIProvider api = LogIn(mServer.Password);
+			ISurvey survey = SurveyOf(api, delegate(Survey s, Chapter c)
+			{
+				Question shelf = AddQuestion(s, c, eQuestionType.eqtMultiTopics, "SHELF", "Top", "Bottom");
+				shelf.ShowAddComment = true;
+				foreach (string text in new string[] { "Alpha", "Beta" })
+				{
+					Topic topic = shelf.Topics.AddNew();
+					topic.ID = shelf.Topics.Count;
+					topic.Index = shelf.Topics.Count - 1;
+					topic.Text = text;
+					topic.VariableName = "SHELF_" + text.ToUpper();
+				}
+			});
+			DBMainWire.ExecuteInfo execute = new DBMainWire.ExecuteInfo();
+			execute.AddResults = true;
+			execute.Completed = 1;
+			WSStore store = new WSStore(new SurveyToGo.WebServices.DBMain(), new SurveyToGo.WebServices.Assigner());
+			int[] subjectIDs = ((WSStoreResult)store.GetSurveyByID(survey.ID).Result).AddResults(Interviews(survey.ID, "Shop A"), execute);
+			DataTable compressed = Compressed("Q_1", "Q_1_A");
+			compressed.Rows.Add(subjectIDs[0].ToString(), "", "0,0,", "");
+
+			DataTable table = survey.TransformToResultsTable(compressed);
+			Assert.Equal(new[] { "SubjectID", "SHELF_ALPHA", "SHELF_ALPHA_A", "SHELF_BETA", "SHELF_BETA_A" },
+				Array.ConvertAll(ColumnsOf(table), c => c.ColumnName));
+			table.Rows[0]["SHELF_BETA"] = "2";
+			survey.UpdateTable(table, "Shelf checked");
+			Assert.Equal(DataRowState.Unchanged, table.Rows[0].RowState);
+		}
+
+		/// <summary>
 		/// A results table keeps its rows whatever scores the compressed table holds: a score that
 		/// has no compressed column stays empty, and a chapter score the survey does not define
 		/// (CS_99) is left out.

@@ -1193,7 +1193,7 @@ namespace SurveyToGo.ClientAPI
 					}
 					// EndColumn moves forward with every column of the run. For the multimedia
 					// multiple choice case, EndColumn - StartColumn + 1 is the number of topic
-					// columns.
+					// columns, twice that when each topic has its comment column.
 					lCurInfo.EndColumn = lCol.Ordinal;
 				}
 			}
@@ -1379,9 +1379,10 @@ namespace SurveyToGo.ClientAPI
 								}
 								break;
 							case Logic.eQuestionType.eqtMultiTopics:
-								// There must be one column per topic, or the whole table is
-								// rejected.
-								int lSize = lQuestion.EndColumn - lQuestion.StartColumn + 1;
+								// There must be one column per topic, each followed by its comment
+								// column when comments are shown, or the whole table is rejected.
+								int lStep = lQuestion.Question.ShowComments ? 2 : 1;
+								int lSize = (lQuestion.EndColumn - lQuestion.StartColumn + 1) / lStep;
 								string[] lAnsIdx = new string[lQuestion.Question.Topics.Count];
 								bool lAnsweredQ = false; 
 								bAdd = true;
@@ -1395,9 +1396,9 @@ namespace SurveyToGo.ClientAPI
 									// The question is sent if any of its topic columns changed.
 									// All topics are then sent together, not just the changed
 									// ones.
-									lAnsweredQ = lAnsweredQ || ( lRow[lQuestion.StartColumn + j, DataRowVersion.Original] != 
-										lRow[lQuestion.StartColumn + j, DataRowVersion.Current]);
-									lSingleValue = lRow[lQuestion.StartColumn + j].ToString().Trim();
+									lAnsweredQ = lAnsweredQ || ( lRow[lQuestion.StartColumn + j * lStep, DataRowVersion.Original] != 
+										lRow[lQuestion.StartColumn + j * lStep, DataRowVersion.Current]);
+									lSingleValue = lRow[lQuestion.StartColumn + j * lStep].ToString().Trim();
 									// A missing topic is sent as index "-1". If every topic is
 									// missing, the whole answer is deleted.
 									if (lQuestion.Question.MissingValue == lSingleValue)
@@ -1413,7 +1414,7 @@ namespace SurveyToGo.ClientAPI
 										catch
 										{
 											throw new ClientInterface.Misc.STGBadTableException(
-												lRowNumber, lQuestion.StartColumn + j, 
+												lRowNumber, lQuestion.StartColumn + j * lStep, 
 												"Answer is not numeric");
 										}
 										// validate answer
@@ -1427,7 +1428,7 @@ namespace SurveyToGo.ClientAPI
 											lAnsIdx[j] = lIdx.ToString();
 										else
 											throw new ClientInterface.Misc.STGBadTableException(
-												lRowNumber, lQuestion.StartColumn + j, 
+												lRowNumber, lQuestion.StartColumn + j * lStep, 
 												"Answer not found");
 									}
 								}
